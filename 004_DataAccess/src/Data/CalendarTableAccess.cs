@@ -1,0 +1,142 @@
+namespace DataAccess.Data
+{
+    using LuaFrameWork;
+    using System;
+    using System.Data;
+
+    public class CalendarTableAccess : BaseDataAccess
+    {
+        private DataTable m_calendarTable;
+
+        public static string DELETE_CALEDAR_BYYEAR()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return "delete from CalendarTable where Date like '%{0}%'";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = "delete from CalendarTable where DTSDate like '%{0}%'";
+            }
+            return str;
+        }
+
+        public static string INSERT()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return "insert into CalendarTable (Date,DayOffFlag,Type,Comment,ReserveString,CreateTime,TimeStamp, timestamp) values ('{0}','{1}','{2}','','',getdate(),getdate(),null) ";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = "insert into CalendarTable (DTSDate,DayOffFlag,Type,DTSComment,ReserveString,CreateTime,TimeStamp, timestamp) values ('{0}','{1}','{2}','','',getdate(),getdate(),null) ";
+            }
+            return str;
+        }
+
+        public static string QUERY_CALEDAR_BYYEAR()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return " Select Date,DayOffFlag,Type from CalendarTable where Date like '{0}%'";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = " Select DTSDate as Date,DayOffFlag,Type from CalendarTable where DTSDate like '{0}%'";
+            }
+            return str;
+        }
+
+        public static string QUERY_CALEDAR_BYYEAR1()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return " Select Date,DayOffFlag,Type from CalendarTable where Date like '{0}%' or Date like '{1}%' ";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = " Select DTSDate,DayOffFlag,Type from CalendarTable where DTSDate like '{0}%' or DTSDate like '{1}%' ";
+            }
+            return str;
+        }
+
+        public static string QUERY_CALEDAR_BYYEAR_MOUNTH()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return " Select Date,DayOffFlag,Type from CalendarTable where Date > '{0}' and Date < '{1}'";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = " Select DTSDate,DayOffFlag,Type from CalendarTable where DTSDate > '{0}' and DTSDate < '{1}'";
+            }
+            return str;
+        }
+
+        public System.Data.DataTable GetDataByYear(nint client, string sqlStr)
+        {
+            System.Data.DataTable dt = this.GetDataTable.GetCalendarTable();
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                base.QueryCommonTableSyncDBLib(client, sqlStr, "_CalendarTable", dt);
+            }
+            else if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                base.QueryCommonTableSyncDBLib(client, sqlStr, "_CalendarTable1", dt);
+            }
+            return dt;
+        }
+
+        public System.Data.DataTable QueryTableAsyncData(nint client, string sqlStr, string clientMessageID)
+        {
+            if (this.m_calendarTable == null)
+            {
+                this.m_calendarTable = this.GetDataTable.GetCalendarTable();
+            }
+            if (base.QueryTableAsyncDBLib(client, sqlStr, clientMessageID, this.m_calendarTable))
+            {
+                return this.m_calendarTable;
+            }
+            return null;
+        }
+
+        public System.Data.DataTable QueryTableSyncDBData(nint client, string sqlStr)
+        {
+            if (this.m_calendarTable == null)
+            {
+                this.m_calendarTable = this.GetDataTable.GetCalendarTable();
+            }
+            base.QueryTableSyncDBLib(client, sqlStr, this.m_calendarTable);
+            return this.m_calendarTable;
+        }
+
+        public static string UPDATE_CALEDAR_DAYOFFFLAG()
+        {
+            string str = "";
+            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            {
+                return "update CalendarTable set DayOffFlag='{0}' where Date ='{1}'";
+            }
+            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            {
+                str = "update CalendarTable set DayOffFlag='{0}' where DTSDate ='{1}'";
+            }
+            return str;
+        }
+
+        public override string GetResultEventName()
+        {
+            return "_CalendarTable";
+        }
+
+        public override string TableName()
+        {
+            return "CalendarTable";
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DataAccess.XmlDataReader
+{
+    public class WriteData
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace ObdaNor.BRIVIFENGui
+{
+    class VELRITORInfo
+    {
+        public string CompanyCode;
+
+        public string BRIVIFENUserID;
+
+        public string DTSUserID;
+
+        public string StartArgument;
+
+        public IntPtr MainControlBarHandle = IntPtr.Zero;
+    }
+}

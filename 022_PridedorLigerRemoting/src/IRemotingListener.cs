@@ -1,0 +1,7 @@
+namespace Pridedor.Liger.Remoting
+{
+    public interface IRemotingListener
+    {
+        void OnRemotingMessage(object obj);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Pridedor.Liger.Remoting
+{
+    public enum MessageType
+    {
+        OMXPlanAndFlexUsedNumber,   
+        Upper,                            
+        SymbolRegulation,             
+        BaseColor,                    
+        FLEXFormCount,
+        AccessUserDic,
+        Close
+    }
+}

@@ -1,0 +1,21 @@
+namespace SMTcpServer.Server {
+    
+    public enum ErrorMessage {
+        
+        CanNotResolveMessage,
+        
+        CanNotResolveProtocol,
+        
+        CanNotDiscernCommand,
+        
+        CanNotMatchingQueryNumber,
+        
+        CanNotResolvePSVE,
+        
+        DuplicateQueryNumber,
+        
+        StrategyShutDown,
+        
+        ContainedSameFieldName,
+    }
+}

@@ -1,0 +1,9 @@
+namespace SMTcpServer.Server {
+    
+    public enum SubscriptionState {
+        
+        OK,
+        
+        Error,
+    }
+}

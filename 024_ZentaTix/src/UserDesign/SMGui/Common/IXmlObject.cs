@@ -1,0 +1,186 @@
+using AdminService;
+using System;
+using System.Collections.Generic;
+using DotNetMagic.Common;
+using DotNetMagic.Controls;
+using Ping.AdminCommon;
+using log4net;
+using System.Xml;
+using System.Data.SqlClient;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// Only fields without NonSerialized are kept when the object is serialized. After
+    /// deserialization the XML nodes and tree nodes are null, while IsClassChange and the disposed
+    /// flag keep their values.
+    /// </summary>
+    [Serializable]
+    public abstract class IXmlObject : IDisposable
+    {
+        [NonSerialized]
+        protected XmlNode styleObjectXmlNode = null;
+
+        [NonSerialized]
+        protected XmlNode objectXmlNode = null;
+
+        [NonSerialized]
+        protected XmlNode parentXmlNode = null;
+
+        [NonSerialized]
+        protected CustomTreeNode objectTreeNode = null;
+
+        /// <summary>
+        /// Serialized with the object, unlike the node links.
+        /// </summary>
+        private bool isClassChange = false;
+
+        //Structure & Lua
+        [NonSerialized]
+        protected CustomTreeNode objectTreeNode_Structure = null;
+
+        [NonSerialized]
+        protected CustomTreeNode objectTreeNode_Lua = null;
+
+        #region Public Area of Cast XMLNode
+
+        /// <summary>
+        /// Browsable(false) keeps these link properties out of a PropertyGrid, so they are set only
+        /// from code.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public XmlNode ObjectXmlNode
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public XmlNode ParentXmlNode
+        {
+            get { return this.parentXmlNode; }
+            set { this.parentXmlNode = value; }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public XmlNode StyleObjectXmlNode
+        {
+            get { return this.styleObjectXmlNode; }
+            set { this.styleObjectXmlNode = value; }
+        }
+
+        #endregion
+
+        #region Public Area of Control
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public CustomTreeNode ObjectTreeNode
+        {
+            get { return this.objectTreeNode; }
+            set { this.objectTreeNode = value; }
+        }
+
+        #endregion
+
+        #region Public Area of Attribute List
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public bool IsClassChange
+        {
+            get { return this.isClassChange; }
+            set { this.isClassChange = value; }
+        }
+
+        #endregion
+
+        #region Structure & Lua
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public CustomTreeNode ObjectTreeNode_Structure
+        {
+            get { return this.objectTreeNode_Structure; }
+            set { this.objectTreeNode_Structure = value; }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        [System.ComponentModel.ReadOnly(false)]
+        public CustomTreeNode ObjectTreeNode_Lua
+        {
+            get { return this.objectTreeNode_Lua; }
+            set { this.objectTreeNode_Lua = value; }
+        }
+
+        #endregion
+
+        #region Utilities
+        /// <summary>
+        /// The base returns an empty string; a derived type may override it.
+        /// </summary>
+        public virtual string GetKeyValue4Display()
+        {
+            return string.Empty;
+        }
+        #endregion
+
+        #region Abstruct Functionalities
+
+        public abstract void ReadSubXmlNode();
+
+        public abstract void ReadStyleXmlNode();
+
+        public abstract void SetDefaultValue(object objParam);
+
+        public abstract void WriteXmlNode();
+
+        #endregion
+
+        #region IDisposable Members
+        private bool m_disposed = false;
+        public void Dispose()
+        {
+            //必须为true
+            Dispose(true);
+            //通知垃圾回收器不再调用终结器
+            GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// The cleanup runs once, and a later call finds the flag set and returns. With disposing
+        /// false nothing is cleared; only the flag is set.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!this.m_disposed)
+            {
+                // Only the object node, style node and object tree node are cleared here. The
+                // parent node and the structure and script tree nodes stay assigned.
+                if (disposing)
+                {
+                    //清理托管资源
+                    if (this.ObjectXmlNode != null)
+                    {
+                        this.ObjectXmlNode = null;
+                    }
+                    if (this.ObjectTreeNode != null)
+                    {
+                        this.ObjectTreeNode = null;
+                    }
+                    if (this.StyleObjectXmlNode != null)
+                    {
+                        this.StyleObjectXmlNode = null;
+                    }
+                }
+
+                //让类型知道自己已经被释放
+                this.m_disposed = true;
+            }
+        }
+
+
+        #endregion
+    }
+}
