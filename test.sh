@@ -7,4 +7,4 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 # The runner sits beside the tests, so Application.StartupPath is out/tests/ while they run.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
-xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow
+xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain

@@ -149,5 +149,37 @@ namespace SMTcpServer.Server
         }
 
         #endregion
+
+        /// <summary>
+        /// Byte 1: whether the body is encrypted; this server takes plain bodies only.
+        /// </summary>
+        public enum EncryptStatus : byte
+        {
+            NoEncrypt = DataTCPUtil.Encrypt,
+        }
+
+        /// <summary>
+        /// Byte 2: the body's encryption algorithm.
+        /// </summary>
+        public enum EncryptTypes : byte
+        {
+            MsgBodyNotEncrypt = DataTCPUtil.EncryptType,
+        }
+
+        /// <summary>
+        /// Byte 3: a client's request; the server's own messages carry DataTCPUtil.MessageType.
+        /// </summary>
+        public enum MessageTypes : byte
+        {
+            Request = 0,
+        }
+
+        /// <summary>
+        /// Bytes 4 to 7: the protocol version, 1.00 as 1001.
+        /// </summary>
+        public enum ProtocolVersion : uint
+        {
+            V1Double00 = DataTCPUtil.Version,
+        }
     }
 }

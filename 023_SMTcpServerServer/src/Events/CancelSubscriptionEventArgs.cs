@@ -26,5 +26,20 @@ namespace SMTcpServer.Server.Events
             get { return requestID; }
             set { requestID = value; }
         }
+
+        /// <summary>
+        /// The query ID of the cancelled subscription.
+        /// </summary>
+        public int QueryID
+        {
+            get
+            {
+                return this.requestID;
+            }
+            set
+            {
+                this.requestID = value;
+            }
+        }
     }
 }

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using SMTcpServer;
+using SMTcpServer.Server;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SMTcpServer.Tests
+{
+    /// <summary>
+    /// An outside program on this machine speaking the monitor's TCP protocol: a 60-byte header
+    /// (mark 0xDE, plain body, request type 0, version 1001, command, fragments 1/0, query number,
+    /// body length) and an ASCII body.
+    /// </summary>
+    sealed class Client : IDisposable
+    {
+        readonly TcpClient tcp;
+        readonly NetworkStream stream;
+
+        public Client(int port)
+        {
+            tcp = new TcpClient("127.0.0.1", port);
+            stream = tcp.GetStream();
+            stream.ReadTimeout = 5000;
+        }
+
+        public void Send(uint command, ulong queryNumber, string body)
+        {
+            byte[] content = Encoding.ASCII.GetBytes(body);
+            var head = new byte[60];
+            head[0] = 0xDE;
+            BitConverter.GetBytes(1001u).CopyTo(head, 4);
+            BitConverter.GetBytes(command).CopyTo(head, 8);
+            BitConverter.GetBytes(1u).CopyTo(head, 16);
+            BitConverter.GetBytes(queryNumber).CopyTo(head, 24);
+            BitConverter.GetBytes((uint)content.Length).CopyTo(head, 32);
+            stream.Write(head, 0, head.Length);
+            stream.Write(content, 0, content.Length);
+        }
+
+        byte[] Read(int count)
+        {
+            var buffer = new byte[count];
+            for (int read = 0; read < count;)
+            {
+                int n = stream.Read(buffer, read, count - read);
+                if (n == 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                read += n;
+            }
+            return buffer;
+        }
+
+        /// <summary>Reads one reply: its command, the request's command it answers, its body.</summary>
+        public Tuple<uint, uint, string> Receive()
+        {
+            byte[] head = Read(60);
+            Assert.Equal(0xDE, head[0]);
+            string body = Encoding.UTF8.GetString(Read((int)BitConverter.ToUInt32(head, 32)));
+            return Tuple.Create(BitConverter.ToUInt32(head, 8), BitConverter.ToUInt32(head, 12), body);
+        }
+
+        public bool Closed()
+        {
+            try
+            {
+                return stream.Read(new byte[1], 0, 1) == 0;
+            }
+            catch (IOException)
+            {
+                return true;
+            }
+        }
+
+        public void Dispose()
+        {
+            tcp.Close();
+        }
+    }
+
+    /// <summary>Records what the server hands to the monitor side.</summary>
+    class Listener : ITcpMessageListener
+    {
+        public SubscriptionInfo OutEvent;
+        public SubscriptionInfo InEvent;
+        public int Cancelled = -1;
+
+        public void OnOutEvent(SubscriptionInfo subscriptionInfo) { OutEvent = subscriptionInfo; }
+        public bool OnInEvent(SubscriptionInfo subscriptionInfo) { InEvent = subscriptionInfo; return subscriptionInfo.EventID == "Order"; }
+        public void OnCancelOutEvent(int queryID) { Cancelled = queryID; }
+    }
+
+    public class TcpProtocolTests : IDisposable
+    {
+        readonly AsynTcpServer server;
+        readonly Listener listener = new Listener();
+        readonly int port;
+
+        public TcpProtocolTests()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            MessageHandler.GetInstance().Reset();
+            MessageHandler.GetInstance().AddListener(listener);
+            server = new AsynTcpServer(port, TimeSpan.FromSeconds(2));
+            server.Start();
+            System.Threading.Thread.Sleep(200);
+        }
+
+        public void Dispose()
+        {
+            MessageHandler.GetInstance().RemoveListener(listener);
+            server.ShutDown();
+        }
+
+        [Fact]
+        public void SubscribedOutEventReachesTheClientAndCancelEndsIt()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(101, 7, "P1.S1.V1.Signal\nPrice|Volume");
+                var reply = WaitFor(() => listener.OutEvent);
+                Assert.Equal(new[] { "P1", "S1", "V1", "Signal" }, new[] { reply.PortfolioID, reply.StrategyID, reply.VersionID, reply.EventID });
+                Assert.Equal(new[] { "Price", "Volume" }, reply.Fields);
+
+                MessageHandler.GetInstance().ReplyOutEvent(reply.QueryID, new Dictionary<string, FieldInformation>
+                {
+                    { "Price", new FieldInformation { FieldName = "Price", FieldValue = "10.5", FieldType = 2 } },
+                });
+                Assert.Equal(Tuple.Create(201u, 101u, "P1.S1.V1.Signal\nPrice|10.5|2"), client.Receive());
+
+                client.Send(300, 7, "");
+                Assert.Equal(reply.QueryID, WaitFor(() => listener.Cancelled >= 0 ? (object)listener.Cancelled : null));
+            }
+        }
+
+        [Fact]
+        public void InEventIsAnsweredOkErrorOrWithTheReasonItCannotBeRead()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(102, 1, "P1.S1.V1.Order\nCode|600000|1\nQty|100|0");
+                Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+                Assert.Equal("600000", listener.InEvent.FieldInformationDic["Code"].FieldValue);
+
+                client.Send(102, 2, "P1.S1.V1.Unknown\nCode|600000|1");
+                Assert.Equal(Tuple.Create(202u, 102u, "Error"), client.Receive());
+
+                client.Send(102, 3, "P1.S1.V1.Order\nCode|600000");
+                Assert.Equal(Tuple.Create(400u, 102u, "Can not resolve message"), client.Receive());
+
+                client.Send(102, 4, "P1.S1.Order\nCode|600000|1");
+                Assert.Equal(Tuple.Create(400u, 102u, "Can not resolve PSVE"), client.Receive());
+            }
+        }
+
+        [Fact]
+        public void HeartbeatIsEchoedAndAnIdleClientIsDropped()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(401, 9, "");
+                Assert.Equal(401u, client.Receive().Item1);
+                System.Threading.Thread.Sleep(3000);
+                Assert.True(client.Closed());
+            }
+        }
+
+        static T WaitFor<T>(Func<T> value) where T : class
+        {
+            for (int i = 0; i < 50 && value() == null; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            return value();
+        }
+    }
+}
