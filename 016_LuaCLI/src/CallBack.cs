@@ -57,6 +57,14 @@ namespace LuaCLI
         /// Lua reports no value at an empty stack index with this value, which is distinct from an
         /// actual nil.
         /// </summary>
-        TNONE = -1
+        TNONE = -1,
+        // Other names the callers use for the same types
+        NUMBER = TNUMBER,
+        STRING = TSTRING,
+        TABLE = TTABLE,
+        Number = TNUMBER,
+        String = TSTRING,
+        Table = TTABLE,
+        Boolean = TBOOLEAN
     };
 }

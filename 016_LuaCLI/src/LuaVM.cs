@@ -230,13 +230,12 @@ namespace LuaCLI
                 uint cScriptLength = NativeLua.strlen(cScript);
 
                 //调用LUA函数
-                if (NativeLua.luaL_loadstring(this.luaState, cScript) == 0 && NativeLua.lua_pcall(this.luaState, 0, LuaConst.LUA_MULTRET, 0) == 0)
+                // The status of the failing step is kept, so ThrowErrorMsg names the right kind of
+                // error.
+                returnCode = NativeLua.luaL_loadstring(this.luaState, cScript);
+                if (returnCode == 0)
                 {
-                    returnCode = 0;
-                }
-                else
-                {
-                    returnCode = 1;
+                    returnCode = NativeLua.lua_pcall(this.luaState, 0, LuaConst.LUA_MULTRET, 0);
                 }
 
                 IntPtr cStringPtr = new IntPtr(cScript);

@@ -3,18 +3,6 @@ using System;
 namespace LuaCLI
 {
     /// <summary>
-    /// Values follow the embedded language's type codes; TNONE marks an empty value with no type.
-    /// </summary>
-    public enum LuaValueType
-    {
-        TNONE = -1,
-        TNIL = 0,
-        TBOOLEAN = 1,
-        TNUMBER = 3,
-        TSTRING = 4,
-        TTABLE = 5,
-    }
-    /// <summary>
     /// LuaValue.
     /// </summary>
     [Serializable()]
