@@ -18,6 +18,8 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using System.Data.SQLite;
+using StrategyStudio.Common;
+using COPYDATASTRUCT = LuaFrameWork.SystemFile.MethodFormCppDll.COPYDATASTRUCT;
 
 namespace LuaFrameWork.LocalLuaVM
 {
