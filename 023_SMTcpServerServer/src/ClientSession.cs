@@ -174,6 +174,11 @@ namespace SMTcpServer.Server
             receiveState.receiveDone = receiveDone;
             receiveState.workSocket = clientSocket;
 
+            // The timer first fires after one timeout and then every timeout; any receive, send or
+            // heartbeat resets it, so it only fires after a full idle period. It is made
+            // before the threads start, because their first receive already resets it.
+            heartbeatTimer = new Timer(new TimerCallback(heartbeatTimerCallback), null, timeout, timeout);
+
             receiveMsgThread = new Thread(StartReceiving);
             receiveMsgThread.IsBackground = true;
             receiveMsgThread.Start();
@@ -181,10 +186,6 @@ namespace SMTcpServer.Server
             sendMsgThread = new Thread(StartSending);
             sendMsgThread.IsBackground = true;
             sendMsgThread.Start();
-
-            // The timer first fires after one timeout and then every timeout; any receive, send or
-            // heartbeat resets it, so it only fires after a full idle period.
-            heartbeatTimer = new Timer(new TimerCallback(heartbeatTimerCallback), null, timeout, timeout);
         }
 
         /// <summary>
