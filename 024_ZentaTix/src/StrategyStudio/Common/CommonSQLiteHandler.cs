@@ -132,7 +132,7 @@ namespace StrategyStudio.Common
         /// <param name="sql">SQL文</param>
         /// <param name="parameters">参数</param>
         /// <returns>影响记录数</returns>
-        public int ExecuteNonQuery(string sql, IList<SQLiteParameter> parameters)
+        public int ExecuteNonQuery(string sql, IList<SQLiteParameter> parameters = null)
         {
             int iRslt = 0;
             using (SQLiteCommand cmd = new SQLiteCommand(m_connection))
@@ -171,7 +171,7 @@ namespace StrategyStudio.Common
         /// <param name="sql">SQL文</param>
         /// <param name="parameters">参数</param>
         /// <returns>SQLiteDataReader</returns>
-        public SQLiteDataReader ExecuteReader(string sql, IList<SQLiteParameter> parameters)
+        public SQLiteDataReader ExecuteReader(string sql, IList<SQLiteParameter> parameters = null)
         {
             using (SQLiteCommand cmd = new SQLiteCommand(m_connection))
             {
@@ -249,7 +249,7 @@ namespace StrategyStudio.Common
         /// <param name="sql">SQL文</param>
         /// <param name="parameters">参数</param>
         /// <returns>第一行第一列数据</returns>
-        public object ExecuteScalar(string sql, IList<SQLiteParameter> parameters)
+        public object ExecuteScalar(string sql, IList<SQLiteParameter> parameters = null)
         {
             using (SQLiteCommand cmd = new SQLiteCommand(m_connection))
             {
