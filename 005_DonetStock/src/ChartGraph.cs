@@ -283,7 +283,7 @@ namespace DonetStock
                     // A candlestick series matches any of its four price fields, while other
                     // series match only on their name. The first match in panel order wins, and
                     // null is returned when nothing matches.
-                    if (series.SeriesType == E_SeriesType.CandleStick)//对图形是K线的进行判断
+                    if (series.SeriesType == SeriesType.Candle)//对图形是K线的进行判断
                     {
                         CandleSeries item = series as CandleSeries;
                         if (item.OpenField == field || item.HighField == field || item.LowField == field || item.CloseField == field)

@@ -71,6 +71,7 @@ namespace DonetStock
     public enum MarkStatus
     {
         SinglePoint,
+        Normal = SinglePoint,
         DoublePoint,
         MultiPoint
     }
@@ -125,6 +126,7 @@ namespace DonetStock
     public enum SeriesType
     {
         Candle,
+        CandleSeries = Candle,
         Bar,
         Line,
         Signal,
@@ -136,7 +138,16 @@ namespace DonetStock
     public enum DecimalStyle
     {
         Standard,
+        Common = Standard,
         UnderLine
+    }
+
+    /// <summary>
+    /// 画线的拖动方式(PaintLineBase.MoveType)
+    /// </summary>
+    public static class DragLineType
+    {
+        public const int DragAll = 0;
     }
     
     //十字线移动样式

@@ -28,6 +28,7 @@ namespace DonetStock
         }
         public override void SetParam(string[] fields, string[] source, double[] periods, int panelID)
         {
+            this.SourceDic["Close"] = source[0];
             //设置指标参数
             this.IndParams[0].ParamValue = periods[0];
             this.IndParams[1].ParamValue = periods[1];
