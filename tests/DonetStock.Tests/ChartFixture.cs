@@ -39,12 +39,16 @@ namespace DonetStock.Tests
             return Math.Round(100 + 10 * Math.Sin(i / 5.0) + 0.3 * i, 2);
         }
 
-        /// <summary>Adds a candle "K" (Open, High, Low, Close) and a Volume column, and sets rows bars.</summary>
-        public int Prices(int rows)
+        /// <summary>
+        /// Adds a candle "K" (Open, High, Low, Close) and a Volume column, calls before (for example
+        /// to add indicators) and sets rows bars, Close last.
+        /// </summary>
+        public int Prices(int rows, Action<int> before = null)
         {
             int panel = AddChartPanel();
             AddCandle("K", "Open", "High", "Low", "Close", panel, true);
             DataSource.Columns.Add("Volume");
+            if (before != null) before(panel);
             for (int i = 0; i < rows; i++)
             {
                 double open = i == 0 ? Close(0) - 1 : Close(i - 1);
