@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using ZentaTix.Windows.Framework.BusinessLogic;
-using ZentaTix.WebService.BusinessLogic.AdminService.GUI.Access;
 namespace ZentaTix.WebService.BusinessLogic.AdminService
 {
 	public class GUIPageLogic : AdminBaseLogic

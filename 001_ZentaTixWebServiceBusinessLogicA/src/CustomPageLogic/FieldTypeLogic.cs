@@ -1,8 +1,5 @@
 using System.Data;
 
-using ZentaTix.WebService.DatabaseTools;
-using ZentaTix.WebService.BusinessLogic.AdminService.CustomPage.Access;
-using ZentaTix.WebService.BusinessLogic.AdminService.CustomPage;
 using ZentaTix.Windows.Framework.DataAccess;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic.Access;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic
 {

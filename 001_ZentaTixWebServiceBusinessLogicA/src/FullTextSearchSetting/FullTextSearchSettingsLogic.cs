@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.Framework.DataUtility.Miscellaneous;
 using ZentaTix.Framework.Utility;
 using ZentaTix.Windows.Framework.DataAccess;
 using System.Xml.Schema;

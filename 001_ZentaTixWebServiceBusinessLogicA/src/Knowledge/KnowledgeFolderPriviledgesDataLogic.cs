@@ -3,7 +3,6 @@ using System.Data;
 using System.Xml.Serialization;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.Windows.Framework.DataAccess;
-using ZentaTix.WebService.Framework.Attribute;
 using FolderAccess = ZentaTix.WebService.BusinessLogic.AdminService.Knowledge.Access;
 using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge;
 using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge.Folderclass;

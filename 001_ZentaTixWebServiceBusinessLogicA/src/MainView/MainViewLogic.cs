@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using ZentaTix.WebService.BusinessLogic;
-using ZentaTix.WebService.BusinessLogic.ClientService;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access;
 using ZentaTix.WebService.BusinessLogic.AdminService;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.WebService.BusinessLogic.AdminService.Task.Access;
-using ZentaTix.Windows.Framework.CommonEntities;
 using ZentaTix.Windows.Framework.DataAccess;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Task

@@ -7,12 +7,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.User
     using ZentaTix.WebService.Framework.DataUtility;
     using ZentaTix.Windows.Framework.DataAccess;
     using ZentaTix.Windows.Framework.Utility;
-    using ZentaTix.WebService.Framework.Utility;
     using ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access;
     using ZentaTix.WebService.BusinessLogic.AdminService.User.Access;
     using ZentaTix.WebService.BusinessLogic.AdminService.Project.Access;
 
-    using ZentaTix.WebService.BusinessLogic.ClientAccess.CustomPage.Access;
     using ZentaTix.WebService.BusinessLogic.AdminService.Project;
 
     // <summary>

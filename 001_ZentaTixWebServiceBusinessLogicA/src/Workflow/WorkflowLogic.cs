@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access;
 using ZentaTix.WebService.BusinessLogic.AdminService.User.Access;
-using ZentaTix.WebService.BusinessLogic.SystemService.Module.Access;
-using ZentaTix.WebService.BusinessLogic.ProjectService.Module.Access;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
 

@@ -1,7 +1,6 @@
 using System.Data;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.Windows.Framework.DataAccess;
-using ZentaTix.Windows.Framework.Common;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomerWebProtal.Access
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using ZentaTix.Windows.Framework.DataAccess;
-using ZentaTix.Windows.Framework.ClientAccess;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
 {

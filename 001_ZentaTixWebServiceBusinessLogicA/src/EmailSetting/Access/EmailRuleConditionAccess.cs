@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.Windows.Framework.DataUtility;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.Access
 {

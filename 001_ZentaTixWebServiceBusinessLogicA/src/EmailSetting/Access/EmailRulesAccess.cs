@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.Framework.DBUtility;
-using zentaTix.DataAccess;
-using ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.DataAccess;
 using ZentaTix.Windows.Framework.DataAccess;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.Access

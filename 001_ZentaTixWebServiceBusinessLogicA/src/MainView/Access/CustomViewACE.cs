@@ -3,7 +3,6 @@ using ZentaTix.WebService.Framework.DataUtility;
 using System.Data;
 using ZentaTix.Windows.Framework.DataAccess;
 
-using ZentaTix.WebService.Framework.Exceptions;
 
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access

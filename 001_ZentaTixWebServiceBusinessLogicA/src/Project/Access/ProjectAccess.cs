@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 
-using ZentaTix.WebService.Framework.Utility;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.Windows.Framework.DataAccess;
 

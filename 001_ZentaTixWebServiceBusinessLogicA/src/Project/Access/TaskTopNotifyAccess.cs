@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ZentaTix.Windows.Framework.BusinessLogic;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Project.Access

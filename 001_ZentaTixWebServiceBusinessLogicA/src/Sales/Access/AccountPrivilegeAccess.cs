@@ -10,7 +10,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 	/// and account type. Each method only fills sqlCommand and sqlParameters. Running the command
 	/// is left to the caller through the base class.
 	/// </summary>
-	internal class AccountPrivilegeAccess : DataUtility.BaseAccess
+	internal class AccountPrivilegeAccess : Framework.DataUtility.BaseAccess
 	{
 		/// <summary>
 		/// Table name the base class works with. It has to match the table named in the SQL text

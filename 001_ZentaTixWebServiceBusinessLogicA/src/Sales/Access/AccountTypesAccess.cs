@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ZentaTix.WebService.Framework.ClientAccess ;
 using ZentaTix.WebService.Framework.DataUtility ;
 using ZentaTix.Windows.Framework.DataAccess;
 

@@ -3,10 +3,7 @@ using System.Data;
 using System.Linq;
 
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.Framework.DataAccess;
-using ZentaTix.WebService.Framework.Utility;
 using ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access;
-using ZentaTix.WebService.Framework.Common;
 using ZentaTix.Windows.Framework.DataAccess;
 
 using Access = ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.ClientAccess.AdminService;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlTypes;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.Framework.Utility;
 #endregion
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.SalesEventView.Access

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZentaTix.WebService.Framework.Exceptions;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.Windows.Framework.Utility;
 using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic;

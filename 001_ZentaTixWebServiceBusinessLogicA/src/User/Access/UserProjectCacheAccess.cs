@@ -1,7 +1,6 @@
 using ZentaTix.WebService.BusinessLogic.ClientAccess.Cache;
 using ZentaTix.Windows.Framework.Utility;
 using ZentaTix.Windows.Framework.DataAccess;
-using ZentaTix.WebService.Framework.Exceptions;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.User.Access
 {

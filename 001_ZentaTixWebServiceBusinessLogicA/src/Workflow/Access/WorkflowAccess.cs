@@ -10,7 +10,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 	/// Builds commands for the Workflow table, keyed by ProjectID and WorkflowID. The methods that
 	/// change or remove existing workflows also mark the cached workflow as expired.
 	/// </summary>
-	public class WorkflowAccess:DataUtility.BaseAccess
+	public class WorkflowAccess:Framework.DataUtility.BaseAccess
 	{
 		/// <summary>
 		/// No cache expiry is done on insert. The WorkflowID comes from the DataRow, so the caller

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.Windows.Framework.DataAccess;
-using ZentaTix.WebService.BusinessLogic.AdminService.Workflow.DataAccess;
-using ZentaTix.WebService.Framework.DBUtility;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 {

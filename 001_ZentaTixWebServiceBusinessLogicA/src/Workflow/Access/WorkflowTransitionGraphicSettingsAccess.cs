@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlTypes;
 using ZentaTix.Windows.Framework.DataAccess;
 using ZentaTix.WebService.Framework.DataUtility;
-using ZentaTix.WebService.Framework.Utility;
 
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 {

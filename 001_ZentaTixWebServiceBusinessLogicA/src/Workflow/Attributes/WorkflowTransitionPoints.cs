@@ -1,5 +1,4 @@
 using System;
-using ZentaTix.WebService.Framework.Attribute;
 using ZentaTix.WebService.Framework.DataUtility;
 using ZentaTix.Windows.Framework.DataAccess;
 using System.Data;

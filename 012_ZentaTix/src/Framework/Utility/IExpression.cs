@@ -24,6 +24,14 @@ namespace ZentaTix.Windows.Framework.Utility
 		RoleSettingType = 2,
 		CustomPageSettingType = 3,
 		GuiPageSettingType = 4,
-		PageFieldSettingType = 5
+		PageFieldSettingType = 5,
+		AllPageField = 6,
+		CustomPageGUI = 7,
+		GUIPages = 8,
+		PageField = 9,
+		RoleSetting = 10,
+		UserPageFieldAccess = 11,
+		UserProject = 12,
+		WorkflowSetting = 13
 	}
 }
