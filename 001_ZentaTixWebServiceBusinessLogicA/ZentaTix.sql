@@ -665,7 +665,7 @@ CREATE TABLE PageFieldAccess (
   RoleID int,
   AccessControl int,
   PageID int,
-  FIELDID int
+  FieldId int
 );
 CREATE TABLE PrivilegeItems (
   PrivilegeItemID int,
@@ -753,7 +753,7 @@ CREATE TABLE ProjectLoginSetting (
   RequestPwdEmailBody nvarchar(4000)
 );
 CREATE TABLE ProjectMembers (
-  projectid int,
+  ProjectID int,
   RuleID int,
   RoleID int,
   UserID int
@@ -1310,13 +1310,13 @@ CREATE TABLE Task (
   UserID int
 );
 CREATE TABLE TaskPriority (
-  projectid int,
+  ProjectID int,
   TaskPriorityID int,
   PriorityName nvarchar(4000),
   PriorityRank int
 );
 CREATE TABLE TaskRolePrivileges (
-  projectid int,
+  ProjectID int,
   roleID int,
   CanCreateTask nvarchar(4000),
   CanEditTask int,
@@ -1338,7 +1338,7 @@ CREATE TABLE TaskSettings (
   SelectedTaskOption int
 );
 CREATE TABLE TaskStatus (
-  projectid int,
+  ProjectID int,
   TaskStatusID int,
   StatusName nvarchar(4000),
   IfClosed int,
@@ -1515,7 +1515,7 @@ CREATE TABLE zentaTixRoles (
 );
 CREATE TABLE zentaTixSystemTables (
   TableID int,
-  TableName int,
+  TableName nvarchar(4000),
   TypeID int
 );
 CREATE TABLE zentaTixUsers (

@@ -111,10 +111,10 @@ namespace ZentaTix.Windows.Framework.DataAccess
         private static readonly Regex InsertSelect = new Regex(@"\)\s*(\()\s*select\b", RegexOptions.IgnoreCase);
 
         /// <summary>
-        /// The SQL text is written for SQL Server. SQLite reads it as it stands except for three
+        /// The SQL text is written for SQL Server. SQLite reads it as it stands except for four
         /// forms, which are turned into their SQLite equivalents here: "select ... into #t from"
-        /// (a temporary table, later named #t), "insert into t(...) (select ...)", and the "dbo."
-        /// owner prefix. Stored procedures and the SQL Server catalog (sysobjects, syscolumns)
+        /// (a temporary table, later named #t), "insert t" without "into", "insert into t(...)
+        /// (select ...)", and the "dbo." owner prefix. Stored procedures and the SQL Server catalog (sysobjects, syscolumns)
         /// have no equivalent and fail.
         /// </summary>
         private static string ToSqlite(string text)
@@ -122,6 +122,7 @@ namespace ZentaTix.Windows.Framework.DataAccess
             text = SelectIntoTemp.Replace(text, "create temp table $2 as select$1 from");
             text = Regex.Replace(text, @"#(\w+)", "$1");
             text = Regex.Replace(text, @"\bdbo\.", "", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"\binsert\s+(?!into\b)", "insert into ", RegexOptions.IgnoreCase);
             Match match;
             while ((match = InsertSelect.Match(text)).Success)
             {
