@@ -51,6 +51,18 @@ namespace AdminService.Tests
             return db.CreateCommand(connection, null, sql, CommandType.Text, parameters);
         }
 
+        /// <summary>
+        /// Adds a row to table with the given column, value pairs; other columns stay null.
+        /// </summary>
+        protected static DataRow AddRow(DataTable table, params object[] namesAndValues)
+        {
+            DataRow row = table.NewRow();
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                row[(string)namesAndValues[i]] = namesAndValues[i + 1];
+            table.Rows.Add(row);
+            return row;
+        }
+
         public void Dispose()
         {
             Directory.Delete(folder, true);
