@@ -1,0 +1,34 @@
+using System.Data;
+using Xunit;
+using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge;
+using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge.Folderclass;
+
+namespace AdminService.Tests
+{
+    public class KnowledgeTests : Database
+    {
+        // Folders live in the knowledge project, 1, which the subfolder walk reads.
+        [Fact]
+        public void FoldersAreListedAndARightReachesTheSubfolders()
+        {
+            Execute("insert into KnowledgeFolder(ProjectID,TypeID,FolderID,FolderTitle,ParentFolderID,DisplayOrder,CreatedByPersonID,ModifiedByPersonID) values(1,0,1,'Manuals',0,1,5,5),(1,0,2,'Printers',1,1,5,5)");
+            DataTable folders = new KnowledgeDataLogic().GetKnowledgeFolders(1).Tables["KnowledgeFolder"];
+            Assert.Equal(2, folders.Rows.Count);
+            Assert.Equal("Printers", folders.Select("FolderID=2")[0]["FolderTitle"]);
+
+            KnowledgeFolderPriviledgesDataLogic rights = new KnowledgeFolderPriviledgesDataLogic();
+            KnowledgeFolderPriviledgesLogic right = new KnowledgeFolderPriviledgesLogic();
+            right.ProjectID = 1;
+            right.FolderID = 1;
+            right.OwnerID = 5;
+            right.OwnerType = 1;
+            right.CanListKnowledgeItem = 1;
+            rights.InsertFolderPriviledges(right);
+
+            DataTable saved = rights.GetFolderPriviledges(1, 2).Tables["KnowledgeFolderPriviledges"];
+            Assert.Equal(5, saved.Rows[0]["OwnerID"]);
+            Assert.Equal(1, saved.Rows[0]["CanListKnowledgeItem"]);
+            Assert.Equal(1, rights.GetFolderPriviledges(1, 1).Tables["KnowledgeFolderPriviledges"].Rows.Count);
+        }
+    }
+}
