@@ -1061,7 +1061,11 @@ CREATE TABLE SalesPaymentTerms (
   IfTermActive int,
   NetDueInDays int,
   DiscountPercent float,
-  DiscountIfPaidWithinDays int
+  DiscountIfPaidWithinDays int,
+  PaymentTermType int,
+  NetDueMonthDay int,
+  NetDueDays4NextMonth int,
+  DiscountIfPaidOnMonthDay int
 );
 CREATE TABLE SalesPriceSchedule (
   BaseProjectID int,
