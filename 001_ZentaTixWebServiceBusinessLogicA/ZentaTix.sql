@@ -545,7 +545,8 @@ CREATE TABLE IssueCCList (
   IssueID int
 );
 CREATE TABLE IssueColumns (
-  FieldID int
+  FieldID int,
+  ColumnName nvarchar(4000)
 );
 CREATE TABLE IssueCustomizeColumns (
   ProjectID int,
