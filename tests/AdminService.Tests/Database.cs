@@ -20,7 +20,7 @@ namespace AdminService.Tests
         {
             Directory.CreateDirectory(folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", folder + Path.DirectorySeparatorChar);
-            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZentaTix.sql"));
+            string schema = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Database).Assembly.Location), "ZentaTix.sql"));
             Execute(schema);
         }
 
