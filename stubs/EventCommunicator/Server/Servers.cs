@@ -1,0 +1,284 @@
+// The stand-in's database and the answers of its servers (SCS G-messages, the strategy server with
+// the log-in strategy, DBLib). Part of the EventServer stand-in: see EventServer.cs.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Security;
+using Mono.Data.Sqlite;
+
+namespace EventServer
+{
+    /// <summary>SQL Server functions the suite's SQL uses and SQLite lacks.</summary>
+    [SqliteFunction(Name = "getdate", Arguments = 0, FuncType = FunctionType.Scalar)]
+    public class GetDate : SqliteFunction
+    {
+        public override object Invoke(object[] args) { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
+    }
+
+    [SqliteFunction(Name = "year", Arguments = 1, FuncType = FunctionType.Scalar)]
+    public class Year : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            DateTime d;
+            return DateTime.TryParse(Convert.ToString(args[0]), out d) ? (object)d.Year : null;
+        }
+    }
+
+    public class Database
+    {
+        private readonly SqliteConnection connection;
+
+        /// <summary>Opens the database, made from schema.sql and data.sql in dataDir on first use.
+        /// It is attached a second time as "dbo", so the suite's dbo.Table names resolve.</summary>
+        public Database(string path, string dataDir)
+        {
+            SqliteFunction.RegisterFunction(typeof(GetDate));
+            SqliteFunction.RegisterFunction(typeof(Year));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            connection = new SqliteConnection("Data Source=" + path);
+            connection.Open();
+            foreach (string file in new[] { "schema.sql", "data.sql" })
+                Execute(File.ReadAllText(Path.Combine(dataDir, file)));
+            Execute("ATTACH DATABASE @0 AS dbo", path);
+        }
+
+        private SqliteCommand Command(string sql, object[] args)
+        {
+            SqliteCommand command = new SqliteCommand(sql, connection);
+            for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("@" + i, args[i]);
+            return command;
+        }
+
+        public int Execute(string sql, params object[] args)
+        {
+            lock (connection)
+                using (SqliteCommand command = Command(sql, args)) return command.ExecuteNonQuery();
+        }
+
+        public List<string[]> Rows(string sql, params object[] args)
+        {
+            List<string[]> rows = new List<string[]>();
+            lock (connection)
+                using (SqliteCommand command = Command(sql, args))
+                using (SqliteDataReader reader = command.ExecuteReader())
+                    while (reader.Read())
+                        rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => Convert.ToString(reader.GetValue(i), System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+            return rows;
+        }
+
+        /// <summary>Runs given SQL as it is: ok, error, columns (name, type), rows, values.</summary>
+        public List<object> Run(string sql, bool modify)
+        {
+            List<object> result = new List<object>();
+            try
+            {
+                lock (connection)
+                    using (SqliteCommand command = new SqliteCommand(sql, connection))
+                    {
+                        if (modify)
+                        {
+                            command.ExecuteNonQuery();
+                            return new List<object> { 1, "", 0, 0 };
+                        }
+                        using (SqliteDataReader reader = command.ExecuteReader())
+                        {
+                            List<object> values = new List<object>();
+                            int[] types = new int[reader.FieldCount];
+                            int rows = 0;
+                            while (reader.Read())
+                            {
+                                rows++;
+                                for (int i = 0; i < reader.FieldCount; i++)
+                                {
+                                    object v = reader.GetValue(i);
+                                    if (rows == 1 || types[i] == 3) types[i] = v is long || v is int ? 0 : v is double ? 1 : v is DBNull ? types[i] : 3;
+                                    values.Add(v is DBNull ? "" : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+                                }
+                            }
+                            result.AddRange(new object[] { 1, "", reader.FieldCount });
+                            for (int i = 0; i < reader.FieldCount; i++)
+                            {
+                                result.Add(reader.GetName(i));
+                                result.Add(rows == 0 ? 3 : types[i]);
+                            }
+                            result.Add(rows);
+                            result.AddRange(values);
+                        }
+                    }
+            }
+            catch (SqliteException ex)
+            {
+                Console.Error.WriteLine("SQL failed: " + sql + "\n  " + ex.Message);
+                result = new List<object> { 0, ex.Message, 0, 0 };
+            }
+            return result;
+        }
+
+        /// <summary>An event type from the event tables: ok, dataType, count, (name, type, size)*.</summary>
+        public List<object> EventType(string strategyID, string versionID, string eventID)
+        {
+            List<object> type = new List<object> { 1 };
+            var dataType = Rows("select DataType from DTSEventTable where EventID = @0 and StrategyID in (@1, '*')", eventID, strategyID);
+            type.Add(dataType.Count > 0 && dataType[0][0] != "" ? dataType[0][0] : "0");
+            var fields = Rows("select FieldName, FieldType, Size from DTSEventFieldTable where EventID = @0 and StrategyID in (@1, '*') and SVNVersion in (@2, '*')",
+                eventID, strategyID, versionID);
+            type.Add(fields.Count);
+            foreach (string[] f in fields)
+            {
+                type.Add(f[0]);
+                type.Add(Protocol.TypeCode(f[1]));
+                type.Add(f[2] == "" ? "0" : f[2]);
+            }
+            return type;
+        }
+    }
+
+    /// <summary>The SCS: each G request gets its reply message.</summary>
+    public class Scs
+    {
+        private readonly Database db;
+
+        public Scs(Database db) { this.db = db; }
+
+        public Tuple<string, List<KeyValuePair<string, object>>> Answer(string eventID, Dictionary<string, string> fields)
+        {
+            string type;
+            if (!fields.TryGetValue("MessageType", out type) || type == "") type = eventID;
+            if (type.Length != 3 || type[0] != 'G') return null;
+            string replyType = "G" + (int.Parse(type.Substring(1)) + 1).ToString("00");
+            string details = "", response = "1", reject = "";
+            string user;
+            fields.TryGetValue("UserID", out user);
+            switch (type)
+            {
+                case "G13":
+                    details = StrategyList(user ?? "");
+                    break;
+                default:
+                    response = "2";
+                    reject = "The stand-in server does not answer " + type;
+                    break;
+            }
+            string origin;
+            fields.TryGetValue("ClientMessageID", out origin);
+            var reply = new List<KeyValuePair<string, object>>
+            {
+                new KeyValuePair<string, object>("MessageType", replyType),
+                new KeyValuePair<string, object>("PublishDate", DateTime.Today.ToString("yyyyMMdd")),
+                new KeyValuePair<string, object>("PublishTime", DateTime.Now.ToString("HHmmssffff")),
+                new KeyValuePair<string, object>("OrigClientMessageID", origin ?? ""),
+                new KeyValuePair<string, object>("ResponseType", response),
+                new KeyValuePair<string, object>("RejectReason", reject),
+                new KeyValuePair<string, object>("Details", details),
+            };
+            return Tuple.Create(replyType, reply);
+        }
+
+        /// <summary>G14: the strategies a user owns or holds in a portfolio.</summary>
+        private string StrategyList(string user)
+        {
+            var rows = db.Rows("select StrategyID, StrategyName, Description, StrategyCategory, UserID, PublicType from DTSStrategyListTable " +
+                "where UserID = @0 or StrategyID in (select StrategyID from DTSUserPortfolioStrategyTable where UserID = @0) order by StrategyID", user);
+            string[] tags = { "ID", "NAME", "DESCRIPTION", "CATEGORY", "USERID", "PUBLIC_TYPE" };
+            return "<DTS_STRATEGY>" + string.Concat(rows.Select(r => "<STRATEGY_RECORD>" +
+                string.Concat(tags.Select((t, i) => "<" + t + ">" + SecurityElement.Escape(r[i]) + "</" + t + ">")) + "</STRATEGY_RECORD>")) + "</DTS_STRATEGY>";
+        }
+    }
+
+    /// <summary>The strategy server: starts and stops strategies, hands in-events to the log-in
+    /// strategy, and publishes running strategies' out-events from StandInOutEventTable.</summary>
+    public class StrategyServer
+    {
+        private readonly Database db;
+        private readonly Server server;
+        private readonly Dictionary<string, string> logins = new Dictionary<string, string>();
+
+        public StrategyServer(Database db, Server server)
+        {
+            this.db = db;
+            this.server = server;
+        }
+
+        private int Status(string p, string s, string v)
+        {
+            var rows = db.Rows("select Status from SSStatusTable where PortfolioID = @0 and StrategyID = @1 and VersionID = @2", p, s, v);
+            return rows.Count > 0 ? int.Parse(rows[0][0]) : 0;
+        }
+
+        /// <summary>1 starts, 2 stops, 0 and -1 query; gives the status after it.</summary>
+        public int Control(int op, string p, string s, string v)
+        {
+            int before = Status(p, s, v);
+            bool known = db.Rows("select 1 from DTSStrategyListTable where StrategyID = @0", s).Count > 0;
+            if ((op == 1 || op == 2) && known)
+                db.Execute("insert or replace into SSStatusTable (PortfolioID, StrategyID, VersionID, Status) values (@0, @1, @2, @3)", p, s, v, op == 1 ? 1 : 0);
+            int after = Status(p, s, v);
+            if (after != before) server.SSStatus(p, s, v, after);
+            return after;
+        }
+
+        public void InEvent(Client client, string p, string s, string v, string eventID, Dictionary<string, string> fields)
+        {
+            if (Status(p, s, v) != 1) return;
+            string value;
+            switch (eventID)
+            {
+                case "RequestEvent":
+                    server.OutEvent(client, p, s, v, "RequestReplyEvent", LogIn(fields));
+                    break;
+                case "OpenSMEvent":
+                    bool known;
+                    lock (logins) known = fields.TryGetValue("LoginSequence", out value) && logins.ContainsKey(value);
+                    server.OutEvent(client, p, s, v, "SMRequestReplyEvent", new List<KeyValuePair<string, object>> {
+                        new KeyValuePair<string, object>("ReplyStatus", known ? "0" : "1") });
+                    break;
+                case "UserLogout":
+                    lock (logins)
+                        foreach (string key in logins.Where(l => fields.TryGetValue("UserID", out value) && l.Value == value).Select(l => l.Key).ToList())
+                            logins.Remove(key);
+                    break;
+            }
+        }
+
+        /// <summary>ReplyStatus 0 valid, 1 no such user, 2 wrong password, 3 locked.</summary>
+        private List<KeyValuePair<string, object>> LogIn(Dictionary<string, string> fields)
+        {
+            string user, password;
+            if (!fields.TryGetValue("RequestID", out user) || user == "") fields.TryGetValue("DTSUserID", out user);
+            fields.TryGetValue("RequestPassword", out password);
+            var rows = db.Rows("select u.UserID, u.UserName, u.UserType, u.Password, s.PasswordState, s.LoginState, s.USBKey, s.USBKeyState " +
+                "from UserTable u left join UserStateTable s on s.UserID = u.UserID where u.UserID = @0", user ?? "");
+            string[] r = rows.Count > 0 ? rows[0] : new string[8];
+            string status = rows.Count == 0 ? "1" : r[3] != password ? "2" : r[4] == "2" ? "3" : "0";
+            string reason = new[] { "", "no such user", "wrong password", "user locked" }[int.Parse(status)];
+            string sequence = "";
+            if (status == "0")
+            {
+                sequence = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                lock (logins) logins[sequence] = r[0];
+                db.Execute("insert into DTSLoginHistoryTable (UserID, LoginTime, LoginIP, LoginSequence) values (@0, getdate(), '127.0.0.1', @1)", r[0], sequence);
+            }
+            string[] names = { "UserID", "UserName", "UserType", "PasswordState", "LoginState", "UsbKey", "UsbKeyState" };
+            int[] columns = { 0, 1, 2, 4, 5, 6, 7 };
+            var reply = names.Select((n, i) => new KeyValuePair<string, object>(n, r[columns[i]] ?? "")).ToList();
+            reply.Add(new KeyValuePair<string, object>("LoginSequence", sequence));
+            reply.Add(new KeyValuePair<string, object>("Reason", reason));
+            reply.Add(new KeyValuePair<string, object>("ReplyStatus", status));
+            return reply;
+        }
+
+        /// <summary>A running strategy's out-event, with the values the database holds for it.</summary>
+        public void Publish(string strategyID, string eventID)
+        {
+            var running = db.Rows("select PortfolioID, VersionID from SSStatusTable where StrategyID = @0 and Status = 1", strategyID);
+            var values = db.Rows("select FieldName, FieldType, FieldValue from StandInOutEventTable where StrategyID = @0 and EventID = @1", strategyID, eventID);
+            if (running.Count == 0 || values.Count == 0) return;
+            var fields = values.Select(f => new KeyValuePair<string, object>(f[0],
+                Protocol.TypeCode(f[1]) == 0 ? (object)int.Parse(f[2]) : Protocol.TypeCode(f[1]) == 1 ? (object)double.Parse(f[2], System.Globalization.CultureInfo.InvariantCulture) : f[2])).ToList();
+            foreach (string[] psv in running) server.OutEvent(null, psv[0], strategyID, psv[1], eventID, fields);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+-- A small data set for tries. The log-in strategy (LOGINSS / LoginSS / 1) runs on the server side.
+-- "keyuser" has a USB key bound, so the client's USB-key gate applies to it.
+INSERT OR IGNORE INTO UserTable VALUES ('demo', 'Demo Trader', 'demo123', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO UserTable VALUES ('keyuser', 'Key User', 'key123', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO UserStateTable VALUES ('demo', 0, '1', 0, '', '', '', '2024-01-02 09:00:00', '0');
+INSERT OR IGNORE INTO UserStateTable VALUES ('keyuser', 0, '1', 0, '', '', 'K-0001', '2024-01-02 09:00:00', '1');
+INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('LoginSS', 'Log-in service', 'Checks users and log-ins', '9', 'admin', '0', '0', '', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1001', 'Moving average cross', 'Buys when the short average crosses above the long one', '1', 'demo', '0', '0', '', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1002', 'Spread watch', 'Watches the spread of two contracts', '2', 'demo', '1', '0', '', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO PortfolioPageTable VALUES (1, 'Main', 'demo', -1);
+INSERT OR IGNORE INTO DTSPortfolioTable VALUES ('P1', 'P1', 'Demo portfolio', 'demo', '', '0', 1, 1, '', 0);
+INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1001', '1', '', '');
+INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1002', '1', '', '');
+INSERT OR IGNORE INTO SSStatusTable VALUES ('LOGINSS', 'LoginSS', '1', 1);
+INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1001', '1', 0);
+INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1002', '1', 0);
+INSERT INTO DTSEventTable SELECT 'S1001', '1', 'PositionEvent', 'OUT', 0, 'Position of the strategy'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'S1001' AND EventID = 'PositionEvent');
+INSERT INTO DTSEventFieldTable SELECT * FROM (
+  SELECT 'S1001', '1', 'PositionEvent', 'IssueCode', 'char', 16, '0', '1', 'Contract'
+  UNION ALL SELECT 'S1001', '1', 'PositionEvent', 'Quantity', 'int', 4, '0', '0', 'Lots held'
+  UNION ALL SELECT 'S1001', '1', 'PositionEvent', 'AvgPrice', 'double', 8, '0', '0', 'Average price'
+  UNION ALL SELECT 'LoginSS', '1', 'RequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 no such user, 2 wrong password, 3 locked'
+  UNION ALL SELECT 'LoginSS', '1', 'SMRequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 not logged in')
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable);
+INSERT INTO StandInOutEventTable SELECT * FROM (
+  SELECT 'S1001', 'PositionEvent', 'IssueCode', 'char', 'IF2401'
+  UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
+  UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
+  WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
