@@ -863,38 +863,34 @@ static int run_sql(Session *client, const char *sql, const char *table, const ch
     return ok ? 1 : -1;
 }
 
+/* The String overloads pass a zero-terminated copy of the SQL, the Byte[] ones the array's data. */
+static int run_managed(Session *client, const unsigned char *sql, const char *table, const char *event, int modify,
+                       int async, const char *message_id, int *handle, int *count)
+{
+    char *text = managed_bytes(sql);
+    int r = run_sql(client, text, table, event, modify, async, message_id, handle, count);
+    free(text);
+    return r;
+}
 EXPORT int queryTableSyncDBLib(Session *client, const unsigned char *sql, const char *table, int *db_type,
                                int *count, const char *error, const char *event)
 {
-    /* The String overload passes a zero-terminated copy; the Byte[] one the array's data. */
-    char *text = managed_bytes(sql);
-    int r = run_sql(client, text, table, event, 0, 0, NULL, db_type, count);
-    free(text);
-    return r;
+    return run_managed(client, sql, table, event, 0, 0, NULL, db_type, count);
 }
 EXPORT int queryTableAsyncDBLib(Session *client, const unsigned char *sql, const char *table,
                                 const char *message_id, const char *event)
 {
-    char *text = managed_bytes(sql);
-    int r = run_sql(client, text, table, event, 0, 1, message_id, NULL, NULL);
-    free(text);
-    return r;
+    return run_managed(client, sql, table, event, 0, 1, message_id, NULL, NULL);
 }
 EXPORT int modifyTableSyncDBLib(Session *client, const unsigned char *sql, const char *table,
                                 const char *error, const char *operation)
 {
-    char *text = managed_bytes(sql);
-    int r = run_sql(client, text, table, "", 1, 0, NULL, NULL, NULL);
-    free(text);
-    return r;
+    return run_managed(client, sql, table, "", 1, 0, NULL, NULL, NULL);
 }
 EXPORT int modifyTableAsyncDBLib(Session *client, const unsigned char *sql, const char *table,
                                  const char *message_id, const char *event)
 {
-    char *text = managed_bytes(sql);
-    int r = run_sql(client, text, table, event, 1, 1, message_id, NULL, NULL);
-    free(text);
-    return r;
+    return run_managed(client, sql, table, event, 1, 1, message_id, NULL, NULL);
 }
 
 EXPORT void getDBLibIntField(int h, int row, const char *name, int *value)

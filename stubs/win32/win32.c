@@ -171,16 +171,23 @@ static int put_item(char *out, int size, int pos, const char *item)
     return pos + n + 1;
 }
 
+/* Empties the caller's buffer as an empty list and loads the file; 0 when there is no buffer. */
+static int begin_list(char *out, int size, const char *file, Ini *ini)
+{
+    if (!out || size <= 0) return 0;
+    out[0] = 0;
+    if (size > 1) out[1] = 0;
+    ini_load(file, ini);
+    return 1;
+}
+
 EXPORT int GetPrivateProfileString(const char *app, const char *key, const char *def,
                                    char *out, int size, const char *file)
 {
     char buf[8192], *k, *v;
     Ini ini;
     int end, pos = 0;
-    if (!out || size <= 0) return 0;
-    out[0] = 0;
-    if (size > 1) out[1] = 0;
-    ini_load(file, &ini);
+    if (!begin_list(out, size, file, &ini)) return 0;
     if (!app) {                                   /* all section names */
         for (int i = 0; i < ini.count; i++) {
             char *name = section_of(ini.lines[i], buf, sizeof buf);
@@ -216,10 +223,7 @@ EXPORT BOOL GetPrivateProfileSection(const char *app, char *out, int size, const
 {
     Ini ini;
     int end, pos = 0;
-    if (!out || size <= 0) return 0;
-    out[0] = 0;
-    if (size > 1) out[1] = 0;
-    ini_load(file, &ini);
+    if (!begin_list(out, size, file, &ini)) return 0;
     int start = app ? find_section(&ini, app, &end) : -1;
     for (int i = start + 1; start >= 0 && i < end; i++) {
         char buf[8192];
