@@ -1,3 +1,5 @@
+using DockPanelInternals;
+using SplitterBase = WeifenLuo.WinFormsUI.Docking.SplitterBase;
 using System.Windows.Forms;
 
 namespace ZentaTix.Windows.Framework.Controls.WinFormsUI

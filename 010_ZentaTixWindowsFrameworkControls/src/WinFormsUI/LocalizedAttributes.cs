@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using DockPanelInternals;
 
 namespace ZentaTix.Windows.Framework.Controls.WinFormsUI
 {

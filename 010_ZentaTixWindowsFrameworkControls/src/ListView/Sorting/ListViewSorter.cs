@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+
+namespace ZentaTix.Windows.Framework.Controls.ListView.Sorting
+{
+    /// <summary>
+    /// Compares two ListViewItems by the sub-item of one column.
+    /// </summary>
+    public abstract class ListViewSorter
+    {
+        private int m_Column;
+
+        /// <summary>
+        /// Index of the sub-item that is compared.
+        /// </summary>
+        public int Column
+        {
+            get { return m_Column; }
+            set { m_Column = value; }
+        }
+
+        /// <summary>
+        /// Compares the two items in the given order.
+        /// </summary>
+        public abstract int OnSort(object x, object y, SortOrder sortOrder);
+
+        /// <summary>
+        /// The sub-item of the sorted column of an item.
+        /// </summary>
+        protected ListViewItem.ListViewSubItem GetLeft(object item)
+        {
+            return ((ListViewItem)item).SubItems[m_Column];
+        }
+    }
+}
