@@ -65,7 +65,8 @@ namespace Pridedor.Liger.Utils.Sock
         /// 切断する
         /// </summary>
         public void disconnect(){
-            socket.Shutdown(SocketShutdown.Both);
+            // Linux (unlike Windows) refuses to shut down an unconnected datagram socket.
+            try { socket.Shutdown(SocketShutdown.Both); } catch (SocketException) { }
             socket.Close();
         }
 
