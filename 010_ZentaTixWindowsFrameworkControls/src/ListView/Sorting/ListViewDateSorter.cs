@@ -13,12 +13,7 @@ namespace ZentaTix.Windows.Framework.Controls.ListView.Sorting
             DateTime valueX, valueY;
             bool hasX = DateTime.TryParse(GetLeft(x).Text, out valueX);
             bool hasY = DateTime.TryParse(GetLeft(y).Text, out valueY);
-
-            int compareResult = hasX && hasY ? valueX.CompareTo(valueY) : hasX.CompareTo(hasY);
-            if (sortOrder == SortOrder.Descending)
-                compareResult *= -1;
-
-            return compareResult;
+            return Compare(hasX, valueX, hasY, valueY, sortOrder);
         }
     }
 }

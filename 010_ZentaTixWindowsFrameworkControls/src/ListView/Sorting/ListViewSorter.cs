@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace ZentaTix.Windows.Framework.Controls.ListView.Sorting
@@ -29,6 +30,15 @@ namespace ZentaTix.Windows.Framework.Controls.ListView.Sorting
         protected ListViewItem.ListViewSubItem GetLeft(object item)
         {
             return ((ListViewItem)item).SubItems[m_Column];
+        }
+
+        /// <summary>
+        /// Compares two values read from the items' text; text that did not read comes first.
+        /// </summary>
+        protected static int Compare<T>(bool hasX, T valueX, bool hasY, T valueY, SortOrder sortOrder) where T : IComparable<T>
+        {
+            int compareResult = hasX && hasY ? valueX.CompareTo(valueY) : hasX.CompareTo(hasY);
+            return sortOrder == SortOrder.Descending ? -compareResult : compareResult;
         }
     }
 }
