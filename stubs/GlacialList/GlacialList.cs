@@ -88,6 +88,11 @@ namespace GlacialComponents.Controls
         }
 
         public bool Selected { get; set; }
+
+        public object Tag { get; set; }
+
+        /// <summary>The row's text colour; empty means the list's.</summary>
+        public Color ForeColor { get; set; }
     }
 
     public class GLColumnCollection : List<GLColumn>
@@ -292,7 +297,7 @@ namespace GlacialComponents.Controls
                     int x = 0;
                     for (int c = 0; c < m_Columns.Count; c++)
                     {
-                        DrawCell(g, item.SubItems[c].Text, new Rectangle(x, rowRect.Y, m_Columns[c].Width, ItemHeight), m_Columns[c].RowTextAlignment, item.Selected ? SelectedTextColor : ForeColor);
+                        DrawCell(g, item.SubItems[c].Text, new Rectangle(x, rowRect.Y, m_Columns[c].Width, ItemHeight), m_Columns[c].RowTextAlignment, item.Selected ? SelectedTextColor : (item.ForeColor.IsEmpty ? ForeColor : item.ForeColor));
                         x += m_Columns[c].Width;
                     }
                 }
