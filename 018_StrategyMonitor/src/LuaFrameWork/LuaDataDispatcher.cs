@@ -12,9 +12,8 @@ namespace LuaFrameWork
     using System.Reflection;
     using System.Windows.Forms;
     using System.Xml;
-    using SMLibrary.SMGui.Utils.LuaTools;
+    using static SMLibrary.SMGui.Utils.LuaTools;
     using LuaInterface;
-    using SMLibrary.Log;
 
     /// <summary>
     /// Routes events between the Lua engine and registered listeners, keyed by event ID and then by

@@ -6,7 +6,6 @@ using TestMonitor.TMGui;
 using TestMonitor.Utils;
 
 using LuaFrameWork.TMControl;
-using TestMonitor.TMGui.TMBarGraph;
 
 namespace TestMonitor
 {

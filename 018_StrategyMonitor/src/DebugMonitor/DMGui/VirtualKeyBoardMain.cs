@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using DebugMonitor.DMGui.Properties;
 using System.Runtime.InteropServices;
 using LuaFrameWork.SystemFile;
-using PlayMachine.common;
 using System.Reflection;
 using System.Security.Cryptography;
 

@@ -2,11 +2,9 @@ using LuaInterface;
 using System.Windows.Forms;
 using System.Net.Sockets;
 using LuaFrameWork.LocalLuaVM;
-using StrategyMonitor.Util;
 using LuaFrameWork.Messages;
 using System.Runtime.Serialization.Formatters.Binary;
 using StrategyMonitor.Server;
-using StrategyMonitor.LCC;
 
 namespace LuaFrameWork.LocalLuaVM
 {

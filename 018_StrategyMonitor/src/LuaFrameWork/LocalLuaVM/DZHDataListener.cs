@@ -1,4 +1,3 @@
-using StrategyMonitor.LCC;
 
 namespace LuaFrameWork.LocalLuaVM
 {

@@ -1,7 +1,6 @@
 using LuaInterface;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using StrategyMonitor.Util;
 using StrategyMonitor.Server;
 
 using System.Runtime.Serialization.Formatters.Binary;

@@ -4,9 +4,7 @@ using StrategyMonitor.Server;
 using System.Reflection;
 using StrategyMonitor.SMGui.Utils;
 using LuaInterface;
-using StrategyMonitor.TradingSystemsConfig;
 using LuaFrameWork.SMGui;
-using StrategyMonitor.StrategyMonitorEnums;
 using LuaFrameWork.SMGui.Common;
 
 

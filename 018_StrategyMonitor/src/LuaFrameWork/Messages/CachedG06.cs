@@ -7,8 +7,6 @@ using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Reflection;
 using log4net;
-using IniObject;
-using DTSMessage.Common;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 
 namespace LuaFrameWork.Messages

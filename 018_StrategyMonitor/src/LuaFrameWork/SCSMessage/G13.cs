@@ -1,6 +1,5 @@
 using System;
 using LuaFrameWork.SystemFile;
-using LuaFrameWork.SMGui.Controls;
 
 namespace LuaFrameWork.SCSMessage
 {

@@ -1,7 +1,5 @@
 using System;
 using LuaFrameWork.SystemFile;
-using LuaFrameWork.FormMessage.StrategyConfig;
-using LuaFrameWork.FormMessage;
 using LuaEditor.Messages;
 namespace LuaFrameWork.SCSMessage
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Text;
 using LuaFrameWork.SystemFile;
-using LuaEditor.Client;
 using LuaEditor.Messages;
-using LuaFrameWork.FormMessage.StrategyConfig;
 
 namespace LuaFrameWork.SCSMessage
 {

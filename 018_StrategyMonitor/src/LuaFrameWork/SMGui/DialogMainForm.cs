@@ -9,18 +9,14 @@ using StrategyMonitor.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.Utils;
 using System.Drawing.Drawing2D;
 using System.Threading;
-using LuaFrameWork.SMGui.CustomerControls.DynamicControl;
 
-using StockChartX_OcxLib;
 using LuaFrameWork.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.Common;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.LocalLuaVM;
 using SMLibrary.SMGui.Utils;
-using rtf;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.Server;
-using TabStrip;
 using LuaInterface;
 namespace LuaFrameWork.SMGui
 {

@@ -8,8 +8,6 @@ using System.Web;
 using System.Text;
 using System.Windows.Forms;
 
-using DataType = STD.DataType;
-using STD;
 
 using log4net;
 

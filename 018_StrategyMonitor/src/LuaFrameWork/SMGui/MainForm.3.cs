@@ -9,23 +9,12 @@ using StrategyMonitor.SMGui.Utils;
 using System.Drawing;
 using System.Data.SqlClient;
 using log4net;
-using StrategyMonitor.SMGui.PublicOperation;
 using LuaFrameWork.Server;
-using LuaFrameWork.BellaToCLI;
-using LuaFrameWork.SystemFile.LuaFile;
 using LuaFrameWork.SystemFile;
-using LuaEditor.Controls;
 using StrategyMonitor.SMGui;
-using LuaFrameWork.GUILua;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using StrategyMonitor.SMGui.Common;
-using LuaFrameWork.SystemFile.Models;
-using LuaLogSystem;
-using LuaFrameWork.BellaToSystem;
-using LuaFrameWork.SMGui.CustomerControls.LuaGridView;
 using DonetStock;
-using StrategyMonitor.SMGui.Compiler;
-using TabcangerView = LuaEditor.Controls.TabcangerView;
 
 namespace LuaFrameWork.SMGui
 {

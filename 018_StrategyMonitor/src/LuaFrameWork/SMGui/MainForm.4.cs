@@ -13,7 +13,6 @@ using LuaFrameWork.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using log4net;
 using SMLibrary.SMGui.Utils;
-using SmObjectWizard.CustomerControls;
 using StrategyMonitor;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui;

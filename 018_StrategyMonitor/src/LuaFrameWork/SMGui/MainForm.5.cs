@@ -7,7 +7,6 @@ namespace LuaFrameWork.SMGui {
     using System.Threading;
     using System.Windows.Forms;
     
-    using DockSample.Customization;
 
     using log4net;
 
@@ -18,26 +17,22 @@ namespace LuaFrameWork.SMGui {
     using LuaFrameWork.SCSMessage;
     using LuaFrameWork.Server;
     using LuaFrameWork.SMGui;
-    using LuaFrameWork.SMGui.AutoPopupDialog;
     using LuaFrameWork.SMGui.Common;
     using LuaFrameWork.SMGui.CustomerControls;
     using LuaFrameWork.SMGui.CustomerControls.BaseControl;
     using LuaFrameWork.SMGui.Utils;
-    using LuaFrameWork.SMGui.WindowManage;
-    using LuaFrameWork.SMGui.WindowManage.Utils;
     using LuaFrameWork.SystemFile;
     
     using StrategyMonitor.Server;
     using StrategyMonitor.SMGui;
     using StrategyMonitor.SMGui.Common;
     using StrategyMonitor.SMGui.CustomerControls;
-    using StrategyMonitor.SMGui.SystemDataHanlder;
+    using static StrategyMonitor.SMGui.SystemDataHanlder;
     
     using SMLibrary.SMGui.Common;
 
     using CallBackClass = StrategyMonitor.SMGui.Common.CallBackClass;
     using Keys = System.Windows.Forms.Keys;
-    using TabControl = DockSample.Customization.TabControl;
     using TreeView = System.Windows.Forms.TreeView;
     using XmlPanel = StrategyMonitor.SMGui.Common.XmlPanel;
 

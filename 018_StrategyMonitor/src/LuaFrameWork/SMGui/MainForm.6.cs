@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using Tree.Realtime.DataOperator;
 
 using LuaInterface;
 using LuaFrameWork.SystemFile;
@@ -19,14 +18,11 @@ using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SMGui.Utils;
 using LuaFrameWork.SMGui.Common;
 using StrategyMonitor.SMGui;
-using StrategyMonitor.SMGui.SystemDataHanlder;
+using static StrategyMonitor.SMGui.SystemDataHanlder;
 using StrategyMonitor.Server;
-using LuaFrameWork.ScintillaNetCs.Actions;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using StrategyMonitor.SMGui.Utils;
-using LuaFrameWork.StockControls;
-using LuaFrameWork.ScintillaNetCs.Components;
 
 #pragma warning disable 612,618
 namespace LuaFrameWork.SMGui

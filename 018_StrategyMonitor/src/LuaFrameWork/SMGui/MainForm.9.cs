@@ -1,4 +1,3 @@
-using MSScriptControl;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,29 +9,17 @@ using System.Timers;
 using System.Windows.Forms;
 
 using StrategyMonitor.SMGui.CustomerControls;
-using StrategyMonitor.SMGui.CustomerControls.CustomerIndicator;
-using StrategyMonitor.SMGui.SingleForm;
 using ScintillaNet;
 using ScintillaNet.Configuration;
-using StrategyMonitor.YWProcessSys;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
-using StrategyMonitor.SMGui.CustomerControls.CustomizeSplitContainer;
 
-using StrategyMonitor.SMGui.CustomerControls.BaseControl;
-using StrategyMonitor.SMGui.CustomerControls.ChartIndicator;
 
 using LuaInterface;
-using StrategyMonitor.SMGui.Common.BatchOrder;
 using System.Diagnostics;
 
-using DFLOGINLib;
-using DZH2DOTNETLibLib;
 using log4net;
 using Microsoft.Win32;
-using StrategyMonitor.SMGui.CustomerControls.BaseIndicator;
-using StrategyMonitor.SMGui.CustomerControls.Chart;
-using StrategyMonitor.SMGui.ChartAnalysis.Portfolio;
 using SMLibrary.SMGui.Utils;
 using System.ServiceProcess;
 using LuaFrameWork.SystemFile;
@@ -43,7 +30,6 @@ using LuaFrameWork.Server;
 using System.Diagnostics.Eventing;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using Newtonsoft.Json;
-using StrategyMonitor.SystemFile;
 using System.IO.Ports;
 
 namespace LuaFrameWork.SMGui

@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
-using Utils;
 using System.Runtime.InteropServices;
-using LuaFrameWork.SMGui.GuiActivities;
 
 namespace LuaFrameWork.SMGui
 {
@@ -33,7 +31,7 @@ namespace LuaFrameWork.SMGui
                 m_statusStripBackColor = value;
                 // When TestOrProduction is "1" or "2", only the stored color changes and the strip
                 // keeps its current color.
-                if (LuaFrameWork.SMGui.GuiActivities.CallBackClass.TestOrProduction != "1" && LuaFrameWork.SMGui.GuiActivities.CallBackClass.TestOrProduction != "2")
+                if (CallBackClass.TestOrProduction != "1" && CallBackClass.TestOrProduction != "2")
                 {
                     statusStrip.BackColor = m_statusStripBackColor;
                 }
@@ -46,7 +44,7 @@ namespace LuaFrameWork.SMGui
             set
             {
                 m_statusStripForeColor = value;
-                if (LuaFrameWork.SMGui.GuiActivities.CallBackClass.TestOrProduction != "1" && LuaFrameWork.SMGui.GuiActivities.CallBackClass.TestOrProduction != "2")
+                if (CallBackClass.TestOrProduction != "1" && CallBackClass.TestOrProduction != "2")
                 {
                     statusStrip.ForeColor = m_statusStripForeColor;
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using LuaFrameWork.SMCommon;
 using LuaFrameWork.SystemFile;
 using log4net;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;

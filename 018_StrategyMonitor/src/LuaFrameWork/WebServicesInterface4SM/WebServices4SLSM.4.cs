@@ -1,11 +1,6 @@
 namespace LuaFrameWork.WebServicesInterface4SM {
     #pragma warning disable 1591
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WebServices4SLSMSoap", Namespace="http://tempuri.org/")]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(System.MarshalByRefObject))]
     public partial class WebServices4SLSM : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public event StrategyUpadteCompletedEventHandler StrategyUpadteCompleted;

@@ -1,15 +1,8 @@
 using DonetStock;
-using DonetStock.Indicator;
 using LuaFrameWork;
 using LuaFrameWork.Server;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Common;
-using StockMonitor.common;
-using StockMonitor.control;
-using StockMonitor.Language;
-using StockMonitor.SMGui.Common;
-using StockMonitor.SMGui.Utils;
-using StockMonitor.Theme;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;

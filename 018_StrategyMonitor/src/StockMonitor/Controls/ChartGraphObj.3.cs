@@ -3,22 +3,14 @@ using System.Collections.Generic;
 using DonetStock;
 using StrategyMonitor.Server;
 using System.Windows.Forms;
-using StrategyMonitor.Client;
-using DonetStock.ChartForm;
 using System.Data;
-using StrategyMonitor.Client.Constants;
-using Utils;
 using LuaFrameWork.SMGui;
-using LuaFrameWork.SMGui.UserControls;
-using LuaFrameWork.SMGui.UserWindows;
 using System.Drawing;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.SMGui.Common;
-using SMGui.Controls;
 using System.Drawing.Drawing2D;
 using LuaFrameWork.Server;
 using StrategyMonitor.SMGui.Utils;
-using DonetStock.AssistantStock.Bean;
 
 
 

@@ -8,7 +8,6 @@ using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.Server;
 using LuaFrameWork;
-using LuaFrameWork.Utils;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Common;
 using ScintillaNet;

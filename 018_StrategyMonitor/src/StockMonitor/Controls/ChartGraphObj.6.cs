@@ -7,8 +7,6 @@ using StrategyMonitor.SMGui;
 using System.Reflection;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
-using StrategyMonitor.Client;
-using StockMonitor.ForceQuitKLine;
 using log4net;
 using DonetStock;
 using LuaFrameWork.Server;

@@ -15,7 +15,7 @@ using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls;
-using LuaFrameWork.ControlSSInstance;
+using static LuaFrameWork.ControlSSInstance;
 using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.Server;
 

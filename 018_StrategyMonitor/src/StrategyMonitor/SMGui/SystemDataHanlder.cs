@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Data;
 using LuaFrameWork.SMGui;
-using LuaFrameWork.CallBackClass;
+using static LuaFrameWork.CallBackClass;
 using LuaFrameWork.LocalLuaVM;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.CustomerControls;

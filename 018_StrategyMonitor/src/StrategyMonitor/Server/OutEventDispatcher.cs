@@ -5,20 +5,14 @@ using System.Windows.Forms;
 
 using Pridedor.Liger.Utils.Queue;
 
-using SMLibrary.Server;
-using LuaFrameWork.SakuraTreeView;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.Server;
 using LuaFrameWork.SystemFile;
 using log4net;
-using LuaFrameWork.Script;
-using StrategyMonitor.SMGui.SQLite.SqliteParser;
 using System.Reflection;
 using StrategyMonitor.SMGui;
-using StrategyMonitor.SMGui.SMessageBox;
 using StrategyMonitor.SMGui.Common;
-using StrategyMonitor.SMGui.Chart;
 
 namespace StrategyMonitor.Server
 {

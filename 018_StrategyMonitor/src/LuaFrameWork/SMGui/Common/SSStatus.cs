@@ -5,7 +5,6 @@ using System.Xml;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls.Styles;
 using StrategyMonitor.SMGui.Utils;
-using StrategyMonitor.SMGui.StrategyMonitor;
 
 namespace LuaFrameWork.SMGui.Common
 {

@@ -6,8 +6,6 @@ using System.Drawing;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using StrategyMonitor.SMGui.Utils;
-using LuaFrameWork.SMGui.CustomerControls.DataGridViewColumns;
-using StrategyMonitor.SMGui.WidgetLoader;
 using DataTable = System.Data.DataTable;
 
 namespace LuaFrameWork.SMGui.CustomerControls

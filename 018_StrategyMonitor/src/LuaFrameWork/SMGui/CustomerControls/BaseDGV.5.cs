@@ -9,13 +9,11 @@ using System.Drawing;
 using StrategyMonitor.Server;
 using System.Threading;
 using System.Text;
-using StrategyMonitor.LuaEngine.TradeTools;
 using Pridedor.Liger.Utils.Queue;
 using System.IO;
 using System.Media;
 using StrategyMonitor.SMGui.Utils;
 using log4net;
-using StrategyMonitor.LuaEngine.LuaSectionCollection.EvenFunDefine.HelpDefine;
 using LuaInterface;
 using LuaFrameWork.LocalLuaVM;
 

@@ -1,5 +1,4 @@
 using log4net;
-using LuaFrameWork.SMGui.CustomerControls.DataGridViewColumns;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

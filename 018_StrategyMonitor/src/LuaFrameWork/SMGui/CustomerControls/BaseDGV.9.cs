@@ -9,10 +9,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using DataDisplay;
-using Pridedor.DataLayer.DataHandler;
-using Pridedor.Liger.Services.MessageQueue;
-using Pridedor.Liger.TradingShare;
 using Pridedor.Liger.Utils;
 using Pridedor.Liger.Utils.Queue;
 using log4net;
@@ -21,15 +17,11 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
-using LuaFrameWork.SMGui.CustomerControls.DataGridViewColumns;
 using LuaInterface;
 using ScintillaNet.Structures;
 using StrategyMonitor.Server;
-using StrategyMonitor.Server.SvrTableDataContract;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
-using StrategyMonitor.SMGui.Form;
-using AppProcCtrlSvrContractLibrary = Pridedor.Liger.TradingShare.AppProcCtrlSvrContractLibrary;
 using Table = StrategyMonitor.SMGui.Common.Table;
 
 

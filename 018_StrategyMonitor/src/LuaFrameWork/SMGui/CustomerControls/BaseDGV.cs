@@ -13,10 +13,6 @@ using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using StrategyMonitor.Server;
 using System.Resources;
-using StrategyMonitor.SMGui.Common.CodeUtils;
-using StrategyMonitor.SMGui.Policy;
-using StrategyMonitor.SMGui.StdCtrl;
-using SMLibrary.SMGui.DZH;
 using SMLibrary.SMGui.Utils;
 using LuaFrameWork.LocalLuaVM;
 

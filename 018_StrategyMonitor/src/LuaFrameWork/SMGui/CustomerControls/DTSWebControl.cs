@@ -7,15 +7,7 @@ using LuaInterface;
 using StrategyMonitor.SMGui.Common;
 using log4net;
 using System.Reflection;
-using StrategyMonitor.CallBack;
-using telnerixCacheServerAPI;
-using StrategyMonitor.SMGui.DataObject;
-using StrategyMonitor.SMGui.DataHandler;
 using System.Collections;
-using TelnoNia.SMEngine;
-using LuaFrameWork.Common.HelpTools;
-using TelnoNia.RemotingObject;
-using TelnoNia.DBAccess;
 using System.Runtime.InteropServices;
 
 namespace LuaFrameWork.SMGui.CustomerControls

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 
 using StrategyMonitor.SMGui.CustomerControls;
-using StrategyMonitor.SMGui.CBLL.SystemConfig;
 using StrategyMonitor.SMGui.Common;
 
 namespace LuaFrameWork.SMGui.CustomerControls {

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Utils;
-using StrategyMonitor.SMDataServer;
 using log4net;
 using System.Reflection;
 

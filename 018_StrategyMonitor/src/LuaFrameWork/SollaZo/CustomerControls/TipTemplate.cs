@@ -1,6 +1,5 @@
 namespace LuaFrameWork.SollaZo.CustomerControls
 {
-    using LuaFrameWork.SollaZo.Common;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;

@@ -8,7 +8,6 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.Server;
 using LuaFrameWork.SMGui.Common;
 using SMLibrary;
-using SMLibrary.Server;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Utils;
 using LuaInterface;

@@ -175,10 +175,6 @@ namespace SMLibrary.SMGui.Utils
 
         private delegate void CloseParentFormDelegate(string targetScope);
 
-        private delegate bool AddDataSourceRowDelegate(string targetScope, string key, string value);
-
-        private delegate bool RemoveDataSourceRowDelegate(string targetScope, string key, string value);
-
         private delegate void SetValueToTreeNodeDelegate(string tableScope, string position,
             string property, string value);
 
@@ -195,8 +191,6 @@ namespace SMLibrary.SMGui.Utils
         private delegate bool SetPropertyByFlagDelegate(string targetScope, string property, string value, int flag);
 
         private delegate bool SetMenuPropertyByFlagDelegate(string targetScope, string menuName, string property, string value, int flag);
-
-        private delegate void SetSpinByIssueMasterByWSIDDelegate(string issueCode, string targetScope, string uniqueKeyCode);
 
         private delegate bool SetPropertyByWSIDDelegate(string targetScope, string property, string value, string uniqueKeyCode);
         

@@ -13,7 +13,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork.SMGui.CustomerControls.LuaScript;
 using StrategyMonitor.SMGui.Utils;
-using LuaFrameWork.SMGui.CustomerControls.DTSWebControl;
+using static LuaFrameWork.SMGui.CustomerControls.DTSWebControl;
 using System.Web;
 using log4net;
 

@@ -9,26 +9,17 @@ using System.Drawing.Printing;
 
 using LuaInterface;
 
-using SmartMonitorCLI;
 
-using Rop.Encrypt;
 using SMLibrary.SMGui;
 using SMLibrary.SMGui.Common;
-using SMLibrary.SMGui.MessageBoxEx;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.CustomerControls;
-using LuaFrameWork.SMGui.Protocols;
-using SMLibrary.Service.SMService;
 using SMLibrary.SMGui.Utils;
-using SMLibrary.ProActiveMessager;
-using LuaFrameWork.SMGui.Forms.PopUpWindow;
-using Transaction;
 using LuaFrameWork.SMGui.Utils;
 using SMLibrary.SMGui.CustomerControls;
 using Newtonsoft.Json;
-using LuaFrameWork.SMGui.Forms.PopUpWindowForTest;
 namespace SMLibrary.SMGui.Utils
 {
     public partial class LuaTools

@@ -11,7 +11,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.SMGui.CustomerControls;
-using LuaScriptAPI;
 using StrategyMonitor.SMGui.Common;
 using System.Xml;
 using System.Diagnostics;
@@ -19,7 +18,6 @@ using System.Runtime.InteropServices;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Utils;
-using StrategyMonitor.SMGui.SMLog4;
 using log4net;
 
 namespace SMLibrary.SMGui.Utils
@@ -29,11 +27,6 @@ namespace SMLibrary.SMGui.Utils
     /// </summary>
     public partial class LuaTools
     {
-        /// <summary>
-        /// This is the ShowWindow command value that restores a minimized window.
-        /// </summary>
-        private const int SW_RESTORE = 9;
-
         /// <summary>
         /// 当Lua界面层需要Hide的窗口Dialog，需要先调这个方法
         /// </summary>

@@ -7,21 +7,14 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using StockMonitor.Controls;
-using StockMonitor.Trading;
-using DotNetMagic.Windows.Controls;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui.CustomerControls;
-using StockMonitor.Indicator;
-using DotNetMagic.Common;
-using StrategyMonitor.Server.SSMessageContainer;
+using static StrategyMonitor.Server.SSMessageContainer;
 using LuaFrameWork.SMGui.Utils;
 using LuaInterface;
-using DeleCommon;
 using log4net;
-using StrategyMonitor.CLII;
 using LuaFrameWork.WebServicesInterface4SM;
-using StrategyMonitor.Utils.Excel;
 using StrategyMonitor.SMGui;
 
 namespace SMLibrary.SMGui.Utils

@@ -6,13 +6,10 @@ using System.Xml;
 using System.Collections.Generic;
 
 using LuaFrameWork.SMGui;
-using LuaFrameWork.SMGui.CustomerControls.Lua;
 using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.Utils;
 using StrategyMonitor.SMGui.Utils;
 
-using DBQueryUtil = StrategyMonitor.SMCommunication.Utils.DBQueryUtil;
-using StrategyMonitor.SMCommunication.Model;
 
 namespace StrategyMonitor.SMGui.Common
 {

@@ -3,8 +3,6 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
-using Lephone.Data;
-using StrategyMonitor.Common;
 
 #endregion
 

@@ -10,7 +10,6 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using SMLibrary.SMGui.Utils;
-using SMLibrary.SMGui.SetControl;
 
 namespace StrategyMonitor.SMGui.Common
 {

@@ -370,7 +370,7 @@ namespace StrategyMonitor.SMGui.Common
             formLayOut.WriteXmlNode();
             BaseForm.GetXmlHandler(guid).CurrentXMLTXT = BaseForm.GetXmlHandler(guid).xmlDoc.OuterXml;
             // Panels are popped out again after saving, sorted so they reappear in a set order.
-            poppedPanel.Sort(new CustomPanelCompare());
+            poppedPanel.Sort(new CustomPanelDescCompare());
             foreach (CustomPanel panel in poppedPanel)
             {
                 panel.Popup();

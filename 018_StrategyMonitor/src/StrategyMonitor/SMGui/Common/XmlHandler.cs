@@ -13,7 +13,6 @@ using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using StrategyMonitor.SMGui.Utils;
 using LuaFrameWork;
 using System.Data;
-using MISADEX.Utils;
 
 namespace StrategyMonitor.SMGui.Common
 {
@@ -1364,55 +1363,6 @@ namespace StrategyMonitor.SMGui.Common
         #endregion
 	}
 
-	#region 封装结构体
-   
-    /// <summary>
-    /// 根据xml布局节点中的列布局节点 组成的LayoutNodeGroup节点
-    /// </summary>
-    public class LayGroup
-    {
-        /// <summary>
-        /// 分组id
-        /// </summary>
-        public int GroupID;
-        /// <summary>
-        /// 分组选择框宽度指令. row、columnn等
-        /// </summary>
-        public string Align;
-        /// <summary>
-        /// 分组选择框指令的具体值
-        /// </summary>
-        public string Value;
-        /// <summary>
-        /// 是否显示工具栏
-        /// </summary>
-        public bool DisplayBar = false;
-        /// <summary>
-        /// true为Layout, false为Graph
-        /// </summary>
-        public bool LayOrGraph = false;
-    }
 
-
-    /// <summary>
-    /// 单个xml解析结果
-    /// </summary>
-    public class FormInfo
-    {
-        /// <summary>
-        /// 工作空间对象
-        /// </summary>
-        public WorkSpacePart WorkSpacePart;
-        /// <summary>
-        /// 布局节点和布局节点所包含的节点的信息
-        /// </summary>
-        public Dictionary<string, SplitterInfo> SplitterInfoTree;
-        /// <summary>
-        /// 放在布局节点下的节点的信息
-        /// </summary>
-        public Dictionary<string, SubInformation> Subs;
-    }
-
-    #endregion
 
 }

@@ -9,13 +9,11 @@ using LuaFrameWork.SMGui;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
 using System.ComponentModel;
-using StrategyMonitor.Server.SMData;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using LuaInterface;
 using LuaFrameWork;
 using StrategyMonitor;
-using StrategyMonitor.Logger;
 using Newtonsoft.Json.Linq;
 using LuaFrameWork.Server;
 

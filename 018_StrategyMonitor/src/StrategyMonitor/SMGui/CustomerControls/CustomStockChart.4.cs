@@ -20,7 +20,6 @@ using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SystemFile;
-using LuaFrameWork.SystemData;
 using LuaFrameWork.Server;
 using LuaFrameWork.SMGui.Common;
 

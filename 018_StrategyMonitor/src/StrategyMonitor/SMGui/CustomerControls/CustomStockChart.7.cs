@@ -2,13 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using StrategyMonitor.SMGui;
-using StrategyMonitor.SMGui.Gui;
 using StrategyMonitor.SMGui.Common;
-using LuaFrameWork.SMCore;
 using log4net;
-using Structs;
 using StrategyMonitor.Server;
-using LuaFrameWork.Server.FromStockEvent;
 using LuaFrameWork.Server;
 using AxSTOCKCHARTXLib;
 using STOCKCHARTXLib;
@@ -16,7 +12,6 @@ using StrategyMonitor.SMGui.Utils;
 using Object = System.Object;
 using File = System.IO.File;
 using LuaFrameWork.SMGui.Common;
-using AxLuaUIInterface;
 
 namespace StrategyMonitor.SMGui.CustomerControls
 {

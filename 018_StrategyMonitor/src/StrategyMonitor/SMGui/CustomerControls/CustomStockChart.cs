@@ -12,7 +12,6 @@ namespace StrategyMonitor.SMGui.CustomerControls
     using log4net;
     using LuaFrameWork.Server;
     using StrategyMonitor.Server;
-    using LuaFrameWork.Server.DataHandler;
     using StrategyMonitor.SMGui.Common;
 
     /// <summary>

@@ -13,7 +13,6 @@ using log4net;
 using System.Reflection;
 using SMLibrary.SMGui.Utils;
 using LuaFrameWork;
-using StrategyMonitor.SMGui.DTSWA;
 using LuaFrameWork.SMGui;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.SystemFile;
-using StrategyMonitor.SMGui.CustomerControls.MenuButton;
 
 namespace StrategyMonitor.SMGui.CustomerControls
 {

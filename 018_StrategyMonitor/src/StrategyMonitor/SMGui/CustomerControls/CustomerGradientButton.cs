@@ -7,15 +7,12 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using STD.ESMAPI;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
-using StrategyMonitor.Common;
 using LuaFrameWork.SMGui.Common;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
-using StrategyMonitor.SSUtils;
 using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
 using StrategyMonitor.SMGui.CustomerControls;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Utils;
 using System.Text;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.SMGui.Common;

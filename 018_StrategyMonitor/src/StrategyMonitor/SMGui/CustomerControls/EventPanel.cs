@@ -16,7 +16,6 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using StrategyMonitor.SMGui.Utils;
-using SpecialCharacterDeal;
 
 namespace StrategyMonitor.SMGui.CustomerControls
 {

@@ -16,7 +16,6 @@ using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.SystemFile;
 using System.Reflection;
-using StrategyMonitor.SourceCode;
 using System.Xml;
 using LuaFrameWork.SMGui.Common;
 

@@ -116,7 +116,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
         }
     }
 
-    public class CustomPanelCompare : IComparer<CustomPanel>
+    public class CustomPanelDescCompare : IComparer<CustomPanel>
     {
         public int Compare(CustomPanel x, CustomPanel y)
         {

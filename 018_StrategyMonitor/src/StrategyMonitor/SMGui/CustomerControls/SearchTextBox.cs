@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using StrategyMonitor.Runtime;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
 

@@ -10,7 +10,7 @@ using System.IO;
 using LuaFrameWork;
 namespace StrategyMonitor.SMGui.CustomerControls
 {
-    public class StatusDialog : BaseParentForm
+    public partial class StatusDialog : BaseParentForm
     {
         private readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private string m_Type = string.Empty;

@@ -2,8 +2,7 @@ using System;
 using System.Data;
 using System.Xml;
 using System.IO;
-using DTSTools;
-using CacheConfig;
+using static DTSTools;
 using LuaFrameWork;
 namespace StrategyMonitor.SMGui.Utils
 {

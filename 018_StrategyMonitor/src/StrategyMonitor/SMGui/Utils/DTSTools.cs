@@ -4,7 +4,6 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
-using DotNetMagic.Controls;
 using log4net;
 using LuaFrameWork;
 using LuaInterface;
@@ -14,7 +13,6 @@ using MainForm = LuaFrameWork.SMGui.MainForm;
 using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using StrategyMonitor.SMGui.Utils;
-using LuaFrameWork.JanusWin;
 using LuaFrameWork.SMGui;
 
 namespace StrategyMonitor.SMGui.Utils

@@ -1,21 +1,13 @@
 using System;
 using System.IO;
-using SystemDefine;
 using System.Data;
 using Microsoft.Win32;
 using System.Management;
-using LuaFrameWork.SMGui.Exec;
 using LuaFrameWork.SMGui.Utils;
-using LuaFrameWork.Utils;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using STOCKCHARTXLib;
 using System.Data.Common;
-using DZHDataProxy;
-using RTCtrl;
-using RTCtrl.Render;
-using SM_Data_Source;
-using LuaFrameWork.Instrument;
 using StrategyMonitor.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.Common;
 

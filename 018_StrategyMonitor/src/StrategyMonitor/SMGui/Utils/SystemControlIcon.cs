@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Utils.WinForm;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 

@@ -2,13 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
-using LuaFrameWork.SMGui.CustomerControls.TabControlPage;
 using StrategyMonitor.SMGui.Common;
-using StrategyMonitor.SMGui.Common.Event;
 using LuaFrameWork.SMGui.CustomerControls.LuaScript;
 using System.Threading;
 using System.Windows.Forms.Design;
-using LuaFrameWork.SMGui.CustomerControls.SplitWnd;
 using System.Collections.Generic;
 using ScintillaNet;
 

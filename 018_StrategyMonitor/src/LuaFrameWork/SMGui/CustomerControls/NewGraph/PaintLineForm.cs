@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using StockMonitor.SMGui;
 using DonetStock;
 
 namespace LuaFrameWork.SMGui.CustomerControls.NewGraph

@@ -1,11 +1,5 @@
 using System.Windows.Forms;
 
-using StrategyMonitor.ClientModule.StandardExecutor;
-using StrategyMonitor.ClientModule;
-using StrategyMonitor.SMGui.StandardExecutor;
-using StrategyMonitor.SMGui.StandardExecutor.GridColumnTemplete;
-using StrategyMonitor.SMGui.StandardExecutor.InfoMediator;
-using StrategyMonitor.SMGui.SCModel;
 using System.Xml.XPath;
 
 namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry 

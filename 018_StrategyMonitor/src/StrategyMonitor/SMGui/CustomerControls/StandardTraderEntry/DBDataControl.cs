@@ -11,8 +11,7 @@ using StrategyMonitor.SMGui.Common;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.Server;
-using StrategyMonitor.Server.OutEventDispatcher;
-using LuaFrameWork.Param;
+using static StrategyMonitor.Server.OutEventDispatcher;
 using LuaFrameWork.SystemFile;
 
 namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry

@@ -13,7 +13,7 @@ using LuaFrameWork;
 using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.Server;
-using LuaFrameWork.ControlSSInstance;
+using static LuaFrameWork.ControlSSInstance;
 using LuaFrameWork.SMGui.Common;
 
 namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using StrategyMonitor.Server;
-using StrategyMonitor.Server.Datas;
 
 namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 {
