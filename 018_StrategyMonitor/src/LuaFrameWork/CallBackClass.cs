@@ -96,6 +96,14 @@ namespace LuaFrameWork
         public static Dictionary<PSV, G19> G19MsgList = new Dictionary<PSV, G19>();
         public static object Lock4G04 = new object();
         public static object Lock4G05 = new object();
+        public static string SystemID = string.Empty;
+        public static string EnvironmentType = string.Empty;
+        public static string Login_ConnectionStr = string.Empty;
+        public static string LoginServerName = string.Empty;
+        public static string DZHRun = string.Empty;
+        public static string DTSSysEventVersion = string.Empty;
+        public static bool DTSIsClosing;
+        public static bool LightTradeLoginStatus;
         #endregion
 
         #region event library state
@@ -155,6 +163,26 @@ namespace LuaFrameWork
                 dir = CompalyCode + "_" + HostIp + "_" + HostPort + "_" + SSLPort;
             }
             return string.IsNullOrEmpty(dir) ? Application.StartupPath : Path.Combine(Application.StartupPath, dir);
+        }
+
+        /// <summary>
+        /// Drops the characters XML 1.0 does not allow, so the text a server sent can be loaded.
+        /// </summary>
+        public static void ConvertToValidXmlStr(ref string xmlStr)
+        {
+            if (string.IsNullOrEmpty(xmlStr))
+            {
+                return;
+            }
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(xmlStr.Length);
+            foreach (char c in xmlStr)
+            {
+                if (c == 0x9 || c == 0xA || c == 0xD || (c >= 0x20 && c <= 0xD7FF) || (c >= 0xE000 && c <= 0xFFFD) || char.IsSurrogate(c))
+                {
+                    sb.Append(c);
+                }
+            }
+            xmlStr = sb.ToString();
         }
 
         public static int GetOverTimeSecond()

@@ -31,7 +31,7 @@ namespace LuaFrameWork.SMGui {
     
     using SMLibrary.SMGui.Common;
 
-    using CallBackClass = StrategyMonitor.SMGui.Common.CallBackClass;
+    using CallBackClass = LuaFrameWork.CallBackClass;
     using Keys = System.Windows.Forms.Keys;
     using TreeView = System.Windows.Forms.TreeView;
     using XmlPanel = StrategyMonitor.SMGui.Common.XmlPanel;

@@ -12,6 +12,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 using ScintillaNet;
 using ScintillaNet.Configuration;
 using StrategyMonitor.Server;
+using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
 
 

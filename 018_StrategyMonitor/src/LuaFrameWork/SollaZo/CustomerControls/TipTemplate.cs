@@ -3,6 +3,7 @@ namespace LuaFrameWork.SollaZo.CustomerControls
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using LuaFrameWork.SMGui.Common;
 
     public class TipTemplate : UserControl
     {

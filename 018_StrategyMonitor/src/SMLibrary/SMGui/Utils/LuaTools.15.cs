@@ -7,7 +7,7 @@ namespace SMLibrary.SMGui.Utils
 {
     public partial class LuaTools
     {
-        public partial class SSStatusListener : SMLibrary.Server.ISSStatusListener
+        public partial class SSStatusListener : StrategyMonitor.Server.ISSStatusListener
         {
             /// <summary>
             /// Snapshot of one status notification, held in the queue until the UI thread drains

@@ -631,6 +631,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
         }
 
+        public void SendDataToDisplay(SSMessageContainer ssMsgContainer)
+        {
+            OnSSEventMessage(ssMsgContainer);
+        }
+
         public void OnSSEventMessage(SSMessageContainer ssMsgContainer)
         {
             if (this.IsHandleCreated)

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Xml;
 using System.IO;
-using static DTSTools;
 using LuaFrameWork;
 namespace StrategyMonitor.SMGui.Utils
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
 using FarsiLibrary.Win;
 using ScintillaNet;
 using LuaInterface;
