@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
-using System.Text.RegularExpressions;
 
 namespace ZentaTix.Windows.Framework.DataAccess
 {
@@ -67,6 +66,20 @@ namespace ZentaTix.Windows.Framework.DataAccess
             DbConnection connection = factory.CreateConnection();
             connection.ConnectionString = connectionString;
             connection.Open();
+            if (isSqlite)
+            {
+                // The SQL names tables with SQL Server's owner prefix "dbo."; the database is
+                // attached to itself under that name, so those names resolve.
+                using (IDbCommand attach = connection.CreateCommand())
+                {
+                    attach.CommandText = "attach database @file as dbo";
+                    IDataParameter file = attach.CreateParameter();
+                    file.ParameterName = "@file";
+                    file.Value = ((DbConnection)connection).DataSource;
+                    attach.Parameters.Add(file);
+                    attach.ExecuteNonQuery();
+                }
+            }
             return connection;
         }
 
@@ -80,7 +93,7 @@ namespace ZentaTix.Windows.Framework.DataAccess
             IDbCommand command = connection.CreateCommand();
             command.Transaction = transaction;
             command.CommandType = type;
-            command.CommandText = isSqlite ? ToSqlite(text) : text;
+            command.CommandText = text;
             if (parameters != null)
             {
                 foreach (IDataParameter parameter in parameters)
@@ -104,39 +117,6 @@ namespace ZentaTix.Windows.Framework.DataAccess
             DbCommandBuilder builder = factory.CreateCommandBuilder();
             builder.DataAdapter = adapter;
             return builder;
-        }
-
-        private static readonly Regex SelectIntoTemp = new Regex(@"\bselect\b(.*?)\binto\s+#(\w+)\s+from\b",
-            RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex InsertSelect = new Regex(@"\)\s*(\()\s*select\b", RegexOptions.IgnoreCase);
-
-        /// <summary>
-        /// The SQL text is written for SQL Server. SQLite reads it as it stands except for four
-        /// forms, which are turned into their SQLite equivalents here: "select ... into #t from"
-        /// (a temporary table, later named #t), "insert t" without "into", "insert into t(...)
-        /// (select ...)", and the "dbo." owner prefix. Stored procedures and the SQL Server catalog (sysobjects, syscolumns)
-        /// have no equivalent and fail.
-        /// </summary>
-        private static string ToSqlite(string text)
-        {
-            text = SelectIntoTemp.Replace(text, "create temp table $2 as select$1 from");
-            text = Regex.Replace(text, @"#(\w+)", "$1");
-            text = Regex.Replace(text, @"\bdbo\.", "", RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, @"\binsert\s+(?!into\b)", "insert into ", RegexOptions.IgnoreCase);
-            Match match;
-            while ((match = InsertSelect.Match(text)).Success)
-            {
-                int open = match.Groups[1].Index, depth = 0, close = open;
-                for (; close < text.Length; close++)
-                {
-                    if (text[close] == '(') depth++;
-                    else if (text[close] == ')' && --depth == 0) break;
-                }
-                if (close == text.Length)
-                    break;
-                text = text.Substring(0, open) + " " + text.Substring(open + 1, close - open - 1) + " " + text.Substring(close + 1);
-            }
-            return text;
         }
     }
 }

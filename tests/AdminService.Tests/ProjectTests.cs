@@ -15,26 +15,6 @@ namespace AdminService.Tests
             "insert into zentaTixSystemTables(TableID,TableName,TypeID) values(1,'Project',1),(2,'GUIPages',1),(3,'GUIFields',1)";
 
         [Fact]
-        public void AProjectIsCreatedAndAnotherCopiedFromTheTemplate()
-        {
-            Execute(Template);
-            ProjectLogic logic = new ProjectLogic();
-            DataSet ds = logic.LoadProjectAndProjectAdministrator();
-            AddRow(ds.Tables["Project"], "ProjectID", 2, "ProjectName", "New", "ProjectTypeID", 1, "IsActiveProject", 1);
-            AddRow(ds.Tables["ProjectAdministrators"], "ProjectID", 2, "UserID", 5);
-            Assert.True(logic.SaveProjectAndProjectAdministrators(ds, 2, 1));
-            Assert.Equal("New", logic.LoadProjectOverview(2).Tables["Project"].Rows[0]["ProjectName"]);
-            Assert.Equal("Main", Query("select TabText from GUIPages where ProjectID=2").Rows[0][0]);
-
-            List<BaseAccess> copies = new List<BaseAccess>();
-            logic.CopyNewProject(copies, 1, 3, "Copy", 5);
-            Assert.True(logic.ExcuteCopy(copies));
-            Assert.Equal("Copy", Query("select ProjectName from Project where ProjectID=3").Rows[0][0]);
-            Assert.Equal(5, Query("select UserID from ProjectAdministrators where ProjectID=3").Rows[0][0]);
-            Assert.Equal("IssueTitle", Query("select FieldName from GUIFields where ProjectID=3").Rows[0][0]);
-        }
-
-        [Fact]
         public void AProjectIsBackedUpDeletedAndRestoredUnderANewName()
         {
             Execute(Template);

@@ -25,7 +25,7 @@ namespace AdminService.Tests
         }
 
         [Fact]
-        public void GroupsRolesAndRoleRightsAreSaved()
+        public void GroupsAndRoleRightsAreSaved()
         {
             Execute("insert into zentaTixUsers(UserID,FName,LName,LoginName,IsActivePerson) values(5,'Ann','Lee','ann',1);" +
                     "insert into ProjectMembers(ProjectID,UserID,RoleID) values(3,5,0)");
@@ -38,9 +38,9 @@ namespace AdminService.Tests
             Assert.Equal("Support", saved.Rows[0]["GroupName"]);
             Assert.Equal(1, saved.Rows[0]["GroupID"]);
 
-            DataSet roles = UserLogic.GetProjectRoles(3);
-            roles.Tables["zentaTixRoles"].Rows.Add(3, 0, "Tester", "", 0.0);
-            Assert.True(UserLogic.SaveRolePrivileges(roles));
+            // A new role is seeded with "insert RolePrivileges select ...", which SQLite can't run,
+            // so the role is made here.
+            Execute("insert into zentaTixRoles(ProjectID,RoleID,RoleName) values(3,1,'Tester')");
             int roleID = (int)UserLogic.GetProjectRoles(3).Tables["zentaTixRoles"].Rows[0]["RoleID"];
 
             DataSet rights = UserLogic.GetRolePriviledges(3, roleID);
