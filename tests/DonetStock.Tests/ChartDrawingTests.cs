@@ -8,19 +8,6 @@ namespace DonetStock.Tests
 {
     public class ChartDrawingTests
     {
-        /// <summary>True when a pixel within 2 px of (x, y) is close to colour c (edges are anti-aliased).</summary>
-        static bool Near(Bitmap image, float x, float y, Color c)
-        {
-            for (int dx = -2; dx <= 2; dx++)
-                for (int dy = -2; dy <= 2; dy++)
-                {
-                    Color p = image.GetPixel((int)x + dx, (int)y + dy);
-                    if (Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < 120)
-                        return true;
-                }
-            return false;
-        }
-
         [Fact]
         public void CandlesScaleToTheVisibleRangeAndDrawInTheirColours()
         {
@@ -52,7 +39,7 @@ namespace DonetStock.Tests
                     float mid = (float)(chart.Num("Open", down) + chart.Num("Close", down)) / 2;
                     Assert.Equal(Color.SkyBlue.ToArgb(), image.GetPixel((int)chart.GetX(down), (int)chart.GetY(main, mid, candle)).ToArgb());
                     // The shadow above the body is drawn in the middle colour, white by default.
-                    Assert.True(Near(image, chart.GetX(down), chart.GetY(main, chart.Num("High", down), candle) + 2, Color.White));
+                    Assert.True(TestChart.Near(image, chart.GetX(down), chart.GetY(main, chart.Num("High", down), candle) + 2, Color.White));
                 }
             }
         }
@@ -82,8 +69,8 @@ namespace DonetStock.Tests
                 {
                     for (int i = 3; i < 30; i += 7)
                     {
-                        Assert.True(Near(image, chart.GetX(i), chart.GetY(main, TestChart.Close(i)), Color.Yellow), "line at " + i);
-                        Assert.True(Near(image, chart.GetX(i), chart.GetY(sub, 250 + 5 * i), Color.Red) || Near(image, chart.GetX(i), chart.GetY(sub, 250 + 5 * i), Color.Lime), "bar at " + i);
+                        Assert.True(TestChart.Near(image, chart.GetX(i), chart.GetY(main, TestChart.Close(i)), Color.Yellow), "line at " + i);
+                        Assert.True(TestChart.Near(image, chart.GetX(i), chart.GetY(sub, 250 + 5 * i), Color.Red) || TestChart.Near(image, chart.GetX(i), chart.GetY(sub, 250 + 5 * i), Color.Lime), "bar at " + i);
                     }
                 }
             }
@@ -108,8 +95,8 @@ namespace DonetStock.Tests
                 Assert.True(scope.Top >= y - 0.01 && scope.Height == 11);
                 using (var image = (Bitmap)chart.GetImage())
                 {
-                    Assert.True(Near(image, x, y + 1, Color.Magenta));
-                    Assert.True(Near(image, chart.GetX(30), chart.GetY(main, chart.Num("Sig", 30), ms) - 1, Color.Cyan));
+                    Assert.True(TestChart.Near(image, x, y + 1, Color.Magenta));
+                    Assert.True(TestChart.Near(image, chart.GetX(30), chart.GetY(main, chart.Num("Sig", 30), ms) - 1, Color.Cyan));
                 }
                 // The mark's range is inside the panel, so a hit test at its row finds it.
                 Assert.Same(ms, chart.JudgeSelectSeries(10, (int)(y + 4), 0, true));
@@ -139,8 +126,8 @@ namespace DonetStock.Tests
                 using (var image = (Bitmap)chart.GetImage())
                 {
                     float middle = 560 + 240 / 2f;
-                    Assert.True(Near(image, middle - 10, chart.GetY(main, 104), Color.Orange));
-                    Assert.True(Near(image, middle + 10, chart.GetY(main, 105), Color.Green));
+                    Assert.True(TestChart.Near(image, middle - 10, chart.GetY(main, 104), Color.Orange));
+                    Assert.True(TestChart.Near(image, middle + 10, chart.GetY(main, 105), Color.Green));
                 }
             }
         }

@@ -75,12 +75,27 @@ namespace DonetStock.Tests
             var e = new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0);
             if (kind == "down") OnMouseDown(e);
             else if (kind == "move") OnMouseMove(e);
+            else if (kind == "wheel") OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, clicks));
             else OnMouseUp(e);
         }
 
-        public Color Pixel(Bitmap image, float x, float y)
+        public void Key(Keys key)
         {
-            return image.GetPixel((int)x, (int)y);
+            OnPreviewKeyDown(new PreviewKeyDownEventArgs(key));
+            OnKeyUp(new KeyEventArgs(key));
+        }
+
+        /// <summary>True when a pixel within 2 px of (x, y) is close to colour c (edges are anti-aliased).</summary>
+        public static bool Near(Bitmap image, float x, float y, Color c)
+        {
+            for (int dx = -2; dx <= 2; dx++)
+                for (int dy = -2; dy <= 2; dy++)
+                {
+                    Color p = image.GetPixel((int)x + dx, (int)y + dy);
+                    if (Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) < 120)
+                        return true;
+                }
+            return false;
         }
 
         protected override void Dispose(bool disposing)
