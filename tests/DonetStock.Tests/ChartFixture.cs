@@ -98,8 +98,18 @@ namespace DonetStock.Tests
             return false;
         }
 
+        /// <summary>
+        /// The chart's two loop threads post redraws to the control; waiting until they have
+        /// nothing pending keeps them from posting to a disposed control.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
+            bool wait = disposing && !IsDisposed;
+            for (int i = 0; wait && checkShowValuePanelFlag && i < 20; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            System.Threading.Thread.Sleep(wait ? 100 : 0);
             base.Dispose(disposing);
             if (disposing) Host.Dispose();
         }
