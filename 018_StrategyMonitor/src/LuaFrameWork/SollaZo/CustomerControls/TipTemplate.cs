@@ -1,9 +1,9 @@
 namespace LuaFrameWork.SollaZo.CustomerControls
 {
-    using LuaFrameWork.SollaZo.Common;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
+    using LuaFrameWork.SMGui.Common;
 
     public class TipTemplate : UserControl
     {

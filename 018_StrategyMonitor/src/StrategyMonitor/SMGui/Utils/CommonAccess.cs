@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Xml;
 using System.IO;
-using DTSTools;
-using CacheConfig;
 using LuaFrameWork;
 namespace StrategyMonitor.SMGui.Utils
 {
