@@ -111,7 +111,7 @@ namespace Crownwood.DotNetMagic.Docking
         {
             base.OnLayout(levent);
             var shown = new List<Control>();
-            foreach (Control child in Controls) if (child.Visible) shown.Add(child);
+            foreach (WindowContent child in Controls) if (child.HasPages) shown.Add(child);
             bool across = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
             Rectangle area = DisplayRectangle;
             for (int i = 0; i < shown.Count; i++)
@@ -134,7 +134,7 @@ namespace Crownwood.DotNetMagic.Docking
         internal void UpdateVisible()
         {
             bool any = false;
-            foreach (Control child in Controls) any |= child.Visible;
+            foreach (WindowContent child in Controls) any |= child.HasPages;
             Visible = any;
             if (Splitter != null) Splitter.Visible = any;
             if (FloatingForm != null) FloatingForm.Visible = any;
@@ -158,9 +158,11 @@ namespace Crownwood.DotNetMagic.Docking
         /// <summary>Share of the zone, in percent; the zone divides its length evenly.</summary>
         public decimal ZoneArea { get; set; } = 100m;
 
+        internal bool HasPages { get { return TabControl.TabCount > 0; } }
+
         internal void UpdateVisible()
         {
-            Visible = TabControl.TabCount > 0;
+            Visible = HasPages;
             if (ParentZone != null) ParentZone.UpdateVisible();
         }
     }

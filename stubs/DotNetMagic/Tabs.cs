@@ -177,6 +177,12 @@ namespace Crownwood.DotNetMagic.Controls
             if (SelectionChanged != null && old != lastSelected) SelectionChanged(this, old, lastSelected);
         }
 
+        protected override void OnControlAdded(System.Windows.Forms.ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (lastSelected == null) lastSelected = SelectedTab;
+        }
+
         protected override void OnControlRemoved(System.Windows.Forms.ControlEventArgs e)
         {
             if (e.Control == lastSelected) lastSelected = null;

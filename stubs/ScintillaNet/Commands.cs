@@ -353,7 +353,7 @@ namespace ScintillaNet
     internal static class Folding
     {
         private static readonly Regex XmlTags = new Regex(@"<!--.*?-->|<!\[CDATA\[.*?\]\]>|<\?.*?\?>|<(/?)[^>]*?(/?)>", RegexOptions.Singleline);
-        private static readonly Regex LuaTokens = new Regex(@"--\[(=*)\[.*?\]\1\]|--[^\n]*|\[(=*)\[.*?\]\2\]|""(\\.|[^""\\\n])*""|'(\\.|[^'\\\n])*'|\b(function|if|do|repeat|end|until)\b", RegexOptions.Singleline);
+        private static readonly Regex LuaTokens = new Regex(@"--\[(=*)\[.*?\]\1\]|--[^\n]*|\[(=*)\[.*?\]\2\]|""(\\.|[^""\\\n])*""|'(\\.|[^'\\\n])*'|\b(?<block>function|if|do|repeat|end|until)\b", RegexOptions.Singleline);
 
         internal static int[] Levels(string text, int[] lineStarts, string language)
         {
@@ -367,7 +367,7 @@ namespace ScintillaNet
             else
             {
                 foreach (Match m in LuaTokens.Matches(text))
-                    if (m.Groups[6].Success)
+                    if (m.Groups["block"].Success)
                         deltas.Add(new KeyValuePair<int, int>(m.Index, m.Value == "end" || m.Value == "until" ? -1 : 1));
             }
             var levels = new int[lineStarts.Length];

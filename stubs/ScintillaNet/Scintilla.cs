@@ -5,13 +5,14 @@
 // character indexes into Text; colouring, margins and folding are not drawn.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
 namespace ScintillaNet
 {
-    public class Scintilla : TextBox
+    public class Scintilla : TextBox, ISupportInitialize
     {
         internal string text = "";
         private int[] lineStarts;
@@ -57,6 +58,10 @@ namespace ScintillaNet
         {
             this.configFile = configFile;
         }
+
+        /// <summary>The editors' designer code brackets their settings with these; nothing waits for EndInit.</summary>
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
 
         public Selection Selection { get; private set; }
         public new LineCollection Lines { get; private set; }
