@@ -6,7 +6,6 @@ using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
-using Crownwood.DotNetMagic.Menus;
 using System.IO;
 using System.Data;
 using System.Threading;
@@ -26,9 +25,6 @@ using StrategyStudio.MainForms;
 using StrategyStudio.BLL;
 using StrategyStudio.Dialogs;
 using System.Reflection;
-using DataComponent;
-using QuameZo.Utility.DataComponent.DataGridViewCellPainter;
-using DTSStrategyLib;
 using StrategyStudio.Properties;
 using System.Runtime.InteropServices;
 namespace MyLuaDebugger

@@ -4,6 +4,7 @@ using StrategyStudio.Common;
 using System.Threading;
 using System.Data;
 using log4net;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.BLL
 {

@@ -8,6 +8,7 @@ using System.Data;
 using log4net;
 
 using StrategyStudio.Common;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.BLL
 {

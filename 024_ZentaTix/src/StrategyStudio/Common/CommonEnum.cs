@@ -219,4 +219,42 @@ namespace StrategyStudio.Common
 		/// </summary>
 		ListCategoryStartegys
 	}
+
+	/// <summary>
+	/// 启动DTSSM的方式，以数字传给VELRITOR.exe的-StartType参数
+	/// </summary>
+	public enum StartType
+	{
+		None = 0,
+		/// <summary>
+		/// 客户端启动
+		/// </summary>
+		Client = 1,
+		/// <summary>
+		/// 网页启动
+		/// </summary>
+		Web = 2
+	}
+
+	/// <summary>
+	/// 登录用户类型，VELRITOR的登录消息以名称传回
+	/// </summary>
+	public enum UserType
+	{
+		None,
+		DTS,
+		DZH,
+		BRIVIFEN,
+		Investor
+	}
+
+	/// <summary>
+	/// 策略平台类型
+	/// </summary>
+	public enum PlatformType
+	{
+		WhiteBox,
+		BlackBox,
+		digital_strategy
+	}
 }

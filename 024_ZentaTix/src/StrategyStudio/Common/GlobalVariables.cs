@@ -4,6 +4,7 @@ using System.Xml;
 using System.IO;
 using LuaTemplate;
 using StrategyStudio.Model;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Common
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using StrategyStudio.Model;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Common
 {

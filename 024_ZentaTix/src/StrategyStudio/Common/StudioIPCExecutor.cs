@@ -4,7 +4,6 @@ using System.Linq;
 
 using StrategyStudio.Common;
 using StrategyStudio.BLL;
-using ExtendHelper;
 using VELRITOR.Common;
 using System.Windows.Forms;
 using System.Runtime.Remoting.Lifetime;

@@ -2,7 +2,6 @@ using System;
 
 using System.Windows.Forms;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace StrategyStudio.Common

@@ -402,7 +402,7 @@ namespace StrategyStudio.Common
         /// <returns></returns>
         private static string GetWebServicesDTSUser(string webservicesURL)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo envInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(webservicesURL);
+            VELRITOR.Common.DTSEnvironmentInfo envInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(webservicesURL);
             // A null or empty DTSUserID becomes "999".
             string dtsUserId = string.IsNullOrEmpty(envInfo.DTSUserID) ? "999" : envInfo.DTSUserID;
             return dtsUserId;

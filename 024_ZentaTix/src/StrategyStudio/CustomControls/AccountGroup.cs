@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using StrategyStudio.Common;
 using log4net;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.CustomControls
 {

@@ -1,4 +1,3 @@
-using StrategyStudio.CustomControls.UserComboBox;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

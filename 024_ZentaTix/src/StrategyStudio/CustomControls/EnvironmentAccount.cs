@@ -14,6 +14,7 @@ using StrategyStudio.Common;
 using StrategyStudio.Properties;
 using StrategyStudio.WebServicesInterface;
 using StrategyStudio.BLL;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.CustomControls
 {

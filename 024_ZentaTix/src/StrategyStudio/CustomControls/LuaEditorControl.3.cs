@@ -7,7 +7,6 @@ using System.Drawing;
 using LuaInterface;
 using LuaInterface.Debugger;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
-using ZentaTix.Admin.Windows.Project.Analyse;
 using System.Drawing.Design;
 using ScintillaNet;
 using System.Text.RegularExpressions;

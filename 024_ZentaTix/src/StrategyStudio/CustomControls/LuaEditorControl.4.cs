@@ -10,10 +10,8 @@ using System.Text.RegularExpressions;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
-using Crownwood.DotNetMagic.Menus;
 
 using ScintillaNet;
-using ScintillaNet.Utility;
 
 using LuaMaker.AntlrParser;
 using LuaMaker.AntlrParser.Struct;
@@ -21,13 +19,9 @@ using LuaMaker.LMDataObjects;
 using LMDataObj = LuaMaker.LMDataObjects;
 
 using DesignView.CustomControls;
-using DesignView.CustomControls.LuaEx;
-using DesignView.CustomControls.LuaEx.DockContents;
-using UserDesign.SMGui.ControlUtil;
 using UserDesign.SMGui.Common;
 
 using StrategyStudio.MainForms;
-using StrategyStudio.Threads;
 
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 

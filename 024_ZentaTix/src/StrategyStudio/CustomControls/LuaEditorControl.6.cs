@@ -4,7 +4,6 @@ using ScintillaNet;
 using System.Collections;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using SchemeEditor;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
@@ -20,11 +19,8 @@ using FunTextService;
 using System.Text.RegularExpressions;
 using StrategyStudio.MainForms;
 using StrategyStudio.Common;
-using DesignView.Datas;
 using StrategyStudio.LuaMaker.EditorControls;
-using StrategyStudio.LuaMaker.Util;
 using Crownwood.DotNetMagic.Docking;
-using AxDSO;
 
 namespace StrategyStudio.CustomControls
 {

@@ -3,15 +3,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using StrategyStudio.AddIns;
 using StrategyStudio.Common;
-using StrategyStudio.Mathematics;
 using StrategyStudio.MainForms;
-using ScintillaNet.Configuration;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
-using Stock.MetaDataRuleLibrary.MetaDataCenter;
-using RALMEDEXIndicatorsDataReader;
 
 namespace StrategyStudio.CustomControls
 {

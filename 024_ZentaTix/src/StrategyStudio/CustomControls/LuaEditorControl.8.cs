@@ -4,8 +4,6 @@ using ScintillaNet;
 using System.Reflection;
 using System.Drawing.Design;
 using DesignView.CustomControls;
-using ScintillaNet.Configuration;
-using ScintillaNet.Enums;
 using LuaInterface;
 using StrategyStudio;
 using log4net;
@@ -14,11 +12,6 @@ namespace StrategyStudio.CustomControls
 {
     public partial class LuaEditorControl : BaseControl
     {
-        /// <summary>
-        /// Logger named after the declaring type, resolved once per type.
-        /// </summary>
-        private static readonly ILog log =
-                 LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
         /// Static, so one lock object is shared by every editor instance; any code that locks on it

@@ -10,21 +10,13 @@ using System.Windows.Forms;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Common;
 using DesignView;
-using DesignView.CommChanel;
 using DesignView.CustomControls;
-using DesignView.CustomUsrCtrl.ContainerCtrl;
-using DesignView.PopupActions;
 using DesignView.Util;
-using WinFormFX.Tool;
-using WinFormFX;
-using WinFormFX.Go;
 using LuaInterface;
 using LuaMaker;
 using LuaMaker.EditorControls;
 using ScintillaNet;
-using StrategyStudio.Design.Dialogs;
 using StrategyStudio.MainForms;
-using StrategyStudio.Design;
 using Tools = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
 using CategoryNew = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.CategoryNew;
 using requireclass = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.requireclass;
@@ -111,7 +103,6 @@ namespace StrategyStudio.CustomControls
 
         CategoryNew cat = null;
 
-        private static readonly log4net.ILog log;
 
         private System.ComponentModel.IContainer components;
         public System.Windows.Forms.ToolStripLabel lblFind;

@@ -4,11 +4,11 @@ namespace StrategyStudio.CustomControls
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using QuameZo.Utility.DataComponent.DataGridViewCellPainter;
 	using StrategyStudio.BLL;
 	using StrategyStudio.Common;
 	using StrategyStudio.CustomControls.ControlEx;
 	using log4net.Appender;
+	using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 	public class SolutionNavigation : System.Windows.Forms.UserControl
 	{

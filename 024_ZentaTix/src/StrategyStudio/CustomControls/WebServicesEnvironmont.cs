@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using DesignView.Util;
 using StrategyStudio.Common;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.CustomControls
 {

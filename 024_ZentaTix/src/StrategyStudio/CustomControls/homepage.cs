@@ -16,6 +16,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using DesignView;
 using StrategyStudio.Model;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.CustomControls
 {

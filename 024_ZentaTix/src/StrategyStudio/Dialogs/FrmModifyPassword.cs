@@ -10,6 +10,7 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using log4net;
 using StrategyStudio.CustomControls;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Dialogs
 {

@@ -8,6 +8,7 @@ using StrategyStudio.BLL;
 using DesignView.Util;
 using StrategyStudio.MainForms;
 using System.Runtime.InteropServices;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Dialogs
 {

@@ -32,9 +32,9 @@ namespace StrategyStudio.Dialogs
         private string m_NewUserPIN;
         private string m_NewSOPIN;
 
-        private StrategyStudio.Common.DTSEnvironmentInfo m_DTSEnvironment;
+        private VELRITOR.Common.DTSEnvironmentInfo m_DTSEnvironment;
 
-        public InitET99Form(string webServiceUrl, StrategyStudio.Common.DTSEnvironmentInfo environment)
+        public InitET99Form(string webServiceUrl, VELRITOR.Common.DTSEnvironmentInfo environment)
         {
             InitializeComponent();
 

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using StrategyStudio.WebServicesInterface;
 
-using StrategyStudio.Strategy;
 using StrategyStudio.Common;
 using System.Data;
 

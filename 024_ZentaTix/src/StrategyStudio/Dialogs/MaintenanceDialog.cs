@@ -5,7 +5,6 @@ using System.Data;
 using log4net;
 using System.Collections.Generic;
 using System.Threading;
-using DotNetMagic.Charting;
 using System.Diagnostics;
 using System.Reflection;
 using System.IO;
@@ -16,11 +15,7 @@ using System.Security.Cryptography;
 using System.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
 using StrategyStudio.Common;
-using StrategyStudio.Utiltiy;
-using StrategyStudio.Const;
-using StrategyStudio.DataComponent;
-using StrategyStudio.DataComponent.DataChart;
-using StrategyStudio.DataComponent.DataReader;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 namespace StrategyStudio.Dialogs
 {
     public partial class MaintenanceDialog : Form

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using StrategyStudio.Common;
 using StrategyStudio.BLL;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Dialogs
 {

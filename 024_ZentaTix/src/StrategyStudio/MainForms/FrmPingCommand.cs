@@ -18,6 +18,7 @@ using StrategyStudio.WebServicesInterface;
 using System.Xml;
 using System.IO;
 using Microsoft.Win32;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {

@@ -23,6 +23,7 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using StrategyStudio.LuaMaker;
 using StrategyStudio.Model;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 using ZipHelper = StrategyStudio.Common.ZipHelper;
 
 namespace StrategyStudio.MainForms {

@@ -11,7 +11,6 @@ using StrategyStudio.Common;
 namespace StrategyStudio.MainForms
 {
     [PermissionSetAttribute(SecurityAction.Demand, Name = "FullTrust")]
-    [System.Runtime.InteropServices.ComVisibleAttribute(true)]
     public partial class MainForm : Crownwood.DotNetMagic.Forms.DotNetMagicForm
     {
         #region 代码网页交互公共方法
@@ -37,7 +36,7 @@ namespace StrategyStudio.MainForms
             { 
                 throw new NullReferenceException("策略StrategyGuid不能为空。");
             }
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(DTSSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(DTSSystemID);
             if (environmentInfo.IsNull)
             {
                 throw new Exception("无法获取环境信息。");
@@ -114,7 +113,7 @@ namespace StrategyStudio.MainForms
                 throw new ArgumentException("启动参数错误，请检查启动参数是否正确.");
             }
             //获取环境信息。
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsStartParms.EnvironmentInfo.DTSSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsStartParms.EnvironmentInfo.DTSSystemID);
             if (!environmentInfo.IsAvailable)
             {
                 log.InfoFormat("环境{0}已经过期!", environmentInfo);
@@ -197,7 +196,7 @@ namespace StrategyStudio.MainForms
                 log.Info("后台运行启动参数错误,没有OpenSM信息。");
                 throw new ArgumentNullException("后台运行启动参数错误,没有OpenSM信息。");
             }
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(startParms.EnvironmentInfo.DTSSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(startParms.EnvironmentInfo.DTSSystemID);
             if (!environmentInfo.IsAvailable)
             {
                 log.InfoFormat("环境{0}已经过期!", environmentInfo);
@@ -280,7 +279,7 @@ namespace StrategyStudio.MainForms
                         return;
                     }
                 } 
-                StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
+                VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
                 if (environmentInfo.IsNull)
                 {
                     throw new Exception("没有找到运行的环境");
@@ -351,7 +350,7 @@ namespace StrategyStudio.MainForms
                         return;
                     }
                 }
-                StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
+                VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
                 if (environmentInfo.IsNull)
                 {
                     throw new Exception("没有找到运行的环境");
@@ -412,7 +411,7 @@ namespace StrategyStudio.MainForms
                 MessageBox.Show("您还没有登录，请先登录。", "未登录", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
             if (environmentInfo.IsNull)
             {
                 throw new Exception("没有找到运行的环境");
@@ -483,7 +482,7 @@ namespace StrategyStudio.MainForms
                 MessageBox.Show("您还没有登录，请先登录。", "未登录", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode(companyCode);
             if (environmentInfo.IsNull)
             {
                 throw new Exception("没有找到运行的环境");
@@ -554,7 +553,7 @@ namespace StrategyStudio.MainForms
         /// <returns>添加或者验证成功，返回True，添加失败或者验证失败。返回False。</returns>
         public bool AddStrategyPSVPassword(string dtsSystemID, string portfolioID, string strategyID, string versionID, string strategyName, string strategyGuid)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
             if (environmentInfo.IsNull)
             {
                 return false;
@@ -574,7 +573,7 @@ namespace StrategyStudio.MainForms
         /// <returns>添加或者验证成功，返回True，添加失败或者验证失败。返回False。</returns>
         public bool ConfirmStrategyPSVPassword(string dtsSystemID, string portfolioID, string strategyID, string versionID, string strategyName, string strategyGuid)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
             if (environmentInfo.IsNull)
             {
                 return false;
@@ -594,7 +593,7 @@ namespace StrategyStudio.MainForms
         /// <returns></returns>
         public string ConfirmStrategyPSVPWD(string dtsSystemID, string portfolioID, string strategyID, string versionID, string strategyName, string strategyGuid)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
             if (environmentInfo.IsNull)
             {
                 log.InfoFormat("确认策略密码失败，未能找到环境ID为{0}的环境信息。策略portfolioID：{1},strategyID:{2},versionID:{3},strategyName:{4}", dtsSystemID, portfolioID, strategyID, versionID, strategyName);
@@ -647,7 +646,7 @@ namespace StrategyStudio.MainForms
         /// <returns>添加或者验证成功，返回True，添加失败或者验证失败。返回False。</returns>
         public bool RemoveStrategyPSVPassword(string dtsSystemID, string portfolioID, string strategyID, string versionID, string strategyName, string strategyGuid)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
             if (environmentInfo.IsNull)
             {
                 return false;
@@ -667,7 +666,7 @@ namespace StrategyStudio.MainForms
         /// <returns>添加或者验证成功，返回True，添加失败或者验证失败。返回False。</returns>
         public bool ChangeStrategyPSVPassword(string dtsSystemID, string portfolioID, string strategyID, string versionID, string strategyName, string strategyGuid)
         {
-            StrategyStudio.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
+            VELRITOR.Common.DTSEnvironmentInfo environmentInfo = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(dtsSystemID);
             if (environmentInfo.IsNull)
             {
                 return false;

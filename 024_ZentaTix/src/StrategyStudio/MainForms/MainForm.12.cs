@@ -16,27 +16,18 @@ using System.Net;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Forms;
-using Crownwood.DotNetMagic.Apps;
-using Crownwood.DotNetMagic.Tips;
-using Crownwood.DotNetMagic.TabbedGroups;
 
 using StrategyStudio.Common;
-using MXLua;
-using MXLua.OuterContainerControl;
 using DesignView;
 using StrategyStudio.CustomControls;
-using DesignView.WdfDesigner;
 using DesignView.Util;
-using DesignView.Services;
-using DesignView.HkSwingDesigner;
 using DesignView.CustomControls;
 using StrategyStudio.Dialogs;
-using StrategyStudio.Dialogs.MXLua;
 using ZentaTix.Admin.Windows.Module.UserDesign;
 using StrategyStudio.BLL;
 using log4net;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {

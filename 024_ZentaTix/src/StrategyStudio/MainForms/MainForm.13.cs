@@ -5,8 +5,6 @@ using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
 using StrategyStudio.Common;
-using StrategyStudio.Common.Controls;
-using DesignView.AttachInterface;
 using System.IO;
 using System.Xml;
 using DesignView.Util;
@@ -18,13 +16,14 @@ using System.Data;
 using System.Security.Permissions;
 using System.Runtime.InteropServices.ComTypes;
 using System.Collections.Generic;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {
     /// <summary>
     /// 主窗口
     /// </summary>
-    [PermissionSet(SecurityAction.Demand, Name = "FullTrust"), ComVisible(true)]
+    [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
     public partial class MainForm : DotNetMagicForm
     {
         #region SM启动处理

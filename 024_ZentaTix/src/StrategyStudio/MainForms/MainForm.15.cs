@@ -13,15 +13,11 @@ using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Controls;
 using StrategyStudio.BLL;
 using StrategyStudio.Common;
-using StrategyStudio.ConfigurationSection;
 using StrategyStudio.CustomControls;
 using StrategyStudio.CustomControls.ControlEx;
-using StrategyStudio.CustomControls.EnvironmentAccount;
-using StrategyStudio.CustomControls.iTaskWizard;
-using StrategyStudio.DAL;
 using StrategyStudio.Dialogs;
-using StrategyStudio.Security;
 using log4net;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 using PanelEX = StrategyStudio.CustomControls.ControlEx.PanelEX;
 
 namespace StrategyStudio.MainForms

@@ -24,10 +24,7 @@ namespace StrategyStudio.MainForms
 	using StrategyStudio.Common;
 	using DesignView.CustomControls;
 	using DesignView.Util;
-	using DesignView.Delegates;
 	using DesignView.Events;
-	using UserDesign.SMGui.Common;
-	using UserDesign.SMGui.GUI;
 	using ZentaTix.Admin.Windows.Module.UserDesign;
 	using Microsoft.Win32;
 	using System.Runtime.InteropServices;
@@ -35,6 +32,7 @@ namespace StrategyStudio.MainForms
 	using MyLuaDebugger;
 	using StrategyStudio.Dialogs;
 	using StrategyStudio.Model;
+	using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 	using TabControl = Crownwood.DotNetMagic.Controls.TabControl;
 	using TabPage = Crownwood.DotNetMagic.Controls.TabPage;

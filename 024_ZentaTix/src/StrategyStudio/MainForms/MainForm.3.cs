@@ -15,7 +15,6 @@ using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Forms;
 using DesignView;
 using DesignView.CustomControls;
-using DesignView.MainForms;
 using DesignView.Dialogs;
 using DesignView.Util;
 using StrategyStudio.Dialogs;
@@ -624,12 +623,6 @@ namespace StrategyStudio.MainForms
             }
         }
 
-        private static bool IsPlainFileName(string name)
-        {
-            return !string.IsNullOrEmpty(name)
-                && name.Trim('.').Length > 0
-                && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
-        }
 
         private List<PublishDownLoadStrategy> GetDownLoadStrategyGUIDList(string sourceStrategy)
         {

@@ -9,15 +9,14 @@ using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
 using log4net;
-using DotNetMagic.Controls.PropertyGridInternal;
 using StrategyStudio.Common;
 using System.Runtime.InteropServices;
 using System.Linq;
-using DesignView.Core;
 using System.Text;
 using System.Security.Permissions;
 using System.Diagnostics.Contracts;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {

@@ -9,13 +9,11 @@ using System.Security.Permissions;
 using StrategyStudio.Common;
 using StrategyStudio.Properties;
 using UserDesign.SMGui.Common;
-using StrategyStudio.Util;
 using StrategyStudio.BLL;
 using StrategyStudio.CustomControls;
 using DesignView.CustomControls;
 using DesignView.Events;
 using DesignView.Util;
-using StrategyStudio.Common.Utils;
 using UserDesign.SMGui;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 

@@ -13,22 +13,16 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using LuaInterface;
 using LuaMaker.Dialogs;
 using StrategyStudio.Common;
-using StrategyStudio.App;
 using StrategyStudio.BLL;
 using StrategyStudio.CustomControls;
 using StrategyStudio.Dialogs;
-using StrategyStudio.TradingSimulation.CustomControls;
 using UserDesign.SMGui.Common;
-using UtilLib;
 
-using ComspaceTest;
-using ForeignExchange;
 
 using DesignView.CustomControls;
 using DesignView.Util;
-using Utils;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
-using StrategyEnvironment;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
 namespace StrategyStudio.MainForms

@@ -24,7 +24,6 @@ using DesignView.Util;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Data.SQLite;
 using LuaMaker.Dialogs;
-using StrategyStudio.Common.WebServiceUtils.SecondConfirm;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 using TabControl = Crownwood.DotNetMagic.Controls.TabControl;
 using Tools = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
@@ -756,7 +755,7 @@ namespace StrategyStudio.MainForms {
                 // The stored value is a system ID. It is resolved to the web service URL through
                 // GetEnvironmentInfomation before it is passed to the sync dialog.
                 svnWebService = Tools.ReadRegistryKey("CurrentUser", Strings.AlmetroKeyPath, "SVNWebService");
-                StrategyStudio.Common.DTSEnvironmentInfo info = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(svnWebService);
+                VELRITOR.Common.DTSEnvironmentInfo info = StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomation(svnWebService);
                 // When no system ID is stored, or it does not resolve to a URL, the user is asked
                 // to configure one. The new ID is saved to the registry before it is resolved.
                 if (string.IsNullOrEmpty(svnWebService) || info.IsNull || string.IsNullOrEmpty(info.WebServicesURL)) {

@@ -9,41 +9,24 @@ using System.Xml;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
-using Crownwood.DotNetMagic.PropertyGridControl;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;
 
-using QuameZo.Utility.DataComponent.DataGridViewCellPainter;
 
 using DesignView.Util;
-using DesignView.UI;
-using DesignView.Code;
-using DesignView.Log;
-using DesignView.Build;
-using DesignView.FindReplace;
 
-using Common;
-using UpdateService.TreeListView;
 using DesignView;
 
-using Formular.FormularData;
 using MyLuaDebugger;
 using DesignView.CustomControls;
-using DesignView.SimulationData;
-using DesignView.Code.Designer.AddEditMRCodeDialog;
 using StrategyStudio.Common;
 using StrategyStudio.BLL;
-using StrategyStudio.BLL.LuaBLL;
-using StrategyStudio.Extra;
 using StrategyStudio.CustomControls;
-using StrategyStudio.Common.DTS;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
-using DesignView.CustomControls.DynamicPanel.DynamicForm;
-using DesignView.CustomControls.DynamicPanel.DynamicControlConfig;
-using DesignView.UI.CustomControl.StrategyControl.StrategyInfoControl;
 
 
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;

@@ -1,7 +1,6 @@
 using log4net;
 using StrategyStudio.Common;
 using StrategyStudio.CustomControls;
-using StrategyStudio.DesignView.CustomControls;
 using StrategyStudio.LuaMaker;
 using StrategyStudio.Model;
 using System;
@@ -15,6 +14,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {

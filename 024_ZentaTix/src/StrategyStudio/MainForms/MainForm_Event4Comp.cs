@@ -1,7 +1,6 @@
 using log4net;
 using StrategyStudio.Common;
 using StrategyStudio.CustomControls;
-using StrategyStudio.DesignView.CustomControls;
 using StrategyStudio.LuaMaker;
 using System;
 using System.Windows.Forms;

@@ -9,15 +9,12 @@ using ICSharpCode.SharpZipLib.Zip;
 using Crownwood.DotNetMagic.Controls;
 using DesignView.CustomControls;
 using DesignView.Events;
-using UserDesign.Common.Attributes;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using UserDesign.SMGui.Common;
-using UserDesign.SMGui.Util;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using StrategyStudio.Common;
 using log4net;
 using System.Security.Permissions;
-using UserDesign.SMGui.Common.Addin;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
 namespace StrategyStudio.MainForms

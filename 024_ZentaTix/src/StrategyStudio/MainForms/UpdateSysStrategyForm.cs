@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using Common;
 using ZentaTix.Admin.Windows.Module;
 using StrategyStudio;
 using StrategyStudio.Common;
@@ -17,6 +16,7 @@ using DesignView.Util;
 using System.Xml;
 using System.Text.RegularExpressions;
 using FunTextService;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {

@@ -1,6 +1,5 @@
 namespace StrategyStudio.Model
 {
-    using DataModel.DotNetMagic;
     using System;
     using System.Windows.Forms;
 

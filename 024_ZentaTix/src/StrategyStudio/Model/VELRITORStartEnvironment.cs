@@ -1,4 +1,3 @@
-using Wealth.AppKernel;
 
 namespace StrategyStudio.Model
 {

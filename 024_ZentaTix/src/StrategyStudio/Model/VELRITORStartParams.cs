@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using StrategyStudio.Common;
 using Newtonsoft.Json;
 using System.Windows.Forms;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Model
 {

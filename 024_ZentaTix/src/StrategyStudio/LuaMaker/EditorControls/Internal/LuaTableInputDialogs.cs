@@ -10,10 +10,8 @@ using System.Windows.Forms;
 
 using log4net;
 
-using DFIXWizard_CLI;
 using DesignView.Dialogs;
 using StrategyStudio.Common;
-using StrategyStudio.Lua;
 
 namespace StrategyStudio.LuaMaker.EditorControls.Internal
 {
