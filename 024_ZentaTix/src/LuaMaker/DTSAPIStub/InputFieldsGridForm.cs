@@ -10,7 +10,7 @@ namespace LuaMaker.DTSAPIStub
         private IContainer components;
         private Panel panel1;
         private Panel panel2;
-        public LuaMaker.Util.CustomerDataGridView CustomerDataGridView;
+        public ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView CustomerDataGridView;
         public TextBox NameLabel;
         public Label CurrentRowLabel;
         public Button OKButton;
@@ -50,7 +50,7 @@ namespace LuaMaker.DTSAPIStub
             this.CurrentRowLabel = new Label();
             this.NameLabel = new TextBox();
             this.panel2 = new Panel();
-            this.CustomerDataGridView = new LuaMaker.Util.CustomerDataGridView(this.components);
+            this.CustomerDataGridView = new ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView(this.components);
             this.FieldName = new DataGridViewTextBoxColumn();
             this.FieldValue = new DataGridViewTextBoxColumn();
             this.valueSource = new DataGridViewTextBoxColumn();

@@ -16,7 +16,7 @@ namespace LuaMaker.EditorControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.SearchInFileDgv = new LuaMaker.Util.CustomerDataGridView(this.components);
+            this.SearchInFileDgv = new ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView(this.components);
             this.filename = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.lineNumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.content = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -109,7 +109,7 @@ namespace LuaMaker.EditorControls
             this.ResumeLayout(false);
         }
 
-        private LuaMaker.Util.CustomerDataGridView SearchInFileDgv;
+        private ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView SearchInFileDgv;
         private System.Windows.Forms.Panel topPanel;
         private System.Windows.Forms.Label InformationLabel;
         private System.Windows.Forms.DataGridViewTextBoxColumn filename;

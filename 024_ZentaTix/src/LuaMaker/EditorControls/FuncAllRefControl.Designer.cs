@@ -18,7 +18,7 @@ namespace LuaMaker.EditorControls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.AllRefDgv = new LuaMaker.Util.CustomerDataGridView(this.components);
+            this.AllRefDgv = new ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView(this.components);
             this.HostObjNameCol = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.HostObjType = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -136,7 +136,7 @@ namespace LuaMaker.EditorControls
 
         #endregion
 
-        private LuaMaker.Util.CustomerDataGridView AllRefDgv;
+        private ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CustomerDataGridView AllRefDgv;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button gotoLuaPrg;

@@ -2,6 +2,7 @@ using System;
 
 using System.Windows.Forms;
 using System.IO;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace StrategyStudio.Common

@@ -6,6 +6,7 @@ namespace StrategyStudio.LuaMaker
     using System;
     using System.Reflection;
     using System.Windows.Forms;
+    using LuaFrameWork.LocalLuaVM;
 
     /// <summary>
     /// Forwards quote updates and errors for one data request to callbacks in a Lua debugger VM.

@@ -4,6 +4,7 @@ using Pridedor.Liger.Utils.Queue;
 using LuaInterface;
 using StrategyStudio.Common;
 using StrategyStudio.MainForms;
+using LuaFrameWork.LocalLuaVM;
 
 namespace StrategyStudio.LuaMaker
 {

@@ -193,6 +193,6 @@ namespace StrategyStudio.MainForms
         private ComboBox cbbServices;
 
         private CustomControls.LoadingCircle loadingCircle;
-        Common.DTSEnvironmentInfo environment;
+        VELRITOR.Common.DTSEnvironmentInfo environment;
     }
 }

@@ -16,6 +16,7 @@ using System.Data;
 using System.Security.Permissions;
 using System.Runtime.InteropServices.ComTypes;
 using System.Collections.Generic;
+using VELRITORInfo = ObdaNor.BRIVIFENGui.VELRITORInfo;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms

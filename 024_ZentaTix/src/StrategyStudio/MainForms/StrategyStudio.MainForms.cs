@@ -378,7 +378,7 @@ namespace StrategyStudio.MainForms
         /// load the graph editor by sub
         /// </summary>
         /// <param name="subInfo"></param>
-        public void LoadGraphEditorMdiForm(UserDesign.SMGui.Common.Sub subInfo)
+        public void LoadGraphEditorMdiForm(global::UserDesign.SMGui.Common.Sub subInfo)
         {
             // Graph editors are keyed by "workspace.sub" text instead of node; e.g. workspace "W1"
             // and sub "S2" give "W1.S2".
@@ -422,7 +422,7 @@ namespace StrategyStudio.MainForms
         /// </summary>
         /// <param name="sender">控件的Panel面板事件</param>
         /// <param name="customEvent">自定义的事件</param>
-        public void LoadControlsEditorMdiForm(CustomerControlEvent sender, UserDesign.SMGui.Common.CustomEvent customEvent, ControlPanelType type)
+        public void LoadControlsEditorMdiForm(CustomerControlEvent sender, global::UserDesign.SMGui.Common.CustomEvent customEvent, ControlPanelType type)
         {
             string Name = string.Empty;
             XmlNode xmlNode = null;

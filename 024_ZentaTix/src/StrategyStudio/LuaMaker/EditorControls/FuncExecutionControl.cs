@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
+using FunTextService;
 namespace StrategyStudio.LuaMaker.EditorControls
 {
     /// <summary>
