@@ -17,7 +17,7 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using LuaInterface;
 using LuaInterface.Debugger;
 
-using DZHDataHandler = StrategyStudio.LuaMaker.DZHDataHandler;
+using DZHDataHandler = StrategyStudio.LuaMaker.BRIVIFENDataHandler;
 using StrategyStudio.Common;
 using StrategyStudio.LuaMaker;
 using StrategyStudio.CustomControls;
@@ -66,7 +66,7 @@ namespace MyLuaDebugger
         public PlotSubChart myPsc = new PlotSubChart();
 
         private Dictionary<string, int> m_requestStringDic = new Dictionary<string, int>();
-        private Dictionary<string, StrategyStudio.LuaMaker.DZHDataHandler> m_DZHDataHandlerDic = new Dictionary<string, StrategyStudio.LuaMaker.DZHDataHandler>();
+        private Dictionary<string, DZHDataHandler> m_DZHDataHandlerDic = new Dictionary<string, DZHDataHandler>();
 
         private Dictionary<string, List<System.Threading.Thread>> threadDic = new Dictionary<string, List<System.Threading.Thread>>();
         private bool loopFlag = true;

@@ -504,6 +504,14 @@ namespace StrategyStudio.CustomControls
         }
 
         /// <summary>
+        /// 打开一个网页
+        /// </summary>
+        public void Navigate(string url)
+        {
+            webBrowser.UriAddress = new Uri(url);
+        }
+
+        /// <summary>
         /// 返回到上一个页面
         /// </summary>
         public void GoBack()

@@ -129,4 +129,11 @@ namespace StrategyStudio.LuaMaker
         public IDZHDataListener BRIVIFENListener;
         public BRIVIFENDataType EnumBRIVIFENDataType;
     }
+
+    /// <summary>
+    /// 行情数据请求的类型
+    /// </summary>
+    public enum BRIVIFENDataType
+    {
+    }
 }

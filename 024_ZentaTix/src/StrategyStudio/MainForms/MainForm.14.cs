@@ -9,6 +9,7 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using StrategyStudio.Common;
 using StrategyStudio.BLL;
 using DesignView.Util;
+using StrategyStudio.CustomControls;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms

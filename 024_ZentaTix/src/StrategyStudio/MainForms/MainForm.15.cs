@@ -17,6 +17,7 @@ using StrategyStudio.CustomControls;
 using StrategyStudio.CustomControls.ControlEx;
 using StrategyStudio.Dialogs;
 using log4net;
+using static StrategyStudio.CustomControls.EnvironmentAccount;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 using PanelEX = StrategyStudio.CustomControls.ControlEx.PanelEX;
 

@@ -522,7 +522,7 @@ namespace StrategyStudio.MainForms
         /// <param name="strategyName">策略名称</param>
         /// <param name="newTypeEnum">创建类型</param>
         /// <returns></returns>
-        private bool CreateNewProjectForm(string strategyName, LuaMaker.Dialogs.NewTypeEnum newTypeEnum)
+        private bool CreateNewProjectForm(string strategyName, global::LuaMaker.Dialogs.NewTypeEnum newTypeEnum)
         {
             LuaMaker.Dialogs.NewProjectForm dialog=new LuaMaker.Dialogs.NewProjectForm(newTypeEnum);
 

@@ -285,6 +285,188 @@ namespace StrategyStudio.MainForms {
         private static Predicate<SolutionInfo> pf;
 
         /// <summary>
+        /// 创建主窗口：界面、停靠管理器和各停靠面板，并登记全局事件
+        /// </summary>
+        public MainForm()
+        {
+            Instance = this;
+            InitializeComponent();
+            ReadRegistry();
+
+            dockingManager = new DockingManager(toolStripContainer.ContentPanel, Crownwood.DotNetMagic.Common.VisualStyle.IDE2005);
+            dockingManager.ContentHiding += dockingManager_ContentHiding;
+            dockingManager.TabControlCreated += dockingManager_TabControlCreated;
+
+            navigationControl = new NavigationControl();
+            propertyGridControl = new PropertyGridControl();
+            xmlStuctureTreeControl = new XMLStuctureTreeControl();
+            xmlTreeViewControl = new XmlTreeViewControl();
+            toolBoxControl = new ToolBoxControl();
+            luaStructureTreeControl = new LuaStuctureTreeControl();
+            astTreeViewControl = new AstTreeViewControl();
+            findInFileControl = new FindInFileControl();
+            funcAllRefControl = new FuncAllRefControl();
+            myLuaDebugLocalVars = new MyLuaDebugLocalVars();
+            myLuaDebugCallBack = new MyLuaDebugCallBack();
+            myLuaTable = new MyLuaTable();
+            m_homepageControl = solutionControl.HomePage;
+            InitControls();
+            RestoreMenuItemVisible();
+            loadRecentOpenedFile();
+            ThreadPool.QueueUserWorkItem(InitKeyWord);
+
+            solutionControl.InvokeMethod += solutionControl_InvokeMethod;
+            solutionControl.AddEnvironment += solutionControl_AddEnvironment;
+            solutionControl.LoginEnvironment += solutionControl_LoginEnvironment;
+            solutionControl.CertificateInvestors += solutionControl_CertificateInvestors;
+            solutionControl.SelectedEnvironmentChanged += foundationControl_SelectedEnvironmentChanged;
+            FormClosing += MainForm_FormClosing;
+
+            GlobalEventManager.ExecuteSMCommand += GlobalEventManager_ExecuteSMCommand;
+            NavigationControl.OperateLuaEventHandle += NavigationControl_OperateLuaEventHandle;
+            NavigationControl.SelectedNodeTypeChanged += navigationControl_SetStrategyNodeOperate;
+            NavigationControl.DeleteStrategyCategory += NavigationControl_DeleteStrategyCategory;
+            BaseControl.showLineColunm += BaseControl_showLineColunm;
+            UpgradeStrategy.RefreshWebAfterUpgradeStrategy += UpgradeStrategy_RefreshWebAfterUpgradeStrategy;
+        }
+
+        /// <summary>
+        /// SM进程发来的命令在界面线程中按页面调用的方法名执行，参数前加上该SM的环境ID
+        /// </summary>
+        private void GlobalEventManager_ExecuteSMCommand(ExecuteSMCommandEventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new GlobalEventManager.ExecuteSMCommandHandler(GlobalEventManager_ExecuteSMCommand), e);
+                return;
+            }
+            string[] param = new string[e.Param.Length + 1];
+            param[0] = e.DTSSystemID;
+            e.Param.CopyTo(param, 1);
+            InvokeMethodEventArgs args = new InvokeMethodEventArgs(e.Command, param);
+            solutionControl_InvokeMethod(this, args);
+            e.Result = args.Result == null ? string.Empty : args.Result.ToString();
+        }
+
+        /// <summary>
+        /// 编辑器光标的行列显示在状态栏
+        /// </summary>
+        private void BaseControl_showLineColunm(object sender, LineColumnEventArgs e)
+        {
+            if (!e.IsShowNumber)
+            {
+                HideLineColumnLabel();
+                return;
+            }
+            lineColumnLabel.Text = string.Format("行 {0}  列 {1}", e.CurrentLineCount, e.CurrentColunmCount);
+            ShowLineColumnLabel();
+        }
+
+        /// <summary>
+        /// 导航中选中的节点决定策略操作按钮是否可用：选中策略时可用，系统策略不能编辑和删除
+        /// </summary>
+        private void navigationControl_SetStrategyNodeOperate(StrategyNodeTypeEventArgs e)
+        {
+            setStrategyButtionDisabled(!string.IsNullOrEmpty(e.NodeType));
+            if (e.IsSystemStrategy)
+            {
+                editStrategyToolButton.Enabled = deleteStrategyToolButton.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// 删除策略大类后关闭显示大类策略的页面
+        /// </summary>
+        private void NavigationControl_DeleteStrategyCategory(object sender, EventArgs e)
+        {
+            for (int i = tabControl.TabPages.Count - 1; i >= 0; i--)
+            {
+                if (tabControl.TabPages[i].Control is StrategyCategoryDetail)
+                {
+                    tabControl.TabPages.RemoveAt(i);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 策略升级后刷新首页
+        /// </summary>
+        private void UpgradeStrategy_RefreshWebAfterUpgradeStrategy(object sender, EventArgs e)
+        {
+            solutionControl.HomePage.RefreshPage();
+        }
+
+        #region 标题栏按钮与首页导航按钮
+        private static readonly System.Drawing.Color HoverColor = System.Drawing.Color.FromArgb(70, 70, 70);
+        private static readonly System.Drawing.Color PressedColor = System.Drawing.Color.FromArgb(100, 100, 100);
+
+        private static void SetButtonColor(object sender, System.Drawing.Color color)
+        {
+            ((Control)sender).BackColor = color;
+        }
+
+        private void btnClose_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void btnClose_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, System.Drawing.Color.Empty); }
+        private void btnClose_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void btnClose_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void btnMax_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void btnMax_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, System.Drawing.Color.Empty); }
+        private void btnMax_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void btnMax_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void btnMin_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void btnMin_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, System.Drawing.Color.Empty); }
+        private void btnMin_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void btnMin_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+
+        private static readonly System.Drawing.Color NavigateColor = System.Drawing.Color.FromArgb(38, 38, 38);
+
+        private void picRefresh_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void picRefresh_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, NavigateColor); }
+        private void picRefresh_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void picRefresh_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void picPrevious_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void picPrevious_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, NavigateColor); }
+        private void picPrevious_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void picPrevious_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void picNext_MouseEnter(object sender, EventArgs e) { SetButtonColor(sender, HoverColor); }
+        private void picNext_MouseLeave(object sender, EventArgs e) { SetButtonColor(sender, NavigateColor); }
+        private void picNext_MouseDown(object sender, MouseEventArgs e) { SetButtonColor(sender, PressedColor); }
+        private void picNext_MouseUp(object sender, MouseEventArgs e) { SetButtonColor(sender, HoverColor); }
+
+        private void picRefresh_Click(object sender, EventArgs e)
+        {
+            solutionControl.HomePage.RefreshPage();
+        }
+
+        private void picPrevious_Click(object sender, EventArgs e)
+        {
+            solutionControl.HomePage.GoBack();
+        }
+
+        private void picNext_Click(object sender, EventArgs e)
+        {
+            solutionControl.HomePage.GoForward();
+        }
+        #endregion
+
+        private void notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (WindowState == FormWindowState.Minimized)
+            {
+                SetFormWindowState(FormWindowState.Maximized);
+            }
+            Activate();
+        }
+
+        /// <summary>
+        /// The designer's 2-second timer, started for logins other than DZH; nothing in the code
+        /// gives its ticks a job.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
         /// Detaches the handlers this form registered on static events before the base class
         /// releases the window. Those events are static, so each subscription keeps this form
         /// reachable and would keep calling into a disposed form after it is gone.

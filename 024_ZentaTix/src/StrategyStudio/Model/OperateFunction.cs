@@ -231,4 +231,11 @@ namespace StrategyStudio.Model
         }
 
     }
+
+    /// <summary>
+    /// 回测策略的信息，随打开SM的请求以JSON传给VELRITOR
+    /// </summary>
+    public class BackTestStrategyInfo
+    {
+    }
 }
