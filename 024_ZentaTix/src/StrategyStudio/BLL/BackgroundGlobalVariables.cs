@@ -27,7 +27,7 @@ namespace StrategyStudio.BLL
         /// </summary>
         private static void GetGlobalVariables(object environmentObj)
         {
-            DTSEnvironmentInfo environment = environmentObj as DTSEnvironmentInfo;
+            DTSEnvironmentInfo environment = (DTSEnvironmentInfo)environmentObj;
             GetGlobalVariables(environment);
         }
         public static void GetGlobalVariables(DTSEnvironmentInfo environment)

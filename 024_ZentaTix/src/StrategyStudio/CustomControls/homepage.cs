@@ -162,11 +162,11 @@ namespace StrategyStudio.CustomControls
 
         /// <summary>
         /// Returns true only after navigating to the first visible, enabled solution whose URL
-        /// answers. A null, empty or unavailable environment returns false at once.
+        /// answers. An empty or unavailable environment returns false at once.
         /// </summary>
         private bool SetEnvironmentSolutionAsHomepage(DTSEnvironmentInfo environment)
         {
-            if (environment == null || environment.IsNull || !environment.IsAvailable)
+            if (environment.IsNull || !environment.IsAvailable)
             {
                 return false;
             }

@@ -284,6 +284,10 @@ namespace StrategyStudio.MainForms {
         /// </summary>
         private static Predicate<SolutionInfo> pf;
 
+        public delegate void LuaEditSetLineDelegate(LuaInterface.Debugger.StopingEventArgs e);
+        private delegate void LoadSplitterDelegate(CustomTreeNode node);
+        private delegate void OpenVELRITORDelegate(Dictionary<string, object> companyCodeDic);
+
         /// <summary>
         /// 创建主窗口：界面、停靠管理器和各停靠面板，并登记全局事件
         /// </summary>

@@ -96,7 +96,7 @@ namespace StrategyStudio.Model
         /// <param name="environment"></param>
         public void GetEnvironmentInfo(DTSEnvironmentInfo environment)
         {
-            if (environment == null)
+            if (environment.IsNull)
             {
                 EnvironmentInfo = null;
                 return;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 
 using log4net;
 
+using DFIXWizard_CLI;
 using DesignView.Dialogs;
 using StrategyStudio.Common;
 

@@ -1,0 +1,4 @@
+-- 策略脚本
+
+function main()
+end
