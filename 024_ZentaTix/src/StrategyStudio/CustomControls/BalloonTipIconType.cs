@@ -20,12 +20,12 @@ namespace StrategyStudio.CustomControls
     }
 
     /// <summary>
-    /// 策略升级的提示方式
+    /// 策略升级的提示方式，数值即注册表中UpgradePrompt的值
     /// </summary>
     public enum StrategyUpgradePromptType
     {
-        AutoUpgrade,
-        NoPromptUpgrade,
-        PromptUpgrade
+        PromptUpgrade = 0,
+        AutoUpgrade = 1,
+        NoPromptUpgrade = 2
     }
 }
