@@ -1,3 +1,5 @@
+namespace LuaMaker.AntlrParser
+{
 /// <summary>
 /// Recursive-descent parser for the extended Lua dialect. Each rule method leaves the tree it built
 /// in returnAST, and its caller attaches that tree as a child.
@@ -5192,4 +5194,5 @@ _loop163_breakloop:			;
 		// type is added.
 		factory.setMaxNodeType(122);
 	}
+}
 }

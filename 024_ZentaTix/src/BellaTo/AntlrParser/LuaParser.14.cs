@@ -1,5 +1,4 @@
 using antlr.collections;
-using BellaToLexer;
 
 namespace BellaTo.AntlrParser
 {

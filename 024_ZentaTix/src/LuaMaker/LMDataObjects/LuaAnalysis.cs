@@ -164,7 +164,7 @@ namespace LuaMaker.LMDataObjects
             return LuaAnalysis.m_Instance;
         }
         //构造函数
-        private LuaAnalysis()
+        protected LuaAnalysis()
         {
         }
 
@@ -703,7 +703,7 @@ namespace LuaMaker.LMDataObjects
             AST firstAST = AstNode.getFirstChild();
             if (firstAST != null && firstAST.getText() == "_CreateEventObject")
             {
-                AST blockAST = firstAST.getFirstChild();
+                AST blockAST = EventNameNode(firstAST);
                 // 去掉引号后作为事件对象名
                 string temp = blockAST.getText();
                 // Quotes are stripped, so the string literal "evt" is stored as evt.
@@ -717,13 +717,24 @@ namespace LuaMaker.LMDataObjects
                 firstAST = firstAST.getNextSibling();
                 if (firstAST != null && firstAST.getText() == "_CreateEventObject")
                 {
-                    AST blockAST = firstAST.getFirstChild();
+                    AST blockAST = EventNameNode(firstAST);
                     // 去掉引号后作为事件对象名
                     string temp = blockAST.getText();
                     temp = temp.Replace("\"", "");
                     usedEventObject[temp] = 1;
                 }
             }
+        }
+
+        // The parser puts the call's arguments beside the name node; the event name is their first leaf
+        private static AST EventNameNode(AST nameNode)
+        {
+            AST node = nameNode.getNextSibling();
+            while (node.getFirstChild() != null)
+            {
+                node = node.getFirstChild();
+            }
+            return node;
         }
 
         /// <summary>
