@@ -173,12 +173,17 @@ namespace antlr
         /// <summary>A tree of the array's first node with the others (and their siblings) as children.</summary>
         public AST make(antlr.collections.impl.ASTArray nodes)
         {
-            AST root = nodes.size > 0 ? nodes.array[0] : null;
+            return make(nodes.array);
+        }
+
+        public AST make(params AST[] nodes)
+        {
+            AST root = nodes.Length > 0 ? nodes[0] : null;
             if (root != null) root.setFirstChild(null);
-            for (int i = 1; i < nodes.size; i++)
+            for (int i = 1; i < nodes.Length; i++)
             {
-                if (root == null) root = nodes.array[i];
-                else root.addChild(nodes.array[i]);
+                if (root == null) root = nodes[i];
+                else root.addChild(nodes[i]);
             }
             return root;
         }

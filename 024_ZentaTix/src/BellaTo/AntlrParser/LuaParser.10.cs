@@ -902,7 +902,7 @@ namespace BellaTo.AntlrParser
 			AST tmp442_AST = null;
 			tmp442_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp442_AST);
-			match(NUMBER);
+			match(NUM_LITERAL);
 			match(RPAREN);
 			getloginsequence_AST = currentAST.root;
 			returnAST = getloginsequence_AST;
@@ -923,7 +923,7 @@ namespace BellaTo.AntlrParser
 			AST tmp444_AST = null;
 			tmp444_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp444_AST);
-			match(NUMBER);
+			match(NUM_LITERAL);
 			match(RPAREN);
 			getloginid_AST = currentAST.root;
 			returnAST = getloginid_AST;
@@ -944,7 +944,7 @@ namespace BellaTo.AntlrParser
 			AST tmp446_AST = null;
 			tmp446_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp446_AST);
-			match(NUMBER);
+			match(NUM_LITERAL);
 			match(RPAREN);
 			getloginroute_AST = currentAST.root;
 			returnAST = getloginroute_AST;
@@ -969,9 +969,9 @@ namespace BellaTo.AntlrParser
 				// start the argument; anything else throws.
 				switch ( LA(1) )
 				{
-				case NUMBER:
+				case NUM_LITERAL:
 				{
-					match(NUMBER);
+					match(NUM_LITERAL);
 					match(COMMA);
 					break;
 				}
@@ -1007,7 +1007,7 @@ namespace BellaTo.AntlrParser
 					AST tmp449_AST = null;
 					tmp449_AST = astFactory.create(LT(1));
 					astFactory.addASTChild(ref currentAST, tmp449_AST);
-					match(NUMBER);
+					match(NUM_LITERAL);
 					break;
 				}
 				default:
@@ -1039,9 +1039,9 @@ namespace BellaTo.AntlrParser
 				// the tree.
 				switch ( LA(1) )
 				{
-				case NUMBER:
+				case NUM_LITERAL:
 				{
-					match(NUMBER);
+					match(NUM_LITERAL);
 					match(COMMA);
 					break;
 				}
@@ -1067,11 +1067,11 @@ namespace BellaTo.AntlrParser
 			AST tmp452_AST = null;
 			tmp452_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp452_AST);
-			match(STRING);
+			match(STRING_LITERAL);
 			AST tmp453_AST = null;
 			tmp453_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp453_AST);
-			match(NUMBER);
+			match(NUM_LITERAL);
 			match(RPAREN);
 			{
 				// The semicolon after the header is optional. Without it, the next token must be

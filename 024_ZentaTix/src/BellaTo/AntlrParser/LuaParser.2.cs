@@ -38,7 +38,7 @@ namespace BellaTo.AntlrParser
 		// with the lexer's literals.
 		switch ( LA(1) )
 		{
-		case LITERAL_defevt:
+		case LITERAL__DefineEventObject:
 		{
 			defevt();
 			if (0 == inputState.guessing)
@@ -48,7 +48,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_ondync:
+		case LITERAL__OnDynamicData:
 		{
 			ondync();
 			if (0 == inputState.guessing)
@@ -58,7 +58,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onstatic:
+		case LITERAL__OnCommonData:
 		{
 			onstatic();
 			if (0 == inputState.guessing)
@@ -68,7 +68,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onStrategyReady:
+		case LITERAL__OnSSRunningInfo:
 		{
 			onrunninginfo();
 			if (0 == inputState.guessing)
@@ -78,7 +78,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_defparamevt:
+		case LITERAL__DefineStrategyParameters:
 		{
 			defparamevt();
 			if (0 == inputState.guessing)
@@ -88,7 +88,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onparamchanged:
+		case LITERAL__OnEventParameterChanged:
 		{
 			onparamchanged();
 			if (0 == inputState.guessing)
@@ -98,7 +98,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_regevt:
+		case LITERAL__RegisterEventObject:
 		{
 			regevt();
 			if (0 == inputState.guessing)
@@ -108,7 +108,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onevt:
+		case LITERAL__OnEventDefined:
 		{
 			onevt();
 			if (0 == inputState.guessing)
@@ -118,7 +118,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_ontimer:
+		case LITERAL__OnEventTimer:
 		{
 			ontimer();
 			if (0 == inputState.guessing)
@@ -128,7 +128,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onprice:
+		case LITERAL__OnEventPrice:
 		{
 			onprice();
 			if (0 == inputState.guessing)
@@ -138,7 +138,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onpos:
+		case LITERAL__OnEventPosition:
 		{
 			onpos();
 			if (0 == inputState.guessing)
@@ -148,7 +148,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onexec:
+		case LITERAL__OnEventExecution:
 		{
 			onexec();
 			if (0 == inputState.guessing)
@@ -158,7 +158,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_getprice:
+		case LITERAL__GetPrice:
 		{
 			getprice();
 			if (0 == inputState.guessing)
@@ -168,7 +168,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_regprice:
+		case LITERAL__RegisterPrice:
 		{
 			regprice();
 			if (0 == inputState.guessing)
@@ -178,7 +178,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_regpos:
+		case LITERAL__RegisterPosition:
 		{
 			regpos();
 			if (0 == inputState.guessing)
@@ -188,7 +188,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_stoppos:
+		case LITERAL__StopPosition:
 		{
 			stoppos();
 			if (0 == inputState.guessing)
@@ -198,7 +198,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_stopprice:
+		case LITERAL__StopPrice:
 		{
 			stopprice();
 			if (0 == inputState.guessing)
@@ -208,7 +208,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_stop:
+		case LITERAL__Stop:
 		{
 			stop();
 			if (0 == inputState.guessing)
@@ -218,7 +218,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_stopallprice:
+		case LITERAL__StopAllPrice:
 		{
 			stopallprice();
 			if (0 == inputState.guessing)
@@ -228,7 +228,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_destroybskt:
+		case LITERAL__DestroyBasket:
 		{
 			destroybskt();
 			if (0 == inputState.guessing)
@@ -238,7 +238,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_apilog:
+		case LITERAL__WriteAplLog:
 		{
 			apilog();
 			if (0 == inputState.guessing)
@@ -248,7 +248,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_errlog:
+		case LITERAL__WriteErrorLog:
 		{
 			errlog();
 			if (0 == inputState.guessing)
@@ -258,7 +258,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_writeCatchAplLog:
+		case LITERAL__WriteCatchAplLog:
 		{
 			writeCatchAplLog();
 			if (0 == inputState.guessing)
@@ -268,7 +268,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_writeCatchErrorLog:
+		case LITERAL__WriteCatchErrorLog:
 		{
 			writeCatchErrorLog();
 			if (0 == inputState.guessing)
@@ -278,7 +278,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_getAccount:
+		case LITERAL__RegAccount:
 		{
 			getAccount();
 			if (0 == inputState.guessing)
@@ -288,7 +288,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onsubmitstatus:
+		case LITERAL__onSubmitStatusChange:
 		{
 			onsubmitstatus();
 			if (0 == inputState.guessing)
@@ -298,7 +298,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onorderresponse:
+		case LITERAL__OnEventOrderResponse:
 		{
 			onorderresponse();
 			if (0 == inputState.guessing)
@@ -308,7 +308,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_regexec:
+		case LITERAL__RegisterExecution:
 		{
 			regexec();
 			if (0 == inputState.guessing)
@@ -318,7 +318,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_usesmartprice:
+		case LITERAL__UseOrderSmartPrice:
 		{
 			usesmartprice();
 			if (0 == inputState.guessing)
@@ -328,7 +328,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_writeclientlog:
+		case LITERAL__WriteLogToClient:
 		{
 			writeclientlog();
 			if (0 == inputState.guessing)
@@ -338,7 +338,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_sethbfield:
+		case LITERAL__SetHeartBeatField:
 		{
 			sethbfield();
 			if (0 == inputState.guessing)
@@ -348,7 +348,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_regpriceprefix:
+		case LITERAL__RegistPricePrefix:
 		{
 			regpriceprefix();
 			if (0 == inputState.guessing)
@@ -358,7 +358,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_dsl_stats_minmax:
+		case LITERAL__dsl_stats_minmax:
 		{
 			dsl_stats_minmax();
 			if (0 == inputState.guessing)
@@ -369,7 +369,7 @@ namespace BellaTo.AntlrParser
 			break;
 		}
 		
-		case LITERAL_dsl_stats_minmax_index:
+		case LITERAL__dsl_stats_minmax_index:
 		{
 			dsl_stats_minmax_index();
 			if (0 == inputState.guessing)
@@ -379,7 +379,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_oneventexecutionreplyend:
+		case LITERAL__OnEventExecutionReplyEnd:
 		{
 			oneventexecutionreplyend();
 			if (0 == inputState.guessing)
@@ -389,7 +389,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onqueryresult:
+		case LITERAL__OnQryMarketResult:
 		{
 			onqueryresult();
 			if (0 == inputState.guessing)
@@ -399,7 +399,7 @@ namespace BellaTo.AntlrParser
 			apistat_AST = currentAST.root;
 			break;
 		}
-		case LITERAL_onLMConnectedStatus:
+		case LITERAL__OnLMConnectedStatus:
 		{
 			onLMConnectedStatus();
 			if (0 == inputState.guessing)
@@ -868,7 +868,7 @@ namespace BellaTo.AntlrParser
 			match(LITERAL_local);
 			break;
 		}
-		case NAME:
+		case IDENT:
 		case LITERAL_var:
 		case LITERAL__Boolean:
 		case LITERAL__String:
@@ -904,12 +904,12 @@ namespace BellaTo.AntlrParser
 			}
 			break;
 		}
-		case NAME:
+		case IDENT:
 		{
 			antlr.collections.AST tmp203_AST = null;
 			tmp203_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp203_AST);
-			match(NAME);
+			match(IDENT);
 			break;
 		}
 		case LITERAL_var:
@@ -929,7 +929,7 @@ namespace BellaTo.AntlrParser
 		antlr.collections.AST tmp205_AST = null;
 		tmp205_AST = astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp205_AST);
-		match(NAME);
+		match(IDENT);
 		// The initialiser is optional. The declaration may end only on a token from tokenSet_10_'s
 		// sibling set tokenSet_6_. Any other token is a parse error rather than being left for the
 		// caller.
@@ -1126,7 +1126,7 @@ namespace BellaTo.AntlrParser
 		antlr.collections.AST tmp232_AST = null;
 		tmp232_AST = astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp232_AST);
-		match(NAME);
+		match(IDENT);
 		// The list needs at least one NAME. Each comma must be followed by another NAME, so a
 		// trailing comma is an error.
 		while (LA(1) == COMMA)
@@ -1135,7 +1135,7 @@ namespace BellaTo.AntlrParser
 			antlr.collections.AST tmp235_AST = null;
 			tmp235_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp235_AST);
-			match(NAME);
+			match(IDENT);
 		}
 		if (0 == inputState.guessing)
 		{
@@ -1165,7 +1165,7 @@ namespace BellaTo.AntlrParser
 		antlr.collections.AST tmp245_AST = null;
 		tmp245_AST = astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp245_AST);
-		match(NAME);
+		match(IDENT);
 		funcname_AST = currentAST.root;
 		returnAST = funcname_AST;
 	}
@@ -1184,7 +1184,7 @@ namespace BellaTo.AntlrParser
 		// Only NAME or VAR_ARG can start a parameter list. RPAREN means the list is empty.
 		switch ( LA(1) )
 		{
-		case NAME:
+		case IDENT:
 		case VAR_ARG:
 		{
 			parlist1();
@@ -1236,12 +1236,12 @@ namespace BellaTo.AntlrParser
 		// paths below.
 		switch ( LA(1) )
 		{
-		case NAME:
+		case IDENT:
 		{
 			antlr.collections.AST tmp250_AST = null;
 			tmp250_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp250_AST);
-			match(NAME);
+			match(IDENT);
 			break;
 		}
 		case SYSIDENT:
@@ -1288,7 +1288,7 @@ namespace BellaTo.AntlrParser
 					}
 					break;
 				}
-				case LSQUARE:
+				case LBRACK:
 				{
 					expinbrack();
 					if (0 == inputState.guessing)
@@ -1379,7 +1379,7 @@ namespace BellaTo.AntlrParser
 		antlr.collections.AST tmp262_AST = null;
 		tmp262_AST = astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp262_AST);
-		match(NAME);
+		match(IDENT);
 		antlr.collections.AST tmp263_AST = null;
 		tmp263_AST = astFactory.create(LT(1));
 		// ASSIGN becomes the root over the NAME, so "i = 1" yields ASSIGN(i, 1). forexp relies on
@@ -1405,7 +1405,7 @@ namespace BellaTo.AntlrParser
 		antlr.collections.AST tmp265_AST = null;
 		tmp265_AST = astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp265_AST);
-		match(NAME);
+		match(IDENT);
 		bool more = true;
 		// Dot fields and bracket indexes may follow in any order and number, including none. A
 		// bare NAME still yields a VAR node with one child.
@@ -1422,7 +1422,7 @@ namespace BellaTo.AntlrParser
 				}
 				break;
 			}
-			case LSQUARE:
+			case LBRACK:
 			{
 				expinbrack();
 				if (0 == inputState.guessing)

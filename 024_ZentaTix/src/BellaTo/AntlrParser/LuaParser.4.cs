@@ -46,7 +46,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		// Each case follows the same pattern: parse the call, attach its tree unless guessing,
 		// then take the pair's root as the result. A new built-in call needs a token constant, a
 		// case like this one, and its own rule.
-		case CREATEEVT:
+		case LITERAL__CreateEventObject:
 		{
 			// The sub-rule sets returnAST to its own tree, and that value is read on the next
 			// line.
@@ -62,7 +62,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEDYNC:
+		case LITERAL__CreateDynamicData:
 		{
 			createdync();
 			if (0 == inputState.guessing)
@@ -72,7 +72,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSTATIC:
+		case LITERAL__GetCommonData:
 		{
 			getstatic();
 			if (0 == inputState.guessing)
@@ -82,7 +82,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSSRUNNINGINFO:
+		case LITERAL__GetSSRunningInfo:
 		{
 			getssrunninginfo();
 			if (0 == inputState.guessing)
@@ -92,7 +92,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETTEXTDATA:
+		case LITERAL__GetTextData:
 		{
 			gettextdata();
 			if (0 == inputState.guessing)
@@ -102,7 +102,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case UPDATESTATIC:
+		case LITERAL__UpdateCommonData:
 		{
 			updatestatic();
 			if (0 == inputState.guessing)
@@ -112,7 +112,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SEND2CLIENTS:
+		case LITERAL__SendToClients:
 		{
 			send2clients();
 			if (0 == inputState.guessing)
@@ -122,7 +122,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SENDEVENT2CLIENT:
+		case LITERAL__SendEventToClient:
 		{
 			sendevent2client();
 			if (0 == inputState.guessing)
@@ -134,7 +134,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// Session and connection queries and order-creation calls start here. Each takes the same
 		// path as the cases above.
-		case QUERYSESSIONSTATUS:
+		case LITERAL__QuerySessionStatus:
 		{
 			querysessionstatus();
 			if (0 == inputState.guessing)
@@ -144,7 +144,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case STARTTIMER:
+		case LITERAL__StartTimer:
 		{
 			starttimer();
 			if (0 == inputState.guessing)
@@ -154,7 +154,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case STOPTIMER:
+		case LITERAL__StopTimer:
 		{
 			stoptimer();
 			if (0 == inputState.guessing)
@@ -164,7 +164,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEPORTFORDERS:
+		case LITERAL__CreatePortfolioOrders:
 		{
 			createportforders();
 			if (0 == inputState.guessing)
@@ -174,7 +174,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SENDORDERS:
+		case LITERAL__SendOrders:
 		{
 			sendorders();
 			if (0 == inputState.guessing)
@@ -184,7 +184,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPORTFID:
+		case LITERAL__GetPortfolioID:
 		{
 			getportfid();
 			if (0 == inputState.guessing)
@@ -194,7 +194,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSSVERSION:
+		case LITERAL__GetStrategyVersion:
 		{
 			getssversion();
 			if (0 == inputState.guessing)
@@ -204,7 +204,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSSID:
+		case LITERAL__GetStrategyID:
 		{
 			getssid();
 			if (0 == inputState.guessing)
@@ -214,7 +214,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPORTF:
+		case LITERAL__GetPortfolio:
 		{
 			getportf();
 			if (0 == inputState.guessing)
@@ -224,7 +224,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETDEALERID:
+		case LITERAL__GetDealerID:
 		{
 			getdealerid();
 			if (0 == inputState.guessing)
@@ -234,7 +234,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPORTFCONTENT:
+		case LITERAL__GetPortfolioContent:
 		{
 			getportfcontent();
 			if (0 == inputState.guessing)
@@ -244,7 +244,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETFILEROOT:
+		case LITERAL__GetFileRoot:
 		{
 			getfileroot();
 			if (0 == inputState.guessing)
@@ -254,7 +254,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETHOSTNAME:
+		case LITERAL__GetHostname:
 		{
 			gethostname();
 			if (0 == inputState.guessing)
@@ -264,7 +264,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSSPORT:
+		case LITERAL__GetServicePort:
 		{
 			getssport();
 			if (0 == inputState.guessing)
@@ -274,7 +274,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPROCESSID:
+		case LITERAL__GetProcessID:
 		{
 			getprocessid();
 			if (0 == inputState.guessing)
@@ -284,7 +284,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETWSNO:
+		case LITERAL__GetWorkstationNo:
 		{
 			getwsno();
 			if (0 == inputState.guessing)
@@ -294,7 +294,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSTARTTIME:
+		case LITERAL__GetStartTime:
 		{
 			getstarttime();
 			if (0 == inputState.guessing)
@@ -304,7 +304,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case QUERYMARKET:
+		case LITERAL__QryMarket:
 		{
 			querymarket();
 			if (0 == inputState.guessing)
@@ -314,7 +314,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEBSKT:
+		case LITERAL__CreateBasket:
 		{
 			createbskt();
 			if (0 == inputState.guessing)
@@ -324,7 +324,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATENEWORDER:
+		case LITERAL__CreateNewOrder:
 		{
 			createneworder();
 			if (0 == inputState.guessing)
@@ -334,7 +334,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATECANCELODR:
+		case LITERAL__CreateCancelOrder:
 		{
 			createcancelodr();
 			if (0 == inputState.guessing)
@@ -344,7 +344,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEMANUALNEWACCEPT:
+		case LITERAL__CreateManualNewAccept:
 		{
 			createmanualnewaccept();
 			if (0 == inputState.guessing)
@@ -354,7 +354,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEMANUALEXECUTION:
+		case LITERAL__CreateManualExecution:
 		{
 			createmanualexecution();
 			if (0 == inputState.guessing)
@@ -364,7 +364,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETNOW:
+		case LITERAL__GetNowTime:
 		{
 			getnow();
 			if (0 == inputState.guessing)
@@ -374,7 +374,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETNOWDATE:
+		case LITERAL__GetNowDate:
 		{
 			getnowdate();
 			if (0 == inputState.guessing)
@@ -384,7 +384,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSSMODE:
+		case LITERAL__GetSSMode:
 		{
 			getssmode();
 			if (0 == inputState.guessing)
@@ -394,7 +394,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CREATEINTERNALEXEC:
+		case LITERAL__CreateInternalExecution:
 		{
 			createinternalexec();
 			if (0 == inputState.guessing)
@@ -404,7 +404,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETNOWMICRO:
+		case LITERAL__GetNowMicroTime:
 		{
 			getnowmicro();
 			if (0 == inputState.guessing)
@@ -415,7 +415,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// These calls dispatch like the others. Only the token and the rule they call differ.
-		case SIMPLEEC:
+		case LITERAL__SimpleEncrypt:
 		{
 			simpleec();
 			if (0 == inputState.guessing)
@@ -425,7 +425,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SIMPLEDC:
+		case LITERAL__SimpleDecrypt:
 		{
 			simpledc();
 			if (0 == inputState.guessing)
@@ -435,7 +435,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETINVESTORID:
+		case LITERAL__GetInvestorID:
 		{
 			getInvestorID();
 			if (0 == inputState.guessing)
@@ -445,7 +445,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETINVESTORPWD:
+		case LITERAL__GetInvestorPWD:
 		{
 			getInvestorPWD();
 			if (0 == inputState.guessing)
@@ -455,7 +455,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case EXECPERL:
+		case LITERAL__ExecPerl:
 		{
 			execperl();
 			if (0 == inputState.guessing)
@@ -465,7 +465,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETLOGINSEQUENCE:
+		case LITERAL__GetLoginSequence:
 		{
 			getloginsequence();
 			if (0 == inputState.guessing)
@@ -475,7 +475,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETLOGINID:
+		case LITERAL__GetLoginID:
 		{
 			getloginid();
 			if (0 == inputState.guessing)
@@ -485,7 +485,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETLOGINROUTE:
+		case LITERAL__GetLoginRoute:
 		{
 			getloginroute();
 			if (0 == inputState.guessing)
@@ -497,7 +497,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The statistics calls begin here. Plain, "_m" and weighted variants each have their own
 		// token and rule, so a new variant needs both.
-		case DSL_TEST:
+		case LITERAL__dsl_test:
 		{
 			dsl_test();
 			if (0 == inputState.guessing)
@@ -507,7 +507,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_SD:
+		case LITERAL__dsl_stats_sd:
 		{
 			dsl_stats_sd();
 			if (0 == inputState.guessing)
@@ -517,7 +517,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_VARIANCE:
+		case LITERAL__dsl_stats_variance:
 		{
 			dsl_stats_variance();
 			if (0 == inputState.guessing)
@@ -527,7 +527,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MEAN:
+		case LITERAL__dsl_stats_mean:
 		{
 			dsl_stats_mean();
 			if (0 == inputState.guessing)
@@ -537,7 +537,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_VARIANCE_M:
+		case LITERAL__dsl_stats_variance_m:
 		{
 			dsl_stats_variance_m();
 			if (0 == inputState.guessing)
@@ -547,7 +547,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_VARIANCE_WITH_FIXED_MEAN:
+		case LITERAL__dsl_stats_variance_with_fixed_mean:
 		{
 			dsl_stats_variance_with_fixed_mean();
 			if (0 == inputState.guessing)
@@ -557,7 +557,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_SD_WITH_FIXED_MEAN:
+		case LITERAL__dsl_stats_sd_with_fixed_mean:
 		{
 			dsl_stats_sd_with_fixed_mean();
 			if (0 == inputState.guessing)
@@ -567,7 +567,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_ABSDEV:
+		case LITERAL__dsl_stats_absdev:
 		{
 			dsl_stats_absdev();
 			if (0 == inputState.guessing)
@@ -577,7 +577,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_ABSDEV_M:
+		case LITERAL__dsl_stats_absdev_m:
 		{
 			dsl_stats_absdev_m();
 			if (0 == inputState.guessing)
@@ -587,7 +587,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_SKEW:
+		case LITERAL__dsl_stats_skew:
 		{
 			dsl_stats_skew();
 			if (0 == inputState.guessing)
@@ -597,7 +597,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_SKEW_M_SD:
+		case LITERAL__dsl_stats_skew_m_sd:
 		{
 			dsl_stats_skew_m_sd();
 			if (0 == inputState.guessing)
@@ -607,7 +607,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_KURTOSIS:
+		case LITERAL__dsl_stats_kurtosis:
 		{
 			dsl_stats_kurtosis();
 			if (0 == inputState.guessing)
@@ -617,7 +617,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_KURTOSIS_M_SD:
+		case LITERAL__dsl_stats_kurtosis_m_sd:
 		{
 			dsl_stats_kurtosis_m_sd();
 			if (0 == inputState.guessing)
@@ -627,7 +627,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_LAG1_AUTOCORRELATION:
+		case LITERAL__dsl_stats_lag1_autocorrelation:
 		{
 			dsl_stats_lag1_autocorrelation();
 			if (0 == inputState.guessing)
@@ -637,7 +637,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_LAG1_AUTOCORRELATION_M:
+		case LITERAL__dsl_stats_lag1_autocorrelation_m:
 		{
 			dsl_stats_lag1_autocorrelation_m();
 			if (0 == inputState.guessing)
@@ -647,7 +647,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_COVARIANCE:
+		case LITERAL__dsl_stats_covariance:
 		{
 			dsl_stats_covariance();
 			if (0 == inputState.guessing)
@@ -657,7 +657,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_COVARIANCE_M:
+		case LITERAL__dsl_stats_covariance_m:
 		{
 			dsl_stats_covariance_m();
 			if (0 == inputState.guessing)
@@ -667,7 +667,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WMEAN:
+		case LITERAL__dsl_stats_wmean:
 		{
 			dsl_stats_wmean();
 			if (0 == inputState.guessing)
@@ -677,7 +677,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WVARIANCE:
+		case LITERAL__dsl_stats_wvariance:
 		{
 			dsl_stats_wvariance();
 			if (0 == inputState.guessing)
@@ -687,7 +687,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WVARIANCE_M:
+		case LITERAL__dsl_stats_wvariance_m:
 		{
 			dsl_stats_wvariance_m();
 			if (0 == inputState.guessing)
@@ -697,7 +697,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WSD:
+		case LITERAL__dsl_stats_wsd:
 		{
 			dsl_stats_wsd();
 			if (0 == inputState.guessing)
@@ -707,7 +707,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WSD_M:
+		case LITERAL__dsl_stats_wsd_m:
 		{
 			dsl_stats_stats_wsd_m();
 			if (0 == inputState.guessing)
@@ -717,7 +717,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WVARIANCE_WITH_FIXED_MEAN:
+		case LITERAL__dsl_stats_wvariance_with_fixed_mean:
 		{
 			dsl_stats_wvariance_with_fixed_mean();
 			if (0 == inputState.guessing)
@@ -727,7 +727,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WSD_WITH_FIXED_MEAN:
+		case LITERAL__dsl_stats_wsd_with_fixed_mean:
 		{
 			dsl_stats_stats_wsd_with_fixed_mean();
 			if (0 == inputState.guessing)
@@ -737,7 +737,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WABSDEV_M:
+		case LITERAL__dsl_stats_wabsdev_m:
 		{
 			dsl_stats_wabsdev_m();
 			if (0 == inputState.guessing)
@@ -747,7 +747,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WSKEW:
+		case LITERAL__dsl_stats_wskew:
 		{
 			dsl_stats_stats_wskew();
 			if (0 == inputState.guessing)
@@ -757,7 +757,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WSKEW_M_SD:
+		case LITERAL__dsl_stats_wskew_m_sd:
 		{
 			dsl_stats_wskew_m_sd();
 			if (0 == inputState.guessing)
@@ -767,7 +767,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WKURTOSIS:
+		case LITERAL__dsl_stats_wkurtosis:
 		{
 			dsl_stats_wkurtosis();
 			if (0 == inputState.guessing)
@@ -777,7 +777,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_WKURTOSIS_M_SD:
+		case LITERAL__dsl_stats_wkurtosis_m_sd:
 		{
 			dsl_stats_wkurtosis_m_sd();
 			if (0 == inputState.guessing)
@@ -787,7 +787,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MAX:
+		case LITERAL__dsl_stats_max:
 		{
 			dsl_stats_max();
 			if (0 == inputState.guessing)
@@ -797,7 +797,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MIN:
+		case LITERAL__dsl_stats_min:
 		{
 			dsl_stats_min();
 			if (0 == inputState.guessing)
@@ -807,7 +807,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MAX_INDEX:
+		case LITERAL__dsl_stats_max_index:
 		{
 			dsl_stats_max_index();
 			if (0 == inputState.guessing)
@@ -817,7 +817,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MIN_INDEX:
+		case LITERAL__dsl_stats_min_index:
 		{
 			dsl_stats_min_index();
 			if (0 == inputState.guessing)
@@ -827,7 +827,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_MEDIAN_FROM_SORTED_DATA:
+		case LITERAL__dsl_stats_median_from_sorted_data:
 		{
 			dsl_stats_median_from_sorted_data();
 			if (0 == inputState.guessing)
@@ -837,7 +837,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_STATS_QUANTILE_FROM_SORTED_DATA:
+		case LITERAL__dsl_stats_quantile_from_sorted_data:
 		{
 			dsl_stats_quantile_from_sorted_data();
 			if (0 == inputState.guessing)
@@ -849,7 +849,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The distribution density and sampler calls begin here. Density and sampling forms of one
 		// distribution are separate tokens and are not merged.
-		case DSL_RAN_GAUSSIAN_PDF:
+		case LITERAL__dsl_ran_gaussian_pdf:
 		{
 			dsl_ran_gaussian_pdf();
 			if (0 == inputState.guessing)
@@ -859,7 +859,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_UGAUSSIAN_PDF:
+		case LITERAL__dsl_ran_ugaussian_pdf:
 		{
 			dsl_ran_ugaussian_pdf();
 			if (0 == inputState.guessing)
@@ -869,7 +869,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAUSSIAN_TAIL_PDF:
+		case LITERAL__dsl_ran_gaussian_tail_pdf:
 		{
 			dsl_ran_gaussian_tail_pdf();
 			if (0 == inputState.guessing)
@@ -879,7 +879,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_UGAUSSIAN_TAIL_PDF:
+		case LITERAL__dsl_ran_ugaussian_tail_pdf:
 		{
 			dsl_ran_ugaussian_tail_pdf();
 			if (0 == inputState.guessing)
@@ -889,7 +889,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BIVARIATE_GAUSSIAN_PDF:
+		case LITERAL__dsl_ran_bivariate_gaussian_pdf:
 		{
 			dsl_ran_bivariate_gaussian_pdf();
 			if (0 == inputState.guessing)
@@ -899,7 +899,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_EXPONENTIAL_PDF:
+		case LITERAL__dsl_ran_exponential_pdf:
 		{
 			dsl_ran_exponential_pdf();
 			if (0 == inputState.guessing)
@@ -909,7 +909,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LAPLACE_PDF:
+		case LITERAL__dsl_ran_laplace_pdf:
 		{
 			dsl_ran_laplace_pdf();
 			if (0 == inputState.guessing)
@@ -919,7 +919,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_EXPPOW_PDF:
+		case LITERAL__dsl_ran_exppow_pdf:
 		{
 			dsl_ran_exppow_pdf();
 			if (0 == inputState.guessing)
@@ -929,7 +929,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_CAUCHY_PDF:
+		case LITERAL__dsl_ran_cauchy_pdf:
 		{
 			dsl_ran_cauchy_pdf();
 			if (0 == inputState.guessing)
@@ -939,7 +939,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_RAYLEIGH_PDF:
+		case LITERAL__dsl_ran_rayleigh_pdf:
 		{
 			dsl_ran_rayleigh_pdf();
 			if (0 == inputState.guessing)
@@ -949,7 +949,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_RAYLEIGH_TAIL_PDF:
+		case LITERAL__dsl_ran_rayleigh_tail_pdf:
 		{
 			dsl_ran_rayleigh_tail_pdf();
 			if (0 == inputState.guessing)
@@ -959,7 +959,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LANDAU_PDF:
+		case LITERAL__dsl_ran_landau_pdf:
 		{
 			dsl_ran_landau_pdf();
 			if (0 == inputState.guessing)
@@ -969,7 +969,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAMMA_PDF:
+		case LITERAL__dsl_ran_gamma_pdf:
 		{
 			dsl_ran_gamma_pdf();
 			if (0 == inputState.guessing)
@@ -979,7 +979,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_FLAT_PDF:
+		case LITERAL__dsl_ran_flat_pdf:
 		{
 			dsl_ran_flat_pdf();
 			if (0 == inputState.guessing)
@@ -989,7 +989,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGNORMAL_PDF:
+		case LITERAL__dsl_ran_lognormal_pdf:
 		{
 			dsl_ran_lognormal_pdf();
 			if (0 == inputState.guessing)
@@ -999,7 +999,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_CHISQ_PDF:
+		case LITERAL__dsl_ran_chisq_pdf:
 		{
 			dsl_ran_chisq_pdf();
 			if (0 == inputState.guessing)
@@ -1009,7 +1009,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_FDIST_PDF:
+		case LITERAL__dsl_ran_fdist_pdf:
 		{
 			dsl_ran_fdist_pdf();
 			if (0 == inputState.guessing)
@@ -1019,7 +1019,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_TDIST_PDF:
+		case LITERAL__dsl_ran_tdist_pdf:
 		{
 			dsl_ran_tdist_pdf();
 			if (0 == inputState.guessing)
@@ -1029,7 +1029,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BETA_PDF:
+		case LITERAL__dsl_ran_beta_pdf:
 		{
 			dsl_ran_beta_pdf();
 			if (0 == inputState.guessing)
@@ -1039,7 +1039,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGISTIC_PDF:
+		case LITERAL__dsl_ran_logistic_pdf:
 		{
 			dsl_ran_logistic_pdf();
 			if (0 == inputState.guessing)
@@ -1049,7 +1049,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_PARETO_PDF:
+		case LITERAL__dsl_ran_pareto_pdf:
 		{
 			dsl_ran_pareto_pdf();
 			if (0 == inputState.guessing)
@@ -1059,7 +1059,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_WEIBULL_PDF:
+		case LITERAL__dsl_ran_weibull_pdf:
 		{
 			dsl_ran_weibull_pdf();
 			if (0 == inputState.guessing)
@@ -1069,7 +1069,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GUMBEL1_PDF:
+		case LITERAL__dsl_ran_gumbel1_pdf:
 		{
 			dsl_ran_gumbel1_pdf();
 			if (0 == inputState.guessing)
@@ -1079,7 +1079,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GUMBEL2_PDF:
+		case LITERAL__dsl_ran_gumbel2_pdf:
 		{
 			dsl_ran_gumbel2_pdf();
 			if (0 == inputState.guessing)
@@ -1089,7 +1089,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_POISSON_PDF:
+		case LITERAL__dsl_ran_poisson_pdf:
 		{
 			dsl_ran_poisson_pdf();
 			if (0 == inputState.guessing)
@@ -1099,7 +1099,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BERNOULLI_PDF:
+		case LITERAL__dsl_ran_bernoulli_pdf:
 		{
 			dsl_ran_bernoulli_pdf();
 			if (0 == inputState.guessing)
@@ -1109,7 +1109,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BINOMIAL_PDF:
+		case LITERAL__dsl_ran_binomial_pdf:
 		{
 			dsl_ran_binomial_pdf();
 			if (0 == inputState.guessing)
@@ -1119,7 +1119,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_NEGATIVE_BINOMIAL_PDF:
+		case LITERAL__dsl_ran_negative_binomial_pdf:
 		{
 			dsl_ran_negative_binomial_pdf();
 			if (0 == inputState.guessing)
@@ -1129,7 +1129,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_PASCAL_PDF:
+		case LITERAL__dsl_ran_pascal_pdf:
 		{
 			dsl_ran_pascal_pdf();
 			if (0 == inputState.guessing)
@@ -1139,7 +1139,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GEOMETRIC_PDF:
+		case LITERAL__dsl_ran_geometric_pdf:
 		{
 			dsl_ran_geometric_pdf();
 			if (0 == inputState.guessing)
@@ -1149,7 +1149,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_HYPERGEOMETRIC_PDF:
+		case LITERAL__dsl_ran_hypergeometric_pdf:
 		{
 			dsl_ran_hypergeometric_pdf();
 			if (0 == inputState.guessing)
@@ -1159,7 +1159,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGARITHMIC_PDF:
+		case LITERAL__dsl_ran_logarithmic_pdf:
 		{
 			dsl_ran_logarithmic_pdf();
 			if (0 == inputState.guessing)
@@ -1169,7 +1169,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAUSSIAN:
+		case LITERAL__dsl_ran_gaussian:
 		{
 			dsl_ran_gaussian();
 			if (0 == inputState.guessing)
@@ -1179,7 +1179,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAUSSIAN_RATIO_METHOD:
+		case LITERAL__dsl_ran_gaussian_ratio_method:
 		{
 			dsl_ran_gaussian_ratio_method();
 			if (0 == inputState.guessing)
@@ -1189,7 +1189,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_UGAUSSIAN:
+		case LITERAL__dsl_ran_ugaussian:
 		{
 			dsl_ran_ugaussian();
 			if (0 == inputState.guessing)
@@ -1199,7 +1199,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_UGAUSSIAN_RATIO_METHOD:
+		case LITERAL__dsl_ran_ugaussian_ratio_method:
 		{
 			dsl_ran_ugaussian_ratio_method();
 			if (0 == inputState.guessing)
@@ -1209,7 +1209,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAUSSIAN_TAIL:
+		case LITERAL__dsl_ran_gaussian_tail:
 		{
 			dsl_ran_gaussian_tail();
 			if (0 == inputState.guessing)
@@ -1219,7 +1219,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_UGAUSSIAN_TAIL:
+		case LITERAL__dsl_ran_ugaussian_tail:
 		{
 			dsl_ran_ugaussian_tail();
 			if (0 == inputState.guessing)
@@ -1229,7 +1229,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_EXPONENTIAL:
+		case LITERAL__dsl_ran_exponential:
 		{
 			dsl_ran_exponential();
 			if (0 == inputState.guessing)
@@ -1239,7 +1239,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LAPLACE:
+		case LITERAL__dsl_ran_laplace:
 		{
 			dsl_ran_laplace();
 			if (0 == inputState.guessing)
@@ -1249,7 +1249,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_EXPPOW:
+		case LITERAL__dsl_ran_exppow:
 		{
 			dsl_ran_exppow();
 			if (0 == inputState.guessing)
@@ -1259,7 +1259,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_CAUCHY:
+		case LITERAL__dsl_ran_cauchy:
 		{
 			dsl_ran_cauchy();
 			if (0 == inputState.guessing)
@@ -1269,7 +1269,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_RAYLEIGH:
+		case LITERAL__dsl_ran_rayleigh:
 		{
 			dsl_ran_rayleigh();
 			if (0 == inputState.guessing)
@@ -1279,7 +1279,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_RAYLEIGH_TAIL:
+		case LITERAL__dsl_ran_rayleigh_tail:
 		{
 			dsl_ran_rayleigh_tail();
 			if (0 == inputState.guessing)
@@ -1289,7 +1289,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LANDAU:
+		case LITERAL__dsl_ran_landau:
 		{
 			dsl_ran_landau();
 			if (0 == inputState.guessing)
@@ -1299,7 +1299,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LEVY:
+		case LITERAL__dsl_ran_levy:
 		{
 			dsl_ran_levy();
 			if (0 == inputState.guessing)
@@ -1309,7 +1309,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LEVY_SKEW:
+		case LITERAL__dsl_ran_levy_skew:
 		{
 			dsl_ran_levy_skew();
 			if (0 == inputState.guessing)
@@ -1319,7 +1319,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAMMA:
+		case LITERAL__dsl_ran_gamma:
 		{
 			dsl_ran_gamma();
 			if (0 == inputState.guessing)
@@ -1329,7 +1329,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_FLAT:
+		case LITERAL__dsl_ran_flat:
 		{
 			dsl_ran_flat();
 			if (0 == inputState.guessing)
@@ -1339,7 +1339,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGNORMAL:
+		case LITERAL__dsl_ran_lognormal:
 		{
 			dsl_ran_lognormal();
 			if (0 == inputState.guessing)
@@ -1349,7 +1349,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_CHISQ:
+		case LITERAL__dsl_ran_chisq:
 		{
 			dsl_ran_chisq();
 			if (0 == inputState.guessing)
@@ -1359,7 +1359,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_FDIST:
+		case LITERAL__dsl_ran_fdist:
 		{
 			dsl_ran_fdist();
 			if (0 == inputState.guessing)
@@ -1369,7 +1369,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_TDIST:
+		case LITERAL__dsl_ran_tdist:
 		{
 			dsl_ran_tdist();
 			if (0 == inputState.guessing)
@@ -1379,7 +1379,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BETA:
+		case LITERAL__dsl_ran_beta:
 		{
 			dsl_ran_beta();
 			if (0 == inputState.guessing)
@@ -1389,7 +1389,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGISTIC:
+		case LITERAL__dsl_ran_logistic:
 		{
 			dsl_ran_logistic();
 			if (0 == inputState.guessing)
@@ -1399,7 +1399,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_PARETO:
+		case LITERAL__dsl_ran_pareto:
 		{
 			dsl_ran_pareto();
 			if (0 == inputState.guessing)
@@ -1409,7 +1409,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_WEIBULL:
+		case LITERAL__dsl_ran_weibull:
 		{
 			dsl_ran_weibull();
 			if (0 == inputState.guessing)
@@ -1419,7 +1419,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GUMBEL1:
+		case LITERAL__dsl_ran_gumbel1:
 		{
 			dsl_ran_gumbel1();
 			if (0 == inputState.guessing)
@@ -1429,7 +1429,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GUMBEL2:
+		case LITERAL__dsl_ran_gumbel2:
 		{
 			dsl_ran_gumbel2();
 			if (0 == inputState.guessing)
@@ -1439,7 +1439,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_DISCRETE_PREPROC:
+		case LITERAL__dsl_ran_discrete_preproc:
 		{
 			dsl_ran_discrete_preproc();
 			if (0 == inputState.guessing)
@@ -1449,7 +1449,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_DISCRETE:
+		case LITERAL__dsl_ran_discrete:
 		{
 			dsl_ran_discrete();
 			if (0 == inputState.guessing)
@@ -1459,7 +1459,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_DISCRETE_PDF:
+		case LITERAL__dsl_ran_discrete_pdf:
 		{
 			dsl_ran_discrete_pdf();
 			if (0 == inputState.guessing)
@@ -1469,7 +1469,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_POISSON:
+		case LITERAL__dsl_ran_poisson:
 		{
 			dsl_ran_poisson();
 			if (0 == inputState.guessing)
@@ -1479,7 +1479,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BERNOULLI:
+		case LITERAL__dsl_ran_bernoulli:
 		{
 			dsl_ran_bernoulli();
 			if (0 == inputState.guessing)
@@ -1489,7 +1489,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BINOMIAL:
+		case LITERAL__dsl_ran_binomial:
 		{
 			dsl_ran_binomial();
 			if (0 == inputState.guessing)
@@ -1499,7 +1499,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_NEGATIVE_BINOMIAL:
+		case LITERAL__dsl_ran_negative_binomial:
 		{
 			dsl_ran_negative_binomial();
 			if (0 == inputState.guessing)
@@ -1509,7 +1509,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_PASCAL:
+		case LITERAL__dsl_ran_pascal:
 		{
 			dsl_ran_pascal();
 			if (0 == inputState.guessing)
@@ -1519,7 +1519,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GEOMETRIC:
+		case LITERAL__dsl_ran_geometric:
 		{
 			dsl_ran_geometric();
 			if (0 == inputState.guessing)
@@ -1529,7 +1529,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_HYPERGEOMETRIC:
+		case LITERAL__dsl_ran_hypergeometric:
 		{
 			dsl_ran_hypergeometric();
 			if (0 == inputState.guessing)
@@ -1539,7 +1539,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_LOGARITHMIC:
+		case LITERAL__dsl_ran_logarithmic:
 		{
 			dsl_ran_logarithmic();
 			if (0 == inputState.guessing)
@@ -1549,7 +1549,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_CHOOSE:
+		case LITERAL__dsl_ran_choose:
 		{
 			dsl_ran_choose();
 			if (0 == inputState.guessing)
@@ -1559,7 +1559,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_ALLOC:
+		case LITERAL__dsl_rng_alloc:
 		{
 			dsl_rng_alloc();
 			if (0 == inputState.guessing)
@@ -1569,7 +1569,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BINOMIAL_KNUTH:
+		case LITERAL__dsl_ran_binomial_knuth:
 		{
 			dsl_ran_binomial_knuth();
 			if (0 == inputState.guessing)
@@ -1579,7 +1579,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_BINOMIAL_TPE:
+		case LITERAL__dsl_ran_binomial_tpe:
 		{
 			dsl_ran_binomial_tpe();
 			if (0 == inputState.guessing)
@@ -1589,7 +1589,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_DIRICHLET_LNPDF:
+		case LITERAL__dsl_ran_dirichlet_lnpdf:
 		{
 			dsl_ran_dirichlet_lnpdf();
 			if (0 == inputState.guessing)
@@ -1599,7 +1599,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_DIRICHLET_PDF:
+		case LITERAL__dsl_ran_dirichlet_pdf:
 		{
 			dsl_ran_dirichlet_pdf();
 			if (0 == inputState.guessing)
@@ -1609,7 +1609,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_ERLANG:
+		case LITERAL__dsl_ran_erlang:
 		{
 			dsl_ran_erlang();
 			if (0 == inputState.guessing)
@@ -1619,7 +1619,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_ERLANG_PDF:
+		case LITERAL__dsl_ran_erlang_pdf:
 		{
 			dsl_ran_erlang_pdf();
 			if (0 == inputState.guessing)
@@ -1629,7 +1629,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAMMA_INT:
+		case LITERAL__dsl_ran_gamma_int:
 		{
 			dsl_ran_gamma_int();
 			if (0 == inputState.guessing)
@@ -1639,7 +1639,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAMMA_KNUTH:
+		case LITERAL__dsl_ran_gamma_knuth:
 		{
 			dsl_ran_gamma_knuth();
 			if (0 == inputState.guessing)
@@ -1649,7 +1649,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAMMA_MT:
+		case LITERAL__dsl_ran_gamma_mt:
 		{
 			dsl_ran_gamma_mt();
 			if (0 == inputState.guessing)
@@ -1659,7 +1659,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_GAUSSIAN_ZIGGURAT:
+		case LITERAL__dsl_ran_gaussian_ziggurat:
 		{
 			dsl_ran_gaussian_ziggurat();
 			if (0 == inputState.guessing)
@@ -1669,7 +1669,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_MULTINOMIAL_LNPDF:
+		case LITERAL__dsl_ran_multinomial_lnpdf:
 		{
 			dsl_ran_multinomial_lnpdf();
 			if (0 == inputState.guessing)
@@ -1679,7 +1679,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_MULTINOMIAL_PDF:
+		case LITERAL__dsl_ran_multinomial_pdf:
 		{
 			dsl_ran_multinomial_pdf();
 			if (0 == inputState.guessing)
@@ -1691,7 +1691,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The cumulative distribution calls begin here. Each distribution has separate P and Q
 		// tokens, and Pinv and Qinv where present.
-		case DSL_CDF_UGAUSSIAN_P:
+		case LITERAL__dsl_cdf_ugaussian_P:
 		{
 			dsl_cdf_ugaussian_P();
 			if (0 == inputState.guessing)
@@ -1701,7 +1701,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_UGAUSSIAN_Q:
+		case LITERAL__dsl_cdf_ugaussian_Q:
 		{
 			dsl_cdf_ugaussian_Q();
 			if (0 == inputState.guessing)
@@ -1711,7 +1711,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_UGAUSSIAN_PINV:
+		case LITERAL__dsl_cdf_ugaussian_Pinv:
 		{
 			dsl_cdf_ugaussian_Pinv();
 			if (0 == inputState.guessing)
@@ -1721,7 +1721,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_UGAUSSIAN_QINV:
+		case LITERAL__dsl_cdf_ugaussian_Qinv:
 		{
 			dsl_cdf_ugaussian_Qinv();
 			if (0 == inputState.guessing)
@@ -1731,7 +1731,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAUSSIAN_P:
+		case LITERAL__dsl_cdf_gaussian_P:
 		{
 			dsl_cdf_gaussian_P();
 			if (0 == inputState.guessing)
@@ -1741,7 +1741,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAUSSIAN_Q:
+		case LITERAL__dsl_cdf_gaussian_Q:
 		{
 			dsl_cdf_gaussian_Q();
 			if (0 == inputState.guessing)
@@ -1751,7 +1751,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAUSSIAN_PINV:
+		case LITERAL__dsl_cdf_gaussian_Pinv:
 		{
 			dsl_cdf_gaussian_Pinv();
 			if (0 == inputState.guessing)
@@ -1761,7 +1761,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAUSSIAN_QINV:
+		case LITERAL__dsl_cdf_gaussian_Qinv:
 		{
 			dsl_cdf_gaussian_Qinv();
 			if (0 == inputState.guessing)
@@ -1771,7 +1771,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAMMA_P:
+		case LITERAL__dsl_cdf_gamma_P:
 		{
 			dsl_cdf_gamma_P();
 			if (0 == inputState.guessing)
@@ -1781,7 +1781,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAMMA_Q:
+		case LITERAL__dsl_cdf_gamma_Q:
 		{
 			dsl_cdf_gamma_Q();
 			if (0 == inputState.guessing)
@@ -1791,7 +1791,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAMMA_PINV:
+		case LITERAL__dsl_cdf_gamma_Pinv:
 		{
 			dsl_cdf_gamma_Pinv();
 			if (0 == inputState.guessing)
@@ -1801,7 +1801,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GAMMA_QINV:
+		case LITERAL__dsl_cdf_gamma_Qinv:
 		{
 			dsl_cdf_gamma_Qinv();
 			if (0 == inputState.guessing)
@@ -1811,7 +1811,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CAUCHY_P:
+		case LITERAL__dsl_cdf_cauchy_P:
 		{
 			dsl_cdf_cauchy_P();
 			if (0 == inputState.guessing)
@@ -1821,7 +1821,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CAUCHY_Q:
+		case LITERAL__dsl_cdf_cauchy_Q:
 		{
 			dsl_cdf_cauchy_Q();
 			if (0 == inputState.guessing)
@@ -1831,7 +1831,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CAUCHY_PINV:
+		case LITERAL__dsl_cdf_cauchy_Pinv:
 		{
 			dsl_cdf_cauchy_Pinv();
 			if (0 == inputState.guessing)
@@ -1841,7 +1841,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CAUCHY_QINV:
+		case LITERAL__dsl_cdf_cauchy_Qinv:
 		{
 			dsl_cdf_cauchy_Qinv();
 			if (0 == inputState.guessing)
@@ -1851,7 +1851,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LAPLACE_P:
+		case LITERAL__dsl_cdf_laplace_P:
 		{
 			dsl_cdf_laplace_P();
 			if (0 == inputState.guessing)
@@ -1861,7 +1861,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LAPLACE_Q:
+		case LITERAL__dsl_cdf_laplace_Q:
 		{
 			dsl_cdf_laplace_Q();
 			if (0 == inputState.guessing)
@@ -1871,7 +1871,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LAPLACE_PINV:
+		case LITERAL__dsl_cdf_laplace_Pinv:
 		{
 			dsl_cdf_laplace_Pinv();
 			if (0 == inputState.guessing)
@@ -1881,7 +1881,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LAPLACE_QINV:
+		case LITERAL__dsl_cdf_laplace_Qinv:
 		{
 			dsl_cdf_laplace_Qinv();
 			if (0 == inputState.guessing)
@@ -1893,7 +1893,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The token and the called rule differ in prefix here. The case label selects the branch,
 		// and the called rule parses the call.
-		case DSL_RAN_RAYLEIGH_P:
+		case LITERAL__dsl_cdf_rayleigh_P:
 		{
 			dsl_cdf_rayleigh_P();
 			if (0 == inputState.guessing)
@@ -1903,7 +1903,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RAN_RAYLEIGH_Q:
+		case LITERAL__dsl_cdf_rayleigh_Q:
 		{
 			dsl_cdf_rayleigh_Q();
 			if (0 == inputState.guessing)
@@ -1913,7 +1913,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_RAYLEIGH_PINV:
+		case LITERAL__dsl_cdf_rayleigh_Pinv:
 		{
 			dsl_cdf_rayleigh_Pinv();
 			if (0 == inputState.guessing)
@@ -1923,7 +1923,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_RAYLEIGH_QINV:
+		case LITERAL__dsl_cdf_rayleigh_Qinv:
 		{
 			dsl_cdf_rayleigh_Qinv();
 			if (0 == inputState.guessing)
@@ -1933,7 +1933,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CHISQ_P:
+		case LITERAL__dsl_cdf_chisq_P:
 		{
 			dsl_cdf_chisq_P();
 			if (0 == inputState.guessing)
@@ -1943,7 +1943,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CHISQ_Q:
+		case LITERAL__dsl_cdf_chisq_Q:
 		{
 			dsl_cdf_chisq_Q();
 			if (0 == inputState.guessing)
@@ -1953,7 +1953,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CHISQ_PINV:
+		case LITERAL__dsl_cdf_chisq_Pinv:
 		{
 			dsl_cdf_chisq_Pinv();
 			if (0 == inputState.guessing)
@@ -1963,7 +1963,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_CHISQ_QINV:
+		case LITERAL__dsl_cdf_chisq_Qinv:
 		{
 			dsl_cdf_chisq_Qinv();
 			if (0 == inputState.guessing)
@@ -1973,7 +1973,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPONENTIAL_P:
+		case LITERAL__dsl_cdf_exponential_P:
 		{
 			dsl_cdf_exponential_P();
 			if (0 == inputState.guessing)
@@ -1983,7 +1983,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPONENTIAL_Q:
+		case LITERAL__dsl_cdf_exponential_Q:
 		{
 			dsl_cdf_exponential_Q();
 			if (0 == inputState.guessing)
@@ -1993,7 +1993,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPONENTIAL_PINV:
+		case LITERAL__dsl_cdf_exponential_Pinv:
 		{
 			dsl_cdf_exponential_Pinv();
 			if (0 == inputState.guessing)
@@ -2003,7 +2003,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPONENTIAL_QINV:
+		case LITERAL__dsl_cdf_exponential_Qinv:
 		{
 			dsl_cdf_exponential_Qinv();
 			if (0 == inputState.guessing)
@@ -2013,7 +2013,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPPOW_P:
+		case LITERAL__dsl_cdf_exppow_P:
 		{
 			dsl_cdf_exppow_P();
 			if (0 == inputState.guessing)
@@ -2023,7 +2023,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_EXPPOW_Q:
+		case LITERAL__dsl_cdf_exppow_Q:
 		{
 			dsl_cdf_exppow_Q();
 			if (0 == inputState.guessing)
@@ -2033,7 +2033,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_TDIST_P:
+		case LITERAL__dsl_cdf_tdist_P:
 		{
 			dsl_cdf_tdist_P();
 			if (0 == inputState.guessing)
@@ -2043,7 +2043,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_TDIST_Q:
+		case LITERAL__dsl_cdf_tdist_Q:
 		{
 			dsl_cdf_tdist_Q();
 			if (0 == inputState.guessing)
@@ -2053,7 +2053,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_TDIST_PINV:
+		case LITERAL__dsl_cdf_tdist_Pinv:
 		{
 			dsl_cdf_tdist_Pinv();
 			if (0 == inputState.guessing)
@@ -2063,7 +2063,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_TDIST_QINV:
+		case LITERAL__dsl_cdf_tdist_Qinv:
 		{
 			dsl_cdf_tdist_Qinv();
 			if (0 == inputState.guessing)
@@ -2073,7 +2073,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FDIST_P:
+		case LITERAL__dsl_cdf_fdist_P:
 		{
 			dsl_cdf_fdist_P();
 			if (0 == inputState.guessing)
@@ -2083,7 +2083,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FDIST_Q:
+		case LITERAL__dsl_cdf_fdist_Q:
 		{
 			dsl_cdf_fdist_Q();
 			if (0 == inputState.guessing)
@@ -2093,7 +2093,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FDIST_PINV:
+		case LITERAL__dsl_cdf_fdist_Pinv:
 		{
 			dsl_cdf_fdist_Pinv();
 			if (0 == inputState.guessing)
@@ -2103,7 +2103,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FDIST_QINV:
+		case LITERAL__dsl_cdf_fdist_Qinv:
 		{
 			dsl_cdf_fdist_Qinv();
 			if (0 == inputState.guessing)
@@ -2113,7 +2113,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BETA_P:
+		case LITERAL__dsl_cdf_beta_P:
 		{
 			dsl_cdf_beta_P();
 			if (0 == inputState.guessing)
@@ -2123,7 +2123,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BETA_Q:
+		case LITERAL__dsl_cdf_beta_Q:
 		{
 			dsl_cdf_beta_Q();
 			if (0 == inputState.guessing)
@@ -2133,7 +2133,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BETA_PINV:
+		case LITERAL__dsl_cdf_beta_Pinv:
 		{
 			dsl_cdf_beta_Pinv();
 			if (0 == inputState.guessing)
@@ -2143,7 +2143,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BETA_QINV:
+		case LITERAL__dsl_cdf_beta_Qinv:
 		{
 			dsl_cdf_beta_Qinv();
 			if (0 == inputState.guessing)
@@ -2153,7 +2153,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FLAT_P:
+		case LITERAL__dsl_cdf_flat_P:
 		{
 			dsl_cdf_flat_P();
 			if (0 == inputState.guessing)
@@ -2163,7 +2163,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FLAT_Q:
+		case LITERAL__dsl_cdf_flat_Q:
 		{
 			dsl_cdf_flat_Q();
 			if (0 == inputState.guessing)
@@ -2173,7 +2173,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FLAT_PINV:
+		case LITERAL__dsl_cdf_flat_Pinv:
 		{
 			dsl_cdf_flat_Pinv();
 			if (0 == inputState.guessing)
@@ -2183,7 +2183,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_FLAT_QINV:
+		case LITERAL__dsl_cdf_flat_Qinv:
 		{
 			dsl_cdf_flat_Qinv();
 			if (0 == inputState.guessing)
@@ -2193,7 +2193,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGNORMAL_P:
+		case LITERAL__dsl_cdf_lognormal_P:
 		{
 			dsl_cdf_lognormal_P();
 			if (0 == inputState.guessing)
@@ -2203,7 +2203,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGNORMAL_Q:
+		case LITERAL__dsl_cdf_lognormal_Q:
 		{
 			dsl_cdf_lognormal_Q();
 			if (0 == inputState.guessing)
@@ -2213,7 +2213,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGNORMAL_PINV:
+		case LITERAL__dsl_cdf_lognormal_Pinv:
 		{
 			dsl_cdf_lognormal_Pinv();
 			if (0 == inputState.guessing)
@@ -2223,7 +2223,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGNORMAL_QINV:
+		case LITERAL__dsl_cdf_lognormal_Qinv:
 		{
 			dsl_cdf_lognormal_Qinv();
 			if (0 == inputState.guessing)
@@ -2233,7 +2233,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL1_P:
+		case LITERAL__dsl_cdf_gumbel1_P:
 		{
 			dsl_cdf_gumbel1_P();
 			if (0 == inputState.guessing)
@@ -2243,7 +2243,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL1_Q:
+		case LITERAL__dsl_cdf_gumbel1_Q:
 		{
 			dsl_cdf_gumbel1_Q();
 			if (0 == inputState.guessing)
@@ -2253,7 +2253,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL1_PINV:
+		case LITERAL__dsl_cdf_gumbel1_Pinv:
 		{
 			dsl_cdf_gumbel1_Pinv();
 			if (0 == inputState.guessing)
@@ -2263,7 +2263,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL1_QINV:
+		case LITERAL__dsl_cdf_gumbel1_Qinv:
 		{
 			dsl_cdf_gumbel1_Qinv();
 			if (0 == inputState.guessing)
@@ -2273,7 +2273,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL2_P:
+		case LITERAL__dsl_cdf_gumbel2_P:
 		{
 			dsl_cdf_gumbel2_P();
 			if (0 == inputState.guessing)
@@ -2283,7 +2283,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL2_Q:
+		case LITERAL__dsl_cdf_gumbel2_Q:
 		{
 			dsl_cdf_gumbel2_Q();
 			if (0 == inputState.guessing)
@@ -2293,7 +2293,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL2_PINV:
+		case LITERAL__dsl_cdf_gumbel2_Pinv:
 		{
 			dsl_cdf_gumbel2_Pinv();
 			if (0 == inputState.guessing)
@@ -2303,7 +2303,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GUMBEL2_QINV:
+		case LITERAL__dsl_cdf_gumbel2_Qinv:
 		{
 			dsl_cdf_gumbel2_Qinv();
 			if (0 == inputState.guessing)
@@ -2313,7 +2313,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_WEIBULL_P:
+		case LITERAL__dsl_cdf_weibull_P:
 		{
 			dsl_cdf_weibull_P();
 			if (0 == inputState.guessing)
@@ -2323,7 +2323,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_WEIBULL_Q:
+		case LITERAL__dsl_cdf_weibull_Q:
 		{
 			dsl_cdf_weibull_Q();
 			if (0 == inputState.guessing)
@@ -2333,7 +2333,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_WEIBULL_PINV:
+		case LITERAL__dsl_cdf_weibull_Pinv:
 		{
 			dsl_cdf_weibull_Pinv();
 			if (0 == inputState.guessing)
@@ -2343,7 +2343,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_WEIBULL_QINV:
+		case LITERAL__dsl_cdf_weibull_Qinv:
 		{
 			dsl_cdf_weibull_Qinv();
 			if (0 == inputState.guessing)
@@ -2353,7 +2353,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PARETO_P:
+		case LITERAL__dsl_cdf_pareto_P:
 		{
 			dsl_cdf_pareto_P();
 			if (0 == inputState.guessing)
@@ -2363,7 +2363,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PARETO_Q:
+		case LITERAL__dsl_cdf_pareto_Q:
 		{
 			dsl_cdf_pareto_Q();
 			if (0 == inputState.guessing)
@@ -2373,7 +2373,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PARETO_PINV:
+		case LITERAL__dsl_cdf_pareto_Pinv:
 		{
 			dsl_cdf_pareto_Pinv();
 			if (0 == inputState.guessing)
@@ -2383,7 +2383,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PARETO_QINV:
+		case LITERAL__dsl_cdf_pareto_Qinv:
 		{
 			dsl_cdf_pareto_Qinv();
 			if (0 == inputState.guessing)
@@ -2393,7 +2393,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGISTIC_P:
+		case LITERAL__dsl_cdf_logistic_P:
 		{
 			dsl_cdf_logistic_P();
 			if (0 == inputState.guessing)
@@ -2403,7 +2403,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGISTIC_Q:
+		case LITERAL__dsl_cdf_logistic_Q:
 		{
 			dsl_cdf_logistic_Q();
 			if (0 == inputState.guessing)
@@ -2413,7 +2413,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGISTIC_PINV:
+		case LITERAL__dsl_cdf_logistic_Pinv:
 		{
 			dsl_cdf_logistic_Pinv();
 			if (0 == inputState.guessing)
@@ -2423,7 +2423,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_LOGISTIC_QINV:
+		case LITERAL__dsl_cdf_logistic_Qinv:
 		{
 			dsl_cdf_logistic_Qinv();
 			if (0 == inputState.guessing)
@@ -2433,7 +2433,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BINOMIAL_P:
+		case LITERAL__dsl_cdf_binomial_P:
 		{
 			dsl_cdf_binomial_P();
 			if (0 == inputState.guessing)
@@ -2443,7 +2443,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_BINOMIAL_Q:
+		case LITERAL__dsl_cdf_binomial_Q:
 		{
 			dsl_cdf_binomial_Q();
 			if (0 == inputState.guessing)
@@ -2453,7 +2453,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_POISSON_P:
+		case LITERAL__dsl_cdf_poisson_P:
 		{
 			dsl_cdf_poisson_P();
 			if (0 == inputState.guessing)
@@ -2463,7 +2463,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_POISSON_Q:
+		case LITERAL__dsl_cdf_poisson_Q:
 		{
 			dsl_cdf_poisson_Q();
 			if (0 == inputState.guessing)
@@ -2473,7 +2473,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GEOMETRIC_P:
+		case LITERAL__dsl_cdf_geometric_P:
 		{
 			dsl_cdf_geometric_P();
 			if (0 == inputState.guessing)
@@ -2483,7 +2483,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_GEOMETRIC_Q:
+		case LITERAL__dsl_cdf_geometric_Q:
 		{
 			dsl_cdf_geometric_Q();
 			if (0 == inputState.guessing)
@@ -2493,7 +2493,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_NEGATIVE_BINOMIAL_P:
+		case LITERAL__dsl_cdf_negative_binomial_P:
 		{
 			dsl_cdf_negative_binomial_P();
 			if (0 == inputState.guessing)
@@ -2503,7 +2503,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_NEGATIVE_BINOMIAL_Q:
+		case LITERAL__dsl_cdf_negative_binomial_Q:
 		{
 			dsl_cdf_negative_binomial_Q();
 			if (0 == inputState.guessing)
@@ -2513,7 +2513,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PASCAL_P:
+		case LITERAL__dsl_cdf_pascal_P:
 		{
 			dsl_cdf_pascal_P();
 			if (0 == inputState.guessing)
@@ -2523,7 +2523,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_PASCAL_Q:
+		case LITERAL__dsl_cdf_pascal_Q:
 		{
 			dsl_cdf_pascal_Q();
 			if (0 == inputState.guessing)
@@ -2533,7 +2533,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_HYPERGEOMETRIC_P:
+		case LITERAL__dsl_cdf_hypergeometric_P:
 		{
 			dsl_cdf_hypergeometric_P();
 			if (0 == inputState.guessing)
@@ -2543,7 +2543,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_CDF_HYPERGEOMETRIC_Q:
+		case LITERAL__dsl_cdf_hypergeometric_Q:
 		{
 			dsl_cdf_hypergeometric_Q();
 			if (0 == inputState.guessing)
@@ -2554,7 +2554,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// The fitting, matrix, vector and random-generator calls begin here.
-		case DSL_MULTIFIT_LINEAR_ALLOC:
+		case LITERAL__dsl_multifit_linear_alloc:
 		{
 			dsl_multifit_linear_alloc();
 			if (0 == inputState.guessing)
@@ -2564,7 +2564,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_LINEAR:
+		case LITERAL__dsl_fit_linear:
 		{
 			dsl_fit_linear();
 			if (0 == inputState.guessing)
@@ -2574,7 +2574,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_WLINEAR:
+		case LITERAL__dsl_fit_wlinear:
 		{
 			dsl_fit_wlinear();
 			if (0 == inputState.guessing)
@@ -2584,7 +2584,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_LINEAR_EST:
+		case LITERAL__dsl_fit_linear_est:
 		{
 			dsl_fit_linear_est();
 			if (0 == inputState.guessing)
@@ -2594,7 +2594,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_MUL:
+		case LITERAL__dsl_fit_mul:
 		{
 			dsl_fit_mul();
 			if (0 == inputState.guessing)
@@ -2604,7 +2604,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_WMUL:
+		case LITERAL__dsl_fit_wmul:
 		{
 			dsl_fit_wmul();
 			if (0 == inputState.guessing)
@@ -2614,7 +2614,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FIT_MUL_EST:
+		case LITERAL__dsl_fit_mul_est:
 		{
 			dsl_fit_mul_est();
 			if (0 == inputState.guessing)
@@ -2624,7 +2624,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MULTIFIT_LINEAR:
+		case LITERAL__dsl_multifit_linear:
 		{
 			dsl_multifit_linear();
 			if (0 == inputState.guessing)
@@ -2634,7 +2634,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MULTIFIT_WLINEAR:
+		case LITERAL__dsl_multifit_wlinear:
 		{
 			dsl_multifit_wlinear();
 			if (0 == inputState.guessing)
@@ -2644,7 +2644,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MATRIX_ALLOC:
+		case LITERAL__dsl_matrix_alloc:
 		{
 			dsl_matrix_alloc();
 			if (0 == inputState.guessing)
@@ -2654,7 +2654,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_VECTOR_ALLOC:
+		case LITERAL__dsl_vector_alloc:
 		{
 			dsl_vector_alloc();
 			if (0 == inputState.guessing)
@@ -2664,7 +2664,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_VECTOR_GET:
+		case LITERAL__dsl_vector_get:
 		{
 			dsl_vector_get();
 			if (0 == inputState.guessing)
@@ -2674,7 +2674,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MATRIX_GET:
+		case LITERAL__dsl_matrix_get:
 		{
 			dsl_matrix_get();
 			if (0 == inputState.guessing)
@@ -2684,7 +2684,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_GET:
+		case LITERAL__dsl_rng_get:
 		{
 			dsl_rng_get();
 			if (0 == inputState.guessing)
@@ -2694,7 +2694,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_UNIFORM:
+		case LITERAL__dsl_rng_uniform:
 		{
 			dsl_rng_uniform();
 			if (0 == inputState.guessing)
@@ -2704,7 +2704,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_UNIFORM_POS:
+		case LITERAL__dsl_rng_uniform_pos:
 		{
 			dsl_rng_uniform_pos();
 			if (0 == inputState.guessing)
@@ -2714,7 +2714,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_UNIFORM_INT:
+		case LITERAL__dsl_rng_uniform_int:
 		{
 			dsl_rng_uniform_int();
 			if (0 == inputState.guessing)
@@ -2724,7 +2724,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_NAME:
+		case LITERAL__dsl_rng_name:
 		{
 			dsl_rng_name();
 			if (0 == inputState.guessing)
@@ -2734,7 +2734,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_MAX:
+		case LITERAL__dsl_rng_max:
 		{
 			dsl_rng_max();
 			if (0 == inputState.guessing)
@@ -2744,7 +2744,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_MIN:
+		case LITERAL__dsl_rng_min:
 		{
 			dsl_rng_min();
 			if (0 == inputState.guessing)
@@ -2754,7 +2754,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_STATE:
+		case LITERAL__dsl_rng_state:
 		{
 			dsl_rng_state();
 			if (0 == inputState.guessing)
@@ -2764,7 +2764,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_SIZE:
+		case LITERAL__dsl_rng_size:
 		{
 			dsl_rng_size();
 			if (0 == inputState.guessing)
@@ -2774,7 +2774,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_MEMCPY:
+		case LITERAL__dsl_rng_memcpy:
 		{
 			dsl_rng_memcpy();
 			if (0 == inputState.guessing)
@@ -2784,7 +2784,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_TYPES_SETUP:
+		case LITERAL__dsl_rng_types_setup:
 		{
 			dsl_rng_types_setup();
 			if (0 == inputState.guessing)
@@ -2794,7 +2794,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_ENV_SETUP:
+		case LITERAL__dsl_rng_env_setup:
 		{
 			dsl_rng_env_setup();
 			if (0 == inputState.guessing)
@@ -2804,7 +2804,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_RNG_CLONE:
+		case LITERAL__dsl_rng_clone:
 		{
 			dsl_rng_clone();
 			if (0 == inputState.guessing)
@@ -2815,7 +2815,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// The combination calls begin here.
-		case DSL_COMBINATION_ALLOC:
+		case LITERAL__dsl_combination_alloc:
 		{
 			dsl_combination_alloc();
 			if (0 == inputState.guessing)
@@ -2825,7 +2825,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_CALLOC:
+		case LITERAL__dsl_combination_calloc:
 		{
 			dsl_combination_calloc();
 			if (0 == inputState.guessing)
@@ -2835,7 +2835,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_MEMCPY:
+		case LITERAL__dsl_combination_memcpy:
 		{
 			dsl_combination_memcpy();
 			if (0 == inputState.guessing)
@@ -2845,7 +2845,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_GET:
+		case LITERAL__dsl_combination_get:
 		{
 			dsl_combination_get();
 			if (0 == inputState.guessing)
@@ -2855,7 +2855,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_N:
+		case LITERAL__dsl_combination_n:
 		{
 			dsl_combination_n();
 			if (0 == inputState.guessing)
@@ -2865,7 +2865,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_K:
+		case LITERAL__dsl_combination_k:
 		{
 			dsl_combination_k();
 			if (0 == inputState.guessing)
@@ -2875,7 +2875,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_DATA:
+		case LITERAL__dsl_combination_data:
 		{
 			dsl_combination_data();
 			if (0 == inputState.guessing)
@@ -2885,7 +2885,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_VALID:
+		case LITERAL__dsl_combination_valid:
 		{
 			dsl_combination_valid();
 			if (0 == inputState.guessing)
@@ -2895,7 +2895,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_NEXT:
+		case LITERAL__dsl_combination_next:
 		{
 			dsl_combination_next();
 			if (0 == inputState.guessing)
@@ -2905,7 +2905,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_PREV:
+		case LITERAL__dsl_combination_prev:
 		{
 			dsl_combination_prev();
 			if (0 == inputState.guessing)
@@ -2915,7 +2915,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_FWRITE:
+		case LITERAL__dsl_combination_fwrite:
 		{
 			dsl_combination_fwrite();
 			if (0 == inputState.guessing)
@@ -2925,7 +2925,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_FREAD:
+		case LITERAL__dsl_combination_fread:
 		{
 			dsl_combination_fread();
 			if (0 == inputState.guessing)
@@ -2935,7 +2935,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_FPRINTF:
+		case LITERAL__dsl_combination_fprintf:
 		{
 			dsl_combination_fprintf();
 			if (0 == inputState.guessing)
@@ -2945,7 +2945,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_FSCANF:
+		case LITERAL__dsl_combination_fscanf:
 		{
 			dsl_combination_fscanf();
 			if (0 == inputState.guessing)
@@ -2957,7 +2957,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The token name and the rule name differ here. The label decides the branch, and the rule
 		// that is called parses the text.
-		case DSL_COMBINATION_FOPEN:
+		case LITERAL__dsl_FileOpen:
 		{
 			dsl_FileOpen();
 			if (0 == inputState.guessing)
@@ -2967,7 +2967,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_COMBINATION_FCLOSE:
+		case LITERAL__dsl_FileClose:
 		{
 			dsl_FileClose();
 			if (0 == inputState.guessing)
@@ -2978,7 +2978,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// The permutation calls begin here.
-		case DSL_PERMUTATION_ALLOC:
+		case LITERAL__dsl_permutation_alloc:
 		{
 			dsl_permutation_alloc();
 			if (0 == inputState.guessing)
@@ -2988,7 +2988,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_CALLOC:
+		case LITERAL__dsl_permutation_calloc:
 		{
 			dsl_permutation_calloc();
 			if (0 == inputState.guessing)
@@ -2998,7 +2998,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_GET:
+		case LITERAL__dsl_permutation_get:
 		{
 			dsl_permutation_get();
 			if (0 == inputState.guessing)
@@ -3008,7 +3008,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_SWAP:
+		case LITERAL__dsl_permutation_swap:
 		{
 			dsl_permutation_swap();
 			if (0 == inputState.guessing)
@@ -3018,7 +3018,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_SIZE:
+		case LITERAL__dsl_permutation_size:
 		{
 			dsl_permutation_size();
 			if (0 == inputState.guessing)
@@ -3028,7 +3028,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_DATA:
+		case LITERAL__dsl_permutation_data:
 		{
 			dsl_permutation_data();
 			if (0 == inputState.guessing)
@@ -3038,7 +3038,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_VALID:
+		case LITERAL__dsl_permutation_valid:
 		{
 			dsl_permutation_valid();
 			if (0 == inputState.guessing)
@@ -3048,7 +3048,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_INVERSE:
+		case LITERAL__dsl_permutation_inverse:
 		{
 			dsl_permutation_inverse();
 			if (0 == inputState.guessing)
@@ -3058,7 +3058,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_NEXT:
+		case LITERAL__dsl_permutation_next:
 		{
 			dsl_permutation_next();
 			if (0 == inputState.guessing)
@@ -3068,7 +3068,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_PREV:
+		case LITERAL__dsl_permutation_prev:
 		{
 			dsl_permutation_prev();
 			if (0 == inputState.guessing)
@@ -3078,7 +3078,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTE:
+		case LITERAL__dsl_permute:
 		{
 			dsl_permute();
 			if (0 == inputState.guessing)
@@ -3088,7 +3088,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTE_INVERSE:
+		case LITERAL__dsl_permute_inverse:
 		{
 			dsl_permute_inverse();
 			if (0 == inputState.guessing)
@@ -3098,7 +3098,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTE_VECTOR:
+		case LITERAL__dsl_permute_vector:
 		{
 			dsl_permute_vector();
 			if (0 == inputState.guessing)
@@ -3108,7 +3108,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTE_VECTOR_INVERSE:
+		case LITERAL__dsl_permute_vector_inverse:
 		{
 			dsl_permute_vector_inverse();
 			if (0 == inputState.guessing)
@@ -3118,7 +3118,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_FWRITE:
+		case LITERAL__dsl_permutation_fwrite:
 		{
 			dsl_permutation_fwrite();
 			if (0 == inputState.guessing)
@@ -3128,7 +3128,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_FREAD:
+		case LITERAL__dsl_permutation_fread:
 		{
 			dsl_permutation_fread();
 			if (0 == inputState.guessing)
@@ -3138,7 +3138,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_FPRINTF:
+		case LITERAL__dsl_permutation_fprintf:
 		{
 			dsl_permutation_fprintf();
 			if (0 == inputState.guessing)
@@ -3148,7 +3148,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_PERMUTATION_FSCANF:
+		case LITERAL__dsl_permutation_fscanf:
 		{
 			dsl_permutation_fscanf();
 			if (0 == inputState.guessing)
@@ -3160,7 +3160,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The FFT calls begin here. Radix-2, mixed-radix, real and half-complex forms are separate
 		// tokens.
-		case DSL_FFT_COMPLEX_RADIX2_FORWARD:
+		case LITERAL__dsl_fft_complex_radix2_forward:
 		{
 			dsl_fft_complex_radix2_forward();
 			if (0 == inputState.guessing)
@@ -3170,7 +3170,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_TRANSFORM:
+		case LITERAL__dsl_fft_complex_radix2_transform:
 		{
 			dsl_fft_complex_radix2_transform();
 			if (0 == inputState.guessing)
@@ -3180,7 +3180,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_BACKWARD:
+		case LITERAL__dsl_fft_complex_radix2_backward:
 		{
 			dsl_fft_complex_radix2_backward();
 			if (0 == inputState.guessing)
@@ -3190,7 +3190,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_INVERSE:
+		case LITERAL__dsl_fft_complex_radix2_inverse:
 		{
 			dsl_fft_complex_radix2_inverse();
 			if (0 == inputState.guessing)
@@ -3200,7 +3200,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_DIF_FORWARD:
+		case LITERAL__dsl_fft_complex_radix2_dif_forward:
 		{
 			dsl_fft_complex_radix2_dif_forward();
 			if (0 == inputState.guessing)
@@ -3210,7 +3210,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_DIF_TRANSFORM:
+		case LITERAL__dsl_fft_complex_radix2_dif_transform:
 		{
 			dsl_fft_complex_radix2_dif_transform();
 			if (0 == inputState.guessing)
@@ -3220,7 +3220,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_DIF_BACKWARD:
+		case LITERAL__dsl_fft_complex_radix2_dif_backward:
 		{
 			dsl_fft_complex_radix2_dif_backward();
 			if (0 == inputState.guessing)
@@ -3230,7 +3230,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_RADIX2_DIF_INVERSE:
+		case LITERAL__dsl_fft_complex_radix2_dif_inverse:
 		{
 			dsl_fft_complex_radix2_dif_inverse();
 			if (0 == inputState.guessing)
@@ -3240,7 +3240,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_WAVETABLE_ALLOC:
+		case LITERAL__dsl_fft_complex_wavetable_alloc:
 		{
 			dsl_fft_complex_wavetable_alloc();
 			if (0 == inputState.guessing)
@@ -3250,7 +3250,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_WORKSPACE_ALLOC:
+		case LITERAL__dsl_fft_complex_workspace_alloc:
 		{
 			dsl_fft_complex_workspace_alloc();
 			if (0 == inputState.guessing)
@@ -3260,7 +3260,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_FORWARD:
+		case LITERAL__dsl_fft_complex_forward:
 		{
 			dsl_fft_complex_forward();
 			if (0 == inputState.guessing)
@@ -3270,7 +3270,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_TRANSFORM:
+		case LITERAL__dsl_fft_complex_transform:
 		{
 			dsl_fft_complex_transform();
 			if (0 == inputState.guessing)
@@ -3280,7 +3280,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_BACKWARD:
+		case LITERAL__dsl_fft_complex_backward:
 		{
 			dsl_fft_complex_backward();
 			if (0 == inputState.guessing)
@@ -3290,7 +3290,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_COMPLEX_INVERSE:
+		case LITERAL__dsl_fft_complex_inverse:
 		{
 			dsl_fft_complex_inverse();
 			if (0 == inputState.guessing)
@@ -3300,7 +3300,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_REAL_RADIX2_TRANSFORM:
+		case LITERAL__dsl_fft_real_radix2_transform:
 		{
 			dsl_fft_real_radix2_transform();
 			if (0 == inputState.guessing)
@@ -3310,7 +3310,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_HALFCOMPLEX_RADIX2_INVERSE:
+		case LITERAL__dsl_fft_halfcomplex_radix2_inverse:
 		{
 			dsl_fft_halfcomplex_radix2_inverse();
 			if (0 == inputState.guessing)
@@ -3320,7 +3320,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_HALFCOMPLEX_RADIX2_BACKWARD:
+		case LITERAL__dsl_fft_halfcomplex_radix2_backward:
 		{
 			dsl_fft_halfcomplex_radix2_backward();
 			if (0 == inputState.guessing)
@@ -3330,7 +3330,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_REAL_WAVETABLE_ALLOC:
+		case LITERAL__dsl_fft_real_wavetable_alloc:
 		{
 			dsl_fft_real_wavetable_alloc();
 			if (0 == inputState.guessing)
@@ -3340,7 +3340,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_HALFCOMPLEX_WAVETABLE_ALLOC:
+		case LITERAL__dsl_fft_halfcomplex_wavetable_alloc:
 		{
 			dsl_fft_halfcomplex_wavetable_alloc();
 			if (0 == inputState.guessing)
@@ -3350,7 +3350,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_REAL_WORKSPACE_ALLOC:
+		case LITERAL__dsl_fft_real_workspace_alloc:
 		{
 			dsl_fft_real_workspace_alloc();
 			if (0 == inputState.guessing)
@@ -3360,7 +3360,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_REAL_TRANSFORM:
+		case LITERAL__dsl_fft_real_transform:
 		{
 			dsl_fft_real_transform();
 			if (0 == inputState.guessing)
@@ -3370,7 +3370,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_HALFCOMPLEX_TRANSFORM:
+		case LITERAL__dsl_fft_halfcomplex_transform:
 		{
 			dsl_fft_halfcomplex_transform();
 			if (0 == inputState.guessing)
@@ -3380,7 +3380,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_REAL_UNPACK:
+		case LITERAL__dsl_fft_real_unpack:
 		{
 			dsl_fft_real_unpack();
 			if (0 == inputState.guessing)
@@ -3390,7 +3390,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_FFT_HALFCOMPLEX_UNPACK:
+		case LITERAL__dsl_fft_halfcomplex_unpack:
 		{
 			dsl_fft_halfcomplex_unpack();
 			if (0 == inputState.guessing)
@@ -3402,7 +3402,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The linear-algebra calls begin here. The real and complex forms of an operation are
 		// separate tokens and rules.
-		case DSL_LINALG_LU_DECOMP:
+		case LITERAL__dsl_linalg_LU_decomp:
 		{
 			dsl_linalg_LU_decomp();
 			if (0 == inputState.guessing)
@@ -3412,7 +3412,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_DECOMP:
+		case LITERAL__dsl_linalg_complex_LU_decomp:
 		{
 			dsl_linalg_complex_LU_decomp();
 			if (0 == inputState.guessing)
@@ -3422,7 +3422,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_SOLVE:
+		case LITERAL__dsl_linalg_LU_solve:
 		{
 			dsl_linalg_LU_solve();
 			if (0 == inputState.guessing)
@@ -3432,7 +3432,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_SOLVE:
+		case LITERAL__dsl_linalg_complex_LU_solve:
 		{
 			dsl_linalg_complex_LU_solve();
 			if (0 == inputState.guessing)
@@ -3442,7 +3442,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_SVX:
+		case LITERAL__dsl_linalg_LU_svx:
 		{
 			dsl_linalg_LU_svx();
 			if (0 == inputState.guessing)
@@ -3452,7 +3452,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_SVX:
+		case LITERAL__dsl_linalg_complex_LU_svx:
 		{
 			dsl_linalg_complex_LU_svx();
 			if (0 == inputState.guessing)
@@ -3462,7 +3462,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_REFINE:
+		case LITERAL__dsl_linalg_LU_refine:
 		{
 			dsl_linalg_LU_refine();
 			if (0 == inputState.guessing)
@@ -3472,7 +3472,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_REFINE:
+		case LITERAL__dsl_linalg_complex_LU_refine:
 		{
 			dsl_linalg_complex_LU_refine();
 			if (0 == inputState.guessing)
@@ -3482,7 +3482,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_INVERT:
+		case LITERAL__dsl_linalg_LU_invert:
 		{
 			dsl_linalg_LU_invert();
 			if (0 == inputState.guessing)
@@ -3492,7 +3492,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_INVERT:
+		case LITERAL__dsl_linalg_complex_LU_invert:
 		{
 			dsl_linalg_complex_LU_invert();
 			if (0 == inputState.guessing)
@@ -3502,7 +3502,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_DET:
+		case LITERAL__dsl_linalg_LU_det:
 		{
 			dsl_linalg_LU_det();
 			if (0 == inputState.guessing)
@@ -3512,7 +3512,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_DET:
+		case LITERAL__dsl_linalg_complex_LU_det:
 		{
 			dsl_linalg_complex_LU_det();
 			if (0 == inputState.guessing)
@@ -3522,7 +3522,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_LNDET:
+		case LITERAL__dsl_linalg_LU_lndet:
 		{
 			dsl_linalg_LU_lndet();
 			if (0 == inputState.guessing)
@@ -3532,7 +3532,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_LNDET:
+		case LITERAL__dsl_linalg_complex_LU_lndet:
 		{
 			dsl_linalg_complex_LU_lndet();
 			if (0 == inputState.guessing)
@@ -3542,7 +3542,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_LU_SGNDET:
+		case LITERAL__dsl_linalg_LU_sgndet:
 		{
 			dsl_linalg_LU_sgndet();
 			if (0 == inputState.guessing)
@@ -3552,7 +3552,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_COMPLEX_LU_SGNDET:
+		case LITERAL__dsl_linalg_complex_LU_sgndet:
 		{
 			dsl_linalg_complex_LU_sgndet();
 			if (0 == inputState.guessing)
@@ -3562,7 +3562,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_DECOMP:
+		case LITERAL__dsl_linalg_QR_decomp:
 		{
 			dsl_linalg_QR_decomp();
 			if (0 == inputState.guessing)
@@ -3572,7 +3572,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_SOLVE:
+		case LITERAL__dsl_linalg_QR_solve:
 		{
 			dsl_linalg_QR_solve();
 			if (0 == inputState.guessing)
@@ -3582,7 +3582,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_LSSOLVE:
+		case LITERAL__dsl_linalg_QR_lssolve:
 		{
 			dsl_linalg_QR_lssolve();
 			if (0 == inputState.guessing)
@@ -3592,7 +3592,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_QTVEC:
+		case LITERAL__dsl_linalg_QR_QTvec:
 		{
 			dsl_linalg_QR_QTvec();
 			if (0 == inputState.guessing)
@@ -3602,7 +3602,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MATRIX_COMPLEX_ALLOC:
+		case LITERAL__dsl_matrix_complex_alloc:
 		{
 			dsl_matrix_complex_alloc();
 			if (0 == inputState.guessing)
@@ -3612,7 +3612,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_MATRIX_COMPLEX_GET:
+		case LITERAL__dsl_matrix_complex_get:
 		{
 			dsl_matrix_complex_get();
 			if (0 == inputState.guessing)
@@ -3622,7 +3622,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_VECTOR_COMPLEX_ALLOC:
+		case LITERAL__dsl_vector_complex_alloc:
 		{
 			dsl_vector_complex_alloc();
 			if (0 == inputState.guessing)
@@ -3632,7 +3632,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_VECTOR_COMPLEX_GET:
+		case LITERAL__dsl_vector_complex_get:
 		{
 			dsl_vector_complex_get();
 			if (0 == inputState.guessing)
@@ -3642,7 +3642,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_QVEC:
+		case LITERAL__dsl_linalg_QR_Qvec:
 		{
 			dsl_linalg_QR_Qvec();
 			if (0 == inputState.guessing)
@@ -3652,7 +3652,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_RSVX:
+		case LITERAL__dsl_linalg_QR_Rsvx:
 		{
 			dsl_linalg_QR_Rsvx();
 			if (0 == inputState.guessing)
@@ -3662,7 +3662,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_UNPACK:
+		case LITERAL__dsl_linalg_QR_unpack:
 		{
 			dsl_linalg_QR_unpack();
 			if (0 == inputState.guessing)
@@ -3672,7 +3672,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_QRSOLVE:
+		case LITERAL__dsl_linalg_QR_QRsolve:
 		{
 			dsl_linalg_QR_QRsolve();
 			if (0 == inputState.guessing)
@@ -3682,7 +3682,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QR_UPDATE:
+		case LITERAL__dsl_linalg_QR_update:
 		{
 			dsl_linalg_QR_update();
 			if (0 == inputState.guessing)
@@ -3692,7 +3692,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_R_SOLVE:
+		case LITERAL__dsl_linalg_R_solve:
 		{
 			dsl_linalg_R_solve();
 			if (0 == inputState.guessing)
@@ -3702,7 +3702,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_R_SVX:
+		case LITERAL__dsl_linalg_R_svx:
 		{
 			dsl_linalg_R_svx();
 			if (0 == inputState.guessing)
@@ -3712,7 +3712,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_DECOMP:
+		case LITERAL__dsl_linalg_QRPT_decomp:
 		{
 			dsl_linalg_QRPT_decomp();
 			if (0 == inputState.guessing)
@@ -3722,7 +3722,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_DECOMP2:
+		case LITERAL__dsl_linalg_QRPT_decomp2:
 		{
 			dsl_linalg_QRPT_decomp2();
 			if (0 == inputState.guessing)
@@ -3732,7 +3732,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_SOLVE:
+		case LITERAL__dsl_linalg_QRPT_solve:
 		{
 			dsl_linalg_QRPT_solve();
 			if (0 == inputState.guessing)
@@ -3742,7 +3742,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_SVX:
+		case LITERAL__dsl_linalg_QRPT_svx:
 		{
 			dsl_linalg_QRPT_svx();
 			if (0 == inputState.guessing)
@@ -3752,7 +3752,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_QRSOLVE:
+		case LITERAL__dsl_linalg_QRPT_QRsolve:
 		{
 			dsl_linalg_QRPT_QRsolve();
 			if (0 == inputState.guessing)
@@ -3762,7 +3762,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_UPDATE:
+		case LITERAL__dsl_linalg_QRPT_update:
 		{
 			dsl_linalg_QRPT_update();
 			if (0 == inputState.guessing)
@@ -3772,7 +3772,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_RSOLVE:
+		case LITERAL__dsl_linalg_QRPT_Rsolve:
 		{
 			dsl_linalg_QRPT_Rsolve();
 			if (0 == inputState.guessing)
@@ -3782,7 +3782,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_QRPT_RSVX:
+		case LITERAL__dsl_linalg_QRPT_Rsvx:
 		{
 			dsl_linalg_QRPT_Rsvx();
 			if (0 == inputState.guessing)
@@ -3792,7 +3792,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SV_DECOMP:
+		case LITERAL__dsl_linalg_SV_decomp:
 		{
 			dsl_linalg_SV_decomp();
 			if (0 == inputState.guessing)
@@ -3802,7 +3802,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SV_DECOMP_MOD:
+		case LITERAL__dsl_linalg_SV_decomp_mod:
 		{
 			dsl_linalg_SV_decomp_mod();
 			if (0 == inputState.guessing)
@@ -3812,7 +3812,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SV_DECOMP_JACOBI:
+		case LITERAL__dsl_linalg_SV_decomp_jacobi:
 		{
 			dsl_linalg_SV_decomp_jacobi();
 			if (0 == inputState.guessing)
@@ -3822,7 +3822,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SV_SOLVE:
+		case LITERAL__dsl_linalg_SV_solve:
 		{
 			dsl_linalg_SV_solve();
 			if (0 == inputState.guessing)
@@ -3832,7 +3832,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_CHOLESKY_DECOMP:
+		case LITERAL__dsl_linalg_cholesky_decomp:
 		{
 			dsl_linalg_cholesky_decomp();
 			if (0 == inputState.guessing)
@@ -3842,7 +3842,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_CHOLESKY_SOLVE:
+		case LITERAL__dsl_linalg_cholesky_solve:
 		{
 			dsl_linalg_cholesky_solve();
 			if (0 == inputState.guessing)
@@ -3852,7 +3852,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_CHOLESKY_SVX:
+		case LITERAL__dsl_linalg_cholesky_svx:
 		{
 			dsl_linalg_cholesky_svx();
 			if (0 == inputState.guessing)
@@ -3862,7 +3862,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SYMMTD_DECOMP:
+		case LITERAL__dsl_linalg_symmtd_decomp:
 		{
 			dsl_linalg_symmtd_decomp();
 			if (0 == inputState.guessing)
@@ -3872,7 +3872,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SYMMTD_UNPACK:
+		case LITERAL__dsl_linalg_symmtd_unpack:
 		{
 			dsl_linalg_symmtd_unpack();
 			if (0 == inputState.guessing)
@@ -3882,7 +3882,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SYMMTD_UNPACK_T:
+		case LITERAL__dsl_linalg_symmtd_unpack_T:
 		{
 			dsl_linalg_symmtd_unpack_T();
 			if (0 == inputState.guessing)
@@ -3892,7 +3892,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_HERMTD_DECOMP:
+		case LITERAL__dsl_linalg_hermtd_decomp:
 		{
 			dsl_linalg_hermtd_decomp();
 			if (0 == inputState.guessing)
@@ -3902,7 +3902,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_HERMTD_UNPACK:
+		case LITERAL__dsl_linalg_hermtd_unpack:
 		{
 			dsl_linalg_hermtd_unpack();
 			if (0 == inputState.guessing)
@@ -3912,7 +3912,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_HERMTD_UNPACK_T:
+		case LITERAL__dsl_linalg_hermtd_unpack_T:
 		{
 			dsl_linalg_hermtd_unpack_T();
 			if (0 == inputState.guessing)
@@ -3922,7 +3922,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_BIDIAG_DECOMP:
+		case LITERAL__dsl_linalg_bidiag_decomp:
 		{
 			dsl_linalg_bidiag_decomp();
 			if (0 == inputState.guessing)
@@ -3932,7 +3932,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_BIDIAG_UNPACK:
+		case LITERAL__dsl_linalg_bidiag_unpack:
 		{
 			dsl_linalg_bidiag_unpack();
 			if (0 == inputState.guessing)
@@ -3942,7 +3942,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_BIDIAG_UNPACK2:
+		case LITERAL__dsl_linalg_bidiag_unpack2:
 		{
 			dsl_linalg_bidiag_unpack2();
 			if (0 == inputState.guessing)
@@ -3952,7 +3952,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_BIDIAG_UNPACK_B:
+		case LITERAL__dsl_linalg_bidiag_unpack_B:
 		{
 			dsl_linalg_bidiag_unpack_B();
 			if (0 == inputState.guessing)
@@ -3962,7 +3962,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_HH_SOLVE:
+		case LITERAL__dsl_linalg_HH_solve:
 		{
 			dsl_linalg_HH_solve();
 			if (0 == inputState.guessing)
@@ -3972,7 +3972,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_HH_SVX:
+		case LITERAL__dsl_linalg_HH_svx:
 		{
 			dsl_linalg_HH_svx();
 			if (0 == inputState.guessing)
@@ -3982,7 +3982,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SOLVE_SYMM_TRIDIAG:
+		case LITERAL__dsl_linalg_solve_symm_tridiag:
 		{
 			dsl_linalg_solve_symm_tridiag();
 			if (0 == inputState.guessing)
@@ -3992,7 +3992,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DSL_LINALG_SOLVE_SYMM_CYC_TRIDIAG:
+		case LITERAL__dsl_linalg_solve_symm_cyc_tridiag:
 		{
 			dsl_linalg_solve_symm_cyc_tridiag();
 			if (0 == inputState.guessing)
@@ -4004,7 +4004,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// This statistics call sits apart from the others above. Its position in the switch does
 		// not change dispatch.
-		case DSL_STATS_SD_M:
+		case LITERAL__dsl_stats_sd_m:
 		{
 			dsl_stats_sd_m();
 			if (0 == inputState.guessing)
@@ -4015,7 +4015,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// The UI property, table, file and graph calls begin here.
-		case GETPROPERTY:
+		case LITERAL_GetProperty:
 		{
 			getproperty();
 			if (0 == inputState.guessing)
@@ -4025,7 +4025,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETPROPERTY:
+		case LITERAL_SetProperty:
 		{
 			setproperty();
 			if (0 == inputState.guessing)
@@ -4035,7 +4035,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETPROPERTYBYFLAG:
+		case LITERAL_SetPropertyByFlag:
 		{
 			setpropertybyflag();
 			if (0 == inputState.guessing)
@@ -4045,7 +4045,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPROPERTYBYFLAG:
+		case LITERAL_GetPropertyByFlag:
 		{
 			getpropertybyflag();
 			if (0 == inputState.guessing)
@@ -4055,7 +4055,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SHOWTABPAGEBYNAME:
+		case LITERAL_ShowTabPageByName:
 		{
 			showtabpagebyname();
 			if (0 == inputState.guessing)
@@ -4065,7 +4065,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SHOWTABPAGEBYINDEX:
+		case LITERAL_ShowTabPageByIndex:
 		{
 			showtabpagebyindex();
 			if (0 == inputState.guessing)
@@ -4075,7 +4075,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETDATASOURCEFROMTABLE:
+		case LITERAL_SetDataSourceFromTable:
 		{
 			setdatasourcefromtable();
 			if (0 == inputState.guessing)
@@ -4085,7 +4085,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ADDDATASOURCEROW:
+		case LITERAL_AddDataSourceRow:
 		{
 			adddatasourcerow();
 			if (0 == inputState.guessing)
@@ -4095,7 +4095,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REMOVEDATASOURCEROW:
+		case LITERAL_RemoveDataSourceRow:
 		{
 			removedatasourcerow();
 			if (0 == inputState.guessing)
@@ -4105,7 +4105,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMTABLE:
+		case LITERAL_GetValueFromTable:
 		{
 			getvaluefromtable();
 			if (0 == inputState.guessing)
@@ -4115,7 +4115,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUETOTABLE:
+		case LITERAL_SetValueToTable:
 		{
 			setvaluetotable();
 			if (0 == inputState.guessing)
@@ -4125,7 +4125,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SELECTALLCHECKBOXOFTABLE:
+		case LITERAL_SelectAllCheckBoxOfTable:
 		{
 			selectallcheckboxoftable();
 			if (0 == inputState.guessing)
@@ -4135,7 +4135,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SELECTINVERTCHECKBOXOFTABLE:
+		case LITERAL_SelectInvertCheckBoxOfTable:
 		{
 			selectinvertcheckboxoftable();
 			if (0 == inputState.guessing)
@@ -4145,7 +4145,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case EXPANDORCOLLAPSEALL:
+		case LITERAL_ExpandOrCollapseAll:
 		{
 			expandorcollapseall();
 			if (0 == inputState.guessing)
@@ -4155,7 +4155,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case READLOCALFILEBYFILTER:
+		case LITERAL_ReadLocalFileByFilter:
 		{
 			readlocalfilebyfilter();
 			if (0 == inputState.guessing)
@@ -4165,7 +4165,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETPARENTFORMPROPERTY:
+		case LITERAL_SetParentFormProperty:
 		{
 			setparentformproperty();
 			if (0 == inputState.guessing)
@@ -4175,7 +4175,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETPARENTFORMPROPERTYBYFLAG:
+		case LITERAL_SetParentFormPropertyByFlag:
 		{
 			setparentformpropertybyflag();
 			if (0 == inputState.guessing)
@@ -4185,7 +4185,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CLOSEPARENTFORM:
+		case LITERAL_CloseParentForm:
 		{
 			closeparentform();
 			if (0 == inputState.guessing)
@@ -4195,7 +4195,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case MESSAGEBOXSHOW:
+		case LITERAL_MessageBoxShow:
 		{
 			messageboxshow();
 			if (0 == inputState.guessing)
@@ -4205,7 +4205,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SAVELOCALFILE:
+		case LITERAL_SaveLocalFile:
 		{
 			savelocalfile();
 			if (0 == inputState.guessing)
@@ -4215,7 +4215,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case READLOCALFILE:
+		case LITERAL_ReadLocalFile:
 		{
 			readlocalfile();
 			if (0 == inputState.guessing)
@@ -4225,7 +4225,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case OPENLOCALFILEDIALOG:
+		case LITERAL_OpenLocalFileDialog:
 		{
 			openlocalfiledialog();
 			if (0 == inputState.guessing)
@@ -4235,7 +4235,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case READLOCALTEXTFILE:
+		case LITERAL_ReadLocalTextFile:
 		{
 			readlocaltextfile();
 			if (0 == inputState.guessing)
@@ -4245,7 +4245,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPRICETICKBYISSUECODE:
+		case LITERAL_GetPriceTickByIssueCode:
 		{
 			getpricetickbyissuecode();
 			if (0 == inputState.guessing)
@@ -4255,7 +4255,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETSPINBYISSUEMASTER:
+		case LITERAL_SetSpinByIssueMaster:
 		{
 			setspinbyissuemaster();
 			if (0 == inputState.guessing)
@@ -4265,7 +4265,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSTARTORENDDATEBYINTERVAL:
+		case LITERAL_GetStartOrEndDateByInterval:
 		{
 			getstartorenddatebyinterval();
 			if (0 == inputState.guessing)
@@ -4275,7 +4275,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case DEALINEVENT:
+		case LITERAL_DealInEvent:
 		{
 			dealinevent();
 			if (0 == inputState.guessing)
@@ -4285,7 +4285,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REMOVESELECTEDROWS:
+		case LITERAL_RemoveSelectedRows:
 		{
 			removeselectedrows();
 			if (0 == inputState.guessing)
@@ -4295,7 +4295,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case INSERTROWTOTABLE:
+		case LITERAL_InsertRowToTable:
 		{
 			insertrowtotable();
 			if (0 == inputState.guessing)
@@ -4305,7 +4305,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case JUDGEEXISTSISSUECODE:
+		case LITERAL_JudgeExistsIssueCode:
 		{
 			judgeexistsissuecode();
 			if (0 == inputState.guessing)
@@ -4315,7 +4315,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case FILTERSTRING:
+		case LITERAL_FilterString:
 		{
 			filterstring();
 			if (0 == inputState.guessing)
@@ -4325,7 +4325,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REFRESHGRAPH:
+		case LITERAL_RefreshGraph:
 		{
 			refreshgraph();
 			if (0 == inputState.guessing)
@@ -4335,7 +4335,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REFRESHTABLE:
+		case LITERAL_RefreshTable:
 		{
 			refreshtable();
 			if (0 == inputState.guessing)
@@ -4345,7 +4345,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REGISTERTIMER:
+		case LITERAL_RegisterTimer:
 		{
 			registertimer();
 			if (0 == inputState.guessing)
@@ -4355,7 +4355,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETTABLEROWSCOUNT:
+		case LITERAL_GetTableRowsCount:
 		{
 			gettablerowscount();
 			if (0 == inputState.guessing)
@@ -4365,7 +4365,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMTABLEBYROWINDEX:
+		case LITERAL_GetValueFromTableByRowIndex:
 		{
 			getvaluefromtablebyrowindex();
 			if (0 == inputState.guessing)
@@ -4375,7 +4375,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETDATETIME:
+		case LITERAL_GetDateTime:
 		{
 			getdatetime();
 			if (0 == inputState.guessing)
@@ -4385,7 +4385,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REGISTOUTEVENT:
+		case LITERAL_RegistOutEvent:
 		{
 			registoutevent();
 			if (0 == inputState.guessing)
@@ -4395,7 +4395,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REFRESHOUTEVENTBYREQUESTID:
+		case LITERAL_RefreshOutEventByRequestID:
 		{
 			refreshouteventbyrequestid();
 			if (0 == inputState.guessing)
@@ -4405,7 +4405,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUEOFGRAPH:
+		case LITERAL_SetValueOfGraph:
 		{
 			setvalueofgraph();
 			if (0 == inputState.guessing)
@@ -4415,7 +4415,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUETOSTATISTICSTABLE:
+		case LITERAL_SetValueToStatisticsTable:
 		{
 			setvaluetostatisticstable();
 			if (0 == inputState.guessing)
@@ -4425,7 +4425,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMSTATISTICSTABLE:
+		case LITERAL_GetValueFromStatisticsTable:
 		{
 			getvaluefromstatisticstable();
 			if (0 == inputState.guessing)
@@ -4435,7 +4435,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEOFGRAPH:
+		case LITERAL_GetValueOfGraph:
 		{
 			getvalueofgraph();
 			if (0 == inputState.guessing)
@@ -4445,7 +4445,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETRECORDOFGRAPH:
+		case LITERAL_GetRecordOfGraph:
 		{
 			getrecordofgraph();
 			if (0 == inputState.guessing)
@@ -4455,7 +4455,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSOURCEVALUEOFGRAPH:
+		case LITERAL_GetSourceValueOfGraph:
 		{
 			getsourcevalueofgraph();
 			if (0 == inputState.guessing)
@@ -4465,7 +4465,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETSPINBYPRICETICK:
+		case LITERAL_SetSpinByPriceTick:
 		{
 			setspinbypricetick();
 			if (0 == inputState.guessing)
@@ -4475,7 +4475,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ADDCONTRASTCANDLE:
+		case LITERAL_AddContrastCandle:
 		{
 			addcontrastcandle();
 			if (0 == inputState.guessing)
@@ -4485,7 +4485,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ADDCANDLE:
+		case LITERAL_AddCandle:
 		{
 			addcandle();
 			if (0 == inputState.guessing)
@@ -4495,7 +4495,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case UNREQUESTEVENT:
+		case LITERAL_UnrequestEvent:
 		{
 			unrequestevent();
 			if (0 == inputState.guessing)
@@ -4505,7 +4505,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETCURRENTWSID:
+		case LITERAL_GetCurrentWSID:
 		{
 			getcurrentwsid();
 			if (0 == inputState.guessing)
@@ -4515,7 +4515,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ENUMWSID:
+		case LITERAL_EnumWSID:
 		{
 			enumwsid();
 			if (0 == inputState.guessing)
@@ -4527,7 +4527,7 @@ public 	partial class LuaParser : antlr.LLkParser
 		}
 		// The "bywsid" forms begin here. Each is its own token and rule, separate from its plain
 		// counterpart, so a change to one form does not reach the other.
-		case SETPROPERTYBYWSID:
+		case LITERAL_SetPropertyByWSID:
 		{
 			setpropertybywsid();
 			if (0 == inputState.guessing)
@@ -4537,7 +4537,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETPROPERTYBYWSID:
+		case LITERAL_GetPropertyByWSID:
 		{
 			getpropertybywsid();
 			if (0 == inputState.guessing)
@@ -4547,7 +4547,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SHOWTABPAGEBYNAMEBYWSID:
+		case LITERAL_ShowTabPageByNameByWSID:
 		{
 			showtabpagebynamebywsid();
 			if (0 == inputState.guessing)
@@ -4557,7 +4557,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SHOWTABPAGEBYINDEXBYWSID:
+		case LITERAL_ShowTabPageByIndexByWSID:
 		{
 			showtabpagebyindexbywsid();
 			if (0 == inputState.guessing)
@@ -4567,7 +4567,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETDATASOURCEFROMTABLEBYWSID:
+		case LITERAL_SetDataSourceFromTableByWSID:
 		{
 			setdatasourcefromtablebywsid();
 			if (0 == inputState.guessing)
@@ -4577,7 +4577,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ADDDATASOURCEROWBYWSID:
+		case LITERAL_AddDataSourceRowByWSID:
 		{
 			adddatasourcerowbywsid();
 			if (0 == inputState.guessing)
@@ -4587,7 +4587,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REMOVEDATASOURCEROWBYWSID:
+		case LITERAL_RemoveDataSourceRowByWSID:
 		{
 			removedatasourcerowbywsid();
 			if (0 == inputState.guessing)
@@ -4597,7 +4597,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REMOVESELECTEDROWSBYWSID:
+		case LITERAL_RemoveSelectedRowsByWSID:
 		{
 			removeselectedrowsbywsid();
 			if (0 == inputState.guessing)
@@ -4607,7 +4607,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case INSERTROWTOTABLEBYWSID:
+		case LITERAL_InsertRowToTableByWSID:
 		{
 			insertrowtotablebywsid();
 			if (0 == inputState.guessing)
@@ -4617,7 +4617,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETTABLEROWSCOUNTBYWSID:
+		case LITERAL_GetTableRowsCountByWSID:
 		{
 			gettablerowscountbywsid();
 			if (0 == inputState.guessing)
@@ -4627,7 +4627,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMTABLEBYROWINDEXBYWSID:
+		case LITERAL_GetValueFromTableByRowIndexByWSID:
 		{
 			getvaluefromtablebyrowindexbywsid();
 			if (0 == inputState.guessing)
@@ -4637,7 +4637,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMTABLEBYWSID:
+		case LITERAL_GetValueFromTableByWSID:
 		{
 			getvaluefromtablebywsid();
 			if (0 == inputState.guessing)
@@ -4647,7 +4647,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUETOTABLEBYWSID:
+		case LITERAL_SetValueToTableByWSID:
 		{
 			setvaluetotablebywsid();
 			if (0 == inputState.guessing)
@@ -4657,7 +4657,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case CLOSEPARENTFORMBYWSID:
+		case LITERAL_CloseParentFormByWSID:
 		{
 			closeparentformbywsid();
 			if (0 == inputState.guessing)
@@ -4667,7 +4667,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETPARENTFORMPROPERTYBYWSID:
+		case LITERAL_SetParentFormPropertyByWSID:
 		{
 			setparentformpropertybywsid();
 			if (0 == inputState.guessing)
@@ -4677,7 +4677,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SELECTALLCHECKBOXOFTABLEBYWSID:
+		case LITERAL_SelectAllCheckBoxOfTableByWSID:
 		{
 			selectallcheckboxoftablebywsid();
 			if (0 == inputState.guessing)
@@ -4687,7 +4687,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SELECTINVERTCHECKBOXOFTABLEBYWSID:
+		case LITERAL_SelectInvertCheckBoxOfTableByWSID:
 		{
 			selectinvertcheckboxoftablebywsid();
 			if (0 == inputState.guessing)
@@ -4697,7 +4697,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case EXPANDORCOLLAPSEALLBYWSID:
+		case LITERAL_ExpandOrCollapseAllByWSID:
 		{
 			expandorcollapseallbywsid();
 			if (0 == inputState.guessing)
@@ -4707,7 +4707,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETSPINBYPRICETICKBYWSID:
+		case LITERAL_SetSpinByPriceTickByWSID:
 		{
 			setspinbypricetickbywsid();
 			if (0 == inputState.guessing)
@@ -4717,7 +4717,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETSPINBYISSUEMASTERBYWSID:
+		case LITERAL_SetSpinByIssueMasterByWSID:
 		{
 			setspinbyissuemasterbywsid();
 			if (0 == inputState.guessing)
@@ -4727,7 +4727,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUETOSTATISTICSTABLEBYWSID:
+		case LITERAL_SetValueToStatisticsTableByWSID:
 		{
 			setvaluetostatisticstablebywsid();
 			if (0 == inputState.guessing)
@@ -4737,7 +4737,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEFROMSTATISTICSTABLEBYWSID:
+		case LITERAL_GetValueFromStatisticsTableByWSID:
 		{
 			getvaluefromstatisticstablebywsid();
 			if (0 == inputState.guessing)
@@ -4747,7 +4747,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REFRESHGRAPHBYWSID:
+		case LITERAL_RefreshGraphByWSID:
 		{
 			refreshgraphbywsid();
 			if (0 == inputState.guessing)
@@ -4757,7 +4757,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case REFRESHTABLEBYWSID:
+		case LITERAL_RefreshTableByWSID:
 		{
 			refreshtablebywsid();
 			if (0 == inputState.guessing)
@@ -4767,7 +4767,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUEOFGRAPHBYWSID:
+		case LITERAL_SetValueOfGraphByWSID:
 		{
 			setvalueofgraphbywsid();
 			if (0 == inputState.guessing)
@@ -4777,7 +4777,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEOFGRAPHBYWSID:
+		case LITERAL_GetValueOfGraphByWSID:
 		{
 			getvalueofgraphbywsid();
 			if (0 == inputState.guessing)
@@ -4787,7 +4787,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETRECORDOFGRAPHBYWSID:
+		case LITERAL_GetRecordOfGraphByWSID:
 		{
 			getrecordofgraphbywsid();
 			if (0 == inputState.guessing)
@@ -4797,7 +4797,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETSOURCEVALUEOFGRAPHBYWSID:
+		case LITERAL_GetSourceValueOfGraphByWSID:
 		{
 			getsourcevalueofgraphbywsid();
 			if (0 == inputState.guessing)
@@ -4807,7 +4807,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case ADDCONTRASTCANDLEBYWSID:
+		case LITERAL_AddContrastCandleByWSID:
 		{
 			addcontrastcandlebywsid();
 			if (0 == inputState.guessing)
@@ -4818,7 +4818,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			break;
 		}
 		// These calls were added after the "bywsid" group. They follow the same dispatch pattern.
-		case GETRANDOMINT:
+		case LITERAL_GetRandomInt:
 		{
 			getrandomint();
 			if (0 == inputState.guessing)
@@ -4828,7 +4828,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETVALUEOFGRAPHBYKEY:
+		case LITERAL_SetValueOfGraphByKey:
 		{
 			setvalueofgraphbykey();
 			if (0 == inputState.guessing)
@@ -4838,7 +4838,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case GETVALUEOFGRAPHBYKEY:
+		case LITERAL_GetValueOfGraphByKey:
 		{
 			getvalueofgraphbykey();
 			if (0 == inputState.guessing)
@@ -4848,7 +4848,7 @@ public 	partial class LuaParser : antlr.LLkParser
 			apiexp_AST = (AST)currentAST.root;
 			break;
 		}
-		case SETTABPAGETITLEBYINDEX:
+		case LITERAL_SetTabPageTitleByIndex:
 		{
 			settabpagetitlebyindex();
 			if (0 == inputState.guessing)

@@ -12,6 +12,7 @@ using SemanticException = antlr.SemanticException;
 using BitSet = antlr.collections.impl.BitSet;
 using AST = antlr.collections.AST;
 using ASTPair = antlr.ASTPair;
+using ASTArray = antlr.collections.impl.ASTArray;
 
 public partial class LuaParser : antlr.LLkParser
  {

@@ -33,7 +33,7 @@ using AST	= antlr.collections.AST;
 			
 			id_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, id_AST);
-			match(NAME);
+			match(IDENT);
 			{
 			switch (LA(1))
 			{
@@ -45,7 +45,7 @@ using AST	= antlr.collections.AST;
 				{
 				switch ( LA(1) )
 				{
-				case NAME:
+				case IDENT:
 				case MINUS:
 				case 44:
 				case 45:
@@ -83,8 +83,8 @@ using AST	= antlr.collections.AST;
 			// These tokens are the ones that may follow a bare name. Seeing one of them means
 			// there is no argument list. Any other token is a syntax error, not a call without
 			// parentheses.
-			case SEMICOLON:
-			case NAME:
+			case SEMI:
+			case IDENT:
 			case RPAREN:
 			case 24:
 			case MINUS:
@@ -135,7 +135,7 @@ using AST	= antlr.collections.AST;
 			match(LITERAL__DefineEventObject);
 			tmp96_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp96_AST);
-			match(NAME);
+			match(IDENT);
 			match(LITERAL__AS);
 			apiinout();
 			if (0 == inputState.guessing)
@@ -145,9 +145,9 @@ using AST	= antlr.collections.AST;
 			{
 			switch (LA(1))
 			{
-			case SEMICOLON:
+			case SEMI:
 			{
-				match(SEMICOLON);
+				match(SEMI);
 				// A semicolon after the header falls through to the block branch, so the block and
 				// its End are still required. The semicolon is only an optional separator.
 				goto case LITERAL__DefFld;
@@ -241,9 +241,9 @@ using AST	= antlr.collections.AST;
 					// may follow. Anything else throws here rather than ending the loop quietly.
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -272,9 +272,9 @@ using AST	= antlr.collections.AST;
 					}
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -303,9 +303,9 @@ using AST	= antlr.collections.AST;
 					}
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -334,9 +334,9 @@ using AST	= antlr.collections.AST;
 					}
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -365,9 +365,9 @@ using AST	= antlr.collections.AST;
 					}
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -396,9 +396,9 @@ using AST	= antlr.collections.AST;
 					}
 					switch (LA(1))
 					{
-					case SEMICOLON:
+					case SEMI:
 					{
-						match(SEMICOLON);
+						match(SEMI);
 						break;
 					}
 					case LITERAL__End:
@@ -581,12 +581,12 @@ _loop81:;
 				}
 				break;
 			}
-			case NAME:
+			case IDENT:
 			{
 				AST tmp141_AST = null;
 				tmp141_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp141_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			default:
@@ -1007,9 +1007,9 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
-				match(NAME);
+				match(IDENT);
 				match(DOT);
 				// A qualified form such as prefix."name" matches the prefix and dot and then falls
 				// into the string branch. So only the string literal is kept, and an unqualified
@@ -1035,9 +1035,9 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
-				match(NAME);
+				match(IDENT);
 				match(DOT);
 				// Same pattern for the data type: the qualifier is discarded and only the type
 				// keyword is attached.
@@ -1066,12 +1066,12 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
 				AST tmp210_AST = null;
 				tmp210_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp210_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			case 8:
@@ -1093,7 +1093,7 @@ _loop81:;
 			AST tmp212_AST = null;
 			tmp212_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp212_AST);
-			match(NAME);
+			match(IDENT);
 			{
 			switch ( LA(1) )
 			{
@@ -1110,12 +1110,12 @@ _loop81:;
 				// Two-token lookahead is needed here because a NAME may be either a qualifier
 				// before a dot or the argument itself. It is a qualifier only when a DOT follows.
 				// A plain argument must be followed by the next comma.
-				if ((LA(1)==NAME) && (LA(2)==DOT))
+				if ((LA(1)==IDENT) && (LA(2)==DOT))
 				{
-					match(NAME);
+					match(IDENT);
 					match(DOT);
 				}
-				else if ((LA(1)==NAME||LA(1)==STRING_LITERAL) && (LA(2)==COMMA))
+				else if ((LA(1)==IDENT||LA(1)==STRING_LITERAL) && (LA(2)==COMMA))
 				{
 				}
 				else
@@ -1127,12 +1127,12 @@ _loop81:;
 				{
 				switch ( LA(1) )
 				{
-				case NAME:
+				case IDENT:
 				{
 					AST tmp214_AST = null;
 					tmp214_AST = astFactory.create(LT(1));
 					astFactory.addASTChild(ref currentAST, tmp214_AST);
-					match(NAME);
+					match(IDENT);
 					break;
 				}
 				case STRING_LITERAL:
@@ -1154,12 +1154,12 @@ _loop81:;
 				{
 				// For the last argument, the accepted follower is the closing parenthesis instead
 				// of a comma. Any other pairing throws before a child is added.
-				if ((LA(1)==NAME) && (LA(2)==DOT))
+				if ((LA(1)==IDENT) && (LA(2)==DOT))
 				{
-					match(NAME);
+					match(IDENT);
 					match(DOT);
 				}
-				else if ((LA(1)==STRING_LITERAL||LA(1)==NAME) && (LA(2)==RPAREN))
+				else if ((LA(1)==STRING_LITERAL||LA(1)==IDENT) && (LA(2)==RPAREN))
 				{
 				}
 				else
@@ -1171,12 +1171,12 @@ _loop81:;
 				{
 				switch ( LA(1) )
 				{
-				case NAME:
+				case IDENT:
 				{
 					AST tmp218_AST = null;
 					tmp218_AST = astFactory.create(LT(1));
 					astFactory.addASTChild(ref currentAST, tmp218_AST);
-					match(NAME);
+					match(IDENT);
 					break;
 				}
 				case STRING_LITERAL:
@@ -1306,12 +1306,12 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
 				AST tmp235_AST = null;
 				tmp235_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp235_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			case STRING_LITERAL:
@@ -1333,12 +1333,12 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
 				AST tmp237_AST = null;
 				tmp237_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp237_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			case STRING_LITERAL:
@@ -1379,9 +1379,9 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
-				match(NAME);
+				match(IDENT);
 				match(DOT);
 				goto case STRING_LITERAL;
 			}
@@ -1425,16 +1425,16 @@ _loop81:;
 			
 			tmp246_AST = astFactory.create(LT(1));
 			astFactory.makeASTRoot(ref currentAST, tmp246_AST);
-			match(NAME);
+			match(IDENT);
 			match(DOT);
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
 				cf_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, cf_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			case STRING_LITERAL:
@@ -1475,9 +1475,9 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
-				match(NAME);
+				match(IDENT);
 				match(DOT);
 				goto case STRING_LITERAL;
 			}
@@ -1500,12 +1500,12 @@ _loop81:;
 			{
 			switch ( LA(1) )
 			{
-			case NAME:
+			case IDENT:
 			{
 				AST tmp257_AST = null;
 				tmp257_AST = astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp257_AST);
-				match(NAME);
+				match(IDENT);
 				break;
 			}
 			case 8:
@@ -1525,15 +1525,15 @@ _loop81:;
 			AST tmp259_AST = null;
 			tmp259_AST = astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp259_AST);
-			match(NAME);
+			match(IDENT);
 			match(RPAREN);
 			{
 			// An optional semicolon may separate the header from the body. Without one, the next
 			// token must be in tokenSet_22_, the set the body may start with, or the parse fails
 			// here before block() runs.
-			if ((LA(1)==SEMICOLON))
+			if ((LA(1)==SEMI))
 			{
-				match(SEMICOLON);
+				match(SEMI);
 			}
 			else if ((tokenSet_22_.member(LA(1))))
 			{

@@ -30,17 +30,17 @@ namespace	BellaTo.AntlrParser {
 		// TYPENAME skips it, and any other first token throws.
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		case STRING_LITERAL:
 		{
 			{
 			switch ( LA(1) )
 			{
-			case ID:
+			case IDENT:
 			{
 				// The name before EQUAL is consumed but gets no node, so `x = "s"` and `"s"`
 				// produce identical trees.
-				match(ID);
+				match(IDENT);
 				match(EQUAL);
 				break;
 			}
@@ -70,7 +70,7 @@ namespace	BellaTo.AntlrParser {
 			match(COMMA);
 			break;
 		}
-		case TYPENAME:
+		case DTSIDENT:
 		{
 			break;
 		}
@@ -85,11 +85,11 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp141_AST = null;
 		tmp141_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp141_AST);
-		match(TYPENAME);
+		match(DTSIDENT);
 		antlr.collections.AST tmp142_AST = null;
 		tmp142_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp142_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		{
 		switch ( LA(1) )
@@ -141,15 +141,15 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		case STRING_LITERAL:
 		{
 			{
 			switch ( LA(1) )
 			{
-			case ID:
+			case IDENT:
 			{
-				match(ID);
+				match(IDENT);
 				match(EQUAL);
 				break;
 			}
@@ -178,11 +178,11 @@ namespace	BellaTo.AntlrParser {
 			antlr.collections.AST tmp147_AST = null;
 			tmp147_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp147_AST);
-			match(TYPENAME);
+			match(DTSIDENT);
 			antlr.collections.AST tmp148_AST = null;
 			tmp148_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp148_AST);
-			match(ID);
+			match(IDENT);
 			match(RPAREN);
 			{
 			switch ( LA(1) )
@@ -239,15 +239,15 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		case STRING_LITERAL:
 		{
 			{
 			switch ( LA(1) )
 			{
-			case ID:
+			case IDENT:
 			{
-				match(ID);
+				match(IDENT);
 				match(EQUAL);
 				break;
 			}
@@ -276,11 +276,11 @@ namespace	BellaTo.AntlrParser {
 			antlr.collections.AST tmp155_AST = null;
 			tmp155_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp155_AST);
-			match(TYPENAME);
+			match(DTSIDENT);
 			antlr.collections.AST tmp156_AST = null;
 			tmp156_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp156_AST);
-			match(ID);
+			match(IDENT);
 			match(RPAREN);
 			{
 			switch ( LA(1) )
@@ -360,14 +360,14 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		{
 			// A bare identifier becomes a single leaf node, while a string goes through lstring
 			// and may contribute a subtree.
 			antlr.collections.AST tmp161_AST = null;
 			tmp161_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp161_AST);
-			match(ID);
+			match(IDENT);
 			break;
 		}
 		case STRING_LITERAL:
@@ -389,12 +389,12 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		{
 			antlr.collections.AST tmp162_AST = null;
 			tmp162_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp162_AST);
-			match(ID);
+			match(IDENT);
 			break;
 		}
 		case STRING_LITERAL:
@@ -416,7 +416,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp163_AST = null;
 		tmp163_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp163_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		querymarket_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = querymarket_AST;
@@ -446,11 +446,11 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp168_AST = null;
 		tmp168_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp168_AST);
-		match(TYPENAME);
+		match(DTSIDENT);
 		antlr.collections.AST tmp169_AST = null;
 		tmp169_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp169_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		{
 		switch ( LA(1) )
@@ -503,7 +503,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp173_AST = null;
 		tmp173_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp173_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		{
 		switch ( LA(1) )
@@ -550,7 +550,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp177_AST = null;
 		tmp177_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp177_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		send2clients_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = send2clients_AST;
@@ -573,12 +573,12 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp181_AST = null;
 		tmp181_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp181_AST);
-		match(ID);
+		match(IDENT);
 		match(COMMA);
 		antlr.collections.AST tmp183_AST = null;
 		tmp183_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp183_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		sendevent2client_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = sendevent2client_AST;
@@ -598,7 +598,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp187_AST = null;
 		tmp187_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp187_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		querysessionstatus_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = querysessionstatus_AST;
@@ -666,12 +666,12 @@ namespace	BellaTo.AntlrParser {
 			// The optional third argument may be either a bare ID leaf or an lstring subtree.
 			switch ( LA(1) )
 			{
-			case ID:
+			case IDENT:
 			{
 				antlr.collections.AST tmp194_AST = null;
 				tmp194_AST = (antlr.collections.AST)astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp194_AST);
-				match(ID);
+				match(IDENT);
 				break;
 			}
 			case STRING_LITERAL:
@@ -740,12 +740,12 @@ namespace	BellaTo.AntlrParser {
 			{
 			switch ( LA(1) )
 			{
-			case ID:
+			case IDENT:
 			{
 				antlr.collections.AST tmp200_AST = null;
 				tmp200_AST = (antlr.collections.AST)astFactory.create(LT(1));
 				astFactory.addASTChild(ref currentAST, tmp200_AST);
-				match(ID);
+				match(IDENT);
 				break;
 			}
 			case STRING_LITERAL:
@@ -793,12 +793,12 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		{
 			antlr.collections.AST tmp204_AST = null;
 			tmp204_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp204_AST);
-			match(ID);
+			match(IDENT);
 			break;
 		}
 		case STRING_LITERAL:
@@ -820,12 +820,12 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		{
 			antlr.collections.AST tmp205_AST = null;
 			tmp205_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp205_AST);
-			match(ID);
+			match(IDENT);
 			break;
 		}
 		case STRING_LITERAL:
@@ -1134,7 +1134,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp230_AST = null;
 		tmp230_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp230_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		sendorders_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = sendorders_AST;
@@ -1429,7 +1429,7 @@ namespace	BellaTo.AntlrParser {
 		antlr.collections.AST tmp272_AST = null;
 		tmp272_AST = (antlr.collections.AST)astFactory.create(LT(1));
 		astFactory.addASTChild(ref currentAST, tmp272_AST);
-		match(ID);
+		match(IDENT);
 		match(RPAREN);
 		destroybskt_AST = (antlr.collections.AST)currentAST.root;
 		returnAST = destroybskt_AST;
@@ -1452,12 +1452,12 @@ namespace	BellaTo.AntlrParser {
 		{
 		switch ( LA(1) )
 		{
-		case ID:
+		case IDENT:
 		{
 			antlr.collections.AST tmp275_AST = null;
 			tmp275_AST = (antlr.collections.AST)astFactory.create(LT(1));
 			astFactory.addASTChild(ref currentAST, tmp275_AST);
-			match(ID);
+			match(IDENT);
 			break;
 		}
 		case STRING_LITERAL:

@@ -64,14 +64,14 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp485_AST = null;
                 // Unlike the lstring() branch, this token node is created and attached without a
                 // guessing check.
                 tmp485_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp485_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -117,12 +117,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp487_AST = null;
                 tmp487_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp487_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -162,12 +162,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp489_AST = null;
                 tmp489_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp489_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -210,12 +210,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp491_AST = null;
                     tmp491_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp491_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -241,12 +241,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp492_AST = null;
                     tmp492_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp492_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -288,12 +288,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp496_AST = null;
                     tmp496_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp496_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -317,12 +317,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp497_AST = null;
                     tmp497_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp497_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -364,12 +364,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp499_AST = null;
                 tmp499_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp499_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -409,12 +409,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp501_AST = null;
                 tmp501_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp501_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -494,7 +494,7 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 antlr.collections.AST tmp506_AST = null;
                 tmp506_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp506_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 // Commas separate whole typed parameters, not the type from its name. The type
                 // keyword and the name sit next to each other with no separator.
                 match(COMMA);
@@ -505,7 +505,7 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 antlr.collections.AST tmp509_AST = null;
                 tmp509_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp509_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 match(COMMA);
                 antlr.collections.AST tmp511_AST = null;
                 tmp511_AST = astFactory.create(LT(1));
@@ -514,7 +514,7 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 antlr.collections.AST tmp512_AST = null;
                 tmp512_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp512_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 match(COMMA);
                 antlr.collections.AST tmp514_AST = null;
                 tmp514_AST = astFactory.create(LT(1));
@@ -523,7 +523,7 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 antlr.collections.AST tmp515_AST = null;
                 tmp515_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp515_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 match(COMMA);
                 antlr.collections.AST tmp517_AST = null;
                 tmp517_AST = astFactory.create(LT(1));
@@ -532,7 +532,7 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 antlr.collections.AST tmp518_AST = null;
                 tmp518_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp518_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
             }
             // Only the header is inside the parentheses. The body follows the closing parenthesis.
             match(RPAREN);
@@ -747,12 +747,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp529_AST = null;
                     tmp529_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp529_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -777,12 +777,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                     }
                     break;
                 }
-                case NONQUOTE_STRING:
+                case IDENT:
                 {
                     antlr.collections.AST tmp530_AST = null;
                     tmp530_AST = astFactory.create(LT(1));
                     astFactory.addASTChild(ref currentAST, tmp530_AST);
-                    match(NONQUOTE_STRING);
+                    match(IDENT);
                     break;
                 }
                 default:
@@ -824,12 +824,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp534_AST = null;
                 tmp534_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp534_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
@@ -869,12 +869,12 @@ using ASTArray                        = antlr.collections.impl.ASTArray;
                 }
                 break;
             }
-            case NONQUOTE_STRING:
+            case IDENT:
             {
                 antlr.collections.AST tmp536_AST = null;
                 tmp536_AST = astFactory.create(LT(1));
                 astFactory.addASTChild(ref currentAST, tmp536_AST);
-                match(NONQUOTE_STRING);
+                match(IDENT);
                 break;
             }
             default:
