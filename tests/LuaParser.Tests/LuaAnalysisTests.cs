@@ -78,5 +78,15 @@ namespace LuaParser.Tests
             Assert.Equal("expecting \"end\", found ''", result.Errmsg);
             Assert.Equal("[\"\",line=5,col=1]", result.ErrLine);
         }
+
+        [Fact]
+        public void UnclosedStringReportsItsLine()
+        {
+            var result = Parse("x = 1\nlocal s = \"abc\nz = 2\n");
+
+            Assert.True(result.IsError);
+            Assert.Equal("Lua解析出错，缺少字符", result.ErrSign);
+            Assert.Equal("2", result.ErrLine);
+        }
     }
 }

@@ -326,7 +326,8 @@ namespace LuaMaker.LMDataObjects
         // 遍历AST树，逐个处理顶层节点
         private void TraverseASTTree(string luaShortFile,AST AstNode)
         {
-            AST firstChildAST = AstNode.getFirstChild();
+            // A rule that fails before it builds anything leaves no tree; the error is still reported
+            AST firstChildAST = AstNode == null ? null : AstNode.getFirstChild();
             while (firstChildAST != null)
             {
                 processContext(luaShortFile,firstChildAST);
