@@ -261,30 +261,27 @@ namespace BellaTo.AntlrParser
 
         public void varlist1()
         {
-            ASTPair currentAST = new ASTPair();
-            var();
-            Child(ref currentAST);
-            while (LA(1) == COMMA)
-            {
-                match(COMMA);
-                var();
-                Child(ref currentAST);
-            }
-            Wrap(ref currentAST, VARLIST, "varlist");
+            CommaList(var, VARLIST, "varlist");
         }
 
         public void explist1()
         {
+            CommaList(exp, EXPLIST, "explist");
+        }
+
+        /// <summary>One or more items apart by commas, under a node of the given type.</summary>
+        private void CommaList(System.Action item, int type, string text)
+        {
             ASTPair currentAST = new ASTPair();
-            exp();
+            item();
             Child(ref currentAST);
             while (LA(1) == COMMA)
             {
                 match(COMMA);
-                exp();
+                item();
                 Child(ref currentAST);
             }
-            Wrap(ref currentAST, EXPLIST, "explist");
+            Wrap(ref currentAST, type, text);
         }
 
         /// <summary>Adds the tree the last rule built, unless guessing.</summary>
