@@ -10,6 +10,7 @@ using System.Data.Common;
 using StrategyMonitor.SMGui;
 using System.Net.Sockets;
 using TestMonitor;
+using StrategyMonitor.SMGui.Common;
 
 namespace TestMonitor
 {
@@ -164,6 +165,26 @@ namespace TestMonitor
         {
             get { return mainFormHandler; }
             set { mainFormHandler = value; }
+        }
+
+        /// <summary>
+        /// The status the event library last reported for this session's strategy server (1 runs,
+        /// 2 failed); 0 before any report.
+        /// </summary>
+        public int SsStatus
+        {
+            get
+            {
+                CallBackClass.PSV key = new CallBackClass.PSV();
+                key.portfolioID = portfolioID;
+                key.strategyID = strategyID;
+                key.versionID = versionID;
+                SSInfo info;
+                lock (CallBackClass.SsStatusDic)
+                {
+                    return CallBackClass.SsStatusDic.TryGetValue(key, out info) ? info.SsStatus : 0;
+                }
+            }
         }
 
         /// <summary>

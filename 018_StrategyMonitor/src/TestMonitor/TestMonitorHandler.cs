@@ -6,6 +6,7 @@ using TestMonitor.TMGui;
 using TestMonitor.Utils;
 
 using LuaFrameWork.TMControl;
+using StrategyMonitor.SMGui.Common;
 
 namespace TestMonitor
 {

@@ -4,7 +4,7 @@ using LuaFrameWork.SystemFile;
 using LuaFrameWork.TMControl;
 using LuaFrameWork;
 using System.Windows.Forms;
-using TestMonitor.Server.Message;
+using LuaFrameWork.SSMessage;
 
 namespace TestMonitor.TMGui
 {
@@ -13,8 +13,18 @@ namespace TestMonitor.TMGui
     /// same order: the initialisation flag first, then the server status. It only builds and sends
     /// an event when both checks pass.
     /// </summary>
-    class MessageTools
+    public class MessageTools
     {
+        private TMSystemDataHandler sdh;
+
+        /// <summary>
+        /// Sends for the session registered under guid in TestMonitorHandler.
+        /// </summary>
+        public MessageTools(string guid)
+        {
+            sdh = TestMonitorHandler.GetInstance().GetSystemDataHandler(guid);
+        }
+
         /// <summary>
         /// The logger is named after the declaring type, so log lines from every Send method are
         /// grouped under this class.
@@ -27,9 +37,9 @@ namespace TestMonitor.TMGui
         public bool SendStartBackTestReq(Form messageForm, BTBean bt)
         {
             bool isSuccess = false;
-            string portId = SystemConfig.GetInstance().PortfolioID;
-            string strategyId = SystemConfig.GetInstance().StrategyID;
-            string version = SystemConfig.GetInstance().VersionID;
+            string portId = sdh.PortfolioID;
+            string strategyId = sdh.StrategyID;
+            string version = sdh.VersionID;
             string protocol = "T01";
             // This check comes before the status check. When the client was never initialised, the
             // method returns false without reading SsStatus.
@@ -42,7 +52,7 @@ namespace TestMonitor.TMGui
             }
             // A status of "01" blocks a second start while a test is already recorded as running.
             // The query, data and sync requests do not make this check.
-            if (CallBackClass.BackTestStatus == "01")
+            if (sdh.BackTestStatus == "01")
             {
 
                 log.Error("SendStartBackTestReq==测试已经开始，请等待！");
@@ -50,7 +60,7 @@ namespace TestMonitor.TMGui
                 MessageBox.Show(messageForm, "测试已经开始，请等待！");
                 return isSuccess;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 try
                 {
@@ -82,7 +92,7 @@ namespace TestMonitor.TMGui
                      int nRet = MethodFormCppDll.sendEvent(hEvent, hssctClient);
                      // This is set right after sendEvent, before any reply arrives, so it marks
                      // the test as started locally.
-                     CallBackClass.IsLocalBackTest = true;
+                     sdh.IsLocalBackTest = true;
                      log.Info("SendStartBackTestReq : "+protocol);
                     // If any call above throws, deleteEvent is skipped because it is not inside a
                     // finally block.
@@ -115,9 +125,9 @@ namespace TestMonitor.TMGui
         public bool SendQueryTestStatusReq(Form messageForm)
         {
             bool isSuccess = false;
-            string portId = SystemConfig.GetInstance().PortfolioID;
-            string strategyId = SystemConfig.GetInstance().StrategyID;
-            string version = SystemConfig.GetInstance().VersionID;
+            string portId = sdh.PortfolioID;
+            string strategyId = sdh.StrategyID;
+            string version = sdh.VersionID;
             string protocol = "T03";//查询测试状态
             // Unlike the other Send methods, this query only logs its failures and never shows a
             // MessageBox. So messageForm is not used here.
@@ -126,7 +136,7 @@ namespace TestMonitor.TMGui
                 log.Error("QueryTestStatusReq==初始化未成功，不能查询测试状态和信息！");
                 return isSuccess;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 try
                 {
@@ -162,9 +172,9 @@ namespace TestMonitor.TMGui
         public bool SendTestDataFileReq(Form messageForm, string dataType)
         {
             bool isSuccess = false;
-            string portId = SystemConfig.GetInstance().PortfolioID;
-            string strategyId = SystemConfig.GetInstance().StrategyID;
-            string version = SystemConfig.GetInstance().VersionID;
+            string portId = sdh.PortfolioID;
+            string strategyId = sdh.StrategyID;
+            string version = sdh.VersionID;
             string protocol = "T05";//请求数据
             if (!CallBackClass.IsConnectSCS)
             {
@@ -173,7 +183,7 @@ namespace TestMonitor.TMGui
                 MessageBox.Show(messageForm, "初始化未成功，不能请求数据！");
                 return isSuccess;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 try
                 {
@@ -210,12 +220,12 @@ namespace TestMonitor.TMGui
         /// <summary>
         /// 发送同步数据文件消息
         /// </summary>
-        public bool SendSycnDataFileReq(Form messageForm,SycnDataFileReq bean)
+        public bool SendSycnDataFileReq(Form messageForm,T09 bean)
         {
             bool isSuccess = false;
-            string portId = SystemConfig.GetInstance().PortfolioID;
-            string strategyId = SystemConfig.GetInstance().StrategyID;
-            string version = SystemConfig.GetInstance().VersionID;
+            string portId = sdh.PortfolioID;
+            string strategyId = sdh.StrategyID;
+            string version = sdh.VersionID;
             // T09 asks the server to synchronise data files. The direction of the sync comes from
             // bean.Direct.
             string protocol = "T09";//同步
@@ -227,7 +237,7 @@ namespace TestMonitor.TMGui
                 MessageBox.Show(messageForm, "初始化未成功，不能同步数据！");
                 return isSuccess;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 try
                 {

@@ -19,6 +19,10 @@ using TestMonitor.Server.Message;
 using LuaFrameWork;
 using LuaFrameWork.TMControl;
 using LuaFrameWork.SystemFile;
+using LuaFrameWork.SCSMessage;
+using LuaFrameWork.SSMessage;
+using LuaFrameWork.SMGui;
+using TestMonitor.Utils;
 
 namespace TestMonitor.TMGui
 {
@@ -42,13 +46,28 @@ namespace TestMonitor.TMGui
         private const string TEST_STATUS_01 = "行情回放中";
         private const string TEST_STATUS_02 = "行情回放结束";
         private const string TEST_STATUS_OTHER = "未知状态";
-        private MessageTools msgTools = new MessageTools();
+        private MessageTools msgTools;
+        private TMSystemDataHandler sdh;
+        private string guid;
         private bool isRcvOrder = false;
         private bool isRcvExec = false;
         private bool isRcvPos = false;
 
-        public TestMonitorFrm()
+        /// <summary>
+        /// The standalone start (Program.Main): its one session, filled from the switches.
+        /// </summary>
+        public TestMonitorFrm() : this(SystemConfig.GetInstance().Guid)
         {
+        }
+
+        /// <summary>
+        /// A monitor for the session registered under guid in TestMonitorHandler.
+        /// </summary>
+        public TestMonitorFrm(string guid)
+        {
+            this.guid = guid;
+            this.sdh = TestMonitorHandler.GetInstance().GetSystemDataHandler(guid);
+            this.msgTools = new MessageTools(guid);
             InitializeComponent();
             listBox1.Text = "";
             testStatusLbl.Text = "";
@@ -59,21 +78,21 @@ namespace TestMonitor.TMGui
             
             // UserName and PortfolioID are skipped when empty, while StrategyID and VersionID are
             // skipped only when null.
-            if (SystemConfig.GetInstance().UserName != "")
+            if (sdh.UserName != "")
             {
-                appTitle = appTitle + " [" + SystemConfig.GetInstance().UserName + "]";
+                appTitle = appTitle + " [" + sdh.UserName + "]";
             }
-            if (SystemConfig.GetInstance().PortfolioID != "")
+            if (sdh.PortfolioID != "")
             {
-                appTitle = appTitle + " [PortfolioID:" + SystemConfig.GetInstance().PortfolioID + "]";
+                appTitle = appTitle + " [PortfolioID:" + sdh.PortfolioID + "]";
             }
-            if (SystemConfig.GetInstance().StrategyID != null)
+            if (sdh.StrategyID != null)
             {
-                appTitle = appTitle + "[StrategyID:" + SystemConfig.GetInstance().StrategyID + "]";
+                appTitle = appTitle + "[StrategyID:" + sdh.StrategyID + "]";
             }
-            if (SystemConfig.GetInstance().VersionID != null)
+            if (sdh.VersionID != null)
             {
-                appTitle = appTitle + "[VersionID:" + SystemConfig.GetInstance().VersionID + "]";
+                appTitle = appTitle + "[VersionID:" + sdh.VersionID + "]";
             }
             this.Text = appTitle;
             testStatusLbl.Text = "【测试服务状态】：" +  TEST_STATUS_OTHER;
@@ -93,12 +112,17 @@ namespace TestMonitor.TMGui
             showProgressBar(0);
 
             //有SS消息
-            CallBackClass.TMMainFormHandle = this.Handle;
+            sdh.MainFormHandler = this.Handle;
 
             CallBackClass.AddListener(EventIDEnum.SCS_DISCONNECTED, this);
             CallBackClass.AddListener(EventIDEnum.SCS_CONNECTED, this);
             CallBackClass.AddListener(EventIDEnum.SS_CONNECTED, this);
             CallBackClass.AddListener(EventIDEnum.SS_DISCONNECTED, this);
+            // the replies to T01, T03, T05 and T09
+            CallBackClass.AddListener("T02", this);
+            CallBackClass.AddListener("T04", this);
+            CallBackClass.AddListener("T06", this);
+            CallBackClass.AddListener("T10", this);
 
             // Init runs on a background thread because it may block waiting for the SCS
             // connection. Being a background thread, it does not keep the process alive on exit.
@@ -111,6 +135,11 @@ namespace TestMonitor.TMGui
         /// Each log writer posts to listBox1 through BeginInvoke because callers run on timer and
         /// init threads. Before the list box handle exists, text goes only to log4net.
         /// </summary>
+        public string Guid
+        {
+            get { return guid; }
+        }
+
         public void writeLogApp(string logApp)
         {
             log.Info(logApp);
@@ -216,13 +245,13 @@ namespace TestMonitor.TMGui
         private void ProcessInit()
         {
 
-            string portfolioID = SystemConfig.GetInstance().PortfolioID;
-            string strategyID = SystemConfig.GetInstance().StrategyID;
-            string versionID = SystemConfig.GetInstance().VersionID;
+            string portfolioID = sdh.PortfolioID;
+            string strategyID = sdh.StrategyID;
+            string versionID = sdh.VersionID;
 
             writeLogApp("连接SCS服务器成功");
 
-            CallBackClass.ControlSS(SSEnum.CONNECT, portfolioID, strategyID, versionID);
+            CallBackClass.ControlSS(SSEnum.Query, portfolioID, strategyID, versionID);
 
             if (!CallBackClass.IsConnectSCS)
             {
@@ -233,10 +262,14 @@ namespace TestMonitor.TMGui
                 // uses, or Monitor throws.
                 lock (thisLock)
                 {
-                    // The wait blocks this background thread until DefWndProc pulses on message
-                    // 1032 after SCS connects. If InitSCS returned early because a file was
-                    // missing, nothing may pulse, and the timers below are never created.
-                    Monitor.Wait(thisLock);
+                    // The wait blocks this background thread until SCS connects: DefWndProc
+                    // pulses on message 1032, and the session flag is looked at twice a second.
+                    // If InitSCS returned early because a file was missing, SCS never connects,
+                    // and the timers below are never created.
+                    while (!CallBackClass.IsConnectSCS)
+                    {
+                        Monitor.Wait(thisLock, 500);
+                    }
                 }
             }
             
@@ -254,8 +287,8 @@ namespace TestMonitor.TMGui
         //检查SCS相关配置文件
         private void InitSCS()
         {
-            String hostIp = SystemConfig.GetInstance().HostIp;
-            int port = int.Parse(SystemConfig.GetInstance().HostPort);
+            String hostIp = sdh.HostIP;
+            int port = int.Parse(sdh.HostPort);
 
             #region SCS配置文件错误
             string dbEventTypeFile = System.IO.Path.Combine(Application.StartupPath, TMConfig.GetInstance().DbEventType);
@@ -296,6 +329,7 @@ namespace TestMonitor.TMGui
             }
 
             writeLogApp("加载数据，请稍候\u001D"+".....");
+            MethodFormCppDll.controlGUISCS(1, hostIp, port);
 
             #endregion
 
@@ -304,17 +338,17 @@ namespace TestMonitor.TMGui
         //检测SS状态
         private void CheckSSStatus(object state)
         {
-            string portfolioID = SystemConfig.GetInstance().PortfolioID;
-            string strategyID = SystemConfig.GetInstance().StrategyID;
-            string versionID = SystemConfig.GetInstance().VersionID;
+            string portfolioID = sdh.PortfolioID;
+            string strategyID = sdh.StrategyID;
+            string versionID = sdh.VersionID;
 
             // SsStatus 2 is treated as a failed SS connection, and each timer tick issues one new
             // connect request.
-            if (CallBackClass.SsStatus == 2)
+            if (sdh.SsStatus == 2)
             {
                 writeLogApp("连接SS失败");
                 //检测一次
-                CallBackClass.ControlSS(SSEnum.CONNECT, SystemConfig.GetInstance().PortfolioID, SystemConfig.GetInstance().StrategyID, SystemConfig.GetInstance().VersionID);
+                CallBackClass.ControlSS(SSEnum.Query, sdh.PortfolioID, sdh.StrategyID, sdh.VersionID);
             }
         }
 
@@ -328,7 +362,7 @@ namespace TestMonitor.TMGui
             // Otherwise the label shows unknown and progress resets to 0 on every tick.
             if (CallBackClass.IsConnectSCS)
             {
-                if (CallBackClass.SsStatus == 1)
+                if (sdh.SsStatus == 1)
                 {
                     msgTools.SendQueryTestStatusReq(this);
                 }
@@ -359,7 +393,7 @@ namespace TestMonitor.TMGui
                 case 1032:
                     if (CallBackClass.IsConnectSCS)
                     {
-                        MethodFormCppDll.loadEventTypeFromDBWithID(CallBackClass.ClientSession, SystemConfig.GetInstance().StrategyID,SystemConfig.GetInstance().VersionID);// 数据库的EventType
+                        MethodFormCppDll.loadEventTypeFromDBWithID(CallBackClass.ClientSession, sdh.StrategyID,sdh.VersionID);// 数据库的EventType
 
                         writeLogApp("连接SCS服务器成功");
                         lock (thisLock)
@@ -367,18 +401,18 @@ namespace TestMonitor.TMGui
                             Monitor.Pulse(thisLock);
                         }
 
-                        string portfolioID = SystemConfig.GetInstance().PortfolioID;
-                        string strategyID = SystemConfig.GetInstance().StrategyID;
-                        string versionID = SystemConfig.GetInstance().VersionID;
+                        string portfolioID = sdh.PortfolioID;
+                        string strategyID = sdh.StrategyID;
+                        string versionID = sdh.VersionID;
 
-                        CallBackClass.ControlSS(SSEnum.CONNECT, portfolioID, strategyID, versionID);
+                        CallBackClass.ControlSS(SSEnum.Query, portfolioID, strategyID, versionID);
                     }
                     break;
                 // 1026 reports an SS state change. This runs on the UI thread, so listBox1 is
                 // updated directly without BeginInvoke.
                 case 1026://WIN_SYSC_SS
 
-                    if (CallBackClass.SsStatus == 1)
+                    if (sdh.SsStatus == 1)
                     {
                         log.Info("连接SS成功");
                         if (listBox1.IsHandleCreated)
@@ -424,29 +458,29 @@ namespace TestMonitor.TMGui
             // query, T06 carries a data file and T10 answers a sync. Other types are ignored.
             if (msg != null)
             {
-                if (msg is LuaEditor.Messages.BaseMessage)
+                if (msg is BaseMessage_new)
                 {
-                    LuaEditor.Messages.BaseMessage _message = msg as LuaEditor.Messages.BaseMessage;
+                    BaseMessage_new _message = msg as BaseMessage_new;
 
                     if (_message.MessageType == "T02") //回测启动
                     {
-                        StartBackTestRsp rm = msg as StartBackTestRsp;
+                        T01 rm = msg as T01;
                         dealStartBackTestRsp(rm);
                     }
                     else if (_message.MessageType == "T04")  //测试状态查询响应
                     {
-                        QueryTestStatusRsp rm = msg as QueryTestStatusRsp;
+                        T03 rm = msg as T03;
                         Console.WriteLine(rm.OrigClientMessageID);
                         dealQueryTestStatusRsp(rm);
                     }
                     else if (_message.MessageType == "T06") //测试数据文件响应
                     {
-                        TestDataFileRsp rm = msg as TestDataFileRsp;
+                        T05 rm = msg as T05;
                         dealTestDataFileRsp(rm);
                     }
                     else if (_message.MessageType == "T10") //数据同步
                     {
-                        SycnDataFileRsp rm = msg as SycnDataFileRsp;
+                        T09 rm = msg as T09;
                         dealSycnDataFileRsp(rm);
                     }
                 }
@@ -458,7 +492,7 @@ namespace TestMonitor.TMGui
         /// 处理T02响应
         /// </summary>
         /// <param name="msg"></param>
-        private void dealStartBackTestRsp(StartBackTestRsp msg)
+        private void dealStartBackTestRsp(T01 msg)
         {
             if (msg == null)
             {
@@ -478,7 +512,7 @@ namespace TestMonitor.TMGui
         /// 处理T04响应
         /// </summary>
         /// <param name="msg"></param>
-        private void dealQueryTestStatusRsp(QueryTestStatusRsp msg)
+        private void dealQueryTestStatusRsp(T03 msg)
         {
             if (msg == null)
             {
@@ -495,12 +529,12 @@ namespace TestMonitor.TMGui
             else if (msg.Status == "01")
             {
                 //正在回放中 
-                if (CallBackClass.BackTestStatus != "01")
+                if (sdh.BackTestStatus != "01")
                 {
-                    if (!CallBackClass.IsLocalBackTest)
+                    if (!sdh.IsLocalBackTest)
                     {
                         writeTestStatus("无法监控回测进度，请等待回测结束或重启策略及回测");
-                        CallBackClass.BackTestStatus = msg.Status;
+                        sdh.BackTestStatus = msg.Status;
                         return;
                     }
                     else
@@ -509,11 +543,11 @@ namespace TestMonitor.TMGui
                         // calculateProgress, in both the price time and the configured start and
                         // end dates.
                         if (msg.PriceDateTime.Length < 8
-                            || CallBackClass.BackTestBean == null
-                            || CallBackClass.BackTestBean.StartDate == null
-                            || CallBackClass.BackTestBean.StartDate.Trim().Length < 8
-                            || CallBackClass.BackTestBean.EndDate == null
-                            || CallBackClass.BackTestBean.EndDate.Trim().Length < 8)
+                            || sdh.BackTestBean == null
+                            || sdh.BackTestBean.StartDate == null
+                            || sdh.BackTestBean.StartDate.Trim().Length < 8
+                            || sdh.BackTestBean.EndDate == null
+                            || sdh.BackTestBean.EndDate.Trim().Length < 8)
                         {
                             if (testStatusLbl.IsHandleCreated)
                             {
@@ -534,18 +568,18 @@ namespace TestMonitor.TMGui
                 }
                 else
                 {
-                    if (!CallBackClass.IsLocalBackTest)
+                    if (!sdh.IsLocalBackTest)
                     {
                         return;
                     }
                     else
                     {
                         if (msg.PriceDateTime.Length < 8
-                           || CallBackClass.BackTestBean == null
-                           || CallBackClass.BackTestBean.StartDate == null
-                           || CallBackClass.BackTestBean.StartDate.Trim().Length < 8
-                           || CallBackClass.BackTestBean.EndDate == null
-                           || CallBackClass.BackTestBean.EndDate.Trim().Length < 8)
+                           || sdh.BackTestBean == null
+                           || sdh.BackTestBean.StartDate == null
+                           || sdh.BackTestBean.StartDate.Trim().Length < 8
+                           || sdh.BackTestBean.EndDate == null
+                           || sdh.BackTestBean.EndDate.Trim().Length < 8)
                         {
                             if (testStatusLbl.IsHandleCreated)
                             {
@@ -567,21 +601,21 @@ namespace TestMonitor.TMGui
             else if (msg.Status == "02")
             {
                 //测试结束
-                if (CallBackClass.BackTestStatus == "01")
+                if (sdh.BackTestStatus == "01")
                 {
                     writeLogApp("回测结束");
                     writeTestStatus(TEST_STATUS_02);
 
-                    if (CallBackClass.IsLocalBackTest)
+                    if (sdh.IsLocalBackTest)
                     {
                         showProgressBar(100);
                     }
 
                 }
-                CallBackClass.IsLocalBackTest = false;
+                sdh.IsLocalBackTest = false;
             }
 
-            CallBackClass.BackTestStatus = msg.Status;
+            sdh.BackTestStatus = msg.Status;
         }
         private void showPriceDateTime(String priceDateTime)
         {
@@ -589,12 +623,12 @@ namespace TestMonitor.TMGui
             // maps to its text.
             if (priceDateTime == null)//20081111 09:15:56
             {
-                writeTestStatus(CallBackClass.BackTestStatus);
+                writeTestStatus(sdh.BackTestStatus);
                 //上次的状态
             }
             else if (priceDateTime.Trim().Length < 15)
             {
-                writeTestStatus(CallBackClass.BackTestStatus);
+                writeTestStatus(sdh.BackTestStatus);
                 //上次的状态
             }
             else
@@ -623,14 +657,14 @@ namespace TestMonitor.TMGui
             {
                 return;
             }
-            if (CallBackClass.BackTestBean == null)
+            if (sdh.BackTestBean == null)
             {
                 return;
             }
             //开始日期
-            string startDateStr = CallBackClass.BackTestBean.StartDate.Trim();
+            string startDateStr = sdh.BackTestBean.StartDate.Trim();
             //结束日期
-            string endDateStr = CallBackClass.BackTestBean.EndDate.Trim();
+            string endDateStr = sdh.BackTestBean.EndDate.Trim();
 
             if (startDateStr == null
                || startDateStr.Length < 8)
@@ -694,7 +728,7 @@ namespace TestMonitor.TMGui
         /// 处理T06消息
         /// </summary>
         /// <param name="msg"></param>
-        private void dealTestDataFileRsp(TestDataFileRsp msg)
+        private void dealTestDataFileRsp(T05 msg)
         {
             if (msg == null)
             {
@@ -722,7 +756,7 @@ namespace TestMonitor.TMGui
                 {
                     return;
                 }
-                desPath = testNewOrder + @"\submit." + SystemConfig.GetInstance().PortfolioID + "." + SystemConfig.GetInstance().StrategyID + "." + SystemConfig.GetInstance().VersionID + "." + reserverStr + ".dat";
+                desPath = testNewOrder + @"\submit." + sdh.PortfolioID + "." + sdh.StrategyID + "." + sdh.VersionID + "." + reserverStr + ".dat";
                 writeLogApp("下载并写入下单数据文件");
             }
             else if (data == "1")
@@ -732,7 +766,7 @@ namespace TestMonitor.TMGui
                 {
                     return;
                 }
-                desPath = testExecution + @"\exec." + SystemConfig.GetInstance().PortfolioID + "." + SystemConfig.GetInstance().StrategyID + "." + SystemConfig.GetInstance().VersionID + "." + reserverStr + ".dat";
+                desPath = testExecution + @"\exec." + sdh.PortfolioID + "." + sdh.StrategyID + "." + sdh.VersionID + "." + reserverStr + ".dat";
                 writeLogApp("下载并写入成交数据文件");
             }
             else if (data == "2")
@@ -742,7 +776,7 @@ namespace TestMonitor.TMGui
                 {
                     return;
                 }
-                desPath = testPosition + @"\pos." + SystemConfig.GetInstance().PortfolioID + "." + SystemConfig.GetInstance().StrategyID + "." + SystemConfig.GetInstance().VersionID + "." + reserverStr + ".dat";
+                desPath = testPosition + @"\pos." + sdh.PortfolioID + "." + sdh.StrategyID + "." + sdh.VersionID + "." + reserverStr + ".dat";
                 writeLogApp("下载并写入持仓数据文件");
             }
             else
@@ -858,7 +892,7 @@ namespace TestMonitor.TMGui
         /// 处理T10消息
         /// </summary>
         /// <param name="msg"></param>
-        private void dealSycnDataFileRsp(SycnDataFileRsp msg)
+        private void dealSycnDataFileRsp(T09 msg)
         {
             if (msg == null)
             {
@@ -911,7 +945,7 @@ namespace TestMonitor.TMGui
             try
             {
                 //启动帮助文件
-                Process.Start(Application.StartupPath + SystemConfig.GetInstance().HelpPath);
+                Process.Start(Application.StartupPath + sdh.HelpPath);
             }
             catch
             {
@@ -956,13 +990,13 @@ namespace TestMonitor.TMGui
             }
             // "01" means a replay is running, so a second start is refused until a later status is
             // recorded.
-            if (CallBackClass.BackTestStatus == "01")
+            if (sdh.BackTestStatus == "01")
             {
                 this.log.Error("SendStartBackTestReq" + "==" + "测试已经开始，请等待！");
                 writeLogApp("测试已经开始，请等待！");
                 return;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 StartTestFrm frm = new StartTestFrm(this);
                 frm.ShowDialog(this);
@@ -985,7 +1019,7 @@ namespace TestMonitor.TMGui
                 writeLogApp("初始化未成功，不能请求数据！");
                 return;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 //发送测试相关数据请求
 
@@ -1019,7 +1053,7 @@ namespace TestMonitor.TMGui
                 writeLogApp("初始化未成功，不能同步数据！");
                 return;
             }
-            if (CallBackClass.SsStatus == 1)
+            if (sdh.SsStatus == 1)
             {
                 DataSyncFrm frm = new DataSyncFrm(this);
                 frm.ShowDialog(this);
