@@ -14,6 +14,7 @@ using LuaFrameWork;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork.SMGui.Utils;
 using System.Diagnostics;
+using StrategyStudio.Common;
 
 namespace StrategyMonitor.SMGui.Utils
 {

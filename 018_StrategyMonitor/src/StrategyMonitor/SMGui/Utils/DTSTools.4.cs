@@ -15,6 +15,7 @@ using TestMonitor;
 using LuaFrameWork.LocalLuaVM;
 using System.Runtime.InteropServices;
 using StrategyMonitor.SMGui;
+using ObdaNor.BRIVIFENGui;
 
 namespace StrategyMonitor.SMGui.Utils
 {
