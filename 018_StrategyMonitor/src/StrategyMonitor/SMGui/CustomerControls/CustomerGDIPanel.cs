@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using StrategyMonitor.SMGui.Common;
+using GDIHelper = StrategyMonitor.SMGui.Common.GDIHelper;
 using LuaFrameWork.SystemFile;
 
 namespace StrategyMonitor.SMGui.CustomerControls

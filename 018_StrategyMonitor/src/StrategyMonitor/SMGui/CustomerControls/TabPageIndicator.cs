@@ -5,6 +5,8 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using StrategyMonitor.SMGui.Utils;
 
+using GDITools = UserDesign.SMGui.Utils.GDITools;
+
 namespace StrategyMonitor.SMGui.CustomerControls
 {
     public class TabPageIndicator : Label

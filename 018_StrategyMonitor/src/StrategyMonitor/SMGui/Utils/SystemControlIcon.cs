@@ -6,6 +6,8 @@ using System.Drawing.Drawing2D;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 
+using GDITools = UserDesign.SMGui.Utils.GDITools;
+
 namespace StrategyMonitor.SMGui.Utils
 {
     /// <summary>
