@@ -335,7 +335,12 @@ namespace LuaFrameWork
         /// and is marked called back; then the SCS listeners of its type and the listeners of the
         /// reply type get it.
         /// </summary>
-        private static void OnSCSReply(int eventHandle, IntPtr client, int requestID)
+        private static void OnSCSReply(int eventHandle, IntPtr client)
+        {
+            OnSCSEvent(0, eventHandle, client);
+        }
+
+        private static void OnSCSEvent(int requestID, int eventHandle, IntPtr session)
         {
             string eventID = MethodFormCppDll.GetEventID(eventHandle);
             SCSBaseMessage msg = null;
@@ -376,17 +381,12 @@ namespace LuaFrameWork
             DispatchMessage(eventID, msg);
         }
 
-        private static void OnSCSEvent(int eventHandle, IntPtr session, int requestID)
-        {
-            OnSCSReply(eventHandle, session, requestID);
-        }
-
         /// <summary>
         /// An event of a strategy server: a reply to a T message goes to the listeners of its
         /// type; an out-event goes, with the fields its subscription asked for, to the receivers
         /// registered under its request ID.
         /// </summary>
-        private static void OnSSEvent(int eventHandle, IntPtr session, int requestID)
+        private static void OnSSEvent(int requestID, int eventHandle, IntPtr session)
         {
             string eventID = MethodFormCppDll.GetEventID(eventHandle);
             if (eventID.Length == 3 && eventID[0] == 'T')
@@ -510,7 +510,7 @@ namespace LuaFrameWork
         /// <summary>
         /// The answer to a control request: its status is kept for the re-control thread.
         /// </summary>
-        private static void OnControlSS(string portfolioID, string strategyID, string versionID, int status)
+        private static void OnControlSS(int operatorType, string portfolioID, string strategyID, string versionID, int status)
         {
             PSV psv = new PSV();
             psv.portfolioID = portfolioID;
@@ -527,25 +527,41 @@ namespace LuaFrameWork
             }
         }
 
-        private static void OnImStatus(string marketCode, int status)
+        private static void OnImStatus(int status)
         {
-            lock (ImMarketCodeInterest)
+            SetMarketStatus(ImMarketCodeInterest, status);
+        }
+
+        private static void OnQutoStatus(int status)
+        {
+            SetMarketStatus(QutoMarketCodeInterest, status);
+        }
+
+        /// <summary>
+        /// The library tells one state for the order (or quote) link: every market takes it.
+        /// </summary>
+        private static void SetMarketStatus(Hashtable table, int status)
+        {
+            lock (table)
             {
-                ImMarketCodeInterest[marketCode] = status != 0;
+                System.Data.DataTable markets = StrategyMonitor.SMGui.Utils.GetDataTable.MarketCodeInfo;
+                if (markets != null && markets.Columns.Contains("MarketCode"))
+                {
+                    foreach (System.Data.DataRow row in markets.Rows)
+                    {
+                        table[row["MarketCode"].ToString()] = status != 0;
+                    }
+                }
+                foreach (object key in new ArrayList(table.Keys))
+                {
+                    table[key] = status != 0;
+                }
             }
         }
 
-        private static void OnQutoStatus(string marketCode, int status)
+        private static void OnCALPServerStatus(int status)
         {
-            lock (QutoMarketCodeInterest)
-            {
-                QutoMarketCodeInterest[marketCode] = status != 0;
-            }
-        }
-
-        private static void OnCALPServerStatus(string hostIP, int hostPort, int status)
-        {
-            log.InfoFormat("CALP server {0}:{1} status {2}", hostIP, hostPort, status);
+            log.InfoFormat("CALP server status {0}", status);
             IsConnectState = status != 0;
         }
 
@@ -565,12 +581,12 @@ namespace LuaFrameWork
             log.InfoFormat("SCS monitor session {0}: {1}", session, started);
         }
 
-        private static void OnModifyData(int result, string clientMessageID)
+        private static void OnModifyData(string clientMessageID, int result)
         {
             log.InfoFormat("DBLib modify {0}: {1}", clientMessageID, result);
         }
 
-        private static void OnQueryData(int handle, int dataCount, string clientMessageID)
+        private static void OnQueryData(string clientMessageID, int dbType, int dataCount)
         {
             log.InfoFormat("DBLib query {0}: {1} rows", clientMessageID, dataCount);
         }

@@ -526,6 +526,11 @@ namespace LuaFrameWork.SMGui
             }
         }
         
+        public void SendDataToDisplay(SSMessageContainer ssMsgContainer)
+        {
+            this.OnSSEventMessage(ssMsgContainer);
+        }
+
         public void OnSSEventMessage(SSMessageContainer ssMsgContainer)
         {
             if (CallBackClass.IsNeedLogs)

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using StrategyMonitor.SMGui.CustomerControls;
 using ScintillaNet;
-using ScintillaNet.Configuration;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace LuaFrameWork.SystemFile
 {
@@ -12,20 +13,34 @@ namespace LuaFrameWork.SystemFile
         Tibrv
     }
 
-    // The callbacks the event library calls. An event arrives as the handle its fields are read
-    // from (getFieldAttr, getIntField, ...), with the session and the request ID it answers.
+    // The callbacks the event library calls (cdecl). An event arrives as the handle its fields are
+    // read from (getFieldAttr, getIntField, ...), with the request ID it answers and its session.
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate void FPConnectSCSCallbackProc(bool started, IntPtr client);
-    public delegate void FPRequestCallbackProc(int eventHandle, IntPtr client, int requestID);
-    public delegate void FPControlSSCallbackProc(string portfolioID, string strategyID, string versionID, int status);
-    public delegate void FPStatusCallbackProc(string marketCode, int status);
-    public delegate void FPCALPServerstatusCallbackProc(string hostIP, int hostPort, int status);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPRequestCallbackProc(int eventHandle, IntPtr client);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPControlSSCallbackProc(int operatorType, string portfolioID, string strategyID, string versionID, int status);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPStatusCallbackProc(int status);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPCALPServerstatusCallbackProc(int status);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate void FPSTimeCallbackProc(string serverTime);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate void FPSCSSSLSessionCallbackProc(bool started, IntPtr session);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate void FPSCSMonitorSessionCallbackProc(bool started, IntPtr session);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate void FPSSStatusCallbackProc(string portfolioID, string strategyID, string versionID, int status, IntPtr client);
-    public delegate void FPSSEventCallbackProc(int eventHandle, IntPtr session, int requestID);
-    public delegate void FPSCSEventCallbackProc(int eventHandle, IntPtr session, int requestID);
-    public delegate void FPEventCallbackProc(int eventHandle, IntPtr session, int requestID);
-    public delegate void FPModifyDataCallbackProc(int result, string clientMessageID);
-    public delegate void FPQueryDataCallbackProc(int eventHandle, int dataCount, string clientMessageID);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPSSEventCallbackProc(int requestID, int eventHandle, IntPtr session);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPSCSEventCallbackProc(int requestID, int eventHandle, IntPtr session);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPEventCallbackProc(int requestID, int eventHandle, IntPtr session);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPModifyDataCallbackProc(string clientMessageID, int result);
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FPQueryDataCallbackProc(string clientMessageID, int dbType, int dataCount);
 }

@@ -7,6 +7,7 @@ using LuaFrameWork.SMGui.CustomerControls.Styles;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using ColorHandler = StrategyMonitor.SMGui.Common.ColorHandler;
+using TemperatureInfo = ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.TemperatureInfo;
 
 namespace LuaFrameWork.SMGui.Common
 {

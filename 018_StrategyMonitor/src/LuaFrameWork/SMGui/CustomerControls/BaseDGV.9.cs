@@ -18,7 +18,6 @@ using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaInterface;
-using ScintillaNet.Structures;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;

@@ -1,3 +1,5 @@
+using UpDownButtonPaintEventArgs = StrategyStudio.SMGui.CustomerControls.BaseControl.UpDownButtonPaintEventArgs;
+
 namespace LuaFrameWork.SMGui.CustomerControls.BaseControl
 {
     /// <summary>

@@ -5,6 +5,11 @@ using System.Data.SQLite;
 namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
 {
     /// <summary>
+    /// Takes one cached out-event, as the strategy server's events are taken.
+    /// </summary>
+    public delegate void OnSSEventMessageDelegate(SSMessageContainer msg);
+
+    /// <summary>
     /// Each cache table maps KeyField to serialized message text. SMDataRange records, per cache
     /// table name, the smallest and largest KeyField it holds.
     /// </summary>
