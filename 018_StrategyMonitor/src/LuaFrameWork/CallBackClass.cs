@@ -92,7 +92,10 @@ namespace LuaFrameWork
         public static Dictionary<int, IntPtr> CurrentScreenActiveSMHandle = new Dictionary<int, IntPtr>();
         public static List<object> LuaToolsList = new List<object>();
         public static List<IDzhKVDataListener> DzhKvDataListernerList = new List<IDzhKVDataListener>();
-        public static Dictionary<PSV, object> SSParameters = new Dictionary<PSV, object>();
+        /// <summary>
+        /// The parameters of a strategy (G41's reply) by "portfolioID#strategyID#versionID".
+        /// </summary>
+        public static Dictionary<string, G41> SSParameters = new Dictionary<string, G41>();
         public static Dictionary<PSV, G19> G19MsgList = new Dictionary<PSV, G19>();
         public static object Lock4G04 = new object();
         public static object Lock4G05 = new object();

@@ -212,7 +212,7 @@ using Newtonsoft.Json;
                   BaseForm.GetSystemDataHandler(p_guid).StrategyName,
                   ISNODZHMode);
             ProcessStartInfo startInfo
-                = new ProcessStartInfo(Application.StartupPath + @"\LuaJIT\VMSSLua.exe ", parameters);
+                = new ProcessStartInfo(Application.StartupPath + @"\LuaJIT\VMSSLua.exe", parameters);
 
             Process process
                 = new Process();
@@ -618,12 +618,9 @@ using Newtonsoft.Json;
         public bool SendToUIWithCond(string eventID, string condition, Object obj)
         {
             bool sendResult;
-            // The cast throws InvalidCastException when obj is not a LuaInterface.LuaTable. It
-            // runs before the lock is taken.
-            LuaInterface.LuaTable data = (LuaInterface.LuaTable)obj;
             lock (m_Lock4SendToUI)
             {
-                sendResult = BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.SendDataToListener(eventID, condition, data);
+                sendResult = BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.SendDataToListener(eventID, condition, obj);
             }
             return sendResult;
         }

@@ -790,7 +790,7 @@ namespace LuaFrameWork.SMGui
             }
             else
             {
-                if (BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.StopWorking)
+                if (BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.ShutDown)
                 {
                     BaseForm.GetInstance().TcpServer.Start();
                     BaseForm.GetInstance().TcpMessageHandler.ReStart();
@@ -800,7 +800,7 @@ namespace LuaFrameWork.SMGui
                     startTcpServerMenuItem.Enabled = false;
                     stopTcpServerMenuItem.Enabled = true;
                 }
-                else if (BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.Working)
+                else if (BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.Running)
                 {
                     // When the running server belongs to another window, the user is asked before
                     // it is taken over.
@@ -826,7 +826,7 @@ namespace LuaFrameWork.SMGui
 
         private void stopTcpServerMenuItem_Click(object sender, EventArgs e)
         {
-            if (BaseForm.GetInstance().TcpServer != null && BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.Working)
+            if (BaseForm.GetInstance().TcpServer != null && BaseForm.GetInstance().TcpServer.ServerState == SMTcpServer.Server.ServerState.Running)
             {
                 if (BaseForm.GetInstance().TcpMessageHandler.Guid == Guid)
                 {

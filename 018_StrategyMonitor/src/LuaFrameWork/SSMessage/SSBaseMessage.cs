@@ -164,7 +164,7 @@ namespace LuaFrameWork.SSMessage
                 SSInfo si = CallBackClass.SsStatusDic[key];
                 ssSession = si.SsSession;
 
-                if (si.SsStatus == (int)SSStatus.SS_STOP)
+                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP)
                 {
                     log.InfoFormat("SS没有启动！");
                     return false;
@@ -223,7 +223,7 @@ namespace LuaFrameWork.SSMessage
                 SSInfo si = CallBackClass.SsStatusDic[key];
                 ssSession = si.SsSession;
 
-                if (si.SsStatus == (int)SSStatus.SS_STOP)
+                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP)
                 {
                     log.InfoFormat("SS没有启动！");
                     return false;

@@ -163,6 +163,25 @@ namespace LuaFrameWork.SystemFile
         [DllImport("user32", EntryPoint = "SendMessageTimeout")]
         public static extern IntPtr SendMessageTimeout(IntPtr hWnd, uint Msg, int wParam, ref COPYDATASTRUCT lParam, SendMessageTimeoutFlags fuFlags, uint uTimeout, out UIntPtr lpdwResult);
         /// <summary>
+        /// A strategy server's status as the status callback gives it: 1 runs, 2 stopped.
+        /// </summary>
+        public enum SSStatus
+        {
+            Running = 1,
+            SS_STOP = 2
+        }
+
+        /// <summary>
+        /// The notices a monitor sends its host window; each carries a COPYDATASTRUCT, so each is
+        /// WM_COPYDATA, told apart by dwData.
+        /// </summary>
+        public enum position
+        {
+            StartLoadSm = 0x004A,
+            MouseMove = 0x004A
+        }
+
+        /// <summary>
         /// The values mirror the Win32 SMTO_* bits and can be combined. SMTO_NORMAL is 0, meaning
         /// no extra behaviour.
         /// </summary>

@@ -9,6 +9,7 @@ using System.Data;
 using System.Reflection;
 using System.Diagnostics;
 using LuaFrameWork.SMGui;
+using StrategyStudio.Common;
 
 namespace LuaFrameWork.SystemFile
 {
@@ -92,7 +93,7 @@ namespace LuaFrameWork.SystemFile
                 {
                     m_CommonSQLiteHandler.StartTrans();
                     var queryCountSql = string.Format("select count(1) from VELRITORProcessInfo where ControlBarHandle='{0}'", controlBarHandle);
-                    var count = m_CommonSQLiteHandler.ExecuteScalar(queryCountSql, null, true);
+                    var count = m_CommonSQLiteHandler.ExecuteScalar(queryCountSql, null);
                     var iCount = 0;
                     // Anything that won't parse leaves iCount at 0, which takes the insert branch.
                     int.TryParse(count.ToString(), out iCount);

@@ -863,7 +863,7 @@ namespace SMLibrary.SMGui.Utils
                             sMsgContainer.FieldInfoDic[dc.ColumnName].FieldName = dc.ColumnName;
                             // String columns are sent as strings. Every other column type is
                             // marked Double.
-                            sMsgContainer.FieldInfoDic[dc.ColumnName].FieldType = (dc.DataType ==typeof(String) ? StrategyMonitor.Server.SSMessageContainer.FieldType.Type_String : StrategyMonitor.Server.SSMessageContainer.FieldType.Type_Double);
+                            sMsgContainer.FieldInfoDic[dc.ColumnName].FieldType = (int)(dc.DataType ==typeof(String) ? StrategyMonitor.Server.SSMessageContainer.FieldType.Type_String : StrategyMonitor.Server.SSMessageContainer.FieldType.Type_Double);
                             sMsgContainer.FieldInfoDic[dc.ColumnName].FieldValue = dr[dc.ColumnName];
                         }
                         dUIData.SendDataToDisplay(sMsgContainer);
@@ -878,7 +878,7 @@ namespace SMLibrary.SMGui.Utils
                 sMsgContainer.EventID = eventID;
                 StrategyMonitor.Server.SSMessageContainer.FieldInfo info = new StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 info.FieldName = eventID;
-                info.FieldType = StrategyMonitor.Server.SSMessageContainer.FieldType.Type_String;
+                info.FieldType = (int)StrategyMonitor.Server.SSMessageContainer.FieldType.Type_String;
                 // Anything else is sent as one string field named after the event ID. Null becomes
                 // an empty string.
                 if (obj == null) obj = "";

@@ -722,10 +722,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
             axStockChartX_DoubleClickEvent_Event = new EventHandler(axStockChartX_DoubleClickEvent);
             axStockChartX.DoubleClickEvent += axStockChartX_DoubleClickEvent_Event;
 
-            axStockChartX_MouseMoveEvent_Event = new _DStockChartXEvents_MouseMoveEventHandler(axStockChartX_MouseMoveEvent);
+            axStockChartX_MouseMoveEvent_Event = new AxSTOCKCHARTXLib._DStockChartXEvents_MouseMoveEventHandler(axStockChartX_MouseMoveEvent);
             axStockChartX.MouseMoveEvent += axStockChartX_MouseMoveEvent_Event;
 
-            axStockChartX_ItemRightClick_Event = new _DStockChartXEvents_ItemRightClickEventHandler(axStockChartX_ItemRightClick);
+            axStockChartX_ItemRightClick_Event = new AxSTOCKCHARTXLib._DStockChartXEvents_ItemRightClickEventHandler(axStockChartX_ItemRightClick);
             axStockChartX.ItemRightClick += axStockChartX_ItemRightClick_Event;
 
             axStockChartX_Resize_Event = new EventHandler(axStockChartX_Resize);
@@ -749,10 +749,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
             axStockChartX_OnRButtonUp_Event = new EventHandler(axStockChartX_OnRButtonUp);
             axStockChartX.OnRButtonUp += axStockChartX_OnRButtonUp_Event;
 
-            axStockChartX_UserDrawingComplete_Event = new _DStockChartXEvents_UserDrawingCompleteEventHandler(axStockChartX_UserDrawingComplete);
+            axStockChartX_UserDrawingComplete_Event = new AxSTOCKCHARTXLib._DStockChartXEvents_UserDrawingCompleteEventHandler(axStockChartX_UserDrawingComplete);
             axStockChartX.UserDrawingComplete += axStockChartX_UserDrawingComplete_Event;
 
-            axStockChartX_MouseWheelEvent_Event = new _DStockChartXEvents_MouseWheelEventHandler(axStockChartX_MouseWheelEvent);
+            axStockChartX_MouseWheelEvent_Event = new AxSTOCKCHARTXLib._DStockChartXEvents_MouseWheelEventHandler(axStockChartX_MouseWheelEvent);
             axStockChartX.MouseWheelEvent += axStockChartX_MouseWheelEvent_Event;
         }
 

@@ -338,8 +338,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             strColor = System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.White).ToString() + ";" + System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Yellow).ToString() + "; " + System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.FromArgb(255, 0, 255)).ToString() + ";";
                             break;
                         case IndicatorType.WR:
-                            double wr1 = axStockChartX.GetValue(info.Name + "WR1", evetLast);
-                            double wr2 = axStockChartX.GetValue(info.Name + "WR2", evetLast);
+                            double wr1 = axStockChartX.GetValue(info.Name + " WR1", evetLast);
+                            double wr2 = axStockChartX.GetValue(info.Name + " WR2", evetLast);
                             string strWr1 = GetStrValue(wr1);
                             string strWr2 = GetStrValue(wr2);
                             strInfo = info.Name + " WR1=" + strWr1 + "; WR2=" + strWr2 + ";";

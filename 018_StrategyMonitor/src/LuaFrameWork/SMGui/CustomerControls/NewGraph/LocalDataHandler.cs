@@ -19,6 +19,14 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
         public const string SPLIT_CHAR = "";
 
         /// <summary>
+        /// The cache lives in Data\SMData.db.
+        /// </summary>
+        private static StrategyStudio.Common.CommonSQLiteHandler SQLiteHandler
+        {
+            get { return LuaFrameWork.SystemFile.SQLLiteHelper.GetInstance().GetCommonSQLiteHandler(LuaFrameWork.SystemFile.SQLiteDBType.SMHandle); }
+        }
+
+        /// <summary>
         /// Doubles single quotes so the value fits inside a '...' SQL literal, e.g. O'Neil becomes
         /// O''Neil. Null stays null, which string.Format renders as empty.
         /// </summary>
