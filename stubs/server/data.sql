@@ -28,3 +28,15 @@ INSERT INTO StandInOutEventTable SELECT * FROM (
   UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
   UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
   WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
+-- For the SOAP stand-in: one environment on this machine, the demo user's strategy and its version.
+-- No client version is released (DTSClientVersionTable stays empty), so the version gate stays shut.
+INSERT OR IGNORE INTO DTSDZHSystems VALUES ('1', 'DEMO', 'Demo environment', '127.0.0.1:9300', '127.0.0.1', '9300', '9301',
+  'http://127.0.0.1:8080/WebServices4SLSM.asmx', '', '0', '', '');
+INSERT INTO DTSDZHUsers SELECT 'demo', '1', 'demo', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'demo');
+INSERT INTO DTSDZHUsers SELECT 'dts123456', '1', '999', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'dts123456');
+INSERT OR IGNORE INTO gdts_strategycategory VALUES (1, 'Trend', '', 'Trend-following strategies', 0, '2024-01-02 09:00:00', 'admin');
+INSERT OR IGNORE INTO gdts_strategy VALUES (1, 'db5f48ecde164902997deb77029d9e3b', 'Moving average cross', 1, 0, '1', 0, 'demo', 'demo', '',
+  '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO gdts_strategymapserverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
+  '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO gdts_websettings VALUES ('2', '', 'Users who may update the system strategies');

@@ -18,3 +18,46 @@ CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, LoginTime TEXT, Lo
 CREATE TABLE IF NOT EXISTS SSStatusTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, Status INTEGER,
   PRIMARY KEY (PortfolioID, StrategyID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInOutEventTable (StrategyID TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT, FieldValue TEXT);
+-- The SOAP stand-in's tables (stubs/WebService): settings, layouts and form files, released client
+-- versions, environments, strategies and their versions, the Studio's roles, solutions and modules,
+-- and QuaveTro's version store.
+CREATE TABLE IF NOT EXISTS gdts_websettings (SettingID TEXT PRIMARY KEY, SettingValue TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_usersettings (UserID TEXT, SettingID TEXT, SettingName TEXT, SettingValue TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_formlayout (ContentType TEXT, DTSUserID TEXT, FormLayout TEXT, UpdateTime TEXT, PRIMARY KEY (ContentType, DTSUserID));
+CREATE TABLE IF NOT EXISTS gdts_formfile (RelativeFilePath TEXT PRIMARY KEY, FileContent BLOB);
+CREATE TABLE IF NOT EXISTS DTSClientVersionTable (ClientVersion TEXT PRIMARY KEY, ReleaseTime TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS DTSDZHSystems (DTSSystemID TEXT PRIMARY KEY, CompanyCode TEXT, DTSHostName TEXT, DTSHostIPPort TEXT, HostIp TEXT,
+  HostPort TEXT, SSlPort TEXT, WebServicesURL TEXT, SCSSSL_CALP_SUBJECT TEXT, TestOrProduction TEXT, gDTSWebURL TEXT, StartArgument TEXT);
+CREATE TABLE IF NOT EXISTS DTSDZHUsers (DZHAccount TEXT, DTSSystemID TEXT, DTSUserID TEXT, IsAvailable INTEGER);
+CREATE TABLE IF NOT EXISTS gdts_strategy (MainID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyName TEXT, CategoryID INTEGER, StrategyKind INTEGER,
+  LastVersion TEXT, IsPublic INTEGER, DTSUserID TEXT, DZHUserID TEXT, Password TEXT, UpdateTime TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_strategycategory (CategoryID INTEGER PRIMARY KEY, CategoryName TEXT, IconURL TEXT, Description TEXT, ParentID INTEGER,
+  CreateTime TEXT, CreateUserID TEXT);
+CREATE TABLE IF NOT EXISTS gdts_strategyversionhistory (StrategyVersionID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT,
+  StrategyZIPFileName TEXT, StrategyZIPFile BLOB, Description TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_strategymapserverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT, PortfolioID_DTSServer TEXT,
+  StrategyID_DTSServer TEXT, VersionID_DTSServer TEXT, PublishType_DTSServer TEXT, SVNVersion_DTSServer TEXT, DTSUserID TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_strategyattachment (StrategyGUID TEXT, StrategyVersion TEXT, DTSUserID TEXT, FileName TEXT, FileContent BLOB,
+  PRIMARY KEY (StrategyGUID, StrategyVersion, DTSUserID, FileName));
+CREATE TABLE IF NOT EXISTS gdts_strategyaccountinfo (DTSUserID TEXT, PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, AccountName TEXT,
+  AccountType TEXT, SubAccountName TEXT);
+CREATE TABLE IF NOT EXISTS gdts_backtest (StrategyGUID TEXT, StrategyVersion TEXT, BackTestZipFileName TEXT, FileContent BLOB, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_systemstrategy (VersionID TEXT PRIMARY KEY, FileContent BLOB, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_homepageimage (FileName TEXT PRIMARY KEY, FileContent BLOB);
+CREATE TABLE IF NOT EXISTS gdts_role (RoleID INTEGER PRIMARY KEY, RoleName TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_rolemapdtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_solution (SolutionID INTEGER PRIMARY KEY, DisplayName TEXT, IconURL TEXT, ReserveString TEXT, Description TEXT,
+  CreateTime TEXT, ManagerID TEXT);
+CREATE TABLE IF NOT EXISTS gdts_solutionrole (RoleSolutionID INTEGER PRIMARY KEY, RoleID INTEGER, SolutionID INTEGER, CanOpen INTEGER,
+  CanDisplay INTEGER, SortOrder INTEGER, ReserveString TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_module (ModuleID INTEGER PRIMARY KEY, DisplayName TEXT, IconURL TEXT, LogicModuleID TEXT, ReserveString TEXT,
+  Description TEXT, CreateTime TEXT, CreateUserID TEXT);
+CREATE TABLE IF NOT EXISTS gdts_modulerole (RoleModuleID INTEGER PRIMARY KEY, RoleID INTEGER, ModuleID INTEGER, CanOpen INTEGER, CanDisplay INTEGER);
+CREATE TABLE IF NOT EXISTS gdts_moduleitemrole (RoleModuleItemID INTEGER PRIMARY KEY, RoleModuleID INTEGER, RoleID INTEGER, IsVMLuaSS INTEGER,
+  TemplateStrategyID TEXT, TemplateVersionID TEXT, PublishType TEXT, StrategyGUID TEXT, StrategyName TEXT, VMLuaSS_Version TEXT, DTSUserID TEXT,
+  CanOpen INTEGER, CanDisplay INTEGER, IconURL TEXT, SortOrder INTEGER, ReserveString TEXT, Description TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS gdts_module_item_dtsuser (UserModuleItemID INTEGER PRIMARY KEY, RoleModuleItemID INTEGER, RoleModuleID INTEGER,
+  DTSUserID TEXT, IsVMLuaSS INTEGER, MapID INTEGER, PortfolioID_L2C TEXT, TemplateStrategyID TEXT, TemplateVersionID TEXT, PublishType TEXT,
+  StrategyGUID TEXT, StrategyName TEXT, VMLuaSS_Version TEXT, CanOpen INTEGER, CanDisplay INTEGER, IconURL TEXT, SortOrder INTEGER,
+  ReserveString TEXT, Description TEXT, CreateTime TEXT);
+CREATE TABLE IF NOT EXISTS SVFileTable (Revision INTEGER PRIMARY KEY, Path TEXT, IsFolder INTEGER, Content BLOB, Message TEXT, CommitTime TEXT);

@@ -20,9 +20,9 @@ namespace ObdaNor.WebReference {
         }
         
         private void OnSaveFormImageOperationCompleted(object arg) {
-            if ((this.kr != null)) {
+            if ((this.SaveFormImageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kr(this, new SaveFormImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveFormImageCompleted(this, new SaveFormImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -48,9 +48,9 @@ namespace ObdaNor.WebReference {
         }
         
         private void OnGetFormImageOperationCompleted(object arg) {
-            if ((this.ks != null)) {
+            if ((this.GetFormImageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ks(this, new GetFormImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetFormImageCompleted(this, new GetFormImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -1,0 +1,34 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace WebService.Tests
+{
+    /// <summary>Starts the SOAP stand-in (out/WebService/bin/WebServiceHost.exe) on a free port for the tests, and ends it.</summary>
+    public sealed class StandIn : IDisposable
+    {
+        private readonly Process process;
+        public readonly string Url;
+
+        public StandIn()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
+            process.StandardOutput.ReadLine();   // written once it listens
+            Url = "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+            process.WaitForExit();
+        }
+    }
+}
