@@ -1,12 +1,6 @@
 using DataAccess.Data;
 using System;
 using System.Data;
-using LuaFrameWork.Core;
-using LuaFrameWork.Core.DataStructure;
-using LuaFramework;
-using KyLibrary;
-using LuaFramework.Common;
-using LuaFramework.ErrorOut;
 using LuaInterface;
 
 namespace DataAccess

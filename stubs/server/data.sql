@@ -28,3 +28,23 @@ INSERT INTO StandInOutEventTable SELECT * FROM (
   UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
   UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
   WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
+-- Part 004 (DataAccess): a group with its privileges, an account and its client, a route, the calendar.
+INSERT OR IGNORE INTO GroupTable VALUES ('1', 'Traders', 'demo', '', '', '2024-01-02 09:00:00', 'admin');
+INSERT INTO UserGroupTable SELECT '1', 'demo', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin'
+  WHERE NOT EXISTS (SELECT 1 FROM UserGroupTable);
+INSERT OR IGNORE INTO DTSFunctionListTable VALUES (506, 'Privileges', '', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin');
+INSERT OR IGNORE INTO DTSFunctionListTable VALUES (601, 'Order templates', '', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin');
+INSERT INTO DTSFunctionPriviledgeTable SELECT 601, '', '1', 1, '', 'admin', '2024-01-02 09:00:00', '2024-01-02 09:00:00'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSFunctionPriviledgeTable);
+INSERT OR IGNORE INTO ClientTable (ClientID, ClientName, Password, DeleteFlag, HedgeFlag, Currency, InvestorID, DefaultUserID)
+  VALUES ('C001', 'Demo Client', 'c001', 0, '1', 'CNY', 'INV001', 'demo');
+INSERT OR IGNORE INTO AccountTable (AccountCode, AccountName, AccountShortName, ClientID, DeleteFlag)
+  VALUES ('A001', 'Demo Account', 'Demo', 'C001', 0);
+INSERT OR IGNORE INTO BAMapTable (BAMapID, KeyID1, KeyValue1) VALUES ('A001', '5', 'A001');
+INSERT INTO UserBAMapTable SELECT 'demo', 'A001', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 1, 'admin'
+  WHERE NOT EXISTS (SELECT 1 FROM UserBAMapTable);
+INSERT OR IGNORE INTO DestinationTable (DestinationNo, DestinationName, OnlineOfflineType, MarketCode) VALUES ('1', 'CFFEX route', '1', 'CF');
+INSERT OR IGNORE INTO CalendarTable (Date, DayOffFlag, Type) VALUES ('20240101', '1', '0');
+INSERT OR IGNORE INTO CalendarTable (Date, DayOffFlag, Type) VALUES ('20240102', '0', '0');
+INSERT OR IGNORE INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode, EvenLot, TimeStamp)
+  VALUES ('IF2401', 'CF', '1', 1, '2024-01-02 09:00:00');

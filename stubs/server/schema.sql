@@ -18,3 +18,51 @@ CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, LoginTime TEXT, Lo
 CREATE TABLE IF NOT EXISTS SSStatusTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, Status INTEGER,
   PRIMARY KEY (PortfolioID, StrategyID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInOutEventTable (StrategyID TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT, FieldValue TEXT);
+-- Part 004 (DataAccess): the tables its given SQL reads and writes for log-in, privileges, accounts,
+-- clients, routes, the calendar, reference data, portfolios, schedules, layouts and the client log.
+CREATE TABLE IF NOT EXISTS GroupTable (GroupID TEXT PRIMARY KEY, GroupName TEXT, LeaderUserID TEXT, BookingSysID TEXT, Remarks TEXT,
+  CreateTime TEXT, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS UserGroupTable (GroupID TEXT, UserID TEXT, CreateTime TEXT, TimeStamp TEXT, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS UserAccessTable (UserID TEXT, AccessUserID TEXT, ReadRight TEXT, WriteRight TEXT, ReserveString TEXT,
+  CreateTime TEXT, TimeStamp TEXT, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS DTSFunctionListTable (FunctionID INTEGER PRIMARY KEY, FunctionName TEXT, Remarks TEXT, ReserveString TEXT,
+  CreateTime TEXT, TimeStamp TEXT, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS DTSFunctionPriviledgeTable (FunctionID INTEGER, UserID TEXT, GroupID TEXT, PriviledgeValue INTEGER, Remarks TEXT,
+  CreateUser TEXT, CreateTime TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS ClientTable (ClientID TEXT PRIMARY KEY, ClientShortCode TEXT, ClientName TEXT, ClientShortName TEXT, LocationID TEXT,
+  FIXDestinationID TEXT, SalesCode TEXT, CanCross TEXT, PriceDecimalPlace INTEGER, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT,
+  MarginTradeFlag TEXT, ClientType TEXT, Password TEXT, CreateUser TEXT, DeleteFlag INTEGER, HedgeFlag TEXT, Currency TEXT, InvestorID TEXT,
+  DefaultUserID TEXT);
+CREATE TABLE IF NOT EXISTS AccountTable (AccountCode TEXT PRIMARY KEY, AccountName TEXT, AccountShortName TEXT, ClientID TEXT,
+  ExternalAccountCode TEXT, OfficeCode TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT, Password TEXT, ClientNo TEXT,
+  StockAccountSH TEXT, StockAccountSZ TEXT, DeleteFlag INTEGER, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS BAMapTable (BAMapID TEXT PRIMARY KEY, KeyID1 TEXT, KeyValue1 TEXT, KeyID2 TEXT, KeyValue2 TEXT, KeyID3 TEXT,
+  KeyValue3 TEXT, KeyID4 TEXT, KeyValue4 TEXT, KeyID5 TEXT, KeyValue5 TEXT, CreateTime TEXT, TimeStamp TEXT, CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS UserBAMapTable (UserID TEXT, BAMapID TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT, IndexOrder INTEGER,
+  CreateUser TEXT);
+CREATE TABLE IF NOT EXISTS FundStatusTable (AccountCode TEXT, UserID TEXT, OvernightDate TEXT, BasePriceLastPL REAL, BasePricePL REAL,
+  AvailableFund REAL, FareTotal REAL, BailBalance REAL, CreditBalance REAL, CreditAmount REAL);
+CREATE TABLE IF NOT EXISTS DestinationTable (DestinationNo TEXT PRIMARY KEY, DestinationName TEXT, SubjectName TEXT, OnlineOfflineType TEXT,
+  MarketCode TEXT, ProgramID TEXT, MarketCategory TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS DestinationDecisionTable (ProductCode TEXT, MarketCode TEXT, MarketSystemCode TEXT, SystemID TEXT,
+  CanOnlineSubmit TEXT, SenderID TEXT, DefaultDestinationNo TEXT, DestinationNo2 TEXT, DestinationNo3 TEXT, DestinationNo4 TEXT,
+  DestinationNo5 TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS CalendarTable (Date TEXT PRIMARY KEY, DayOffFlag TEXT, Type TEXT, Comment TEXT, ReserveString TEXT,
+  CreateTime TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS IssueMarketTable (IssueCode TEXT, MarketCode TEXT, MarketSystemCode TEXT, EvenLot INTEGER, CashDeliveryFlag TEXT,
+  LoanableIssueFlag TEXT, MarginIssueFlag TEXT, ListedDate TEXT, MarketSectionCode TEXT, SessionPatternID INTEGER, ReserveString TEXT,
+  ApplicationStopFlag TEXT, CreateTime TEXT, TimeStamp TEXT, PRIMARY KEY (IssueCode, MarketCode));
+CREATE TABLE IF NOT EXISTS PortfolioContentTable (PortfolioID TEXT, ContentNo INTEGER, IssueCode TEXT, MarketCode TEXT, Quantity INTEGER,
+  BuySell TEXT, Price TEXT, AccountCode TEXT);
+CREATE TABLE IF NOT EXISTS DTSStrategyScheduleTable (PortfolioID TEXT, StrategyID TEXT, SVNVersion TEXT, StartSSTime TEXT, EndSSTime TEXT,
+  OperationType TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT, SSOvernightFlag TEXT);
+CREATE TABLE IF NOT EXISTS DTSStrategyPermissibleTable (OwnerID TEXT, StrategyID TEXT, Status INTEGER, PermitDealerID INTEGER);
+CREATE TABLE IF NOT EXISTS DTSUserLayoutTable (UserID TEXT, LayoutID INTEGER, LayoutItemID INTEGER, Layout TEXT);
+CREATE TABLE IF NOT EXISTS DTSUserLayoutStyleTable (UserID TEXT, LayoutID INTEGER, LayoutName TEXT);
+CREATE TABLE IF NOT EXISTS InventoryHeaderTable (InventoryModelID TEXT PRIMARY KEY, ModelCode TEXT, ModelDescription TEXT, Owner TEXT,
+  ReserveString TEXT, Ranking INTEGER);
+CREATE TABLE IF NOT EXISTS InventoryOrderTable (InventoryModelID TEXT, InventoryOrderNo INTEGER, IssueCode TEXT, MarketCode TEXT,
+  GeneralDouble1 REAL);
+CREATE TABLE IF NOT EXISTS GlobalVariableTable (VariableName TEXT PRIMARY KEY, VariableValue TEXT, CreateTime TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS DTSClientLogTable (UserID TEXT, ClientIPAddress TEXT, OperationDetail TEXT, SQLStatement TEXT, CreateTime TEXT,
+  ReserveString TEXT);

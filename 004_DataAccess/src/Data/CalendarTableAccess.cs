@@ -80,7 +80,7 @@ namespace DataAccess.Data
 
         public System.Data.DataTable GetDataByYear(nint client, string sqlStr)
         {
-            System.Data.DataTable dt = this.GetDataTable.GetCalendarTable();
+            System.Data.DataTable dt = GetDataTable.GetCalendarTable();
             if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
             {
                 base.QueryCommonTableSyncDBLib(client, sqlStr, "_CalendarTable", dt);
@@ -96,7 +96,7 @@ namespace DataAccess.Data
         {
             if (this.m_calendarTable == null)
             {
-                this.m_calendarTable = this.GetDataTable.GetCalendarTable();
+                this.m_calendarTable = GetDataTable.GetCalendarTable();
             }
             if (base.QueryTableAsyncDBLib(client, sqlStr, clientMessageID, this.m_calendarTable))
             {
@@ -109,7 +109,7 @@ namespace DataAccess.Data
         {
             if (this.m_calendarTable == null)
             {
-                this.m_calendarTable = this.GetDataTable.GetCalendarTable();
+                this.m_calendarTable = GetDataTable.GetCalendarTable();
             }
             base.QueryTableSyncDBLib(client, sqlStr, this.m_calendarTable);
             return this.m_calendarTable;

@@ -180,12 +180,12 @@ namespace DataAccess.Data
         private int GetlayoutItemID(IntPtr client, string sqlStr)
         {
             DataTable dt = new DataTable();
-            dt.Columns.Add("Count");
+            dt.Columns.Add("RecordCount");
 
             QueryCommonTableSyncDBLib(client, sqlStr, "_PortfolioContentTableCount", dt);
 
             int w_itemID = 1;
-            if ((dt.Rows.Count > 0) && (int.TryParse(dt.Rows[0]["Count"].ToString().Trim(), out w_itemID)))
+            if ((dt.Rows.Count > 0) && (int.TryParse(dt.Rows[0]["RecordCount"].ToString().Trim(), out w_itemID)))
             {
                 w_itemID++;
                 return w_itemID;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using LuaFrameWork.Messages;
 using System.Threading;
-using DataAccess.AccessNetMsgUtil;
 using LuaFrameWork.SMGui.Common;
 using System.Diagnostics;
 using System.IO;

@@ -42,7 +42,7 @@ namespace DataAccess.Data
         {
             if (this.m_UserProtfolioStrategyTable == null)
             {
-                this.m_UserProtfolioStrategyTable = this.GetDataTable.GetUserTable();
+                this.m_UserProtfolioStrategyTable = GetDataTable.GetUserTable();
             }
             if (base.QueryTableAsyncDBLib(client, sqlStr, clientMessageID, this.m_UserProtfolioStrategyTable))
             {
@@ -55,7 +55,7 @@ namespace DataAccess.Data
         {
             if (this.m_UserProtfolioStrategyTable == null)
             {
-                this.m_UserProtfolioStrategyTable = this.GetDataTable.GetDTSUserPortfolioStrategyTable();
+                this.m_UserProtfolioStrategyTable = GetDataTable.GetDTSUserPortfolioStrategyTable();
             }
             base.QueryTableSyncDBLib(client, sqlStr, this.m_UserProtfolioStrategyTable);
             return this.m_UserProtfolioStrategyTable;
@@ -65,7 +65,7 @@ namespace DataAccess.Data
         {
             if (this.m_UserProtfolioStrategyTable == null)
             {
-                this.m_UserProtfolioStrategyTable = this.GetDataTable.GetDTSUserPortfolioStrategyTable();
+                this.m_UserProtfolioStrategyTable = GetDataTable.GetDTSUserPortfolioStrategyTable();
             }
             base.QueryTableSyncDBLib(client, sqlStr, this.m_UserProtfolioStrategyTable, isGetLocalData);
             return this.m_UserProtfolioStrategyTable;
@@ -75,7 +75,7 @@ namespace DataAccess.Data
         {
             if (this.m_UserProtfolioStrategyTable == null)
             {
-                this.m_UserProtfolioStrategyTable = this.GetDataTable.GetDTSUserPortfolioStrategyTable1();
+                this.m_UserProtfolioStrategyTable = GetDataTable.GetDTSUserPortfolioStrategyTable1();
             }
             base.QueryCommonTableSyncDBLib(client, sqlStr, "_DTSUPSTable", this.m_UserProtfolioStrategyTable);
             return this.m_UserProtfolioStrategyTable;
@@ -83,14 +83,14 @@ namespace DataAccess.Data
 
         public System.Data.DataTable GetSalesUserPSVData(nint client, string sqlStr)
         {
-            System.Data.DataTable tbl = this.GetDataTable.GetSalesUserPSVInfo();
+            System.Data.DataTable tbl = GetDataTable.GetSalesUserPSVInfo();
             base.QueryCommonTableSyncDBLib(client, sqlStr, "_SalesUserPSVInfo", tbl);
             return tbl;
         }
 
         public System.Data.DataTable GetCurrentUserPSVList(nint client, string sqlStr)
         {
-            System.Data.DataTable tbl = this.GetDataTable.GetDTSUserPortfolioStrategyTable();
+            System.Data.DataTable tbl = GetDataTable.GetDTSUserPortfolioStrategyTable();
             base.QueryCommonTableSyncDBLib(client, sqlStr, "_DTSUserPortfolioStrategyTable", tbl);
             return tbl;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DataAccess.Comm;
 using LuaFrameWork;
 
 namespace DataAccess.Data

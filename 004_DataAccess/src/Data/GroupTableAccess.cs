@@ -21,7 +21,7 @@ namespace DataAccess.Data
         {
             if (dt == null)
             {
-                DataTable tbl = this.GetDataTable.GetGroupTable();
+                DataTable tbl = GetDataTable.GetGroupTable();
                 base.QueryCommonTableSyncDBLib(client, sqlStr, eventName, tbl);
                 return tbl;
             }
@@ -47,14 +47,14 @@ namespace DataAccess.Data
 
         public DataTable GetGroupUserTable(nint client, string sqlStr)
         {
-            DataTable tbl = this.GetDataTable.GetGroupUserTable();
+            DataTable tbl = GetDataTable.GetGroupUserTable();
             base.QueryCommonTableSyncDBLib(client, sqlStr, "_UserGroupTable", tbl);
             return tbl;
         }
 
         public DataTable GetUserWithInGroupTable(nint client, string sqlStr)
         {
-            DataTable tbl = this.GetDataTable.GetGroupTable();
+            DataTable tbl = GetDataTable.GetGroupTable();
             base.QueryCommonTableSyncDBLib(client, sqlStr, "_GroupTable", tbl);
             return tbl;
         }
@@ -86,7 +86,7 @@ namespace DataAccess.Data
         {
             if (this.m_GroupTable == null)
             {
-                this.m_GroupTable = this.GetDataTable.GetGroupTable();
+                this.m_GroupTable = GetDataTable.GetGroupTable();
             }
             if (base.QueryTableAsyncDBLib(client, sqlStr, clientMessageID, this.m_GroupTable))
             {
@@ -99,7 +99,7 @@ namespace DataAccess.Data
         {
             if (this.m_GroupTable == null)
             {
-                this.m_GroupTable = this.GetDataTable.GetGroupTable();
+                this.m_GroupTable = GetDataTable.GetGroupTable();
             }
             base.QueryTableSyncDBLib(client, sqlStr, this.m_GroupTable);
             return this.m_GroupTable;

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using DataAccess.Comm;
 using LuaFrameWork;
 
 namespace DataAccess.Data

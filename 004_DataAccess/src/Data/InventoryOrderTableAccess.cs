@@ -44,14 +44,14 @@ namespace DataAccess.Data
         public int GetTableRowCount(IntPtr client, string sqlStr)
         {
             DataTable countTable = new DataTable();
-            countTable.Columns.Add("Count");
+            countTable.Columns.Add("RecordCount");
             if (this.QueryCommonTableSyncDBLib(client, sqlStr, "_InventoryOrderTableCount", countTable, 0))
             {
                 if (countTable.Rows.Count > 0)
                 {
                     try
                     {
-                        return int.Parse(countTable.Rows[0]["Count"].ToString());
+                        return int.Parse(countTable.Rows[0]["RecordCount"].ToString());
                     }
                     catch (Exception ex)
                     {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using TradeCommon.TradeData;
 
 namespace DataAccess.Data
 {

@@ -19,7 +19,7 @@ namespace DataAccess.Data
         public string getMaxPageID(nint client, string sqlStr, string tableName, string eventName)
         {
             string pageId = "0";
-            DataTable tbl = this.GetDataTable.GetPortfolioMaxPageID();
+            DataTable tbl = GetDataTable.GetPortfolioMaxPageID();
             if (base.QueryCommonTableSyncDBLib(client, sqlStr, eventName, tbl))
             {
                 DataRow[] rows = tbl.Select(" 1=1");
@@ -40,7 +40,7 @@ namespace DataAccess.Data
         {
             if (this.m_PortfolioPageTableData == null)
             {
-                this.m_PortfolioPageTableData = this.GetDataTable.GetPortfolioPageTable();
+                this.m_PortfolioPageTableData = GetDataTable.GetPortfolioPageTable();
             }
             if (base.QueryTableAsyncDBLib(client, sqlStr, clientMessageID, this.m_PortfolioPageTableData))
             {
@@ -53,7 +53,7 @@ namespace DataAccess.Data
         {
             if (this.m_PortfolioPageTableData == null)
             {
-                this.m_PortfolioPageTableData = this.GetDataTable.GetPortfolioPageTable();
+                this.m_PortfolioPageTableData = GetDataTable.GetPortfolioPageTable();
             }
             base.QueryTableSyncDBLib(client, sqlStr, this.m_PortfolioPageTableData);
             return this.m_PortfolioPageTableData;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Data;
-using DataAccess.Comm;
 using LuaFrameWork;
 using log4net;
 

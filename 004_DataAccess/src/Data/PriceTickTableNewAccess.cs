@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using LuaFrameWork;
 using LuaFrameWork.SMGui.Common;
-using TradeCommon.TradeData;
 
 namespace DataAccess.Data
 {

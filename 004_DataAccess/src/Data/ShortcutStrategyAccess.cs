@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DataAccess.Comm;
 using log4net;
 using LuaFrameWork;
 using System.Text;
