@@ -4,8 +4,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ObdaNor.BRIVIFENGui;
 
-using ObdaNor.BRIVIFENGui.DataBase;
-using ObdaNor.BRIVIFENGui.BaseForm;
+using LuaFrameWork;
 
 using System.Threading; 
 using System.Reflection; 

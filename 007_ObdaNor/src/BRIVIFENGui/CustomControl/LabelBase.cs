@@ -1,4 +1,3 @@
-using ObdaNor.BRIVIFENGui.Common;
 using ObdaNor.BRIVIFENGui.Data;
 using System.Drawing;
 using System.Windows.Forms;
