@@ -26,7 +26,7 @@ namespace LuaEditor.MDIForms
         private string m_StrategyID = string.Empty;
         private string m_StrategyName = string.Empty;
         private LuaActionType m_ActionType = LuaActionType.Open;
-        private LuaMainForm m_LuaMainForm;
+        private LuaEditor.LuaMainForm m_LuaMainForm;
 
         public StrategyForm()
         {
@@ -63,7 +63,7 @@ namespace LuaEditor.MDIForms
         /// <summary>
         /// The editor window that shows this document.
         /// </summary>
-        public LuaMainForm LuaMainForm
+        public LuaEditor.LuaMainForm LuaMainForm
         {
             get { return this.m_LuaMainForm; }
             set { this.m_LuaMainForm = value; }
