@@ -9,23 +9,18 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 
-using RaltaVo.UsrControls;
 using AxWMPLib;
 using WMPLib;
 
 using ICSharpCode.SharpZipLib.Tar;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 using log4net;
 
-using VELRITOR.UsrControls;
-using VELRITOR.Dialogs.CommonStrategy;
 using RaltaVo.Dialogs.CommonStrategy;
 
 using LuaFrameWork;
 using LuaFrameWork.SMGui.CustomerControls;
-using LuaFrameWork.SMGui.Forms;
 using LuaFrameWork.SystemFile;
 using LuaFrameWork.SMGui;
 
@@ -39,7 +34,6 @@ using StrategyMonitor.Server;
 
 using VELRITOR.WebReference;
 using VELRITOR.Dialogs;
-using VELRITOR.Dialogs.StudioDialog;
 
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
@@ -47,7 +41,6 @@ using System.Net.Sockets;
 using VELRITOR;
 using LuaEditor;
 using DataAccess.Data;
-using StrategyMonitor.Utils;
 using RaltaVo.Dialogs.UserSetting;
 
 namespace RaltaVo
@@ -595,11 +588,6 @@ namespace RaltaVo
             log.InfoFormat("LuaFrameWork.CallBackClass.Stop end");
 
             LuaFrameWork.ControlSSInstance.GetInstance().StopExcuteDllMethod();
-        }
-
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using CRMServices;
 using System.Data;
 using System.Text;
 using System.Diagnostics;
@@ -15,12 +14,8 @@ using VELRITOR;
 using DataAccess.Data;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using LuaEditor.Forms;
 using System.Runtime.InteropServices;
-using Common;
 using SMLibrary;
-using StrategyStudio.Helper;
-using StrategyStudio.SClass;
 using log4net;
 using StrategyMonitor.SMGui.Utils;
 using SMLibrary.SMGui.Utils;
@@ -30,7 +25,6 @@ using System.ComponentModel.Design;
 using StrategyStudio.Dialogs;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;
-using StrategyMonitor.Server.AIM;
 
 namespace RaltaVo
 {

@@ -9,9 +9,6 @@ using DataAccess;
 using System.Threading;
 
 using RaltaVo.Dialogs;
-using RaltaVo.Dialogs.Backup;
-using RaltaVo.Dialogs.PSVManager;
-using RaltaVo.Dialogs.UserPermissions;
 
 using LuaEditor;
 using RaltaVo.MdiForms;
@@ -21,17 +18,13 @@ using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork.SMGui;
 using LuaFrameWork;
 
-using LuaFrameWork.SMGui.CustomerControls.BaseControl.ControlEventEntity;
 using System.Linq;
 using System.Reflection;
 using log4net;
 using StrategyMonitor.SMGui;
-using StrategyMonitor.SMGui.Entity;
-using RaltaVo.Dialogs.PositionStatisticsModel;
 using RaltaVo.Common;
 using StrategyMonitor.Server;
 using LuaFrameWork.LocalLuaVM;
-using LuaFrameWork.LocalLuaVM.GUIManager;
 
 namespace RaltaVo
 {
@@ -649,7 +642,6 @@ namespace RaltaVo
 
 
         #endregion
-        public delegate IntPtr GetHandleDelegate();
         /// <summary>
         /// Returns the form's window handle from any thread. Handle must be read on the owning
         /// thread, so off-thread callers block on Invoke until the UI thread answers.

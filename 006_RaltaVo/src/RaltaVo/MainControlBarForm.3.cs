@@ -5,17 +5,14 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using DataAccess;
-using GlacialList;
 using log4net;
 using LuaFrameWork;
 using LuaFrameWork.SMGui.Utils;
 using DataAccess.Data;
 using System.Diagnostics;
 using VELRITOR;
-using VELRITOR.ADO.NET;
 using VELRITOR.Common;
 using StrategyMonitor.Server;
-using LuaFrameWork.Utils;
 using TestMonitor;
 using DebugMonitor;
 using TestMonitor.TMGui;
@@ -23,16 +20,12 @@ using DebugMonitor.DMGui;
 
 
 using Microsoft.Win32;
-using System.Windows.Forms.TreeListView;
 
 using AxWMPLib;
 using WMPLib;
-using LuaFrameWork.SMGui.Controls;
 using System.Runtime.InteropServices;
 using RaltaVo.Dialogs.CommonStrategy;
-using PortfolioFactory;
 using System.Web;
-using VELRITOR.WebServiceConstands;
 using LuaFrameWork.SystemFile;
 
 namespace RaltaVo

@@ -565,11 +565,6 @@ namespace RaltaVo
             return "";
         }
 
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         private void GetSSStateAndStartSM(object objparameter)
         {
             try

@@ -11,21 +11,14 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Threading;
-using System.Windows.Forms.TreeListView;
 
 using LuaFrameWork;
-using LuaFrameWork.UserControl;
 using LuaFrameWork.SMGui.Utils;
-using ResourceCenter.SM.Client.SMCOM;
 using DataAccess.Data;
-using RaltaVo.UserControl;
 
-using VELRITOR.Client.PIProtocol;
 using VELRITOR.Common;
-using VELRITOR.DTSMessage;
 using log4net;
 using RaltaVo.Common;
-using VELRITOR.Common.ConnectLogin;
 
 namespace RaltaVo
 {

@@ -16,7 +16,6 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.SystemFile;
 using LuaFrameWork.SMGui.Utils;
 using log4net;
-using ScrollingTextControl;
 using StrategyMonitor;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui;
@@ -319,8 +318,6 @@ namespace RaltaVo
         {
         }
 
-        private delegate void SetNewTextBoxHandle(string message);
-
         private void SetNewTextBox(string message)
         {
             // Posted with BeginInvoke so that worker threads can set the text without touching the
@@ -520,7 +517,6 @@ namespace RaltaVo
             }
         }
 
-        private delegate void SetServerTimeInvoke(DateTime serverTime);
         private void SetServerTimeText(DateTime serverTime)
         {
             if (textBoxServerTime.IsDisposed)
@@ -811,16 +807,6 @@ namespace RaltaVo
         /// <summary>
         /// 转义SQL字符串中的单引号
         /// </summary>
-        private static string EscapeSqlValue(string value)
-        {
-            // Null is passed through unchanged, so string.Format places an empty value between the
-            // quotes.
-            if (value == null)
-            {
-                return null;
-            }
-            return value.Replace("'", "''");
-        }
         #endregion
        
 

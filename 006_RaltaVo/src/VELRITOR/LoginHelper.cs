@@ -8,7 +8,6 @@ namespace VELRITOR
     using System.Windows.Forms;
     using System.Threading;
     using System.Data;
-    using Strategy.Comm;
     using System.Security.Cryptography;
     using StrategyMonitor.Server;
     using DataAccess.Data;
@@ -23,7 +22,6 @@ namespace VELRITOR
     using LuaFrameWork.SystemFile;
     using LuaFrameWork;
     using LuaFrameWork.IPOperate;
-    using StgLogClient.LogPanel;
     using System.Runtime.CompilerServices;
     using DataAccess;
 

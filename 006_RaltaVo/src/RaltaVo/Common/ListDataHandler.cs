@@ -1,5 +1,4 @@
 using System.Data;
-using Common;
 using LuaFrameWork;
 
 namespace RaltaVo.Common

@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using log4net;
 using DataAccess.Data;
 using StrategyMonitor.Server;
-using DataAccess.DataStruct;
 using DataAccess.XmlData;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;

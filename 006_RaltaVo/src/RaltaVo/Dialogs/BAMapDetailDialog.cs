@@ -4,9 +4,6 @@ using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using log4net; // 为了使用 ILog
-using RaltaVo.DataAccess.Data;
-using RaltaVo.DataAccess.Entity;
-using RaltaVo.DataAccess.Utilities;
 using LuaFrameWork;
 
 namespace RaltaVo.Dialogs

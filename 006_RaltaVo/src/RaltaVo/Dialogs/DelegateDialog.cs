@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using LuaFrameWork;
-using RaltaVo.Language;
 
 using System.Linq;
 using System.Text;

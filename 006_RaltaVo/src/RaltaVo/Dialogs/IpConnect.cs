@@ -9,7 +9,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using RaltaVo.Win.Login;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork;
 using LuaFrameWork.SMGui.Common;

@@ -7,7 +7,6 @@ namespace RaltaVo.Dialogs
     using VELRITOR.Common;
     using RaltaVo;
     using RaltaVo.Common;
-    using RaltaVo.Dialogs.VitualKeyBoard;
     using log4net;
     using LuaFrameWork;
     using LuaFrameWork.IPOperate;

@@ -15,7 +15,6 @@ using DataAccess.DTSClientLog;
 using DataAccess.XmlData;
 
 using RaltaVo.Common;
-using RaltaVo.Dialogs.VitualKeyBoard;
 using LuaFrameWork;
 using LuaFrameWork.IPOperate;
 using LuaFrameWork.Logs;

@@ -7,7 +7,6 @@ namespace RaltaVo.Dialogs {
     using System.Drawing;
     using System.Windows.Forms;
     using log4net;
-    using RaltaVo.Dialogs.VitualKeyBoard;
     using StrategyMonitor.SMGui;
     using System.Security.Cryptography;
     using System.Runtime.InteropServices;
@@ -20,9 +19,9 @@ namespace RaltaVo.Dialogs {
     using LuaFrameWork.IPOperate;
     using LuaFrameWork;
     using LuaFrameWork.SystemFile;
-    using StrategyMonitor.Common;
     using StrategyMonitor.Server;
     using DataAccess.Data;
+    using ObdaNor.BRIVIFENGui;
     using SystemFile = LuaFrameWork.SystemFile;
     using SMGui = LuaFrameWork.SMGui;
 

@@ -13,11 +13,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using LuaFrameWork;
-using StrategyMonitor.Server.Log;
 using StrategyMonitor.SMGui.Common;
-using StrategyMonitor.SMGui.DTSWebService;
-using StrategyMonitor.SMGui.Language;
-using StrategyMonitor.SMGui.SystemLog;
 namespace VELRITOR.Dialogs
 {
     /// <summary>

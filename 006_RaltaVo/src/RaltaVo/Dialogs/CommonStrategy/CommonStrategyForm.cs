@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LuaFrameWork;
-using RaltaVo.DataManager;
 using System.Reflection;
 using RaltaVo.Common;
 using DataAccess.Data;

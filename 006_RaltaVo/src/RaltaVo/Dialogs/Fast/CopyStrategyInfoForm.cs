@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Windows.Forms;
-using RaltaVo.UserCustom.AdoXmlManager;
-using RaltaVo.Controls;
 using LuaFrameWork;
 using System.Data;
 using DataAccess.Data;

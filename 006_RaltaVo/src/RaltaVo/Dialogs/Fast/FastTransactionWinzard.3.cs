@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using LuaFrameWork.SMGui.Common;
-using LuaFrameWork.CommunicationClass;
 using LuaFrameWork;
 using LuaFrameWork.Messages;
 using DataAccess.Data;
-using LuaFrameWork.DtsGrid;
 using DataAccess;
 using RaltaVo.Dialogs;
 using LuaFrameWork.SCSMessage;
 
 using DataAccess.HtmlHelper;
-using RaltaVo.Controls.BasicControls;
 
 namespace RaltaVo.Dialogs.Fast
 {

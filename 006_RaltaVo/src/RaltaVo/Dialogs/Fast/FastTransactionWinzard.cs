@@ -1,6 +1,5 @@
 #define Trace
 
-using RaltaVo.CrossDomain;
 using RaltaVo.Dialogs;
 using LuaFrameWork;
 using LuaFrameWork.Messages;

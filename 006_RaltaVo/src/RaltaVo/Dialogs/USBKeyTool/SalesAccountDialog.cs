@@ -11,11 +11,8 @@ using DataAccess.Data;
 using LuaFrameWork;
 using LuaFrameWork.SCSMessage;
 using LuaFrameWork.SystemFile;
-using LuaFrameWork.UI.DataContracts;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.CustomerControls;
-using StrategyMonitor.SMGui.CustomerControls.LoadingCircle;
-using StrategyMonitor.UIManager;
 using log4net;
 
 namespace RaltaVo.Dialogs.USBKeyTool

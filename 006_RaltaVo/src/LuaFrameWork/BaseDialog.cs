@@ -1,0 +1,9 @@
+namespace LuaFrameWork
+{
+    /// <summary>
+    /// The base of the client's dialogs.
+    /// </summary>
+    public class BaseDialog : BaseParentForm
+    {
+    }
+}
