@@ -24,6 +24,7 @@ using VELRITOR;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, IEventListener
     {
         #region "调整xml载入顺序，先配置客户端的界面，再打开策略监视器界面"
@@ -620,7 +621,7 @@ namespace RaltaVo
 
                 if (BaseForm.GetSystemDataHandler((sender as LuaFrameWork.SMGui.MainForm).Guid) != null)
                 {
-                    SentMessage2DZHMainForm(sender as LuaFrameWork.SMGui.MainForm, "Open", BaseForm.GetSystemDataHandler((sender as LuaFrameWork.SMGui.MainForm).Guid).StrategyGUID, BaseForm.GetSystemDataHandler((sender as LuaFrameWork.SMGui.MainForm).Guid).StrategyUserVersion);
+                    SentMessage2BRIVIFENMainForm(sender as LuaFrameWork.SMGui.MainForm, "Open", BaseForm.GetSystemDataHandler((sender as LuaFrameWork.SMGui.MainForm).Guid).StrategyGUID, BaseForm.GetSystemDataHandler((sender as LuaFrameWork.SMGui.MainForm).Guid).StrategyUserVersion);
                 }
                 //主界面关闭事件
                 (sender as LuaFrameWork.SMGui.MainForm).FormClosed += new FormClosedEventHandler(SubMainFormClosed);
@@ -639,7 +640,7 @@ namespace RaltaVo
                 {
                     m_DZHIndexSMHandle = IntPtr.Zero;
                 }
-                SentMessage2DZHMainForm(sender as LuaFrameWork.SMGui.MainForm, "Close", (sender as LuaFrameWork.SMGui.MainForm).GetSystemDataHandler().StrategyGUID, (sender as LuaFrameWork.SMGui.MainForm).GetSystemDataHandler().StrategyUserVersion);
+                SentMessage2BRIVIFENMainForm(sender as LuaFrameWork.SMGui.MainForm, "Close", (sender as LuaFrameWork.SMGui.MainForm).GetSystemDataHandler().StrategyGUID, (sender as LuaFrameWork.SMGui.MainForm).GetSystemDataHandler().StrategyUserVersion);
             }
             // Each tracking list is keyed by window handle and edited under its own lock. The form
             // is still alive in FormClosed, so its Handle still matches the key that was stored.
@@ -651,7 +652,7 @@ namespace RaltaVo
                     {
                         m_luaHandlerList.Remove((sender as LuaMainForm).Handle);
                     }
-                    SentMessage2DZHMainForm(sender as LuaMainForm, "Close", (sender as LuaMainForm).StrategyID, (sender as LuaMainForm).VersionID);
+                    SentMessage2BRIVIFENMainForm(sender as LuaMainForm, "Close", (sender as LuaMainForm).StrategyID, (sender as LuaMainForm).VersionID);
                 }
             }
             lock (m_tmHandlerList)

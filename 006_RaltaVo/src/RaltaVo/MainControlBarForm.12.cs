@@ -584,7 +584,7 @@ namespace RaltaVo
 
             // For run modes "1" and "2" the work is posted to the UI thread and this form stays
             // open; only other modes close it.
-            if (m_isBrivifenRun == "1" || m_isBrivifenRun == "2")
+            if (m_isDzhRun == "1" || m_isDzhRun == "2")
             {
                 BeginInvoke(new CloseMeByStrategyStudio_Sub_Delegate(CloseMeByStrategyStudio_Sub), closeActionSource);
                 return;
@@ -627,7 +627,7 @@ namespace RaltaVo
         public void SaveLayoutByStrategyStudio()
         {
             SaveLayout();
-            if (m_isBrivifenRun == "1" || m_isBrivifenRun == "2")
+            if (m_isDzhRun == "1" || m_isDzhRun == "2")
             {
                 Dictionary<IntPtr, MainForm> smList = new Dictionary<IntPtr, MainForm>();
                 // Windows of system handlers marked "1" or "2" and the ClientSubmitTools strategy
@@ -668,7 +668,7 @@ namespace RaltaVo
         /// </summary>
         public void StopSSByStrategyStudio()
         {
-            if (m_isBrivifenRun == "1" || m_isBrivifenRun == "2")
+            if (m_isDzhRun == "1" || m_isDzhRun == "2")
             {
                 List<CallBackClass.PSV> ssList = new List<CallBackClass.PSV>();
                 foreach (SystemDataHanlder sd in BaseForm.DicSystemDataHanlder.Values)

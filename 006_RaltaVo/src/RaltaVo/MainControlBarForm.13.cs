@@ -642,7 +642,7 @@ namespace RaltaVo
             {
                 log.Info("版本过低，退出云环境进程。");
                 isLoginCanceled = true;
-                SentMessage2DZHMainForm(this, "Login_faild," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
+                SentMessage2BRIVIFENMainForm(this, "Login_faild," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
                 this.Close();
                 return false;
             }

@@ -221,7 +221,7 @@ namespace RaltaVo
                         {
                             m_isLoginSuccess = true;
                             //发送登录成功消息
-                            SentMessage2DZHMainForm(this, "Login_success," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
+                            SentMessage2BRIVIFENMainForm(this, "Login_success," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
 
                             //向策略工作室推送认证通过的资金账号
                             SendStrategyStudioInvestors("");

@@ -485,7 +485,7 @@ namespace RaltaVo
         private void SendClientModeMsg2UpgradeForm(IntPtr handle)
         {
             string tag = "";
-            tag = this.Handle + "," + this.m_isBrivifenRun + "," + (this.rememberCompanyCode ? "1" : "0") + "," + this.m_companyCode + "," + CallBackClass.BRIVIFENUserID;
+            tag = this.Handle + "," + this.m_isDzhRun + "," + (this.rememberCompanyCode ? "1" : "0") + "," + this.m_companyCode + "," + CallBackClass.BRIVIFENUserID;
             IntPtr sendTagStrP = Marshal.StringToHGlobalUni(tag);
             SystemFile.MethodFormCppDll.COPYDATASTRUCT date = new SystemFile.MethodFormCppDll.COPYDATASTRUCT();
             date.dwData = (IntPtr) 0x3ed;
@@ -764,7 +764,7 @@ namespace RaltaVo
                         VELRITOR.Common.ConnectLoginTools.GetInstance().ConnectDTSServer();
                         this.m_reconnectFlag = true;
                         log.DebugFormat("重置索引：{0} 完成", index);
-                        this.SendServerStatus2BRIVIFEN();
+                        this.SendServerStatus2DZH();
                     }
                     else
                     {
@@ -779,7 +779,7 @@ namespace RaltaVo
                                 if (this.m_isCheckAccountSuccess)
                                 {
                                     log.Info("Reconectserver success,restart small vm strategy!");
-                                    this.ControlSSSM4BRIVIFENStrategy(SSEnum.Open);
+                                    this.ControlSSSM4DZHStrategy(SSEnum.Open);
                                 }
                                 this.ProgressBarClose();
                             }
@@ -799,7 +799,7 @@ namespace RaltaVo
         private void DTSServerConnectedEvent()
         {
             LuaFrameWork.LocalLuaVM.LinkDTS2BRIVIFEN.GetInstance().ProcessCachedLoginRequest();
-            this.SendServerStatus2BRIVIFEN();
+            this.SendServerStatus2DZH();
             this.SendUserKickOutEvent();
             this.StartSubmit_Manager();
             this.UpdateDBData();

@@ -22,6 +22,7 @@ using RaltaVo.Common;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, StrategyMonitor.Server.IEventListener
     {
         private void UpdateLogoutTime()
@@ -529,7 +530,7 @@ namespace RaltaVo
             {
                 ThreadPool.QueueUserWorkItem(InitKVChannel);
             }
-            ThreadPool.QueueUserWorkItem(CheckBRIVIFENProcess);
+            ThreadPool.QueueUserWorkItem(CheckDZHProcess);
 
             if (!string.IsNullOrEmpty(CallBackClass.CompalyCode) && (m_executionMode != "1"))
             {

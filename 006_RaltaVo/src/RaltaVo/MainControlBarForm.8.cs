@@ -19,6 +19,7 @@ using StrategyMonitor.Server;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, IEventListener
     {
         private static string EscapeSqlValue(object value)

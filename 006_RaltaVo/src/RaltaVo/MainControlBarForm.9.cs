@@ -23,6 +23,7 @@ using PSV = LuaFrameWork.CallBackClass.PSV;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, IEventListener
     {
         #region 定时器的使用
@@ -213,7 +214,7 @@ namespace RaltaVo
             m_msgDispatcher.Dispose();
             log.Debug("SendMsgStopDTSClientDaemon();");
             CachedG04.GetInstance().WriteBufferFile();
-            SentMessage2DZHMainForm(this, "ControlBarClose", m_StrategyGUID,m_strategyVersion);
+            SentMessage2BRIVIFENMainForm(this, "ControlBarClose", m_StrategyGUID,m_strategyVersion);
         }
 
         #endregion

@@ -12,6 +12,7 @@ using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 
 namespace RaltaVo.Common
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     /// <summary>
     /// 功能描述：全局变量数据获取类
     /// </summary>

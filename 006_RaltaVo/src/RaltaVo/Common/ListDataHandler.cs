@@ -3,6 +3,7 @@ using LuaFrameWork;
 
 namespace RaltaVo.Common
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class ListDataHandler
     {
         public static DataTable GetUserTypeInfo()

@@ -22,6 +22,7 @@ using DataAccess.DTSClientLog;
 
 namespace RaltaVo.Common
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class LoginHelper : IEventListener
     {
         protected readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);

@@ -1,5 +1,6 @@
 namespace RaltaVo.Dialogs
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     using DataAccess;
     using DataAccess.Data;
     using DataAccess.DTSClientLog;

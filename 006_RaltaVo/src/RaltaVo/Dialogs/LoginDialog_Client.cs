@@ -28,6 +28,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 
 namespace RaltaVo.Dialogs
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class LoginDialog_Client : BaseParentForm, IEventListener
     {
         /// <summary>

@@ -1,4 +1,5 @@
 namespace RaltaVo.Dialogs {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     using System;
     using System.IO;
     using System.Data;

@@ -13,6 +13,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 
 namespace RaltaVo.MdiForms
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class ViewDTSClientLogForm : BaseParentForm
     {
         #region Field
