@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using LuaFrameWork;
+using StrategyMonitor.SMGui.CustomerControls;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
