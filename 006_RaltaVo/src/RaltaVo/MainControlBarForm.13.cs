@@ -24,6 +24,7 @@ using LuaInterface;
 using System.ComponentModel.Design;
 using StrategyStudio.Dialogs;
 using LuaFrameWork;
+using LocalLuaVM = LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SystemFile;
 
 namespace RaltaVo

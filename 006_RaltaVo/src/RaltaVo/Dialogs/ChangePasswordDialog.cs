@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using LuaFrameWork;
+using SystemFile = LuaFrameWork.SystemFile;
 using log4net;
 using VELRITOR;
 

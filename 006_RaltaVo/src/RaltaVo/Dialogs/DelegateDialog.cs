@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using LuaFrameWork;
+using RaltaVo.Language;
 
 using System.Linq;
 using System.Text;

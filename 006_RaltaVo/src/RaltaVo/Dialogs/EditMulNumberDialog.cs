@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
+using RaltaVo.Language;
 using DataAccess.XmlData;
 using DataAccess.Data;
 using LuaFrameWork;

@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows.Forms;
 using DataAccess.Data;
 using GlacialComponents.Controls;
+using RaltaVo.Language;
 using log4net;
 using LuaFrameWork;
 using String = RaltaVo.Language.String;

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using LuaFrameWork;
 
-namespace RaltaVo.Dialogs
+namespace VELRITOR.Dialogs
 {
     /// <summary>
     /// Asks before the control bar exits: whether to save the layout and whether to stop the
