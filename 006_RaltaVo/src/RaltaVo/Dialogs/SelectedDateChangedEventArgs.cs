@@ -33,4 +33,9 @@ namespace RaltaVo.Dialogs
             }
         }
     }
+
+    /// <summary>
+    /// Handles MPK_Calendar's SelectedDateChanged.
+    /// </summary>
+    public delegate void SelectedDateChangedEventHandler(object sender, SelectedDateChangedEventArgs e);
 }
