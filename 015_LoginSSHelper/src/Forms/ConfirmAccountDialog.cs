@@ -66,16 +66,20 @@ namespace LoginSSHelper.Forms
         /// </summary>
         public string InvestorAccounts { get; private set; }
 
-        private static string EscapeSqlValue(string value)
+        /// <summary>
+        /// The investor accounts of a user (ClientTable rows: ClientID, InvestorID, ReserveString as
+        /// account type, LocationID as counterparty code...).
+        /// </summary>
+        internal static DataTable LoadUserInvestors(string userID)
         {
-            return value == null ? null : value.Replace("'", "''");
+            string sql = string.Format("SELECT DISTINCT ClientTable.ClientID,ClientName,InvestorID,ClientTable.Password,HedgeFlag,Currency,ClientTable.DeleteFlag,ClientTable.ReserveString, DefaultUserID,ClientTable.LocationID from ClientTable INNER JOIN AccountTable a ON ClientTable.ClientID = a.ClientID INNER JOIN BAMapTable ba ON ba.KeyValue1 = a.AccountCode INNER JOIN UserBAMapTable ub ON ub.BAMapID = ba.BAMapID INNER JOIN UserTable u ON u.UserID = ub.UserID WHERE u.UserID = '{0}' AND ba.KeyID1 = '5' ", userID == null ? null : userID.Replace("'", "''"));
+            return new ClientTableAccess().CommonQueryTableSyncDBData(CallBackClass.ClientSession, sql, "_UserInvestorInfo");
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            string sql = string.Format("SELECT DISTINCT ClientTable.ClientID,ClientName,InvestorID,ClientTable.Password,HedgeFlag,Currency,ClientTable.DeleteFlag,ClientTable.ReserveString, DefaultUserID,ClientTable.LocationID from ClientTable INNER JOIN AccountTable a ON ClientTable.ClientID = a.ClientID INNER JOIN BAMapTable ba ON ba.KeyValue1 = a.AccountCode INNER JOIN UserBAMapTable ub ON ub.BAMapID = ba.BAMapID INNER JOIN UserTable u ON u.UserID = ub.UserID WHERE u.UserID = '{0}' AND ba.KeyID1 = '5' ", EscapeSqlValue(CallBackClass.OwnerID));
-            DataTable accounts = new ClientTableAccess().CommonQueryTableSyncDBData(CallBackClass.ClientSession, sql, "_UserInvestorInfo");
+            DataTable accounts = LoadUserInvestors(CallBackClass.OwnerID);
             if (accounts == null)
             {
                 return;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using DataAccess.Data;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;
 using LuaFrameWork.WebServicesInterface4SM;
@@ -79,16 +78,10 @@ namespace LoginSSHelper.Forms
 
         public string CounterPartyCode { get; set; }
 
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            string sql = string.Format("SELECT DISTINCT ClientTable.ClientID,ClientName,InvestorID,ClientTable.Password,HedgeFlag,Currency,ClientTable.DeleteFlag,ClientTable.ReserveString, DefaultUserID,ClientTable.LocationID from ClientTable INNER JOIN AccountTable a ON ClientTable.ClientID = a.ClientID INNER JOIN BAMapTable ba ON ba.KeyValue1 = a.AccountCode INNER JOIN UserBAMapTable ub ON ub.BAMapID = ba.BAMapID INNER JOIN UserTable u ON u.UserID = ub.UserID WHERE u.UserID = '{0}' AND ba.KeyID1 = '5' ", EscapeSqlValue(m_dtsUserID));
-            DataTable accounts = new ClientTableAccess().CommonQueryTableSyncDBData(CallBackClass.ClientSession, sql, "_UserInvestorInfo");
+            DataTable accounts = ConfirmAccountDialog.LoadUserInvestors(m_dtsUserID);
             Dictionary<string, string> counterDic = new Dictionary<string, string>();
             foreach (string item in (m_WebService.GetWebSettings("11") ?? "").Split(';'))
             {
