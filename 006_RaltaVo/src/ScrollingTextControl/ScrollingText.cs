@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ScrollingTextControl
 {
     /// <summary>
-    /// A status label whose text scrolls from right to left over a background brush; the control
+    /// Stand-in for the ScrollingText control the bar was built with (not served): a status label whose text scrolls from right to left over a background brush; the control
     /// bar shows the quote and order states in it.
     /// </summary>
     public class ScrollingText : Control

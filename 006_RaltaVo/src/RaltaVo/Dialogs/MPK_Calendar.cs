@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace RaltaVo.Dialogs
 {
     /// <summary>
-    /// A month grid of the trading calendar: the month of SelectedDate, six weeks of seven days.
+    /// Stand-in for the MPK calendar control the holiday dialog was built with (not served): a month grid of the trading calendar: the month of SelectedDate, six weeks of seven days.
     /// Bolded dates (the holidays) are filled, weekends darker, the selected dates coloured; a
     /// click selects a day, Ctrl+click adds it to SelectedDateList.
     /// </summary>
