@@ -1,4 +1,5 @@
 using System;
+using StrategyStudio.Common;
 
 namespace VELRITOR.Common
 {
