@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using CRMServices;
 using System.Data;
 using System.Text;
 using System.Diagnostics;
@@ -15,12 +14,8 @@ using VELRITOR;
 using DataAccess.Data;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using LuaEditor.Forms;
 using System.Runtime.InteropServices;
-using Common;
 using SMLibrary;
-using StrategyStudio.Helper;
-using StrategyStudio.SClass;
 using log4net;
 using StrategyMonitor.SMGui.Utils;
 using SMLibrary.SMGui.Utils;
@@ -29,8 +24,8 @@ using LuaInterface;
 using System.ComponentModel.Design;
 using StrategyStudio.Dialogs;
 using LuaFrameWork;
+using LocalLuaVM = LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SystemFile;
-using StrategyMonitor.Server.AIM;
 
 namespace RaltaVo
 {
@@ -648,7 +643,7 @@ namespace RaltaVo
             {
                 log.Info("版本过低，退出云环境进程。");
                 isLoginCanceled = true;
-                SentMessage2DZHMainForm(this, "Login_faild," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
+                SentMessage2BRIVIFENMainForm(this, "Login_faild," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
                 this.Close();
                 return false;
             }

@@ -16,7 +16,6 @@ using LuaFrameWork.SMGui;
 using LuaFrameWork.SystemFile;
 using LuaFrameWork.SMGui.Utils;
 using log4net;
-using ScrollingTextControl;
 using StrategyMonitor;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui;
@@ -24,6 +23,7 @@ using PSV = LuaFrameWork.CallBackClass.PSV;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, IEventListener
     {
         #region 定时器的使用
@@ -214,7 +214,7 @@ namespace RaltaVo
             m_msgDispatcher.Dispose();
             log.Debug("SendMsgStopDTSClientDaemon();");
             CachedG04.GetInstance().WriteBufferFile();
-            SentMessage2DZHMainForm(this, "ControlBarClose", m_StrategyGUID,m_strategyVersion);
+            SentMessage2BRIVIFENMainForm(this, "ControlBarClose", m_StrategyGUID,m_strategyVersion);
         }
 
         #endregion
@@ -318,8 +318,6 @@ namespace RaltaVo
         private void AddSystemLog(string messageType, string message)
         {
         }
-
-        private delegate void SetNewTextBoxHandle(string message);
 
         private void SetNewTextBox(string message)
         {
@@ -520,7 +518,6 @@ namespace RaltaVo
             }
         }
 
-        private delegate void SetServerTimeInvoke(DateTime serverTime);
         private void SetServerTimeText(DateTime serverTime)
         {
             if (textBoxServerTime.IsDisposed)
@@ -811,16 +808,6 @@ namespace RaltaVo
         /// <summary>
         /// 转义SQL字符串中的单引号
         /// </summary>
-        private static string EscapeSqlValue(string value)
-        {
-            // Null is passed through unchanged, so string.Format places an empty value between the
-            // quotes.
-            if (value == null)
-            {
-                return null;
-            }
-            return value.Replace("'", "''");
-        }
         #endregion
        
 
