@@ -1,9 +1,9 @@
 using System.Data;
-using Common;
 using LuaFrameWork;
 
 namespace RaltaVo.Common
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class ListDataHandler
     {
         public static DataTable GetUserTypeInfo()

@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using log4net;
 using DataAccess.Data;
 using StrategyMonitor.Server;
-using DataAccess.DataStruct;
 using DataAccess.XmlData;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;
@@ -23,6 +22,7 @@ using DataAccess.DTSClientLog;
 
 namespace RaltaVo.Common
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class LoginHelper : IEventListener
     {
         protected readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);

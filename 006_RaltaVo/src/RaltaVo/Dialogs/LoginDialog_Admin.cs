@@ -1,5 +1,6 @@
 namespace RaltaVo.Dialogs
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     using DataAccess;
     using DataAccess.Data;
     using DataAccess.DTSClientLog;
@@ -7,7 +8,6 @@ namespace RaltaVo.Dialogs
     using VELRITOR.Common;
     using RaltaVo;
     using RaltaVo.Common;
-    using RaltaVo.Dialogs.VitualKeyBoard;
     using log4net;
     using LuaFrameWork;
     using LuaFrameWork.IPOperate;
