@@ -81,6 +81,8 @@ namespace StrategyStudio.Dialogs
         /// html文档转换为文本的帮助类
         /// </summary>
         private HtmlToText m_HtmlToText = new HtmlToText();
+        private Image m_NoPictureImage;
+        private Image m_NoPictureImageSmall;
         /// <summary>
         /// 用户表格当前行索引
         /// </summary>
