@@ -307,10 +307,10 @@ namespace StrategyStudio.MainForms
         {
             switch (m.Msg)
             {
-                case DesignView.Strings.Win32_WM_COPYDATA:
+                case DesignView.Util.Strings.Win32_WM_COPYDATA:
                     ProcessCopyDataMessage(ref m);
                     break;
-                case DesignView.Strings.Win32_WM_NCHITTEST:
+                case DesignView.Util.Strings.Win32_WM_NCHITTEST:
                     base.DefWndProc(ref m);
                     Point pt = new Point((int)m.LParam & 0xFFFF, ((int)m.LParam) >> 16 & 0xFFFF);
                     pt = this.PointToClient(pt);
@@ -320,47 +320,47 @@ namespace StrategyStudio.MainForms
                         {
                             if (pt.Y < 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTTOPLEFT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTTOPLEFT;
                             }
                             else if (pt.Y > this.Height - 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTBOTTOMLEFT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTBOTTOMLEFT;
                             }
                             else
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTLEFT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTLEFT;
                             }
                         }
                         else if (pt.X > this.Width - 10) // 右边拖动区域
                         {
                             if (pt.Y < 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTTOPRIGHT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTTOPRIGHT;
                             }
                             else if (pt.Y > this.Height - 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTBOTTOMRIGHT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTBOTTOMRIGHT;
                             }
                             else
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTRIGHT;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTRIGHT;
                             }
                         }
                         else if (pt.X > 10 && pt.X < this.Width - 10) // 顶部    底部拖动区域
                         {
                             if (pt.Y < 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTTOP;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTTOP;
                             }
                             else if (pt.Y > this.Height - 10)
                             {
-                                m.Result = (IntPtr)DesignView.Strings.Win32_HTBOTTOM;
+                                m.Result = (IntPtr)DesignView.Util.Strings.Win32_HTBOTTOM;
                             }
                         }
                     }
                     break;
-                case DesignView.Strings.Win32_WM_SYSCOMMAND: //窗口最大最小化控制
-                    if (m.WParam.ToInt32() == DesignView.Strings.Win32_SC_RESTORE)
+                case DesignView.Util.Strings.Win32_WM_SYSCOMMAND: //窗口最大最小化控制
+                    if (m.WParam.ToInt32() == DesignView.Util.Strings.Win32_SC_RESTORE)
                     {
                         this.SuspendLayout();
                         base.DefWndProc(ref m);
