@@ -479,6 +479,9 @@ EXPORT intptr_t SendMessageTimeout(void *hwnd, unsigned msg, intptr_t wparam, vo
     return 0;
 }
 EXPORT BOOL IsWindow(void *hwnd) { return 0; }
+EXPORT BOOL GetWindowPlacement(void *hwnd, void *placement) { return 0; }
+EXPORT BOOL SetWindowPlacement(void *hwnd, const void *placement) { return 0; }
+EXPORT BOOL ChangeWindowMessageFilter(unsigned message, unsigned flag) { return 0; }
 EXPORT BOOL IsIconic(void *hwnd) { return 0; }
 EXPORT BOOL FlashWindow(void *hwnd, BOOL invert) { return 0; }
 EXPORT BOOL ShowWindow(void *hwnd, int cmd) { return 0; }
