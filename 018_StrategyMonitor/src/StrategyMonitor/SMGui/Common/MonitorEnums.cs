@@ -76,3 +76,53 @@ namespace StrategyMonitor.SMGui.CustomerControls
         MI
     }
 }
+
+namespace StrategyMonitor.SMGui.Common
+{
+    /// <summary>
+    /// The display types (EventCondition.DisplayType) of the pop-up order ticket's fields, by the
+    /// control each one gets. The numbers are those of the event XML and of ToolString.DataType.
+    /// </summary>
+    public enum FormControlType
+    {
+        IntTextBox = 0,
+        FloatTextBox = 1,
+        DoubleTextBox = 2,
+        TextBox = 3,
+        CheckBox = 4,
+        MultiLineTextBox = 5,
+        NomalComboBox = 6,
+        UpAndDownControl = 7,
+        AssetComboBox = 11
+    }
+
+    /// <summary>
+    /// Where a spinner's value comes from; the numbers are the event library's field types
+    /// (0 int, 1 double, 2 char, 3 varchar), all of which a spinner takes as a number.
+    /// </summary>
+    public class RuleTable
+    {
+        public enum ConstDataSource
+        {
+            Prop = 0,
+            CONST = 1,
+            EventID = 2,
+            TRANSPARENT_VALUE_FIELD = 3
+        }
+    }
+}
+
+namespace LuaFrameWork.SMGui
+{
+    /// <summary>
+    /// The event library's field types (getFieldAttr): numbers, and the char and varchar fields
+    /// that carry dates and times as text.
+    /// </summary>
+    public static class SMFieldType
+    {
+        public const int INT = 0;
+        public const int FLOAT = 1;
+        public const int DATE = 2;
+        public const int TIME = 3;
+    }
+}

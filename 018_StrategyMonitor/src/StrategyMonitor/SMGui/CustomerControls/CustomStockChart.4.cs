@@ -127,7 +127,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 first2 = false;
                                 // 设置横坐标字体
-                                Common.FontInfo fontInfo = lay.Graph.CoordinateX.Font;
+                                Common.CustomFont fontInfo = lay.Graph.CoordinateX.Font;
                                 DTSTools.LOGFONT lfCoordinateXText = DTSTools.CSharpFontToLogFont(fontInfo);
                                 byte[] xFontData = DTSTools.LogfontToByteArray(lfCoordinateXText);
                                 this.axStockChartX.SetCalendarPanelFont(xFontData);
