@@ -70,6 +70,18 @@ namespace StrategyMonitor.SMGui.CustomerControls
             InitInterface();
         }
 
+        /// <summary>
+        /// The panel of a table's GUI event: its fields are those of the table's event.
+        /// </summary>
+        public EventPanel(string receiverObject, Table tableInformation, string guid)
+        {
+            InitializeComponent();
+            this.guid = guid;
+            this.receiverObject = receiverObject;
+            this.tableInformation = tableInformation;
+            InitInterface();
+        }
+
         #endregion
 
         #region Tip Event
@@ -143,6 +155,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
         public string ReceiverObject
         {
             get { return receiverObject; }
+        }
+
+        public Common.CustomEvent CustomEvent
+        {
+            get { return customEvent; }
         }
 
         public DTSTabPage PanelDTSTabPage

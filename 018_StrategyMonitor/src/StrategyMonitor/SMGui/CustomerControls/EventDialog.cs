@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using LuaFrameWork;
+using LuaFrameWork.SMGui;
+using StrategyMonitor.SMGui.Common;
+
+namespace StrategyMonitor.SMGui.CustomerControls
+{
+    /// <summary>
+    /// An in-event ("InEvent.Name") or a table's GUI event as a dialog of its own: the event's
+    /// panel, filled with the values it is opened with. OK sends the event as the panel does.
+    /// </summary>
+    public class EventDialog : BaseParentForm
+    {
+        public delegate void UpdateTables();
+
+        private readonly EventPanel eventPanel;
+        private readonly string guid;
+
+        public EventDialog(string receiverObject, Dictionary<string, string> fieldValues, string guid)
+            : this(new EventPanel(receiverObject, guid), guid)
+        {
+            eventPanel.SetFieldValues(fieldValues);
+        }
+
+        public EventDialog(string receiverObject, Table tableInformation, string guid)
+            : this(new EventPanel(receiverObject, tableInformation, guid), guid)
+        {
+        }
+
+        private EventDialog(EventPanel panel, string guid)
+        {
+            this.guid = guid;
+            this.eventPanel = panel;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            if (panel.CustomEvent != null)
+            {
+                this.Text = panel.CustomEvent.Describ;
+            }
+            this.ClientSize = panel.Size;
+            panel.Dock = DockStyle.Fill;
+            this.Controls.Add(panel);
+        }
+
+        public string ReceiverObject
+        {
+            get { return eventPanel.ReceiverObject; }
+        }
+
+        public Common.CustomEvent CustomEvent
+        {
+            get { return eventPanel.CustomEvent; }
+        }
+
+        /// <summary>
+        /// Raised when a confirmed OK changes the tables the dialog was opened from.
+        /// </summary>
+        public event UpdateTables updateTablesEvent
+        {
+            add { eventPanel.updateTablesEvent += new EventPanel.UpdateTables(value); }
+            remove { eventPanel.updateTablesEvent -= new EventPanel.UpdateTables(value); }
+        }
+
+        /// <summary>
+        /// Puts the value of the dialog's control named by field into every row of values (into a
+        /// new row when there is none).
+        /// </summary>
+        public List<Dictionary<string, string>> GetFieldValue(ActionReceiver field, List<Dictionary<string, string>> values)
+        {
+            return GetControlValue(this, field, values);
+        }
+
+        /// <summary>
+        /// The value of the control under parent named by field's receiver, put into each row.
+        /// </summary>
+        internal static List<Dictionary<string, string>> GetControlValue(Control parent, ActionReceiver field, List<Dictionary<string, string>> values)
+        {
+            if (values == null)
+            {
+                values = new List<Dictionary<string, string>>();
+            }
+            if (field == null || string.IsNullOrEmpty(field.ReceiverObject))
+            {
+                return values;
+            }
+            Control[] found = parent.Controls.Find(field.ReceiverObject, true);
+            if (found.Length == 0)
+            {
+                return values;
+            }
+            string value;
+            if (found[0] is CheckBox)
+            {
+                value = ((CheckBox)found[0]).Checked ? "1" : "0";
+            }
+            else if (found[0] is NumericUpDown)
+            {
+                value = ((NumericUpDown)found[0]).Value.ToString();
+            }
+            else
+            {
+                value = found[0].Text;
+            }
+            if (values.Count == 0)
+            {
+                values.Add(new Dictionary<string, string>());
+            }
+            foreach (Dictionary<string, string> row in values)
+            {
+                row[field.ReceiverObject] = value;
+            }
+            return values;
+        }
+    }
+}
