@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DebugMonitor.DMHandler.DMServer;
 using DebugMonitor.DMGui;
 using DebugMonitor;
 using System.Runtime.InteropServices;

@@ -9,6 +9,7 @@ using LuaFrameWork.SCSMessage;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;
 using LuaFrameWork.SMGui.CustomerControls;
+using BaseControl = LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using ScintillaNet;
 using System.Data.SQLite;
 using DebugMonitor.DMGui;
