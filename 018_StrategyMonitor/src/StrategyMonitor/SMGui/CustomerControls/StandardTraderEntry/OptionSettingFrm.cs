@@ -1395,6 +1395,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                 }
                 // The whole shortcut config is rewritten, including the entries of other
                 // strategies.
+                VkKeyConfig.GetInstance().DicVkKey[vkKeyInfo.PrimaryKey] = vkKeyInfo;
                 VkKeyConfig.GetInstance().WriteXml();
 
             }
