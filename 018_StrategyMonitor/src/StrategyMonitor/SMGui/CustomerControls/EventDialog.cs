@@ -25,6 +25,23 @@ namespace StrategyMonitor.SMGui.CustomerControls
             eventPanel.SetFieldValues(fieldValues);
         }
 
+        /// <summary>
+        /// The dialog for table rows: it shows the first row's values; with dealMultiLine, OK
+        /// sends the event once for each row.
+        /// </summary>
+        public EventDialog(string receiverObject, List<Dictionary<string, string>> rows, bool dealMultiLine, string guid)
+            : this(new EventPanel(receiverObject, guid), guid)
+        {
+            if (rows != null && rows.Count > 0)
+            {
+                eventPanel.SetFieldValues(rows[0]);
+                if (dealMultiLine && rows.Count > 1)
+                {
+                    eventPanel.MultiLineRows = rows;
+                }
+            }
+        }
+
         public EventDialog(string receiverObject, Table tableInformation, string guid)
             : this(new EventPanel(receiverObject, tableInformation, guid), guid)
         {
@@ -45,6 +62,19 @@ namespace StrategyMonitor.SMGui.CustomerControls
             this.ClientSize = panel.Size;
             panel.Dock = DockStyle.Fill;
             this.Controls.Add(panel);
+        }
+
+        /// <summary>
+        /// Lets what is behind the dialog show through where the event's back colour is
+        /// Transparent.
+        /// </summary>
+        public void SetTransparent()
+        {
+            if (CustomEvent != null && CustomEvent.BackColor == Color.Transparent)
+            {
+                this.BackColor = Color.Magenta;
+                this.TransparencyKey = Color.Magenta;
+            }
         }
 
         public string ReceiverObject

@@ -162,6 +162,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
             get { return customEvent; }
         }
 
+        /// <summary>
+        /// The rows OK sends the in-event for, one event a row, when the panel was opened for
+        /// several table rows at once; null sends the panel's values once.
+        /// </summary>
+        public List<Dictionary<string, string>> MultiLineRows { get; set; }
+
         public DTSTabPage PanelDTSTabPage
         {
             get { return panelDTSTabPage; }
@@ -1109,7 +1115,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             if (this.checkOKConfirm())
             {
-                DealInEvent();
+                if (MultiLineRows == null)
+                {
+                    DealInEvent();
+                    return;
+                }
+                foreach (Dictionary<string, string> row in MultiLineRows)
+                {
+                    SetFieldValues(row);
+                    DealInEvent();
+                }
             }
 
         }
