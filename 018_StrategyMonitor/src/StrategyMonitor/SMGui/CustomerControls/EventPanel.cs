@@ -70,6 +70,18 @@ namespace StrategyMonitor.SMGui.CustomerControls
             InitInterface();
         }
 
+        /// <summary>
+        /// The panel of a table's GUI event: its fields are those of the table's event.
+        /// </summary>
+        public EventPanel(string receiverObject, Table tableInformation, string guid)
+        {
+            InitializeComponent();
+            this.guid = guid;
+            this.receiverObject = receiverObject;
+            this.tableInformation = tableInformation;
+            InitInterface();
+        }
+
         #endregion
 
         #region Tip Event
@@ -144,6 +156,17 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             get { return receiverObject; }
         }
+
+        public Common.CustomEvent CustomEvent
+        {
+            get { return customEvent; }
+        }
+
+        /// <summary>
+        /// The rows OK sends the in-event for, one event a row, when the panel was opened for
+        /// several table rows at once; null sends the panel's values once.
+        /// </summary>
+        public List<Dictionary<string, string>> MultiLineRows { get; set; }
 
         public DTSTabPage PanelDTSTabPage
         {
@@ -1092,7 +1115,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             if (this.checkOKConfirm())
             {
-                DealInEvent();
+                if (MultiLineRows == null)
+                {
+                    DealInEvent();
+                    return;
+                }
+                foreach (Dictionary<string, string> row in MultiLineRows)
+                {
+                    SetFieldValues(row);
+                    DealInEvent();
+                }
             }
 
         }
