@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -25,25 +26,28 @@ namespace LuaFrameWork
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
-        /// Portfolio, strategy and version of a strategy server: a dictionary key, equal when the
-        /// three IDs are.
+        /// Portfolio, strategy and version of a strategy server: a value, and a dictionary key
+        /// equal when the three IDs are. Callers fill the three fields of an unassigned local.
         /// </summary>
-        public class PSV
+        public struct PSV
         {
-            public string portfolioID = string.Empty;
-            public string strategyID = string.Empty;
-            public string versionID = string.Empty;
-            public string strategyName = string.Empty;
+            public string portfolioID;
+            public string strategyID;
+            public string versionID;
 
             public override bool Equals(object obj)
             {
-                PSV other = obj as PSV;
-                return other != null && other.portfolioID == portfolioID && other.strategyID == strategyID && other.versionID == versionID;
+                if (!(obj is PSV))
+                {
+                    return false;
+                }
+                PSV other = (PSV)obj;
+                return other.portfolioID == portfolioID && other.strategyID == strategyID && other.versionID == versionID;
             }
 
             public override int GetHashCode()
             {
-                return (portfolioID + "|" + strategyID + "|" + versionID).GetHashCode();
+                return ToString().GetHashCode();
             }
 
             public override string ToString()
@@ -107,6 +111,118 @@ namespace LuaFrameWork
         public static string DTSSysEventVersion = string.Empty;
         public static bool DTSIsClosing;
         public static bool LightTradeLoginStatus;
+        public static bool StrategyStudioLoginStatus;
+        public static bool StrategyStudioUpdateInvestors;
+        public static bool DZHLoginReply;
+        public static bool IsAdminVersion;
+        public static string StartType = string.Empty;
+        /// <summary>
+        /// "0" when the control bar was started with -needlogin 0 (it then uses the log-in of the
+        /// program that started it).
+        /// </summary>
+        public static string NeedLogin = "1";
+        public static bool USBKeyCertify;
+        public static string USBkeyPin = string.Empty;
+        public static string UsbKeyState = string.Empty;
+        public static string LoginUserID = string.Empty;
+        public static string LoginPassword = string.Empty;
+        public static string LoginInvestorID = string.Empty;
+        public static string LoginInvestorType = string.Empty;
+        public static string LoginAccountType = string.Empty;
+        public static string LoginCounterPartyCode = string.Empty;
+        public static string LoginLocalIP = string.Empty;
+        public static string SessionGUID = string.Empty;
+        public static int OwnerPasswordState;
+        public static string CheckUserIsExist = string.Empty;
+        public static bool DTSUserIDEmpty;
+        public static string DTSLoginMode = string.Empty;
+        public static string DTSWebServiceURL = string.Empty;
+        public static string DTSClientHelpURL = string.Empty;
+        public static string BRIVIFENUserID = string.Empty;
+        public static IntPtr BRIVIFENMainFormHandle = IntPtr.Zero;
+        public static IntPtr MainFormHanlde = IntPtr.Zero;
+        public static IntPtr MainControlWindowsFormHandle = IntPtr.Zero;
+        public static IntPtr WindowFormHandle = IntPtr.Zero;
+        public static IntPtr InvestorIDCheckFormHandle = IntPtr.Zero;
+        public static IntPtr LoginSS_Session = IntPtr.Zero;
+        public static bool IsGetLocalData;
+        public static bool IsCheckRoute;
+        public static bool IsLoginOtherInvestor;
+        public static bool IsLoginedInvestor;
+        public static bool IsFirstLoginInvestors;
+        public static bool HasCheckLoginInvestor;
+        public static bool IsLoadEventTypeFromDB;
+        public static bool IsMinimizedLock;
+        public static bool LockFormCountdownIsStop;
+        public static bool G03MsgOvertimeDialogIsShow;
+        public static bool SCSIsInit;
+        public static int SMInitScreenIndex;
+        /// <summary>
+        /// Investor accounts confirmed in this session, by investor ID.
+        /// </summary>
+        public static Dictionary<string, InvestorInfo> InvestorsLoginCheckedList = new Dictionary<string, InvestorInfo>();
+        /// <summary>
+        /// Strategies a KV message asked to start before the log-in finished.
+        /// </summary>
+        public static List<LocalLuaVM.KVDataInfo> CacheStartStrategyList = new List<LocalLuaVM.KVDataInfo>();
+        /// <summary>
+        /// The strategy server shown on the marker news (GlobalVariableTable MarkerInfoSMPSV).
+        /// </summary>
+        public static PSV MarkerInfoSMPSV;
+        public static string SSManager_PortfolioID = string.Empty;
+        public static string SSManager_StrategyID = string.Empty;
+        public static string SSManager_VersionID = string.Empty;
+        public static string SSManager_UserID = string.Empty;
+        #endregion
+
+        #region servers and their timing (ClientConfig.xml SOHS, -hostiplist)
+        /// <summary>
+        /// "ip:port:sslport;..." of the event servers; IPPortList holds it parsed, CalpCfgIndex
+        /// the one connected.
+        /// </summary>
+        public static string HostIpList = string.Empty;
+        public static List<LoginIPPort> IPPortList = new List<LoginIPPort>();
+        public static int CalpCfgIndex = -1;
+        public static int CalpCfgIndexCount = 1;
+        /// <summary>
+        /// Milliseconds between resends of a control request, between reconnects, and between
+        /// passes of the enforced start and stop; the resends per strategy (-1 without limit).
+        /// </summary>
+        public static int CONTROLSS_INTERVAL = 5000;
+        public static int RECONNECT_INTERVAL = 5000;
+        public static int CONTROL_SS_INTERVAL = 5000;
+        public static int CONTROL_SS_MAX_COUNT = 3;
+        public static int ISEDITMODE;
+        public static string ISMANAGERMODE = string.Empty;
+        public static string IsUseDynamicCode = string.Empty;
+        public static string IsSupportDTSWebSite = string.Empty;
+        #endregion
+
+        #region settings of the server's GlobalVariableTable ("1" on, "0" off)
+        public static string EncryptType = string.Empty;
+        public static string DTSClientEncryptPassword = string.Empty;
+        public static string EnableClientRecordLog = "1";
+        public static string EnablePriviledgeControl = "1";
+        public static string AccoutManager = string.Empty;
+        public static string PriviledgeManager = string.Empty;
+        public static string EnableUserKick = string.Empty;
+        public static string EnableConvertPinYin = string.Empty;
+        public static string EnableImportSMOCXLicence = string.Empty;
+        public static string IsCheckInTradeMenu = string.Empty;
+        public static string IsCheckInvestorPassword = string.Empty;
+        public static string IsCheckPSVPassword = string.Empty;
+        public static string IsShowPublishVersionMenu = string.Empty;
+        public static string ISEnableCreditAmount = string.Empty;
+        public static string ISEnableLoginHistoryTable = string.Empty;
+        public static string InvestorIDIsOnly = string.Empty;
+        public static string LoginSSManager = string.Empty;
+        public static string OftenUsedStrategyURL = string.Empty;
+        public static string WebTMURL = string.Empty;
+        public static string SortedByTradeOrder4TMReport = string.Empty;
+        public static string StrategyIsChargeMode = string.Empty;
+        public static string GetValidDateBeforeTMStart = string.Empty;
+        public static string UserLimitCount = string.Empty;
+        public static string UserMustHaveGroup = string.Empty;
         #endregion
 
         #region event library state
@@ -130,10 +246,26 @@ namespace LuaFrameWork
         public static Dictionary<string, SCSBaseMessage> SCSMsgList_ByEventID = new Dictionary<string, SCSBaseMessage>();
         public static Dictionary<string, List<ISCSEventListener>> SCSListenerDic = new Dictionary<string, List<ISCSEventListener>>();
         public static Dictionary<PSV, ReControlSSInfo> ControlSSCallBack_SSList = new Dictionary<PSV, ReControlSSInfo>();
+        /// <summary>
+        /// Strategies whose start or stop is resent until their status matches EnforceType.
+        /// </summary>
+        public static Dictionary<PSV, ReControlSSInfo> NeedEnforceControlSS_SSList = new Dictionary<PSV, ReControlSSInfo>();
+        /// <summary>
+        /// The SCS monitor sessions that are up (SCSMonitorSessionCallback).
+        /// </summary>
+        public static List<IntPtr> SCSMonitorSessionState = new List<IntPtr>();
+        /// <summary>
+        /// Re-asks the log-in strategy server for its status while it does not run.
+        /// </summary>
+        public static Thread checkSSConnectThread = new Thread(CheckSSConnect);
         private static Dictionary<string, List<IEventListener>> m_listenerDic = new Dictionary<string, List<IEventListener>>();
         private static int m_requestID;
         private static object m_lock4RequestID = new object();
         private static int m_overTimeSecond = 30;
+        private static Dictionary<string, int> m_requestIDByEvent = new Dictionary<string, int>();
+        private static readonly List<Action> m_dispatchQueue = new List<Action>();
+        private static volatile Thread m_dispatchThread;
+        private static DebugMonitor.DMGui.UnLockFormDialog m_unlockForm;
         #endregion
 
         #region callbacks handed to the event library (fields, so they live as long as the library holds them)
@@ -201,6 +333,236 @@ namespace LuaFrameWork
             lock (m_lock4RequestID)
             {
                 return ++m_requestID;
+            }
+        }
+
+        /// <summary>
+        /// The request ID an out-event is subscribed under: the same for every request of that
+        /// event, so a new request's receivers replace the last one's.
+        /// </summary>
+        public static int GetRequestID(string eventID)
+        {
+            lock (m_requestIDByEvent)
+            {
+                int requestID;
+                if (!m_requestIDByEvent.TryGetValue(eventID, out requestID))
+                {
+                    m_requestIDByEvent[eventID] = requestID = GetRequestID();
+                }
+                return requestID;
+            }
+        }
+
+        /// <summary>
+        /// The fields of the InvestorIDCheck reply that its receivers read.
+        /// </summary>
+        public static void AddField4InvestorIDCheckEvent(SSEventFieldInfo info)
+        {
+            info.FieldNameList.Add("InvestorID");
+            info.FieldNameList.Add("Status");
+        }
+
+        public static void RemoveNeedEnforceControlSS(PSV psv)
+        {
+            lock (NeedEnforceControlSS_SSList)
+            {
+                NeedEnforceControlSS_SSList.Remove(psv);
+            }
+        }
+
+        /// <summary>
+        /// True while the CALP server, the GUI session and the log-in (SSL) session are all up.
+        /// </summary>
+        public static bool CheckIsDTSServerConnected()
+        {
+            return IsConnectState && IsConnectSCS && IsConnectSSL;
+        }
+
+        /// <summary>
+        /// Sends G59 (this log-in, routed to a strategy server) over the strategy server's session.
+        /// </summary>
+        public static void requestG59Message(SystemDataHanlder systemDataHandler, IntPtr ssSession)
+        {
+            G59 g59 = new G59();
+            g59.UserID = OwnerID;
+            g59.PortfolioID = systemDataHandler.PortfolioID;
+            g59.CodeID = systemDataHandler.StrategyID;
+            g59.VersionID = systemDataHandler.VersionID;
+            g59.RouteInfo = CommonClass.GetRouteInfo(Login_ConnectionStr);
+            g59.LoginSequence = LoginSequence;
+            g59.Client = ssSession;
+            g59.SendMsg();
+        }
+
+        /// <summary>
+        /// A new inventory (order template) model ID: the owner and the time to the millisecond.
+        /// </summary>
+        public static string GetInventoryModelID()
+        {
+            return OwnerID + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        }
+
+        /// <summary>
+        /// Escapes the ampersands of server text that start no entity, which XML does not allow.
+        /// </summary>
+        public static string CheckXmlEncoding(string xml)
+        {
+            if (string.IsNullOrEmpty(xml))
+            {
+                return xml;
+            }
+            return System.Text.RegularExpressions.Regex.Replace(xml, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;");
+        }
+
+        /// <summary>
+        /// Shows the unlock dialog of the locked screen (one at a time) and returns how it closed.
+        /// </summary>
+        public static DialogResult ShowUnlockForm()
+        {
+            if (m_unlockForm != null && !m_unlockForm.IsDisposed)
+            {
+                m_unlockForm.Activate();
+                return DialogResult.None;
+            }
+            using (m_unlockForm = new DebugMonitor.DMGui.UnLockFormDialog())
+            {
+                DialogResult result = m_unlockForm.ShowDialog();
+                m_unlockForm = null;
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// Puts the open unlock dialog back where it opens: mid-screen, on the working area's
+        /// bottom edge.
+        /// </summary>
+        public static void UpdateUnlockFormLocation()
+        {
+            DebugMonitor.DMGui.UnLockFormDialog form = m_unlockForm;
+            if (form != null && !form.IsDisposed)
+            {
+                Rectangle area = Screen.PrimaryScreen.WorkingArea;
+                form.Location = new Point(area.Width / 2, area.Height - form.Height);
+            }
+        }
+
+        /// <summary>
+        /// Starts the message refresh thread: every refreshInterval milliseconds it hands the
+        /// messages the event library brought since to their listeners, so the library's
+        /// callbacks return at once.
+        /// </summary>
+        public static void Initialize(int refreshInterval)
+        {
+            lock (m_dispatchQueue)
+            {
+                if (m_dispatchThread != null)
+                {
+                    return;
+                }
+                m_dispatchThread = new Thread(() => RunDispatch(refreshInterval));
+                m_dispatchThread.IsBackground = true;
+                m_dispatchThread.Name = "CallBackClass";
+                m_dispatchThread.Start();
+            }
+        }
+
+        public static bool IsInitialize()
+        {
+            return m_dispatchThread != null;
+        }
+
+        /// <summary>
+        /// Ends the refresh thread after it handed on what is queued; later messages are handed on
+        /// by the thread that brings them.
+        /// </summary>
+        public static void Stop()
+        {
+            Thread thread;
+            lock (m_dispatchQueue)
+            {
+                thread = m_dispatchThread;
+                m_dispatchThread = null;
+            }
+            if (thread != null)
+            {
+                thread.Join();
+            }
+            DispatchQueued();
+        }
+
+        private static void RunDispatch(int refreshInterval)
+        {
+            while (m_dispatchThread == Thread.CurrentThread)
+            {
+                DispatchQueued();
+                Thread.Sleep(refreshInterval);
+            }
+        }
+
+        private static void DispatchQueued()
+        {
+            List<Action> queued;
+            lock (m_dispatchQueue)
+            {
+                queued = new List<Action>(m_dispatchQueue);
+                m_dispatchQueue.Clear();
+            }
+            foreach (Action dispatch in queued)
+            {
+                Dispatch(dispatch);
+            }
+        }
+
+        private static void Dispatch(Action dispatch)
+        {
+            try
+            {
+                dispatch();
+            }
+            catch (Exception ex)
+            {
+                log.Error(ex);
+            }
+        }
+
+        /// <summary>
+        /// Hands a message on: through the refresh thread once Initialize ran, else at once.
+        /// </summary>
+        private static void Post(Action dispatch)
+        {
+            lock (m_dispatchQueue)
+            {
+                if (m_dispatchThread != null)
+                {
+                    m_dispatchQueue.Add(dispatch);
+                    return;
+                }
+            }
+            Dispatch(dispatch);
+        }
+
+        private static void CheckSSConnect()
+        {
+            while (true)
+            {
+                Thread.Sleep(RECONNECT_INTERVAL);
+                if (!IsConnectSCS || Loginss_PortfolioID == string.Empty)
+                {
+                    continue;
+                }
+                PSV psv = new PSV();
+                psv.portfolioID = Loginss_PortfolioID;
+                psv.strategyID = Loginss_StrategyID;
+                psv.versionID = Loginss_VersionID;
+                SSInfo info;
+                lock (SsStatusDic)
+                {
+                    SsStatusDic.TryGetValue(psv, out info);
+                }
+                if (info == null || info.SsStatus != 1)
+                {
+                    ControlSS(SSEnum.Query, psv.portfolioID, psv.strategyID, psv.versionID);
+                }
             }
         }
 
@@ -366,6 +728,11 @@ namespace LuaFrameWork
             msg.ResultHandle = eventHandle;
             msg.GetMsg();
             msg.IsCallBacked = true;
+            Post(() => DispatchSCSMessage(eventID, msg));
+        }
+
+        private static void DispatchSCSMessage(string eventID, SCSBaseMessage msg)
+        {
             List<ISCSEventListener> scsListeners = null;
             lock (SCSListenerDic)
             {
@@ -404,7 +771,7 @@ namespace LuaFrameWork
                         reply.SsSession = session;
                         reply.RequestNO = requestID;
                         reply.GetMsg();
-                        DispatchMessage(eventID, reply);
+                        Post(() => DispatchMessage(eventID, reply));
                         return;
                     }
                 }
@@ -418,6 +785,11 @@ namespace LuaFrameWork
                 }
             }
             SSMessageContainer container = ReadOutEvent(eventHandle, eventID, requestID, info.FieldNameList);
+            Post(() => DispatchOutEvent(info, container));
+        }
+
+        private static void DispatchOutEvent(SSEventFieldInfo info, SSMessageContainer container)
+        {
             List<IEventListener> receivers;
             lock (EventFieldInfoDic)
             {
@@ -492,6 +864,11 @@ namespace LuaFrameWork
                 info.SsStatus = status;
                 info.SsSession = client;
             }
+            Post(() => DispatchSSStatus(portfolioID, strategyID, versionID, status, client));
+        }
+
+        private static void DispatchSSStatus(string portfolioID, string strategyID, string versionID, int status, IntPtr client)
+        {
             List<ISSStatusListener> listeners = null;
             lock (SsStatusListenerDic)
             {
@@ -582,6 +959,14 @@ namespace LuaFrameWork
         private static void OnMonitorSession(bool started, IntPtr session)
         {
             log.InfoFormat("SCS monitor session {0}: {1}", session, started);
+            lock (SCSMonitorSessionState)
+            {
+                SCSMonitorSessionState.Remove(session);
+                if (started)
+                {
+                    SCSMonitorSessionState.Add(session);
+                }
+            }
         }
 
         private static void OnModifyData(string clientMessageID, int result)

@@ -39,5 +39,26 @@ namespace LuaFrameWork
         LocalHostSMNotConnectServer = 10,
 
         BackgroundRunVM = 11,
+
+        // The modes below are compared by name (the control bar's run modes, the launcher's -C
+        // switch, a KV strategy's start mode); no program of the suite sends their numbers.
+        ClientMode_SM_ControlBar,
+        ClientMode_StrategyStudio,
+        CompareStrategyTarget,
+        MonitorStrategy,
+        MonitorStrategyWithLog,
+        OnlyConfigurePortfolio,
+        OpenBasketManagerWin,
+        Enable_Non_Trading,
+        PURE_LUA_AUTO,
+        SHARE,
+        Tiger,
+        Normal,
+        DTSRUN,
+        OTCTradeOnly,
+        DZHDTSSM,
+        StrategyStudio,
+        DZHDTSSM_SENDORDER,
+        DTS_IDC,
     }
 }

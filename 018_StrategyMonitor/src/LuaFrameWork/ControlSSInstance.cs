@@ -10,6 +10,11 @@ using StrategyMonitor.SMGui;
 namespace LuaFrameWork
 {
     /// <summary>
+    /// Redraws a monitor's strategy-server status lights on its UI thread.
+    /// </summary>
+    public delegate void ControlSSStatusLightDel();
+
+    /// <summary>
     /// Sends what the monitor asks of a strategy server through the event library: control
     /// requests (query, start, stop), out-event subscriptions and in-events. The calls that may
     /// wait on the library (SendInEvent, SendAsynRequestMethod) run in order on one worker thread,
@@ -42,6 +47,16 @@ namespace LuaFrameWork
             public Dictionary<string, string> InEventCharDic = new Dictionary<string, string>();
             public Dictionary<string, int> InEventIntDic = new Dictionary<string, int>();
             public Dictionary<string, double> InEventDoubleDic = new Dictionary<string, double>();
+            /// <summary>
+            /// Only subscribe the reply event; the in-event is sent later.
+            /// </summary>
+            public bool IsOnlyRegistOutEvent;
+            /// <summary>
+            /// The script whose function LuaCBFunction is called with the event ID and the send's
+            /// result once the in-event went out.
+            /// </summary>
+            public SMLibrary.SMGui.Utils.LuaTools luaTools;
+            public string LuaCBFunction = string.Empty;
         }
 
         public static ControlSSInstance GetInstance()
@@ -93,7 +108,7 @@ namespace LuaFrameWork
             lock (m_lock4Send)
             {
                 MethodFormCppDll.sendRequest(eventID, strategyID, versionID, condition, session, requestID);
-                if (inEvent != null)
+                if (inEvent != null && !inEvent.IsOnlyRegistOutEvent)
                 {
                     DealInEvent(inEvent);
                 }
@@ -123,11 +138,17 @@ namespace LuaFrameWork
         /// </summary>
         public int DealInEvent(ControlSSBean bean)
         {
+            int result;
             lock (m_lock4Send)
             {
                 int eventHandle = MethodFormCppDll.subscribeEvent(CallBackClass.ClientSession, bean.InEventStrategyID, bean.InEventEventID, bean.InEventVersionID);
-                return SendFields(eventHandle, bean, MethodFormCppDll.findSSClient(bean.InEventPortfolioID, bean.InEventStrategyID, bean.InEventVersionID));
+                result = SendFields(eventHandle, bean, MethodFormCppDll.findSSClient(bean.InEventPortfolioID, bean.InEventStrategyID, bean.InEventVersionID));
             }
+            if (bean.luaTools != null && !string.IsNullOrEmpty(bean.LuaCBFunction))
+            {
+                bean.luaTools.ExecuteFunctionInUIThread(bean.LuaCBFunction, bean.InEventEventID, result);
+            }
+            return result;
         }
 
         /// <summary>

@@ -172,6 +172,23 @@ namespace LuaFrameWork.SystemFile
         }
 
         /// <summary>
+        /// Control requests beside SSEnum's: SSFunCtrlWait asks the strategy server to report the
+        /// strategy's status when it changes, while the monitor waits for it to run.
+        /// </summary>
+        public static class SSFuncCtrl
+        {
+            public const int SSFunCtrlWait = 3;
+        }
+
+        /// <summary>
+        /// dwData of the WM_COPYDATA notices a monitor sends the control bar.
+        /// </summary>
+        public enum enuVelsalixMessage
+        {
+            ESM_SM_LUANOTIFYERROR = 1013
+        }
+
+        /// <summary>
         /// The notices a monitor sends its host window; each carries a COPYDATASTRUCT, so each is
         /// WM_COPYDATA, told apart by dwData.
         /// </summary>
