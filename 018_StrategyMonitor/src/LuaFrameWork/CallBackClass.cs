@@ -138,7 +138,15 @@ namespace LuaFrameWork
         public static string DTSLoginMode = string.Empty;
         public static string DTSWebServiceURL = string.Empty;
         public static string DTSClientHelpURL = string.Empty;
-        public static string BRIVIFENUserID = string.Empty;
+        /// <summary>
+        /// The terminal (BRIVIFEN) account the control bar was started for: -dzhu, kept in
+        /// DZHUserID.
+        /// </summary>
+        public static string BRIVIFENUserID
+        {
+            get { return DZHUserID; }
+            set { DZHUserID = value; }
+        }
         public static IntPtr BRIVIFENMainFormHandle = IntPtr.Zero;
         public static IntPtr MainFormHanlde = IntPtr.Zero;
         public static IntPtr MainControlWindowsFormHandle = IntPtr.Zero;
