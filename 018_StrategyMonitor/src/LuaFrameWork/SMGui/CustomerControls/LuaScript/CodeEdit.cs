@@ -9,6 +9,7 @@ using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
 using FarsiLibrary.Win;
 using ScintillaNet;
 using LuaInterface;
+using LuaFrameWork.Options;
 using System.IO;
 using System.Reflection;
 
@@ -690,7 +691,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
             LuaConfig.GetInstance().ReadConfig();
             // Layout key in the form "PortfolioID$StrategyID". For example, portfolio 7 and
             // strategy 3 give "7$3". SaveLayOut must build the same key.
-            string key = GetSystemDataHandler(guid).PortfolioID + "$" + GetSystemDataHandler(guid).StrategyID;
+            string key = BaseForm.GetSystemDataHandler(guid).PortfolioID + "$" + BaseForm.GetSystemDataHandler(guid).StrategyID;
             if (LuaConfig.GetInstance().DicConfig.ContainsKey(key))
             {
                 // This keeps a reference to the stored list. Each DropDownNewTab call runs
@@ -987,14 +988,14 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
         /// </summary>
         void tsbtnSave_MouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && e.Clicks == 1 && GetSystemDataHandler(guid) != null)
+            if (e.Button == MouseButtons.Left && e.Clicks == 1 && BaseForm.GetSystemDataHandler(guid) != null)
             {
                 FATabStripItem tab = this.fts.SelectedItem;
                 if (fts.Items.Count == 0)
                 {
                     tab = null;
                 }
-                if (tab != null && tab.Tag != null && GetDialogWorkSpace(guid) != null)
+                if (tab != null && tab.Tag != null && BaseForm.GetDialogWorkSpace(guid) != null)
                 {
                     LuaTag tag = tab.Tag as LuaTag;
                     try
@@ -1026,7 +1027,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
                     LuaManager.GetInstance().WriteLua(guid, tag.Path + ".lua", tag.CodePanel.CodeText, tag.LuaType);
                     // The tools object is rebuilt so the workspace picks up the newly saved
                     // script.
-                    GetDialogWorkSpace(guid).LuaTools = new SMLibrary.SMGui.Utils.LuaTools(GetDialogWorkSpace(guid).GetLuaScript(), guid);
+                    BaseForm.GetDialogWorkSpace(guid).LuaTools = new SMLibrary.SMGui.Utils.LuaTools(BaseForm.GetDialogWorkSpace(guid).GetLuaScript(), guid);
                     if (tab.Title.EndsWith("*"))
                     {
                         // Removing "*" marks the tab as saved.
@@ -1404,7 +1405,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
             //保存访问信息
             LuaConfig.GetInstance().ReadConfig();
             //根据portfoliID+"$"+StrategyID作为key
-            string key = GetSystemDataHandler(guid).PortfolioID + "$" + GetSystemDataHandler(guid).StrategyID;
+            string key = BaseForm.GetSystemDataHandler(guid).PortfolioID + "$" + BaseForm.GetSystemDataHandler(guid).StrategyID;
             // The key's list is replaced rather than cleared, so a caller still iterating the old
             // list is unaffected.
             LuaConfig.GetInstance().DicConfig[key] = new List<OpenedLua>();
@@ -1989,7 +1990,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
                     continue;
                 }
                 LuaManager.GetInstance().WriteLua(guid, tag.Path + ".lua", tag.CodePanel.CodeText, tag.LuaType);
-                GetDialogWorkSpace(guid).LuaTools = new SMLibrary.SMGui.Utils.LuaTools(GetDialogWorkSpace(guid).GetLuaScript(), guid);
+                BaseForm.GetDialogWorkSpace(guid).LuaTools = new SMLibrary.SMGui.Utils.LuaTools(BaseForm.GetDialogWorkSpace(guid).GetLuaScript(), guid);
                 if (tab.Title.EndsWith("*"))
                 {
                     tab.Title = tab.Title.Remove(tab.Title.Length - 1);
