@@ -264,7 +264,7 @@ namespace LuaFrameWork
             {
                 sess = EncapsulationDll.Fix_AllocateSession(m_Conn);
                 log.InfoFormat("EncapsulationDll.Fix_AllocateSession :{0}", sess);
-                iRet = EncapsulationDll.Fix_CreateHead(sess, EncapsulationDll.UI_FUNC_AUTH_BY_PWD);
+                iRet = EncapsulationDll.Fix_CreateHead(sess, EncapsulationDll.UI_FUNC_AUTH);
                 log.InfoFormat("EncapsulationDll.Fix_CreateHead :{0}", iRet);
                 iRet = EncapsulationDll.Fix_SetItem(sess, EncapsulationDll.UI_FID_APPID, "1");
                 log.InfoFormat("EncapsulationDll.Fix_SetItem :{0}", iRet);
@@ -434,7 +434,7 @@ namespace LuaFrameWork
             {
                 sess = EncapsulationDll.Fix_AllocateSession(m_Conn);
                 log.InfoFormat("EncapsulationDll.Fix_AllocateSession :{0}", sess);
-                int iRet = EncapsulationDll.Fix_CreateHead(sess, EncapsulationDll.UI_FUNC_AUTH_BY_PWD);
+                int iRet = EncapsulationDll.Fix_CreateHead(sess, EncapsulationDll.UI_FUNC_AUTH);
                 log.InfoFormat("EncapsulationDll.Fix_CreateHead :{0}", iRet);
                 SetParameters(sess, parameters);
                 long code = EncapsulationDll.Fix_GetLong(sess, EncapsulationDll.UI_FID_CODE, 0);

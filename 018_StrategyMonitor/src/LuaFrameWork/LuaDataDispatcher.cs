@@ -755,7 +755,7 @@ namespace LuaFrameWork
             object[] paramList = null;
             try
             {
-                if (toLuaVMData.commandType == CommandType.SendIn)
+                if (toLuaVMData.commandType == CommandType.InEvent)
                 {
                     if (toLuaVMData.objData is LuaInterface.LuaTable)
                     {

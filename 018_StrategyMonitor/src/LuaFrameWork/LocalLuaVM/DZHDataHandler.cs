@@ -346,7 +346,7 @@ namespace LuaFrameWork.LocalLuaVM
             // Dispatch depends on the handler type first and the script VM type second. A handler
             // built by the two-argument constructors keeps the default handler type, so the enum's
             // default member decides where its data goes.
-            if (m_HandlerType == DZHDataHandlerType.DZHEngine)//正常掘金策略中使用
+            if (m_HandlerType == DZHDataHandlerType.DZHData)//正常掘金策略中使用
             {
                 if (m_LuaVMType == LuaVMType.PureSSLuaVM)
                 {

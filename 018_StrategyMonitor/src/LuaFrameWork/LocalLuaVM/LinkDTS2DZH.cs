@@ -1112,7 +1112,7 @@ namespace LuaFrameWork.LocalLuaVM
                     kvdata.isInitialed = true;
                     kvdata.luaTools = luatools;
                     kvdata.dzhRunVELRITOR = "2";//大智慧捆绑交易
-                    kvdata.clientMode = SMLibrary.ClientMode.BackgroundRunVM;
+                    kvdata.clientMode = LuaFrameWork.ClientMode.BackgroundRunVM;
                     m_strategyNamePSVMapping[strategyName] = kvdata;
                 }
                 else
@@ -1129,9 +1129,9 @@ namespace LuaFrameWork.LocalLuaVM
                     kvdata.dzhRunVELRITOR = "2";//大智慧捆绑交易
                     // Re-initialization keeps a LocalHostSM mode that came from configuration. Any
                     // other mode becomes BackgroundRunVM.
-                    if (kvdata.clientMode != SMLibrary.ClientMode.LocalHostSM)
+                    if (kvdata.clientMode != LuaFrameWork.ClientMode.LocalHostSM)
                     { 
-                        kvdata.clientMode = SMLibrary.ClientMode.BackgroundRunVM;
+                        kvdata.clientMode = LuaFrameWork.ClientMode.BackgroundRunVM;
                     }
                     m_strategyNamePSVMapping[strategyName] = kvdata;
                 }
@@ -1201,14 +1201,14 @@ namespace LuaFrameWork.LocalLuaVM
                     //1 表示自动下单运行中  2：表示下单策略未运行或不存在
                     //开启了trumpet插件，启动的策略将在服务进程中运行，在dzh上显示为策略正在运行中，此时取消挂起状态的功能。
                     string status = m_strategyNamePSVMapping[strategyName].status.ToString();
-                    if(m_strategyNamePSVMapping[strategyName].clientMode == SMLibrary.ClientMode.LocalHostSM)
+                    if(m_strategyNamePSVMapping[strategyName].clientMode == LuaFrameWork.ClientMode.LocalHostSM)
                     {
                         status = "1";
                     }
                     message["Status"] = status;
                     OnSendDataToDzh(message);
 
-                    if (m_strategyNamePSVMapping[strategyName].clientMode == SMLibrary.ClientMode.LocalHostSM)
+                    if (m_strategyNamePSVMapping[strategyName].clientMode == LuaFrameWork.ClientMode.LocalHostSM)
                     {
                         //发送KV初始化的信息
                         SendKVConnectStatus(strategyName, "1");
@@ -1569,11 +1569,11 @@ namespace LuaFrameWork.LocalLuaVM
                                     int clientMode = 0;
                                     // A clientmode that is not numeric, or not a defined enum
                                     // value, is ignored and the default is kept.
-                                    if (!int.TryParse(subNode.InnerText.Trim(), out clientMode) || !Enum.IsDefined(typeof(SMLibrary.ClientMode), clientMode))
+                                    if (!int.TryParse(subNode.InnerText.Trim(), out clientMode) || !Enum.IsDefined(typeof(LuaFrameWork.ClientMode), clientMode))
                                     {
                                         continue;
                                     }
-                                    kvdata.clientMode = (SMLibrary.ClientMode)clientMode;
+                                    kvdata.clientMode = (LuaFrameWork.ClientMode)clientMode;
                                     break;
                                 case "strategyvisible":
                                     kvdata.strategyVisible = subNode.InnerText.Trim();

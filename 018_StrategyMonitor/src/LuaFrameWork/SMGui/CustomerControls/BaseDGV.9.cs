@@ -35,6 +35,10 @@ namespace LuaFrameWork.SMGui.CustomerControls
         #endregion
         #region 通用方法
         #region 通知图形刷新
+        // The handlers AddRefreshGraph and AddRefreshTable register: aw tells the graphs, av the tables.
+        private event RefreshOtherGraph aw;
+        private event RefreshOtherTable av;
+
         /// <summary>
         /// 增加通知更新
         /// </summary>

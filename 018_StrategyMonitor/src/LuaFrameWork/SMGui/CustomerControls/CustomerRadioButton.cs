@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using SMLibrary.SMGui.Common;
 using StrategyMonitor.SMGui;
+using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using log4net;
 

@@ -185,7 +185,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             {
                 requestID = CallBackClass.GetRequestID();
 
-                CallBackClass.PSV ssStatusKey;
+                CallBackClass.PSV ssStatusKey = new CallBackClass.PSV();
                 ssStatusKey.portfolioID = portfolioID;
                 ssStatusKey.strategyID = strategyID;
                 ssStatusKey.versionID = versionID;

@@ -9,6 +9,14 @@ using log4net;
 namespace LuaFrameWork.SMGui.Utils
 {
     /// <summary>
+    /// The messages the monitor sends the strategy studio (IPCMsgHandler.SendMsg2StrategyStudio).
+    /// </summary>
+    public enum MsgType4StrategyStudio
+    {
+        StartStopBgSS
+    }
+
+    /// <summary>
     /// 进程间通讯消息处理
     /// </summary>
     public class IPCMsgHandler

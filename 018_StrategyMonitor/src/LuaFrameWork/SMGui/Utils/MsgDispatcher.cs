@@ -16,6 +16,11 @@ namespace LuaFrameWork.SMGui.Utils
         public string[] param_array;
 	}
 
+    /// <summary>
+    /// Handles one queued window message on the form's thread.
+    /// </summary>
+    public delegate void WMMsgDelegate(WMMsgDataBody msg);
+
     public class MsgDispatcher : IDisposable
     {
         protected static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

@@ -8,6 +8,11 @@ namespace LuaFrameWork.SMGui.Utils
     /// 
     /// </summary>
     /// <typeparam name="T">队列参数类型</typeparam>
+    /// <summary>
+    /// Handles one queued message on the dispatcher's worker thread.
+    /// </summary>
+    public delegate void TWMMsgDelegate<T>(T msg);
+
     public class TMsgDispatcher<T> : System.IDisposable
     {
         protected static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);

@@ -263,6 +263,14 @@ namespace StrategyMonitor.SMGui.Utils
             ControlSSInstance.GetInstance().SendUnrequestMethod(eventID, strategyID, versionID, CallBackClass.ClientSession, requestID);
         }
 
+        /// <summary>
+        /// Sends an in-event to a strategy on its server, with the field values as text.
+        /// </summary>
+        public static void DealInEvent(string portfolioID, string strategyID, string versionID, string eventID, Dictionary<string, string> data)
+        {
+            DealInEvent(portfolioID, strategyID, versionID, eventID, data, null, null);
+        }
+
         #endregion
 
         #region PSV and event fields

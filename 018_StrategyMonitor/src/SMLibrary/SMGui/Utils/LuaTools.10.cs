@@ -139,7 +139,7 @@ namespace SMLibrary.SMGui.Utils
         public int DeleteUserVMLuaStrategy(string dtsUserID)
         {
             log.InfoFormat("DeleteUserVMLuaStrategy Start. DTSUserID : {0}", dtsUserID);
-            WebServiceProxy wsp = WebServices4SM.Instance;
+            WebServices4SM wsp = WebServices4SM.Instance;
             int webtimeout = WebServices4SM.MainInterface.Timeout;
             // The main interface timeout is raised to 300000 ms (five minutes) for this whole
             // sequence of calls. The old value is restored only at the end of the method. Any

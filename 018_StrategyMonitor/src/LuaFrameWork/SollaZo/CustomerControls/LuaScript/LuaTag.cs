@@ -1,6 +1,7 @@
 using System;
 using LuaInterface;
 using System.IO;
+using LuaFrameWork.SMGui.CustomerControls.LuaScript;
 
 namespace LuaFrameWork.SollaZo.CustomerControls.LuaScript
 {
