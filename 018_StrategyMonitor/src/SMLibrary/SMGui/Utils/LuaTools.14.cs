@@ -94,9 +94,9 @@ namespace SMLibrary.SMGui.Utils
                                         msgResult["PublishDate"] = notify.PublishDate;
                                         msgResult["PublishTime"] = notify.PublishTime;
                                         msgResult["OrigClientMessageID"] = notify.OrigClientMessageID;
-                                        msgResult["StrategySer verID"] = notify.StrategyServerID;
-                                        msgResult["VersionID"] = notify.VersionID;
-                                        msgResult["PortfolioID"] = notify.PortfolioID;
+                                        msgResult["StrategyServerID"] = notify.SSStrategyID;
+                                        msgResult["VersionID"] = notify.SSVersionID;
+                                        msgResult["PortfolioID"] = notify.SSPortfolioID;
                                         msgResult["PriceDateTime"] = notify.PriceDateTime;
                                         msgResult["Status"] = notify.Status;
                                         msgResult["ReserveString"] = notify.ReserveString;
@@ -420,7 +420,7 @@ namespace SMLibrary.SMGui.Utils
             private void SubDealWithSSEventMessage(SSMessageContainer ssMsgContainer)
             {
                 Lua luavm = BaseForm.GetDialogWorkSpace(guid_Event).LuaTools.GetLuaVM();
-                if (ssMsgContainer.EventMsgType == EventMsgType.Object)
+                if (ssMsgContainer.EventMsgType == EEventMsgType.Object)
                 {
                     if (lt4Arg == null)
                     {

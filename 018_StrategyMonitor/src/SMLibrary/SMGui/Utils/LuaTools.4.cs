@@ -913,7 +913,7 @@ namespace SMLibrary.SMGui.Utils
                     Color downColor2 = StrategyMonitor.SMGui.Common.ColorHandler.GetColor(downColor);
                     // Alpha 100 of 255 makes the up and down fills and borders about 39% opaque,
                     // whatever alpha the script's colour strings carry.
-                    cgObj.SetCandle(candleName, Color.FromArgb(100, upColor2), Color.FromArgb(100, downColor2), Color.FromArgb(100, upColor2), Color.FromArgb(100, downColor2), 0.01, 2, DonetStock.CandleType.CLASSIC_SOLID, true);
+                    cgObj.SetCandle(candleName, Color.FromArgb(100, upColor2), Color.FromArgb(100, downColor2), Color.FromArgb(100, upColor2), Color.FromArgb(100, downColor2), 0.01, 2, DonetStock.CandleType.Standard, true);
                 }
             }
         }
