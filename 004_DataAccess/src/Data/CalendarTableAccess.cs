@@ -11,11 +11,11 @@ namespace DataAccess.Data
         public static string DELETE_CALEDAR_BYYEAR()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return "delete from CalendarTable where Date like '%{0}%'";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = "delete from CalendarTable where DTSDate like '%{0}%'";
             }
@@ -25,11 +25,11 @@ namespace DataAccess.Data
         public static string INSERT()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return "insert into CalendarTable (Date,DayOffFlag,Type,Comment,ReserveString,CreateTime,TimeStamp, timestamp) values ('{0}','{1}','{2}','','',getdate(),getdate(),null) ";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = "insert into CalendarTable (DTSDate,DayOffFlag,Type,DTSComment,ReserveString,CreateTime,TimeStamp, timestamp) values ('{0}','{1}','{2}','','',getdate(),getdate(),null) ";
             }
@@ -39,11 +39,11 @@ namespace DataAccess.Data
         public static string QUERY_CALEDAR_BYYEAR()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return " Select Date,DayOffFlag,Type from CalendarTable where Date like '{0}%'";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = " Select DTSDate as Date,DayOffFlag,Type from CalendarTable where DTSDate like '{0}%'";
             }
@@ -53,11 +53,11 @@ namespace DataAccess.Data
         public static string QUERY_CALEDAR_BYYEAR1()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return " Select Date,DayOffFlag,Type from CalendarTable where Date like '{0}%' or Date like '{1}%' ";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = " Select DTSDate,DayOffFlag,Type from CalendarTable where DTSDate like '{0}%' or DTSDate like '{1}%' ";
             }
@@ -67,11 +67,11 @@ namespace DataAccess.Data
         public static string QUERY_CALEDAR_BYYEAR_MOUNTH()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return " Select Date,DayOffFlag,Type from CalendarTable where Date > '{0}' and Date < '{1}'";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = " Select DTSDate,DayOffFlag,Type from CalendarTable where DTSDate > '{0}' and DTSDate < '{1}'";
             }
@@ -81,11 +81,11 @@ namespace DataAccess.Data
         public System.Data.DataTable GetDataByYear(nint client, string sqlStr)
         {
             System.Data.DataTable dt = GetDataTable.GetCalendarTable();
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 base.QueryCommonTableSyncDBLib(client, sqlStr, "_CalendarTable", dt);
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 base.QueryCommonTableSyncDBLib(client, sqlStr, "_CalendarTable1", dt);
             }
@@ -118,11 +118,11 @@ namespace DataAccess.Data
         public static string UPDATE_CALEDAR_DAYOFFFLAG()
         {
             string str = "";
-            if ((CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_ORACLE_TWOTABLES) || (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_MSSQL_TWOTABLES))
+            if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
                 return "update CalendarTable set DayOffFlag='{0}' where Date ='{1}'";
             }
-            if (CommonClass.ServerDBType == ServerDataBaseType.DataBaseType_SINGLETABLE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 str = "update CalendarTable set DayOffFlag='{0}' where DTSDate ='{1}'";
             }

@@ -524,7 +524,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select IssueCode,IssueShortName," +
                                           "IssueShortLocalName,IssueLongName," +
@@ -591,7 +591,7 @@ namespace DataAccess.Data
                                               "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                              " from IssueMasterTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select IssueCode,IssueShortName," +
                                               "IssueShortLocalName,IssueLongName," +
@@ -626,7 +626,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select IssueCode,MarketCode,MarketSystemCode,EvenLot,CashDeliveryFlag,LoanableIssueFlag,MarginIssueFlag,ListedDate,MarketSectionCode,SessionPatternID,ReserveString,CreateTime,ApplicationStopFlag,TimeStamp " +
                                           " from IssueMarketTable where to_timestamp(TimeStamp,'yyyy-mm-dd hh24:mi:ssxff') > to_timestamp('{0}','yyyy-mm-dd hh24:mi:ssxff')", timestamp);
@@ -655,7 +655,7 @@ namespace DataAccess.Data
                                           "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                           " from IssueMarketTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select IssueCode,MarketCode,MarketSystemCode,EvenLot,CashDeliveryFlag,LoanableIssueFlag,MarginIssueFlag,ListedDate,MarketSectionCode,SessionPatternID,ReserveString,CreateTime,ApplicationStopFlag,TimeStamp " +
                                           " from IssueMarketTable");
@@ -672,7 +672,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select InventoryModelID,InventoryOrderNo,IssueCode,BuySell,DTSCondition,Price,Quantity,MarketCode,PrincipalAgent,PriceCondition,SuspendedLapsedFlag,ShortSellFlag,MarginFlag,StrategyType,Instruction,MarketVolumePercent,StartTime,EndTime,DTSComment,ProductCode,SalesCode,DealtCurrency,ExpiryType,ExpiryDate,SalesOrderID,ClientID,LocationID,Crossable,OfficeCode,AccountCode,OrderReceiptTime,TradeType,NetGross,CounterPartyID,BookCode,SubBookCode,TranchCode,TradingLot,GeneralString1,GeneralString2,GeneralDouble1,ReserveDouble2,ReserveInt1,ReserveInt2,CreateTime,IssueCode1,Quantity1,MarketCode1,BuySell1,IssueCode2,Quantity2,MarketCode2,BuySell2,TimeStamp " +
                                           " from InventoryOrderTable where to_timestamp(TimeStamp,'yyyy-mm-dd hh24:mi:ssxff') > to_timestamp('{0}','yyyy-mm-dd hh24:mi:ssxff')", timestamp);
@@ -702,7 +702,7 @@ namespace DataAccess.Data
                                           "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                           " from InventoryOrderTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select InventoryModelID,InventoryOrderNo,IssueCode,BuySell,DTSCondition,Price,Quantity,MarketCode,PrincipalAgent,PriceCondition,SuspendedLapsedFlag,ShortSellFlag,MarginFlag,StrategyType,Instruction,MarketVolumePercent,StartTime,EndTime,DTSComment,ProductCode,SalesCode,DealtCurrency,ExpiryType,ExpiryDate,SalesOrderID,ClientID,LocationID,Crossable,OfficeCode,AccountCode,OrderReceiptTime,TradeType,NetGross,CounterPartyID,BookCode,SubBookCode,TranchCode,TradingLot,GeneralString1,GeneralString2,GeneralDouble1,ReserveDouble2,ReserveInt1,ReserveInt2,CreateTime,IssueCode1,Quantity1,MarketCode1,BuySell1,IssueCode2,Quantity2,MarketCode2,BuySell2,TimeStamp " +
                                           " from InventoryOrderTable");
@@ -721,7 +721,7 @@ namespace DataAccess.Data
 
 
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select InventoryModelID,OriginalInventoryModelID,ModelCode,ModelDescription,Owner,BaseIndexCode,CreateType,ReserveString,CreateTime,ArbFlag," +
                                                     "Ranking,Beta,Correlation,ModelType,Deviation,StartDate,EndDate,HistoricalTE,TimeStamp " +
@@ -754,7 +754,7 @@ namespace DataAccess.Data
                                           "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                           " from InventoryHeaderTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("select InventoryModelID,OriginalInventoryModelID,ModelCode,ModelDescription,Owner,BaseIndexCode,CreateType,ReserveString,CreateTime,ArbFlag,Ranking,Beta,Correlation,ModelType,Deviation,StartDate,EndDate,HistoricalTE,TimeStamp " +
                                           " from InventoryHeaderTable");
@@ -771,7 +771,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select IssueCode,MarketCode,RightsChangeDate,Numerator,Denominator,Dividend,TransferNumerator,TransferDenominator,SendNumerator,SendDenominator,ClosePrice,AdjustedClosePrice,ReserveString,CreateTime,TimeStamp " +
                                           " from RightsChangeTable where to_timestamp(TimeStamp,'yyyy-mm-dd hh24:mi:ssxff') > to_timestamp('{0}','yyyy-mm-dd hh24:mi:ssxff')", timestamp);
@@ -800,7 +800,7 @@ namespace DataAccess.Data
                                           "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                           " from RightsChangeTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select IssueCode,MarketCode,RightsChangeDate,Numerator,Denominator,Dividend,TransferNumerator,TransferDenominator,SendNumerator,SendDenominator,ClosePrice,AdjustedClosePrice,ReserveString,CreateTime,TimeStamp " +
                                           " from RightsChangeTable");
@@ -817,7 +817,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select ETFID,IssueCode,CreateIssueCode,CashIssueCode,FundName,FundManagementCompany,UnderlyingIndex,CreationRedemptionUnit,Estimatecashcomponent,MaxCashRatio,Publish,Creation,Redemption,RecordNum,TradingDay,PreTradingDay,CashComponent,NAVperCU,NAV,DividendPerCU,CashCreationPremiumRatio,CashCreationSettlementRatio,CashCreationLimitPerUser,CashCreationLimitPerPD,CashCreationLimitTotal,CreateTime,TimeStamp" +
                                           " from DTSETFListTable where to_timestamp(TimeStamp,'yyyy-mm-dd hh24:mi:ssxff') > to_timestamp('{0}','yyyy-mm-dd hh24:mi:ssxff')", timestamp);
@@ -847,7 +847,7 @@ namespace DataAccess.Data
                                           "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                           " from DTSETFListTable");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select ETFID,IssueCode,CreateIssueCode,CashIssueCode,FundName,FundManagementCompany,UnderlyingIndex,CreationRedemptionUnit,Estimatecashcomponent,MaxCashRatio,Publish,Creation,Redemption,RecordNum,TradingDay,PreTradingDay,CashComponent,NAVperCU,NAV,DividendPerCU,CashCreationPremiumRatio,CashCreationSettlementRatio,CashCreationLimitPerUser,CashCreationLimitPerPD,CashCreationLimitTotal,CreateTime,TimeStamp" +
                                           " from DTSETFListTable");
@@ -864,7 +864,7 @@ namespace DataAccess.Data
         {
             string condition = string.Empty;
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select ETFID,TradingDay,IssueCode,Quantity,CanCashRepl,CashBuffer,CashAmount,CreateTime,TimeStamp" +
                                           " from DTSETFComponentTable where to_timestamp(TimeStamp,'yyyy-mm-dd hh24:mi:ssxff') > to_timestamp('{0}','yyyy-mm-dd hh24:mi:ssxff') and TradingDay = (select max(tradingday) from DTSETFComponentTable)", timestamp);
@@ -895,7 +895,7 @@ namespace DataAccess.Data
                 "rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                 " from DTSETFComponentTable where TradingDay = (select max(tradingday) from DTSETFComponentTable)");
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracal)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 condition = string.Format("Select ETFID,TradingDay,IssueCode,Quantity,CanCashRepl,CashBuffer,CashAmount,CreateTime,TimeStamp" +
                                           " from DTSETFComponentTable where TradingDay = (select max(tradingday) from DTSETFComponentTable)");

@@ -32,7 +32,7 @@ namespace DataAccess.Data
         public  string GET_TIMESTAMP( )
         {
             string TimeStampSql = "";
-            if(LuaFrameWork.CommonClass.ServerDBType == ServerDataBaseType.SQLServer)
+            if(LuaFrameWork.CommonClass.ServerDBType == ServerDataBaseType.SqlServer)
             {
                 TimeStampSql = " select IndexCode,IndexShortLocalName,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp from IndexHeaderTable";
             }
@@ -155,7 +155,7 @@ namespace DataAccess.Data
                             // spliced into the SQL text as a literal.
                             timeStampSql = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE, LastTimeStamp.Replace("'", "''"));
                         }
-                        else if (LuaFrameWork.CommonClass.ServerDBType == ServerDataBaseType.MySql)
+                        else if (LuaFrameWork.CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                         {
                             timeStampSql = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL, LastTimeStamp.Replace("'", "''"));
                         }

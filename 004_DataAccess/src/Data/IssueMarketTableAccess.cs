@@ -38,11 +38,11 @@ namespace DataAccess.Data
         public string GET_TIMESTAMP()
         {
             string strSql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SYBASE)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.Sybase)
             {
                 strSql = @" select IssueCode,MarketCode,MarketSystemCode,EvenLot,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp  from IssueMarketTable";
             }
-            else if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.ORACLE)
+            else if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.Oracle)
             {
                 strSql = @" select IssueCode,MarketCode,MarketSystemCode,EvenLot, TimeStamp  from IssueMarketTable";
             }
@@ -147,11 +147,11 @@ namespace DataAccess.Data
                     }
                     else
                     {
-                        if (LuaFrameWork.CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.ORACLE)
+                        if (LuaFrameWork.CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.Oracle)
                         {
                             strSql = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE, localFileTimeStamp);
                         }
-						else if (LuaFrameWork.CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.MYSQL)
+						else if (LuaFrameWork.CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.Mysql)
 						{
 							strSql = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL, localFileTimeStamp);
 						}

@@ -156,7 +156,7 @@ namespace DataAccess.Data
                         {
                             strCommand = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE, lastTimeStamp);
                         }
-                        else if (CommonClass.ServerDBType == ServerDataBaseType.MySql)
+                        else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                         {
                             strCommand = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL, lastTimeStamp);
                         }

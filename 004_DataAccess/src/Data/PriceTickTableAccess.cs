@@ -35,11 +35,11 @@ namespace DataAccess.Data
         {
             string sql = "";
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.SYBASE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 sql = " select distinct i.IssueCode as IssCode, p.Tick,rtrim(ltrim(convert(char,p.TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,p.TimeStamp,20))) as TimeStamp   from IssueMasterTable i inner join PriceTickTable p   on i.ProductCode = p.ProductCode and i.PriorMarket = p.MarketCode and i.UnderlyingAssetCode = p.UnderlyingAssetCode";
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.ORACLE)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 sql = " select distinct i.IssueCode as IssCode, p.Tick,p.TimeStamp   from IssueMasterTable i inner join PriceTickTable p   on i.ProductCode = p.ProductCode and i.PriorMarket = p.MarketCode and i.UnderlyingAssetCode = p.UnderlyingAssetCode";
             }
@@ -54,11 +54,11 @@ namespace DataAccess.Data
         {
             string sql = "";
 
-            if (CommonClass.ServerDBType == ServerDataBaseType.SYBASE)
+            if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {
                 sql = " select distinct i.IssueCode as IssCode, p.Tick,rtrim(ltrim(convert(char,i.TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,i.TimeStamp,20))) as TimeStamp   from IssueMasterTable i inner join PriceTickTable p   on i.ProductCode = p.ProductCode and i.PriorMarket = p.MarketCode and i.UnderlyingAssetCode = p.UnderlyingAssetCode";
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.ORACLE)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
             {
                 sql = " select distinct i.IssueCode as IssCode, p.Tick,i.TimeStamp   from IssueMasterTable i inner join PriceTickTable p   on i.ProductCode = p.ProductCode and i.PriorMarket = p.MarketCode and i.UnderlyingAssetCode = p.UnderlyingAssetCode";
             }
@@ -129,11 +129,11 @@ namespace DataAccess.Data
                     {
                         if (timeStamp == "PriceTickTable")
                         {
-                            if (CommonClass.ServerDBType == ServerDataBaseType.ORACLE)
+                            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
                             {
                                 sqlStr = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE, EscapeSqlValue(lastTimeStamp));
                             }
-                            else if (CommonClass.ServerDBType == ServerDataBaseType.MYSQL)
+                            else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                             {
                                 sqlStr = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL, EscapeSqlValue(lastTimeStamp));
                             }
@@ -144,11 +144,11 @@ namespace DataAccess.Data
                         }
                         else
                         {
-                            if (CommonClass.ServerDBType == ServerDataBaseType.ORACLE)
+                            if (CommonClass.ServerDBType == ServerDataBaseType.Oracle)
                             {
                                 sqlStr = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE_BYI, EscapeSqlValue(lastTimeStamp));
                             }
-                            else if (CommonClass.ServerDBType == ServerDataBaseType.MYSQL)
+                            else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                             {
                                 sqlStr = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL_BYI, EscapeSqlValue(lastTimeStamp));
                             }

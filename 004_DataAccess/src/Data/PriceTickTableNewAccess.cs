@@ -185,7 +185,7 @@ namespace DataAccess.Data
                             {
                                 sql = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE, safeStartTime);
                             }
-                            else if (CommonClass.ServerDBType == ServerDataBaseType.MySql)
+                            else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                             {
                                 sql = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL, safeStartTime);
                             }
@@ -200,7 +200,7 @@ namespace DataAccess.Data
                             {
                                 sql = string.Format(GET_TIMESTAMP_INCREMENTSQL_ORACLE_BYI, safeStartTime);
                             }
-                            else if (CommonClass.ServerDBType == ServerDataBaseType.MySql)
+                            else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
                             {
                                 sql = string.Format(GET_TIMESTAMP_INCREMENTSQL_MYSQL_BYI, safeStartTime);
                             }

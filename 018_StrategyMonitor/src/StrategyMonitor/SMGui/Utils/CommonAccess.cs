@@ -438,7 +438,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4IssueMaster()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "select IssueCode,IssueShortName,IssueShortLocalName,IssueLongName,IssueLongLocalName,ProductCode,Currency,MarketSectorCode,PriorMarket,UnderlyingAssetCode,PutCall,ContractMonth,OtherContractMonth,StrikePrice,ExpirationDate,FaceValue,EstimateFaceValue,NearMonthIssueCode,OtherMonthIssueCode,GrantedRatio,UnderlyingIssueCode,ExRightsDate,ReserveString,CreateTime,Shares,Status,UnitAmount,AmountLeast,AmountMost,BalanceMost,Tick,RaisingLimitRate,DecliningLimitRate,FareRule,PromptRule,TradingMonth,OpenDropFareRatio,OpenDropFareBalance,DropCuFareRatio,DropCuFareBalance,DeliverFareRatio,DeliverFareBalance,SpeculationBailRatio,SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ContractSize, rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                                     " from IssueMasterTable";
@@ -480,7 +480,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4IssueMarket()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "select IssueCode,MarketCode,MarketSystemCode,EvenLot,CashDeliveryFlag,LoanableIssueFlag,MarginIssueFlag,ListedDate,MarketSectionCode,SessionPatternID,ReserveString,CreateTime,ApplicationStopFlag, " +
                       " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -522,7 +522,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4InventoryOrder()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "select InventoryModelID,InventoryOrderNo,IssueCode,BuySell,DTSCondition,Price,Quantity,MarketCode,PrincipalAgent,PriceCondition,SuspendedLapsedFlag,ShortSellFlag,MarginFlag,StrategyType,Instruction,MarketVolumePercent,StartTime,EndTime,DTSComment,ProductCode,SalesCode,DealtCurrency,ExpiryType,ExpiryDate,SalesOrderID,ClientID,LocationID,Crossable,OfficeCode,AccountCode,OrderReceiptTime,TradeType,NetGross,CounterPartyID,BookCode,SubBookCode,TranchCode,TradingLot,GeneralString1,GeneralString2,GeneralDouble1,ReserveDouble2,ReserveInt1,ReserveInt2,CreateTime,IssueCode1,Quantity1,MarketCode1,BuySell1,IssueCode2,Quantity2,MarketCode2,BuySell2, " +
                       " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -565,7 +565,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4InventoryHeader()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "select InventoryModelID,OriginalInventoryModelID,ModelCode,ModelDescription,Owner,BaseIndexCode,CreateType,ReserveString,CreateTime,ArbFlag,Ranking,Beta,Correlation,ModelType,Deviation,StartDate,EndDate,HistoricalTE, " +
                      " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -607,7 +607,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4RightsChange()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "Select IssueCode,MarketCode,RightsChangeDate,Numerator,Denominator,Dividend,TransferNumerator,TransferDenominator,SendNumerator,SendDenominator,ClosePrice,AdjustedClosePrice,ReserveString,CreateTime, " +
                       " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -649,7 +649,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4DTSETFList()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "Select ETFID,IssueCode,CreateIssueCode,CashIssueCode,FundName,FundManagementCompany,UnderlyingIndex,CreationRedemptionUnit,Estimatecashcomponent,MaxCashRatio,Publish,Creation,Redemption,RecordNum,TradingDay,PreTradingDay,CashComponent,NAVperCU,NAV,DividendPerCU,CashCreationPremiumRatio,CashCreationSettlementRatio,CashCreationLimitPerUser,CashCreationLimitPerPD,CashCreationLimitTotal,CreateTime, " +
                       " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -691,7 +691,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4DTSETFComponent()
         {
             string sql = string.Empty;
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = "Select ETFID,TradingDay,IssueCode,Quantity,CanCashRepl,CashBuffer,CashAmount,CreateTime, " +
                       " rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
@@ -712,7 +712,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4IndexHeader()
         {
             string sql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = " select IndexCode,IndexShortLocalName,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp from IndexHeaderTable";
             }
@@ -729,7 +729,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4IssueMarketTable()
         {
             string sql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = " select IssueCode,MarketCode,MarketSystemCode,EvenLot,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                        " from IssueMarketTable";
@@ -749,7 +749,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4IssueMasterTable()
         {
             string sql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = " select IssueCode,IssueShortLocalName,IssueShortName,ProductCode,PriorMarket,UnderlyingAssetCode,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp" +
                        " from IssueMasterTable";
@@ -769,7 +769,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4MarketCodeTable()
         {
             string sql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = " select MarketCode,MarketAbbrName,MarketAbbrLocalName,MarketShortName,MarketShortLocalName,MarketLongName ,MarketLongLocalName,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                        " from MarketCodeTable ";
@@ -789,7 +789,7 @@ namespace StrategyMonitor.SMGui.Utils
         private string GetAllSql4ProductMasterTable()
         {
             string sql = "";
-            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SQLServer)
+            if (CommonClass.ServerDBType == LuaFrameWork.ServerDataBaseType.SqlServer)
             {
                 sql = " select ProductCode,MarketCode,UnderlyingAssetCode,PriceExponent,rtrim(ltrim(convert(char,TimeStamp,102))) + ' ' +rtrim(ltrim(convert(char,TimeStamp,20))) as TimeStamp " +
                        " from ProductMasterTable ";
