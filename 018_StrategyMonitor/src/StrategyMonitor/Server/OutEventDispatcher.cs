@@ -559,7 +559,7 @@ namespace StrategyMonitor.Server
 			List<string> fieldNameList, 
 			IEventListener listener, 
 			bool isRequestAgain,
-			LuaFrameWork.ControlSSInstance.ControlSSBean inEventBean)
+			LuaFrameWork.ControlSSInstance.ControlSSBean inEventBean = null)
 		{
 			// Registration holds the requestEventInfoDic lock for the whole call, including the
 			// automatic output-event registration.
@@ -735,7 +735,7 @@ namespace StrategyMonitor.Server
             string versionID,
             string guid,
             bool isRequestAgain,
-            LuaFrameWork.ControlSSInstance.ControlSSBean inEventBean
+            LuaFrameWork.ControlSSInstance.ControlSSBean inEventBean = null
             )
         {
             string eventID = string.Empty;
