@@ -779,7 +779,7 @@ namespace LuaFrameWork.SMGui
             if (systemDataHandler.StrategyRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DebugPureLuaLocal ||
                 systemDataHandler.StrategyRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.PureLuaLocal ||
                 systemDataHandler.StrategyRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS &&
-                !SMGui.MainForm.GetSystemDataHandler(this.Guid).IsL2CStrategy()
+                !GetSystemDataHandler(this.Guid).IsL2CStrategy()
                 )
                 return;
             if (!BaseForm.OptimizeFlag)

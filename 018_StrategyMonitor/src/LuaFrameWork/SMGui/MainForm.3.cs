@@ -39,6 +39,11 @@ namespace LuaFrameWork.SMGui
                 HideMainForm();
             }
             needLoginBeforeResume = ConfigFileHandler.GetInstance().NeedLoginBeforeResume();
+            if (needLoginBeforeResume)
+            {
+                actHook = new MouseActivityHook();
+                actHook.OnMouseActivity += new MouseEventHandler(main_MouseMoveHookEvent);
+            }
             investorIDPwdSettingTSMI.Visible = ConfigFileHandler.GetInstance().isNeedInvestorForm();
             setMenuVisible();
 
@@ -362,7 +367,7 @@ namespace LuaFrameWork.SMGui
             // local Lua dispatcher.
             if (BaseForm.GetSystemDataHandler(this.Guid).MainFormInstance.TheServerRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
             {
-                DTSTools.DealInEvent(CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID, eventId, _dict1);
+                DTSTools.DealInEvent(CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID, eventId, _dict1, this.Guid);
             }
             else
             {
@@ -419,15 +424,15 @@ namespace LuaFrameWork.SMGui
                     // portfolio, strategy and version; the list is created on first use.
                     if (BaseForm.GetInstance().WsPSVList.ContainsKey(psv))
                     {
-                        BeepBean be = new BeepBean();
+                        BaseForm.BeepBean be = new BaseForm.BeepBean();
                         be.No = BaseForm.GetInstance().GetOpenNoIndex();
                         openIndex = be.No;
                         BaseForm.GetInstance().WsPSVList[psv].Add(be);
                     }
                     else
                     {
-                        List<BeepBean> bleep = new List<BeepBean>();
-                        BeepBean be = new BeepBean();
+                        List<BaseForm.BeepBean> bleep = new List<BaseForm.BeepBean>();
+                        BaseForm.BeepBean be = new BaseForm.BeepBean();
                         be.No = BaseForm.GetInstance().GetOpenNoIndex();
                         openIndex = be.No;
                         bleep.Add(be);

@@ -530,7 +530,7 @@ namespace LuaFrameWork.SMGui {
 				// The Lua dispatcher gets only the event ID.
 				if (GetSystemDataHandler(Guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
 				{
-					GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false);
+					GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false, null);
 				}
 				else
 				{
@@ -561,7 +561,7 @@ namespace LuaFrameWork.SMGui {
 
                 if (GetSystemDataHandler(Guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
                 {
-                    GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false);
+                    GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false, null);
                 }
                 else
                 {
@@ -661,7 +661,7 @@ namespace LuaFrameWork.SMGui {
 			
 			if (GetSystemDataHandler(Guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
 			{
-				GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false);
+				GetDialogWorkSpace(Guid).OutEventDispatcher.RegistEventListener(portfolioID, ssID, versionID, eventID, eventType, Guid, ref requestID, fieldList, this, false, null);
 			}
 			else
 			{

@@ -94,7 +94,7 @@ namespace LuaFrameWork.SMGui
 
                         // A fresh GUID name keeps concurrent runs from writing to the same temp
                         // zip.
-                        zipFileName = tempFileDirectory + Guid.NewGuid().ToString() + ".zip";
+                        zipFileName = tempFileDirectory + System.Guid.NewGuid().ToString() + ".zip";
                         string zipFileDirectory = Application.StartupPath + TEMP_FILE_PATH;
                         try
                         {

@@ -650,7 +650,7 @@ namespace LuaFrameWork.SMGui
             {
                 // Any error during reload is logged and shown with its stack trace; the form stays
                 // in whatever state it reached.
-                SMExceptionLog.RecordExceptionLog(this.GetType().Name, "InitForm", ex);
+                Common.SMExceptionLog.RecordExceptionLog(this.GetType().Name, "InitForm", ex);
                 BaseMessageBox.Show(string.Format("InitForm时出错, 错误内容是：{0}", ex.Message + ex.StackTrace));
             }           
         }
