@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -22,51 +21,15 @@ using StrategyMonitor.SMGui.Common;
 namespace StrategyMonitor.SMGui.Utils
 {
     /// <summary>
-    /// The monitor's shared state and helpers that the other DTSTools pieces and their callers use:
-    /// the reference tables the control bar loads, the file lock of the investment-strategy file,
-    /// data matching and commands of out-events, the PSV and event-field look-ups, and window helpers.
+    /// Helpers that the other DTSTools pieces and their callers use: commands of out-events, the
+    /// event-field look-ups, the log-in strategy server, tables and files, and window helpers.
     /// </summary>
     public partial class DTSTools
     {
-        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-
-        // Reference tables filled by the control bar once the servers are connected (QuerySMData reads them).
-        public static DataTable DtIssueCode;
-        public static DataTable DtIssueMarket;
-        public static DataTable DtMarketCode;
-        public static DataTable DtIndexHeadData;
-        public static DataTable DtProductMaster;
-        public static DataTable DtPriceTick;
-
-        // The investment-strategy file's lock and its counters.
-        private static ReaderWriterLock readWriteLock = new ReaderWriterLock();
-        private static int timeOut = 2000;
-        private static int reads;
-        private static int writes;
-        private static int readerTimeouts;
-        private static int writerTimeouts;
-
-        private static bool m_IsReadWebDisconMessage;
-        private static bool m_WebDisconMessageShowing;
-
-        private const string UserModelLuaPath = "\\lua\\user\\";
-        private const string SystemModeLuaPath = "\\lua\\system\\";
-
         /// <summary>
         /// XPath of a child whose name equals {0} whatever the letter case.
         /// </summary>
         private const string Ignore = "*[translate(local-name(),'ABCDEFGHIJKLMNOPQRSTUVWXYZ','abcdefghijklmnopqrstuvwxyz')=translate('{0}','ABCDEFGHIJKLMNOPQRSTUVWXYZ','abcdefghijklmnopqrstuvwxyz')]";
-
-        /// <summary>
-        /// Field types as the event library's getFieldAttr gives them.
-        /// </summary>
-        private enum FieldMask
-        {
-            F_NUM = 1,
-            F_STRING = 3
-        }
-
-        private static CommonAccess dbAccess = new CommonAccess();
 
         public delegate void RefreshInvestorDelegate(List<Dictionary<string, string>> investorListInfo);
 
@@ -90,45 +53,7 @@ namespace StrategyMonitor.SMGui.Utils
         [DllImport("kernel32")]
         public static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
 
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-        public struct LOGFONT
-        {
-            public int lfHeight;
-            public int lfWidth;
-            public int lfEscapement;
-            public int lfOrientation;
-            public int lfWeight;
-            public byte lfItalic;
-            public byte lfUnderline;
-            public byte lfStrikeOut;
-            public byte lfCharSet;
-            public byte lfOutPrecision;
-            public byte lfClipPrecision;
-            public byte lfQuality;
-            public byte lfPitchAndFamily;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
-            public string lfFaceName;
-        }
-
         #region out-event data
-
-        /// <summary>
-        /// True when the monitor of guid does not run its strategy on the server (local Lua or preview):
-        /// its controls then take every message through their pure-Lua path.
-        /// </summary>
-        public static bool CheckDataMatch(int callBackRequestID, string guid)
-        {
-            return BaseForm.Preview_Flag || BaseForm.GetDialogWorkSpace(guid) == null
-                || BaseForm.GetSystemDataHandler(guid).StrategyRunMode != StrategyRunMode.DTSServerRunSS;
-        }
-
-        /// <summary>
-        /// A server-run monitor takes its own request's messages and the broadcast (0); the others take all.
-        /// </summary>
-        public static bool CheckDataMatch(int callBackRequestID, int requestID, string guid)
-        {
-            return CheckDataMatch(callBackRequestID, guid) || callBackRequestID == requestID || callBackRequestID == 0;
-        }
 
         /// <summary>
         /// A field value that names a command (Clear, Refresh: EEventCommandType) turns the message into
@@ -175,24 +100,6 @@ namespace StrategyMonitor.SMGui.Utils
                 return false;
             }
             dUIData.SendDataToDisplay(msg);
-            return true;
-        }
-
-        /// <summary>
-        /// Carries out a command message on a simple control (Clear empties its text, Refresh redraws
-        /// it); true when the message was a command, which the control then does not show.
-        /// </summary>
-        public static bool ProcCmd4Control(Control control, SSMessageContainer ssMsg)
-        {
-            if (ssMsg == null || ssMsg.EventMsgType != EEventMsgType.Command)
-            {
-                return false;
-            }
-            if (ssMsg.EventCommandType == EEventCommandType.Clear)
-            {
-                control.Text = string.Empty;
-            }
-            control.Refresh();
             return true;
         }
 
@@ -263,55 +170,9 @@ namespace StrategyMonitor.SMGui.Utils
             ControlSSInstance.GetInstance().SendUnrequestMethod(eventID, strategyID, versionID, CallBackClass.ClientSession, requestID);
         }
 
-        /// <summary>
-        /// Sends an in-event to a strategy on its server, with the field values as text.
-        /// </summary>
-        public static void DealInEvent(string portfolioID, string strategyID, string versionID, string eventID, Dictionary<string, string> data)
-        {
-            DealInEvent(portfolioID, strategyID, versionID, eventID, data, null, null);
-        }
-
         #endregion
 
         #region PSV and event fields
-
-        /// <summary>
-        /// The user's portfolio and version of a strategy (by portfolio and strategy when the portfolio
-        /// is known, else by user and strategy); empty IDs when there is none. A given version is kept.
-        /// </summary>
-        public static CallBackClass.PSV GetPSVInfoFromDB(string userID, string portfolioID, string strategyID, string versionID)
-        {
-            string sql = string.IsNullOrEmpty(portfolioID)
-                ? string.Format(CommonAccess.QUERY_PSVVERSION_BYSTRATEGYID, EscapeSqlValue(userID), EscapeSqlValue(strategyID))
-                : string.Format(CommonAccess.QUERY_PSVVERSION_BYPANDS, EscapeSqlValue(portfolioID), EscapeSqlValue(strategyID));
-            return ReadPSV(sql, strategyID, versionID);
-        }
-
-        public static CallBackClass.PSV GetPSVInfoFromDBByPS(string portfolioID, string strategyID, string versionID)
-        {
-            string sql = string.Format(CommonAccess.QUERY_PSVVERSION_BYPANDS, EscapeSqlValue(portfolioID), EscapeSqlValue(strategyID));
-            return ReadPSV(sql, strategyID, versionID);
-        }
-
-        private static CallBackClass.PSV ReadPSV(string sql, string strategyID, string versionID)
-        {
-            CallBackClass.PSV psv = new CallBackClass.PSV();
-            psv.strategyID = strategyID;
-            try
-            {
-                DataTable dt = dbAccess.GetPSVInfo(CallBackClass.ClientSession, sql);
-                if (dt != null && dt.Rows.Count > 0)
-                {
-                    psv.portfolioID = dt.Rows[0]["PortfolioID"].ToString();
-                    psv.versionID = string.IsNullOrEmpty(versionID) ? dt.Rows[0]["SVNVersion"].ToString() : versionID;
-                }
-            }
-            catch (Exception ex)
-            {
-                log.Error("GetPSVInfoFromDB", ex);
-            }
-            return psv;
-        }
 
         /// <summary>
         /// The field names of an out-event of a strategy version, from the event-field table.
@@ -336,28 +197,6 @@ namespace StrategyMonitor.SMGui.Utils
                 log.Error("GetEventFieldFromDB", ex);
             }
             return fields;
-        }
-
-        /// <summary>
-        /// Starts the strategy on its server unless it is known to run (status 1), so that an in-event
-        /// sent to it has a receiver.
-        /// </summary>
-        public static void StartPSVIfStoppedOrNoStatus(string portfolioID, string strategyID, string versionID, string guid)
-        {
-            CallBackClass.PSV psv = new CallBackClass.PSV();
-            psv.portfolioID = portfolioID;
-            psv.strategyID = strategyID;
-            psv.versionID = versionID;
-            lock (CallBackClass.SsStatusDic)
-            {
-                SSInfo info;
-                if (CallBackClass.SsStatusDic.TryGetValue(psv, out info) && info.SsStatus == 1)
-                {
-                    return;
-                }
-            }
-            log.InfoFormat("start p:{0},s:{1},v:{2} for {3}", portfolioID, strategyID, versionID, guid);
-            CallBackClass.ControlSS(SSEnum.Start, portfolioID, strategyID, versionID, guid);
         }
 
         /// <summary>
@@ -465,37 +304,41 @@ namespace StrategyMonitor.SMGui.Utils
         }
 
         /// <summary>
-        /// Writes the grid's visible columns, header first, as comma-separated values (UTF-8).
+        /// Writes the grid's visible rows and columns, in display order with the header first, as
+        /// comma-separated values (UTF-8); false when the file can't be written (or none was chosen).
         /// </summary>
         public static bool ExportToCsv(DataGridView grid, string fileName)
         {
             try
             {
+                List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
+                foreach (DataGridViewColumn column in grid.Columns)
+                {
+                    if (column.Visible)
+                    {
+                        columns.Add(column);
+                    }
+                }
+                columns.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
                 using (StreamWriter writer = new StreamWriter(fileName, false, Encoding.UTF8))
                 {
                     List<string> cells = new List<string>();
-                    foreach (DataGridViewColumn column in grid.Columns)
+                    foreach (DataGridViewColumn column in columns)
                     {
-                        if (column.Visible)
-                        {
-                            cells.Add(CsvCell(column.HeaderText));
-                        }
+                        cells.Add(CsvCell(column.HeaderText));
                     }
                     writer.WriteLine(string.Join(",", cells.ToArray()));
                     foreach (DataGridViewRow row in grid.Rows)
                     {
-                        if (row.IsNewRow)
+                        if (row.IsNewRow || !row.Visible)
                         {
                             continue;
                         }
                         cells.Clear();
-                        foreach (DataGridViewColumn column in grid.Columns)
+                        foreach (DataGridViewColumn column in columns)
                         {
-                            if (column.Visible)
-                            {
-                                object value = row.Cells[column.Index].FormattedValue;
-                                cells.Add(CsvCell(value == null ? string.Empty : value.ToString()));
-                            }
+                            object value = row.Cells[column.Index].FormattedValue;
+                            cells.Add(CsvCell(value == null ? string.Empty : value.ToString()));
                         }
                         writer.WriteLine(string.Join(",", cells.ToArray()));
                     }
@@ -652,30 +495,6 @@ namespace StrategyMonitor.SMGui.Utils
         #region windows and fonts
 
         /// <summary>
-        /// The node of that name in the tree below (and with) the given node; null when there is none.
-        /// </summary>
-        public static TreeNode GetTNByName(TreeNode treeNode, string name)
-        {
-            if (treeNode == null)
-            {
-                return null;
-            }
-            if (treeNode.Name == name)
-            {
-                return treeNode;
-            }
-            foreach (TreeNode child in treeNode.Nodes)
-            {
-                TreeNode found = GetTNByName(child, name);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>
         /// The program file of the process that owns the window; empty when it can't be told.
         /// </summary>
         public static string GetWindowModuleFileName(IntPtr hWnd)
@@ -701,34 +520,6 @@ namespace StrategyMonitor.SMGui.Utils
             const int SW_RESTORE = 9;
             ShowWindow(hWnd, SW_RESTORE);
             SetForegroundWindow(hWnd);
-        }
-
-        public static LOGFONT CSharpFontToLogFont(CustomFont customFont)
-        {
-            LOGFONT logFont = new LOGFONT();
-            System.Drawing.Font font = StringHandler.ProcessCustomFont(customFont);
-            logFont.lfHeight = -(int)Math.Round(font.SizeInPoints * 96 / 72);
-            logFont.lfWeight = font.Bold ? 700 : 400;
-            logFont.lfItalic = font.Italic ? (byte)1 : (byte)0;
-            logFont.lfFaceName = customFont.FontFamilyName;
-            return logFont;
-        }
-
-        public static byte[] LogfontToByteArray(LOGFONT logFont)
-        {
-            int size = Marshal.SizeOf(logFont);
-            IntPtr buffer = Marshal.AllocHGlobal(size);
-            try
-            {
-                Marshal.StructureToPtr(logFont, buffer, false);
-                byte[] bytes = new byte[size];
-                Marshal.Copy(buffer, bytes, 0, size);
-                return bytes;
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(buffer);
-            }
         }
 
         #endregion

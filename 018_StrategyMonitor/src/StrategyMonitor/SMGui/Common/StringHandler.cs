@@ -24,11 +24,15 @@ namespace StrategyMonitor.SMGui.Common
         }
 
         /// <summary>
-        /// The font made smaller by subSize on a screen under 1280x1024, and by 2 more under
-        /// 1024x768; the font itself on larger screens.
+        /// On a workspace that zooms, the font made smaller by subSize on a screen under 1280x1024,
+        /// and by 2 more under 1024x768; the font itself otherwise.
         /// </summary>
-        public static Font GetSuitableFont(Font font, Control target, float subSize)
+        public static Font GetSuitableFont(Font font, Control target, float subSize, bool needZoom)
         {
+            if (!needZoom)
+            {
+                return font;
+            }
             Rectangle bounds = Screen.GetBounds(target);
             if (bounds.Width < 1280 && bounds.Height < 1024)
             {

@@ -15,6 +15,7 @@ using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork.SMGui.Utils;
 using System.Diagnostics;
 using StrategyStudio.Common;
+using StrategyNode = LuaFrameWork.SMGui.Utils.StrategyNode;
 
 namespace StrategyMonitor.SMGui.Utils
 {

@@ -244,7 +244,7 @@ namespace StrategyMonitor.SMGui.Utils
                     {
                         rp.StrategyVisible = strVisible;
                     }
-                    MainForm mainForm = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, new EventHandler(PureLuaSMOpenEvent));
+                    LuaFrameWork.SMGui.MainForm mainForm = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, new EventHandler(PureLuaSMOpenEvent));
                     //最后SM退出的事件
                     mainForm.FormClosed += new FormClosedEventHandler(mainForm_FormClosed);
                     ret = "1";
@@ -286,7 +286,7 @@ namespace StrategyMonitor.SMGui.Utils
                         {
                             rp.StrategyVisible = strVisible; 
                         }
-                        MainForm mainForm = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, new EventHandler(PureLuaSMOpenEvent));
+                        LuaFrameWork.SMGui.MainForm mainForm = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, new EventHandler(PureLuaSMOpenEvent));
                         //最后SM退出的事件
                         mainForm.FormClosed += new FormClosedEventHandler(mainForm_FormClosed);
                         ret = "1";

@@ -43,10 +43,6 @@ namespace StrategyMonitor.SMGui.Utils
 
         private const string UserModelLuaPath = "\\lua\\user\\";
         private const string SystemModeLuaPath = "\\lua\\system\\";
-        /// <summary>
-        /// XPath of a child whose name matches {0} whatever its case.
-        /// </summary>
-        private const string Ignore = "*[translate(name(),'abcdefghijklmnopqrstuvwxyz','ABCDEFGHIJKLMNOPQRSTUVWXYZ')='{0}']";
 
         /// <summary>
         /// The reference tables QuerySMData searches, set once they are loaded.
@@ -95,7 +91,7 @@ namespace StrategyMonitor.SMGui.Utils
         public static bool CheckDataMatch(int requestID, string guid)
         {
             SystemDataHanlder sdh = BaseForm.GetSystemDataHandler(guid);
-            return sdh == null || sdh.StrategyRunMode != StrategyRunMode.DTSServerRunSS;
+            return BaseForm.Preview_Flag || sdh == null || sdh.StrategyRunMode != StrategyRunMode.DTSServerRunSS;
         }
 
         /// <summary>
@@ -178,143 +174,6 @@ namespace StrategyMonitor.SMGui.Utils
         }
 
         /// <summary>
-        /// The path of fileName in folder or, when it is not there, in the first subfolder that
-        /// holds it; folder + fileName when none does.
-        /// </summary>
-        public static string SearchFilePath(string folder, string fileName)
-        {
-            string direct = Path.Combine(folder, fileName);
-            if (File.Exists(direct) || !Directory.Exists(folder))
-            {
-                return direct;
-            }
-            try
-            {
-                string[] found = Directory.GetFiles(folder, fileName, SearchOption.AllDirectories);
-                if (found.Length > 0)
-                {
-                    return found[0];
-                }
-            }
-            catch (Exception ex)
-            {
-                log.Error(ex);
-            }
-            return direct;
-        }
-
-        /// <summary>
-        /// Sets key=value in section of an INI file, creating the file, section or key as needed.
-        /// </summary>
-        public static bool WritePrivateProfileString(string section, string key, string value, string iniFile)
-        {
-            List<string> lines = File.Exists(iniFile) ? new List<string>(File.ReadAllLines(iniFile, Encoding.Default)) : new List<string>();
-            int sectionLine = lines.FindIndex(l => l.Trim().Equals("[" + section + "]", StringComparison.OrdinalIgnoreCase));
-            if (sectionLine < 0)
-            {
-                lines.Add("[" + section + "]");
-                lines.Add(key + "=" + value);
-            }
-            else
-            {
-                int end = sectionLine + 1;
-                while (end < lines.Count && !lines[end].TrimStart().StartsWith("["))
-                {
-                    end++;
-                }
-                int keyLine = -1;
-                for (int i = sectionLine + 1; i < end; i++)
-                {
-                    int eq = lines[i].IndexOf('=');
-                    if (eq > 0 && lines[i].Substring(0, eq).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
-                    {
-                        keyLine = i;
-                        break;
-                    }
-                }
-                if (keyLine >= 0)
-                {
-                    lines[keyLine] = key + "=" + value;
-                }
-                else
-                {
-                    lines.Insert(end, key + "=" + value);
-                }
-            }
-            File.WriteAllLines(iniFile, lines.ToArray(), Encoding.Default);
-            return true;
-        }
-
-        /// <summary>
-        /// Writes the grid's visible columns, in display order, with their header texts as the
-        /// first line.
-        /// </summary>
-        public static void ExportToCsv(DataGridView dgv, string path)
-        {
-            List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
-            foreach (DataGridViewColumn column in dgv.Columns)
-            {
-                if (column.Visible)
-                {
-                    columns.Add(column);
-                }
-            }
-            columns.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
-            StringBuilder sb = new StringBuilder();
-            List<string> cells = new List<string>();
-            foreach (DataGridViewColumn column in columns)
-            {
-                cells.Add(CsvField(column.HeaderText));
-            }
-            sb.AppendLine(string.Join(",", cells.ToArray()));
-            foreach (DataGridViewRow row in dgv.Rows)
-            {
-                if (row.IsNewRow || !row.Visible)
-                {
-                    continue;
-                }
-                cells.Clear();
-                foreach (DataGridViewColumn column in columns)
-                {
-                    object value = row.Cells[column.Index].FormattedValue;
-                    cells.Add(CsvField(value == null ? string.Empty : value.ToString()));
-                }
-                sb.AppendLine(string.Join(",", cells.ToArray()));
-            }
-            File.WriteAllText(path, sb.ToString(), Encoding.Default);
-        }
-
-        private static string CsvField(string text)
-        {
-            if (text.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-            {
-                return "\"" + text.Replace("\"", "\"\"") + "\"";
-            }
-            return text;
-        }
-
-        /// <summary>
-        /// Text read as another encoding turned back into what it was written as: the bytes of
-        /// the system code page read as UTF-8 when they are valid UTF-8, else the text as it is.
-        /// </summary>
-        public static string ConvertToUTF8Str(string text)
-        {
-            if (string.IsNullOrEmpty(text))
-            {
-                return text;
-            }
-            byte[] bytes = Encoding.Default.GetBytes(text);
-            try
-            {
-                return new UTF8Encoding(false, true).GetString(bytes);
-            }
-            catch (ArgumentException)
-            {
-                return text;
-            }
-        }
-
-        /// <summary>
         /// The node named name (full path "parent.child" of names) under root, searched depth first.
         /// </summary>
         public static TreeNode GetTNByName(TreeNode root, string name)
@@ -345,7 +204,7 @@ namespace StrategyMonitor.SMGui.Utils
         public static CallBackClass.PSV GetPSVInfoFromDB(string userID, string portfolioID, string strategyID, string versionID)
         {
             string sql = string.Format(CommonAccess.QUERY_PSVVERSION_BYSTRATEGYID, EscapeSqlValue(userID), EscapeSqlValue(strategyID));
-            return PSVFromRows(dbAccess.GetPSVInfo(CallBackClass.ClientSession, sql), portfolioID, strategyID, versionID);
+            return PSVFromRows(sql, portfolioID, strategyID, versionID);
         }
 
         /// <summary>
@@ -354,15 +213,24 @@ namespace StrategyMonitor.SMGui.Utils
         public static CallBackClass.PSV GetPSVInfoFromDBByPS(string portfolioID, string strategyID, string versionID)
         {
             string sql = string.Format(CommonAccess.QUERY_PSVVERSION_BYPANDS, EscapeSqlValue(portfolioID), EscapeSqlValue(strategyID));
-            return PSVFromRows(dbAccess.GetPSVInfo(CallBackClass.ClientSession, sql), portfolioID, strategyID, versionID);
+            return PSVFromRows(sql, portfolioID, strategyID, versionID);
         }
 
-        private static CallBackClass.PSV PSVFromRows(DataTable dt, string portfolioID, string strategyID, string versionID)
+        private static CallBackClass.PSV PSVFromRows(string sql, string portfolioID, string strategyID, string versionID)
         {
             CallBackClass.PSV psv = new CallBackClass.PSV();
             psv.strategyID = strategyID ?? string.Empty;
             psv.portfolioID = portfolioID ?? string.Empty;
             psv.versionID = versionID ?? string.Empty;
+            DataTable dt = null;
+            try
+            {
+                dt = dbAccess.GetPSVInfo(CallBackClass.ClientSession, sql);
+            }
+            catch (Exception ex)
+            {
+                log.Error("GetPSVInfoFromDB", ex);
+            }
             if (dt == null)
             {
                 return psv;
@@ -392,10 +260,16 @@ namespace StrategyMonitor.SMGui.Utils
             psv.portfolioID = portfolioID;
             psv.strategyID = strategyID;
             psv.versionID = versionID;
-            if (!CallBackClass.SsStatusDic.ContainsKey(psv) || CallBackClass.SsStatusDic[psv].SsStatus != 1)
+            lock (CallBackClass.SsStatusDic)
             {
-                CallBackClass.ControlSS(SSEnum.Start, portfolioID, strategyID, versionID);
+                SSInfo info;
+                if (CallBackClass.SsStatusDic.TryGetValue(psv, out info) && info.SsStatus == 1)
+                {
+                    return;
+                }
             }
+            log.InfoFormat("start p:{0},s:{1},v:{2} for {3}", portfolioID, strategyID, versionID, guid);
+            CallBackClass.ControlSS(SSEnum.Start, portfolioID, strategyID, versionID);
         }
 
         /// <summary>
