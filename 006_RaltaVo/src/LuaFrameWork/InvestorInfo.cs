@@ -28,5 +28,10 @@ namespace LuaFrameWork
         public bool IsIDCSInvestorChecked { get; set; }
 
         public bool IsSync { get; set; }
+
+        /// <summary>
+        /// The control bar window that confirmed the account.
+        /// </summary>
+        public IntPtr MainControlBarHandle { get; set; }
     }
 }

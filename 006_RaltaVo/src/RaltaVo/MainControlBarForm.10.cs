@@ -222,6 +222,7 @@ namespace RaltaVo
         void ToolStripMenuItemUserConfig_Click(object sender, EventArgs e)
         {
             UserSettingDialog dialog = new UserSettingDialog();
+            dialog.RefreshControlBarColor += dialog_RefreshControlBarColor;
             dialog.ShowDialog();
         }
 

@@ -34,3 +34,34 @@ namespace RaltaVo.Dialogs
         clam_folder
     }
 }
+
+namespace RaltaVo.Dialogs
+{
+    /// <summary>
+    /// Whether an order-basket or account-map dialog adds a row or edits one.
+    /// </summary>
+    public enum ActionType
+    {
+        New,
+        Edit
+    }
+
+    /// <summary>
+    /// What the strategy assignment wizard does: set up a new trading scheme or edit one.
+    /// </summary>
+    public enum StrategyManagerActionType
+    {
+        New,
+        Edit
+    }
+
+    /// <summary>
+    /// The operation codes that ModifyTableSyncDBLib takes, as the callers write them.
+    /// </summary>
+    public static class DataTableOperationType
+    {
+        public const int INSERT = 1;
+        public const int UPDATE = 2;
+        public const int DELETE = 3;
+    }
+}

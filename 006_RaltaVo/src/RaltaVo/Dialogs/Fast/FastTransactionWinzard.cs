@@ -14,6 +14,322 @@ namespace RaltaVo.Dialogs.Fast
 {
 	public partial class FastTransactionWinzard : BaseParentForm, ISCSEventListener
 	{
+		private readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+		private StrategyManagerActionType m_actionType = StrategyManagerActionType.New;
+		private int m_step = 1;
+		private string m_currentUserID = "";
+		private string m_portfolioID = "";
+		private string m_portfolioName = "";
+		private string m_strategyID = "";
+		private string m_strategyName = "";
+		private string m_strategyVersion = "";
+		private string m_strategyVersion_old = "";
+		private string m_strategyOwnerID = "";
+		private string m_StrategyDescription = "";
+		private string m_strategyPublicType = "";
+		private string m_StrategyInstanceName = "";
+		private string m_parameterXML = "";
+		private string currentXMLTXT = "";
+		private string m_leftFilter = "";
+		private bool m_step2Inited;
+		private bool m_step3Inited;
+		private bool m_step4Inited;
+		private DataTable m_AllMarketCode;
+		private DataTable m_MarketCodeData;
+		private DataTable m_PortfolioItems;
+		private DataTable m_ResultData;
+		private DataTable m_dtParameterData;
+		private DataTable m_dtScheduleData;
+		private DataTable m_dtSMUI;
+		private DataTable m_dtPortfolioPageData;
+		private System.Text.StringBuilder m_SbResultIssueCodes = new System.Text.StringBuilder();
+		private System.Text.StringBuilder m_SbResultPortfolioIDs = new System.Text.StringBuilder();
+		private System.Text.StringBuilder m_SbResultOrderIDs = new System.Text.StringBuilder();
+		private System.Text.StringBuilder sbMarketCodeIsEmpty = new System.Text.StringBuilder();
+		private string m_AttachmentDirectory = Application.StartupPath + "\\SMAttachment\\";
+		private PortfolioContentQuery DelegateAccess = new PortfolioContentQuery();
+		private DataAccess.Data.PortfolioPageTableAccess PortfolioPageAccess = new DataAccess.Data.PortfolioPageTableAccess();
+		private DataAccess.Data.DTSStrategyListTableAccess StrategyListTableAccess = new DataAccess.Data.DTSStrategyListTableAccess();
+		private DataAccess.Data.DTSUserPortfolioStrategyTable DTSUserPortfolioStrategyTableAccess = new DataAccess.Data.DTSUserPortfolioStrategyTable();
+		private DataAccess.Data.DTSStrategyScheduleTableAccess m_StrategyScheduleAccess = new DataAccess.Data.DTSStrategyScheduleTableAccess();
+		private DataAccess.Data.DTSStrategyScheduleTableAccess DTSStrategyScheduleAccess = new DataAccess.Data.DTSStrategyScheduleTableAccess();
+		private DataAccess.Data.RALMEDEXStrategyScheduleTableAccess RALMEDEXStrategyScheduleAccess = new DataAccess.Data.RALMEDEXStrategyScheduleTableAccess();
+
+		/// <summary>
+		/// The portfolio content rows of a query, in a table of the query's own columns.
+		/// </summary>
+		private class PortfolioContentQuery : DataAccess.Data.PortfolioContentTableAccess
+		{
+			public new DataTable QueryCommonTableSyncDBLib(IntPtr client, string sql, string eventName, DataTable dt)
+			{
+				DataTable result = dt ?? NewResultTable();
+				base.QueryCommonTableSyncDBLib(client, sql, eventName, result);
+				return result;
+			}
+		}
+
+		private static DataTable NewResultTable()
+		{
+			DataTable dt = new DataTable("PortfolioContentTable");
+			foreach (string column in new string[] { "PortfolioID", "IssueCode", "IssueShortLocalName", "ContentNo", "BuySell", "Price", "Quantity", "MarketCode", "AccountCode" })
+			{
+				dt.Columns.Add(column, typeof(string));
+			}
+			return dt;
+		}
+
+		public FastTransactionWinzard()
+		{
+			this.InitializeComponent();
+			this.m_ResultData = NewResultTable();
+			this.m_PortfolioItems = NewResultTable();
+			this.m_PortfolioItems.Columns.Remove("IssueShortLocalName");
+			this.m_PortfolioItems.Columns.Add("IssueShortName", typeof(string));
+			this.m_PortfolioItems.Columns.Add("IssueName", typeof(string));
+			this.m_dtParameterData = new DataTable("Parameters");
+			foreach (string column in new string[] { "PortfolioID", "ParameterName", "ParameterValue", "DefalutValue", "Description", "MinValue", "MaxValue", "FieldType" })
+			{
+				this.m_dtParameterData.Columns.Add(column, typeof(string));
+			}
+			this.m_dtScheduleData = new DataTable("StrategyScheduleTable");
+			foreach (string column in new string[] { "PortfolioID", "StrategyID", "SVNVersion", "StartSSTime", "EndSSTime", "OperationType", "SSOvernightFlag" })
+			{
+				this.m_dtScheduleData.Columns.Add(column, typeof(string));
+			}
+		}
+
+		public StrategyManagerActionType ActionType
+		{
+			get { return this.m_actionType; }
+			set { this.m_actionType = value; }
+		}
+
+		/// <summary>The wizard page shown first: 0 picks a strategy, 1 to 6 edit it.</summary>
+		public int Step
+		{
+			get { return this.m_step; }
+			set { this.m_step = value; }
+		}
+
+		public string CurrentUserID
+		{
+			get { return this.m_currentUserID; }
+			set { this.m_currentUserID = value; }
+		}
+
+		public string PortfolioID
+		{
+			get { return this.m_portfolioID; }
+			set { this.m_portfolioID = value; }
+		}
+
+		public string PortfolioName
+		{
+			get { return this.m_portfolioName; }
+			set { this.m_portfolioName = value; this.m_StrategyInstanceName = value; }
+		}
+
+		public string StrategyID
+		{
+			get { return this.m_strategyID; }
+			set { this.m_strategyID = value; }
+		}
+
+		public string StrategyName
+		{
+			get { return this.m_strategyName; }
+			set { this.m_strategyName = value; }
+		}
+
+		/// <summary>The version the row stands on; the version kept for the update's WHERE clause.</summary>
+		public string StrategyVersion
+		{
+			get { return this.m_strategyVersion; }
+			set { this.m_strategyVersion = value; this.m_strategyVersion_old = value; }
+		}
+
+		public string StrategyOwnerID
+		{
+			get { return this.m_strategyOwnerID; }
+			set { this.m_strategyOwnerID = value; }
+		}
+
+		private void StrategyInstanceWinzard_Load(object sender, EventArgs e)
+		{
+			CallBackClass.AddSCSListener("G04", this);
+			if (DataAccess.Data.GetDataTable.DtMarketCode == null)
+			{
+				DataAccess.Data.GetDataTable.GetMarketCodeTableData(CallBackClass.IsGetLocalData);
+			}
+			if (DataAccess.Data.GetDataTable.DtIssueCode == null)
+			{
+				DataAccess.Data.GetDataTable.GetIssueMasterTableData(CallBackClass.IsGetLocalData);
+			}
+			this.m_AllMarketCode = DataAccess.Data.GetDataTable.DtIssueCode;
+			this.m_MarketCodeData = this.m_AllMarketCode.Clone();
+			DataTable buySell = new DataTable();
+			buySell.Columns.Add("display", typeof(string));
+			buySell.Columns.Add("value", typeof(string));
+			buySell.Rows.Add("卖", "1");
+			buySell.Rows.Add("买", "3");
+			this.ColumnResultBuySell.DataSource = buySell;
+			this.ColumnResultBuySell.DisplayMember = "display";
+			this.ColumnResultBuySell.ValueMember = "value";
+			DataTable publicType = buySell.Clone();
+			publicType.Rows.Add("私有", "0");
+			publicType.Rows.Add("公有", "1");
+			this.comboBoxStrategyPublicType.DataSource = publicType;
+			this.comboBoxStrategyPublicType.DisplayMember = "display";
+			this.comboBoxStrategyPublicType.ValueMember = "value";
+			DataTable strategy = this.StrategyListTableAccess.QueryTableSyncDBData_ByClient(CallBackClass.ClientSession, string.Format(" select l.StrategyID,l.StrategyName,l.Description,l.StrategyCategory,l.UserID,l.PublicType , l.IsCharge,l.ChargeDescription,l.PublicVersionID,'0' as ReleaseNo from dbo.DTSStrategyListTable l  where l.StrategyID = '{0}'", EscapeSqlValue(this.m_strategyID)));
+			if (strategy.Rows.Count > 0)
+			{
+				this.m_StrategyDescription = strategy.Rows[0]["Description"].ToString();
+				this.m_strategyPublicType = strategy.Rows[0]["PublicType"].ToString().Trim() == "1" ? "1" : "0";
+			}
+			else
+			{
+				this.m_strategyPublicType = "0";
+			}
+			this.labelStrategyID.Text = this.m_strategyID;
+			this.labelPortfolioID.Text = this.m_portfolioID;
+			this.textBoxStrategyName.Text = this.m_strategyName;
+			this.textBoxPortfolioName.Text = this.m_portfolioName;
+			this.textBoxVersionDescription.Text = this.m_StrategyDescription;
+			this.comboBoxStrategyPublicType.SelectedValue = this.m_strategyPublicType;
+			if (this.m_strategyID != "")
+			{
+				this.BindStrategyVersion();
+			}
+			this.ShowStep();
+		}
+
+		/// <summary>Shows the current step's page and buttons, and loads the page the first time.</summary>
+		private void ShowStep()
+		{
+			Panel[] pages = new Panel[] { this.panelStep0, this.panelStep1, this.panelStep2, this.panelStep3, this.panelStep4, this.panelStep5, this.panelStep6, this.panelStep7 };
+			string[] titles = new string[] { "选择策略", "第一步：基本信息", "第二步：品种选择", "第三步：参数设置", "第四步：日程设置", "第五步：监控画面", "第六步：信息确认", "保存" };
+			for (int i = 0; i < pages.Length; i++)
+			{
+				pages[i].Visible = i == this.m_step;
+			}
+			this.Text = (this.ActionType == StrategyManagerActionType.Edit ? "编辑交易方案 " : "新建交易方案 ") + titles[this.m_step];
+			this.buttonPre.Enabled = this.m_step > 1 || (this.m_step == 1 && this.ActionType == StrategyManagerActionType.New);
+			this.buttonNext.Visible = this.m_step < 6;
+			this.buttonFinish.Visible = this.m_step == 6;
+			this.buttonDefaultParameter.Visible = this.m_step == 3;
+			this.buttonAddSchedule.Visible = this.m_step == 4;
+			this.buttonEditSchedule.Visible = this.m_step == 4;
+			this.buttonDeleteSchedule.Visible = this.m_step == 4;
+			this.buttonResetSMXml.Visible = this.m_step == 5;
+			switch (this.m_step)
+			{
+				case 2:
+					this.InitStep2();
+					break;
+				case 3:
+					this.InitStep3();
+					break;
+				case 4:
+					this.InitStep4();
+					break;
+				case 5:
+					this.InitStep5();
+					break;
+				case 6:
+					this.GenerateHtmlFile();
+					this.webBrowser1.Navigate(Application.StartupPath + "\\StrategyInstanceHtml\\" + this.m_portfolioID + "_" + this.m_strategyID + "_" + this.m_strategyVersion + ".htm");
+					break;
+			}
+		}
+
+		private void buttonNext_Click(object sender, EventArgs e)
+		{
+			if (this.m_step == 0 && this.m_strategyID == "")
+			{
+				MessageBox.Show("请选择策略!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
+			if (this.m_step == 2 && this.dataGridViewResult.IsCurrentCellInEditMode && !this.dataGridViewResult.EndEdit())
+			{
+				return;
+			}
+			this.m_step++;
+			this.ShowStep();
+		}
+
+		private void buttonPre_Click(object sender, EventArgs e)
+		{
+			if (this.m_step == 0)
+			{
+				return;
+			}
+			this.m_step--;
+			this.ShowStep();
+		}
+
+		private void buttonCancel_Click(object sender, EventArgs e)
+		{
+			base.DialogResult = DialogResult.Cancel;
+			base.Close();
+		}
+
+		private void StrategyInstanceWinzard_KeyUp(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Escape)
+			{
+				this.buttonCancel_Click(sender, e);
+			}
+		}
+
+		/// <summary>Picks the clicked strategy (name, then ID in the list's columns) on the first page.</summary>
+		private void glacialListStrategy_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (this.glacialListStrategy.SelectedItems.Count == 0)
+			{
+				return;
+			}
+			GlacialComponents.Controls.GLItem item = (GlacialComponents.Controls.GLItem)this.glacialListStrategy.SelectedItems[0];
+			this.m_strategyName = item.SubItems[0].Text;
+			this.m_strategyID = item.SubItems[1].Text;
+		}
+
+		/// <summary>Marks the saves done so far on the last page: 2 the portfolio, 5 parameters, schedule and monitor, 7 all.</summary>
+		private void RefreshProcess(int stepID)
+		{
+			this.m_step = 7;
+			this.ShowStep();
+			this.checkBoxStep1_2.Visible = this.checkBoxStep1_2.Checked = stepID >= 2;
+			this.checkBoxStep3.Visible = this.checkBoxStep3.Checked = stepID >= 5;
+			this.checkBoxStep4.Visible = this.checkBoxStep4.Checked = stepID >= 5;
+			this.checkBoxStep5.Visible = this.checkBoxStep5.Checked = stepID >= 7;
+			this.progressBar1.Maximum = 7;
+			this.progressBar1.Value = stepID;
+			this.panelStep7.Refresh();
+		}
+
+		/// <summary>Makes the preview's controls read-only: every button inside is disabled.</summary>
+		private void SetControlEnableSubThread(Control ctrl)
+		{
+			foreach (Control child in ctrl.Controls)
+			{
+				if (child is Button)
+				{
+					child.Enabled = false;
+				}
+				else
+				{
+					this.SetControlEnableSubThread(child);
+				}
+			}
+		}
+
+		/// <summary>A G04 told of a new release of this strategy: the version list is read again.</summary>
+		private void GetReleaseVersion(string strategyID, string xmlDocstr)
+		{
+			this.BindStrategyVersion();
+		}
+
 		/// <summary>
 		/// Loads the strategy's versions and fills the version combo box. Only publish types "1"
 		/// and "2" are offered. If neither exists, the wizard is closed with Cancel.
