@@ -1,5 +1,6 @@
 namespace ObdaNor
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     using ObdaNor.Properties;
     using LuaFrameWork;
     using log4net;

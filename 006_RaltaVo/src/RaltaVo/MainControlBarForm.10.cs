@@ -32,7 +32,7 @@ using StrategyMonitor.SMGui;
 using StrategyMonitor;
 using StrategyMonitor.Server;
 
-using VELRITOR.WebReference;
+using LuaFrameWork.WebServicesInterface4SM;
 using VELRITOR.Dialogs;
 
 using System.Diagnostics;

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Data;
 using System.Text;
 using System.Diagnostics;
-using VELRITOR.WebReference;
+using LuaFrameWork.WebServicesInterface4SM;
 using System.Xml;
 using System.IO;
 using VELRITOR.Common;

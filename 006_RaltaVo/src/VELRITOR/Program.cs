@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using VELRITOR.Common;
 using log4net;
 using System.Threading;
-using VELRITOR.WebReference;
+using LuaFrameWork.WebServicesInterface4SM; using WebReference = LuaFrameWork.WebServicesInterface4SM;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;

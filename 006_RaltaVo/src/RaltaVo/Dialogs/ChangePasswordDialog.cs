@@ -1,4 +1,5 @@
 using System;
+using StrategyMonitor.Server;
 using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -31,7 +32,7 @@ namespace RaltaVo.Dialogs
         private Button buttonOK;
         private Label labelpwdState;
         private Label label5;
-        private VELRITOR.WebReference.WebServices4SLSM m_webService;
+        private LuaFrameWork.WebServicesInterface4SM.WebServices4SLSM m_webService;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -213,6 +214,15 @@ namespace RaltaVo.Dialogs
             m_webService = WebServiceHelper.GetInstance();
             m_userID = dtsUserID;
             textBoxUserID.Text = dtsUserID;
+        }
+
+        /// <summary>
+        /// Changes the password through the given web service instead of the shared one.
+        /// </summary>
+        public ChangePasswordDialog(string dtsUserID, LuaFrameWork.WebServicesInterface4SM.WebServices4SLSM webService)
+            : this(dtsUserID)
+        {
+            m_webService = webService;
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System.Timers;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using VELRITOR.WebReference;
+using LuaFrameWork.WebServicesInterface4SM;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 

@@ -1,4 +1,5 @@
 using System;
+using StrategyMonitor.Server;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;

@@ -1,8 +1,9 @@
 using System;
 using DataAccess.Data;
 using LuaFrameWork;
+using RaltaVo.Dialogs;
 
-namespace RaltaVo.Dialogs
+namespace VELRITOR.Dialogs
 {
     /// <summary>
     /// The messages of the user's own operations that the client logged on the server
