@@ -19,6 +19,7 @@ using RaltaVo.Dialogs;
 using System.Xml;
 namespace RaltaVo
 {
+    using CommonAccess = DataAccess.Data.CommonAccess;
     public partial class MainControlBarForm : Form, IEventListener
     {
         private static string EscapeSqlValue(string value)

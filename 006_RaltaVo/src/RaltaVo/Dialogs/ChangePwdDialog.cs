@@ -14,6 +14,7 @@ namespace RaltaVo.Dialogs
 {
     public partial class ChangePwdDialog : BaseDialog,IEventListener
     {
+        private static readonly ILog logService = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private string m_userID = "";
         private string m_oldPwd = "";
 

@@ -832,7 +832,7 @@ namespace RaltaVo.Dialogs {
             {
                 string commonSerializeString = loginInfo.GetAttribute("value");
                 System.Data.DataTable commonDataTable = new System.Data.DataTable("UserTable");
-                object obj = RaltaVo.Common.DataTableConvert.Deserialize2Object(commonSerializeString, commonDataTable);
+                object obj = StrategyStudio.Common.DataTableConvert.Deserialize2Object(commonSerializeString, commonDataTable);
                 if (obj is System.Data.DataTable)
                 {
                     commonDataTable = obj as System.Data.DataTable;

@@ -14,6 +14,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 namespace RaltaVo.MdiForms
 {
     using QuaveTro = LuaFrameWork.QuaveTro;
+    using UserTableAccess = DataAccess.Data.UserTableAccess;
     public partial class ViewDTSClientLogForm : BaseParentForm
     {
         #region Field

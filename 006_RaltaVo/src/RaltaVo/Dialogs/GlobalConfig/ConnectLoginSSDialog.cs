@@ -19,6 +19,7 @@ namespace RaltaVo.Dialogs.GlobalConfig
     /// </summary>
     public class ConnectLoginSSDialog : BaseDialog, StrategyMonitor.Server.IEventListener
     {
+        private static readonly ILog q = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private bool m_dialogResultIsOK;
         public ConnectLoginSSDialog()
         {

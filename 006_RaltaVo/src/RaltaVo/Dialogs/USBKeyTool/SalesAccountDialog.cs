@@ -17,8 +17,10 @@ using log4net;
 
 namespace RaltaVo.Dialogs.USBKeyTool
 {
+    using UserTableAccess = DataAccess.Data.UserTableAccess;
     public partial class SalesAccountDialog : BaseDialog, IEventListener
     {
+        private static readonly ILog q = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private CheckBox checkBoxIsBackup = new CheckBox();
 
         private string m_userID;

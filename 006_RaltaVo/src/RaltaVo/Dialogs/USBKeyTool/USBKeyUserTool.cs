@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using LuaFrameWork;
+using SystemFile = LuaFrameWork.SystemFile;
 using DataAccess.Data;
 
 namespace RaltaVo.Dialogs.USBKeyTool
