@@ -1887,9 +1887,9 @@ namespace ObdaNor.BRIVIFENGui
                                     return;
                                 }
 
-                                log.Debug(string.Format("DTSSystemID='{0}'", f.DtsSystemID));
-                                DataRow[] dtUids = ds.Tables[0].Select(string.Format("DTSSystemID='{0}'", f.DtsSystemID));
-                                log.DebugFormat("DTSSystemID = '{0}', DtsUserID Count : {1}", f.DtsSystemID, dtUids.Length);
+                                log.Debug(string.Format("DTSSystemID='{0}'", f.RalmedexSystemID));
+                                DataRow[] dtUids = ds.Tables[0].Select(string.Format("DTSSystemID='{0}'", f.RalmedexSystemID));
+                                log.DebugFormat("DTSSystemID = '{0}', DtsUserID Count : {1}", f.RalmedexSystemID, dtUids.Length);
                                 if (dtUids.Length > 0)
                                 {
                                     //改密码与马上登录
@@ -1972,7 +1972,7 @@ namespace ObdaNor.BRIVIFENGui
                                 }
                                 else
                                 {
-                                    log.DebugFormat("初次激活一定要修改密码, DTSSystemID : {0} 没有找到对应的DTSUserID", f.DtsSystemID);
+                                    log.DebugFormat("初次激活一定要修改密码, DTSSystemID : {0} 没有找到对应的DTSUserID", f.RalmedexSystemID);
                                     Close();
                                     return;
                                 }

@@ -10,6 +10,7 @@ namespace RaltaVo.Dialogs
     using RaltaVo.Common;
     using log4net;
     using LuaFrameWork;
+    using DebugMonitor.DMGui;
     using LuaFrameWork.IPOperate;
     using LuaFrameWork.Logs;
     using LuaFrameWork.SMGui;

@@ -19,6 +19,7 @@ namespace RaltaVo.Dialogs {
     using System.Xml;
     using LuaFrameWork.IPOperate;
     using LuaFrameWork;
+    using DebugMonitor.DMGui;
     using LuaFrameWork.SystemFile;
     using StrategyMonitor.Server;
     using DataAccess.Data;

@@ -319,7 +319,7 @@ namespace VELRITOR.Common
                 loginDialog.InputInvestorID = investorID;
                 loginDialog.InvestorType = investorType;
                 loginDialog.CounterPartyCode = counterPartyCode;
-                loginDialog.IsDZHCheckAccount = true;
+                loginDialog.IsBRIVIFENCheckAccount = true;
                 loginDialog.Height = 375;
                 if (loginDialog.ShowDialog(m_MainControlBar) != DialogResult.OK)
                 {
@@ -328,7 +328,7 @@ namespace VELRITOR.Common
                     return;
                 }
 
-                if (loginDialog.DzhLoginInvestorIDIsNew)
+                if (loginDialog.BrivifenLoginInvestorIDIsNew)
                 {
                     GetInvestorIDList();
                 }
@@ -376,7 +376,7 @@ namespace VELRITOR.Common
             m_isCheckingInvestorID = false;
 
             #region sendLoginSuccess2StrategyStudio
-            m_MainControlBar.SendDZHLoginSuccess2StrategyStudio();
+            m_MainControlBar.SendBRIVIFENLoginSuccess2StrategyStudio();
             #endregion
         }
 
