@@ -32,7 +32,7 @@ using StrategyMonitor.SMGui;
 using StrategyMonitor;
 using StrategyMonitor.Server;
 
-using VELRITOR.WebReference;
+using LuaFrameWork.WebServicesInterface4SM;
 using VELRITOR.Dialogs;
 
 using System.Diagnostics;
@@ -222,6 +222,7 @@ namespace RaltaVo
         void ToolStripMenuItemUserConfig_Click(object sender, EventArgs e)
         {
             UserSettingDialog dialog = new UserSettingDialog();
+            dialog.RefreshControlBarColor += dialog_RefreshControlBarColor;
             dialog.ShowDialog();
         }
 
