@@ -13,7 +13,7 @@
  *   FPControlSSCallbackProc(int operatorType, string portfolioID, string strategyID,
  *       string versionID, int status)                             the answer to controlSS
  *   FPSSStatusCallbackProc(string portfolioID, string strategyID, string versionID,
- *       int status, IntPtr ssSession)                             a strategy stopped (0) or runs (1)
+ *       int status, IntPtr ssSession)                             a strategy runs (1) or stopped (2)
  *   FPStatusCallbackProc(int status)                              lm / quote status
  *   FPCALPServerstatusCallbackProc(int status)                    1 connected, 0 not
  *   FPSTimeCallbackProc(string serverTime)                        "yyyyMMdd HH:mm:ss"

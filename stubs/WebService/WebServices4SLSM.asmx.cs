@@ -145,7 +145,7 @@ namespace WebService
 
         private static int SSStatus(string portfolioID, string strategyID, string versionID)
         {
-            return Convert.ToInt32(Database.Scalar("select Status from SSStatusTable where PortfolioID = @0 and StrategyID = @1 and VersionID = @2", portfolioID, strategyID, versionID) ?? 0);
+            return Convert.ToInt32(Database.Scalar("select Status from SSStatusTable where PortfolioID = @0 and StrategyID = @1 and VersionID = @2", portfolioID, strategyID, versionID) ?? 2);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
@@ -161,7 +161,7 @@ namespace WebService
             bool known = Database.Scalar("select 1 from DTSStrategyListTable where StrategyID = @0", strategyID) != null;
             if ((controlType == "1" || controlType == "2") && known)
                 Database.Execute("insert or replace into SSStatusTable (PortfolioID, StrategyID, VersionID, Status) values (@0, @1, @2, @3)",
-                    portfolioID, strategyID, versionID, controlType == "1" ? 1 : 0);
+                    portfolioID, strategyID, versionID, controlType == "1" ? 1 : 2);
             return new Result { Success = known, Data = SSStatus(portfolioID, strategyID, versionID) };
         }
 

@@ -12,8 +12,8 @@ INSERT OR IGNORE INTO DTSPortfolioTable VALUES ('P1', 'P1', 'Demo portfolio', 'd
 INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1001', '1', '', '');
 INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1002', '1', '', '');
 INSERT OR IGNORE INTO SSStatusTable VALUES ('LOGINSS', 'LoginSS', '1', 1);
-INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1001', '1', 0);
-INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1002', '1', 0);
+INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1001', '1', 2);
+INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1002', '1', 2);
 INSERT INTO DTSEventTable SELECT 'S1001', '1', 'PositionEvent', 'OUT', 0, 'Position of the strategy'
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'S1001' AND EventID = 'PositionEvent');
 INSERT INTO DTSEventFieldTable SELECT * FROM (

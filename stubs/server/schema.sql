@@ -13,8 +13,9 @@ CREATE TABLE IF NOT EXISTS DTSUserPortfolioStrategyTable (UserID TEXT, Portfolio
 CREATE TABLE IF NOT EXISTS DTSEventTable (StrategyID TEXT, SVNVersion TEXT, EventID TEXT, EventType TEXT, DataType INTEGER, Description TEXT);
 CREATE TABLE IF NOT EXISTS DTSEventFieldTable (StrategyID TEXT, SVNVersion TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT,
   Size INTEGER, NullAllowed TEXT, IsKey TEXT, Description TEXT);
-CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, LoginTime TEXT, LoginIP TEXT, LoginSequence TEXT);
--- The stand-in's own: which strategies run on its strategy server, and the out-event values they publish.
+CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, ClientIPAddress TEXT, RouteInfo TEXT, SessionGUID TEXT, LoginTime TEXT,
+  LogoutTime TEXT, CreateTime TEXT, ReserveString TEXT);
+-- The stand-in's own: which strategies run on its strategy server (1 runs, 2 stopped), and the out-event values they publish.
 CREATE TABLE IF NOT EXISTS SSStatusTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, Status INTEGER,
   PRIMARY KEY (PortfolioID, StrategyID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInOutEventTable (StrategyID TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT, FieldValue TEXT);

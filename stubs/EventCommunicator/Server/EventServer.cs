@@ -9,7 +9,8 @@
 //   server: TYPE qid ok dataType count (name type size)* | EVENT ... as above | SSSTATUS p s v status |
 //           CONTROLSS op p s v status | RESULT qid ok error cols (name type)* rows values* | TIME t
 // Fields travel as a count, then name, type (0 int, 1 double, 2 char, 3 varchar), value.
-// Answers come from the SQLite database the SOAP stand-in shares (stubs/server/schema.sql, data.sql).
+// Answers come from the SQLite database the SOAP stand-in shares (stubs/server/schema.sql, data.sql);
+// the backtest's from the shipped prices too (Backtest.cs).
 // Start: mono out/EventServer.exe [port ...]   (default ports 9300 and 9301, the GUI and SSL ports)
 using System;
 using System.Collections.Generic;
@@ -214,6 +215,12 @@ namespace EventServer
                 targets = subscriptions.Where(s => s.EventID == eventID && s.StrategyID == strategyID && (only == null || s.Client == only)).ToList();
             foreach (Subscription s in targets)
                 s.Client.Send(new object[] { "EVENT", s.RequestID, eventID, strategyID, versionID, portfolioID, strategyID, versionID }.Concat(Protocol.Fields(fields)).ToArray());
+        }
+
+        /// <summary>A strategy server's reply to the one client that asked.</summary>
+        public void Reply(Client client, string portfolioID, string strategyID, string versionID, string eventID, IList<KeyValuePair<string, object>> fields)
+        {
+            client.Send(new object[] { "EVENT", 0, eventID, strategyID, versionID, portfolioID, strategyID, versionID }.Concat(Protocol.Fields(fields)).ToArray());
         }
 
         public void SSStatus(string portfolioID, string strategyID, string versionID, int status)

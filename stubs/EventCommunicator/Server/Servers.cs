@@ -189,23 +189,25 @@ namespace EventServer
     }
 
     /// <summary>The strategy server: starts and stops strategies, hands in-events to the log-in
-    /// strategy, and publishes running strategies' out-events from StandInOutEventTable.</summary>
+    /// strategy, answers the backtest requests, and publishes running strategies' out-events from StandInOutEventTable.</summary>
     public class StrategyServer
     {
         private readonly Database db;
         private readonly Server server;
         private readonly Dictionary<string, string> logins = new Dictionary<string, string>();
+        private readonly Backtest backtest;
 
         public StrategyServer(Database db, Server server)
         {
             this.db = db;
             this.server = server;
+            backtest = new Backtest(db, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PriceData", "Quotes.csv"));
         }
 
         private int Status(string p, string s, string v)
         {
             var rows = db.Rows("select Status from SSStatusTable where PortfolioID = @0 and StrategyID = @1 and VersionID = @2", p, s, v);
-            return rows.Count > 0 ? int.Parse(rows[0][0]) : 0;
+            return rows.Count > 0 ? int.Parse(rows[0][0]) : 2;
         }
 
         /// <summary>1 starts, 2 stops, 0 and -1 query; gives the status after it.</summary>
@@ -214,7 +216,7 @@ namespace EventServer
             int before = Status(p, s, v);
             bool known = db.Rows("select 1 from DTSStrategyListTable where StrategyID = @0", s).Count > 0;
             if ((op == 1 || op == 2) && known)
-                db.Execute("insert or replace into SSStatusTable (PortfolioID, StrategyID, VersionID, Status) values (@0, @1, @2, @3)", p, s, v, op == 1 ? 1 : 0);
+                db.Execute("insert or replace into SSStatusTable (PortfolioID, StrategyID, VersionID, Status) values (@0, @1, @2, @3)", p, s, v, op == 1 ? 1 : 2);
             int after = Status(p, s, v);
             if (after != before) server.SSStatus(p, s, v, after);
             return after;
@@ -240,6 +242,10 @@ namespace EventServer
                         foreach (string key in logins.Where(l => fields.TryGetValue("UserID", out value) && l.Value == value).Select(l => l.Key).ToList())
                             logins.Remove(key);
                     break;
+                default:
+                    var answer = backtest.Answer(p + "." + s + "." + v, eventID, fields);
+                    if (answer != null) server.Reply(client, p, s, v, answer.Item1, answer.Item2);
+                    break;
             }
         }
 
@@ -259,7 +265,6 @@ namespace EventServer
             {
                 sequence = DateTime.Now.ToString("yyyyMMddHHmmssfff");
                 lock (logins) logins[sequence] = r[0];
-                db.Execute("insert into DTSLoginHistoryTable (UserID, LoginTime, LoginIP, LoginSequence) values (@0, getdate(), '127.0.0.1', @1)", r[0], sequence);
             }
             string[] names = { "UserID", "UserName", "UserType", "PasswordState", "LoginState", "UsbKey", "UsbKeyState" };
             int[] columns = { 0, 1, 2, 4, 5, 6, 7 };
