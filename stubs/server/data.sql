@@ -1,4 +1,5 @@
--- A small data set for tries. The log-in strategy (LOGINSS / LoginSS / 1) runs on the server side.
+-- A small data set for tries. The log-in strategy (LOGINSS / LoginSS / 1_1) runs on the server side; the
+-- client finds its version in DTSUserPortfolioStrategyTable (the versions that end in _1).
 -- "keyuser" has a USB key bound, so the client's USB-key gate applies to it.
 INSERT OR IGNORE INTO UserTable VALUES ('demo', 'Demo Trader', 'demo123', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO UserTable VALUES ('keyuser', 'Key User', 'key123', '1', '2024-01-02 09:00:00');
@@ -7,11 +8,15 @@ INSERT OR IGNORE INTO UserStateTable VALUES ('keyuser', 0, '1', 0, '', '', 'K-00
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('LoginSS', 'Log-in service', 'Checks users and log-ins', '9', 'admin', '0', '0', '', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1001', 'Moving average cross', 'Buys when the short average crosses above the long one', '1', 'demo', '0', '0', '', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1002', 'Spread watch', 'Watches the spread of two contracts', '2', 'demo', '1', '0', '', '1', '2024-01-02 09:00:00');
-INSERT OR IGNORE INTO PortfolioPageTable VALUES (1, 'Main', 'demo', -1);
+INSERT INTO PortfolioPageTable SELECT 1, 'Main', 'demo', -1 WHERE NOT EXISTS (SELECT 1 FROM PortfolioPageTable);
 INSERT OR IGNORE INTO DTSPortfolioTable VALUES ('P1', 'P1', 'Demo portfolio', 'demo', '', '0', 1, 1, '', 0);
-INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1001', '1', '', '');
-INSERT OR IGNORE INTO DTSUserPortfolioStrategyTable VALUES ('demo', 'P1', 'S1002', '1', '', '');
-INSERT OR IGNORE INTO SSStatusTable VALUES ('LOGINSS', 'LoginSS', '1', 1);
+INSERT INTO DTSUserPortfolioStrategyTable SELECT 'admin', 'LOGINSS', 'LoginSS', '1_1', '', ''
+  WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE PortfolioID = 'LOGINSS');
+INSERT INTO DTSUserPortfolioStrategyTable SELECT 'demo', 'P1', 'S1001', '1', '', ''
+  WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE StrategyID = 'S1001');
+INSERT INTO DTSUserPortfolioStrategyTable SELECT 'demo', 'P1', 'S1002', '1', '', ''
+  WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE StrategyID = 'S1002');
+INSERT OR IGNORE INTO SSStatusTable VALUES ('LOGINSS', 'LoginSS', '1_1', 1);
 INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1001', '1', 2);
 INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1002', '1', 2);
 INSERT INTO DTSEventTable SELECT 'S1001', '1', 'PositionEvent', 'OUT', 0, 'Position of the strategy'
@@ -20,17 +25,18 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   SELECT 'S1001', '1', 'PositionEvent', 'IssueCode', 'char', 16, '0', '1', 'Contract'
   UNION ALL SELECT 'S1001', '1', 'PositionEvent', 'Quantity', 'int', 4, '0', '0', 'Lots held'
   UNION ALL SELECT 'S1001', '1', 'PositionEvent', 'AvgPrice', 'double', 8, '0', '0', 'Average price'
-  UNION ALL SELECT 'LoginSS', '1', 'RequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 no such user, 2 wrong password, 3 locked'
-  UNION ALL SELECT 'LoginSS', '1', 'SMRequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 not logged in')
+  UNION ALL SELECT 'LoginSS', '1_1', 'RequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 no such user, 2 wrong password, 3 locked'
+  UNION ALL SELECT 'LoginSS', '1_1', 'SMRequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 not logged in')
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable);
 INSERT INTO StandInOutEventTable SELECT * FROM (
   SELECT 'S1001', 'PositionEvent', 'IssueCode', 'char', 'IF2401'
   UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
   UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
   WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
--- For the SOAP stand-in: one environment on this machine, the demo user's strategy and its version.
+-- For the SOAP stand-in: one environment on this machine (its host list ip:port:sslport, as the launcher hands
+-- it to the control bar), the demo user's strategy and its version.
 -- No client version is released (DTSClientVersionTable stays empty), so the version gate stays shut.
-INSERT OR IGNORE INTO DTSDZHSystems VALUES ('1', 'DEMO', 'Demo environment', '127.0.0.1:9300', '127.0.0.1', '9300', '9301',
+INSERT OR IGNORE INTO DTSDZHSystems VALUES ('1', 'DEMO', 'Demo environment', '127.0.0.1:9300:9301', '127.0.0.1', '9300', '9301',
   'http://127.0.0.1:8080/WebServices4SLSM.asmx', '', '0', '', '');
 INSERT INTO DTSDZHUsers SELECT 'demo', '1', 'demo', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'demo');
 INSERT INTO DTSDZHUsers SELECT 'dts123456', '1', '999', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'dts123456');
