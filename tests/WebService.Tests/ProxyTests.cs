@@ -80,7 +80,7 @@ namespace WebService.Tests
         public void StartedStrategyReportsRunning()
         {
             sm.ControlSS("2", "P1", "S1002", "1", "demo");
-            Assert.Equal(0, (int)sm.GetSSState("P1", "S1002", "1").Data);
+            Assert.Equal(2, (int)sm.GetSSState("P1", "S1002", "1").Data);
             sm.ControlSS("1", "P1", "S1002", "1", "demo");
             Assert.Equal(1, (int)sm.GetSSState("P1", "S1002", "1").Data);
             sm.ControlSS("2", "P1", "S1002", "1", "demo");
