@@ -15,7 +15,7 @@
  * Fields are the file's columns by name (no title: all); the answer's changed objects are the
  * contracts, comma-separated. A contract the file lacks is an error (code 1).
  *
- * Answers come on one worker thread through the notifier SetEventNotifiers sets:
+ * Answers come in order, each on a short-lived thread, through the notifier SetEventNotifiers sets:
  *   notify(kind, id, code, text, luaScript): kind 0 root created (id the root), 1 data (id the
  *   request, text the changed objects), 2 error (id the request, code, text the message).
  */
@@ -250,6 +250,14 @@ static void free_req(Req *r)
     free(r->objs); free(r->from); free(r->to); free(r);
 }
 
+static void *deliver(void *arg)
+{
+    Note *n = arg;
+    Notifier cb = notifier;
+    if (cb) cb(n->kind, n->id, n->code, n->text, n->lua);
+    return NULL;
+}
+
 static void *work(void *arg)
 {
     pthread_mutex_lock(&lock);
@@ -274,9 +282,11 @@ static void *work(void *arg)
             Note *n = notes;
             notes = n->next;
             if (!notes) notes_tail = NULL;
-            Notifier cb = notifier;
+            pthread_t t;
             pthread_mutex_unlock(&lock);
-            if (cb) cb(n->kind, n->id, n->code, n->text, n->lua);
+            /* each answer on a thread of its own that ends after it, so no thread the managed
+             * side has taken in outlives its call and holds the program open at its end */
+            if (pthread_create(&t, NULL, deliver, n) == 0) pthread_join(t, NULL);
             pthread_mutex_lock(&lock);
             free(n->text); free(n->lua); free(n);
         }
