@@ -63,6 +63,10 @@ namespace DonetStock
         /// 下线
         /// </summary>
         DownLine,
+
+        // 买卖信号、价格信号与文字标记(ChartGraphObj)
+        blueBox, redbox, LightCoral, WhiteCircle, BlueCircle, upTriangle, downTriangle, redarrow,
+        UplineArrowWithLabel, DownArrowWithLabel, Text, Text2, TextInRect, TextInRoundRect,
     }
 
     /// <summary>
@@ -73,7 +77,8 @@ namespace DonetStock
         SinglePoint,
         Normal = SinglePoint,
         DoublePoint,
-        MultiPoint
+        MultiPoint,
+        blueboxandarrow = DoublePoint
     }
 
     /// <summary>
@@ -85,6 +90,7 @@ namespace DonetStock
         American,
         ThreeD,
         Large,
+        None = Standard, Candle = Standard, CandleStick = Standard, Bar = American,
     }
 
     /// <summary>
@@ -139,7 +145,8 @@ namespace DonetStock
     {
         Standard,
         Common = Standard,
-        UnderLine
+        UnderLine,
+        None = Standard
     }
 
     /// <summary>
@@ -165,6 +172,7 @@ namespace DonetStock
         Line,//线条
         Bar,//普通柱形
         ThreeD,//3D柱形
+        None = Bar, Bar50 = Bar,
     }
 
     /// <summary>

@@ -711,7 +711,7 @@ namespace StockMonitor.Controls
                                         fi.FieldName = condition.Name;
                                         // Every value is sent as a string field, whatever the
                                         // condition's real type.
-                                        fi.FieldType = (int)(FieldDataType.StringField);
+                                        fi.FieldType = (int)SSMessageContainer.FieldType.Type_String;
                                         fi.FieldValue = aryLine[i];
                                         mc.FieldInfoDic[condition.Name] = fi;
                                     }

@@ -515,7 +515,7 @@ namespace StockMonitor.Controls {
 							// GetGraphData and the menu filters read. The copy goes only to stocks
 							// of this layer whose first entry already has this field.
 							if (stock.MsgDic.Count == 0) continue;
-							var kv = stock.MsgDic.GetDicFirst();
+							var kv = DTSTools.GetDicFirst(stock.MsgDic);
 							if (kv.Value == null) continue;
 							if (stock.Lay.LayID != layID) continue;
 							if (kv.Value.ContainsKey(item[0]) == false) continue;

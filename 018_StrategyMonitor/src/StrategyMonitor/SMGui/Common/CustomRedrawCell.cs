@@ -254,7 +254,7 @@ namespace StrategyMonitor.SMGui.Common
                         this.EventConditon = new EventCondition();
                         eventConditon.ReferenceEvent = new ReferenceEvent(node, objectGuid);
                         //添加事件
-                        LuaFrameWork.SMGui.BaseForm xmlForm = LuaFrameWork.SMGui.BaseForm.GetSingleXmlPart(objectGuid);
+                        SingleXmlPart xmlForm = LuaFrameWork.SMGui.BaseForm.GetSingleXmlPart(objectGuid);
                         xmlForm.RedrawCellCondition[eventConditon.ReferenceEvent.Name] = eventConditon;
                         break;
                 }

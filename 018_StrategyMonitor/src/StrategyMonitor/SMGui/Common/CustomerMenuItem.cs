@@ -209,13 +209,13 @@ namespace StrategyMonitor.SMGui.Common
                             case "":
                                 break;
                             case "Pic1":
-                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_XC_Index;
+                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_XC_Index.ToBitmap();
                                 break;
                             case "Pic2":
-                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_SX;
+                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_SX.ToBitmap();
                                 break;
                             case "Pic3":
-                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_KIIIK;
+                                Icon = LuaFrameWork.Properties.Resources.DTSClient_Client_Login_KIIIK.ToBitmap();
                                 break;
                             case "4":
                                 Icon = LuaFrameWork.Properties.Resources.code_redu;

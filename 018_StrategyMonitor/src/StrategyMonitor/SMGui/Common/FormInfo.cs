@@ -10,7 +10,7 @@ namespace StrategyMonitor.SMGui.Common
     {
         private WorkSpacePart workSpacePart;
         private TreeNode splitterInfoTree;
-        private Dictionary<string, Utils.Sub> subs;
+        private Dictionary<string, Sub> subs;
         public WorkSpacePart WorkSpacePart
         {
             get
@@ -35,7 +35,7 @@ namespace StrategyMonitor.SMGui.Common
             }
         }
 
-        public Dictionary<string, Utils.Sub> Subs
+        public Dictionary<string, Sub> Subs
         {
             get
             {

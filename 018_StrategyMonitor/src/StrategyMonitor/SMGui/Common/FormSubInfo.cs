@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.Common;
 
-namespace StrategyMonitor.SMGui.Common
+namespace StrategyMonitor.SMGui
 {
     /// <summary>
     /// What a workspace (or sub-form) has built: its subs and the panel of each splitter window,

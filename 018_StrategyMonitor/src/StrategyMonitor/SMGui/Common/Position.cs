@@ -4,6 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Xml;
 using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using LuaFrameWork.SMGui.CustomerControls.Styles;
 

@@ -501,7 +501,7 @@ namespace StrategyMonitor.SMGui.Common
         /// </summary>
         private bool initFromXml(int index)
         {
-            (BaseForm.GetSystemDataHandler(guid) as SystemDataHandler).StyleIndex = index;
+            (BaseForm.GetSystemDataHandler(guid) as SystemDataHanlder).StyleIndex = index;
             // Style keys from an earlier load are dropped, so InsteadStyleNode numbers from
             // scratch for this document.
             dicStyleCSS.Clear();
@@ -757,7 +757,7 @@ namespace StrategyMonitor.SMGui.Common
         {
             try
             {
-                (BaseForm.GetSystemDataHandler(guid) as SystemDataHandler).AllPsvStatusDic.Clear();
+                (BaseForm.GetSystemDataHandler(guid) as SystemDataHanlder).AllPsvStatusDic.Clear();
                 XmlNode SSStatusList = (this.xmlDoc).DocumentElement.SelectSingleNode("//SSStatusList");
                 if (SSStatusList != null)
                 {
@@ -794,7 +794,7 @@ namespace StrategyMonitor.SMGui.Common
         {
             try
             {
-                (BaseForm.GetSystemDataHandler(guid) as SystemDataHandler).AllG59PsvList.Clear();
+                (BaseForm.GetSystemDataHandler(guid) as SystemDataHanlder).AllG59PsvList.Clear();
                 XmlNode G59PsvList = (this.xmlDoc).DocumentElement.SelectSingleNode("//SendG59List");
                 if (G59PsvList != null)
                 {

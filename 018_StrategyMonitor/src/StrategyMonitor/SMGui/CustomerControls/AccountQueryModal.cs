@@ -94,7 +94,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     // In DTS server mode the event goes through the server; in every other mode it
                     // goes to this workspace's local Lua dispatcher. The parameter dictionary is
                     // always empty.
-                    if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
+                    if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
                         DTSTools.DealInEvent(portfolioID, objID, instID, okBtn.InEvent.EventID, paraDict);
                     else
                         BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.SendInEvent(okBtn.InEvent.EventID, paraDict);

@@ -465,7 +465,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 ToolStripButton gotoButton = new ToolStripButton();
                                 // Each button gets a fresh GUID as its name, so buttons with the
                                 // same text never share a name.
-                                string gotoButtonName = Guid.NewGuid().ToString();
+                                string gotoButtonName = System.Guid.NewGuid().ToString();
                                 gotoButton.Name = gotoButtonName;
                                 gotoButton.Text = tempActionInner.RightMenuItem.MenuItemText;
                                 // The action travels in Tag. The grid's RightMenu_Click handler
@@ -495,7 +495,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 // gets it, so it is never blank.
                                 if (tempActionInner.RightMenuItem.Icon != null && tempActionInner.RightMenuItem.Icon.Length > 0)
                                 {
-                                    gotoButton.Image = RALMEDEXTools.GetImagePath(tempActionInner.RightMenuItem.Icon);
+                                    gotoButton.Image = DTSTools.GetImagePath(tempActionInner.RightMenuItem.Icon);
                                     if (gotoButton.Image == null)
                                     {
                                         gotoButton.Image = Image.FromFile(Application.StartupPath + @"\Images\keys.ico");
@@ -605,7 +605,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 string localFileName = selectFileDialog.FileName;
                 filePathName = localFileName;
 
-                RALMEDEXTools.ExportToCsv(this, filePathName);
+                DTSTools.ExportToCsv(this, filePathName);
             }
         }
         private void menuItemExcel_Click(object sender, EventArgs e)
@@ -629,7 +629,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 string localFileName = selectFileDialog.FileName;
                 filePathName = localFileName;
-                RALMEDEXTools.ExportToExcel(this, filePathName);
+                DTSTools.ExportToExcel(this, filePathName);
             }
         }
 

@@ -363,7 +363,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // Outside the DTSServerRunSS run mode the constructor returns after only the message
             // box, so no context menus are wired and the three background loops never start; the
             // control then stays inert.
-            if (BaseForm.GetSystemDataHandler(this.guid).StrategyRunMode != LocalLuaVM.StrategyRunMode.DTSServerRunSS)
+            if (BaseForm.GetSystemDataHandler(this.guid).StrategyRunMode != LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
             {
                 LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show("SM不再支持纯Lua策略使用1号控件，请在XML里用7号控件替换1号控件！");
                 return;

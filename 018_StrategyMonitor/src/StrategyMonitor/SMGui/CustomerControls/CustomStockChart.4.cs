@@ -809,7 +809,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == StrategyRunMode.DTSServerRunSS)
             {
                 BaseForm.GetDialogWorkSpace(this.guid).OutEventDispatcher.RegistEventListener(portfolioID, strategyID, versionID, eventID, condition,
-                    this.guid, out requestID, lsField, this, false, null);
+                    this.guid, ref requestID, lsField, this, false, null);
                 // Request ids accumulate per symbol, one for each subscription made.
                 symbol.RequestID.Add(requestID);
 
@@ -822,7 +822,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             }
             else
             {
-                BaseForm.GetDialogWorkSpace(this.guid).LuaDataDispatcher.RegistEventListener(eventID, condition, this.guid, out requestID, this);
+                BaseForm.GetDialogWorkSpace(this.guid).LuaDataDispatcher.RegistEventListener(eventID, condition, this.guid, ref requestID, this);
                 symbol.RequestID.Add(requestID);
                 BaseForm.GetDialogWorkSpace(this.guid).LuaDataDispatcher.RequestLuaData(eventID, requestID);
             }

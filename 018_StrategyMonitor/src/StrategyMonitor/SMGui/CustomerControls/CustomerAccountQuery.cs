@@ -214,7 +214,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     Dictionary<string, string> conditionDic = new Dictionary<string, string>();
                     // In DTS server mode the event goes through DTSTools with an empty condition
                     // set. Otherwise it goes to the Lua dispatcher with an empty condition string.
-                    if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
+                    if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
                     {
                         StrategyMonitor.SMGui.Utils.DTSTools.DealInEvent(portfolioID, strategyID, versionID, inEvent.EventID, conditionDic, guid);
                     }

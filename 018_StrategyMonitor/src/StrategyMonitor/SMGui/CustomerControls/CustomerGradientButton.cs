@@ -328,7 +328,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             StrategyMonitor.SMGui.Common.ActionReceiver _actionReceiver = null;
 
-            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
             {
                 _actionReceiver = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -746,7 +746,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     // and are case-sensitive.
                     if (controlEventButton.ActionReceiver.ReceiverObject.ToUpper() == "SELECTALL")
                     {
-                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
                         {
                             StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -764,7 +764,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     }
                     else if (controlEventButton.ActionReceiver.ReceiverObject.ToUpper() == "EXPORTCSV")
                     {
-                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
                         {
                             StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -782,7 +782,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     }
                     else if (controlEventButton.ActionReceiver.ReceiverObject.ToUpper() == "EXPORTEXL")
                     {
-                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
                         {
                             StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -800,7 +800,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     }
                     else if (controlEventButton.ActionReceiver.ReceiverObject.ToUpper() == "PRINTTABLE")
                     {
-                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
                         {
                             StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -981,7 +981,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     {
                         // Any other receiver name is handed to DoClick once for each value-source
                         // table that has a grid.
-                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+                        for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
                         {
                             StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -1054,7 +1054,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
         /// </summary>
         private List<Dictionary<string, string>> getFieldValue(List<Dictionary<string, string>> tableFieldValueList)
         {
-            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
             {
                 StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 
@@ -1235,7 +1235,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             }
             // Sources whose scope is this button's own ID are resolved last. The enclosing event
             // panel or dialog receives the list built so far and returns the list to use.
-            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Length; i++)
+            for (int i = 0; i < this.controlEventButton.ActionReceiver.ValueSourceFields.Count; i++)
             {
                 StrategyMonitor.SMGui.Common.ActionReceiver ar = controlEventButton.ActionReceiver.ValueSourceFields[i];
 

@@ -184,13 +184,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             // Every early return below leaves the panel empty but still constructed.
             // inEventInfoList stays empty, so DealInEvent and SetFieldValue then do nothing.
-            DTSTool dtsTool = BaseForm.GetSystemDataHandler(guid);
+            SystemDataHanlder dtsTool = BaseForm.GetSystemDataHandler(guid);
             if (dtsTool == null)
-            {
-                return;
-            }
-            SystemDataHandler systemDataHandler = dtsTool.RemoteInstance;
-            if (systemDataHandler == null)
             {
                 return;
             }

@@ -807,7 +807,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             int type = 0;
             int num = 0;
-            MethodFormCppDll.getFieldAttr(handle, fieldName, out type, out num);
+            MethodFormCppDll.getFieldAttr(handle, fieldName, ref type, ref num);
             switch (type)
             {
                 case (int)StrategyMonitor.SourceCode.DataType.INT:

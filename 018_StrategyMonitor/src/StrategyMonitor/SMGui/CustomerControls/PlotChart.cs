@@ -8,6 +8,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using StrategyMonitor.SMGui.CustomerControls;
 using System.Text;
 using System.Drawing;
+using StrategyStudio.Dialogs;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 
 /*  绘图控件 x,y都是一维表
@@ -1089,7 +1090,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 return;
             }
             chart.SaveImage(localFilePath, ChartImageFormat.Jpeg);
-            LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show(this, "图片保存成功！", "信息提示");
+            LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show("图片保存成功！", "信息提示");
         }
         //右键菜单中图片另存为
         private void SaveAnoherToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1132,7 +1133,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             chart.SaveImage(localFilePath, ChartImageFormat.Emf);
                             break;
                     }                  
-                    LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show(this, "图片保存成功！", "信息提示");
+                    LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show("图片保存成功！", "信息提示");
                 }
             }
             catch (Exception ex)

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using StrategyStudio.Dialogs;
 using LuaInterface;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using System.Collections;
@@ -1724,7 +1725,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             else
             {
                this.chart.SaveImage(this.localFilePath, System.Windows.Forms.DataVisualization.Charting.ChartImageFormat.Jpeg);
-               BaseMessageBox.Show(this, "图片保存成功！", "信息提示");
+               BaseMessageBox.Show("图片保存成功！", "信息提示");
             }
         }
 
@@ -1785,7 +1786,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             break;
 
                     }
-                    BaseMessageBox.Show(this, "图片保存成功！", "信息提示");
+                    BaseMessageBox.Show("图片保存成功！", "信息提示");
                 }
 
             }

@@ -347,7 +347,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 // In DTSServerRunSS mode the subscription goes through the OutEventDispatcher and
                 // is followed by QuerySS, so a current snapshot is requested besides live updates.
                 // requestID is passed by ref and receives the id assigned by the dispatcher.
-                if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
+                if (BaseForm.GetSystemDataHandler(guid).MainFormInstance.TheServerRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
                 {
                     BaseForm.GetDialogWorkSpace(this.guid).OutEventDispatcher.RegistEventListener(portfolioId, strategyId, versionId, eventId, selectorArray, guid, ref this.requestID, fieldListName, this, false, null);
 

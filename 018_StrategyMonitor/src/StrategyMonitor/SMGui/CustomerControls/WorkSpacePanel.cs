@@ -191,9 +191,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     else
                         info.SubPanelDic.Add(subSplitterInfo.WndID, subCustomPanel);
                     string rowIndex = "";
-                    rowIndex = subSplitterInfo.RowIndex; //行索引
+                    rowIndex = subSplitterInfo.RowIndex.ToString(); //行索引
                     string colIndex = "";
-                    colIndex = subSplitterInfo.ColIndex; //列索引
+                    colIndex = subSplitterInfo.ColIndex.ToString(); //列索引
                     string rowHeight = subSplitterInfo.RowHeight;
                     string colWidth = subSplitterInfo.ColWidth;
                     // Percentages are taken from the parent's current size, using integer

@@ -23,7 +23,7 @@ namespace StrategyMonitor.SMGui.Utils
         {
             // Nothing is applied when no SystemDataHandler exists for guid; the handler is only
             // used as this guard.
-            SystemDataHandler tmpShandle = BaseForm.GetSystemDataHandler(guid);
+            SystemDataHanlder tmpShandle = BaseForm.GetSystemDataHandler(guid);
             if (tmpShandle!=null)
             {
                 if (visibleSettingDic != null && visibleSettingDic.Count > 0)
@@ -45,7 +45,7 @@ namespace StrategyMonitor.SMGui.Utils
                                 // every key's form part must name a known form.
                                 FormSubInfo fsi = BaseForm.GetDialogWorkSpace(guid).AllFormSubInfoDic[formName];
                                 Dictionary<string, CustomPanel> tmpSubPanelDic = fsi.SubPanelDic;
-                                Dictionary<string, SubInfo> tmpSubsInfoDic = fsi.SubsInfoDic;
+                                Dictionary<string, Sub> tmpSubsInfoDic = fsi.SubsInfoDic;
 
 
 
@@ -62,7 +62,7 @@ namespace StrategyMonitor.SMGui.Utils
 
                                 FormSubInfo fsi = BaseForm.GetDialogWorkSpace(guid).AllFormSubInfoDic[formName];
                                 Dictionary<string, CustomPanel> tmpSubPanelDic = fsi.SubPanelDic;
-                                Dictionary<string, SubInfo> tmpSubsInfoDic = fsi.SubsInfoDic;
+                                Dictionary<string, Sub> tmpSubsInfoDic = fsi.SubsInfoDic;
 
                                 if (tmpSubPanelDic.ContainsKey(panelName))
                                 {
@@ -71,18 +71,18 @@ namespace StrategyMonitor.SMGui.Utils
                                         CustomPanel cp = tmpSubPanelDic[panelName];
                                         if (cp.Controls != null && cp.Controls.Count > 0)
                                         {
-                                            // Every RALMEDEXTabControl directly inside the panel
+                                            // Every DTSTabControl directly inside the panel
                                             // gets the same tab index applied.
                                             foreach (Control c in cp.Controls)
                                             {
-                                                if (c is RALMEDEXTabControl)
+                                                if (c is DTSTabControl)
                                                 {
-                                                    RALMEDEXTabControl ralmedexTabControl = c as RALMEDEXTabControl;
+                                                    DTSTabControl ralmedexTabControl = c as DTSTabControl;
                                                     // A tab part that is not a number is skipped rather
                                                     // than mapped to an index.
-                                                    if (RALMEDEXTools.IsNumber(tabIndexStr))
+                                                    if (DTSTools.IsNumber(tabIndexStr))
                                                     {
-                                                        int tabIndex = RALMEDEXTools.ConvertToInt(tabIndexStr, -1);
+                                                        int tabIndex = DTSTools.ConvertToInt(tabIndexStr, -1);
                                                         if (visibleSettingDic[key].Checked)
                                                         {
                                                             // ShowTabPages is called only for a page listed as
@@ -127,7 +127,7 @@ namespace StrategyMonitor.SMGui.Utils
         public void SetPanelStyle(TreeNode tn, bool needFillflag, string guid)
         {
 
-            SystemDataHandler tmpShandle = BaseForm.GetSystemDataHandler(guid);
+            SystemDataHanlder tmpShandle = BaseForm.GetSystemDataHandler(guid);
             if (tmpShandle!=null)
             {
                 // Children are walked from last to first, so the last child decides the fill flag
@@ -153,7 +153,7 @@ namespace StrategyMonitor.SMGui.Utils
                                 string panelName = keyStrArray[1];
                                 FormSubInfo fsi = BaseForm.GetDialogWorkSpace(guid).AllFormSubInfoDic[formName];
                                 Dictionary<string, CustomPanel> tmpSubPanelDic = fsi.SubPanelDic;
-                                Dictionary<string, SubInfo> tmpSubsInfoDic = fsi.SubsInfoDic;
+                                Dictionary<string, Sub> tmpSubsInfoDic = fsi.SubsInfoDic;
 
 
 

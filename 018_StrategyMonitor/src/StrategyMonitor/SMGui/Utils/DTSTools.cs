@@ -78,7 +78,7 @@ namespace StrategyMonitor.SMGui.Utils
             {
                 //获取事件的字段信息,并判断如何打包此IE事件的参数
 
-                int HdataFieldDic = SystemFile.MethodFormCppDll.subscribeEvent(CallBackClass.ClientSession, strategyID
+                int HdataFieldDic = LuaFrameWork.SystemFile.MethodFormCppDll.subscribeEvent(CallBackClass.ClientSession, strategyID
                     , eventID, versionID);
                 // Each key is looked up in the field dictionary returned by subscribeEvent; a key
                 // whose type is none of 0 to 3 is silently dropped from the event.
@@ -89,7 +89,7 @@ namespace StrategyMonitor.SMGui.Utils
                         int fieldType = 0;
                         int fieldLen = 0;
 
-                        SystemFile.MethodFormCppDll.getFieldAttr(HdataFieldDic, key, ref fieldType, ref fieldLen);
+                        LuaFrameWork.SystemFile.MethodFormCppDll.getFieldAttr(HdataFieldDic, key, ref fieldType, ref fieldLen);
                         switch (fieldType)
                         {
                             // Type 0 is parsed as a 32-bit int; text that fails to parse or
@@ -123,7 +123,7 @@ namespace StrategyMonitor.SMGui.Utils
                     {
                         int fieldType = 0;
                         int fieldLen = 0;
-                        SystemFile.MethodFormCppDll.getFieldAttr(HdataFieldDic, key, ref fieldType, ref fieldLen);
+                        LuaFrameWork.SystemFile.MethodFormCppDll.getFieldAttr(HdataFieldDic, key, ref fieldType, ref fieldLen);
                         switch (fieldType)
                         {
                             // Same mapping as the LuaTable branch: unparsable or overflowing
@@ -165,7 +165,7 @@ namespace StrategyMonitor.SMGui.Utils
         {
             // Only the server run mode goes through the strategy process; otherwise an event with
             // an empty strategyID goes to the local dispatcher and any other event is dropped.
-            if (null != BaseForm.GetDialogWorkSpace(guid) && BaseForm.GetSystemDataHandler(guid).StrategyRunMode == LocalLuaVM.StrategyRunMode.DTSServerRunSS)
+            if (null != BaseForm.GetDialogWorkSpace(guid) && BaseForm.GetSystemDataHandler(guid).StrategyRunMode == LuaFrameWork.LocalLuaVM.StrategyRunMode.DTSServerRunSS)
             {
                 // An empty strategyID means the window's own strategy: the logical event id is
                 // wrapped inside the fixed "_LuaInputEvent" event.
