@@ -92,7 +92,7 @@ namespace StrategyMonitor.SMGui.Common
         public string GetLuaScript()
         {
             StringBuilder stringBuilder = new StringBuilder();
-            string wsLuaScript = SMForm.GetSingleXmlPart(guid).WorkSpacePart.LuaScript;
+            string wsLuaScript = BaseForm.GetSingleXmlPart(guid).WorkSpacePart.LuaScript;
 
             // The workspace script comes first, followed by CRLF, so the local scripts start on a
             // new line. An empty or null part is skipped, and if both are empty the result is "".
@@ -352,7 +352,7 @@ namespace StrategyMonitor.SMGui.Common
                 // The field is replaced before the loop. If an exception is thrown partway, the
                 // field keeps the partly filled dictionary while the method returns null.
                 eventPopupList = new Dictionary<string, bool>();
-                foreach (CustomEvent ob in SMForm.GetSingleXmlPart(guid).InEventList.Values)
+                foreach (CustomEvent ob in BaseForm.GetSingleXmlPart(guid).InEventList.Values)
                 {
                     string eventID = ob.EventID;
                     bool popUp = ob.PopUp;
@@ -521,7 +521,7 @@ namespace StrategyMonitor.SMGui.Common
 
         private CustomerControls.CustomPanel getSubPanel(string workSpaceID, string subID)
         {
-            DialogWorkSpace dws = SMForm.GetDialogWorkSpace(Guid);
+            DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(Guid);
             if (dws != null)
             {
                 if (dws.AllFormSubInfoDic.ContainsKey(workSpaceID))
@@ -580,7 +580,7 @@ namespace StrategyMonitor.SMGui.Common
                 }
                 else
                 {
-                    DialogWorkSpace dws = SMForm.GetDialogWorkSpace(Guid);
+                    DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(Guid);
                     if (dws == null)
                     {
                         // Nothing runs when no workspace is registered for this Guid.

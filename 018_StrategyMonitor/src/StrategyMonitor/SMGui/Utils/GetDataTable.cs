@@ -1151,7 +1151,7 @@ namespace StrategyMonitor.SMGui.Utils
         /// </summary>
         public static string GetUserClientID(string userID)
         {
-            UserClientTableAccess UserClientTableAcc = new UserClientTableAccess();
+            DataAccess.Data.UserClientTableAccess UserClientTableAcc = new DataAccess.Data.UserClientTableAccess();
             // Single quotes are doubled so the ID can sit inside the quoted filter. A null ID
             // becomes '' and simply matches nothing.
             DataTable dt = UserClientTableAcc.QueryTableSyncDBData(CallBackClass.ClientSession, " UserID='"+ (userID ?? "").Replace("'", "''") +"'");
