@@ -87,8 +87,13 @@ namespace WebService
             using (SqliteCommand command = Command(connection, sql, args))
             using (SqliteDataReader reader = command.ExecuteReader())
             {
-                DataTable table = new DataTable(name);
-                table.Load(reader);
+                DataTable loaded = new DataTable(name);
+                loaded.Load(reader);
+                // SQLite's integers come as Int64; the server's int columns reach the client as int
+                DataTable table = loaded.Clone();
+                foreach (DataColumn column in table.Columns)
+                    if (column.DataType == typeof(long)) column.DataType = typeof(int);
+                foreach (DataRow row in loaded.Rows) table.ImportRow(row);
                 return table;
             }
         }

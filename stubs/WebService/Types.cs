@@ -98,6 +98,8 @@ namespace WebService
         public int ModuleID { get; set; }
         public int CanOpen { get; set; }
         public int CanDisplay { get; set; }
+        public int RoleSolutionID { get; set; }
+        public int SortOrder { get; set; }
     }
 
     public class GDTSModuleItemRole

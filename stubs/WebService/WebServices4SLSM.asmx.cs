@@ -401,7 +401,8 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSSolutionRoleGet(int roleID)
         {
-            return Database.Table("gdts_solutionrole", "select r.*, s.DisplayName from gdts_solutionrole r join gdts_solution s on s.SolutionID = r.SolutionID where r.RoleID = @0", roleID);
+            return Database.Table("gdts_solutionrole", "select r.*, s.DisplayName, s.IconURL, s.Description, s.ManagerID from gdts_solutionrole r join gdts_solution s on s.SolutionID = r.SolutionID " +
+                "where r.RoleID = @0 order by r.SortOrder", roleID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
@@ -425,7 +426,8 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSModuleRoleGet(int roleID, int roleSolutionID)
         {
-            return Database.Table("gdts_modulerole", "select r.*, m.DisplayName from gdts_modulerole r join gdts_module m on m.ModuleID = r.ModuleID where r.RoleID = @0", roleID);
+            return Database.Table("gdts_modulerole", "select r.*, m.DisplayName, m.IconURL, m.Description from gdts_modulerole r join gdts_module m on m.ModuleID = r.ModuleID " +
+                "where r.RoleID = @0 and r.RoleSolutionID = @1 order by r.SortOrder", roleID, roleSolutionID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
@@ -449,15 +451,17 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSUPGetSolution(string dtsUserID)
         {
-            return Database.Table("gdts_solution", "select distinct s.* from gdts_solution s join gdts_solutionrole r on r.SolutionID = s.SolutionID " +
-                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 and r.CanDisplay = 1", dtsUserID);
+            return Database.Table("gdts_solution", "select s.SolutionID, s.DisplayName, s.IconURL, s.Description, s.ManagerID, r.RoleSolutionID, r.RoleID, " +
+                "r.CanOpen, r.CanDisplay, r.SortOrder, r.ReserveString from gdts_solution s join gdts_solutionrole r on r.SolutionID = s.SolutionID " +
+                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 order by r.SortOrder", dtsUserID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSUPGetModule(string dtsUserID, int solutionID)
         {
-            return Database.Table("gdts_module", "select distinct m.* from gdts_module m join gdts_modulerole r on r.ModuleID = m.ModuleID " +
-                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 and r.CanDisplay = 1", dtsUserID);
+            return Database.Table("gdts_module", "select m.*, r.RoleModuleID, r.CanOpen, r.CanDisplay, r.SortOrder from gdts_module m " +
+                "join gdts_modulerole r on r.ModuleID = m.ModuleID join gdts_solutionrole s on s.RoleSolutionID = r.RoleSolutionID " +
+                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 and s.SolutionID = @1 order by r.SortOrder", dtsUserID, solutionID);
         }
 
         // ---- version store of QuaveTro (SV*): revisions numbered across the store, as in svn

@@ -53,7 +53,8 @@ CREATE TABLE IF NOT EXISTS gdts_solutionrole (RoleSolutionID INTEGER PRIMARY KEY
   CanDisplay INTEGER, SortOrder INTEGER, ReserveString TEXT, CreateTime TEXT);
 CREATE TABLE IF NOT EXISTS gdts_module (ModuleID INTEGER PRIMARY KEY, DisplayName TEXT, IconURL TEXT, LogicModuleID TEXT, ReserveString TEXT,
   Description TEXT, CreateTime TEXT, CreateUserID TEXT);
-CREATE TABLE IF NOT EXISTS gdts_modulerole (RoleModuleID INTEGER PRIMARY KEY, RoleID INTEGER, ModuleID INTEGER, CanOpen INTEGER, CanDisplay INTEGER);
+CREATE TABLE IF NOT EXISTS gdts_modulerole (RoleModuleID INTEGER PRIMARY KEY, RoleID INTEGER, ModuleID INTEGER, CanOpen INTEGER, CanDisplay INTEGER,
+  RoleSolutionID INTEGER, SortOrder INTEGER);
 CREATE TABLE IF NOT EXISTS gdts_moduleitemrole (RoleModuleItemID INTEGER PRIMARY KEY, RoleModuleID INTEGER, RoleID INTEGER, IsVMLuaSS INTEGER,
   TemplateStrategyID TEXT, TemplateVersionID TEXT, PublishType TEXT, StrategyGUID TEXT, StrategyName TEXT, VMLuaSS_Version TEXT, DTSUserID TEXT,
   CanOpen INTEGER, CanDisplay INTEGER, IconURL TEXT, SortOrder INTEGER, ReserveString TEXT, Description TEXT, CreateTime TEXT);

@@ -16,6 +16,7 @@ using System.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
 using StrategyStudio.Common;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using DataGridViewDisableButtonCell = VELRITOR.DataGridViewDisableButtonCell;
 namespace StrategyStudio.Dialogs
 {
     public partial class MaintenanceDialog : Form

@@ -651,6 +651,10 @@ namespace StrategyStudio.WebServicesInterface {
         
         private int canDisplayField;
         
+        private int roleSolutionIDField;
+        
+        private int sortOrderField;
+        
         /// <remarks/>
         public int RoleModuleID {
             get {
@@ -698,6 +702,26 @@ namespace StrategyStudio.WebServicesInterface {
             }
             set {
                 this.canDisplayField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int RoleSolutionID {
+            get {
+                return this.roleSolutionIDField;
+            }
+            set {
+                this.roleSolutionIDField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int SortOrder {
+            get {
+                return this.sortOrderField;
+            }
+            set {
+                this.sortOrderField = value;
             }
         }
     }
