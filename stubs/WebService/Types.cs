@@ -123,4 +123,27 @@ namespace WebService
         public string Description { get; set; }
         public DateTime CreateTime { get; set; }
     }
+
+    public class GDTSModuleItemDTSUser
+    {
+        public int UserModuleItemID { get; set; }
+        public int RoleModuleItemID { get; set; }
+        public int RoleModuleID { get; set; }
+        public string DTSUserID { get; set; }
+        public int IsVMLuaSS { get; set; }
+        public int MapID { get; set; }
+        public string PortfolioID_L2C { get; set; }
+        public string TemplateStrategyID { get; set; }
+        public string TemplateVersionID { get; set; }
+        public char PublishType { get; set; }
+        public string StrategyGUID { get; set; }
+        public string StrategyName { get; set; }
+        public string VMLuaSS_Version { get; set; }
+        public int CanOpen { get; set; }
+        public int CanDisplay { get; set; }
+        public string IconURL { get; set; }
+        public int SortOrder { get; set; }
+        public string ReserveString { get; set; }
+        public string Description { get; set; }
+    }
 }

@@ -449,6 +449,19 @@ namespace WebService
         public bool GDTSModuleItemRoleDelete(int roleModuleItemID) { return Database.Execute("delete from gdts_moduleitemrole where RoleModuleItemID = @0", roleModuleItemID) > 0; }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
+        public DataTable GDTSModuleItemDTSUserGet(string dtsUserID, int roleModuleID)
+        {
+            return Database.Table("gdts_module_item_dtsuser", "select i.RoleModuleItemID, i.RoleModuleID, i.IsVMLuaSS, i.TemplateStrategyID, i.TemplateVersionID, " +
+                "i.PublishType, i.StrategyGUID, i.StrategyName, i.VMLuaSS_Version, i.IconURL, i.Description, ifnull(u.UserModuleItemID, 0) as UserModuleItemID, " +
+                "ifnull(u.CanOpen, i.CanOpen) as CanOpen, ifnull(u.CanDisplay, i.CanDisplay) as CanDisplay, ifnull(u.SortOrder, i.SortOrder) as SortOrder " +
+                "from gdts_moduleitemrole i left join gdts_module_item_dtsuser u on u.RoleModuleItemID = i.RoleModuleItemID and u.DTSUserID = @0 " +
+                "where i.RoleModuleID = @1 order by SortOrder", dtsUserID, roleModuleID);
+        }
+
+        [WebMethod, SoapHeader("MySoapHeaderValue")]
+        public bool GDTSModuleItemDTSUserUpdate(GDTSModuleItemDTSUser item) { return Database.Save("gdts_module_item_dtsuser", "UserModuleItemID", item); }
+
+        [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSUPGetSolution(string dtsUserID)
         {
             return Database.Table("gdts_solution", "select s.SolutionID, s.DisplayName, s.IconURL, s.Description, s.ManagerID, r.RoleSolutionID, r.RoleID, " +

@@ -67,6 +67,18 @@ namespace LuaTemplate
         {
             return FindAll().Find(t => t.Name == name);
         }
+
+        /// <summary>
+        /// Adds the group, or updates the group of the same name.
+        /// </summary>
+        public void Save(TemplateProjectType type)
+        {
+            XmlHandler_TemplateProjcet.GetInstance().SaveElement("TemplateProjectType", type.Name, new Dictionary<string, string>
+            {
+                { "Category", type.Category }, { "Name", type.Name }, { "Type", type.Type }, { "Target", type.Target },
+                { "Description", type.Description }, { "ImagePath", type.ImagePath ?? string.Empty }
+            });
+        }
     }
 
     /// <summary>
@@ -113,6 +125,63 @@ namespace LuaTemplate
         public List<TemplateProject> FindByType(string type, string typeName)
         {
             return Find(e => e.GetAttribute("Type") == type && e.GetAttribute("Group") == typeName);
+        }
+
+        public TemplateProject FindByName(string name)
+        {
+            List<TemplateProject> found = Find(e => e.GetAttribute("Name") == name);
+            return found.Count > 0 ? found[0] : null;
+        }
+
+        /// <summary>
+        /// The group (type name) of the named template; empty when there is none.
+        /// </summary>
+        public string GroupOf(string name)
+        {
+            XmlNodeList nodes = GetXmlNodes(TemplateFile, "Template/TemplateProject");
+            if (nodes == null) return string.Empty;
+            foreach (XmlElement e in nodes)
+            {
+                if (e.GetAttribute("Name") == name) return e.GetAttribute("Group");
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Adds the template to a group, or updates the template of the same name.
+        /// </summary>
+        public void Save(TemplateProject project, string group)
+        {
+            SaveElement("TemplateProject", project.Name, new Dictionary<string, string>
+            {
+                { "Group", group }, { "Type", project.Type }, { "Name", project.Name }, { "Folder", project.Folder },
+                { "TemplateFile", project.TemplateFile }, { "Description", project.Description }, { "ImagePath", project.ImagePath ?? string.Empty }
+            });
+        }
+
+        /// <summary>
+        /// Sets the attributes of the element with this Name, appended when there is none.
+        /// </summary>
+        internal void SaveElement(string elementName, string name, Dictionary<string, string> attributes)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(TemplateFile);
+            XmlElement element = null;
+            foreach (XmlElement e in doc.SelectNodes("Template/" + elementName))
+            {
+                if (e.GetAttribute("Name") == name) element = e;
+            }
+            if (element == null)
+            {
+                element = doc.CreateElement(elementName);
+                doc.DocumentElement.AppendChild(element);
+            }
+            foreach (KeyValuePair<string, string> attribute in attributes)
+            {
+                element.SetAttribute(attribute.Key, attribute.Value ?? string.Empty);
+            }
+            doc.Save(TemplateFile);
         }
 
         /// <summary>

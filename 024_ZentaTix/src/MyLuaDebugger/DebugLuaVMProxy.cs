@@ -26,12 +26,12 @@ namespace MyLuaDebugger
 
     /// <summary>
     /// 把调试中的脚本送给界面的数据转发给由Studio以客户端方式启动、正在运行当前策略的SM：
-    /// WM_COPYDATA 51，DTSMessageData(InEventID, InEventData, EventDataType)
+    /// WM_COPYDATA 10 (what the monitor reads as debug VM data)，DTSMessageData(InEventID, InEventData, EventDataType)
     /// </summary>
     public class DebugLuaVMProxy
     {
         private const int WM_COPYDATA = 0x4A;
-        private const int DebugLuaVMInEvent = 51;
+        private const int DebugLuaVMData = 10;
 
         public void SendToSMWithDebugData(string eventID, string luaTableScript, EventDataType dataType)
         {
@@ -53,7 +53,7 @@ namespace MyLuaDebugger
             {
                 Marshal.Copy(bytes, 0, buffer, bytes.Length);
                 MethodFormCppDll.COPYDATASTRUCT cds;
-                cds.dwData = (IntPtr)DebugLuaVMInEvent;
+                cds.dwData = (IntPtr)DebugLuaVMData;
                 cds.cbData = bytes.Length;
                 cds.lpData = buffer;
                 string guid = MainForm.Instance == null ? null : MainForm.Instance.GUID;

@@ -12,6 +12,7 @@ using ScintillaNet;
 using System.Text.RegularExpressions;
 using StrategyStudio.MainForms;
 using DesignView.Util;
+using ParamsClass = FunTextService.ParamsClass;
 
 namespace StrategyStudio.CustomControls
 {
@@ -732,14 +733,14 @@ namespace StrategyStudio.CustomControls
             if (MainForm.Instance.luaStructureTreeControl.Visible)
             {
                 int parseFlag = 0;
-                if (LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.Count == 0)
+                if (global::LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.Count == 0)
                 {
                     parseFlag = 1;
                 }
 
-                if (LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.Count > 0)
+                if (global::LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.Count > 0)
                 {
-                    if (!LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.ContainsKey(Path.GetFileName(this.LuaFileName)))
+                    if (!global::LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.ContainsKey(Path.GetFileName(this.LuaFileName)))
                     {
                         parseFlag = 1;
                     }

@@ -256,7 +256,7 @@ namespace StrategyStudio.Dialogs
             {
                 return;
             }
-            if (StrategyStudio.Common.AESHelper.Encrypt(this.txtNewPassword.Text).Length > 50)
+            if (LuaFrameWork.SystemFile.AESHelper.Encrypt(this.txtNewPassword.Text).Length > 50)
             {
                 m_eb.Text = "密码太长！";
                 m_eb.Parent = this.txtNewPassword;
@@ -278,7 +278,7 @@ namespace StrategyStudio.Dialogs
                 return;
             }
 
-            if (StrategyStudio.Common.AESHelper.Encrypt(this.txtSurePassword.Text).Length > 50)
+            if (LuaFrameWork.SystemFile.AESHelper.Encrypt(this.txtSurePassword.Text).Length > 50)
             {
                 m_eb.Text = "密码太长！";
                 m_eb.Parent = this.txtSurePassword;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using DataGridViewDisableButtonCell = VELRITOR.DataGridViewDisableButtonCell;
 
 namespace StrategyStudio.Dialogs
 {

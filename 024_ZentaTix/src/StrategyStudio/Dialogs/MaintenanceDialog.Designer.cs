@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using DataGridViewDisableButtonColumn = VELRITOR.DataGridViewDisableButtonColumn;
 
 namespace StrategyStudio.Dialogs
 {

@@ -16,7 +16,6 @@ using System.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
 using StrategyStudio.Common;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
-using DataGridViewDisableButtonCell = VELRITOR.DataGridViewDisableButtonCell;
 namespace StrategyStudio.Dialogs
 {
     public partial class MaintenanceDialog : Form

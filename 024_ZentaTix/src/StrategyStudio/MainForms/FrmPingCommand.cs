@@ -719,7 +719,7 @@ namespace StrategyStudio.MainForms
 
                                         _path = doc.SelectSingleNode("DTSMessageData/LoginPassword");
                                         string encryptPassword = _path == null ? string.Empty : _path.InnerText;
-                                        LogInfo.Password = StrategyStudio.Common.AESHelper.Decrypt(encryptPassword);
+                                        LogInfo.Password = LuaFrameWork.SystemFile.AESHelper.Decrypt(encryptPassword);
 
                                         //设置StartSM启动参数信息
                                         GlobalVariables.StartParams.LogonID = environment.DTSSystemID;

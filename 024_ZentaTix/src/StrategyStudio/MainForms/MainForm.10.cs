@@ -24,6 +24,7 @@ using StrategyStudio.Common;
 using StrategyStudio.LuaMaker;
 using StrategyStudio.Model;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using StrategyRunMode = LuaFrameWork.LocalLuaVM.StrategyRunMode;
 using ZipHelper = StrategyStudio.Common.ZipHelper;
 
 namespace StrategyStudio.MainForms {

@@ -28,6 +28,7 @@ using ZentaTix.Admin.Windows.Module.UserDesign;
 using StrategyStudio.BLL;
 using log4net;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using StrategyRunMode = LuaFrameWork.LocalLuaVM.StrategyRunMode;
 
 namespace StrategyStudio.MainForms
 {
@@ -825,7 +826,7 @@ namespace StrategyStudio.MainForms
             {
                 // On Vista and later, WM_COPYDATA is added to the message filter so that messages
                 // from the other process, such as the heartbeat replies, are let through.
-                CommonFunction.ChangeWindowMessageFilter((uint)StrategyStudio.Common.MSG.WM_COPYDATA, ChangeWindowMessageFilterFlags.Add);
+                CommonFunction.ChangeWindowMessageFilter((uint)WM_COPYDATA, ChangeWindowMessageFilterFlags.Add);
             }
             //如果没有登录过客户端
             if (string.IsNullOrEmpty(LogInfo.DZHUserID))

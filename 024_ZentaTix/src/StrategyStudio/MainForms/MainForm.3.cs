@@ -35,7 +35,7 @@ namespace StrategyStudio.MainForms
         {
             stateLabel.Text = "Loading...";
             //显示进度条
-            SMGui.Common.WorkSpacePart.ErrorNodeName = string.Empty;
+            global::UserDesign.SMGui.Common.WorkSpacePart.ErrorNodeName = string.Empty;
             loadStateProcess.Visible = true;
             loadStateProcess.Value = 0;
             try
@@ -47,22 +47,22 @@ namespace StrategyStudio.MainForms
                 {
                     try
                     {
-                        SMGui.Common.XmlHandler.GetInstance4XML().ReloadFromFile(xmlEditorControl.XmlFileName);
+                        global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().ReloadFromFile(xmlEditorControl.XmlFileName);
                     }
                     catch
                     {
                         //触发该结构说明本地xml已经损坏，那么就以当前控件的xml文本为准；
 
-                        xmlEditorControl.CurrentXMLText = SMGui.Common.XmlHandler.GetInstance4XML().CurrentXMLTXT;
+                        xmlEditorControl.CurrentXMLText = global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentXMLTXT;
                         xmlEditorControl.LoadXml();
                         xmlEditorControl.TabPage.Selected = true;
-                        xmlEditorControl.MarkErrorRange(SMGui.Common.WorkSpacePart.ErrorNodeName);
+                        xmlEditorControl.MarkErrorRange(global::UserDesign.SMGui.Common.WorkSpacePart.ErrorNodeName);
                     }
                     log.Info("Load file:" + xmlEditorControl.XmlFileName);
                 }
                 else 
                 {
-                    SMGui.Common.XmlHandler.GetInstance4XML().ReLoadFromText();
+                    global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().ReLoadFromText();
                 }
                 loadStateProcess.Value = 30;
 
@@ -142,7 +142,7 @@ namespace StrategyStudio.MainForms
             xmlTreeViewControl.ReSet();
             xmlStuctureTreeControl.ReSet();
             propertyGridControl.ReSet();
-            SMGui.Common.XmlHandler.GetInstance4XML().ClearXmlHandler();
+            global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().ClearXmlHandler();
             tableEditorControlDic.Clear();
             setTitle(string.Empty);
             GC.Collect();
@@ -156,9 +156,9 @@ namespace StrategyStudio.MainForms
             }
             if (tabPage.Control is XmlEditorControl)
             {
-                SMGui.Common.XmlHandler.GetInstance4XML().ClearXmlHandler();
-                SMGui.Common.XmlHandler.GetInstance4XML().CurrentXMLTXT = "";
-                SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = "";
+                global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().ClearXmlHandler();
+                global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentXMLTXT = "";
+                global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = "";
                 tableEditorControlDic.Clear();
                 xmlTreeViewControl.ReSet();
                 xmlStuctureTreeControl.ReSet();
@@ -174,11 +174,11 @@ namespace StrategyStudio.MainForms
 
         public bool CheckFilePath()
         {
-            if (SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath == string.Empty)
+            if (global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath == string.Empty)
             {
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = saveFileDialog.FileName;
+                    global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = saveFileDialog.FileName;
                     setRecentOpenedFile(saveFileDialog.FileName);
                 }
                 else
@@ -194,7 +194,7 @@ namespace StrategyStudio.MainForms
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 string filename = saveFileDialog.FileName;
-                SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = filename;
+                global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = filename;
                 foreach (TabPage tabPage in tabControl.TabPages)
                 {
                     if ((tabPage.Control as BaseControl).IsModified)
@@ -203,7 +203,7 @@ namespace StrategyStudio.MainForms
                 if (filename.EndsWith(".xml"))
                 {
                     xmlEditorControl.OnSave(null, null);
-                    SMGui.Common.XmlHandler.GetInstance4XML().SaveXml(filename, optimize);
+                    global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().SaveXml(filename, optimize);
                     xmlEditorControl.IsModified = false;
                     setTitle(filename);
                 }
@@ -302,7 +302,7 @@ namespace StrategyStudio.MainForms
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = string.Empty;
+            global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = string.Empty;
 
             NewAboutDialog dialog = new NewAboutDialog();
             dialog.ShowDialog(this);

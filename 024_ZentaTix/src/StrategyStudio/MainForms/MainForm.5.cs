@@ -513,7 +513,7 @@ namespace StrategyStudio.MainForms
 
         private void menu_NewStrategy_Click(object sender, EventArgs e)
         {
-            CreateNewProjectForm(null, LuaMaker.Dialogs.NewTypeEnum.CreateStrategy);
+            CreateNewProjectForm(null, global::LuaMaker.Dialogs.NewTypeEnum.CreateStrategy);
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace StrategyStudio.MainForms
         /// <returns></returns>
         private bool CreateNewProjectForm(string strategyName, global::LuaMaker.Dialogs.NewTypeEnum newTypeEnum)
         {
-            LuaMaker.Dialogs.NewProjectForm dialog=new LuaMaker.Dialogs.NewProjectForm(newTypeEnum);
+            global::LuaMaker.Dialogs.NewProjectForm dialog=new global::LuaMaker.Dialogs.NewProjectForm(newTypeEnum);
 
             dialog.ParentMainForm = this;
 

@@ -689,7 +689,7 @@ namespace StrategyStudio.MainForms
             // The tree views are reset before the analysis so that the results of a previously
             // parsed file do not remain.
             string luaEditorText = luaEditor.CodeText.ToString();
-            LuaMaker.LMDataObjects.LuaFileAndCode luaFileAndCode = new LuaMaker.LMDataObjects.LuaFileAndCode();
+            global::LuaMaker.LMDataObjects.LuaFileAndCode luaFileAndCode = new global::LuaMaker.LMDataObjects.LuaFileAndCode();
             luaFileAndCode.LuaShortFileName = luaShortFileName;
             luaFileAndCode.LuaCode = luaEditorText;
             luaStructureTreeControl.ResetTreeView(luaShortFileName);
@@ -763,7 +763,7 @@ namespace StrategyStudio.MainForms
             for (int i = 0; i < Instance.dockingManager.Contents.Count; i++)
             {
                 Content content = Instance.dockingManager.Contents[i];
-                if (content.Control is LuaMaker.EditorControls.FuncAllRefControl)
+                if (content.Control is global::LuaMaker.EditorControls.FuncAllRefControl)
                 {
                     // Only the first function-reference panel found is brought forward.
                     content.BringToFront();
@@ -780,7 +780,7 @@ namespace StrategyStudio.MainForms
             for (int i = 0; i < Instance.dockingManager.Contents.Count; i++)
             {
                 Content content = Instance.dockingManager.Contents[i];
-                if (content.Control is LuaMaker.EditorControls.FindInFileControl)
+                if (content.Control is global::LuaMaker.EditorControls.FindInFileControl)
                 {
                     dockingManager.HideContent(content);
                     break;

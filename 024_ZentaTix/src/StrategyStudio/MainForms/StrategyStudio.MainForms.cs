@@ -148,12 +148,12 @@ namespace StrategyStudio.MainForms
                 tabControlEditorControlDic[tabcontrolnode].TabPage.Selected = true;
                 return;
             }
-            UserDesign.SMGui.Common.CustomTreeNode treenode = new UserDesign.SMGui.Common.CustomTreeNode("TabControl");
+            global::UserDesign.SMGui.Common.CustomTreeNode treenode = new global::UserDesign.SMGui.Common.CustomTreeNode("TabControl");
             // The property node points back at the structure node; the editor is given its own
             // tree nodes rather than the designer's.
-            UserDesign.SMGui.Common.CustomTreeNode proertynode = new UserDesign.SMGui.Common.CustomTreeNode("TabControl");
+            global::UserDesign.SMGui.Common.CustomTreeNode proertynode = new global::UserDesign.SMGui.Common.CustomTreeNode("TabControl");
             proertynode.XmlTreeViewNode4Structure = treenode;
-            UserDesign.SMGui.Common.CustomTabControl tabcontrol = new UserDesign.SMGui.Common.CustomTabControl(tabcontrolnode, treenode, proertynode);
+            global::UserDesign.SMGui.Common.CustomTabControl tabcontrol = new global::UserDesign.SMGui.Common.CustomTabControl(tabcontrolnode, treenode, proertynode);
             tabcontrol.Sub = control.Sub;
             TabControlEditorControl TabControlEditorFrm = new TabControlEditorControl();
             TabControlEditorFrm.Name = tabcontrol.Name;

@@ -472,6 +472,25 @@ namespace StrategyStudio.WebServicesInterface {
             return ((System.Data.DataTable)(results[0]));
         }
         
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("MySoapHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GDTSModuleItemDTSUserGet", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public System.Data.DataTable GDTSModuleItemDTSUserGet(string dtsUserID, int roleModuleID) {
+            object[] results = this.Invoke("GDTSModuleItemDTSUserGet", new object[] {
+                        dtsUserID,
+                        roleModuleID});
+            return ((System.Data.DataTable)(results[0]));
+        }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapHeaderAttribute("MySoapHeaderValue")]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GDTSModuleItemDTSUserUpdate", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool GDTSModuleItemDTSUserUpdate(GDTSModuleItemDTSUser item) {
+            object[] results = this.Invoke("GDTSModuleItemDTSUserUpdate", new object[] {
+                        item});
+            return ((bool)(results[0]));
+        }
+        
         private bool IsLocalFileSystemWebService(string url) {
             if (((url == null) 
                         || (url == string.Empty))) {

@@ -308,6 +308,27 @@ namespace VELRITOR.Common
         }
 
         /// <summary>
+        /// 停止SM端的服务：断开已发布的对象，注销其通道
+        /// </summary>
+        public static void StopSMServer()
+        {
+            lock (m_SM_ServerDic)
+            {
+                foreach (Server_SM server in m_SM_ServerDic.Values)
+                {
+                    RemotingServices.Disconnect(server);
+                }
+                m_SM_ServerDic.Clear();
+            }
+            foreach (IpcChannel channel in m_Channel4SMServerDic.Values)
+            {
+                channel.StopListening(null);
+                ChannelServices.UnregisterChannel(channel);
+            }
+            m_Channel4SMServerDic.Clear();
+        }
+
+        /// <summary>
         /// 透传Studio，启动SM端-S，并连接Studio
         /// </summary>
         /// <param name="iSMExecutor">SM命令处理接口</param>

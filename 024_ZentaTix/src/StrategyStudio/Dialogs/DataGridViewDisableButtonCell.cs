@@ -1,21 +1,9 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-namespace VELRITOR
+namespace StrategyStudio.Dialogs
 {
-    /// <summary>
-    /// A button column whose cells can each be disabled.
-    /// </summary>
-    public class DataGridViewDisableButtonColumn : DataGridViewButtonColumn
-    {
-        public DataGridViewDisableButtonColumn()
-        {
-            CellTemplate = new DataGridViewDisableButtonCell();
-        }
-    }
-
     /// <summary>
     /// A button cell that is painted greyed out, and that its grid's click handlers skip, while not Enabled.
     /// </summary>
@@ -64,20 +52,5 @@ namespace VELRITOR
                 TextRenderer.DrawText(graphics, (string)formattedValue, DataGridView.Font, button, SystemColors.GrayText);
             }
         }
-    }
-
-    /// <summary>
-    /// What a row of the investor confirmation grid keeps beside its cells.
-    /// </summary>
-    public class DataGridViewRowInfo
-    {
-        public bool IsNewInvestor { get; set; }
-        public bool IsInvestorChecked { get; set; }
-        public bool IsIDCSInvestorChecked { get; set; }
-        public bool IsSync { get; set; }
-        public bool CloudSyncCompleted { get; set; }
-        public string Password { get; set; }
-        public string BAMapID { get; set; }
-        public IntPtr MainControlBarHandle { get; set; }
     }
 }
