@@ -8,6 +8,8 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using StrategyStudio.MainForms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("StrategyStudio")]
+
 namespace DesignView
 {
     internal static class Program
@@ -38,7 +40,7 @@ namespace DesignView
         /// 应用程序的主入口点。
         /// </summary>
         [STAThread]
-        static void Main(string[] args)
+        internal static void Main(string[] args)
         {
             //只允许运行一个实例
             string appName = Process.GetCurrentProcess().MainModule.ModuleName;

@@ -147,7 +147,10 @@ namespace StrategyStudio.Common
 	{
 		None = 0,
 		DZH,
-
+		/// <summary>
+		/// 行情客户端(大智慧)登录，同DZH
+		/// </summary>
+		BRIVIFEN = DZH,
 		DTS,
 	}
 

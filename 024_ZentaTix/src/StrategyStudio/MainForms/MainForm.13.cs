@@ -18,6 +18,7 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Collections.Generic;
 using VELRITORInfo = ObdaNor.BRIVIFENGui.VELRITORInfo;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using AESHelper = LuaFrameWork.SystemFile.AESHelper;
 
 namespace StrategyStudio.MainForms
 {

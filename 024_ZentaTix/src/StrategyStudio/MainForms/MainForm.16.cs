@@ -53,7 +53,7 @@ namespace StrategyStudio.MainForms
         /// <summary>
         /// VELRITOR starts waiting for their turn (parameter dictionaries).
         /// </summary>
-        private readonly Queue smQueue = new Queue();
+        private static readonly Queue smQueue = new Queue();
 
         /// <summary>
         /// Seconds a VELRITOR start may take before its process is ended.
@@ -89,6 +89,7 @@ namespace StrategyStudio.MainForms
         public string GUID
         {
             get { return guid; }
+            set { guid = value; }
         }
 
         public string LuaFileName
