@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using DTSControls;
 using StrategyStudio.Common;
 using UserDesign.SMGui.Common;
 using System.Reflection;
@@ -17,13 +16,8 @@ using StrategyStudio.MainForms;
 
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using ZentaTix.Admin.Windows.Module.UserDesign.UserDefineControl;
-using DockingUserControlDemo.UserControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls.StandardTraderEntry;
-using Alnonex.Crux.Controls.UserDesign;
-using SMWebSubDemo;
 using DesignView.CustomControls;
-using FensaRia.Util;
 
 namespace DesignView
 {

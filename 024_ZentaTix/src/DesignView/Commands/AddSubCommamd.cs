@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
-using WorkspaceViewEditor;
 using System.Windows.Forms;
 
 namespace DesignView.Commands

@@ -1,7 +1,6 @@
 using System;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMGui;
 
 namespace DesignView.Commands
 {

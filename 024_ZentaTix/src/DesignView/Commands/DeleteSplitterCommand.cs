@@ -4,7 +4,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMControls ;
 using System.Windows.Forms;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 using System.Xml;
-using ZentaTix.Admin.Windows.Module.UserDesign.PrototypeObjects;
 
 namespace DesignView.Commands
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Factories;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMGui;
 using System.Windows.Forms;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using System.Windows;
-using XmlEditor;
 using antlr;
 using antlr.collections;
 using LuaMaker;
@@ -10,7 +9,6 @@ using LuaMaker.LMDataObjects;
 using StrategyStudio.MainForms;
 using DesignView.CustomControls;
 using System.Collections.Generic;
-using Common.Utils;
 
 namespace DesignView.CustomControls
 {

@@ -6,8 +6,6 @@ using System.Xml;
 using log4net;
 using System.Reflection;
 using System.IO;
-using AdminService.ServiceClient;
-using AdminCommon;
 
 using UserDesign.SMGui.Common;
 using System.Drawing.Drawing2D;
@@ -16,7 +14,6 @@ using StrategyStudio.MainForms;
 
 using DonetStock;
 using DesignView.Dialogs;
-using DesignView.DesignModule;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using DesignView.Util;
 

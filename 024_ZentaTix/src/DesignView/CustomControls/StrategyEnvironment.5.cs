@@ -14,7 +14,6 @@ using DesignView.Util;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using log4net;
 using ScintillaNet;
-using ScintillaNet.Configuration;
 using LuaInterface;
 using StrategyStudio.BLL;
 using StrategyStudio.Common;

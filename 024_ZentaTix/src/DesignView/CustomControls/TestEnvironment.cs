@@ -18,7 +18,6 @@ using StrategyStudio.Common;
 using StrategyStudio.BLL;
 using StrategyStudio.MainForms;
 using StrategyStudio.WebServicesInterface;
-using StrategyStudio.WebServicesInterface.CommandParams;
 using StrategyStudio.Dialogs;
 using log4net.Util;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using DesignView.CustomControls;
-using DesignView.Animations;
 using UserDesign.SMGui.Common;
-using UserDesign.SMGui.AnalysisCurveStyle;
 
 namespace DesignView.Dialogs
 {

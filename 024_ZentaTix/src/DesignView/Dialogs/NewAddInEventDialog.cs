@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using UserDesign.SMGui.Common;
-using StrategyStudio.SysManages;
 using StrategyStudio.MainForms;
 using System.Security.Permissions;
 

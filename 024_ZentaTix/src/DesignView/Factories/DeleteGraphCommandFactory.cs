@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DesignView.Dialogs;
-using DesignView.DrawForms;
-using DesignView.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 using ZentaTix.Admin.Windows.Module.UserDesign.Controls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Factories;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
 using System.Drawing.Imaging;
-using ZentaTix.Windows.Framework.Common;
 
 namespace StrategyStudio.UserDesign.Dialogs
 {

@@ -8,7 +8,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using System.Drawing.Design;
 using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using ZentaTix.Admin.Windows.Module.UserDesign.Main;
 
 namespace UserDesign.SMGui.Common
 {

@@ -6,7 +6,6 @@ using log4net;
 using System.Media;
 using UserDesign.SMGui.Common;
 using System.Web;
-using StrategyStudio.DataInterface;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 

@@ -6,11 +6,7 @@ using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.XmlObject;
 using StrategyStudio.UserDesign.Language;
-using StrategyStudio.UserDesign.Language.Common;
-using ZentaTix.Admin.Windows.Module.UserDesign.Common;
-using StrategyStudio.UserDesign.Chart;
 
 namespace UserDesign.SMGui.Common
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using UserDesign.SMGui.Utils;
-using UserDesign.SMGui.Controls;
 using LuaInterface;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;

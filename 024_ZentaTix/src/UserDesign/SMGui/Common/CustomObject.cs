@@ -7,13 +7,10 @@ using UserDesign.SMGui.Common;
 using System.Web;
 using System.ComponentModel;
 using System.Xml;
-using StrategyStudio.DataInterface;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.XmlObject;
 using StrategyStudio.UserDesign.Language;
-using StrategyStudio.UserDesign.Language.Common;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 namespace UserDesign.SMGui.Common
 {

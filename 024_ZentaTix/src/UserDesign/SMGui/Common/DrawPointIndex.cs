@@ -6,7 +6,6 @@ using System.Xml;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using System.Runtime.CompilerServices;
 using UserDesign.SMGui.Utils;
-using UserDesign.SMGui.Controls;
 
 namespace UserDesign.SMGui.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.BaseTypes;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;

@@ -1,9 +1,6 @@
 using AdminService;
 using System;
 using System.Collections.Generic;
-using DotNetMagic.Common;
-using DotNetMagic.Controls;
-using Ping.AdminCommon;
 using log4net;
 using System.Xml;
 using System.Data.SqlClient;

@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using System.Xml;
 using System.Windows.Forms;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.BaseTypes;
 using UserDesign.SMGui.Utils;
 
 namespace UserDesign.SMGui.Common

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using System.Xml;
-using PTSPType;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UserDesign.SMGui.Utils;
 using System.Xml;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using DotNetMagic.Controls;
 
 namespace UserDesign.SMGui.Common
 {

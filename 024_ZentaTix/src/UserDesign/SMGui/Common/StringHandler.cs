@@ -1,4 +1,3 @@
-using ZentaTix.Admin.Module.UserDesign.Serializers.FontSerializerAssembly;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using System;
 using System.Drawing.Design;

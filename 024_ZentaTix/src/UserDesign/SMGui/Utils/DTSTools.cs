@@ -43,7 +43,8 @@ namespace UserDesign.SMGui.Utils
                 FieldInfo field = descriptor.GetField("isReadOnly",
                                      BindingFlags.NonPublic |
                                      BindingFlags.Instance |
-                                     BindingFlags.CreateInstance);
+                                     BindingFlags.CreateInstance)
+                                     ?? descriptor.GetField("<IsReadOnly>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's name
                 field.SetValue(attrs[descriptor], readOnly);
             }
             catch (Exception e)
@@ -70,7 +71,8 @@ namespace UserDesign.SMGui.Utils
                 FieldInfo field = descriptor.GetField("isReadOnly",
                                      BindingFlags.NonPublic |
                                      BindingFlags.Instance |
-                                     BindingFlags.CreateInstance);
+                                     BindingFlags.CreateInstance)
+                                     ?? descriptor.GetField("<IsReadOnly>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's name
                 return bool.Parse(field.GetValue(attrs[descriptor]).ToString());
             }
             catch (Exception e)
@@ -95,7 +97,8 @@ namespace UserDesign.SMGui.Utils
             FieldInfo field = descriptor.GetField("browsable",
                                  BindingFlags.NonPublic |
                                  BindingFlags.Instance |
-                                 BindingFlags.CreateInstance);
+                                 BindingFlags.CreateInstance)
+                                 ?? descriptor.GetField("<Browsable>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's name
             if (field != null)
                 field.SetValue(attrs[descriptor], browsable);
         }

@@ -8,11 +8,9 @@ using System.Windows.Forms.VisualStyles;
 using System.Xml;
 using System.Xml.Serialization;
 using UserDesign.SMGui.Common;
-using UserDesign.SMGui.Lua;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using ZentaTix.Admin.Windows.Module.UserDesign.Components;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 

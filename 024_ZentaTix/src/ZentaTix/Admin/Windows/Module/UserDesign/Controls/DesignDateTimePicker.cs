@@ -7,7 +7,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing;
-using ZentaTix.Admin.Windows.Module.UserDesign.Comm;
 using UserDesign.SMGui.Common;
 using UserDesign.SMGui.Utils;
 

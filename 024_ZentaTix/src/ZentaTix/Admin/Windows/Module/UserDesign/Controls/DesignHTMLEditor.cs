@@ -9,7 +9,6 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
     using global::UserDesign.SMGui.Common;
     using global::UserDesign.SMGui.Utils;
     using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-    using ZentaTix.Admin.Windows.Module.UserDesign.Utility;
     using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
     using StrategyStudio.UserDesign.Language;
 

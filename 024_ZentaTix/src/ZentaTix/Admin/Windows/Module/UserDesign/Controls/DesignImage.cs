@@ -13,7 +13,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
-using ZentaTix.Admin.Windows.Module.UserDesign.Properties;
 using StrategyStudio.UserDesign.Language;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 {

@@ -2,13 +2,10 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 {
 	using global::UserDesign.SMGui.Common;
 	using global::UserDesign.SMGui.Utils;
-	using ZentaTix.Admin.Windows.Module.UserDesign.SMCommon;
 	using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 	using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 	using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-	using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.DataForEditor;
 	using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-	using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.CsvHandle;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
@@ -19,14 +16,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 	using System.Xml;
 	using System.Xml.Serialization;
 	using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;
-	using ZentaTix.Admin.Windows.Module.UserDesign.DataObjects;
 	using ZentaTix.Admin.Windows.Module.UserDesign.Design;
-	using ZentaTix.Admin.Windows.Module.UserDesign.Main;
-	using dzh.SM.Language.Global;
-	using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs.CommonDialogForm;
-	using ZentaTix.Admin.Windows.Module.UserDesign.SMCommon.ComplexForms;
-	using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Lua;
-	using Global = dzh.SM.Language.Global.Global;
 	
 
     [Serializable()] 

@@ -9,7 +9,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using System.Xml;
 using System.ComponentModel;
 using UserDesign.SMGui.Common;
-using UserDesign.SMGui.Trans;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using StrategyStudio.UserDesign.Language;

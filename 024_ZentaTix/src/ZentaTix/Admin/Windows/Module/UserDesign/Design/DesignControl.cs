@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using UserDesign.SMGui.Design;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
 {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Drawing;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using System.Windows.Forms;
 using StrategyStudio.UserDesign.Language;
-using ZentaTix.Admin.Windows.Framework.AdminCommon;
 using System.ComponentModel;
 using System.Reflection;
 using System.Resources;

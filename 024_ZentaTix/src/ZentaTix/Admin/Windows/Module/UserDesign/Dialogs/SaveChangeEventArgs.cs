@@ -1,5 +1,4 @@
 using System;
-using ZentaTix.Admin.Windows.Module.AdminStock;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using UserDesign.SMGui.Common;
-using ZentaTix.Admin.Windows.Controls;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZentaTix.Windows.Framework.Common;
 using System.Windows.Forms;
 using System.Data;
 

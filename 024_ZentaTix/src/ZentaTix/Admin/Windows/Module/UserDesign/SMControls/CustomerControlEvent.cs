@@ -21,7 +21,6 @@ using System.Drawing.Drawing2D;
 
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 
-using ZentaTix.Windows.Framework.Controls.HTMLEditor;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {

@@ -5,13 +5,9 @@ using System.Data;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using ZentaTix.Admin.Windows.Module.AdminStock;
-using ZentaTix.Admin.Windows.Module.UserDesign.Attributes;
-using ZentaTix.Admin.Windows.Module.UserDesign.Action;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;
 using ZentaTix.Admin.Windows.Module.UserDesign.Events;
-using ZentaTix.Admin.Windows.Module.UserDesign.File.GlobalSetting;
 using UserDesign.SMGui.Common;
 using log4net;
 

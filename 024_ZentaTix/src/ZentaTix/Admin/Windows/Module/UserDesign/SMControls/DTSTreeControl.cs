@@ -111,33 +111,33 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         {
             string[] icons = this.GetIcons();
 
-            global::UserDesign.Server.SSMessageContainer msg = new global::UserDesign.Server.SSMessageContainer();
+            global::StrategyMonitor.Server.SSMessageContainer msg = new global::StrategyMonitor.Server.SSMessageContainer();
             msg.RequestID = requestID;
             foreach (global::UserDesign.SMGui.Common.TreeField field in treeInformation.FieldList)
             {
                 if (field.IsNodeField)
                 {
-                    msg.FieldInfoDic[field.Name] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                    msg.FieldInfoDic[field.Name] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                     msg.FieldInfoDic[field.Name].FieldName = field.Name;
                     msg.FieldInfoDic[field.Name].FieldValue = "";
                 }
             }
-            msg.FieldInfoDic["Icon"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+            msg.FieldInfoDic["Icon"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
             msg.FieldInfoDic["Icon"].FieldName = "Icon";
             // Needs at least two files in the Images folder.
             msg.FieldInfoDic["Icon"].FieldValue = icons[1];
 
             for (int i = 1; i <= 3; i++)
             {
-                global::UserDesign.Server.SSMessageContainer msg0 = new global::UserDesign.Server.SSMessageContainer();
+                global::StrategyMonitor.Server.SSMessageContainer msg0 = new global::StrategyMonitor.Server.SSMessageContainer();
                 msg0.RequestID = msg.RequestID;
                 foreach (var item in msg.FieldInfoDic)
                 {
-                    msg0.FieldInfoDic[item.Key] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                    msg0.FieldInfoDic[item.Key] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                     msg0.FieldInfoDic[item.Key].FieldName = item.Value.FieldName;
                     msg0.FieldInfoDic[item.Key].FieldValue = item.Value.FieldValue;
                 }
-                foreach (global::UserDesign.Server.SSMessageContainer.FieldInfo field in msg0.FieldInfoDic.Values)
+                foreach (global::StrategyMonitor.Server.SSMessageContainer.FieldInfo field in msg0.FieldInfoDic.Values)
                 {
                     if (field.FieldName == "Icon")
                     {
@@ -146,11 +146,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     // Each field in turn is given its value before the snapshot, so later messages
                     // in the same pass carry the earlier fields' values too.
                     field.FieldValue = field.FieldName + "_" + i;
-                    global::UserDesign.Server.SSMessageContainer msg1 = new global::UserDesign.Server.SSMessageContainer();
+                    global::StrategyMonitor.Server.SSMessageContainer msg1 = new global::StrategyMonitor.Server.SSMessageContainer();
                     msg1.RequestID = msg0.RequestID;
                     foreach (var item in msg0.FieldInfoDic)
                     {
-                        msg1.FieldInfoDic[item.Key] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                        msg1.FieldInfoDic[item.Key] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                         msg1.FieldInfoDic[item.Key].FieldName = item.Value.FieldName;
                         msg1.FieldInfoDic[item.Key].FieldValue = item.Value.FieldValue;
                     }
@@ -183,36 +183,36 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     key3 = r.Next(0, 10).ToString();
                 }
                 data0 = key1 + "-" + key2 + "-" + key3;
-                global::UserDesign.Server.SSMessageContainer msg = new global::UserDesign.Server.SSMessageContainer();
+                global::StrategyMonitor.Server.SSMessageContainer msg = new global::StrategyMonitor.Server.SSMessageContainer();
                 msg.RequestID = requestID;
-                msg.FieldInfoDic = new Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo>();
-                msg.FieldInfoDic["Key1"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic = new Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo>();
+                msg.FieldInfoDic["Key1"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Key1"].FieldName = "Key1";
                 msg.FieldInfoDic["Key1"].FieldValue = key1;
 
-                msg.FieldInfoDic["Key2"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["Key2"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Key2"].FieldName = "Key2";
                 msg.FieldInfoDic["Key2"].FieldValue = key2;
 
-                msg.FieldInfoDic["Key3"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["Key3"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Key3"].FieldName = "Key3";
                 msg.FieldInfoDic["Key3"].FieldValue = key3;
 
 
-                msg.FieldInfoDic["Data1"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["Data1"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Data1"].FieldName = "Data1";
                 msg.FieldInfoDic["Data1"].FieldValue = data0;
 
-                msg.FieldInfoDic["Data2"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["Data2"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Data2"].FieldName = "Data2";
                 msg.FieldInfoDic["Data2"].FieldValue = r.Next(0, 255).ToString() + "." + r.Next(0, 255).ToString() + "." + r.Next(0, 255).ToString();
 
-                msg.FieldInfoDic["Icon"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["Icon"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["Icon"].FieldName = "Icon";
                 // The upper bound of Random.Next is exclusive, so the last file is never picked.
                 msg.FieldInfoDic["Icon"].FieldValue = icons[r.Next(0, icons.Length - 1)];
 
-                msg.FieldInfoDic["ClearFlag"] = new global::UserDesign.Server.SSMessageContainer.FieldInfo();
+                msg.FieldInfoDic["ClearFlag"] = new global::StrategyMonitor.Server.SSMessageContainer.FieldInfo();
                 msg.FieldInfoDic["ClearFlag"].FieldName = "ClearFlag";
                 // ClearFlag is sent as the number 2, not as a string.
                 msg.FieldInfoDic["ClearFlag"].FieldValue = 2;
@@ -363,7 +363,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// never '&amp;' or '|' chains. An empty filter returns true, which shows the menu action;
         /// GetRowFilterResult returns false for an empty term.
         /// </summary>
-        public bool GetActionFilterResult(string actionFilter, Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo> row)
+        public bool GetActionFilterResult(string actionFilter, Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo> row)
         {
             if (actionFilter == null || actionFilter.Trim().Length == 0)
             {
@@ -501,7 +501,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             return isEffectiveRow;
         }
 
-        private void GetFieldValue(string fieldName, ref double fieldValue, Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo> row)
+        private void GetFieldValue(string fieldName, ref double fieldValue, Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo> row)
         {
             if (!DTSTools.IsNumber(fieldName))
             {
@@ -515,14 +515,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 double.TryParse(fieldName, out fieldValue);
             }
         }
-        public void DealWithSSEventMessage(global::UserDesign.Server.SSMessageContainer ssMsgContainer)
+        public void DealWithSSEventMessage(global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer)
         {
             //对图元ServerField字段的操作
             if (layInformation.ServerField != null && layInformation.ServerField.Length > 0 && this.layInformation.ExecuteLua != null && this.layInformation.ExecuteLua.Length > 0)
             {
                 int requestID1 = ssMsgContainer.RequestID;
                 Dictionary<string, string> newRowDic = new Dictionary<string, string>();
-                foreach (global::UserDesign.Server.SSMessageContainer.FieldInfo field in ssMsgContainer.FieldInfoDic.Values)
+                foreach (global::StrategyMonitor.Server.SSMessageContainer.FieldInfo field in ssMsgContainer.FieldInfoDic.Values)
                 {
                     // FieldValue.ToString() throws here if any field value is null.
                     newRowDic[field.FieldName] = field.FieldValue.ToString();
@@ -533,7 +533,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             this.BeginInvoke(new UpdateTreeDelegate(this.UpdateTree), ssMsgContainer);
         }
 
-        public void OnSSEventMessage(global::UserDesign.Server.SSMessageContainer ssMsgContainer)
+        public void OnSSEventMessage(global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer)
         {
             // Messages that arrive before the window handle exists are dropped, because
             // BeginInvoke needs a handle.
@@ -549,13 +549,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         {
             this.Nodes.Clear();
         }
-        private delegate void SSEventMessageDelegate(global::UserDesign.Server.SSMessageContainer ssMsgContainer);
-        private delegate void UpdateTreeDelegate(global::UserDesign.Server.SSMessageContainer ssMsgContainer);
+        private delegate void SSEventMessageDelegate(global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer);
+        private delegate void UpdateTreeDelegate(global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer);
         /// <summary>
         /// Runs on the UI thread. Messages whose RequestID differs from this tree's requestID are
         /// dropped without being logged.
         /// </summary>
-        private void UpdateTree(global::UserDesign.Server.SSMessageContainer ssMsgContainer)
+        private void UpdateTree(global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer)
         {
             lock (this.thisLock)
             {
@@ -618,7 +618,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// <param name="filterString"></param>
         /// <param name="dr"></param>
         /// <returns></returns>
-        private bool getFilterFlag(string filterString, Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo> dr)
+        private bool getFilterFlag(string filterString, Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo> dr)
         {
             // Filters are read strictly left to right with no precedence and no brackets: each '&'
             // or '|' folds the text gathered so far into the result using that separator's own
@@ -683,7 +683,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// <param name="rowFilter"></param>
         /// <param name="dr"></param>
         /// <returns></returns>
-        private bool GetRowFilterResult(string rowFilter, Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo> dr)
+        private bool GetRowFilterResult(string rowFilter, Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo> dr)
         {
             // An empty term counts as not matching, so a filter that ends in '&' always evaluates
             // to false.
@@ -809,7 +809,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// looks for a child whose value matches and creates one if none exists, then recurses. It
         /// stops at a level whose field is missing, empty or "nil".
         /// </summary>
-        public void UpdateNode(object parent, int level, global::UserDesign.Server.SSMessageContainer ssMsgContainer)
+        public void UpdateNode(object parent, int level, global::StrategyMonitor.Server.SSMessageContainer ssMsgContainer)
         {
             Crownwood.DotNetMagic.Controls.NodeCollection nodes = new NodeCollection();
             if (parent is DTSTreeControl)
@@ -997,7 +997,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             {
                 Crownwood.DotNetMagic.Controls.Node node=this.SelectedNode;
                 NodeInfo nodeInfo = node.Tag as NodeInfo;
-                global::UserDesign.Server.SSMessageContainer msg = nodeInfo.Msg;
+                global::StrategyMonitor.Server.SSMessageContainer msg = nodeInfo.Msg;
                 // Property names are case-insensitive. "Field.VALUE" also works, and it is handled
                 // separately after this switch.
                 switch (property.ToUpper())
@@ -1073,7 +1073,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             {
                 Crownwood.DotNetMagic.Controls.Node node = this.SelectedNode;
                 NodeInfo nodeInfo = node.Tag as NodeInfo;
-                global::UserDesign.Server.SSMessageContainer msg = nodeInfo.Msg;
+                global::StrategyMonitor.Server.SSMessageContainer msg = nodeInfo.Msg;
                 switch (property.ToUpper())
                 {
                    

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Web;
 using UserDesign.SMGui.Common;
-using ZentaTix.Admin.ctrl;
-using ZentaTix.Admin.Windows.Common.Tables;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {

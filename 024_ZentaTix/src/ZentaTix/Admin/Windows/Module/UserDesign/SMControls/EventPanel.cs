@@ -9,8 +9,6 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
     using System.Windows.Forms;
     using global::UserDesign.SMGui.CustomerControls;
     using global::UserDesign.SMGui.Common;
-    using global::UserDesign.SMGui.Dialog;
-    using global::UserDesign.SMGui.Controls;
     using global::UserDesign.SMGui.Utils;
     using global::UserDesign.SMGui;
     using log4net;

@@ -10,15 +10,10 @@ using System.Reflection;
 using UserDesign.SMGui.Common;
 using UserDesign.SMGui.Utils;
 using System.Web;
-using UserDesign.SMGui.Controls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using StrategyStudio.DataInterface;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.XmlObject;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using StrategyStudio.UserDesign.Language;
-using StrategyStudio.UserDesign.Language.Common;
-using ZentaTix.Admin.Windows.Module.UserDesign.Common;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {
     /// <summary>
@@ -52,7 +47,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// -1 means no tree level has been assigned yet.
         /// </summary>
         private int level = -1;
-        private global::UserDesign.Server.SSMessageContainer msg = new global::UserDesign.Server.SSMessageContainer();
+        private global::StrategyMonitor.Server.SSMessageContainer msg = new global::StrategyMonitor.Server.SSMessageContainer();
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -60,7 +55,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         {
             // The dictionary is created up front so callers can add field info without a null
             // check. Replacing Msg replaces it as well.
-            this.msg.FieldInfoDic = new Dictionary<string, global::UserDesign.Server.SSMessageContainer.FieldInfo>();
+            this.msg.FieldInfoDic = new Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo>();
         }
         /// <summary>
         /// 字段
@@ -107,7 +102,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// <summary>
         /// 消息容器
         /// </summary>
-        public global::UserDesign.Server.SSMessageContainer Msg
+        public global::StrategyMonitor.Server.SSMessageContainer Msg
         {
             get
             {

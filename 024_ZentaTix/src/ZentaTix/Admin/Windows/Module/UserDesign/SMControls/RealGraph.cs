@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
+using StrategyMonitor.Server;
 using System.Reflection;
 using log4net;
 using UserDesign.SMGui.Common;
-using UserDesign.Server;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {

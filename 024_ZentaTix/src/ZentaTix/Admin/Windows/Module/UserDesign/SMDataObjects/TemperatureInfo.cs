@@ -4,7 +4,6 @@ using UserDesign.SMGui.Common;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using System.Windows.Forms.DataVisualization.Charting;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using DotNetMagic.Controls;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
 {

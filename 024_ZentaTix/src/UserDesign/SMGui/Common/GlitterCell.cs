@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.ComponentModel;
 using UserDesign.SMGui.Utils;
-using QuameZo.Utility.DataComponent.FormatEditor.Crayon;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 

@@ -4,7 +4,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml;
 using UserDesign.SMGui.Utils;
-using QuameZo.Utility.DataComponent.FormatEditor.Crayon;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using QuameZo.Utility.DataComponent.DataGridViewCellPainter.CustomEditor;
 using System.ComponentModel;
