@@ -457,7 +457,7 @@ namespace FunTextService
 
                     string strSend = "true|" + functionName + "|"+ funDes + "|" + strAPIInfo;
 
-                    MethodCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
+                    LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
 
                 }
 
@@ -471,7 +471,7 @@ namespace FunTextService
                 {
                     string strSend = "false|" + functionName;
 
-                    MethodCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
+                    LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
 
                 }
             }

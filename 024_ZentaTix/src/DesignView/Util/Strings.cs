@@ -24,7 +24,7 @@ namespace DesignView.Util
         public const string sysssPath = "\\lua\\sysss\\";
         public const string SystemModeLuaPath = "\\lua\\system\\";
         public const string BackTest = "\\lua\\backtest\\";
-        public const string UserModelLuaPath = "\\lua\\usermodel\\";
+        public const string UserModelLuaPath = "\\lua\\user\\";
         public const string TempFilePath = "\\Temp\\";
         public const string SubmitStategyTempPath = "\\Temp\\Submit\\";
         public const string ImagePath = "\\Images\\";
