@@ -1,6 +1,8 @@
 #region
 
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using LuaFrameWork.LocalLuaVM;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;

@@ -1,4 +1,6 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using LuaFrameWork.LocalLuaVM;
 using System.ComponentModel;
 using System.Data;
 using System.Threading;
