@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using System.Windows.Forms;
+using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 
 namespace DesignView.Commands
 {
