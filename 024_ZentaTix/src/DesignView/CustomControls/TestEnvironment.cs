@@ -68,6 +68,9 @@ namespace DesignView.CustomControls
             }
         }
         public delegate void EnvironmentEventHandler(object sender, EnvironmentEventArgs e);
+
+        /// <summary>The navigator hosting this tree; it hands the tree's operations to the main form.</summary>
+        public NavigationControl NavigationControl { get; set; }
         private StrategyStudio.Common.EnvironmentGroupType environmentGroupType;
         public StrategyStudio.Common.EnvironmentGroupType EnvironmentGroupType
         {

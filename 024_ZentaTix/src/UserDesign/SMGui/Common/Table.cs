@@ -19,7 +19,7 @@ namespace UserDesign.SMGui.Common
     /// shows them in the tree and property grid, and paints the column headers.
     /// </summary>
     [Serializable]
-    public class TableBackup : IXmlObject, IDisposable
+    public class Table : IXmlObject, IDisposable
     {
         #region 私有字段
         /// <summary>
@@ -67,7 +67,7 @@ namespace UserDesign.SMGui.Common
         #endregion
 
         #region 构造函数
-        public TableBackup() 
+        public Table() 
         {
             IsClassChange = false;
         }
@@ -75,7 +75,7 @@ namespace UserDesign.SMGui.Common
         /// Reads the layout immediately. objectTreeNode must not be null whenever the node has
         /// children, because every recognized element adds a tree node under it.
         /// </summary>
-        public TableBackup(XmlNode node, CustomTreeNode objectTreeNode)
+        public Table(XmlNode node, CustomTreeNode objectTreeNode)
         {
             IsClassChange = false;
             this.an = node;
@@ -88,6 +88,10 @@ namespace UserDesign.SMGui.Common
         #region 事件
 
         public event MouseEventHandler MouseClick;
+
+        /// <summary>设计视图里显示本表的控件（由 CDGVLayPanel 建立）</summary>
+        [Browsable(false)]
+        public CustomerDataGridView DataGridViewControl { get; set; }
         #endregion
         
         #region public属性
