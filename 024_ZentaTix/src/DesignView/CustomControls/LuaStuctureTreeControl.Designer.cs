@@ -65,7 +65,7 @@ namespace DesignView.CustomControls
         public void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.luaStructureTreeView = new StrategyStudio.CustomControls.CustomTreeView();
+            this.luaStructureTreeView = new DesignView.CustomControls.CustomTreeView();
             this.rightMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.GotoLuaToolStripMenuItem = new ToolStripMenuItem();
             this.GotoLuaObjectDefine = new ToolStripMenuItem();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using ZentaTix.Windows.Framework.Common;
 
 using System.Data.SqlTypes;
 using System.Data.SqlClient;

@@ -24,6 +24,13 @@ namespace UserDesign.SMGui.Common
         [NonSerialized]
         protected XmlNode parentXmlNode = null;
 
+        /// <summary>The element this object reads and writes (the same node as ObjectXmlNode).</summary>
+        protected XmlNode an
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
         [NonSerialized]
         protected CustomTreeNode objectTreeNode = null;
 

@@ -72,6 +72,8 @@ namespace UserDesign.SMGui.Common
         public Dictionary<string, Dictionary<string, SpecialInEvent>> SpecialInEventList = new Dictionary<string, Dictionary<string, SpecialInEvent>>();
         public Dictionary<string, Dictionary<string, CustomerMenuItem>> MenuEventList = new Dictionary<string, Dictionary<string, CustomerMenuItem>>(); // CustomerMenuItem: the design-time menu item is still missing
         public Dictionary<string, Dictionary<string, EventCondition>> ComboBoxCondition = new Dictionary<string, Dictionary<string, EventCondition>>();
+        /// <summary>设计视图里的 Tab 页，键为 "TabControl标识(页名)标题"</summary>
+        public Dictionary<string, CustomTabPage> TabControlDic = new Dictionary<string, CustomTabPage>();
         public Dictionary<string, CustomerStyle> StyleList = new Dictionary<string, CustomerStyle>();
         public CustomerStyle CommonStyle = new CustomerStyle();
         public List<ReportConfig> ReportConfigList;
@@ -106,6 +108,7 @@ namespace UserDesign.SMGui.Common
             SpecialInEventList.Clear();
             MenuEventList.Clear();
             ComboBoxCondition.Clear();
+            TabControlDic.Clear();
             StyleList.Clear();
             CommonStyle = new CustomerStyle();
             ReportConfigList = null;
@@ -336,6 +339,21 @@ namespace UserDesign.SMGui.Common
                 if (node.NodeType == XmlNodeType.Element && node.Name.Equals(name, StringComparison.OrdinalIgnoreCase)) return node;
             }
             return null;
+        }
+
+        public bool HasXmlNode(XmlNode parent, string name)
+        {
+            return SelectSingleXmlNode(parent, name) != null;
+        }
+
+        /// <summary>字体元素（Color、Type、Size、Bold、Italic），写法与 CustomFont 相同。</summary>
+        public XmlNode GetCustomFontNode(string name, System.Drawing.Font font, System.Drawing.Color color)
+        {
+            XmlNode node = xmlDoc.CreateElement(name);
+            CustomFont customFont = new CustomFont(color, font.FontFamily, font.Size, font.Bold, font.Italic, font.Name, false);
+            customFont.ObjectXmlNode = node;
+            customFont.WriteXmlNode();
+            return node;
         }
 
         public XmlNodeList SelectXmlNodeList(XmlNode parent, string name)

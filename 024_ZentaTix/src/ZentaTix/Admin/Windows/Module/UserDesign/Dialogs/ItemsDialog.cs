@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using ZentaTix.Admin.Windows.Module.UserDesign.Controls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
+using ZentaTix.Windows.Framework.Common;
 using System.Reflection;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs

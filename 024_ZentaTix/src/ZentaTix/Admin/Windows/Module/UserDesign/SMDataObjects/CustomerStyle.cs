@@ -178,7 +178,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
         }
         public void SetAttributesReadOnly(bool readOnly)
         {
-            UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(this, "Name", readOnly);
+            global::UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(this, "Name", readOnly);
         }
 
        

@@ -12,7 +12,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
     /// loads from nor writes to XML, and reading either XML form throws.
     /// </summary>
     [Serializable]
-    public class TemperatureInfo : UserDesign.SMGui.Common.IXmlObject
+    public class TemperatureInfo : global::UserDesign.SMGui.Common.IXmlObject
     {
         /// <summary>
         /// A new gauge starts red; the two bounds and Digit start at zero until set.
