@@ -22,7 +22,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Factories
         /// </summary>
         /// <param name="parameters"></param>
         /// <returns></returns>
-        IBaseCommand Create(object[] parameters);
+        IBaseCommand Create(params object[] parameters);
 
         #endregion
     }
