@@ -140,7 +140,7 @@ namespace DesignView.Commands
                     {
                         if (parentPanel.Controls[i + 2].Dock == System.Windows.Forms.DockStyle.Fill)
                         {
-                            if (parentPanel.SplitterInfo.Orientation == SplitterInfo.k_Hor)
+                            if (parentPanel.SplitterInfo.Orientation == System.Windows.Forms.Orientation.Horizontal)
                             {
                                 parentPanel.Controls[i + 2].Dock = System.Windows.Forms.DockStyle.Top;
                             }

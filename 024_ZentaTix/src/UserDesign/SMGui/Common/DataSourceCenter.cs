@@ -11,7 +11,7 @@ namespace UserDesign.SMGui.Common
         /// <summary>
         /// 工作区中面板集合
         /// </summary>
-        private static WorkSpace mainWorkSpace = null;
+        private static WorkSpacePart mainWorkSpace = null;
         /// <summary>
         /// 代码的模板
         /// </summary>
@@ -247,7 +247,7 @@ namespace UserDesign.SMGui.Common
         /// <summary>
         /// 主工作区
         /// </summary>
-        public static WorkSpace MainWorkSpace
+        public static WorkSpacePart MainWorkSpace
         {
             get
             {

@@ -24,7 +24,13 @@ namespace UserDesign.SMGui.Common
         [NonSerialized]
         protected XmlNode parentXmlNode = null;
 
-        /// <summary>The element this object reads and writes (the same node as ObjectXmlNode).</summary>
+        /// <summary>The element this object reads and writes (the same node as ObjectXmlNode); an is the same.</summary>
+        protected XmlNode xn
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
         protected XmlNode an
         {
             get { return this.objectXmlNode; }
