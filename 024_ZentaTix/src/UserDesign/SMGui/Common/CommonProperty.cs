@@ -113,7 +113,7 @@ namespace UserDesign.SMGui.Common
         /// </summary>
         [ReadOnly(false)]
         [Browsable(false)]
-        public ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.Position Position
+        public Position Position
         {
             get { return position; }
             set { position = value; }

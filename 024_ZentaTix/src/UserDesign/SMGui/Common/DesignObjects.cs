@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;
+using Utility = ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 
 using log4net.Core;
 using log4net;

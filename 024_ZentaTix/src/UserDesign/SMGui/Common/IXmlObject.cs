@@ -1,4 +1,3 @@
-using AdminService;
 using System;
 using System.Collections.Generic;
 using log4net;
