@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using QuameZo.Utility.DataComponent.DataGridViewCellPainter.CustomEditor;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
 using ZentaTix.Admin.Windows.Module.UserDesign.Dialogs;

@@ -1,0 +1,139 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// In 事件面板上 Tab 控件的一页：序号（从 1 起）与标题。
+    /// </summary>
+    [Serializable]
+    public class CustomTabPageInfo : IXmlObject
+    {
+        private int m_tabPageIndex = 0;
+        private string m_tabPageTitle = string.Empty;
+
+        public CustomTabPageInfo()
+        {
+            IsClassChange = false;
+        }
+
+        public CustomTabPageInfo(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("TabPageIndex"), Description("Tab 页序号，从 1 开始"), ReadOnly(false), Browsable(true)]
+        public int TabPageIndex
+        {
+            get { return m_tabPageIndex; }
+            set { m_tabPageIndex = value; }
+        }
+
+        [Category("Appearance"), DisplayName("TabPageTitle"), Description("Tab 页标题"), ReadOnly(false), Browsable(true)]
+        [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
+        public string TabPageTitle
+        {
+            get { return m_tabPageTitle; }
+            set { m_tabPageTitle = value; }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "TABPAGEINDEX":
+                        m_tabPageIndex = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("TabPageIndex");
+                        break;
+                    case "TABPAGETITLE":
+                        m_tabPageTitle = text;
+                        AddTreeNode("TabPageTitle");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "TABPAGEINDEX":
+                        m_tabPageIndex = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "TabPageIndex", true);
+                        break;
+                    case "TABPAGETITLE":
+                        m_tabPageTitle = text;
+                        DTSTools.SetAttributeReadOnly(this, "TabPageTitle", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 TabPage 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("TabPage");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "TabPageIndex", m_tabPageIndex.ToString());
+            handler.SetXmlNodeValue(an, "TabPageTitle", m_tabPageTitle);
+        }
+
+        public override string GetKeyValue4Display()
+        {
+            return m_tabPageTitle;
+        }
+    }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// 图形中一个画线元素：名称、线的颜色、类型与宽度、提示音。
+    /// </summary>
+    [Serializable]
+    public class DrawShapeElement : IXmlObject
+    {
+        private string m_name = string.Empty;
+        private Color m_lineColor = Color.Empty;
+        private bool m_lineType = false;
+        private int m_lineWidth = 0;
+        private string m_beep = string.Empty;
+
+        public DrawShapeElement()
+        {
+            IsClassChange = false;
+        }
+
+        public DrawShapeElement(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("Name"), Description("元素名称"), ReadOnly(false), Browsable(true)]
+        [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
+        public string Name
+        {
+            get { return m_name; }
+            set { m_name = value; }
+        }
+
+        [Category("Appearance"), DisplayName("LineColor"), Description("线的颜色"), ReadOnly(false), Browsable(true)]
+        public Color LineColor
+        {
+            get { return m_lineColor; }
+            set { m_lineColor = value; }
+        }
+
+        [Category("Appearance"), DisplayName("LineType"), Description("线的类型（虚线）"), ReadOnly(false), Browsable(true)]
+        public bool LineType
+        {
+            get { return m_lineType; }
+            set { m_lineType = value; }
+        }
+
+        [Category("Appearance"), DisplayName("LineWidth"), Description("线的宽度"), ReadOnly(false), Browsable(true)]
+        public int LineWidth
+        {
+            get { return m_lineWidth; }
+            set { m_lineWidth = value; }
+        }
+
+        [Category("Appearance"), DisplayName("Beep"), Description("提示音文件"), ReadOnly(false), Browsable(true)]
+        public string Beep
+        {
+            get { return m_beep; }
+            set { m_beep = value; }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "NAME":
+                        m_name = text;
+                        AddTreeNode("Name");
+                        break;
+                    case "LINECOLOR":
+                        m_lineColor = ColorHandler.GetColor(text);
+                        AddTreeNode("LineColor");
+                        break;
+                    case "LINETYPE":
+                        m_lineType = DTSTools.ConvertToInt(text, 0) == 1;
+                        AddTreeNode("LineType");
+                        break;
+                    case "LINEWIDTH":
+                        m_lineWidth = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("LineWidth");
+                        break;
+                    case "BEEP":
+                        m_beep = text;
+                        AddTreeNode("Beep");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "NAME":
+                        m_name = text;
+                        DTSTools.SetAttributeReadOnly(this, "Name", true);
+                        break;
+                    case "LINECOLOR":
+                        m_lineColor = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "LineColor", true);
+                        break;
+                    case "LINETYPE":
+                        m_lineType = DTSTools.ConvertToInt(text, 0) == 1;
+                        DTSTools.SetAttributeReadOnly(this, "LineType", true);
+                        break;
+                    case "LINEWIDTH":
+                        m_lineWidth = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "LineWidth", true);
+                        break;
+                    case "BEEP":
+                        m_beep = text;
+                        DTSTools.SetAttributeReadOnly(this, "Beep", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 Drawshapeelement 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("Drawshapeelement");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "Name", m_name);
+            handler.SetXmlNodeValue(an, "LineColor", ColorHandler.WriteColor(m_lineColor));
+            handler.SetXmlNodeValue(an, "LineType", m_lineType ? "1" : "0");
+            handler.SetXmlNodeValue(an, "LineWidth", m_lineWidth.ToString());
+            handler.SetXmlNodeValue(an, "Beep", m_beep);
+        }
+
+        public override string GetKeyValue4Display()
+        {
+            return m_name;
+        }
+    }
+}

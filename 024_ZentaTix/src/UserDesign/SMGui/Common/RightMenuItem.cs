@@ -1,0 +1,215 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// 动作在右键菜单与工具条上的样子：文字、图标、显示方式、分组与顺序。改动时通知（工具条据此刷新）。
+    /// </summary>
+    [Serializable]
+    public class RightMenuItem : IXmlObject, INotifyPropertyChanged
+    {
+        private string m_menuItemText = string.Empty;
+        private string m_icon = string.Empty;
+        private string m_displayStyle = string.Empty;
+        private bool m_showInMenu = false;
+        private int m_groupID = 0;
+        private int m_orderNO = 0;
+
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string name)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+        }
+
+        public RightMenuItem()
+        {
+            IsClassChange = false;
+        }
+
+        public RightMenuItem(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("MenuItemText"), Description("菜单项或工具条按钮的文字"), ReadOnly(false), Browsable(true)]
+        [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
+        public string MenuItemText
+        {
+            get { return m_menuItemText; }
+            set { m_menuItemText = value; OnPropertyChanged("MenuItemText"); }
+        }
+
+        [Category("Appearance"), DisplayName("Icon"), Description("图标文件名"), ReadOnly(false), Browsable(true)]
+        public string Icon
+        {
+            get { return m_icon; }
+            set { m_icon = value; OnPropertyChanged("Icon"); }
+        }
+
+        [Category("Appearance"), DisplayName("DisplayStyle"), Description("显示方式：Text、Image 或 ImageAndText"), ReadOnly(false), Browsable(true)]
+        public string DisplayStyle
+        {
+            get { return m_displayStyle; }
+            set { m_displayStyle = value; OnPropertyChanged("DisplayStyle"); }
+        }
+
+        [Category("Appearance"), DisplayName("ShowInMenu"), Description("是否显示在右键菜单中"), ReadOnly(false), Browsable(true)]
+        public bool ShowInMenu
+        {
+            get { return m_showInMenu; }
+            set { m_showInMenu = value; OnPropertyChanged("ShowInMenu"); }
+        }
+
+        [Category("Appearance"), DisplayName("GroupID"), Description("工具条上的分组"), ReadOnly(false), Browsable(true)]
+        public int GroupID
+        {
+            get { return m_groupID; }
+            set { m_groupID = value; OnPropertyChanged("GroupID"); }
+        }
+
+        [Category("Appearance"), DisplayName("OrderNO"), Description("组内的顺序"), ReadOnly(false), Browsable(true)]
+        public int OrderNO
+        {
+            get { return m_orderNO; }
+            set { m_orderNO = value; OnPropertyChanged("OrderNO"); }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "MENUITEMTEXT":
+                        m_menuItemText = text;
+                        AddTreeNode("MenuItemText");
+                        break;
+                    case "ICON":
+                        m_icon = text;
+                        AddTreeNode("Icon");
+                        break;
+                    case "DISPLAYSTYLE":
+                        m_displayStyle = text;
+                        AddTreeNode("DisplayStyle");
+                        break;
+                    case "SHOWINMENU":
+                        m_showInMenu = DTSTools.ConvertToInt(text, 0) == 1;
+                        AddTreeNode("ShowInMenu");
+                        break;
+                    case "GROUPID":
+                        m_groupID = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("GroupID");
+                        break;
+                    case "ORDERNO":
+                        m_orderNO = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("OrderNO");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "MENUITEMTEXT":
+                        m_menuItemText = text;
+                        DTSTools.SetAttributeReadOnly(this, "MenuItemText", true);
+                        break;
+                    case "ICON":
+                        m_icon = text;
+                        DTSTools.SetAttributeReadOnly(this, "Icon", true);
+                        break;
+                    case "DISPLAYSTYLE":
+                        m_displayStyle = text;
+                        DTSTools.SetAttributeReadOnly(this, "DisplayStyle", true);
+                        break;
+                    case "SHOWINMENU":
+                        m_showInMenu = DTSTools.ConvertToInt(text, 0) == 1;
+                        DTSTools.SetAttributeReadOnly(this, "ShowInMenu", true);
+                        break;
+                    case "GROUPID":
+                        m_groupID = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "GroupID", true);
+                        break;
+                    case "ORDERNO":
+                        m_orderNO = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "OrderNO", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 RightMenuItem 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("RightMenuItem");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "MenuItemText", m_menuItemText);
+            handler.SetXmlNodeValue(an, "Icon", m_icon);
+            handler.SetXmlNodeValue(an, "DisplayStyle", m_displayStyle);
+            handler.SetXmlNodeValue(an, "ShowInMenu", m_showInMenu ? "1" : "0");
+            handler.SetXmlNodeValue(an, "GroupID", m_groupID.ToString());
+            handler.SetXmlNodeValue(an, "OrderNO", m_orderNO.ToString());
+        }
+
+        public override string GetKeyValue4Display()
+        {
+            return m_menuItemText;
+        }
+    }
+}

@@ -1,0 +1,224 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// 表格的条件格式：字段满足条件表达式时的前景色、背景色与执行的 Lua。
+    /// </summary>
+    [Serializable]
+    public class TableCondition : IXmlObject
+    {
+        private string m_field = string.Empty;
+        private string m_boolExpression = string.Empty;
+        private Color m_colorForTrue = Color.Empty;
+        private Color m_colorForFalse = Color.Empty;
+        private Color m_backColorForTrue = Color.Empty;
+        private string m_luaFunction = string.Empty;
+        private string m_fields4Change = string.Empty;
+
+        public TableCondition()
+        {
+            IsClassChange = false;
+        }
+
+        public TableCondition(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("Field"), Description("作用的字段"), ReadOnly(false), Browsable(true)]
+        [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
+        public string Field
+        {
+            get { return m_field; }
+            set { m_field = value; }
+        }
+
+        [Category("Appearance"), DisplayName("BoolExpression"), Description("条件表达式"), ReadOnly(false), Browsable(true)]
+        public string BoolExpression
+        {
+            get { return m_boolExpression; }
+            set { m_boolExpression = value; }
+        }
+
+        [Category("Appearance"), DisplayName("ColorForTrue"), Description("条件成立时的颜色"), ReadOnly(false), Browsable(true)]
+        public Color ColorForTrue
+        {
+            get { return m_colorForTrue; }
+            set { m_colorForTrue = value; }
+        }
+
+        [Category("Appearance"), DisplayName("ColorForFalse"), Description("条件不成立时的颜色"), ReadOnly(false), Browsable(true)]
+        public Color ColorForFalse
+        {
+            get { return m_colorForFalse; }
+            set { m_colorForFalse = value; }
+        }
+
+        [Category("Appearance"), DisplayName("BackColorForTrue"), Description("条件成立时的背景色"), ReadOnly(false), Browsable(true)]
+        public Color BackColorForTrue
+        {
+            get { return m_backColorForTrue; }
+            set { m_backColorForTrue = value; }
+        }
+
+        [Category("Action"), DisplayName("LuaFunction"), Description("条件成立时执行的 Lua 函数"), ReadOnly(false), Browsable(true)]
+        public string LuaFunction
+        {
+            get { return m_luaFunction; }
+            set { m_luaFunction = value; }
+        }
+
+        [Category("Appearance"), DisplayName("Fields4Change"), Description("随条件变色的字段"), ReadOnly(false), Browsable(true)]
+        public string Fields4Change
+        {
+            get { return m_fields4Change; }
+            set { m_fields4Change = value; }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "FIELD":
+                        m_field = text;
+                        AddTreeNode("Field");
+                        break;
+                    case "BOOLEXPRESSION":
+                        m_boolExpression = text;
+                        AddTreeNode("BoolExpression");
+                        break;
+                    case "COLORFORTRUE":
+                        m_colorForTrue = ColorHandler.GetColor(text);
+                        AddTreeNode("ColorForTrue");
+                        break;
+                    case "COLORFORFALSE":
+                        m_colorForFalse = ColorHandler.GetColor(text);
+                        AddTreeNode("ColorForFalse");
+                        break;
+                    case "BACKCOLORFORTRUE":
+                        m_backColorForTrue = ColorHandler.GetColor(text);
+                        AddTreeNode("BackColorForTrue");
+                        break;
+                    case "EXECUTELUA":
+                        m_luaFunction = text;
+                        AddTreeNode("LuaFunction");
+                        break;
+                    case "FIELDS4CHANGE":
+                        m_fields4Change = text;
+                        AddTreeNode("Fields4Change");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "FIELD":
+                        m_field = text;
+                        DTSTools.SetAttributeReadOnly(this, "Field", true);
+                        break;
+                    case "BOOLEXPRESSION":
+                        m_boolExpression = text;
+                        DTSTools.SetAttributeReadOnly(this, "BoolExpression", true);
+                        break;
+                    case "COLORFORTRUE":
+                        m_colorForTrue = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "ColorForTrue", true);
+                        break;
+                    case "COLORFORFALSE":
+                        m_colorForFalse = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "ColorForFalse", true);
+                        break;
+                    case "BACKCOLORFORTRUE":
+                        m_backColorForTrue = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "BackColorForTrue", true);
+                        break;
+                    case "EXECUTELUA":
+                        m_luaFunction = text;
+                        DTSTools.SetAttributeReadOnly(this, "LuaFunction", true);
+                        break;
+                    case "FIELDS4CHANGE":
+                        m_fields4Change = text;
+                        DTSTools.SetAttributeReadOnly(this, "Fields4Change", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 TableCondition 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("TableCondition");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "Field", m_field);
+            handler.SetXmlNodeValue(an, "BoolExpression", m_boolExpression);
+            handler.SetXmlNodeValue(an, "ColorForTrue", ColorHandler.WriteColor(m_colorForTrue));
+            handler.SetXmlNodeValue(an, "ColorForFalse", ColorHandler.WriteColor(m_colorForFalse));
+            handler.SetXmlNodeValue(an, "BackColorForTrue", ColorHandler.WriteColor(m_backColorForTrue));
+            handler.SetXmlNodeValue(an, "ExecuteLua", m_luaFunction);
+            handler.SetXmlNodeValue(an, "Fields4Change", m_fields4Change);
+        }
+
+        public override string GetKeyValue4Display()
+        {
+            return m_field;
+        }
+    }
+}

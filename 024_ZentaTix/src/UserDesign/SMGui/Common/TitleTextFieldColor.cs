@@ -1,0 +1,133 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// 图形标题中一个字段的颜色：字段序号与颜色。
+    /// </summary>
+    [Serializable]
+    public class TitleTextFieldColor : IXmlObject
+    {
+        private int m_index = 0;
+        private Color m_titleColor = Color.Empty;
+
+        public TitleTextFieldColor()
+        {
+            IsClassChange = false;
+        }
+
+        public TitleTextFieldColor(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("Index"), Description("标题字段的序号"), ReadOnly(false), Browsable(true)]
+        public int Index
+        {
+            get { return m_index; }
+            set { m_index = value; }
+        }
+
+        [Category("Appearance"), DisplayName("TitleColor"), Description("该字段的颜色"), ReadOnly(false), Browsable(true)]
+        public Color TitleColor
+        {
+            get { return m_titleColor; }
+            set { m_titleColor = value; }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "INDEX":
+                        m_index = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("Index");
+                        break;
+                    case "COLOR":
+                        m_titleColor = ColorHandler.GetColor(text);
+                        AddTreeNode("TitleColor");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "INDEX":
+                        m_index = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "Index", true);
+                        break;
+                    case "COLOR":
+                        m_titleColor = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "TitleColor", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 TitleTextFieldColor 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("TitleTextFieldColor");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "Index", m_index.ToString());
+            handler.SetXmlNodeValue(an, "Color", ColorHandler.WriteColor(m_titleColor));
+        }
+    }
+}
