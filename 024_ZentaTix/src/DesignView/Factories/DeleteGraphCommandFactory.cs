@@ -4,9 +4,6 @@ using DesignView.Dialogs;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 using ZentaTix.Admin.Windows.Module.UserDesign.Controls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Factories;
-using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic;
-using ZentaTix.WebService.BusinessLogic.AdminService.UILogic;
-using ZentaTix.WebService.WCF.UISerive;
 using UserDesign.SMGui.Common;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 

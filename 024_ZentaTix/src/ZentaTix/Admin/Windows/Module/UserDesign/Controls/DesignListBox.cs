@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic;
 using System.Drawing.Design;
 using System.ComponentModel;
-using ZentaTix.WebService.BusinessLogic.AdminService.DesignPageLogic;
-using ZentaTix.WebService.BusinessLogic.AdminService.UILogic;
 using StrategyStudio.UserDesign.Language;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls

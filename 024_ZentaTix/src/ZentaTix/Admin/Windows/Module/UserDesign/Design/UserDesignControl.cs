@@ -8,7 +8,6 @@ using System.Web.Services.Protocols;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using ZentaTix.Admin.Windows.Module.UserDesign.Controls;
 using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic;
-using ZentaTix.WebService.DataAccess;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
 {
