@@ -293,6 +293,7 @@ namespace DesignView.Dialogs
             // every layout pass.
             Control shadowControl = propertyGrid.Controls[2];
             Type CType = shadowControl.GetType();
+            if (CType.GetMethod("MoveSplitterTo", BindingFlags.Instance | BindingFlags.NonPublic) != null) // Mono's grid has no such method
             CType.InvokeMember("MoveSplitterTo", BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.NonPublic, null, shadowControl, new object[] { parameterNameWidth });
             base.OnLayout(e);
         }

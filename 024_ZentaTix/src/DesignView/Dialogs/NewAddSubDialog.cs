@@ -311,6 +311,7 @@ namespace DesignView.Dialogs
             Control control = ((Control)this.propertyGrid.Controls[2]);
             // 可以使用反射；
             Type type = control.GetType();
+            if (type.GetMethod("MoveSplitterTo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) != null) // Mono's grid has no such method
             type.InvokeMember("MoveSplitterTo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.InvokeMethod, null, control, new object[] { width });
             base.OnLayout(e);
         }

@@ -70,7 +70,7 @@ namespace UserDesign.SMGui.Common
         public Dictionary<string, Dictionary<string, CustomEvent>> GuiEventList = new Dictionary<string, Dictionary<string, CustomEvent>>();
         public Dictionary<string, Dictionary<string, IOEvent>> OutEventList = new Dictionary<string, Dictionary<string, IOEvent>>();
         public Dictionary<string, Dictionary<string, SpecialInEvent>> SpecialInEventList = new Dictionary<string, Dictionary<string, SpecialInEvent>>();
-        public Dictionary<string, Dictionary<string, CustomerMenuItem>> MenuEventList = new Dictionary<string, Dictionary<string, CustomerMenuItem>>(); // CustomerMenuItem: the design-time menu item is still missing
+        public Dictionary<string, Dictionary<string, CustomerMenuItem>> MenuEventList = new Dictionary<string, Dictionary<string, CustomerMenuItem>>();
         public Dictionary<string, Dictionary<string, EventCondition>> ComboBoxCondition = new Dictionary<string, Dictionary<string, EventCondition>>();
         /// <summary>设计视图里的 Tab 页，键为 "TabControl标识(页名)标题"</summary>
         public Dictionary<string, CustomTabPage> TabControlDic = new Dictionary<string, CustomTabPage>();

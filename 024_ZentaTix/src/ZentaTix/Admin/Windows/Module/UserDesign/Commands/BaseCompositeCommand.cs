@@ -15,6 +15,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Commands
             set { commandList = value; }
         }
 
+        /// <summary>Text shown for this step in the undo list</summary>
+        public string Tip { get; set; }
+
         public virtual void Execute()
         {
             if (commandList == null) return;

@@ -125,6 +125,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             // MoveSplitterTo, setting the name column to 120 pixels on every layout pass.
             Control c = propertyGrid.Controls[2];
             Type ct = c.GetType();
+            if (ct.GetMethod("MoveSplitterTo", BindingFlags.Instance | BindingFlags.NonPublic) != null) // Mono's grid has no such method
             ct.InvokeMember("MoveSplitterTo",
                 BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod,
                 null, c, new object[] { px1 }); 

@@ -21,13 +21,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             IWindowsFormsEditorService editorService = provider == null ? null : (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
-            if (editorService == null || value == null)
+            if (editorService == null)
             {
                 return value;
             }
-            EventIDListControl selectionControl = new EventIDListControl(value, GetDataSource(context == null ? null : context.Instance), editorService);
+            object currentValue = value ?? string.Empty;
+            EventIDListControl selectionControl = new EventIDListControl(currentValue, GetDataSource(context == null ? null : context.Instance), editorService);
             editorService.DropDownControl(selectionControl);
-            return GetValue(value, selectionControl);
+            return GetValue(currentValue, selectionControl);
         }
 
         /// <summary>The entries offered for the instance being edited.</summary>

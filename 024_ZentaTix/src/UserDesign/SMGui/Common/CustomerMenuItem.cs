@@ -1,0 +1,275 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Xml;
+using UserDesign.SMGui.Utils;
+
+namespace UserDesign.SMGui.Common
+{
+    /// <summary>
+    /// 工作区菜单事件列表中的一个菜单项：名称、文字、图标、分组与顺序，以及点击时执行的 Lua。
+    /// </summary>
+    [Serializable]
+    public class CustomerMenuItem : IXmlObject
+    {
+        private string m_name = string.Empty;
+        private string m_menuItemText = string.Empty;
+        private string m_icon = string.Empty;
+        private string m_onclick = string.Empty;
+        private int m_groupID = 0;
+        private int m_parentItemID = 0;
+        private int m_orderNO = 0;
+        private Color m_bgcolor = Color.Empty;
+        private bool m_isNeedDropIcon = false;
+        private string m_actionFilter = string.Empty;
+
+        public CustomerMenuItem()
+        {
+            IsClassChange = false;
+        }
+
+        public CustomerMenuItem(XmlNode node, CustomTreeNode objectTreeNode)
+        {
+            IsClassChange = false;
+            an = node;
+            this.objectTreeNode = objectTreeNode;
+            ReadSubXmlNode();
+        }
+
+        [Category("Appearance"), DisplayName("Name"), Description("菜单项名称"), ReadOnly(false), Browsable(true)]
+        [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
+        public string Name
+        {
+            get { return m_name; }
+            set { m_name = value; }
+        }
+
+        [Category("Appearance"), DisplayName("MenuItemText"), Description("菜单项文字"), ReadOnly(false), Browsable(true)]
+        public string MenuItemText
+        {
+            get { return m_menuItemText; }
+            set { m_menuItemText = value; }
+        }
+
+        [Category("Appearance"), DisplayName("Icon"), Description("图标"), ReadOnly(false), Browsable(true)]
+        public string Icon
+        {
+            get { return m_icon; }
+            set { m_icon = value; }
+        }
+
+        [Category("Action"), DisplayName("Onclick"), Description("点击时执行的 Lua 函数"), ReadOnly(false), Browsable(true)]
+        public string Onclick
+        {
+            get { return m_onclick; }
+            set { m_onclick = value; }
+        }
+
+        [Category("Appearance"), DisplayName("GroupID"), Description("分组"), ReadOnly(false), Browsable(true)]
+        public int GroupID
+        {
+            get { return m_groupID; }
+            set { m_groupID = value; }
+        }
+
+        [Category("Appearance"), DisplayName("ParentItemID"), Description("父菜单项编号"), ReadOnly(false), Browsable(true)]
+        public int ParentItemID
+        {
+            get { return m_parentItemID; }
+            set { m_parentItemID = value; }
+        }
+
+        [Category("Appearance"), DisplayName("OrderNO"), Description("顺序"), ReadOnly(false), Browsable(true)]
+        public int OrderNO
+        {
+            get { return m_orderNO; }
+            set { m_orderNO = value; }
+        }
+
+        [Category("Appearance"), DisplayName("Bgcolor"), Description("背景色"), ReadOnly(false), Browsable(true)]
+        public Color Bgcolor
+        {
+            get { return m_bgcolor; }
+            set { m_bgcolor = value; }
+        }
+
+        [Category("Appearance"), DisplayName("IsNeedDropIcon"), Description("是否显示下拉图标"), ReadOnly(false), Browsable(true)]
+        public bool IsNeedDropIcon
+        {
+            get { return m_isNeedDropIcon; }
+            set { m_isNeedDropIcon = value; }
+        }
+
+        [Category("Action"), DisplayName("ActionFilter"), Description("动作过滤条件"), ReadOnly(false), Browsable(true)]
+        public string ActionFilter
+        {
+            get { return m_actionFilter; }
+            set { m_actionFilter = value; }
+        }
+
+        public override void ReadSubXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "NAME":
+                        m_name = text;
+                        AddTreeNode("Name");
+                        break;
+                    case "MENUITEMTEXT":
+                        m_menuItemText = text;
+                        AddTreeNode("MenuItemText");
+                        break;
+                    case "ICON":
+                        m_icon = text;
+                        AddTreeNode("Icon");
+                        break;
+                    case "ONCLICK":
+                        m_onclick = text;
+                        AddTreeNode("Onclick");
+                        break;
+                    case "GROUPID":
+                        m_groupID = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("GroupID");
+                        break;
+                    case "PARENTITEMID":
+                        m_parentItemID = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("ParentItemID");
+                        break;
+                    case "ORDERNO":
+                        m_orderNO = DTSTools.ConvertToInt(text, 0);
+                        AddTreeNode("OrderNO");
+                        break;
+                    case "BGCOLOR":
+                        m_bgcolor = ColorHandler.GetColor(text);
+                        AddTreeNode("Bgcolor");
+                        break;
+                    case "ISNEEDDROPICON":
+                        m_isNeedDropIcon = DTSTools.ConvertToInt(text, 0) == 1;
+                        AddTreeNode("IsNeedDropIcon");
+                        break;
+                    case "ACTIONFILTER":
+                        m_actionFilter = text;
+                        AddTreeNode("ActionFilter");
+                        break;
+                    case "CLASS":
+                        if (IsClassChange) break;
+                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
+                        if (styleXmlNode != null)
+                        {
+                            StyleObjectXmlNode = styleXmlNode;
+                            ReadStyleXmlNode();
+                        }
+                        break;
+                }
+            }
+        }
+
+        private void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
+        public override void ReadStyleXmlNode()
+        {
+            if (styleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
+            {
+                string text = node.InnerText.Trim();
+                switch (node.Name.ToUpper())
+                {
+                    case "NAME":
+                        m_name = text;
+                        DTSTools.SetAttributeReadOnly(this, "Name", true);
+                        break;
+                    case "MENUITEMTEXT":
+                        m_menuItemText = text;
+                        DTSTools.SetAttributeReadOnly(this, "MenuItemText", true);
+                        break;
+                    case "ICON":
+                        m_icon = text;
+                        DTSTools.SetAttributeReadOnly(this, "Icon", true);
+                        break;
+                    case "ONCLICK":
+                        m_onclick = text;
+                        DTSTools.SetAttributeReadOnly(this, "Onclick", true);
+                        break;
+                    case "GROUPID":
+                        m_groupID = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "GroupID", true);
+                        break;
+                    case "PARENTITEMID":
+                        m_parentItemID = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "ParentItemID", true);
+                        break;
+                    case "ORDERNO":
+                        m_orderNO = DTSTools.ConvertToInt(text, 0);
+                        DTSTools.SetAttributeReadOnly(this, "OrderNO", true);
+                        break;
+                    case "BGCOLOR":
+                        m_bgcolor = ColorHandler.GetColor(text);
+                        DTSTools.SetAttributeReadOnly(this, "Bgcolor", true);
+                        break;
+                    case "ISNEEDDROPICON":
+                        m_isNeedDropIcon = DTSTools.ConvertToInt(text, 0) == 1;
+                        DTSTools.SetAttributeReadOnly(this, "IsNeedDropIcon", true);
+                        break;
+                    case "ACTIONFILTER":
+                        m_actionFilter = text;
+                        DTSTools.SetAttributeReadOnly(this, "ActionFilter", true);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>建 menuItem 元素（父元素给定时挂上），写入当前设置。</summary>
+        public override void SetDefaultValue(object objParam)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("menuItem");
+            XmlNode parent = objParam as XmlNode;
+            if (parent != null) parent.AppendChild(an);
+            WriteXmlNode();
+        }
+
+        public override void WriteXmlNode()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            XmlHandler handler = XmlHandler.GetInstance4XML();
+            handler.SetXmlNodeValue(an, "Name", m_name);
+            handler.SetXmlNodeValue(an, "MenuItemText", m_menuItemText);
+            handler.SetXmlNodeValue(an, "Icon", m_icon);
+            handler.SetXmlNodeValue(an, "Onclick", m_onclick);
+            handler.SetXmlNodeValue(an, "GroupID", m_groupID.ToString());
+            handler.SetXmlNodeValue(an, "ParentItemID", m_parentItemID.ToString());
+            handler.SetXmlNodeValue(an, "OrderNO", m_orderNO.ToString());
+            handler.SetXmlNodeValue(an, "Bgcolor", ColorHandler.WriteColor(m_bgcolor));
+            handler.SetXmlNodeValue(an, "IsNeedDropIcon", m_isNeedDropIcon ? "1" : "0");
+            handler.SetXmlNodeValue(an, "ActionFilter", m_actionFilter);
+        }
+
+        public override string GetKeyValue4Display()
+        {
+            return m_name;
+        }
+    }
+}
