@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMControls.ChartGraphObj;
+using Stock = ZentaTix.Admin.Windows.Module.UserDesign.SMControls.ChartGraphObj.Stock;
 using StrategyStudio;
 using UserDesign.SMGui.Common;
 
