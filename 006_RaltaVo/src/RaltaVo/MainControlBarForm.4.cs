@@ -7,38 +7,22 @@ using System.Web.Services;
 using System.Windows.Forms;
 using System.Diagnostics;
 using LuaFrameWork.SMGui;
-using StrategyMonitor.SMGui.Forms;
-using StrategyMonitor.SMGui.Workspace;
 using ICSharpCode.SharpZipLib.Zip;
-using StrategyMonitor.LuaFrameWork.SystemFile;
 using System.Xml.Serialization;
 using log4net.Config;
 using StrategyMonitor;
 using StrategyMonitor.SMGui;
-using RaltaVo.BaseApp.ClientCore;
 using StrategyMonitor.SMGui.Utils;
-using StrategyMonitor.BaseApp.ClientCore.MessageProcessing;
 using LuaFrameWork;
 using LuaFrameWork.SystemFile;
-using StrategyMonitor.SMGui.ChildForm;
 using VELRITOR;
 using VELRITOR.Common;
-using VELRITOR.Core;
-using StrategyMonitor.BaseApp.ClientData.Account;
 using LuaInterface;
 using StrategyMonitor.Server;
 using log4net;
-using VELRITOR.Common.Utils;
-using StrategyMonitor.Common.Utils;
-using RaltaVo.BaseApp.ClientCore.Setting;
-using RaltaVo.DataViewForm;
-using RaltaVo.Service;
 using VELRITOR.Dialogs;
 using System.Linq;
-using VELRITOR.Common.Manager;
-using StrategyMonitor.SMGui.Interfaces;
 using DataAccess;
-using RaltaVo.Utils;
 
 namespace RaltaVo
 {
@@ -237,7 +221,7 @@ namespace RaltaVo
                         {
                             m_isLoginSuccess = true;
                             //发送登录成功消息
-                            SentMessage2DZHMainForm(this, "Login_success," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
+                            SentMessage2BRIVIFENMainForm(this, "Login_success," + m_dtsSystemID, m_StrategyGUID, m_strategyVersion);
 
                             //向策略工作室推送认证通过的资金账号
                             SendStrategyStudioInvestors("");

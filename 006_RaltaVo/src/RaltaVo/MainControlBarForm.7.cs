@@ -11,24 +11,18 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Threading;
-using System.Windows.Forms.TreeListView;
 
 using LuaFrameWork;
-using LuaFrameWork.UserControl;
 using LuaFrameWork.SMGui.Utils;
-using ResourceCenter.SM.Client.SMCOM;
 using DataAccess.Data;
-using RaltaVo.UserControl;
 
-using VELRITOR.Client.PIProtocol;
 using VELRITOR.Common;
-using VELRITOR.DTSMessage;
 using log4net;
 using RaltaVo.Common;
-using VELRITOR.Common.ConnectLogin;
 
 namespace RaltaVo
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public partial class MainControlBarForm : Form, StrategyMonitor.Server.IEventListener
     {
         private void UpdateLogoutTime()
@@ -536,7 +530,7 @@ namespace RaltaVo
             {
                 ThreadPool.QueueUserWorkItem(InitKVChannel);
             }
-            ThreadPool.QueueUserWorkItem(CheckBRIVIFENProcess);
+            ThreadPool.QueueUserWorkItem(CheckDZHProcess);
 
             if (!string.IsNullOrEmpty(CallBackClass.CompalyCode) && (m_executionMode != "1"))
             {

@@ -15,7 +15,6 @@ using DataAccess.DTSClientLog;
 using DataAccess.XmlData;
 
 using RaltaVo.Common;
-using RaltaVo.Dialogs.VitualKeyBoard;
 using LuaFrameWork;
 using LuaFrameWork.IPOperate;
 using LuaFrameWork.Logs;
@@ -29,6 +28,7 @@ using StrategyMonitor.SMGui.CustomerControls;
 
 namespace RaltaVo.Dialogs
 {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     public class LoginDialog_Client : BaseParentForm, IEventListener
     {
         /// <summary>

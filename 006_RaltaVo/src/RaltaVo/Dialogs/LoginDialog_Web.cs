@@ -1,4 +1,5 @@
 namespace RaltaVo.Dialogs {
+    using QuaveTro = LuaFrameWork.QuaveTro;
     using System;
     using System.IO;
     using System.Data;
@@ -7,7 +8,6 @@ namespace RaltaVo.Dialogs {
     using System.Drawing;
     using System.Windows.Forms;
     using log4net;
-    using RaltaVo.Dialogs.VitualKeyBoard;
     using StrategyMonitor.SMGui;
     using System.Security.Cryptography;
     using System.Runtime.InteropServices;
@@ -20,9 +20,9 @@ namespace RaltaVo.Dialogs {
     using LuaFrameWork.IPOperate;
     using LuaFrameWork;
     using LuaFrameWork.SystemFile;
-    using StrategyMonitor.Common;
     using StrategyMonitor.Server;
     using DataAccess.Data;
+    using ObdaNor.BRIVIFENGui;
     using SystemFile = LuaFrameWork.SystemFile;
     using SMGui = LuaFrameWork.SMGui;
 

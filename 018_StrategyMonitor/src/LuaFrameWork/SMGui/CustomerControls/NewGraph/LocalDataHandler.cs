@@ -5,6 +5,11 @@ using System.Data.SQLite;
 namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
 {
     /// <summary>
+    /// Takes one cached out-event, as the strategy server's events are taken.
+    /// </summary>
+    public delegate void OnSSEventMessageDelegate(SSMessageContainer msg);
+
+    /// <summary>
     /// Each cache table maps KeyField to serialized message text. SMDataRange records, per cache
     /// table name, the smallest and largest KeyField it holds.
     /// </summary>
@@ -12,6 +17,14 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
     {
         public const string TABLE_SMDATARANGE_NAME = "SMDataRange";
         public const string SPLIT_CHAR = "";
+
+        /// <summary>
+        /// The cache lives in Data\SMData.db.
+        /// </summary>
+        private static StrategyStudio.Common.CommonSQLiteHandler SQLiteHandler
+        {
+            get { return LuaFrameWork.SystemFile.SQLLiteHelper.GetInstance().GetCommonSQLiteHandler(LuaFrameWork.SystemFile.SQLiteDBType.SMHandle); }
+        }
 
         /// <summary>
         /// Doubles single quotes so the value fits inside a '...' SQL literal, e.g. O'Neil becomes
