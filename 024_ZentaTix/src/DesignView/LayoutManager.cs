@@ -573,9 +573,9 @@ namespace DesignView
                     else if ("WELROZOTraderEntry" == lay.EventID)
                     {
 
-                        WELROZOTraderEntryPanel1 WELROZOTraderEntryPanel1 = null;
+                        WELROZOTraderEntryPanel WELROZOTraderEntryPanel1 = null;
                        
-                        WELROZOTraderEntryPanel1 = new WELROZOTraderEntryPanel1();
+                        WELROZOTraderEntryPanel1 = new WELROZOTraderEntryPanel();
                        
                         WELROZOTraderEntryPanel1.MouseMove += new MouseEventHandler(control_MouseMove);
                         WELROZOTraderEntryPanel1.MouseClick += new MouseEventHandler(control_MouseClick);

@@ -121,6 +121,15 @@ namespace UserDesign.SMGui.Common
             set { treeAction = value; }
         }
 
+        /// <summary>设置改了、设计视图里的树要按字段重建时</summary>
+        public event ZentaTix.Admin.Windows.Module.UserDesign.Events.InvalidateControlEventHandler InvalidateEvent;
+
+        /// <summary>属性表改了某个属性（PropertyChangedCommand 调用）。</summary>
+        public void NotifyPropertyChanged(string name)
+        {
+            if (InvalidateEvent != null) InvalidateEvent(this, EventArgs.Empty);
+        }
+
         public override void ReadSubXmlNode()
         {
             if (an == null)

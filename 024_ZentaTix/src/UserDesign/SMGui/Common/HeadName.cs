@@ -24,9 +24,9 @@ namespace UserDesign.SMGui.Common
         private bool m_notSort = false;
         private bool m_frozen = false;
         private bool m_showComma = false;
-        private string m_headingTextAlignment = string.Empty;
+        private ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment m_headingTextAlignment = ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.left;
         private Color m_headingTextColor = Color.Empty;
-        private string m_columnDataAlignment = string.Empty;
+        private ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment m_columnDataAlignment = ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.left;
         private string m_columnDataType = string.Empty;
         private CustomFont m_columnDataFont = null;
         private string m_cellChangedExecLua = string.Empty;
@@ -141,7 +141,7 @@ namespace UserDesign.SMGui.Common
         }
 
         [Category("Appearance"), DisplayName("HeadingTextAlignment"), Description("列头文字对齐"), ReadOnly(false), Browsable(true)]
-        public string HeadingTextAlignment
+        public ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment HeadingTextAlignment
         {
             get { return m_headingTextAlignment; }
             set { m_headingTextAlignment = value; }
@@ -155,7 +155,7 @@ namespace UserDesign.SMGui.Common
         }
 
         [Category("Appearance"), DisplayName("ColumnDataAlignment"), Description("数据对齐"), ReadOnly(false), Browsable(true)]
-        public string ColumnDataAlignment
+        public ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment ColumnDataAlignment
         {
             get { return m_columnDataAlignment; }
             set { m_columnDataAlignment = value; }
@@ -337,7 +337,7 @@ namespace UserDesign.SMGui.Common
                         AddTreeNode("ShowComma");
                         break;
                     case "HEADINGTEXTALIGNMENT":
-                        m_headingTextAlignment = text;
+                        m_headingTextAlignment = ParseAlignment(text);
                         AddTreeNode("HeadingTextAlignment");
                         break;
                     case "HEADINGTEXTCOLOR":
@@ -345,7 +345,7 @@ namespace UserDesign.SMGui.Common
                         AddTreeNode("HeadingTextColor");
                         break;
                     case "COLUMNDATAALIGNMENT":
-                        m_columnDataAlignment = text;
+                        m_columnDataAlignment = ParseAlignment(text);
                         AddTreeNode("ColumnDataAlignment");
                         break;
                     case "COLUMNDATATYPE":
@@ -423,6 +423,17 @@ namespace UserDesign.SMGui.Common
             }
         }
 
+        /// <summary>left、center、right（不分大小写）；其他为 left。</summary>
+        private static ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment ParseAlignment(string text)
+        {
+            switch ((text ?? "").Trim().ToLower())
+            {
+                case "center": return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.center;
+                case "right": return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.right;
+                default: return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.left;
+            }
+        }
+
         private void AddTreeNode(string text)
         {
             if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
@@ -492,7 +503,7 @@ namespace UserDesign.SMGui.Common
                         DTSTools.SetAttributeReadOnly(this, "ShowComma", true);
                         break;
                     case "HEADINGTEXTALIGNMENT":
-                        m_headingTextAlignment = text;
+                        m_headingTextAlignment = ParseAlignment(text);
                         DTSTools.SetAttributeReadOnly(this, "HeadingTextAlignment", true);
                         break;
                     case "HEADINGTEXTCOLOR":
@@ -500,7 +511,7 @@ namespace UserDesign.SMGui.Common
                         DTSTools.SetAttributeReadOnly(this, "HeadingTextColor", true);
                         break;
                     case "COLUMNDATAALIGNMENT":
-                        m_columnDataAlignment = text;
+                        m_columnDataAlignment = ParseAlignment(text);
                         DTSTools.SetAttributeReadOnly(this, "ColumnDataAlignment", true);
                         break;
                     case "COLUMNDATATYPE":
@@ -583,9 +594,9 @@ namespace UserDesign.SMGui.Common
             handler.SetXmlNodeValue(an, "NotSort", m_notSort ? "1" : "0");
             handler.SetXmlNodeValue(an, "Frozen", m_frozen ? "1" : "0");
             handler.SetXmlNodeValue(an, "ShowComma", m_showComma ? "1" : "0");
-            handler.SetXmlNodeValue(an, "HeadingTextAlignment", m_headingTextAlignment);
+            handler.SetXmlNodeValue(an, "HeadingTextAlignment", m_headingTextAlignment.ToString());
             handler.SetXmlNodeValue(an, "HeadingTextColor", ColorHandler.WriteColor(m_headingTextColor));
-            handler.SetXmlNodeValue(an, "ColumnDataAlignment", m_columnDataAlignment);
+            handler.SetXmlNodeValue(an, "ColumnDataAlignment", m_columnDataAlignment.ToString());
             handler.SetXmlNodeValue(an, "ColumnDataType", m_columnDataType);
             if (m_columnDataFont != null)
             {

@@ -23,7 +23,7 @@ namespace UserDesign.SMGui.Common
         [NonSerialized]
         protected XmlNode parentXmlNode = null;
 
-        /// <summary>The element this object reads and writes (the same node as ObjectXmlNode); an is the same.</summary>
+        /// <summary>The element this object reads and writes: an, xmlNode, m_XmlNode, XmlNode and NodeXml are all ObjectXmlNode.</summary>
         protected XmlNode xn
         {
             get { return this.objectXmlNode; }
@@ -34,6 +34,43 @@ namespace UserDesign.SMGui.Common
         {
             get { return this.objectXmlNode; }
             set { this.objectXmlNode = value; }
+        }
+
+        protected XmlNode xmlNode
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
+        protected XmlNode m_XmlNode
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        public XmlNode XmlNode
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        public XmlNode NodeXml
+        {
+            get { return this.objectXmlNode; }
+            set { this.objectXmlNode = value; }
+        }
+
+        /// <summary>Locks or unlocks a property of this object in the property grid.</summary>
+        public void SetAttributeReadOnly(string propertyName, bool readOnly)
+        {
+            UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(this, propertyName, readOnly);
+        }
+
+        public bool GetAttributeReadOnly(string propertyName)
+        {
+            return UserDesign.SMGui.Utils.DTSTools.GetAttributeReadOnly(this, propertyName);
         }
 
         [NonSerialized]

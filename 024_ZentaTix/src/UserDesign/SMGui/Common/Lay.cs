@@ -37,6 +37,7 @@ namespace UserDesign.SMGui.Common
         private bool showMenu;
         private bool hideDropDownMenu;
         private string class_class = string.Empty;
+        private string serverField = string.Empty;
         private List<Condition> condition = new List<Condition>();
         private Dictionary<string, string> conditionDic = new Dictionary<string, string>();
         private List<IntervalElement> interval_Event_Map = new List<IntervalElement>();
@@ -214,6 +215,26 @@ namespace UserDesign.SMGui.Common
             set { hideDropDownMenu = value; }
         }
 
+        [Category("Data"), DisplayName("ServerField"), Description("服务器数据的关键字段"), ReadOnly(false), Browsable(true)]
+        public string ServerField
+        {
+            get { return serverField; }
+            set { serverField = value; }
+        }
+
+        /// <summary>设计视图里显示本层表格的面板</summary>
+        [Browsable(false)]
+        public ZentaTix.Admin.Windows.Module.UserDesign.SMControls.CDGVLayPanel CDGVLayPanel { get; set; }
+
+        [field: NonSerialized]
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>属性表改了某个属性（PropertyChangedCommand 调用）。</summary>
+        public void NotifyPropertyChanged(string name)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+        }
+
         [Category("Appearance"), DisplayName("Class"), Description("样式名称"), ReadOnly(false), Browsable(true)]
         [TypeConverter(typeof(StyleContentConverter))]
         public string Class_class
@@ -377,6 +398,10 @@ namespace UserDesign.SMGui.Common
                         controlEventObject = nodeValue;
                         objectTreeNode.Nodes.Add("ControlEventObject");
                         break;
+                    case "SERVERFIELD":
+                        serverField = nodeValue;
+                        objectTreeNode.Nodes.Add("ServerField");
+                        break;
                     case "EXECUTELUA":
                         executeLua = nodeValue;
                         objectTreeNode.Nodes.Add("ExecuteLua");
@@ -526,6 +551,7 @@ namespace UserDesign.SMGui.Common
             handler.SetXmlNodeValueIgn(an, "CurrentInterval", currentInterval);
             handler.SetXmlNodeValueIgn(an, "ControlEventObject", controlEventObject);
             handler.SetXmlNodeValueIgn(an, "ExecuteLua", executeLua);
+            handler.SetXmlNodeValueIgn(an, "ServerField", serverField);
             handler.SetXmlNodeValueIgn(an, "class", class_class);
         }
 

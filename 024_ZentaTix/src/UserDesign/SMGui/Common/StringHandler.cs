@@ -120,7 +120,7 @@ namespace UserDesign.SMGui.Common
         /// 800x600 it drops by subSize plus 2, so a 10pt font with subSize 1 becomes 7pt. A new
         /// Font is made whenever the size changes, and the caller owns it.
         /// </summary>
-        public static System.Drawing.Font GetSuitableFont(System.Drawing.Font font, Control target, float subSize)
+        public static System.Drawing.Font GetSuitableFont(System.Drawing.Font font, Control target, float subSize = 0)
         {
             System.Drawing.Rectangle bounds = System.Windows.Forms.Screen.GetBounds(target);
             int width = bounds.Width;

@@ -92,6 +92,22 @@ namespace UserDesign.SMGui.Common
         /// <summary>设计视图里显示本表的控件（由 CDGVLayPanel 建立）</summary>
         [Browsable(false)]
         public CustomerDataGridView DataGridViewControl { get; set; }
+
+        /// <summary>表格名称（作用域中引用表格时用）</summary>
+        [ReadOnly(false), Browsable(true), DisplayName("Name"), Category("Appearance"), Description("表格名称")]
+        public string Name { get; set; }
+
+        /// <summary>属性改了、设计视图里的表格要重画时</summary>
+        public event ZentaTix.Admin.Windows.Module.UserDesign.Events.InvalidateControlEventHandler InvalidateEvent;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>属性表改了某个属性（PropertyChangedCommand 调用）。</summary>
+        public void NotifyPropertyChanged(string name)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+            if (InvalidateEvent != null) InvalidateEvent(this, EventArgs.Empty);
+        }
         #endregion
         
         #region public属性
@@ -511,6 +527,10 @@ namespace UserDesign.SMGui.Common
                             this.HeadingFont = new CustomFont(node, subNode);
                             break;
                         }
+                    case "NAME":
+                        this.Name = val;
+                        this.objectTreeNode.Nodes.Add("Name");
+                        break;
                     case "ROWHEIGHT":
                         {
                             int valInt = 0;

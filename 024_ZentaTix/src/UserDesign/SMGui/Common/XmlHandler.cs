@@ -270,34 +270,32 @@ namespace UserDesign.SMGui.Common
         #endregion
 
         #region 元素读取
-        public Dictionary<string, FieldMapField> GetFieldMap(XmlNode parentNode, Dictionary<string, FieldMapField> fieldMap, CustomTreeNode treeNode)
+        /// <summary>fieldMap 元素下的字段（FIELD，后跟其 PARAM、FUNCTION），加到列表并在树上挂出节点。</summary>
+        public List<FieldMapField> GetFieldMap(XmlNode parentNode, List<FieldMapField> fieldMap, CustomTreeNode treeNode)
         {
-            string key = string.Empty;
+            if (fieldMap == null) fieldMap = new List<FieldMapField>();
+            FieldMapField item = null;
             foreach (XmlNode node in parentNode.ChildNodes)
             {
                 string text = node.InnerText.Trim();
                 switch (node.Name.ToUpper())
                 {
                     case "FIELD":
-                        key = text;
-                        if (!fieldMap.ContainsKey(key))
+                        item = new FieldMapField(parentNode);
+                        item.Field = text;
+                        fieldMap.Add(item);
+                        if (treeNode != null)
                         {
-                            FieldMapField item = new FieldMapField(parentNode);
-                            item.Field = text;
-                            fieldMap[key] = item;
-                            if (treeNode != null)
-                            {
-                                CustomTreeNode fieldNode = new CustomTreeNode("Field(" + text + ")");
-                                fieldNode.XmlObject = item;
-                                treeNode.Nodes.Add(fieldNode);
-                            }
+                            CustomTreeNode fieldNode = new CustomTreeNode("Field(" + text + ")");
+                            fieldNode.XmlObject = item;
+                            treeNode.Nodes.Add(fieldNode);
                         }
                         break;
                     case "PARAM":
-                        if (fieldMap.ContainsKey(key)) fieldMap[key].Param = text;
+                        if (item != null) item.Param = text;
                         break;
                     case "FUNCTION":
-                        if (fieldMap.ContainsKey(key)) fieldMap[key].Function = text;
+                        if (item != null) item.Function = text;
                         break;
                 }
             }

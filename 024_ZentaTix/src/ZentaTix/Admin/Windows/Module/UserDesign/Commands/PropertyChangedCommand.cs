@@ -21,6 +21,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Commands
         public void Execute()
         {
             WriteXml(NewValue);
+            Notify();
         }
 
         public void Undo()
@@ -41,6 +42,17 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Commands
                 p.SetValue(TargetObject, value, null);
             }
             WriteXml(value);
+            Notify();
+        }
+
+        /// <summary>Objects that tell their views about edits (NotifyPropertyChanged) are told which property changed.</summary>
+        private void Notify()
+        {
+            MethodInfo notify = TargetObject.GetType().GetMethod("NotifyPropertyChanged", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(string) }, null);
+            if (notify != null)
+            {
+                notify.Invoke(TargetObject, new object[] { PropertyName });
+            }
         }
 
         private void WriteXml(object value)

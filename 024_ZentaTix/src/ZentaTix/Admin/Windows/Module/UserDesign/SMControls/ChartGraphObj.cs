@@ -127,7 +127,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     series = AddBar(field, stock.PanelID);
                     DrawShapeElement down = shape.DrawShapeElement.Count > 1 ? shape.DrawShapeElement[1] : first;
                     SetBar(field, title, first.LineColor, down.LineColor, Math.Max(1, down.LineWidth), 0.01, 2,
-                        shape.ShapeStyle == 1 ? BarType.Bar : shape.ShapeStyle == 2 ? BarType.Bar50 : BarType.None);
+                        shape.ShapeStyle == 1 ? BarType.Bar : shape.ShapeStyle == 2 ? BarType.ThreeD : BarType.Line);
                     stock.ShapeFields.Add(field);
                     break;
                 case 2:
@@ -145,7 +145,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     series = AddCandle(candle, fields[0], fields[1], fields[2], fields[3], stock.PanelID, true);
                     Color middleDown = shape.DrawShapeElement.Count > 3 ? shape.DrawShapeElement[3].LineColor : first.LineColor;
                     SetCandle(candle, shape.DrawShapeElement[1].LineColor, shape.DrawShapeElement[2].LineColor, first.LineColor, middleDown, 0.01, 2,
-                        shape.ShapeStyle == 2 ? CandleType.Bar : CandleType.Candle, false);
+                        shape.ShapeStyle == 2 ? CandleType.American : CandleType.Standard, false);
                     break;
             }
             if (series != null)

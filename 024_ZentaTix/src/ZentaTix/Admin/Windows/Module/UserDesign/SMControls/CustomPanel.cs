@@ -106,7 +106,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             remove { selectedHandler -= value; }
         }
 
-        private MouseOperation mouseCurrentOperation = MouseOperation.Pointor;
+        private MouseOperation mouseCurrentOperation = MouseOperation.None;
         public MouseOperation MouseCurrentOperation
         {
             get { return mouseCurrentOperation; }
