@@ -10,6 +10,7 @@ using log4net;
 using System.Reflection;
 using UserDesign.SMGui.Common;
 
+using SystemConfig = TestMonitor.Utils.SystemConfig;
 namespace UserDesign.SMGui.Utils
 {
     public class DTSTools

@@ -5,6 +5,7 @@ using System.Text;
 using System.IO;
 using UserDesign.SMGui.Common;
 
+using SystemConfig = TestMonitor.Utils.SystemConfig;
 namespace UserDesign.SMGui.Utils
 {
     /// <summary>

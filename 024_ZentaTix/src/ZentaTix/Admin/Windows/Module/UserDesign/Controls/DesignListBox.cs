@@ -56,9 +56,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             {
                 if (m_sMappingFields != "")
                 {
-                    foreach (SelectFields field in MappingUITypeEditor.MappingFields)
+                    foreach (SelectFields @field in MappingUITypeEditor.MappingFields)
                     {
-                        if (!m_sMappingFields.Equals(field.FieldName)) continue;
+                        if (!m_sMappingFields.Equals(@field.FieldName)) continue;
                         break;
                     }
                 }

@@ -124,7 +124,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             this.Size = new System.Drawing.Size(30, 200);
             this.Name = Strings.Temperature;
             this.ControlTypeName = Name;
-            this.DisplayType = (int)DesignControlType.DCT_Temperature;
+            this.DisplayType = (int)ControlType.DesignTemperature;
             BackColor = SystemColors.Control;
 
         }
