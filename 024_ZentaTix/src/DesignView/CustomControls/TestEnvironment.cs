@@ -1,5 +1,6 @@
 using System;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using FrmSetProxy = ProxySetting.FrmSetProxy;
 using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using System.Diagnostics;
