@@ -22,6 +22,8 @@ using System.Drawing.Drawing2D;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 
 
+using NumberTxtFld = StrategyMonitor.SMGui.CustomerControls.NumberTxtFld;
+using RegTextBox = StrategyMonitor.SMGui.CustomerControls.RegTextBox;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {
 	/// <summary>
