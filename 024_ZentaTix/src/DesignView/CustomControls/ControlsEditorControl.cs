@@ -1525,7 +1525,8 @@ namespace DesignView.CustomControls
             {
                 controlEvent.ButtonList.Add(new ControlEventButton(dc.ObjectXmlNode, dc.ObjectTreeNode));
             }
-            else if (dc is DesignCustomLabel)
+            // A DesignLabel is a label condition (display type 10) and goes with the conditions.
+            else if (dc is DesignCustomLabel && !(dc is DesignLabel))
             {
                 controlEvent.LabelList.Add(new EventCondition(dc.ObjectXmlNode, dc.ObjectTreeNode));
             }
