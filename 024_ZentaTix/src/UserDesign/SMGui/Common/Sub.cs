@@ -13,6 +13,14 @@ namespace UserDesign.SMGui.Common
     [Serializable]
     public class Sub : IXmlObject, INotifyPropertyChanged, ICustomControl
     {
+        /// <summary>Shape.ShapeType values: 0 line, 1 histogram (bars), 2 candle (K line).</summary>
+        public enum ShapeType
+        {
+            line = 0,
+            histogram = 1,
+            candle = 2
+        }
+
         private ZentaTix.Admin.Windows.Module.UserDesign.SMControls.GraphToolStrip m_GraphToolStripControl = null;
         public ZentaTix.Admin.Windows.Module.UserDesign.SMControls.GraphToolStrip GraphToolStripControl
         {
