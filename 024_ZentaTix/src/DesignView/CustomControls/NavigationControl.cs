@@ -107,6 +107,12 @@ namespace DesignView.CustomControls
             NodeType = string.Empty;
         }
 
+        /// <summary>The same, with the page address as a Uri (kept as its absolute text).</summary>
+        public OpenLuaEventArgs(LuaFileOperateEnum operate, Uri url, string titleText, string dtsSystemID, string categoryName, string l2cUrl, string categoryID, bool isL2C)
+            : this(operate, url == null ? string.Empty : url.ToString(), titleText, dtsSystemID, categoryName, l2cUrl, categoryID, isL2C)
+        {
+        }
+
         public LuaFileOperateEnum LuaOperateEnum { get; set; }
         public StrategyNode StrategyNode { get; set; }
         public string NodeType { get; set; }
@@ -199,12 +205,12 @@ namespace DesignView.CustomControls
             if (DeleteStrategyCategory != null) DeleteStrategyCategory(sender, EventArgs.Empty);
         }
 
-        public void OnOpenLuaFile(OpenLuaEventArgs e)
+        public static void OnOpenLuaFile(OpenLuaEventArgs e)
         {
             if (OperateLuaEventHandle != null) OperateLuaEventHandle(e);
         }
 
-        public void OnSelectedNodeTypeChanged(StrategyNodeTypeEventArgs e)
+        public static void OnSelectedNodeTypeChanged(StrategyNodeTypeEventArgs e)
         {
             if (SelectedNodeTypeChanged != null) SelectedNodeTypeChanged(e);
         }
@@ -215,7 +221,7 @@ namespace DesignView.CustomControls
             // The environments' categories come from their servers, so the tree is filled off the UI thread.
             ThreadPool.QueueUserWorkItem(delegate
             {
-                foreach (DTSEnvironmentInfo environment in new List<DTSEnvironmentInfo>(EnvironmentManager.EnvironmentList))
+                foreach (var environment in EnvironmentManager.EnvironmentList.ToArray())
                 {
                     AddDTSEnvironment(environment);
                 }

@@ -137,7 +137,7 @@ namespace DesignView.CustomControls
             fsi.SubsInfoDic = XmlHandler.GetInstance4XML().WorkSpacePart.Subs;
             XmlHandler.GetInstance4XML().AllFormSubInfo[XmlHandler.GetInstance4XML().WorkSpacePart.WorkSpaceID] = fsi;
             layoutManager.FormSubInfo = fsi;
-            layoutManager.InitFrameWind((object)XmlHandler.GetInstance4XML().SplitterInfoXmlNode, (CustomPanel)wsPanel, true);
+            layoutManager.InitFrameWind(XmlHandler.GetInstance4XML().SplitterInfoXmlNode, (CustomPanel)wsPanel, true);
             layoutManager.InitLay(fsi);
         }
         /// <summary>

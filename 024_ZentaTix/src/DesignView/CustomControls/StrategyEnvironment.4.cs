@@ -326,7 +326,7 @@ namespace DesignView.CustomControls
             this.GetStrategyListView(gdtFileName, node, null, null);
             StrategyNode sn = (StrategyNode)node.Nodes[0].Tag;
             OpenLuaEventArgs args = new OpenLuaEventArgs(LuaFileOperateEnum.Open, sn);
-            this.NavigationControl.OnOpenLuaFile(args);
+            NavigationControl.OnOpenLuaFile(args);
         }
 
 

@@ -1,4 +1,5 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;

@@ -21,6 +21,7 @@ using System.Drawing;
 using StrategyStudio.MainForms;
 using DesignView.Util;
 using ZentaTix.Admin.Windows.Module.UserDesign;
+using SMUtility = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using CommWebservice = StrategyStudio.Common.WebServices ;
 
 namespace DesignView.CustomControls

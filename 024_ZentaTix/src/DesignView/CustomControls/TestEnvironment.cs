@@ -208,7 +208,7 @@ namespace DesignView.CustomControls
                     case StrategyStudio.Common.EnvironmentGroupType.Simulate:
                         TestEnvironmentTree.BackColor = Color.FromArgb(253, 235, 171);
                         TestEnvironmentTree.ForeColor = Color.Black;
-                        TestEnvironmentTree.SelectedNodeBackgroundImage = ImageHelper.TransformImage(TestEnvironmentTree.SelectedNodeBackgroundImage, 0.6f, 1, 1, 1);
+                        TestEnvironmentTree.SelectedNodeBackgroundImage = DesignView.Util.DesignImageHelper.TransformImage(TestEnvironmentTree.SelectedNodeBackgroundImage, 0.6f, 1, 1, 1);
                         break;
                     default:
                         TestEnvironmentTree.BackColor = Color.FromArgb(17, 17, 17);

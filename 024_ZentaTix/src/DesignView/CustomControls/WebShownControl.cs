@@ -1,4 +1,6 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using AESHelper = LuaFrameWork.SystemFile.AESHelper;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

@@ -16,6 +16,8 @@ namespace DesignView.Util
         public const string ProxyConfig = "ProxySetting.xml";
         public const string DTSLayOutConfig = "\\Data\\CommonConfig\\DTSLayOutConfig.xml";
         public const string SysLayOutConfigPath = "\\Data\\CommonConfig\\SysLayOutConfig.xml";
+        /// <summary>Folder of the navigator files (StrategyEnvironment.xml, LocalStrategy.xml, SystemStrategy.xml), with both slashes.</summary>
+        public const string NavigatorPath = "\\Data\\Navigator\\";
         public const string StrategyConfigPath = "\\Data\\Navigator\\LocalStrategy.xml";
         public const string SysStrategyConfigPath = "\\Data\\Navigator\\SystemStrategy.xml";
         /// <summary>策略目录下的平台配置文件名</summary>

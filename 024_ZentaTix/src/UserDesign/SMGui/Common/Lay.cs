@@ -246,6 +246,28 @@ namespace UserDesign.SMGui.Common
         [ReadOnly(false), Browsable(true), TypeConverter(typeof(ExpandableObjectConverter))]
         public Position Position { get; set; }
 
+        /// <summary>
+        /// The lay's Position size (W, H). In a chart the width is 100 and the height is the
+        /// panel's vertical percentage; GraphEditorControl sets it when panels are resized and
+        /// then writes Position back.
+        /// </summary>
+        [Browsable(false)]
+        public Size Size
+        {
+            get
+            {
+                if (Position == null || Position.Size == null) return Size.Empty;
+                return new Size(Position.Size.W, Position.Size.H);
+            }
+            set
+            {
+                if (Position == null) Position = new Position();
+                if (Position.Size == null) Position.Size = new CustomSize();
+                Position.Size.W = value.Width;
+                Position.Size.H = value.Height;
+            }
+        }
+
         [ReadOnly(false), Browsable(true), TypeConverter(typeof(ExpandableObjectConverter))]
         public Border Border { get; set; }
 

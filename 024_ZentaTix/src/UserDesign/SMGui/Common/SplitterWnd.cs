@@ -37,6 +37,15 @@ namespace UserDesign.SMGui.Common
             ReadSubXmlNode();
         }
 
+        /// <summary>
+        /// Locks (or unlocks) the window id in the property grid; the XML tree locks it so the
+        /// subs that point at the window keep their SplitterWndID.
+        /// </summary>
+        public void SetAttributesReadOnly(bool readOnly)
+        {
+            UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(this, "WndID", readOnly);
+        }
+
         [Category("Appearance"), DisplayName("WndID"), Description("分割窗编号，即区块的 SplitterWndID"), ReadOnly(false), Browsable(true)]
         [ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility.XmlObjKeyField(true)]
         public string WndID

@@ -83,6 +83,22 @@ namespace UserDesign.SMGui.Common
             this.ReadSubXmlNode();
         }
 
+        /// <summary>
+        /// Reads the layout like the two-argument form and also keeps the structure-tree node and
+        /// the lay the table belongs to (null when the table is a detached copy, as the table
+        /// editor's saved table is).
+        /// </summary>
+        public Table(XmlNode node, CustomTreeNode objectTreeNode, CustomTreeNode objectTreeNode_Structure, Lay parentLay)
+            : this(node, objectTreeNode)
+        {
+            this.objectTreeNode_Structure = objectTreeNode_Structure;
+            this.ParentLay = parentLay;
+        }
+
+        /// <summary>The lay this table belongs to, when known.</summary>
+        [Browsable(false)]
+        public Lay ParentLay { get; set; }
+
         #endregion
 
         #region 事件

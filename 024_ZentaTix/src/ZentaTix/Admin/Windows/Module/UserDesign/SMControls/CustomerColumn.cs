@@ -5,7 +5,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 
     public class CustomerColumn : DataGridViewColumn
     {
+        /// <summary>Cells of this column are CustomerGlitterCell (the table cell that flashes on change).</summary>
         public CustomerColumn()
+            : base(new CustomerGlitterCell())
         {
         }
 
@@ -18,9 +20,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 
             set
             {
-                // IsAssignableFrom is called on the value's type, so CustomerCell and its base
-                // types pass, a subclass of CustomerCell throws, and null is accepted.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(CustomerCell)))
+                // IsAssignableFrom is called on the value's type, so CustomerGlitterCell and its base
+                // types pass, a subclass of CustomerGlitterCell throws, and null is accepted.
+                if (value != null && !value.GetType().IsAssignableFrom(typeof(CustomerGlitterCell)))
                 {
                     throw new System.InvalidCastException("Must be a GlitterCell");
                 }

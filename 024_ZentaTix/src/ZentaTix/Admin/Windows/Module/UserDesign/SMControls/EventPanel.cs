@@ -1077,8 +1077,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 numericUpDown.Increment = new decimal(new int[] { 1, 0, 0, 0 });
                 if (XmlHandler.GetInstance4XML().GetPriceTick().ContainsKey(text))
                 {
-                    PriceTick ticker = XmlHandler.GetInstance4XML().GetPriceTick()[text];
-                    double val = ticker.Tick;
+                    var ticker = XmlHandler.GetInstance4XML().GetPriceTick()[text];
+                    double val = (double)ticker.Tick;
                     numericUpDown.Increment = decimal.Parse(val.ToString());
 
                     Int32 valIndex = val.ToString().IndexOf(".");
