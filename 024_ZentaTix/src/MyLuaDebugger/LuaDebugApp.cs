@@ -6,7 +6,6 @@ using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Forms;
-using Crownwood.DotNetMagic.Menus;
 using System.IO;
 using System.Data;
 using System.Threading;
@@ -18,7 +17,7 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using LuaInterface;
 using LuaInterface.Debugger;
 
-using DZHDataHandler = StrategyStudio.LuaMaker.DZHDataHandler;
+using DZHDataHandler = StrategyStudio.LuaMaker.BRIVIFENDataHandler;
 using StrategyStudio.Common;
 using StrategyStudio.LuaMaker;
 using StrategyStudio.CustomControls;
@@ -26,9 +25,6 @@ using StrategyStudio.MainForms;
 using StrategyStudio.BLL;
 using StrategyStudio.Dialogs;
 using System.Reflection;
-using DataComponent;
-using QuameZo.Utility.DataComponent.DataGridViewCellPainter;
-using DTSStrategyLib;
 using StrategyStudio.Properties;
 using System.Runtime.InteropServices;
 namespace MyLuaDebugger
@@ -70,7 +66,7 @@ namespace MyLuaDebugger
         public PlotSubChart myPsc = new PlotSubChart();
 
         private Dictionary<string, int> m_requestStringDic = new Dictionary<string, int>();
-        private Dictionary<string, StrategyStudio.LuaMaker.DZHDataHandler> m_DZHDataHandlerDic = new Dictionary<string, StrategyStudio.LuaMaker.DZHDataHandler>();
+        private Dictionary<string, DZHDataHandler> m_DZHDataHandlerDic = new Dictionary<string, DZHDataHandler>();
 
         private Dictionary<string, List<System.Threading.Thread>> threadDic = new Dictionary<string, List<System.Threading.Thread>>();
         private bool loopFlag = true;

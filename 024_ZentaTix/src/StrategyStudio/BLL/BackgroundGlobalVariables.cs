@@ -4,6 +4,7 @@ using StrategyStudio.Common;
 using System.Threading;
 using System.Data;
 using log4net;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.BLL
 {
@@ -26,7 +27,7 @@ namespace StrategyStudio.BLL
         /// </summary>
         private static void GetGlobalVariables(object environmentObj)
         {
-            DTSEnvironmentInfo environment = environmentObj as DTSEnvironmentInfo;
+            DTSEnvironmentInfo environment = (DTSEnvironmentInfo)environmentObj;
             GetGlobalVariables(environment);
         }
         public static void GetGlobalVariables(DTSEnvironmentInfo environment)

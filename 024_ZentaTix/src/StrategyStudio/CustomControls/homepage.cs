@@ -16,6 +16,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using DesignView;
 using StrategyStudio.Model;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.CustomControls
 {
@@ -161,11 +162,11 @@ namespace StrategyStudio.CustomControls
 
         /// <summary>
         /// Returns true only after navigating to the first visible, enabled solution whose URL
-        /// answers. A null, empty or unavailable environment returns false at once.
+        /// answers. An empty or unavailable environment returns false at once.
         /// </summary>
         private bool SetEnvironmentSolutionAsHomepage(DTSEnvironmentInfo environment)
         {
-            if (environment == null || environment.IsNull || !environment.IsAvailable)
+            if (environment.IsNull || !environment.IsAvailable)
             {
                 return false;
             }
@@ -500,6 +501,14 @@ namespace StrategyStudio.CustomControls
         {
             // Once the dialog closes, the page reloads its data through its initLoadData script.
             webBrowser.InvokeScript("initLoadData", new Object[] { 0 });
+        }
+
+        /// <summary>
+        /// 打开一个网页
+        /// </summary>
+        public void Navigate(string url)
+        {
+            webBrowser.UriAddress = new Uri(url);
         }
 
         /// <summary>

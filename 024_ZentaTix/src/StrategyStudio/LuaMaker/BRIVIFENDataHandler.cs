@@ -6,6 +6,7 @@ namespace StrategyStudio.LuaMaker
     using System;
     using System.Reflection;
     using System.Windows.Forms;
+    using LuaFrameWork.LocalLuaVM;
 
     /// <summary>
     /// Forwards quote updates and errors for one data request to callbacks in a Lua debugger VM.
@@ -127,5 +128,12 @@ namespace StrategyStudio.LuaMaker
         public object ParamData2;
         public IDZHDataListener BRIVIFENListener;
         public BRIVIFENDataType EnumBRIVIFENDataType;
+    }
+
+    /// <summary>
+    /// 行情数据请求的类型
+    /// </summary>
+    public enum BRIVIFENDataType
+    {
     }
 }

@@ -9,13 +9,11 @@ using System.Security.Permissions;
 using StrategyStudio.Common;
 using StrategyStudio.Properties;
 using UserDesign.SMGui.Common;
-using StrategyStudio.Util;
 using StrategyStudio.BLL;
 using StrategyStudio.CustomControls;
 using DesignView.CustomControls;
 using DesignView.Events;
 using DesignView.Util;
-using StrategyStudio.Common.Utils;
 using UserDesign.SMGui;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
@@ -524,7 +522,7 @@ namespace StrategyStudio.MainForms
         /// <param name="strategyName">策略名称</param>
         /// <param name="newTypeEnum">创建类型</param>
         /// <returns></returns>
-        private bool CreateNewProjectForm(string strategyName, LuaMaker.Dialogs.NewTypeEnum newTypeEnum)
+        private bool CreateNewProjectForm(string strategyName, global::LuaMaker.Dialogs.NewTypeEnum newTypeEnum)
         {
             LuaMaker.Dialogs.NewProjectForm dialog=new LuaMaker.Dialogs.NewProjectForm(newTypeEnum);
 

@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using StrategyStudio.Common;
 using Newtonsoft.Json;
 using System.Windows.Forms;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.Model
 {
@@ -95,7 +96,7 @@ namespace StrategyStudio.Model
         /// <param name="environment"></param>
         public void GetEnvironmentInfo(DTSEnvironmentInfo environment)
         {
-            if (environment == null)
+            if (environment.IsNull)
             {
                 EnvironmentInfo = null;
                 return;

@@ -13,7 +13,6 @@ using log4net;
 using DFIXWizard_CLI;
 using DesignView.Dialogs;
 using StrategyStudio.Common;
-using StrategyStudio.Lua;
 
 namespace StrategyStudio.LuaMaker.EditorControls.Internal
 {
