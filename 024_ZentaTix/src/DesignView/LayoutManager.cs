@@ -618,7 +618,7 @@ namespace DesignView
                     else if ("CombinationTraderEntry" == lay.EventID)
                     {
 
-                        CombinationTraderEntryPanel cbtraderentrypanel = new CombinationTraderEntryPanel();
+                        DesignPreviewPanel cbtraderentrypanel = new DesignPreviewPanel("组合下单");
 
                         cbtraderentrypanel.MouseMove += new MouseEventHandler(control_MouseMove);
                         cbtraderentrypanel.MouseClick += new MouseEventHandler(control_MouseClick);
@@ -675,7 +675,7 @@ namespace DesignView
                     {
                         if (rc.ReportID == lay.ReportID)
                         {
-                            CustomerAccountQuery customerAccountQuery = new CustomerAccountQuery();
+                            DesignPreviewPanel customerAccountQuery = new DesignPreviewPanel("账户查询 " + rc.ReportID);
                             customerAccountQuery.Dock = DockStyle.Fill;
                             customerAccountQuery.MouseMove += new MouseEventHandler(control_MouseMove);
                             customerAccountQuery.MouseClick += new MouseEventHandler(control_MouseClick);

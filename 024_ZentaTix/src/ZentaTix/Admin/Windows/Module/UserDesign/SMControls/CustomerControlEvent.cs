@@ -24,6 +24,7 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 
 using NumberTxtFld = StrategyMonitor.SMGui.CustomerControls.NumberTxtFld;
 using RegTextBox = StrategyMonitor.SMGui.CustomerControls.RegTextBox;
+using PopupOrderEntryMarketControl = StrategyMonitor.SMGui.CustomerControls.PopupOrderEntryMarketControl;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {
 	/// <summary>
@@ -1922,7 +1923,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 						regText.BringToFront();
 						break;
 					case (int)CtrlType.PopupOrderEntryMarket:
-						PopupOrderEntryMarketControl popupOrder = new PopupOrderEntryMarketControl();
+						PopupOrderEntryMarketControl popupOrder = new PopupOrderEntryMarketControl(string.Empty);
 						popupOrder.Name = file.Name;
 						popupOrder.Visible = file.Visible;
 						popupOrder.Enabled = file.CtrlEnable;
@@ -2147,7 +2148,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 					#endregion
 					#region Html Edit
 					case (int)CtrlType.HtmlEdit:
-						HTMLEditor Editor = new HTMLEditor();
+						HtmlEditorPreview Editor = new HtmlEditorPreview();
 						((Control)Editor).Name = file.Name;
 						((Control)Editor).Visible = file.Visible;
 						((Control)Editor).Enabled = file.CtrlEnable;
@@ -2214,7 +2215,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 					#region web notice
 
 					case (int)CtrlType.WebNotice:
-						CustomerMsgRemindWB msgRemindWB = new LuaFrameWork.SMGui.CustomerControls.CustomerMsgRemindWB();
+						DesignPreviewPanel msgRemindWB = new DesignPreviewPanel("锁价提示");
 						msgRemindWB.Name = file.Name;
 						msgRemindWB.Visible = file.Visible;
 						msgRemindWB.Location = location;
