@@ -1,33 +1,25 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Xml;
-using UserDesign.SMGui.Utils;
 
 namespace UserDesign.SMGui.Common
 {
     /// <summary>
-    /// 复选框的设置：打勾与不打勾时的值，以及它过滤的表格与过滤条件。
+    /// 复选框的设置：打勾与不打勾时的值，以及它过滤的表格与过滤条件（后两项同单选按钮）。
     /// </summary>
     [Serializable]
-    public class CheckBoxProperty : IXmlObject
+    public class CheckBoxProperty : RadioButtonProperty
     {
         private string m_trueValue = string.Empty;
         private string m_falseValue = string.Empty;
-        private string m_tableFilter = string.Empty;
-        private string m_tableScope = string.Empty;
 
         public CheckBoxProperty()
         {
-            IsClassChange = false;
         }
 
         public CheckBoxProperty(XmlNode node, CustomTreeNode objectTreeNode)
+            : base(node, objectTreeNode)
         {
-            IsClassChange = false;
-            an = node;
-            this.objectTreeNode = objectTreeNode;
-            ReadSubXmlNode();
         }
 
         [Category("Appearance"), DisplayName("TrueValue"), Description("当复选框打勾时，代表的数据。"), ReadOnly(false), Browsable(true)]
@@ -44,111 +36,25 @@ namespace UserDesign.SMGui.Common
             set { m_falseValue = value; }
         }
 
-        [Category("Appearance"), DisplayName("TableFilter"), Description("对table进行过滤的条件"), ReadOnly(false), Browsable(true)]
-        public string TableFilter
+        protected override string ElementName
         {
-            get { return m_tableFilter; }
-            set { m_tableFilter = value; }
+            get { return "CheckBoxProperty"; }
         }
 
-        [Category("Appearance"), DisplayName("TableScope"), Description("table所在的{formID}.{subID}.{layID}"), ReadOnly(false), Browsable(true)]
-        public string TableScope
+        protected override bool ReadValue(string name, string text, bool fromStyle)
         {
-            get { return m_tableScope; }
-            set { m_tableScope = value; }
-        }
-
-        public override void ReadSubXmlNode()
-        {
-            if (an == null)
+            switch (name)
             {
-                return;
+                case "TRUEVALUE":
+                    m_trueValue = text;
+                    Mark("TrueValue", fromStyle);
+                    return true;
+                case "FALSEVALUE":
+                    m_falseValue = text;
+                    Mark("FalseValue", fromStyle);
+                    return true;
             }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "TRUEVALUE":
-                        m_trueValue = text;
-                        AddTreeNode("TrueValue");
-                        break;
-                    case "FALSEVALUE":
-                        m_falseValue = text;
-                        AddTreeNode("FalseValue");
-                        break;
-                    case "TABLEFILTER":
-                        m_tableFilter = text;
-                        AddTreeNode("TableFilter");
-                        break;
-                    case "TABLESCOPE":
-                        m_tableScope = text;
-                        AddTreeNode("TableScope");
-                        break;
-                    case "CLASS":
-                        if (IsClassChange) break;
-                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
-                        if (styleXmlNode != null)
-                        {
-                            StyleObjectXmlNode = styleXmlNode;
-                            ReadStyleXmlNode();
-                        }
-                        break;
-                }
-            }
-        }
-
-        private void AddTreeNode(string text)
-        {
-            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
-            {
-                objectTreeNode.Nodes.Add(text, text);
-            }
-        }
-
-        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
-        public override void ReadStyleXmlNode()
-        {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "TRUEVALUE":
-                        m_trueValue = text;
-                        DTSTools.SetAttributeReadOnly(this, "TrueValue", true);
-                        break;
-                    case "FALSEVALUE":
-                        m_falseValue = text;
-                        DTSTools.SetAttributeReadOnly(this, "FalseValue", true);
-                        break;
-                    case "TABLEFILTER":
-                        m_tableFilter = text;
-                        DTSTools.SetAttributeReadOnly(this, "TableFilter", true);
-                        break;
-                    case "TABLESCOPE":
-                        m_tableScope = text;
-                        DTSTools.SetAttributeReadOnly(this, "TableScope", true);
-                        break;
-                }
-            }
-        }
-
-        /// <summary>建 CheckBoxProperty 元素（父元素给定时挂上），写入当前设置。</summary>
-        public override void SetDefaultValue(object objParam)
-        {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("CheckBoxProperty");
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            return base.ReadValue(name, text, fromStyle);
         }
 
         public override void WriteXmlNode()
@@ -160,8 +66,7 @@ namespace UserDesign.SMGui.Common
             XmlHandler handler = XmlHandler.GetInstance4XML();
             handler.SetXmlNodeValue(an, "TrueValue", m_trueValue);
             handler.SetXmlNodeValue(an, "FalseValue", m_falseValue);
-            handler.SetXmlNodeValue(an, "TableFilter", m_tableFilter);
-            handler.SetXmlNodeValue(an, "TableScope", m_tableScope);
+            base.WriteXmlNode();
         }
     }
 }

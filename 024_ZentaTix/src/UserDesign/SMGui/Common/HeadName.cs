@@ -411,13 +411,7 @@ namespace UserDesign.SMGui.Common
                         AddTreeNode("IsSpin");
                         break;
                     case "CLASS":
-                        if (IsClassChange) break;
-                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
-                        if (styleXmlNode != null)
-                        {
-                            StyleObjectXmlNode = styleXmlNode;
-                            ReadStyleXmlNode();
-                        }
+                        ApplyStyleClass(text);
                         break;
                 }
             }
@@ -431,14 +425,6 @@ namespace UserDesign.SMGui.Common
                 case "center": return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.center;
                 case "right": return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.right;
                 default: return ZentaTix.Admin.Windows.Module.UserDesign.SMControls.Alignment.left;
-            }
-        }
-
-        private void AddTreeNode(string text)
-        {
-            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
-            {
-                objectTreeNode.Nodes.Add(text, text);
             }
         }
 

@@ -173,6 +173,37 @@ namespace UserDesign.SMGui.Common
         }
         #endregion
 
+        /// <summary>
+        /// Adds a child entry with this text under the object's tree node, once: reading the
+        /// element again does not repeat it. Does nothing without a tree node.
+        /// </summary>
+        protected void AddTreeNode(string text)
+        {
+            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
+            {
+                objectTreeNode.Nodes.Add(text, text);
+            }
+        }
+
+        /// <summary>
+        /// A class element met while reading: unless the class is being changed, the named style
+        /// is looked up and read over the current values (ReadStyleXmlNode marks what it sets
+        /// read-only). An unknown class name leaves everything as it is.
+        /// </summary>
+        protected void ApplyStyleClass(string className)
+        {
+            if (IsClassChange)
+            {
+                return;
+            }
+            XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(className);
+            if (styleXmlNode != null)
+            {
+                StyleObjectXmlNode = styleXmlNode;
+                ReadStyleXmlNode();
+            }
+        }
+
         #region Abstruct Functionalities
 
         public abstract void ReadSubXmlNode();

@@ -518,12 +518,7 @@ namespace UserDesign.SMGui.Common
                         if (IsClassChange) break;
                         class_class = nodeValue;
                         objectTreeNode.Nodes.Add("Class");
-                        XmlNode styleXmlNode = Tools.AppendStyleToXml(nodeValue);
-                        if (styleXmlNode != null)
-                        {
-                            StyleObjectXmlNode = styleXmlNode;
-                            ReadStyleXmlNode();
-                        }
+                        ApplyStyleClass(nodeValue);
                         break;
                 }
             }

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Xml;
 using UserDesign.SMGui.Utils;
 
@@ -8,6 +7,7 @@ namespace UserDesign.SMGui.Common
 {
     /// <summary>
     /// 单选按钮的设置：选中时对所指表格加上的过滤条件。
+    /// CheckBoxProperty extends it with the checked and unchecked values.
     /// </summary>
     [Serializable]
     public class RadioButtonProperty : IXmlObject
@@ -42,6 +42,46 @@ namespace UserDesign.SMGui.Common
             set { m_tableScope = value; }
         }
 
+        /// <summary>The element this object is written as.</summary>
+        protected virtual string ElementName
+        {
+            get { return "RadioButtonProperty"; }
+        }
+
+        /// <summary>
+        /// Takes one child element (upper-case name) read from the object's own element
+        /// (fromStyle false: the property gets a tree entry) or from its style (fromStyle true:
+        /// the property becomes read-only). False when the name is not one of this object's.
+        /// </summary>
+        protected virtual bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "TABLEFILTER":
+                    m_tableFilter = text;
+                    Mark("TableFilter", fromStyle);
+                    return true;
+                case "TABLESCOPE":
+                    m_tableScope = text;
+                    Mark("TableScope", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>A value read from the element gets a tree entry; one read from the style is locked.</summary>
+        protected void Mark(string property, bool fromStyle)
+        {
+            if (fromStyle)
+            {
+                DTSTools.SetAttributeReadOnly(this, property, true);
+            }
+            else
+            {
+                AddTreeNode(property);
+            }
+        }
+
         public override void ReadSubXmlNode()
         {
             if (an == null)
@@ -54,35 +94,16 @@ namespace UserDesign.SMGui.Common
                 {
                     continue;
                 }
+                string name = node.Name.ToUpper();
                 string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
+                if (name == "CLASS")
                 {
-                    case "TABLEFILTER":
-                        m_tableFilter = text;
-                        AddTreeNode("TableFilter");
-                        break;
-                    case "TABLESCOPE":
-                        m_tableScope = text;
-                        AddTreeNode("TableScope");
-                        break;
-                    case "CLASS":
-                        if (IsClassChange) break;
-                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
-                        if (styleXmlNode != null)
-                        {
-                            StyleObjectXmlNode = styleXmlNode;
-                            ReadStyleXmlNode();
-                        }
-                        break;
+                    ApplyStyleClass(text);
                 }
-            }
-        }
-
-        private void AddTreeNode(string text)
-        {
-            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
-            {
-                objectTreeNode.Nodes.Add(text, text);
+                else
+                {
+                    ReadValue(name, text, false);
+                }
             }
         }
 
@@ -95,25 +116,14 @@ namespace UserDesign.SMGui.Common
             }
             foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
             {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "TABLEFILTER":
-                        m_tableFilter = text;
-                        DTSTools.SetAttributeReadOnly(this, "TableFilter", true);
-                        break;
-                    case "TABLESCOPE":
-                        m_tableScope = text;
-                        DTSTools.SetAttributeReadOnly(this, "TableScope", true);
-                        break;
-                }
+                ReadValue(node.Name.ToUpper(), node.InnerText.Trim(), true);
             }
         }
 
-        /// <summary>建 RadioButtonProperty 元素（父元素给定时挂上），写入当前设置。</summary>
+        /// <summary>建本对象的元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("RadioButtonProperty");
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement(ElementName);
             XmlNode parent = objParam as XmlNode;
             if (parent != null) parent.AppendChild(an);
             WriteXmlNode();

@@ -66,23 +66,9 @@ namespace UserDesign.SMGui.Common
                         AddTreeNode("TitleColor");
                         break;
                     case "CLASS":
-                        if (IsClassChange) break;
-                        XmlNode styleXmlNode = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.AppendStyleToXml(text);
-                        if (styleXmlNode != null)
-                        {
-                            StyleObjectXmlNode = styleXmlNode;
-                            ReadStyleXmlNode();
-                        }
+                        ApplyStyleClass(text);
                         break;
                 }
-            }
-        }
-
-        private void AddTreeNode(string text)
-        {
-            if (objectTreeNode != null && objectTreeNode.Nodes.Find(text, false).Length == 0)
-            {
-                objectTreeNode.Nodes.Add(text, text);
             }
         }
 
