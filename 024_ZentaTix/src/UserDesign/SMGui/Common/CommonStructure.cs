@@ -51,8 +51,8 @@ namespace UserDesign.SMGui.Common
         Category("Appearance")]
         public String Field
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         // 分割field的字符，一般为“|”

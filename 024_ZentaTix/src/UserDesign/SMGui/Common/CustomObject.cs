@@ -43,17 +43,17 @@ namespace UserDesign.SMGui.Common
         {
             get
             {
-                return field;
+                return this.field;
             }
             // Also writes to the "Field" child of ObjectXmlNode, so that node must exist. The
             // Field setter only changes the in-memory value.
             set
             {
-                if (field != value)
+                if (this.field != value)
                 {
-                    field = value;
+                    this.field = value;
                     System.Xml.XmlNode navigator = XmlHandler.GetInstance4XML().GetXmlNode(ObjectXmlNode, "Field");
-                    navigator.InnerText = field;
+                    navigator.InnerText = this.field;
                 }
             }
         }
@@ -64,11 +64,11 @@ namespace UserDesign.SMGui.Common
         {
             get
             {
-                return field;
+                return this.field;
             }
             set
             {
-                field = value;
+                this.field = value;
             }
             
         }

@@ -26,8 +26,8 @@ namespace UserDesign.SMGui.Common
         /// </summary>
         public string Name
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         [Description("字段")]
@@ -36,8 +36,8 @@ namespace UserDesign.SMGui.Common
         [Category("Appearance"), Browsable(true)]
         public string Field
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         [Description("参数")]

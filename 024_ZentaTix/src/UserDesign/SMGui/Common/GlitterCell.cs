@@ -59,8 +59,8 @@ namespace UserDesign.SMGui.Common
         DisplayName("Field")]
         public string Field
         {
-            get { return field; }
-            set { field = value;}
+            get { return this.field; }
+            set { this.field = value;}
         }
 
         private string glitterField;

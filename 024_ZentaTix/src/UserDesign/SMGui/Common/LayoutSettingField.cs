@@ -46,17 +46,17 @@ namespace UserDesign.SMGui.Common
             get
             {
                 // Name and Field share the same backing field.
-                return field;
+                return this.field;
             }
             set
             {
                 // Writing only happens on change; setting the same value leaves the XML untouched.
                 // ObjectXmlNode must exist or the lookup cannot give a node to write to.
-                if (field != value)
+                if (this.field != value)
                 {
-                    field = value;
+                    this.field = value;
                     XmlNode fieldNode = XmlHandler.GetInstance4XML().GetXmlNode(ObjectXmlNode, "Field");
-                    fieldNode.InnerText = field;
+                    fieldNode.InnerText = this.field;
                 }
             }
 
@@ -70,9 +70,9 @@ namespace UserDesign.SMGui.Common
         [Category("Appearance")]
         public string Field
         {
-            get { return field; }
+            get { return this.field; }
             // Unlike Name, this setter does not update the XML.
-            set { field = value; }
+            set { this.field = value; }
         }
         string param;
         /// <summary>

@@ -1940,8 +1940,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 
             public string Field
             {
-                get { return field; }
-                set { field = value; }
+                get { return this.field; }
+                set { this.field = value; }
             }
             
             private Brush lineBrush;
@@ -1961,8 +1961,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 
             public string Field
             {
-                get { return field; }
-                set { field = value; }
+                get { return this.field; }
+                set { this.field = value; }
             }
             private PointF lastPoint;
 

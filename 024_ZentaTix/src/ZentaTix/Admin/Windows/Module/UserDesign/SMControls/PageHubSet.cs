@@ -64,11 +64,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         {
             get
             {
-                return field;
+                return this.field;
             }
             set
             {
-                field = value;
+                this.field = value;
             }
         }
         /// <summary>
