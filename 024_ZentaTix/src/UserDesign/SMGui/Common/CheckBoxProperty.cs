@@ -47,11 +47,11 @@ namespace UserDesign.SMGui.Common
             {
                 case "TRUEVALUE":
                     m_trueValue = text;
-                    Mark("TrueValue", fromStyle);
+                    MarkRead("TrueValue", fromStyle);
                     return true;
                 case "FALSEVALUE":
                     m_falseValue = text;
-                    Mark("FalseValue", fromStyle);
+                    MarkRead("FalseValue", fromStyle);
                     return true;
             }
             return base.ReadValue(name, text, fromStyle);

@@ -43,58 +43,32 @@ namespace UserDesign.SMGui.Common
             set { m_tabPageTitle = value; }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "TABPAGEINDEX":
+                    m_tabPageIndex = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("TabPageIndex", fromStyle);
+                    return true;
+                case "TABPAGETITLE":
+                    m_tabPageTitle = text;
+                    MarkRead("TabPageTitle", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "TABPAGEINDEX":
-                        m_tabPageIndex = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("TabPageIndex");
-                        break;
-                    case "TABPAGETITLE":
-                        m_tabPageTitle = text;
-                        AddTreeNode("TabPageTitle");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "TABPAGEINDEX":
-                        m_tabPageIndex = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "TabPageIndex", true);
-                        break;
-                    case "TABPAGETITLE":
-                        m_tabPageTitle = text;
-                        DTSTools.SetAttributeReadOnly(this, "TabPageTitle", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 TabPage 元素（父元素给定时挂上），写入当前设置。</summary>

@@ -107,122 +107,64 @@ namespace UserDesign.SMGui.Common
             set { m_actionFilter = value; }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "NAME":
+                    m_name = text;
+                    MarkRead("Name", fromStyle);
+                    return true;
+                case "MENUITEMTEXT":
+                    m_menuItemText = text;
+                    MarkRead("MenuItemText", fromStyle);
+                    return true;
+                case "ICON":
+                    m_icon = text;
+                    MarkRead("Icon", fromStyle);
+                    return true;
+                case "ONCLICK":
+                    m_onclick = text;
+                    MarkRead("Onclick", fromStyle);
+                    return true;
+                case "GROUPID":
+                    m_groupID = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("GroupID", fromStyle);
+                    return true;
+                case "PARENTITEMID":
+                    m_parentItemID = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("ParentItemID", fromStyle);
+                    return true;
+                case "ORDERNO":
+                    m_orderNO = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("OrderNO", fromStyle);
+                    return true;
+                case "BGCOLOR":
+                    m_bgcolor = ColorHandler.GetColor(text);
+                    MarkRead("Bgcolor", fromStyle);
+                    return true;
+                case "ISNEEDDROPICON":
+                    m_isNeedDropIcon = DTSTools.ConvertToInt(text, 0) == 1;
+                    MarkRead("IsNeedDropIcon", fromStyle);
+                    return true;
+                case "ACTIONFILTER":
+                    m_actionFilter = text;
+                    MarkRead("ActionFilter", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "NAME":
-                        m_name = text;
-                        AddTreeNode("Name");
-                        break;
-                    case "MENUITEMTEXT":
-                        m_menuItemText = text;
-                        AddTreeNode("MenuItemText");
-                        break;
-                    case "ICON":
-                        m_icon = text;
-                        AddTreeNode("Icon");
-                        break;
-                    case "ONCLICK":
-                        m_onclick = text;
-                        AddTreeNode("Onclick");
-                        break;
-                    case "GROUPID":
-                        m_groupID = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("GroupID");
-                        break;
-                    case "PARENTITEMID":
-                        m_parentItemID = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("ParentItemID");
-                        break;
-                    case "ORDERNO":
-                        m_orderNO = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("OrderNO");
-                        break;
-                    case "BGCOLOR":
-                        m_bgcolor = ColorHandler.GetColor(text);
-                        AddTreeNode("Bgcolor");
-                        break;
-                    case "ISNEEDDROPICON":
-                        m_isNeedDropIcon = DTSTools.ConvertToInt(text, 0) == 1;
-                        AddTreeNode("IsNeedDropIcon");
-                        break;
-                    case "ACTIONFILTER":
-                        m_actionFilter = text;
-                        AddTreeNode("ActionFilter");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "NAME":
-                        m_name = text;
-                        DTSTools.SetAttributeReadOnly(this, "Name", true);
-                        break;
-                    case "MENUITEMTEXT":
-                        m_menuItemText = text;
-                        DTSTools.SetAttributeReadOnly(this, "MenuItemText", true);
-                        break;
-                    case "ICON":
-                        m_icon = text;
-                        DTSTools.SetAttributeReadOnly(this, "Icon", true);
-                        break;
-                    case "ONCLICK":
-                        m_onclick = text;
-                        DTSTools.SetAttributeReadOnly(this, "Onclick", true);
-                        break;
-                    case "GROUPID":
-                        m_groupID = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "GroupID", true);
-                        break;
-                    case "PARENTITEMID":
-                        m_parentItemID = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "ParentItemID", true);
-                        break;
-                    case "ORDERNO":
-                        m_orderNO = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "OrderNO", true);
-                        break;
-                    case "BGCOLOR":
-                        m_bgcolor = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "Bgcolor", true);
-                        break;
-                    case "ISNEEDDROPICON":
-                        m_isNeedDropIcon = DTSTools.ConvertToInt(text, 0) == 1;
-                        DTSTools.SetAttributeReadOnly(this, "IsNeedDropIcon", true);
-                        break;
-                    case "ACTIONFILTER":
-                        m_actionFilter = text;
-                        DTSTools.SetAttributeReadOnly(this, "ActionFilter", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 menuItem 元素（父元素给定时挂上），写入当前设置。</summary>

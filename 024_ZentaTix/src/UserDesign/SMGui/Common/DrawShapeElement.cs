@@ -67,82 +67,44 @@ namespace UserDesign.SMGui.Common
             set { m_beep = value; }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "NAME":
+                    m_name = text;
+                    MarkRead("Name", fromStyle);
+                    return true;
+                case "LINECOLOR":
+                    m_lineColor = ColorHandler.GetColor(text);
+                    MarkRead("LineColor", fromStyle);
+                    return true;
+                case "LINETYPE":
+                    m_lineType = DTSTools.ConvertToInt(text, 0) == 1;
+                    MarkRead("LineType", fromStyle);
+                    return true;
+                case "LINEWIDTH":
+                    m_lineWidth = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("LineWidth", fromStyle);
+                    return true;
+                case "BEEP":
+                    m_beep = text;
+                    MarkRead("Beep", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "NAME":
-                        m_name = text;
-                        AddTreeNode("Name");
-                        break;
-                    case "LINECOLOR":
-                        m_lineColor = ColorHandler.GetColor(text);
-                        AddTreeNode("LineColor");
-                        break;
-                    case "LINETYPE":
-                        m_lineType = DTSTools.ConvertToInt(text, 0) == 1;
-                        AddTreeNode("LineType");
-                        break;
-                    case "LINEWIDTH":
-                        m_lineWidth = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("LineWidth");
-                        break;
-                    case "BEEP":
-                        m_beep = text;
-                        AddTreeNode("Beep");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "NAME":
-                        m_name = text;
-                        DTSTools.SetAttributeReadOnly(this, "Name", true);
-                        break;
-                    case "LINECOLOR":
-                        m_lineColor = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "LineColor", true);
-                        break;
-                    case "LINETYPE":
-                        m_lineType = DTSTools.ConvertToInt(text, 0) == 1;
-                        DTSTools.SetAttributeReadOnly(this, "LineType", true);
-                        break;
-                    case "LINEWIDTH":
-                        m_lineWidth = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "LineWidth", true);
-                        break;
-                    case "BEEP":
-                        m_beep = text;
-                        DTSTools.SetAttributeReadOnly(this, "Beep", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 Drawshapeelement 元素（父元素给定时挂上），写入当前设置。</summary>

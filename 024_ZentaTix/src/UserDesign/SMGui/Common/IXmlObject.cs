@@ -204,6 +204,68 @@ namespace UserDesign.SMGui.Common
             }
         }
 
+        /// <summary>
+        /// For element-backed settings objects: takes one child element (upper-case name, trimmed
+        /// text) read from the object's own element or, with fromStyle, from its style. False
+        /// when the name is not one of the object's settings.
+        /// </summary>
+        protected virtual bool ReadValue(string name, string text, bool fromStyle)
+        {
+            return false;
+        }
+
+        /// <summary>A setting read from the element gets a tree entry; one read from the style is locked in the property grid.</summary>
+        protected void MarkRead(string property, bool fromStyle)
+        {
+            if (fromStyle)
+            {
+                UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(this, property, true);
+            }
+            else
+            {
+                AddTreeNode(property);
+            }
+        }
+
+        /// <summary>Reads the object's own element through ReadValue; a class element applies its style where it stands.</summary>
+        protected void ReadElementValues()
+        {
+            if (an == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in an.ChildNodes)
+            {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
+                string name = node.Name.ToUpper();
+                string text = node.InnerText.Trim();
+                if (name == "CLASS")
+                {
+                    ApplyStyleClass(text);
+                }
+                else
+                {
+                    ReadValue(name, text, false);
+                }
+            }
+        }
+
+        /// <summary>Reads the style element through ReadValue; what it sets becomes read-only.</summary>
+        protected void ReadStyleValues()
+        {
+            if (StyleObjectXmlNode == null)
+            {
+                return;
+            }
+            foreach (XmlNode node in StyleObjectXmlNode.ChildNodes)
+            {
+                ReadValue(node.Name.ToUpper(), node.InnerText.Trim(), true);
+            }
+        }
+
         #region Abstruct Functionalities
 
         public abstract void ReadSubXmlNode();

@@ -48,76 +48,32 @@ namespace UserDesign.SMGui.Common
             get { return "RadioButtonProperty"; }
         }
 
-        /// <summary>
-        /// Takes one child element (upper-case name) read from the object's own element
-        /// (fromStyle false: the property gets a tree entry) or from its style (fromStyle true:
-        /// the property becomes read-only). False when the name is not one of this object's.
-        /// </summary>
-        protected virtual bool ReadValue(string name, string text, bool fromStyle)
+        /// <summary>Table filter and scope; CheckBoxProperty adds its values.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
         {
             switch (name)
             {
                 case "TABLEFILTER":
                     m_tableFilter = text;
-                    Mark("TableFilter", fromStyle);
+                    MarkRead("TableFilter", fromStyle);
                     return true;
                 case "TABLESCOPE":
                     m_tableScope = text;
-                    Mark("TableScope", fromStyle);
+                    MarkRead("TableScope", fromStyle);
                     return true;
             }
             return false;
         }
 
-        /// <summary>A value read from the element gets a tree entry; one read from the style is locked.</summary>
-        protected void Mark(string property, bool fromStyle)
-        {
-            if (fromStyle)
-            {
-                DTSTools.SetAttributeReadOnly(this, property, true);
-            }
-            else
-            {
-                AddTreeNode(property);
-            }
-        }
-
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string name = node.Name.ToUpper();
-                string text = node.InnerText.Trim();
-                if (name == "CLASS")
-                {
-                    ApplyStyleClass(text);
-                }
-                else
-                {
-                    ReadValue(name, text, false);
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                ReadValue(node.Name.ToUpper(), node.InnerText.Trim(), true);
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建本对象的元素（父元素给定时挂上），写入当前设置。</summary>

@@ -83,90 +83,48 @@ namespace UserDesign.SMGui.Common
             set { m_orderNO = value; OnPropertyChanged("OrderNO"); }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "MENUITEMTEXT":
+                    m_menuItemText = text;
+                    MarkRead("MenuItemText", fromStyle);
+                    return true;
+                case "ICON":
+                    m_icon = text;
+                    MarkRead("Icon", fromStyle);
+                    return true;
+                case "DISPLAYSTYLE":
+                    m_displayStyle = text;
+                    MarkRead("DisplayStyle", fromStyle);
+                    return true;
+                case "SHOWINMENU":
+                    m_showInMenu = DTSTools.ConvertToInt(text, 0) == 1;
+                    MarkRead("ShowInMenu", fromStyle);
+                    return true;
+                case "GROUPID":
+                    m_groupID = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("GroupID", fromStyle);
+                    return true;
+                case "ORDERNO":
+                    m_orderNO = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("OrderNO", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "MENUITEMTEXT":
-                        m_menuItemText = text;
-                        AddTreeNode("MenuItemText");
-                        break;
-                    case "ICON":
-                        m_icon = text;
-                        AddTreeNode("Icon");
-                        break;
-                    case "DISPLAYSTYLE":
-                        m_displayStyle = text;
-                        AddTreeNode("DisplayStyle");
-                        break;
-                    case "SHOWINMENU":
-                        m_showInMenu = DTSTools.ConvertToInt(text, 0) == 1;
-                        AddTreeNode("ShowInMenu");
-                        break;
-                    case "GROUPID":
-                        m_groupID = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("GroupID");
-                        break;
-                    case "ORDERNO":
-                        m_orderNO = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("OrderNO");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "MENUITEMTEXT":
-                        m_menuItemText = text;
-                        DTSTools.SetAttributeReadOnly(this, "MenuItemText", true);
-                        break;
-                    case "ICON":
-                        m_icon = text;
-                        DTSTools.SetAttributeReadOnly(this, "Icon", true);
-                        break;
-                    case "DISPLAYSTYLE":
-                        m_displayStyle = text;
-                        DTSTools.SetAttributeReadOnly(this, "DisplayStyle", true);
-                        break;
-                    case "SHOWINMENU":
-                        m_showInMenu = DTSTools.ConvertToInt(text, 0) == 1;
-                        DTSTools.SetAttributeReadOnly(this, "ShowInMenu", true);
-                        break;
-                    case "GROUPID":
-                        m_groupID = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "GroupID", true);
-                        break;
-                    case "ORDERNO":
-                        m_orderNO = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "OrderNO", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 RightMenuItem 元素（父元素给定时挂上），写入当前设置。</summary>

@@ -83,98 +83,52 @@ namespace UserDesign.SMGui.Common
             set { m_fields4Change = value; }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "FIELD":
+                    m_field = text;
+                    MarkRead("Field", fromStyle);
+                    return true;
+                case "BOOLEXPRESSION":
+                    m_boolExpression = text;
+                    MarkRead("BoolExpression", fromStyle);
+                    return true;
+                case "COLORFORTRUE":
+                    m_colorForTrue = ColorHandler.GetColor(text);
+                    MarkRead("ColorForTrue", fromStyle);
+                    return true;
+                case "COLORFORFALSE":
+                    m_colorForFalse = ColorHandler.GetColor(text);
+                    MarkRead("ColorForFalse", fromStyle);
+                    return true;
+                case "BACKCOLORFORTRUE":
+                    m_backColorForTrue = ColorHandler.GetColor(text);
+                    MarkRead("BackColorForTrue", fromStyle);
+                    return true;
+                case "EXECUTELUA":
+                    m_luaFunction = text;
+                    MarkRead("LuaFunction", fromStyle);
+                    return true;
+                case "FIELDS4CHANGE":
+                    m_fields4Change = text;
+                    MarkRead("Fields4Change", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "FIELD":
-                        m_field = text;
-                        AddTreeNode("Field");
-                        break;
-                    case "BOOLEXPRESSION":
-                        m_boolExpression = text;
-                        AddTreeNode("BoolExpression");
-                        break;
-                    case "COLORFORTRUE":
-                        m_colorForTrue = ColorHandler.GetColor(text);
-                        AddTreeNode("ColorForTrue");
-                        break;
-                    case "COLORFORFALSE":
-                        m_colorForFalse = ColorHandler.GetColor(text);
-                        AddTreeNode("ColorForFalse");
-                        break;
-                    case "BACKCOLORFORTRUE":
-                        m_backColorForTrue = ColorHandler.GetColor(text);
-                        AddTreeNode("BackColorForTrue");
-                        break;
-                    case "EXECUTELUA":
-                        m_luaFunction = text;
-                        AddTreeNode("LuaFunction");
-                        break;
-                    case "FIELDS4CHANGE":
-                        m_fields4Change = text;
-                        AddTreeNode("Fields4Change");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "FIELD":
-                        m_field = text;
-                        DTSTools.SetAttributeReadOnly(this, "Field", true);
-                        break;
-                    case "BOOLEXPRESSION":
-                        m_boolExpression = text;
-                        DTSTools.SetAttributeReadOnly(this, "BoolExpression", true);
-                        break;
-                    case "COLORFORTRUE":
-                        m_colorForTrue = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "ColorForTrue", true);
-                        break;
-                    case "COLORFORFALSE":
-                        m_colorForFalse = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "ColorForFalse", true);
-                        break;
-                    case "BACKCOLORFORTRUE":
-                        m_backColorForTrue = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "BackColorForTrue", true);
-                        break;
-                    case "EXECUTELUA":
-                        m_luaFunction = text;
-                        DTSTools.SetAttributeReadOnly(this, "LuaFunction", true);
-                        break;
-                    case "FIELDS4CHANGE":
-                        m_fields4Change = text;
-                        DTSTools.SetAttributeReadOnly(this, "Fields4Change", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 TableCondition 元素（父元素给定时挂上），写入当前设置。</summary>

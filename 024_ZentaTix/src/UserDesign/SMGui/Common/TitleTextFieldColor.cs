@@ -42,58 +42,32 @@ namespace UserDesign.SMGui.Common
             set { m_titleColor = value; }
         }
 
+        /// <summary>One child element, from the object's own element or (fromStyle) from its style.</summary>
+        protected override bool ReadValue(string name, string text, bool fromStyle)
+        {
+            switch (name)
+            {
+                case "INDEX":
+                    m_index = DTSTools.ConvertToInt(text, 0);
+                    MarkRead("Index", fromStyle);
+                    return true;
+                case "COLOR":
+                    m_titleColor = ColorHandler.GetColor(text);
+                    MarkRead("TitleColor", fromStyle);
+                    return true;
+            }
+            return false;
+        }
+
         public override void ReadSubXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in an.ChildNodes)
-            {
-                if (node.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "INDEX":
-                        m_index = DTSTools.ConvertToInt(text, 0);
-                        AddTreeNode("Index");
-                        break;
-                    case "COLOR":
-                        m_titleColor = ColorHandler.GetColor(text);
-                        AddTreeNode("TitleColor");
-                        break;
-                    case "CLASS":
-                        ApplyStyleClass(text);
-                        break;
-                }
-            }
+            ReadElementValues();
         }
 
         /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
         public override void ReadStyleXmlNode()
         {
-            if (styleObjectXmlNode == null)
-            {
-                return;
-            }
-            foreach (XmlNode node in styleObjectXmlNode.ChildNodes)
-            {
-                string text = node.InnerText.Trim();
-                switch (node.Name.ToUpper())
-                {
-                    case "INDEX":
-                        m_index = DTSTools.ConvertToInt(text, 0);
-                        DTSTools.SetAttributeReadOnly(this, "Index", true);
-                        break;
-                    case "COLOR":
-                        m_titleColor = ColorHandler.GetColor(text);
-                        DTSTools.SetAttributeReadOnly(this, "TitleColor", true);
-                        break;
-                }
-            }
+            ReadStyleValues();
         }
 
         /// <summary>建 TitleTextFieldColor 元素（父元素给定时挂上），写入当前设置。</summary>
