@@ -258,10 +258,7 @@ namespace UserDesign.SMGui.Common
         /// <summary>建 TabControl 元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("TabControl");
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            CreateOwnElement("TabControl", objParam);
         }
 
         public override void WriteXmlNode()

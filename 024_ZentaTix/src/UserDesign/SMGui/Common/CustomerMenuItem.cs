@@ -156,24 +156,10 @@ namespace UserDesign.SMGui.Common
             return false;
         }
 
-        public override void ReadSubXmlNode()
-        {
-            ReadElementValues();
-        }
-
-        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
-        public override void ReadStyleXmlNode()
-        {
-            ReadStyleValues();
-        }
-
         /// <summary>建 menuItem 元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("menuItem");
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            CreateOwnElement("menuItem", objParam);
         }
 
         public override void WriteXmlNode()

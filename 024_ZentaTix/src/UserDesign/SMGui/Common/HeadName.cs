@@ -555,10 +555,7 @@ namespace UserDesign.SMGui.Common
         /// <summary>建 HeadName 元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("HeadName");
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            CreateOwnElement("HeadName", objParam);
         }
 
         public override void WriteXmlNode()

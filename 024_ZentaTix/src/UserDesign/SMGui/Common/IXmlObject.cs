@@ -214,6 +214,21 @@ namespace UserDesign.SMGui.Common
             return false;
         }
 
+        /// <summary>
+        /// Gives the object a new element of this name (appended to parent when parent is an
+        /// XmlNode) and writes the current settings into it.
+        /// </summary>
+        protected void CreateOwnElement(string elementName, object parent)
+        {
+            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement(elementName);
+            XmlNode parentNode = parent as XmlNode;
+            if (parentNode != null)
+            {
+                parentNode.AppendChild(an);
+            }
+            WriteXmlNode();
+        }
+
         /// <summary>A setting read from the element gets a tree entry; one read from the style is locked in the property grid.</summary>
         protected void MarkRead(string property, bool fromStyle)
         {
@@ -268,9 +283,17 @@ namespace UserDesign.SMGui.Common
 
         #region Abstruct Functionalities
 
-        public abstract void ReadSubXmlNode();
+        /// <summary>Reads the object's element; by default each child goes through ReadValue.</summary>
+        public virtual void ReadSubXmlNode()
+        {
+            ReadElementValues();
+        }
 
-        public abstract void ReadStyleXmlNode();
+        /// <summary>Reads the object's style; by default each child goes through ReadValue and is locked.</summary>
+        public virtual void ReadStyleXmlNode()
+        {
+            ReadStyleValues();
+        }
 
         public abstract void SetDefaultValue(object objParam);
 

@@ -65,24 +65,10 @@ namespace UserDesign.SMGui.Common
             return false;
         }
 
-        public override void ReadSubXmlNode()
-        {
-            ReadElementValues();
-        }
-
-        /// <summary>样式设了的属性取样式的值，在属性表中只读。</summary>
-        public override void ReadStyleXmlNode()
-        {
-            ReadStyleValues();
-        }
-
         /// <summary>建本对象的元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement(ElementName);
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            CreateOwnElement(ElementName, objParam);
         }
 
         public override void WriteXmlNode()

@@ -163,10 +163,7 @@ namespace UserDesign.SMGui.Common
         /// <summary>建一个新的 splitterWnd 元素（父元素给定时挂上），写入当前设置。</summary>
         public override void SetDefaultValue(object objParam)
         {
-            an = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("splitterWnd");
-            XmlNode parent = objParam as XmlNode;
-            if (parent != null) parent.AppendChild(an);
-            WriteXmlNode();
+            CreateOwnElement("splitterWnd", objParam);
         }
 
         public override void WriteXmlNode()
