@@ -42,8 +42,8 @@ namespace DesignView.CustomControls
         /// <summary>The TabControl the editor was opened for (the designer's object).</summary>
         public CustomTabControl SendTabControl { get; set; }
 
-        /// <summary>The TabControl being edited.</summary>
-        public CustomTabControl TabControl
+        /// <summary>The TabControl being edited (the main form keys its editors by its XML node).</summary>
+        public CustomTabControl CustomTabControl
         {
             get { return tabControl; }
         }
