@@ -470,6 +470,20 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMUtility
             File.WriteAllText(fileName, content, encoding);
         }
 
+        /// <summary>
+        /// Rewrites a text file as UTF-8, reading it in its current encoding (GetType); withBom
+        /// says whether the UTF-8 byte-order mark is written. A missing file is left alone.
+        /// </summary>
+        public static void utf8save(string fileName, bool withBom)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+            {
+                return;
+            }
+            string content = GetTxtFileContent(fileName);
+            File.WriteAllText(fileName, content, new UTF8Encoding(withBom));
+        }
+
         public static void ConvertAllDirLuaFilesTOAnsi(string dir)
         {
             foreach (string f in Directory.GetFiles(dir, "*.lua", SearchOption.AllDirectories))
