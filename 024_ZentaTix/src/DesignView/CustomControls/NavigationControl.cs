@@ -9,7 +9,7 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
-namespace DesignView.CustomControls
+namespace StrategyStudio.Common
 {
     /// <summary>对策略的操作</summary>
     public enum StrategyOperateEnum
@@ -23,7 +23,10 @@ namespace DesignView.CustomControls
         /// <summary>导航树的策略列表需要刷新</summary>
         RefreshList,
     }
+}
 
+namespace DesignView.CustomControls
+{
     public class StrategyOperateEventArgs : EventArgs
     {
         public StrategyOperateEventArgs(StrategyNode? strategyNode, StrategyOperateEnum strategyOperate)
@@ -41,10 +44,33 @@ namespace DesignView.CustomControls
             StrategyType = strategyType;
         }
 
+        /// <summary>
+        /// A strategy started or stopped outside the navigator (VELRITOR reports it by window
+        /// message): the strategy is named by GUID and version; isStarted is true when it was
+        /// started by the Studio's own start request.
+        /// </summary>
+        public StrategyOperateEventArgs(string strategyGuid, string strategyVersion, StrategyOperateEnum strategyOperate, StartType startType)
+            : this(strategyGuid, strategyVersion, strategyOperate, startType, false)
+        {
+        }
+
+        public StrategyOperateEventArgs(string strategyGuid, string strategyVersion, StrategyOperateEnum strategyOperate, StartType startType, bool isStarted)
+            : this(null, strategyOperate, false, null)
+        {
+            StrategyGuid = strategyGuid;
+            StrategyVersion = strategyVersion;
+            StartType = startType;
+            IsStarted = isStarted;
+        }
+
         public StrategyNode StrategyNode { get; private set; }
         public StrategyOperateEnum StrategyOperate { get; private set; }
         public bool IsNewAdd { get; private set; }
         public string StrategyType { get; private set; }
+        public string StrategyGuid { get; private set; }
+        public string StrategyVersion { get; private set; }
+        public StartType StartType { get; private set; }
+        public bool IsStarted { get; private set; }
     }
 
     /// <summary>导航树选中节点的类型变了（主窗体据此切换菜单与工具条）。</summary>
