@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using DTSControls;
 using StrategyStudio.Common;
 using UserDesign.SMGui.Common;
 using System.Reflection;
@@ -17,13 +16,8 @@ using StrategyStudio.MainForms;
 
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
-using ZentaTix.Admin.Windows.Module.UserDesign.UserDefineControl;
-using DockingUserControlDemo.UserControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls.StandardTraderEntry;
-using Alnonex.Crux.Controls.UserDesign;
-using SMWebSubDemo;
 using DesignView.CustomControls;
-using FensaRia.Util;
 
 namespace DesignView
 {
@@ -579,9 +573,9 @@ namespace DesignView
                     else if ("WELROZOTraderEntry" == lay.EventID)
                     {
 
-                        WELROZOTraderEntryPanel1 WELROZOTraderEntryPanel1 = null;
+                        WELROZOTraderEntryPanel WELROZOTraderEntryPanel1 = null;
                        
-                        WELROZOTraderEntryPanel1 = new WELROZOTraderEntryPanel1();
+                        WELROZOTraderEntryPanel1 = new WELROZOTraderEntryPanel();
                        
                         WELROZOTraderEntryPanel1.MouseMove += new MouseEventHandler(control_MouseMove);
                         WELROZOTraderEntryPanel1.MouseClick += new MouseEventHandler(control_MouseClick);
@@ -624,7 +618,7 @@ namespace DesignView
                     else if ("CombinationTraderEntry" == lay.EventID)
                     {
 
-                        CombinationTraderEntryPanel cbtraderentrypanel = new CombinationTraderEntryPanel();
+                        DesignPreviewPanel cbtraderentrypanel = new DesignPreviewPanel("组合下单");
 
                         cbtraderentrypanel.MouseMove += new MouseEventHandler(control_MouseMove);
                         cbtraderentrypanel.MouseClick += new MouseEventHandler(control_MouseClick);
@@ -681,7 +675,7 @@ namespace DesignView
                     {
                         if (rc.ReportID == lay.ReportID)
                         {
-                            CustomerAccountQuery customerAccountQuery = new CustomerAccountQuery();
+                            DesignPreviewPanel customerAccountQuery = new DesignPreviewPanel("账户查询 " + rc.ReportID);
                             customerAccountQuery.Dock = DockStyle.Fill;
                             customerAccountQuery.MouseMove += new MouseEventHandler(control_MouseMove);
                             customerAccountQuery.MouseClick += new MouseEventHandler(control_MouseClick);

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
-using WorkspaceViewEditor;
 using System.Windows.Forms;
+using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 
 namespace DesignView.Commands
 {

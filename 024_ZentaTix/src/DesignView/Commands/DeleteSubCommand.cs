@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZentaTix.Admin.Windows.Module.UserDesign.Commands;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using ZentaTix.Admin.Windows.Module.UserDesign.Factories;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMGui;
 using System.Windows.Forms;
 
 
@@ -141,7 +140,7 @@ namespace DesignView.Commands
                     {
                         if (parentPanel.Controls[i + 2].Dock == System.Windows.Forms.DockStyle.Fill)
                         {
-                            if (parentPanel.SplitterInfo.Orientation == SplitterInfo.k_Hor)
+                            if (parentPanel.SplitterInfo.Orientation == System.Windows.Forms.Orientation.Horizontal)
                             {
                                 parentPanel.Controls[i + 2].Dock = System.Windows.Forms.DockStyle.Top;
                             }

@@ -1,6 +1,8 @@
 #region
 
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using LuaFrameWork.LocalLuaVM;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -9,21 +11,13 @@ using System.Runtime.Remoting;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using AdminCommon.Utils;
-using Com.Strategy.Helper;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Docking;
-using DFIXWizard_CLI;
-using DonetStock.Common.Meta;
-using DZH.HQData.Service;
-using DZH.Socket.Const;
 using log4net;
 using StrategyStudio.BLL;
 using StrategyStudio.CustomControls;
 using StrategyStudio.Dialogs;
 using StrategyStudio.MainForms;
-using StrategyStudio.Messages;
-using StrategyStudio.Utils;
 using StrategyStudio.Common;
 using DesignView.Util;
 

@@ -1,4 +1,6 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using LuaFrameWork.LocalLuaVM;
 using System.ComponentModel;
 using System.Data;
 using System.Threading;
@@ -324,7 +326,7 @@ namespace DesignView.CustomControls
             this.GetStrategyListView(gdtFileName, node, null, null);
             StrategyNode sn = (StrategyNode)node.Nodes[0].Tag;
             OpenLuaEventArgs args = new OpenLuaEventArgs(LuaFileOperateEnum.Open, sn);
-            this.NavigationControl.OnOpenLuaFile(args);
+            NavigationControl.OnOpenLuaFile(args);
         }
 
 

@@ -1,4 +1,5 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -14,7 +15,6 @@ using DesignView.Util;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using log4net;
 using ScintillaNet;
-using ScintillaNet.Configuration;
 using LuaInterface;
 using StrategyStudio.BLL;
 using StrategyStudio.Common;

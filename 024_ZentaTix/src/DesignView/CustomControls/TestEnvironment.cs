@@ -1,4 +1,6 @@
 using System;
+using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
+using FrmSetProxy = ProxySetting.FrmSetProxy;
 using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using System.Diagnostics;
@@ -18,7 +20,6 @@ using StrategyStudio.Common;
 using StrategyStudio.BLL;
 using StrategyStudio.MainForms;
 using StrategyStudio.WebServicesInterface;
-using StrategyStudio.WebServicesInterface.CommandParams;
 using StrategyStudio.Dialogs;
 using log4net.Util;
 
@@ -68,6 +69,9 @@ namespace DesignView.CustomControls
             }
         }
         public delegate void EnvironmentEventHandler(object sender, EnvironmentEventArgs e);
+
+        /// <summary>The navigator hosting this tree; it hands the tree's operations to the main form.</summary>
+        public NavigationControl NavigationControl { get; set; }
         private StrategyStudio.Common.EnvironmentGroupType environmentGroupType;
         public StrategyStudio.Common.EnvironmentGroupType EnvironmentGroupType
         {
@@ -204,7 +208,7 @@ namespace DesignView.CustomControls
                     case StrategyStudio.Common.EnvironmentGroupType.Simulate:
                         TestEnvironmentTree.BackColor = Color.FromArgb(253, 235, 171);
                         TestEnvironmentTree.ForeColor = Color.Black;
-                        TestEnvironmentTree.SelectedNodeBackgroundImage = ImageHelper.TransformImage(TestEnvironmentTree.SelectedNodeBackgroundImage, 0.6f, 1, 1, 1);
+                        TestEnvironmentTree.SelectedNodeBackgroundImage = DesignView.Util.DesignImageHelper.TransformImage(TestEnvironmentTree.SelectedNodeBackgroundImage, 0.6f, 1, 1, 1);
                         break;
                     default:
                         TestEnvironmentTree.BackColor = Color.FromArgb(17, 17, 17);

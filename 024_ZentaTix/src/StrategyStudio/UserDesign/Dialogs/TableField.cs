@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using ZentaTix.Windows.Framework.Common;
 
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
 using System.Drawing.Imaging;
-using ZentaTix.Windows.Framework.Common;
 
 namespace StrategyStudio.UserDesign.Dialogs
 {

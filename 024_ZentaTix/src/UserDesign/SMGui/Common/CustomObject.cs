@@ -7,13 +7,10 @@ using UserDesign.SMGui.Common;
 using System.Web;
 using System.ComponentModel;
 using System.Xml;
-using StrategyStudio.DataInterface;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.XmlObject;
 using StrategyStudio.UserDesign.Language;
-using StrategyStudio.UserDesign.Language.Common;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 namespace UserDesign.SMGui.Common
 {
@@ -46,17 +43,17 @@ namespace UserDesign.SMGui.Common
         {
             get
             {
-                return field;
+                return this.field;
             }
             // Also writes to the "Field" child of ObjectXmlNode, so that node must exist. The
             // Field setter only changes the in-memory value.
             set
             {
-                if (field != value)
+                if (this.field != value)
                 {
-                    field = value;
+                    this.field = value;
                     System.Xml.XmlNode navigator = XmlHandler.GetInstance4XML().GetXmlNode(ObjectXmlNode, "Field");
-                    navigator.InnerText = field;
+                    navigator.InnerText = this.field;
                 }
             }
         }
@@ -67,11 +64,11 @@ namespace UserDesign.SMGui.Common
         {
             get
             {
-                return field;
+                return this.field;
             }
             set
             {
-                field = value;
+                this.field = value;
             }
             
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.BaseTypes;
 using System.Windows.Forms;
 using System.ComponentModel;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
@@ -27,8 +26,8 @@ namespace UserDesign.SMGui.Common
         /// </summary>
         public string Name
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         [Description("字段")]
@@ -37,8 +36,8 @@ namespace UserDesign.SMGui.Common
         [Category("Appearance"), Browsable(true)]
         public string Field
         {
-            get { return field; }
-            set { field = value; }
+            get { return this.field; }
+            set { this.field = value; }
         }
 
         [Description("参数")]

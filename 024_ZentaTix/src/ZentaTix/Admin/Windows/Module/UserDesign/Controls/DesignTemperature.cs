@@ -9,7 +9,6 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 using System.Xml;
 using System.ComponentModel;
 using UserDesign.SMGui.Common;
-using UserDesign.SMGui.Trans;
 using UserDesign.SMGui.Utils;
 using ZentaTix.Admin.Windows.Module.UserDesign.Design;
 using StrategyStudio.UserDesign.Language;
@@ -125,7 +124,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             this.Size = new System.Drawing.Size(30, 200);
             this.Name = Strings.Temperature;
             this.ControlTypeName = Name;
-            this.DisplayType = (int)DesignControlType.DCT_Temperature;
+            this.DisplayType = (int)ControlType.DesignTemperature;
             BackColor = SystemColors.Control;
 
         }

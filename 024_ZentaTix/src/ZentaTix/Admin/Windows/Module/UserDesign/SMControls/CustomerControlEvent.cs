@@ -21,8 +21,10 @@ using System.Drawing.Drawing2D;
 
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects;
 
-using ZentaTix.Windows.Framework.Controls.HTMLEditor;
 
+using NumberTxtFld = StrategyMonitor.SMGui.CustomerControls.NumberTxtFld;
+using RegTextBox = StrategyMonitor.SMGui.CustomerControls.RegTextBox;
+using PopupOrderEntryMarketControl = StrategyMonitor.SMGui.CustomerControls.PopupOrderEntryMarketControl;
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 {
 	/// <summary>
@@ -1921,7 +1923,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 						regText.BringToFront();
 						break;
 					case (int)CtrlType.PopupOrderEntryMarket:
-						PopupOrderEntryMarketControl popupOrder = new PopupOrderEntryMarketControl();
+						PopupOrderEntryMarketControl popupOrder = new PopupOrderEntryMarketControl(string.Empty);
 						popupOrder.Name = file.Name;
 						popupOrder.Visible = file.Visible;
 						popupOrder.Enabled = file.CtrlEnable;
@@ -2146,7 +2148,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 					#endregion
 					#region Html Edit
 					case (int)CtrlType.HtmlEdit:
-						HTMLEditor Editor = new HTMLEditor();
+						HtmlEditorPreview Editor = new HtmlEditorPreview();
 						((Control)Editor).Name = file.Name;
 						((Control)Editor).Visible = file.Visible;
 						((Control)Editor).Enabled = file.CtrlEnable;
@@ -2213,7 +2215,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 					#region web notice
 
 					case (int)CtrlType.WebNotice:
-						CustomerMsgRemindWB msgRemindWB = new LuaFrameWork.SMGui.CustomerControls.CustomerMsgRemindWB();
+						DesignPreviewPanel msgRemindWB = new DesignPreviewPanel("锁价提示");
 						msgRemindWB.Name = file.Name;
 						msgRemindWB.Visible = file.Visible;
 						msgRemindWB.Location = location;

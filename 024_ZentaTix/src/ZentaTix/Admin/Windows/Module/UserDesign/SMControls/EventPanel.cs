@@ -9,8 +9,6 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
     using System.Windows.Forms;
     using global::UserDesign.SMGui.CustomerControls;
     using global::UserDesign.SMGui.Common;
-    using global::UserDesign.SMGui.Dialog;
-    using global::UserDesign.SMGui.Controls;
     using global::UserDesign.SMGui.Utils;
     using global::UserDesign.SMGui;
     using log4net;
@@ -1079,8 +1077,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 numericUpDown.Increment = new decimal(new int[] { 1, 0, 0, 0 });
                 if (XmlHandler.GetInstance4XML().GetPriceTick().ContainsKey(text))
                 {
-                    PriceTick ticker = XmlHandler.GetInstance4XML().GetPriceTick()[text];
-                    double val = ticker.Tick;
+                    var ticker = XmlHandler.GetInstance4XML().GetPriceTick()[text];
+                    double val = (double)ticker.Tick;
                     numericUpDown.Increment = decimal.Parse(val.ToString());
 
                     Int32 valIndex = val.ToString().IndexOf(".");

@@ -4,7 +4,6 @@ using UserDesign.SMGui.Common;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 using System.Windows.Forms.DataVisualization.Charting;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.Utility;
-using DotNetMagic.Controls;
 
 namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
 {
@@ -13,7 +12,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
     /// loads from nor writes to XML, and reading either XML form throws.
     /// </summary>
     [Serializable]
-    public class TemperatureInfo : UserDesign.SMGui.Common.IXmlObject
+    public class TemperatureInfo : global::UserDesign.SMGui.Common.IXmlObject
     {
         /// <summary>
         /// A new gauge starts red; the two bounds and Digit start at zero until set.

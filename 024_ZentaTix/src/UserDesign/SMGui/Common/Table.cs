@@ -19,7 +19,7 @@ namespace UserDesign.SMGui.Common
     /// shows them in the tree and property grid, and paints the column headers.
     /// </summary>
     [Serializable]
-    public class TableBackup : IXmlObject, IDisposable
+    public class Table : IXmlObject, IDisposable
     {
         #region 私有字段
         /// <summary>
@@ -67,7 +67,7 @@ namespace UserDesign.SMGui.Common
         #endregion
 
         #region 构造函数
-        public TableBackup() 
+        public Table() 
         {
             IsClassChange = false;
         }
@@ -75,7 +75,7 @@ namespace UserDesign.SMGui.Common
         /// Reads the layout immediately. objectTreeNode must not be null whenever the node has
         /// children, because every recognized element adds a tree node under it.
         /// </summary>
-        public TableBackup(XmlNode node, CustomTreeNode objectTreeNode)
+        public Table(XmlNode node, CustomTreeNode objectTreeNode)
         {
             IsClassChange = false;
             this.an = node;
@@ -83,11 +83,47 @@ namespace UserDesign.SMGui.Common
             this.ReadSubXmlNode();
         }
 
+        /// <summary>
+        /// Reads the layout like the two-argument form and also keeps the structure-tree node and
+        /// the lay the table belongs to (null when the table is a detached copy, as the table
+        /// editor's saved table is).
+        /// </summary>
+        public Table(XmlNode node, CustomTreeNode objectTreeNode, CustomTreeNode objectTreeNode_Structure, Lay parentLay)
+            : this(node, objectTreeNode)
+        {
+            this.objectTreeNode_Structure = objectTreeNode_Structure;
+            this.ParentLay = parentLay;
+        }
+
+        /// <summary>The lay this table belongs to, when known.</summary>
+        [Browsable(false)]
+        public Lay ParentLay { get; set; }
+
         #endregion
 
         #region 事件
 
         public event MouseEventHandler MouseClick;
+
+        /// <summary>设计视图里显示本表的控件（由 CDGVLayPanel 建立）</summary>
+        [Browsable(false)]
+        public CustomerDataGridView DataGridViewControl { get; set; }
+
+        /// <summary>表格名称（作用域中引用表格时用）</summary>
+        [ReadOnly(false), Browsable(true), DisplayName("Name"), Category("Appearance"), Description("表格名称")]
+        public string Name { get; set; }
+
+        /// <summary>属性改了、设计视图里的表格要重画时</summary>
+        public event ZentaTix.Admin.Windows.Module.UserDesign.Events.InvalidateControlEventHandler InvalidateEvent;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>属性表改了某个属性（PropertyChangedCommand 调用）。</summary>
+        public void NotifyPropertyChanged(string name)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+            if (InvalidateEvent != null) InvalidateEvent(this, EventArgs.Empty);
+        }
         #endregion
         
         #region public属性
@@ -507,6 +543,10 @@ namespace UserDesign.SMGui.Common
                             this.HeadingFont = new CustomFont(node, subNode);
                             break;
                         }
+                    case "NAME":
+                        this.Name = val;
+                        this.objectTreeNode.Nodes.Add("Name");
+                        break;
                     case "ROWHEIGHT":
                         {
                             int valInt = 0;
