@@ -286,6 +286,12 @@ namespace LuaInterface
 
         public void Dispose()
         {
+            Dispose(true);
+        }
+
+        /// <summary>Releases the reference this object holds in the Lua state.</summary>
+        public virtual void Dispose(bool disposeManagedResources)
+        {
             m_Inner.Dispose();
         }
 

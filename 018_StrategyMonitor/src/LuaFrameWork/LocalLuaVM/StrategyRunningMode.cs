@@ -13,7 +13,11 @@ namespace LuaFrameWork.LocalLuaVM
 
         DTSServerRunSS,
 
-        DebugPureLuaLocal
+        DebugPureLuaLocal,
+
+        // The control bar's names for the Studio's local run and debug run.
+        LocalEdit = PureLuaLocal,
+        DEBUG = DebugPureLuaLocal
     }
 
     public enum StrategyKind

@@ -601,6 +601,11 @@ namespace LuaFrameWork.SollaZo
             CommitFunctionFailed = 61,//条件单提交失败
             PublishFunctionSuccess = 62,//条件单发布成功
             PublishFunctionFailed = 63,//条件单发布失败
+
+            // The log-in dialogs' names for the connection-lost sound.
+            ServerDisconnected = ConnectionClosed,
+            CloseApplication = ConnectionClosed,
+            delegate1 = ConnectionClosed,
         }
 
         #region Windows 窗体设计器生成的代码
