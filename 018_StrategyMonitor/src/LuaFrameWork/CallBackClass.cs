@@ -411,6 +411,15 @@ namespace LuaFrameWork
         }
 
         /// <summary>
+        /// A new portfolio ID for a copied strategy whose user has no portfolio of that code: the
+        /// time to the millisecond, as GetInventoryModelID builds its IDs.
+        /// </summary>
+        public static string GetPortfolioID()
+        {
+            return DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        }
+
+        /// <summary>
         /// Escapes the ampersands of server text that start no entity, which XML does not allow.
         /// </summary>
         public static string CheckXmlEncoding(string xml)

@@ -34,7 +34,6 @@ namespace LuaFrameWork.SMGui {
     using CallBackClass = LuaFrameWork.CallBackClass;
     using Keys = System.Windows.Forms.Keys;
     using TreeView = System.Windows.Forms.TreeView;
-    using XmlPanel = StrategyMonitor.SMGui.Common.XmlPanel;
 
 	public partial class MainForm : XmlHandlerBaseForm, IEventListener, IDisplayGUIData {
 		#region private method
