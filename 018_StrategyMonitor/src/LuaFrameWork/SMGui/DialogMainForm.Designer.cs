@@ -112,7 +112,7 @@ namespace LuaFrameWork.SMGui
             {
                 return base.ProcessDialogKey(keyData);
             }
-            StrategyMonitor.SMGui.Common.FormSubInfo formSubInfo = GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
+            StrategyMonitor.SMGui.FormSubInfo formSubInfo = GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
             foreach (StrategyMonitor.SMGui.CustomerControls.CustomPanel cp in formSubInfo.SubPanelDic.Values)
             {
                 foreach (System.Windows.Forms.Control ctrl in cp.Controls)

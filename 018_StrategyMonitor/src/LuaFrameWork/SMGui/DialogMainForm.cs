@@ -332,7 +332,7 @@ namespace LuaFrameWork.SMGui
             // is cleared and a new thread starts at the end.
             AbortCheckCDGVThread();
             GetDialogWorkSpace(Guid).RegisterSSControlList.Clear();
-            StrategyMonitor.SMGui.Common.FormSubInfo newFormSubInfo = new StrategyMonitor.SMGui.Common.FormSubInfo();
+            StrategyMonitor.SMGui.FormSubInfo newFormSubInfo = new StrategyMonitor.SMGui.FormSubInfo();
             //ws当前的子工作空间名称 
             if (null != GetSingleXmlPart(Guid).WorkSpacePart.WorkSpaceID)
             {

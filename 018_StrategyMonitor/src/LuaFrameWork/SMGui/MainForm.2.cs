@@ -300,7 +300,7 @@ namespace LuaFrameWork.SMGui
 
                 if (dialogWorkSpace != null)
                 {
-                    foreach (StrategyMonitor.SMGui.Common.FormSubInfo _fsi in dialogWorkSpace.AllFormSubInfoDic.Values)
+                    foreach (StrategyMonitor.SMGui.FormSubInfo _fsi in dialogWorkSpace.AllFormSubInfoDic.Values)
                     {
                         foreach (StrategyMonitor.SMGui.CustomerControls.CustomPanel _scp in _fsi.SubPanelDic.Values)
                         {
@@ -317,7 +317,7 @@ namespace LuaFrameWork.SMGui
             {
                 if (dialogWorkSpace != null)
                 {
-                    foreach (StrategyMonitor.SMGui.Common.FormSubInfo _fsi in dialogWorkSpace.AllFormSubInfoDic.Values)
+                    foreach (StrategyMonitor.SMGui.FormSubInfo _fsi in dialogWorkSpace.AllFormSubInfoDic.Values)
                     {
                         foreach (StrategyMonitor.SMGui.CustomerControls.CustomPanel _scp in _fsi.SubPanelDic.Values)
                         {
@@ -499,7 +499,7 @@ namespace LuaFrameWork.SMGui
             f.Key = pIDANDsID;
             if (BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic.ContainsKey(GetWorkSpaceID))
             {
-                StrategyMonitor.SMGui.Common.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
+                StrategyMonitor.SMGui.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
                 if (fullScreenSubID != string.Empty)
                 {
                     f.FullScressKey = fullScreenSubID;
@@ -542,7 +542,7 @@ namespace LuaFrameWork.SMGui
                 List<string[]> KeyList = new List<string[]>();
                 foreach (string wsKey in BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic.Keys)
                 {
-                    StrategyMonitor.SMGui.Common.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
+                    StrategyMonitor.SMGui.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
                     foreach (string subKey in fSubInfo.SubPanelDic.Keys)
                     {
                         KeyList.Add(new string[] { subKey, wsKey });
@@ -578,7 +578,7 @@ namespace LuaFrameWork.SMGui
 
                 foreach (string wsKey in BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic.Keys)
                 {
-                    StrategyMonitor.SMGui.Common.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
+                    StrategyMonitor.SMGui.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
                     foreach (string subKey in fSubInfo.SubPanelDic.Keys)
                     {
                         StrategyMonitor.SMGui.Common.FormLayOut.FieldMap fMap = f.FindFieldMap(subKey, wsKey);
@@ -594,7 +594,7 @@ namespace LuaFrameWork.SMGui
 
                 foreach (string wsKey in BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic.Keys)
                 {
-                    StrategyMonitor.SMGui.Common.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
+                    StrategyMonitor.SMGui.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[wsKey];
                     foreach (string subKey in fSubInfo.SubPanelDic.Keys)
                     {
                         StrategyMonitor.SMGui.Common.FormLayOut.FieldMap fMap = f.FindFieldMap(subKey, wsKey);
@@ -619,7 +619,7 @@ namespace LuaFrameWork.SMGui
                 string fullScreenKey = f.FullScressKey;
                 if (fullScreenKey != null && fullScreenKey.Length > 0 && BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic.ContainsKey(GetWorkSpaceID))
                 {
-                    StrategyMonitor.SMGui.Common.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
+                    StrategyMonitor.SMGui.FormSubInfo fSubInfo = BaseForm.GetDialogWorkSpace(Guid).AllFormSubInfoDic[GetWorkSpaceID];
 
                     if (fSubInfo.SubPanelDic.ContainsKey(fullScreenKey))   //先判断是否包含，再作判断
                     {
