@@ -66,3 +66,6 @@ INSERT OR IGNORE INTO CalendarTable (Date, DayOffFlag, Type) VALUES ('20240101',
 INSERT OR IGNORE INTO CalendarTable (Date, DayOffFlag, Type) VALUES ('20240102', '0', '0');
 INSERT OR IGNORE INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode, EvenLot, TimeStamp)
   VALUES ('IF2401', 'CF', '1', 1, '2024-01-02 09:00:00');
+-- Part 006 (VELRITOR) through 004: two published versions of S1001, so a portfolio on version 1 can be upgraded.
+INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '1', 1, 1, 'First release', '1', '', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop', '2', '', '2024-02-01 09:00:00');

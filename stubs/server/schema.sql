@@ -110,3 +110,11 @@ CREATE TABLE IF NOT EXISTS InventoryOrderTable (InventoryModelID TEXT, Inventory
 CREATE TABLE IF NOT EXISTS GlobalVariableTable (VariableName TEXT PRIMARY KEY, VariableValue TEXT, CreateTime TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS DTSClientLogTable (UserID TEXT, ClientIPAddress TEXT, OperationDetail TEXT, SQLStatement TEXT, CreateTime TEXT,
   ReserveString TEXT);
+-- Part 006 (VELRITOR) through 004: the assignment wizard's schedules, the monitor style items it copies,
+-- and the published versions of a strategy that version upgrade and re-publishing choose from.
+CREATE TABLE IF NOT EXISTS RALMEDEXStrategyScheduleTable (PortfolioID TEXT, StrategyID TEXT, SVNVersion TEXT, StartSSTime TEXT,
+  EndSSTime TEXT, OperationType TEXT, ReserveString TEXT, CreateTime TEXT, TimeStamp TEXT, SSOvernightFlag TEXT);
+CREATE TABLE IF NOT EXISTS StrategyMonitorStyleTable (StrategyID TEXT, SMStyleItemID TEXT, ImageAttachID TEXT, ImgFileName TEXT,
+  SMXMLAttachID TEXT, XMLFileName TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS DTSStrategyTable (StrategyID TEXT, SVNVersion TEXT, StrategyType INTEGER, PublishFlag INTEGER,
+  Description TEXT, ReleaseNo TEXT, ReleaseNote TEXT, CreateTime TEXT, PRIMARY KEY (StrategyID, SVNVersion));

@@ -79,6 +79,14 @@ namespace DataAccess.Data
             }
         }
 
+        /// <summary>Runs the SQL into a new table with one column per column its select lists;
+        /// null when the query fails.</summary>
+        public DataTable QueryCommonTableSyncDBLib(IntPtr client, string sql, string eventName)
+        {
+            DataTable dt = GetDataTable.FromSelect(TableName(), sql);
+            return QueryCommonTableSyncDBLib(client, sql, eventName, dt) ? dt : null;
+        }
+
         /// <summary>Runs the SQL into dt; isIncrement keeps the rows in the table's local file,
         /// which the incremental sync then brings up to date by timestamp.</summary>
         public bool QueryCommonTableSyncDBLib(IntPtr client, string sql, string tableName, string eventName, DataTable dt, bool isIncrement)

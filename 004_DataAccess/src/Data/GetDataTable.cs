@@ -20,7 +20,7 @@ namespace DataAccess.Data
 
         /// <summary>A table named tableName with one string column per column the select lists:
         /// "a.UserID" gives UserID, "x as Name" gives Name.</summary>
-        private static DataTable FromSelect(string tableName, string sql)
+        internal static DataTable FromSelect(string tableName, string sql)
         {
             DataTable dt = new DataTable(tableName);
             Match list = Regex.Match(sql, @"^\s*select\s+(distinct\s+)?(.*?)\s+from\s", RegexOptions.IgnoreCase | RegexOptions.Singleline);

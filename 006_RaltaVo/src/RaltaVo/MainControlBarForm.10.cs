@@ -742,7 +742,7 @@ namespace RaltaVo
                             }
                             if (submitresult.ToLower() == "true")
                             {
-                                CallBackClass.ControlSS(SSEnum.Close, currPSV.portfolioID, currPSV.strategyID, currPSV.versionID);
+                                CallBackClass.ControlSS(SSEnum.Stop, currPSV.portfolioID, currPSV.strategyID, currPSV.versionID);
                             }
                         }
                     }

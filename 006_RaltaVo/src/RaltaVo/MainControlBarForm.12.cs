@@ -525,7 +525,7 @@ namespace RaltaVo
                 {
                     if (!CallBackClass.SsStatusDic.ContainsKey(key))
                     {
-                        CallBackClass.ControlSS(SSEnum.SS_REFRESH, key.portfolioID, key.strategyID, key.versionID);
+                        CallBackClass.ControlSS(SSEnum.Query, key.portfolioID, key.strategyID, key.versionID);
                     }
                     else if (CallBackClass.SsStatusDic[key].LastSSStatus == 1
                         && CallBackClass.SsStatusDic[key].SsStatus != 1

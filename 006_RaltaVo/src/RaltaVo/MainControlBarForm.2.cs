@@ -166,7 +166,7 @@ namespace RaltaVo
                                         // L2C client mode, not on the concatenated key.
                                         if (OwnerTypeStr.Trim() == ((int)LuaFrameWork.ParamSetMode.L2).ToString().Trim())
                                         {
-                                            if (!item.MainFormInstance.IsDisposed && item.StrategyID == StrategyID && item.PortfolioID == PortfolioID && item.ClientMode == LuaFrameWork.ClientMode.L2C)
+                                            if (!item.MainFormInstance.IsDisposed && item.StrategyID == StrategyID && item.PortfolioID == PortfolioID && item.ClientMode == LuaFrameWork.ClientMode.BackgroundRunL2C)
                                             {
                                                 if (item.MainFormInstance.Visible)
                                                 {

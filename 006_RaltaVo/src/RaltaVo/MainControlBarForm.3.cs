@@ -600,7 +600,7 @@ namespace RaltaVo
                 case 1028:
                     SetQutoStates();
                     break;
-                case DTSConstString.WM_COPYDATA:
+                case CommonClass.WM_COPYDATA:
                     ReceiveUpgradeFormMsg(m);
                     break;
                 case 1043:

@@ -779,7 +779,7 @@ namespace RaltaVo
                                 if (this.m_isCheckAccountSuccess)
                                 {
                                     log.Info("Reconectserver success,restart small vm strategy!");
-                                    this.ControlSSSM4DZHStrategy(SSEnum.Open);
+                                    this.ControlSSSM4DZHStrategy(SSEnum.Start);
                                 }
                                 this.ProgressBarClose();
                             }
@@ -798,7 +798,7 @@ namespace RaltaVo
 
         private void DTSServerConnectedEvent()
         {
-            LuaFrameWork.LocalLuaVM.LinkDTS2BRIVIFEN.GetInstance().ProcessCachedLoginRequest();
+            LuaFrameWork.LocalLuaVM.LinkDTS2DZH.GetInstance().ProcessCachedLoginRequest();
             this.SendServerStatus2DZH();
             this.SendUserKickOutEvent();
             this.StartSubmit_Manager();

@@ -100,7 +100,7 @@ namespace RaltaVo
             log.InfoFormat("start submit_manager strategy pid:{0} sid:{1} svnversion:{2}", dr["PortfolioID"], dr["StrategyID"], dr["SVNVersion"]);
             // Values are trimmed because database columns may carry padding that would not match
             // the identifiers the start call expects.
-            CallBackClass.ControlSS(SSEnum.ActionStart, dr["PortfolioID"].ToString().Trim(), dr["StrategyID"].ToString().Trim(), dr["SVNVersion"].ToString().Trim());
+            CallBackClass.ControlSS(SSEnum.Start, dr["PortfolioID"].ToString().Trim(), dr["StrategyID"].ToString().Trim(), dr["SVNVersion"].ToString().Trim());
         }
 
         private void StartClientSubmitTools()
@@ -160,7 +160,7 @@ namespace RaltaVo
                 }
                 foreach (XmlNode xn in xnl)
                 {
-                    LocalLuaVM.KVDataInfo sparam = new LocalLuaVM.KVDataInfo();
+                    LuaFrameWork.LocalLuaVM.KVDataInfo sparam = new LuaFrameWork.LocalLuaVM.KVDataInfo();
                     sparam.strategyName = "";
                     sparam.strategyType = "";
                     sparam.isSend2DZH = false;
@@ -204,7 +204,7 @@ namespace RaltaVo
                 return;
             }
             log.InfoFormat("stop submit_manager strategy pid:{0} sid:{1} svnversion:{2}", dr["PortfolioID"], dr["StrategyID"], dr["SVNVersion"]);
-            CallBackClass.ControlSS(SSEnum.ActionStop, dr["PortfolioID"].ToString().Trim(), dr["StrategyID"].ToString().Trim(), dr["SVNVersion"].ToString().Trim());
+            CallBackClass.ControlSS(SSEnum.Stop, dr["PortfolioID"].ToString().Trim(), dr["StrategyID"].ToString().Trim(), dr["SVNVersion"].ToString().Trim());
         }
 
         private void WriteVELRITOREnvironmentHandle()
@@ -343,7 +343,7 @@ namespace RaltaVo
 
                     if (m_executionMode == "1")
                     {
-                        ControlSSSM4DZHStrategy(SSEnum.ActionStop);
+                        ControlSSSM4DZHStrategy(SSEnum.Stop);
                     }
                     Process.GetCurrentProcess().Kill();
                 }
@@ -426,7 +426,7 @@ namespace RaltaVo
 
         private void SendMessageStopStrategyTask()
         {
-            LocalLuaVM.KVDataInfo kvinfo = null;
+            LuaFrameWork.LocalLuaVM.KVDataInfo kvinfo = null;
             string vid = string.Empty;
             // The mapping is read under its own lock because the KV channel updates it from other
             // threads; the send happens after the lock is released.
@@ -453,14 +453,14 @@ namespace RaltaVo
         {
             try
             {
-                List<LocalLuaVM.KVDataInfo> list = new List<LocalLuaVM.KVDataInfo>();
+                List<LuaFrameWork.LocalLuaVM.KVDataInfo> list = new List<LuaFrameWork.LocalLuaVM.KVDataInfo>();
                 // Values are copied under the lock and the stop calls run outside it, so slow
                 // control calls do not hold the mapping locked.
                 lock (LinkDTS2DZH.GetInstance().StrategyNamePSVMapping)
                 {
                     list.AddRange(LinkDTS2DZH.GetInstance().StrategyNamePSVMapping.Values);
                 }
-                foreach (LocalLuaVM.KVDataInfo kvdata in list)
+                foreach (LuaFrameWork.LocalLuaVM.KVDataInfo kvdata in list)
                 {
                     // Strategies in DTSRUN client mode are left alone; only the other modes get
                     // the start or stop action.

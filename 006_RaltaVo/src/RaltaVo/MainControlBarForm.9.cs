@@ -856,7 +856,7 @@ namespace RaltaVo
                 Thread.Sleep(30 * 60 * 1000);
                 try
                 {
-                    CallBackClass.ControlSS(SSEnum.List, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
+                    CallBackClass.ControlSS(SSEnum.Query, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
                     log.Info("半小时发一次查询消息，防止防火墙将端口封掉");
                 }
                 catch (Exception e)

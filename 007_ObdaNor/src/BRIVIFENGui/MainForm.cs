@@ -1252,7 +1252,7 @@ namespace ObdaNor.BRIVIFENGui
             //行情终端传过来的用户名是编码过的，先解码。
             if ((!IsNoBRIVIFENMode()) && (CommonClass.ClientMode != ClientMode.DTS_IDC))
             {
-                m_BRIVIFENAccount = AESHelper.DecryptBRIVIFENAccountCode(m_BRIVIFENAccount);
+                m_BRIVIFENAccount = AESHelper.DecryptDZHAccountCode(m_BRIVIFENAccount);
             }
             rememberCompanyCode = false;
             if (CommonClass.ClientMode == ClientMode.DZHDTSSM)

@@ -2,7 +2,7 @@ using System;
 
 namespace ObdaNor.BRIVIFENGui
 {
-    class VELRITORInfo
+    public class VELRITORInfo
     {
         public string CompanyCode;
 

@@ -9,6 +9,15 @@ namespace RaltaVo
         ByStrategyStudio = StrategyStudio,
         DZH
     }
+
+    /// <summary>
+    /// The ReplyStatus of the log-in strategy's reply: 0 the user is valid, 1 no such user.
+    /// </summary>
+    public enum MESSAGE_OP_FUNCRTION_RESULT
+    {
+        MESSAGE_OP_FUNCRTION_RESULT__SUCCESS = 0,
+        MESSAGE_OP_FUNCRTION_RESULT__FAILURE = 1
+    }
 }
 
 namespace RaltaVo.Dialogs

@@ -101,7 +101,7 @@ namespace RaltaVo.Common
                 }
                 else if (variableValue.ToUpper() == "MYSQL")
                 {
-                    CommonClass.ServerDBType = ServerDataBaseType.MySql;
+                    CommonClass.ServerDBType = ServerDataBaseType.Mysql;
                 }
             }
 
@@ -124,17 +124,6 @@ namespace RaltaVo.Common
                     psv.portfolioID = arrr[0];
                     psv.strategyID = arrr[1];
                     psv.versionID = arrr[2];
-                    string strsql = string.Format(" select ps.UserID,ps.PortfolioID,p.PortfolioCode,s.StrategyID,s.StrategyName,ps.SVNVersion from DTSUserPortfolioStrategyTable ps inner join DTSStrategyListTable s" +
-                        "   on ps.StrategyID = s.StrategyID inner join DTSPortfolioTable p on p.PortfolioID = ps.PortfolioID where ps.PortfolioID = '{0}' and s.StrategyID='{1}'", EscapeSql(psv.portfolioID), EscapeSql(psv.strategyID));
-                    DTSUserPortfolioStrategyTable psst = new DTSUserPortfolioStrategyTable();
-                    DataTable tb123 = psst.GetSalesUserPSVData(CallBackClass.ClientSession, strsql);
-                    // If no portfolio/strategy row matches, psv is still stored, with only the
-                    // three IDs filled in.
-                    if (tb123.Rows.Count > 0)
-                    {
-                        psv.portfolioCode = tb123.Rows[0]["PortfolioCode"].ToString().Trim();
-                        psv.strategyName = tb123.Rows[0]["StrategyName"].ToString().Trim();
-                    }
                     CallBackClass.MarkerInfoSMPSV = psv;
                 }
             }

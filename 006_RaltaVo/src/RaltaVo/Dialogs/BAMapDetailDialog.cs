@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using log4net; // 为了使用 ILog
 using LuaFrameWork;
+using DataAccess.Data;
 
 namespace RaltaVo.Dialogs
 {
@@ -254,7 +255,7 @@ namespace RaltaVo.Dialogs
         /// </summary>
         private bool IsBaMapIDExist()
         {
-            RaltaVo.DataAccess.Data.BAMapTable BAMap = new BAMapTable();
+            DataAccess.Data.BAMapTable BAMap = new BAMapTable();
             // Doubling single quotes keeps an ID such as O'Neil inside the quoted SQL literal.
             string baMapID = textBoxBaMapID.Text.Replace("'", "''");
             string query = string.Format("Select UserID,a.BAMapID, IndexOrder, KeyID1, KeyValue1, KeyID2, KeyValue2, KeyID3, KeyValue3, KeyID4, KeyValue4, KeyID5, KeyValue5 from BAMapTable a, UserBAMapTable b where a.BAMapID = b.BAMapID and a.BAMapID = '{0}'", baMapID);

@@ -57,7 +57,7 @@ namespace RaltaVo.Dialogs
             base.OnLoad(e);
             labelCurrent.Text = "当前版本：" + VersionID;
             DataTable versions = new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession,
-                string.Format(CommonAccess.QUERY_STRATEGYVERSIONLIST, Escape(StrategyID)), "_StrategyVersionList", null);
+                string.Format(CommonAccess.QUERY_STRATEGYVERSIONLIST, Escape(StrategyID)), "_StrategyVersionList");
             if (versions == null)
             {
                 return;

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using LuaFrameWork;
-using SystemFile = LuaFrameWork.SystemFile;
 using log4net;
 using VELRITOR;
 
@@ -290,7 +289,7 @@ namespace RaltaVo.Dialogs
                     //检查密码修改过程期间U盾是否被拔出
                     byte[] ET99ID = System.Text.Encoding.ASCII.GetBytes(m_ET99PID);
                     int count = 0;
-                    UInt32 ret = SystemFile.ET99API.et_FindToken(ET99ID, out count);
+                    UInt32 ret = ET99API.et_FindToken(ET99ID, out count);
                     // A return of 0 means the key was found. The presence check runs before the
                     // server call so that nothing changes when the key is absent.
                     if (ret == 0)//查看U盾是否还存在
@@ -321,7 +320,7 @@ namespace RaltaVo.Dialogs
                         //盾密码重置期间，检测U盾是否被拔出
                         byte[] ET99ID = System.Text.Encoding.ASCII.GetBytes(m_ET99PID);
                         int count = 0;
-                        UInt32 ret = SystemFile.ET99API.et_FindToken(ET99ID, out count);
+                        UInt32 ret = ET99API.et_FindToken(ET99ID, out count);
                         if (ret != 0)//U盾被拔出
                         {
                             //回退服务器端密码
@@ -339,7 +338,7 @@ namespace RaltaVo.Dialogs
                         // 1..3, slot 2 reads 4..6, slot 3 reads 7..9. The byte cast wraps once the
                         // key ID passes 85.
                         byte addr = (byte)(1 + (m_ET99KeyID - 1) * 3);// 1地址直接存
-                        ret = SystemFile.ET99API.et_Read(m_ET99Handle, addr, 3, bset);
+                        ret = ET99API.et_Read(m_ET99Handle, addr, 3, bset);
                         if (ret != 0)
                         {
                             //回退服务器端密码
@@ -376,8 +375,8 @@ namespace RaltaVo.Dialogs
 
                         byte[] NewoutKey = new byte[32];
                         byte[] NewmacKey = new byte[16];
-                        SystemFile.ET99API.MD5_HMAC(Newkey, NewKeylen, Newmbyte, Newplen, NewoutKey, NewmacKey);
-                        ret = SystemFile.ET99API.et_SetKey(m_ET99Handle, m_ET99KeyID, NewoutKey);
+                        ET99API.MD5_HMAC(Newkey, NewKeylen, Newmbyte, Newplen, NewoutKey, NewmacKey);
+                        ret = ET99API.et_SetKey(m_ET99Handle, m_ET99KeyID, NewoutKey);
                         if (ret != 0)
                         {
                             //回退服务器端密码
@@ -421,24 +420,24 @@ namespace RaltaVo.Dialogs
                 byte[] ET99ID = System.Text.Encoding.ASCII.GetBytes(m_ET99PID);
 
                 int count = 0;
-                UInt32 ret = SystemFile.ET99API.et_FindToken(ET99ID, out count);
+                UInt32 ret = ET99API.et_FindToken(ET99ID, out count);
                 // The loop polls every 2 seconds until a key is found, opened and verified with
                 // the user PIN. The new handle replaces m_ET99Handle, which the next OK click then
                 // uses.
                 while (ret != 0)//未找到
                 {
-                    ret = SystemFile.ET99API.et_FindToken(ET99ID, out count);
+                    ret = ET99API.et_FindToken(ET99ID, out count);
                     if (ret == 0)
                     {
                         IntPtr handle = IntPtr.Zero;
-                        ret = SystemFile.ET99API.et_OpenToken(ref handle, ET99ID, 1);
+                        ret = ET99API.et_OpenToken(ref handle, ET99ID, 1);
                         if (ret == 0)
                         {
                             // The handle is stored before the PIN check, so a key that fails
                             // verification still replaces the previous handle.
                             m_ET99Handle = handle;
                             byte[] ET99Pwd = System.Text.Encoding.ASCII.GetBytes(m_ET99UserPIN);
-                            ret = SystemFile.ET99API.et_Verify(handle, 0, ET99Pwd);
+                            ret = ET99API.et_Verify(handle, 0, ET99Pwd);
                             if (ret == 0)
                             {
                                 //加密锁初始化成功

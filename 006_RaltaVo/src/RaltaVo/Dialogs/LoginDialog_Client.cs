@@ -1531,7 +1531,7 @@ namespace RaltaVo.Dialogs
                 }
                 else
                 {
-                    CallBackClass.ControlSS(LuaFrameWork.SSEnum.UNKNOWN, CallBackClass.Loginss_PortfolioID
+                    CallBackClass.ControlSS(LuaFrameWork.SSEnum.Query, CallBackClass.Loginss_PortfolioID
                                             , CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
                 }
                 trycount++;

@@ -1161,7 +1161,7 @@ namespace RaltaVo.Dialogs {
                 SSInfo loginss = new SSInfo();
                 CallBackClass.SsStatusDic[psv] = loginss;
 
-                CallBackClass.ControlSS(SSEnum.STATUS_ALL, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
+                CallBackClass.ControlSS(SSEnum.Query, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
             }
 
             int loopcount = 0;
@@ -1179,7 +1179,7 @@ namespace RaltaVo.Dialogs {
                 loopcount++;
                 if (loopcount % 10 == 0)
                 {
-                    CallBackClass.ControlSS(SSEnum.STATUS_ALL, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
+                    CallBackClass.ControlSS(SSEnum.Query, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
                 }
             } while (loopcount < 300); //30秒没反应
 
@@ -3141,7 +3141,7 @@ namespace RaltaVo.Dialogs {
                 SSInfo loginss = new SSInfo();
                 CallBackClass.SsStatusDic[psv] = loginss;
 
-                CallBackClass.ControlSS(SSEnum.STATUS_ALL, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
+                CallBackClass.ControlSS(SSEnum.Query, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
             }
             if (subCheckLoginSSStateThread == null)
             {
@@ -3174,7 +3174,7 @@ namespace RaltaVo.Dialogs {
                 }
 
                 //在收到StrateStudio登录后，在Debug模式下卡住，导致连接LoginSS超时了。
-                CallBackClass.ControlSS(SSEnum.STATUS_ALL, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
+                CallBackClass.ControlSS(SSEnum.Query, CallBackClass.Loginss_PortfolioID, CallBackClass.Loginss_StrategyID, CallBackClass.Loginss_VersionID);
 
                 iCount++;
 

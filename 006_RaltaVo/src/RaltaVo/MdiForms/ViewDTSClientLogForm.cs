@@ -68,7 +68,7 @@ namespace RaltaVo.MdiForms
                 // bounds are inclusive here.
                 strWhere.AppendFormat(" to_date(substr(replace(CreateTime,'-','/'),1,19),'yyyy-mm-dd hh24:mi:ss') >= to_date(substr(replace('{0}','-','/'),1,19),'yyyy-mm-dd hh24:mi:ss') and to_date(substr(replace(CreateTime,'-','/'),1,19),'yyyy-mm-dd hh24:mi:ss') <= to_date(substr(replace('{1}','-','/'),1,19),'yyyy-mm-dd hh24:mi:ss')  order by CreateTime DESC ", list[0], list[1]);
             }
-            else if (CommonClass.ServerDBType == ServerDataBaseType.MySql)
+            else if (CommonClass.ServerDBType == ServerDataBaseType.Mysql)
             {
                 // For MySQL, and in the SQL Server branch below, both bounds are exclusive. A row
                 // stamped exactly at a bound is left out, unlike the Oracle branch.

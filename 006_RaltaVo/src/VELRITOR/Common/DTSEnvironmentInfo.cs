@@ -119,6 +119,37 @@ namespace VELRITOR.Common
             get;
             set;
         }
+        /// <summary>
+        /// 是否使用USBKey认证 (-USBKEYCERTIFY)
+        /// </summary>
+        public string USBKeyCertify { get; set; }
+        /// <summary>
+        /// 投资者表单 (-IF)
+        /// </summary>
+        public string InvestorForm { get; set; }
+        /// <summary>
+        /// 当前用户在该环境的用户类型
+        /// </summary>
+        public string UserType { get; set; }
+        /// <summary>
+        /// The server's availability flag of the account in this environment ("1" while it has not
+        /// expired).
+        /// </summary>
+        public string Available { get; set; }
+        /// <summary>
+        /// 环境未过期: only what the server marked available counts; an unset flag is expired.
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return Available == "1"; }
+        }
+        /// <summary>
+        /// 生产环境 (TestOrProduction 2; 1 is simulation)
+        /// </summary>
+        public bool IsProduct
+        {
+            get { return TestOrProduction == "2"; }
+        }
         public bool IsNull
         {
             get

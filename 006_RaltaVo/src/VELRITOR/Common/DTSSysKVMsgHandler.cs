@@ -71,10 +71,10 @@ namespace VELRITOR.Common
             psv.portfolioID = CallBackClass.Loginss_PortfolioID;
             psv.strategyID = CallBackClass.Loginss_StrategyID;
             psv.versionID = CallBackClass.Loginss_VersionID;
-            // Sends Kill first. The loop then polls up to 100 times, 100 ms apart (about 10 s). It
-            // re-sends Kill after the first two polls and Initial after later ones, and stops as
+            // Sends Stop first. The loop then polls up to 100 times, 100 ms apart (about 10 s). It
+            // re-sends Stop after the first two polls and Start after later ones, and stops as
             // soon as the status is 1. A timeout is not reported to the caller.
-            CallBackClass.ControlSS(SSEnum.Kill, psv.portfolioID, psv.strategyID, psv.versionID);
+            CallBackClass.ControlSS(SSEnum.Stop, psv.portfolioID, psv.strategyID, psv.versionID);
             int ret = -1;
             int index = 0;
             while (index < 100)
@@ -91,11 +91,11 @@ namespace VELRITOR.Common
                 Thread.Sleep(100);
                 if (index <= 2)
                 {
-                    CallBackClass.ControlSS(SSEnum.Kill, psv.portfolioID, psv.strategyID, psv.versionID);
+                    CallBackClass.ControlSS(SSEnum.Stop, psv.portfolioID, psv.strategyID, psv.versionID);
                 }
                 else
                 {
-                    CallBackClass.ControlSS(SSEnum.Initial, psv.portfolioID, psv.strategyID, psv.versionID);
+                    CallBackClass.ControlSS(SSEnum.Start, psv.portfolioID, psv.strategyID, psv.versionID);
                 }
             }
         }
@@ -630,7 +630,7 @@ namespace VELRITOR.Common
                 {
                     // Non-local strategies report their real initialisation state. Local
                     // strategies are always reported as connected.
-                    if (sdata.clientMode != ClientMode.VmLocal)
+                    if (sdata.clientMode != ClientMode.LocalHostSM)
                     {
                         LinkDTS2DZH.GetInstance().SendKVConnectStatus(sdata.strategyName, sdata.isInitialed ? "1" : "0");
                     }
@@ -685,7 +685,7 @@ namespace VELRITOR.Common
                         {
                             tempStrategyList.Append(";");
                         }
-                        if (sdata.clientMode != ClientMode.VmLocal)
+                        if (sdata.clientMode != ClientMode.LocalHostSM)
                         {
                             html = GetStrategyParameterHTMLContent("StrategyParamHTML", sdata.strategyName);
                             img = GetStrategyParameterIMG(sdata.strategyName);
@@ -746,7 +746,7 @@ namespace VELRITOR.Common
                 {
                     // Local strategies are always marked as started and connected here, whatever
                     // their script state.
-                    if (sdata.clientMode == ClientMode.VmLocal)
+                    if (sdata.clientMode == ClientMode.LocalHostSM)
                     {
                         log.InfoFormat("send kv connect status 1,strategyName:{0}", sdata.strategyName);
                         LinkDTS2DZH.GetInstance().StrategyNamePSVMapping[sdata.strategyName].status = 1;
@@ -804,7 +804,7 @@ namespace VELRITOR.Common
                 psv.portfolioID = sendData.portfolioID;
                 psv.strategyID = sendData.strategyID;
                 psv.versionID = sendData.versionID;
-                if (sendData.clientMode == ClientMode.VmLocal)
+                if (sendData.clientMode == ClientMode.LocalHostSM)
                 {
                     if (!string.IsNullOrEmpty(sendData.strategyGUID))
                     {
@@ -826,7 +826,7 @@ namespace VELRITOR.Common
                         // skipped this round.
                         if (!CallBackClass.SsStatusDic.ContainsKey(psv))
                         {
-                            ControlSSInstance.GetInstance().ControlSSMethod((int)SSEnum.Initial, sendData.portfolioID, sendData.strategyID, sendData.versionID,CallBackClass.OwnerID);
+                            ControlSSInstance.GetInstance().ControlSSMethod((int)SSEnum.Query, sendData.portfolioID, sendData.strategyID, sendData.versionID,CallBackClass.OwnerID);
                             continue;
                         }
                         ssStatus = CallBackClass.SsStatusDic[psv].SsStatus;
@@ -891,7 +891,7 @@ namespace VELRITOR.Common
                 {
                     continue;
                 }
-                if (sdata.clientMode == ClientMode.Normal || sdata.clientMode == ClientMode.VmServer)
+                if (sdata.clientMode == ClientMode.Normal || sdata.clientMode == ClientMode.BackgroundRunVM)
                 {
                     StartSmallVMStrategy(sdata);
                 }
@@ -1256,7 +1256,7 @@ namespace VELRITOR.Common
             // "30_1" gives "12530_1".
             sdata.strategyGUID = sdata.portfolioID + sdata.strategyID + sdata.versionID;
             sdata.strategyVersion = "";
-            sdata.clientMode = ClientMode.L2C;
+            sdata.clientMode = ClientMode.BackgroundRunL2C;
 
             return sdata;
         }
@@ -1316,7 +1316,7 @@ namespace VELRITOR.Common
             // Takes the text after the first '|'. For example, "Grid|T0" gives "T0". A name
             // without '|' gives IndexOf -1, so the whole name is returned.
             sdata.strategyType = strategyName.Substring(strategyName.IndexOf('|') + 1, strategyName.Length - (strategyName.IndexOf('|') + 1));
-            sdata.clientMode =ClientMode.VmServer;
+            sdata.clientMode =ClientMode.BackgroundRunVM;
             sdata.dzhRunVELRITOR = "0";
             return sdata;
         }
@@ -1369,17 +1369,17 @@ namespace VELRITOR.Common
             }
             switch (sdata.clientMode)
             {
-                case ClientMode.L2C:
+                case ClientMode.BackgroundRunL2C:
                     {
                         StartL2CStrategy(sdata);
                         break;
                     }
-                case ClientMode.VmServer:
+                case ClientMode.BackgroundRunVM:
                     {
                         StartSmallVMStrategy(sdata);
                         break;
                     }
-                case ClientMode.VmLocal:
+                case ClientMode.LocalHostSM:
                     {
                         VMLocalStrategy(sdata, showCheckInvestorForm);
                         break;
@@ -1401,7 +1401,7 @@ namespace VELRITOR.Common
             // first match wins.
             if (smMode == "")
             {
-                sdata = LoadVmLocalStrategyList(ClientMode.VmLocal,strategyName,strategyGUID);
+                sdata = LoadVmLocalStrategyList(ClientMode.LocalHostSM,strategyName,strategyGUID);
                 if (sdata != null)
                 {
                     sdata.strategyVisible = strategyVisible;
@@ -1423,7 +1423,7 @@ namespace VELRITOR.Common
             switch (smMode)
             {
                 case "9":
-                    sdata = LoadVmLocalStrategyList(ClientMode.VmLocal, strategyName, strategyGUID);
+                    sdata = LoadVmLocalStrategyList(ClientMode.LocalHostSM, strategyName, strategyGUID);
                     break;
                 case "11":
                     sdata = LoadVmServerStrategyList(new List<string>() { strategyName });

@@ -430,7 +430,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
             String strCustomerID = CallBackClass.OwnerID;
 
             //=============================================
-            CallBackClass.ControlSS(SSEnum.SS_Start, portfolioID, strategyID, versionID + "_" + publishType, strCustomerID);
+            CallBackClass.ControlSS(SSEnum.Start, portfolioID, strategyID, versionID + "_" + publishType, strCustomerID);
             //=============================================
             //--begin--================== 跟策略服务同步状态
 

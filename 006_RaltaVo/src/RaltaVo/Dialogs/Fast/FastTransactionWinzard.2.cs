@@ -699,7 +699,7 @@ namespace RaltaVo.Dialogs.Fast
                 }
                 catch (Exception ex)
                 {
-                    SMExceptionLog.RecordRALMEDEXClientExceptionLog(this.GetType().Name, ex);
+                    SMExceptionLog.RecordDTSClientExceptionLog(this.GetType().Name, ex);
                     return;
                 }
 
@@ -857,7 +857,7 @@ namespace RaltaVo.Dialogs.Fast
                 }
                 catch (Exception ex)
                 {
-                    SMExceptionLog.RecordRALMEDEXClientExceptionLog(this.GetType().Name, ex);
+                    SMExceptionLog.RecordDTSClientExceptionLog(this.GetType().Name, ex);
                 }
                 CurrentXMLTXT = strXML;
                 ShowFormByXmlStr();
