@@ -634,8 +634,8 @@ namespace RaltaVo
                 // are left open; all others are closed.
                 foreach (SystemDataHanlder sd in BaseForm.DicSystemDataHanlder.Values)
                 {
-                    if ((sd as CommonSystemDataHandler).IsBrivifenSm == "1" ||
-                        (sd as CommonSystemDataHandler).IsBrivifenSm == "2")
+                    if ((sd as CommonSystemDataHandler).IsDzhSm == "1" ||
+                        (sd as CommonSystemDataHandler).IsDzhSm == "2")
                     {
                         continue;
                     }
@@ -673,8 +673,8 @@ namespace RaltaVo
                 List<CallBackClass.PSV> ssList = new List<CallBackClass.PSV>();
                 foreach (SystemDataHanlder sd in BaseForm.DicSystemDataHanlder.Values)
                 {
-                    if ((sd as CommonSystemDataHandler).IsBrivifenSm == "1" ||
-                        (sd as CommonSystemDataHandler).IsBrivifenSm == "2"
+                    if ((sd as CommonSystemDataHandler).IsDzhSm == "1" ||
+                        (sd as CommonSystemDataHandler).IsDzhSm == "2"
                         || (sd.StrategyName != null && sd.StrategyName == "ClientSubmitTools"))
                     {
                         CallBackClass.PSV key;
@@ -703,8 +703,8 @@ namespace RaltaVo
             Dictionary<IntPtr, MainForm> smList = new Dictionary<IntPtr, MainForm>();
             foreach (SystemDataHanlder sd in BaseForm.DicSystemDataHanlder.Values)
             {
-                if ((sd as CommonSystemDataHandler).IsBrivifenSm == "1" ||
-                    (sd as CommonSystemDataHandler).IsBrivifenSm == "2")
+                if ((sd as CommonSystemDataHandler).IsDzhSm == "1" ||
+                    (sd as CommonSystemDataHandler).IsDzhSm == "2")
                 {
                     CallBackClass.PSV key;
                     key.portfolioID = (sd as CommonSystemDataHandler).PortfolioID;
