@@ -164,7 +164,7 @@ namespace RaltaVo
 
                                         // L2 requests are matched on strategy and portfolio plus
                                         // L2C client mode, not on the concatenated key.
-                                        if (OwnerTypeStr.Trim() == ((int)LuaFrameWork.ParamSetMode.L2).ToString().Trim())
+                                        if (OwnerTypeStr.Trim() == ((int)LuaFrameWork.ClientMode.BackgroundRunL2C).ToString().Trim())
                                         {
                                             if (!item.MainFormInstance.IsDisposed && item.StrategyID == StrategyID && item.PortfolioID == PortfolioID && item.ClientMode == LuaFrameWork.ClientMode.BackgroundRunL2C)
                                             {

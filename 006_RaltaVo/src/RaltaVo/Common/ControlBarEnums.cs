@@ -34,6 +34,15 @@ namespace RaltaVo.Dialogs
     }
 
     /// <summary>
+    /// What controlGUISCS does with the editor-GUI connection: 0 disconnect, 1 connect.
+    /// </summary>
+    public enum GUIType
+    {
+        DISCONNECT = 0,
+        CONNECT = 1
+    }
+
+    /// <summary>
     /// The ClamAV runs of the login dialog: database update, memory scan, folder scan.
     /// </summary>
     public enum ClamType

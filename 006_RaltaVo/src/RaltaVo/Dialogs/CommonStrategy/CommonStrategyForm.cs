@@ -518,10 +518,10 @@ namespace RaltaVo.Dialogs.CommonStrategy
             log.InfoFormat("open sm ,parameter:{0}", parameters);
 
             //发送启动指令并等待返回结果
-            ControlStrategy((int)CommandType.StartSS, portfolioID, strategyID, versionID + "_" + publishType);
+            ControlStrategy((int)SSEnum.Start, portfolioID, strategyID, versionID + "_" + publishType);
             // Sends the start command before the monitor command, with a short pause between them.
             Thread.Sleep(100);
-            ControlStrategy((int)CommandType.Monitor, portfolioID, strategyID, versionID + "_" + publishType);
+            ControlStrategy((int)SSEnum.Query, portfolioID, strategyID, versionID + "_" + publishType);
             CallBackClass.PSV psv = new CallBackClass.PSV();
             psv.portfolioID = portfolioID;
             psv.strategyID = strategyID;
@@ -720,7 +720,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
             {
                 // When the window is restored from its icon while the screen is locked, the unlock
                 // dialog is shown first. The window is restored only if unlocking succeeds.
-                case WIN_MSG.WM_QUERYOPEN://窗口图标化时 
+                case LuaFrameWork.SystemFile.MethodFormCppDll.WM_QUERYOPEN://窗口图标化时 
                     {
                         if (CallBackClass.ScreenIsUnLocked == false)
                         {
