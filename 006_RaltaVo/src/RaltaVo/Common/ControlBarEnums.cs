@@ -9,6 +9,15 @@ namespace RaltaVo
         ByStrategyStudio = StrategyStudio,
         DZH
     }
+
+    /// <summary>
+    /// The ReplyStatus of the log-in strategy's reply: 0 the user is valid, 1 no such user.
+    /// </summary>
+    public enum MESSAGE_OP_FUNCRTION_RESULT
+    {
+        MESSAGE_OP_FUNCRTION_RESULT__SUCCESS = 0,
+        MESSAGE_OP_FUNCRTION_RESULT__FAILURE = 1
+    }
 }
 
 namespace RaltaVo.Dialogs
@@ -22,6 +31,15 @@ namespace RaltaVo.Dialogs
         Template,
         Custom,
         CustomImport
+    }
+
+    /// <summary>
+    /// What controlGUISCS does with the editor-GUI connection: 0 disconnect, 1 connect.
+    /// </summary>
+    public enum GUIType
+    {
+        DISCONNECT = 0,
+        CONNECT = 1
     }
 
     /// <summary>
