@@ -60,10 +60,5 @@ namespace LuaFrameWork
         StrategyStudio,
         DZHDTSSM_SENDORDER,
         DTS_IDC,
-        // The control bar's names for a strategy run after the close (L2C), one run in a VM on the
-        // server, and one in a VM on this machine.
-        L2C = BackgroundRunL2C,
-        VmServer = BackgroundRunVM,
-        VmLocal,
     }
 }

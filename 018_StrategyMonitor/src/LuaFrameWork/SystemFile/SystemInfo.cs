@@ -1,6 +1,5 @@
 using System;
 using System.Management;
-using System.Net.NetworkInformation;
 using System.Windows.Forms;
 
 namespace LuaFrameWork.SystemFile
@@ -73,28 +72,4 @@ namespace LuaFrameWork.SystemFile
         }
     }
 
-    /// <summary>
-    /// An ID of this machine for the log-in report the market terminal receives: the first disk's
-    /// serial number, or, where WMI can't tell it, the MAC address of the first working network
-    /// adapter that is not the loopback.
-    /// </summary>
-    public static class HardwareIdentification
-    {
-        public static string GetHardwareId()
-        {
-            string serial = DeviceID.GetSerialNumber(0);
-            if (serial.Length > 0)
-            {
-                return serial;
-            }
-            foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
-            {
-                if (nic.NetworkInterfaceType != NetworkInterfaceType.Loopback && nic.OperationalStatus == OperationalStatus.Up)
-                {
-                    return nic.GetPhysicalAddress().ToString();
-                }
-            }
-            return string.Empty;
-        }
-    }
 }
