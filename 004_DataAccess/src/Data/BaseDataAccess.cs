@@ -48,6 +48,12 @@ namespace DataAccess.Data
             return QueryCommonTableSyncDBLib(client, sql, eventName, dt, 0);
         }
 
+        /// <summary>The monitor's name of the query above (ODBCHelper).</summary>
+        public bool ExecuteDataSet(IntPtr client, string sql, string eventName, DataTable dt)
+        {
+            return QueryCommonTableSyncDBLib(client, sql, eventName, dt);
+        }
+
         /// <summary>Runs the SQL on the given database (RT_DB 0, READ_DB, AID_DB) and adds its rows
         /// to dt, each column read from the result's field of the same name.</summary>
         public bool QueryCommonTableSyncDBLib(IntPtr client, string sql, string eventName, DataTable dt, int dbType)

@@ -26,7 +26,6 @@ using DataAccess;
 
 namespace RaltaVo
 {
-    using VELRITORInfo = ObdaNor.BRIVIFENGui.VELRITORInfo;
     public partial class MainControlBarForm : Form, IEventListener
     {
         #region 响应认证界面的网关操作

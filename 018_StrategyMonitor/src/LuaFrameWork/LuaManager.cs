@@ -7,7 +7,7 @@ using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui;
 using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
 
-namespace LuaFrameWork
+namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
 {
     /// <summary>
     /// The workspace Lua scripts the code editor lists, opens and saves. Common scripts are shared by
@@ -68,6 +68,23 @@ namespace LuaFrameWork
                 }
             }
             return scripts;
+        }
+
+        /// <summary>
+        /// The text of every common and then every private script of the monitor of guid, each ended
+        /// by CRLF: what the monitor's workspace runs after its own script.
+        /// </summary>
+        public string GetAllLocalLua(string guid)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (Dictionary<string, string> scripts in new[] { GetCommonLuaList(guid), GetPrivateLuaList(guid) })
+            {
+                foreach (string file in scripts.Values)
+                {
+                    sb.Append(File.ReadAllText(file, Encoding.Default)).Append("\r\n");
+                }
+            }
+            return sb.ToString();
         }
 
         public string ReadLua(string guid, string fileName, LuaType luaType)

@@ -1,5 +1,6 @@
 namespace VELRITOR.Dialogs
 {
+    using DataGridViewDisableButtonColumn = StrategyStudio.Dialogs.DataGridViewDisableButtonColumn;
     partial class IDCConfirmInvestorDialog
     {
         private System.ComponentModel.IContainer components = null;

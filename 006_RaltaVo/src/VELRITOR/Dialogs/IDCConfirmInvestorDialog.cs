@@ -16,6 +16,8 @@ using LuaFrameWork;
 using StrategyMonitor.SMGui.Common;
 namespace VELRITOR.Dialogs
 {
+    using DataGridViewDisableButtonColumn = StrategyStudio.Dialogs.DataGridViewDisableButtonColumn;
+    using DataGridViewDisableButtonCell = StrategyStudio.Dialogs.DataGridViewDisableButtonCell;
     /// <summary>
     /// This dialog is used for showing investor login status.
     /// </summary>
@@ -905,7 +907,7 @@ namespace VELRITOR.Dialogs
                 // SendMessageTimeout calls were running.
                 m_EnvInfoList.Clear();
             }
-            Dictionary<string, ObdaNor.BRIVIFENGui.VELRITORInfo> smInfo = StrategyMonitor.SMGui.Utils.DTSTools.GetVELRITOREnvironmentInfo();
+            Dictionary<string, StrategyMonitor.SMGui.Utils.VELRITORInfo> smInfo = StrategyMonitor.SMGui.Utils.DTSTools.GetVELRITOREnvironmentInfo();
             string strParam = string.Format("{0},GetCheckedInvestorID,{1}", this.Handle, System.Diagnostics.Process.GetCurrentProcess().Id);
             IntPtr ptrStr = Marshal.StringToHGlobalUni(strParam);
             LuaFrameWork.SystemFile.MethodFormCppDll.COPYDATASTRUCT MyCDS = new LuaFrameWork.SystemFile.MethodFormCppDll.COPYDATASTRUCT();
@@ -917,7 +919,7 @@ namespace VELRITOR.Dialogs
             MyCDS.lpData = ptrStr;
             UIntPtr res = UIntPtr.Zero;
 
-            foreach (KeyValuePair<string, ObdaNor.BRIVIFENGui.VELRITORInfo> kv in smInfo)
+            foreach (KeyValuePair<string, StrategyMonitor.SMGui.Utils.VELRITORInfo> kv in smInfo)
             {
                 // Each running environment gets the same request, and each call waits at most 3000
                 // ms. A hung window therefore stalls this loop for at most three seconds per entry

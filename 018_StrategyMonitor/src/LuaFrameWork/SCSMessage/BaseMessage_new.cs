@@ -259,6 +259,9 @@ namespace LuaFrameWork.SCSMessage
                 case "G13":
                     s_ResponseType = "G14";
                     break;
+                case "G17":
+                    s_ResponseType = "G18";
+                    break;
                 case "G19":
                     s_ResponseType = "G20";
                     break;
@@ -326,6 +329,9 @@ namespace LuaFrameWork.SCSMessage
                     break;
                 case "G13":
                     message = new G13();
+                    break;
+                case "G17":
+                    message = new G17();
                     break;
                 case "G19":
                     message = new G19();

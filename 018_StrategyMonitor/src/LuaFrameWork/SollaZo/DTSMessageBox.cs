@@ -8,7 +8,7 @@ using System.IO;
 using AxWMPLib;
 
 
-namespace LuaFrameWork.SollaZo
+namespace LuaFrameWork.SMGui
 {
     /// <summary>
     /// Modal message box built in code rather than by the designer. All of its state lives in

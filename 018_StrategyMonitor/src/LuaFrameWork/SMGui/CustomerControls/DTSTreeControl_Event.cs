@@ -1713,7 +1713,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
         /// <param name="filterString">过滤器</param>
         /// <param name="dr">数据行</param>
         /// <returns>是否满足所有条件</returns>
-        private bool getFilterFlag(string filterString, Dictionary<string, SSMessageContainer.FieldInfo>  dr)
+        internal static bool getFilterFlag(string filterString, Dictionary<string, SSMessageContainer.FieldInfo>  dr)
         {
             bool flagAll = true;
             string filtString = filterString;
@@ -1780,7 +1780,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
         /// <param name="rowFilter">过滤器</param>
         /// <param name="dr">数据行</param>
         /// <returns>是否满足条件</returns>
-        private bool GetRowFilterResult(string rowFilter, Dictionary<string, SSMessageContainer.FieldInfo> dr)
+        private static bool GetRowFilterResult(string rowFilter, Dictionary<string, SSMessageContainer.FieldInfo> dr)
         {
             // An empty operand is false here, while GetActionFilterResult treats an empty filter
             // as true; the two evaluators differ on this edge.

@@ -15,6 +15,7 @@ using LuaFrameWork.Server;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.WebServicesInterface4SM;
 using LuaFrameWork.SMGui.Utils;
+using LuaFrameWork.SystemFile;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.Common;
 
@@ -197,6 +198,57 @@ namespace StrategyMonitor.SMGui.Utils
                 log.Error("GetEventFieldFromDB", ex);
             }
             return fields;
+        }
+
+        /// <summary>
+        /// Thread body after the investor dialogs: hands each confirmed investor's trading password to
+        /// the log-in strategy server (LoginSSHelper's InputTradingPassword).
+        /// </summary>
+        public static void SubThreadConfirmInvestor()
+        {
+            List<string[]> investors = new List<string[]>();
+            lock (CallBackClass.InvestorsLoginCheckedList)
+            {
+                foreach (KeyValuePair<string, InvestorInfo> kv in CallBackClass.InvestorsLoginCheckedList)
+                {
+                    if (kv.Value.Status)
+                    {
+                        investors.Add(new string[] { kv.Key, kv.Value.Password });
+                    }
+                }
+            }
+            foreach (string[] investor in investors)
+            {
+                CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("SendInputTradingPassword", investor);
+            }
+        }
+
+        /// <summary>
+        /// Thread body of the fund sync: asks the log-in strategy server to refresh the user's cash data
+        /// (LoginSSHelper's RefreshUserCashData) and reports each confirmed, not yet synced investor to
+        /// RefreshInvestorHandler as {InvestorID, Status}: "0" when the request went out, "1" when the
+        /// log-in strategy server is not running.
+        /// </summary>
+        public static void SubThreadSyncInvestor()
+        {
+            string status = CheckLoginSSStatus() != IntPtr.Zero
+                && CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("SendRefreshCacheDataMsg", new string[] { CallBackClass.OwnerID, "0" }) ? "0" : "1";
+            List<Dictionary<string, string>> result = new List<Dictionary<string, string>>();
+            lock (CallBackClass.InvestorsLoginCheckedList)
+            {
+                foreach (KeyValuePair<string, InvestorInfo> kv in CallBackClass.InvestorsLoginCheckedList)
+                {
+                    if (kv.Value.IsIDCSInvestorChecked && !kv.Value.IsSync)
+                    {
+                        result.Add(new Dictionary<string, string> { { "InvestorID", kv.Key }, { "Status", status } });
+                    }
+                }
+            }
+            RefreshInvestorDelegate handler = RefreshInvestorHandler;
+            if (handler != null && result.Count > 0)
+            {
+                handler(result);
+            }
         }
 
         /// <summary>
