@@ -457,7 +457,7 @@ namespace FunTextService
 
                     string strSend = "true|" + functionName + "|"+ funDes + "|" + strAPIInfo;
 
-                    LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
+                    StrategyStudio.LuaMaker.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
 
                 }
 
@@ -471,7 +471,7 @@ namespace FunTextService
                 {
                     string strSend = "false|" + functionName;
 
-                    LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
+                    StrategyStudio.LuaMaker.MethodFormCppDll.SendMessageToStudio(m_ptrMain, 6670, strSend);
 
                 }
             }

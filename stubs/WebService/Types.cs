@@ -40,6 +40,7 @@ namespace WebService
 
     public class ReleaseStrategy : GDTSStrategy
     {
+        public string GDSFileName;
     }
 
     public class GDTSRole

@@ -122,6 +122,18 @@ namespace QuaveTro.DTSWebServices4SLSM {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
     public partial class ReleaseStrategy : GDTSStrategy {
+        
+        private string gDSFileNameField;
+        
+        /// <remarks/>
+        public string GDSFileName {
+            get {
+                return this.gDSFileNameField;
+            }
+            set {
+                this.gDSFileNameField = value;
+            }
+        }
     }
     
     /// <remarks/>

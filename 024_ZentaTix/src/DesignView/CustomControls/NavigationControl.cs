@@ -120,7 +120,7 @@ namespace DesignView.CustomControls
         }
 
         /// <summary>打开环境的网页。</summary>
-        public OpenLuaEventArgs(LuaFileOperateEnum operate, string url, string titleText, string dtsSystemID, string categoryName, string l2cUrl, string categoryID, bool isL2C)
+        public OpenLuaEventArgs(LuaFileOperateEnum operate, Uri url, string titleText, string dtsSystemID, string categoryName, string l2cUrl, string categoryID, bool isL2C)
         {
             LuaOperateEnum = operate;
             URL = url;
@@ -133,12 +133,6 @@ namespace DesignView.CustomControls
             NodeType = string.Empty;
         }
 
-        /// <summary>The same, with the page address as a Uri (kept as its absolute text).</summary>
-        public OpenLuaEventArgs(LuaFileOperateEnum operate, Uri url, string titleText, string dtsSystemID, string categoryName, string l2cUrl, string categoryID, bool isL2C)
-            : this(operate, url == null ? string.Empty : url.ToString(), titleText, dtsSystemID, categoryName, l2cUrl, categoryID, isL2C)
-        {
-        }
-
         public LuaFileOperateEnum LuaOperateEnum { get; set; }
         public StrategyNode StrategyNode { get; set; }
         public string NodeType { get; set; }
@@ -149,7 +143,7 @@ namespace DesignView.CustomControls
         /// <summary>删除或关闭整个策略时它的全部文件</summary>
         public string[] StrategyFiles { get; set; }
         public Dictionary<string, List<string>> NoPermissionTypeDic { get; set; }
-        public string URL { get; set; }
+        public Uri URL { get; set; }
         public string TitleText { get; set; }
         public string DTSSystemID { get; set; }
         public string CategoryName { get; set; }

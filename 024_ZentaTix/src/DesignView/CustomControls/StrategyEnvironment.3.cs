@@ -19,6 +19,7 @@ using StrategyStudio.CustomControls;
 using StrategyStudio.Dialogs;
 using StrategyStudio.MainForms;
 using StrategyStudio.Common;
+using DFIXWizard_CLI;
 using DesignView.Util;
 
 #endregion

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
 using LuaInterface;
 
 namespace LuaMaker.DTSAPIStub
@@ -13,6 +17,36 @@ namespace LuaMaker.DTSAPIStub
         public DTSAPIStub(Lua lua)
         {
             this.lua = lua;
+        }
+
+        /// <summary>
+        /// The field dictionary (Lib\FieldDictonary.xml): each element under the root is a field,
+        /// its text the test value.
+        /// </summary>
+        public static readonly Dictionary<string, FieldInfo> FieldDictonary = new Dictionary<string, FieldInfo>();
+
+        /// <summary>
+        /// A stub that only (re)loads the field dictionary.
+        /// </summary>
+        public DTSAPIStub()
+        {
+        }
+
+        public void loadFieldDictonary()
+        {
+            string file = Application.StartupPath + "\\Lib\\FieldDictonary.xml";
+            lock (FieldDictonary)
+            {
+                FieldDictonary.Clear();
+                if (!File.Exists(file)) return;
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlNode node in doc.DocumentElement.ChildNodes)
+                {
+                    if (node.NodeType != XmlNodeType.Element) continue;
+                    FieldDictonary[node.Name] = new FieldInfo { FieldName = node.Name, FieldValue = node.InnerText, ValueSource = file };
+                }
+            }
         }
 
         /// <summary>

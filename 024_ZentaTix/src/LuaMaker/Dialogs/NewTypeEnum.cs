@@ -20,6 +20,10 @@ namespace LuaMaker.Dialogs
 		/// </summary>
 		CreateFile,
 		/// <summary>
+		/// 新建分类中的Lua: the dialog lists every template, and the one chosen decides what is created
+		/// </summary>
+		SOStrategy = 3,
+		/// <summary>
 		/// 新建样例
 		/// </summary>
 		CreateSample = 4

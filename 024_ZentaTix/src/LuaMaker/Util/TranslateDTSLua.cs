@@ -15,6 +15,7 @@ using System.Reflection;
 using StrategyStudio.MainForms;
 using LuaMaker.LMDataObjects;
 using ZentaTix.Admin.Windows.Module.UserDesign;
+using SMUtility = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 
 namespace LuaMaker.Util
 {

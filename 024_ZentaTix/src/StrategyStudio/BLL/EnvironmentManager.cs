@@ -75,13 +75,13 @@ namespace StrategyStudio.BLL
 
         /// <summary>
         /// Returns the first entry in the list's current order, or a new empty entry when the list
-        /// is empty. The entry is the shared instance, not a copy.
+        /// is empty. The entry is a copy (DTSEnvironmentInfo is a value type).
         /// </summary>
         public static DTSEnvironmentInfo MinEnvironment
         {
             get
             {
-                DTSEnvironmentInfo env = null;
+                DTSEnvironmentInfo env = new DTSEnvironmentInfo();
 
                 lock (environmentLock)
                 {
@@ -91,7 +91,7 @@ namespace StrategyStudio.BLL
                     }
                 }
 
-                if (env == null)
+                if (env.IsNull)
                     env = new DTSEnvironmentInfo();
 
                 return env;
@@ -105,7 +105,7 @@ namespace StrategyStudio.BLL
         {
             get
             {
-                DTSEnvironmentInfo env = null;
+                DTSEnvironmentInfo env = new DTSEnvironmentInfo();
 
                 lock (environmentLock)
                 {
@@ -121,7 +121,7 @@ namespace StrategyStudio.BLL
                     }
                 }
 
-                if (env == null)
+                if (env.IsNull)
                     env = new DTSEnvironmentInfo();
 
                 return env;
@@ -209,7 +209,7 @@ namespace StrategyStudio.BLL
                 env = environmentList.Find((x) => x.DTSSystemID == DTSSystemID);
             }
 
-            if (env == null)
+            if (env.IsNull)
             {
                 env = new DTSEnvironmentInfo();
             }
@@ -230,7 +230,7 @@ namespace StrategyStudio.BLL
             {
                 env = environmentList.Find((x) => x.CompanyCode == companyCode);
             }
-            if (env == null)
+            if (env.IsNull)
             {
                 env = new DTSEnvironmentInfo();
             }
@@ -252,7 +252,7 @@ namespace StrategyStudio.BLL
                 env = environmentList.Find((x) => x.WebServicesURL == WebServicesURL);
             }
 
-            if (env == null)
+            if (env.IsNull)
             {
                 env = new DTSEnvironmentInfo();
             }
@@ -316,7 +316,9 @@ namespace StrategyStudio.BLL
                     {
                         if (dtsUserType.ContainsKey(environmentList[i].DTSSystemID))
                         {
-                            environmentList[i].UserType = dtsUserType[environmentList[i].DTSSystemID];
+                            DTSEnvironmentInfo env = environmentList[i];
+                            env.UserType = dtsUserType[env.DTSSystemID];
+                            environmentList[i] = env;
                         }
                     }
                 }
@@ -325,8 +327,8 @@ namespace StrategyStudio.BLL
 
         public static void UpdateUserType(string dtsSystemID)
         {
-            // The lookup lock is released before the user type is written, so the write lands on
-            // the shared entry without holding environmentLock.
+            // The entry is a copy (DTSEnvironmentInfo is a value type), so the new user type is
+            // stored back into the list.
             DTSEnvironmentInfo env = GetEnvironmentInfomation(dtsSystemID);
             if (env.IsNull)
                 return;
@@ -337,6 +339,12 @@ namespace StrategyStudio.BLL
                 {
                     env.UserType = dtsUserType[env.DTSSystemID];
                 }
+            }
+            lock (environmentLock)
+            {
+                int i = environmentList.FindIndex((x) => x.DTSSystemID == env.DTSSystemID);
+                if (i >= 0)
+                    environmentList[i] = env;
             }
         }
 

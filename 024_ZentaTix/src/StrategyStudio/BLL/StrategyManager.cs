@@ -97,8 +97,8 @@ namespace StrategyStudio.BLL
                     }
                 }
             }
-            // Null means no match in either catalogue; callers must check for it.
-            return null;
+            // An empty node (IsNUll) means no match in either catalogue; callers must check for it.
+            return default(StrategyNode);
         }
 
 

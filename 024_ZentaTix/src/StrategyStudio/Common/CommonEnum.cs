@@ -55,7 +55,11 @@ namespace StrategyStudio.Common
         /// <summary>
         /// 后台运行VM
         /// </summary>
-        BackgroundRunVM
+        BackgroundRunVM,
+        /// <summary>
+        /// 后台运行策略: the monitor's L2C background run, under the number VELRITOR reads.
+        /// </summary>
+        BackgroundRunStrategy = LuaFrameWork.ClientMode.BackgroundRunL2C
 	}
 
     /// <summary>
@@ -70,7 +74,11 @@ namespace StrategyStudio.Common
         /// <summary>
         /// 事件控制面板
         /// </summary>
-        ControlEventPanel
+        ControlEventPanel,
+        /// <summary>
+        /// 命令事件面板
+        /// </summary>
+        CommandEventPanel
     }
 	/// <summary>
 	/// 窗口系统消息

@@ -6,13 +6,12 @@ using System.Xml;
 using System.Drawing;
 using LuaInterface;
 using LuaInterface.Debugger;
-using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
+using static ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
 using System.Drawing.Design;
 using ScintillaNet;
 using System.Text.RegularExpressions;
 using StrategyStudio.MainForms;
 using DesignView.Util;
-using ParamsClass = FunTextService.ParamsClass;
 
 namespace StrategyStudio.CustomControls
 {

@@ -15,6 +15,7 @@ using DesignView.Util;
 using StrategyStudio.Properties;
 using System.Collections.Generic;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
+using SMUtility = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 
 #endregion using
 

@@ -38,7 +38,7 @@ namespace StrategyStudio.LuaMaker
         {
             if (this.m_RequestID > 0)
             {
-                BRIVIFENDataManager.GetInstance().DataProxyInstance.CancelReq(this.m_RequestID);
+                DZHDataManager.GetInstance().DataProxyInstance.CancelReq(this.m_RequestID);
                 this.m_RequestID = 0;
             }
         }

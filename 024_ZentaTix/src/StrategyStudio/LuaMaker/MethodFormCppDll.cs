@@ -184,6 +184,15 @@ namespace StrategyStudio.LuaMaker
         /// </summary>
         public static void SendMessageToStudio(IntPtr winHandle, String strSend)
         {
+            SendMessageToStudio(winHandle, 10, strSend);
+        }
+
+        /// <summary>
+        /// The same, tagged with the given dwData (the Studio's WM_COPYDATA handler switches on it,
+        /// e.g. 6670 from the function library).
+        /// </summary>
+        public static void SendMessageToStudio(IntPtr winHandle, int dataType, String strSend)
+        {
 
             // Encoding.Default is the system ANSI code page, so the receiver must decode with the
             // same code page, and characters outside it are lost.
@@ -193,7 +202,7 @@ namespace StrategyStudio.LuaMaker
                 Marshal.Copy(arrMsg, 0, p, arrMsg.Length);
                 COPYDATASTRUCT2 cds;
                 cds = new COPYDATASTRUCT2();
-                cds.dwData = UInt32.Parse("10");
+                cds.dwData = (uint)dataType;
                 cds.cbData = arrMsg.Length;
                 cds.lpData = p;
             

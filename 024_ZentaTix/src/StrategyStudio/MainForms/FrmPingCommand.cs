@@ -251,7 +251,7 @@ namespace StrategyStudio.MainForms
                         return;
                     }
 
-                    if (environment != null && environment.CompanyCode==currentEnvironment.CompanyCode && environment.DTSSystemID == currentEnvironment.DTSSystemID && environment.WebServicesURL == currentEnvironment.WebServicesURL)
+                    if (!environment.IsNull && environment.CompanyCode==currentEnvironment.CompanyCode && environment.DTSSystemID == currentEnvironment.DTSSystemID && environment.WebServicesURL == currentEnvironment.WebServicesURL)
                     {
                         if (!ActiveLoginForm(environment.CompanyCode))
                         {

@@ -169,7 +169,7 @@ namespace StrategyStudio.MainForms
                                     // The environment prefix comes before the form arguments, and
                                     // -IsLayout 1 marks this as a layout restore.
                                     param = prefix + param + " -IsLayout 1";
-                                    this.StartOrUpdateVELRITOR(drCompany.CompanyCode,path, param,
+                                    StartOrUpdateVELRITOR(drCompany.CompanyCode,path, param,
                                                             "启动券商免登录环境ID为的保存Layout的SM进程，启动参数如下：\n" + param);
                                 }
                             }
@@ -189,7 +189,7 @@ namespace StrategyStudio.MainForms
                                 if (!string.IsNullOrEmpty(param))
                                 {
                                     param = prefix + param + " -IsLayout 1";
-                                    this.StartOrUpdateVELRITOR(drCompany.CompanyCode,path, param,
+                                    StartOrUpdateVELRITOR(drCompany.CompanyCode,path, param,
                                                             "启动券商免登录环境ID为的保存Layout的SM进程，启动参数如下：\n" + param);
                                 }
                             }

@@ -67,7 +67,7 @@ namespace StrategyStudio.MainForms
         private readonly List<ToolStrip> toolStripList = new List<ToolStrip>();
 
         private readonly Dictionary<string, SplitterEditorControl> splitterEditorControlDic = new Dictionary<string, SplitterEditorControl>();
-        private readonly Dictionary<XmlNode, TabControlEditorControl> tabControlEditorControlDic = new Dictionary<XmlNode, TabControlEditorControl>();
+        public readonly Dictionary<XmlNode, TabControlEditorControl> tabControlEditorControlDic = new Dictionary<XmlNode, TabControlEditorControl>();
         private readonly Dictionary<XmlNode, TableEditorControl> tableEditorControlDic = new Dictionary<XmlNode, TableEditorControl>();
         private readonly Dictionary<string, GraphEditorControl> graphEditorControlDic = new Dictionary<string, GraphEditorControl>();
         private readonly Dictionary<XmlNode, ControlsEditorControl> controlsEditorControlDic = new Dictionary<XmlNode, ControlsEditorControl>();
@@ -127,6 +127,24 @@ namespace StrategyStudio.MainForms
         public XmlEditorControl CurrentXmlEditorControl
         {
             get { return currentXmlEditorControl; }
+        }
+
+        /// <summary>
+        /// The open table, tree and graph editors, by the designed node (graphs by their key).
+        /// </summary>
+        public Dictionary<XmlNode, TableEditorControl> TableEditorControlDic
+        {
+            get { return tableEditorControlDic; }
+        }
+
+        public Dictionary<XmlNode, TreeEditorControl> TreeEditorControlDic
+        {
+            get { return treeEditorControlDic; }
+        }
+
+        public Dictionary<string, GraphEditorControl> GraphEditorControlDic
+        {
+            get { return graphEditorControlDic; }
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ namespace StrategyStudio.MainForms
 	using DesignView.Util;
 	using DesignView.Events;
 	using ZentaTix.Admin.Windows.Module.UserDesign;
+	using SMUtility = global::ZentaTix.Admin.Windows.Module.UserDesign.SMUtility;
 	using Microsoft.Win32;
 	using System.Runtime.InteropServices;
 	using System.Security.Permissions;
@@ -715,17 +716,17 @@ namespace StrategyStudio.MainForms
 		/// </summary>
 		/// <param name="node">要绑定Xml节点</param>
 		/// <param name="xmlEditorControl">传递的xmlTree形界面</param>
-		public void LoadSplitterWndFramesMdiForm(CustomTreeNode node, XmlEditorControl xmlEditorControl)
+		public void LoadSplitterWndFramesMdiForm(global::UserDesign.SMGui.Common.CustomTreeNode node, XmlEditorControl xmlEditorControl)
 		{
 			// Only a top-level SplitterWndFrames node of a workspace or form carries an ID. Any
 			// other node just shows a tip.
-			if (((SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID == null)
+			if (((global::UserDesign.SMGui.Common.SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID == null)
 			{
 				ShowBalloonTip("请打开 Workspace 或者 Form 的第一层SplitterWndFrames节点进行编辑");
 				return;
 			}
 
-			String workSpaceOrFormID = ((SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID;
+			String workSpaceOrFormID = ((global::UserDesign.SMGui.Common.SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID;
 
 			// Each ID has at most one editor tab. Opening the same ID again only selects the
 			// existing tab.
@@ -737,8 +738,8 @@ namespace StrategyStudio.MainForms
 
 			SplitterEditorControl splitterMdiForm = new SplitterEditorControl();
 			splitterMdiForm.xmlEditorControl = xmlEditorControl;
-			splitterMdiForm.BeLongedWorkSpaceID = XmlHandler.GetInstance4XML().GetWorkSpaceIDFromTreeNode(((SplitterWndFrames)node.XmlObject).ObjectTreeNode);
-			splitterMdiForm.WorkSpaceOrFormID = ((SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID;
+			splitterMdiForm.BeLongedWorkSpaceID = global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().GetWorkSpaceIDFromTreeNode(((global::UserDesign.SMGui.Common.SplitterWndFrames)node.XmlObject).ObjectTreeNode);
+			splitterMdiForm.WorkSpaceOrFormID = ((global::UserDesign.SMGui.Common.SplitterWndFrames)node.XmlObject).WorkSpaceOrFormID;
 			splitterMdiForm.SaveChange += new SaveChangeEventHandle(this.splitterMdiForm_ReloadSplitter);
 			splitterMdiForm.Name = workSpaceOrFormID;
 			splitterEditorControlDic[workSpaceOrFormID] = splitterMdiForm;
@@ -784,8 +785,8 @@ namespace StrategyStudio.MainForms
 			#region 第三步：界面重新初始化
 			// The handler must get the new path and text before ReSetControls rebuilds the screens
 			// from them.
-			XmlHandler.GetInstance4XML().CurrentFilePath = xmlEditorControl.XmlFileName;
-			XmlHandler.GetInstance4XML().CurrentXMLTXT = xmlEditorControl.GetXml();
+			global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentFilePath = xmlEditorControl.XmlFileName;
+			global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().CurrentXMLTXT = xmlEditorControl.GetXml();
 			this.ReSetControls(false);
 			#endregion
 

@@ -805,7 +805,7 @@ namespace StrategyStudio.MainForms {
             } else {
                 // When the selected tab is not a strategy list, the delete acts on the navigation
                 // panel's strategy environment.
-                this.navigationControl.StrategyEnvironment.Delete();
+                navigationControl.StrategyEnvironment.Delete();
             }
         }
     }

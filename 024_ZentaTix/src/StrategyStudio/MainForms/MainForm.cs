@@ -285,7 +285,7 @@ namespace StrategyStudio.MainForms {
         private static Predicate<SolutionInfo> pf;
 
         public delegate void LuaEditSetLineDelegate(LuaInterface.Debugger.StopingEventArgs e);
-        private delegate void LoadSplitterDelegate(CustomTreeNode node);
+        private delegate void LoadSplitterDelegate(global::UserDesign.SMGui.Common.CustomTreeNode node);
         private delegate void OpenVELRITORDelegate(Dictionary<string, object> companyCodeDic);
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace StrategyStudio.MainForms {
             {
                 if (tabControl.TabPages[i].Control is StrategyCategoryDetail)
                 {
-                    tabControl.TabPages.RemoveAt(i);
+                    tabControl.TabPages.Remove(tabControl.TabPages[i]);
                 }
             }
         }

@@ -2,6 +2,7 @@ using log4net;
 using StrategyStudio.Common;
 using StrategyStudio.CustomControls;
 using StrategyStudio.LuaMaker;
+using DesignView.CustomControls;
 using System;
 using System.Windows.Forms;
 using System.Xml;

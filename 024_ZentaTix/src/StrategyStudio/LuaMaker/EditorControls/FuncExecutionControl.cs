@@ -1,4 +1,4 @@
-using ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
+using static ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools;
 using ScintillaNet;
 using StrategyStudio.Common;
 using StrategyStudio.LuaMaker.EditorControls.Internal;
@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
-using FunTextService;
 namespace StrategyStudio.LuaMaker.EditorControls
 {
     /// <summary>

@@ -67,6 +67,15 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         }
 
         /// <summary>
+        /// A plain grid that the Lua editor's result panes place in their designer containers.
+        /// </summary>
+        public CustomerDataGridView(IContainer container)
+        {
+            container.Add(this);
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// <JH>重新加载控件(用原来的布局，不用从文件加载)</JH>
         /// </summary>
         public void ReLoad(Table table)
