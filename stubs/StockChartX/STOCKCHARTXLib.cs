@@ -42,6 +42,24 @@ namespace STOCKCHARTXLib
         lsFreehand
     }
 
+    /// <summary>The two drawing tools of the chart's menu beyond the StudyType list (SelectedType values after it).</summary>
+    public enum LineStudyType
+    {
+        lsHorizontalLine = 14,
+        lsText
+    }
+
+    /// <summary>The value the chart gives for an empty record.</summary>
+    public enum DataType
+    {
+        ssdtNone = -987654321
+    }
+
+    public enum StockChartX_Const
+    {
+        cscDataNull = -987654321
+    }
+
     public enum Indicator
     {
         indMA,

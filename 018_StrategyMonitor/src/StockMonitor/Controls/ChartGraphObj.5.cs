@@ -629,6 +629,56 @@ namespace StockMonitor.Controls {
 			return rtn;
 		}
 
+		/// <summary>
+		/// Evaluates a menu filter such as "Close>=Open&Vol>0" on a point's data, left to right
+		/// over '&' and '|'. Each side of a condition is a field name or a number. An empty filter
+		/// passes; with no data point under the mouse no condition holds.
+		/// </summary>
+		bool getFilterFlag(string filter, Dictionary<string, SSMessageContainer.FieldInfo> graphData) {
+			if (filter == null || filter.Trim().Length == 0) {
+				return true;
+			}
+			if (graphData == null) {
+				return false;
+			}
+			bool result = true;
+			char join = '&';
+			int start = 0;
+			for (int i = 0; i <= filter.Length; i++) {
+				if (i < filter.Length && filter[i] != '&' && filter[i] != '|') {
+					continue;
+				}
+				bool one = GetConditionFlag(filter.Substring(start, i - start), graphData);
+				result = join == '&' ? result && one : result || one;
+				if (i < filter.Length) {
+					join = filter[i];
+				}
+				start = i + 1;
+			}
+			return result;
+		}
+
+		bool GetConditionFlag(string condition, Dictionary<string, SSMessageContainer.FieldInfo> graphData) {
+			foreach (string op in new string[] { ">=", "<=", "!=", "==", ">", "<", "=" }) {
+				int at = condition.IndexOf(op);
+				if (at <= 0) {
+					continue;
+				}
+				double left = 0, right = 0;
+				GetFieldValue(condition.Substring(0, at).Trim(), ref left, graphData);
+				GetFieldValue(condition.Substring(at + op.Length).Trim(), ref right, graphData);
+				switch (op) {
+					case ">=": return left >= right;
+					case "<=": return left <= right;
+					case "!=": return left != right;
+					case ">": return left > right;
+					case "<": return left < right;
+					default: return left == right;
+				}
+			}
+			return false;
+		}
+
 		void GetFieldValue(string fieldName, ref double fieldValue, Dictionary<string, SSMessageContainer.FieldInfo> fieldInfoDic) {
 			// A numeric field name is read as a literal. Otherwise the value is looked up, and a
 			// missing field leaves fieldValue unchanged.

@@ -102,7 +102,7 @@ namespace StrategyMonitor.SMGui.Common
                 stringBuilder.Append("\r\n");
             }
 
-            string localLuaScript = LuaFrameWork.SMGui.CustomerControls.LuaScript.LuaManager.GetInstance().GetAllLocalLua(guid);
+            string localLuaScript = LuaFrameWork.LuaManager.GetInstance().GetAllLocalLua(guid);
 
             if ((localLuaScript != null) && (localLuaScript.Length > 0))
             {

@@ -605,7 +605,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 string localFileName = selectFileDialog.FileName;
                 filePathName = localFileName;
 
-                DTSTools.ExportToCsv(this, filePathName);
+                DTSTools.ExportToCsv(this.Cdgv, filePathName);
             }
         }
         private void menuItemExcel_Click(object sender, EventArgs e)

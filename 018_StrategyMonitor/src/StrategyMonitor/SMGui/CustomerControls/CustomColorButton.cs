@@ -119,7 +119,7 @@ namespace StrategyMonitor.SMGui.CustomerControls {
 			Point p = new Point(cpb.Left, cpb.Top + cpb.Height);
 			p = Parent.PointToScreen(p);
 			
-			ColorPaletteDialog colorPaletteDlg = new ColorPaletteDialog();
+			UserDesign.SMGui.CustomerControls.ColorPaletteDialog colorPaletteDlg = new UserDesign.SMGui.CustomerControls.ColorPaletteDialog();
 			colorPaletteDlg.showDlg(Parent, p.X, p.Y);
 			
 			// On cancel, centerColor keeps its previous value and the swatch does not change.

@@ -219,12 +219,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
         private void tsmiAddHorizontalLine_Click(object sender, EventArgs e)
         {
-            axStockChartX.SelectedType = (int)StudyType.lsHorizontalLine;
+            axStockChartX.SelectedType = (int)LineStudyType.lsHorizontalLine;
         }
 
         private void tsmiAddText_Click(object sender, EventArgs e)
         {
-            axStockChartX.SelectedType = (int)StudyType.lsText;
+            axStockChartX.SelectedType = (int)LineStudyType.lsText;
         }
     }
 }

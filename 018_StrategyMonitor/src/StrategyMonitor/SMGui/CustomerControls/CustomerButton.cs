@@ -657,7 +657,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     DealSSManagementInEvent(BaseForm.GetSystemDataHandler(guid), portfolioID, strategyID, versionID, 2);
 									break;
 								case "OPENMONITOR":
-                                    BaseForm.GetInstance().ShowMainForm(s);
+                                    BaseForm.GetInstance().ShowMainForm(s, null);
 									break;
 								case "STARTSTRATEGYANDMONITOR":
 									LuaFrameWork.CallBackClass.ControlSS(LuaFrameWork.SSEnum.Start,portfolioID,strategyID,versionID_publishType,guid);
@@ -803,7 +803,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 						    if(strategyInfo.SsStatus==1)
 						    {
 							    //加载Monitor
-							    BaseForm.GetInstance().ShowMainForm(tempParam);
+							    BaseForm.GetInstance().ShowMainForm(tempParam, null);
 							    delData.Add(tempParam);
 							    continue;
 						    }
@@ -921,7 +921,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 							// it blocks the action.
 							if(validResult[0]!=null&&validResult[0].ToString().Length>0)
 							{
-								CustomerControls.BaseControl.BaseMessageBox.Show(validResult[0].ToString(),"提示",MessageBoxButtons.OK);
+								LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show(validResult[0].ToString(),"提示",MessageBoxButtons.OK);
 								return;
 							}
 						}	
@@ -1613,7 +1613,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 // grid through updateTablesEvent.
                 EventDialog tempEventDialog = new EventDialog(receiverObject, dataGridView.TableInformation,  this.guid);
 				BaseForm.GetDialogWorkSpace(guid).AddLuaDealWithForm(receiverObject , tempEventDialog);//presenter
-				tempEventDialog.updateTablesEvent+=new global::LuaFrameWork.SMGui.EventDialog.UpdateTables(dataGridView.dlg_updateTablesEvent);
+				tempEventDialog.updateTablesEvent+=new EventDialog.UpdateTables(dataGridView.dlg_updateTablesEvent);
 				DTSTools.ShowFormByTopMost(tempEventDialog,actionReceiver.TopMostType,guid);
 			}
 		}

@@ -47,6 +47,17 @@ namespace StrategyMonitor.SMGui.CustomerControls {
 			curDecimal = this.Value;
 		}
 
+		/// <summary>
+		/// Gives the spinner the back colour of its SPINPROPERTY (Color.Empty keeps the default).
+		/// </summary>
+		private void InitBackColor(StrategyMonitor.SMGui.Common.SpinProperty spinProperty)
+		{
+			if (spinProperty.BackColor != System.Drawing.Color.Empty)
+			{
+				this.BackColor = spinProperty.BackColor;
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			try

@@ -48,6 +48,14 @@ namespace StrategyMonitor.SMGui.CustomerControls
             get { return tabs; }
         }
 
+        /// <summary>
+        /// The layout indexes of the pages whose tabs are hidden.
+        /// </summary>
+        public List<int> HideTabPageList
+        {
+            get { return tabs.FindAll(t => !t.DisplayTab).ConvertAll(t => t.Index); }
+        }
+
         public int SelectedIndex
         {
             get { return selectedIndex; }

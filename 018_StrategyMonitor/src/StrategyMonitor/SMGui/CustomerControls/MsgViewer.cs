@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.SMGui.Common;
-using GlacialComponents.Controls.ListView.Enumeration;
 using GlacialComponents.Controls.ListView;
 using LuaFrameWork.SMGui;
 using StrategyMonitor.Server;

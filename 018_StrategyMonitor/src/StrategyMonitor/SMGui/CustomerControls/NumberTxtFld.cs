@@ -118,13 +118,13 @@ namespace StrategyMonitor.SMGui.CustomerControls
         protected override void WndProc(ref Message m)
         {
             //如果消息是复制
-            if (m.Msg == Win32.WM_PASTE)
+            if (m.Msg == SubBitTextBox.WM_PASTE)
             {
                 // The paste is not passed to the base class, so only the filtered text from
                 // PastePermitedString is inserted.
                 PastePermitedString();
             }
-            else if (m.Msg == Win32.WM_CHAR)
+            else if (m.Msg == SubBitTextBox.WM_CHAR)
             {
                 Char chCharCode = (Char)m.WParam.ToInt32();
                 // The caret position is read before the message is handled, because reformatting
@@ -252,7 +252,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     }
                 }
             }
-            else if (m.Msg == Win32.WM_KEYDOWN)
+            else if (m.Msg == SubBitTextBox.WM_KEYDOWN)
             {
                 // Virtual key 46 is Delete. Delete only arrives as WM_KEYDOWN, not as WM_CHAR, so
                 // it needs its own reformatting here. The caret is put back at its old index.

@@ -14,9 +14,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
     /// </summary>
     public class SubBitTextBox : BaseTextBox
     {
-        private const int WM_PASTE = 0x0302;
-        private const int WM_CHAR = 258;
-        private const int WM_KEYDOWN = 0x100;
+        internal const int WM_PASTE = 0x0302;
+        internal const int WM_CHAR = 258;
+        internal const int WM_KEYDOWN = 0x100;
         private const int VK_DELETE = 46;
         private System.ComponentModel.IContainer components;
         /// <summary>

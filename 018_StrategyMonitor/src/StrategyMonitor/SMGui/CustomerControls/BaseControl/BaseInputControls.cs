@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace LuaFrameWork.SMGui.CustomerControls.BaseControl
@@ -53,6 +54,56 @@ namespace LuaFrameWork.SMGui.CustomerControls.BaseControl
         public BaseSpin(IContainer container)
         {
             container.Add(this);
+        }
+
+        private Color arrowColor = Color.Empty;
+        private Color borderColor = Color.Empty;
+
+        /// <summary>The colour of the up and down arrows; Color.Empty keeps the system's.</summary>
+        public Color ArrowColor
+        {
+            get { return arrowColor; }
+            set
+            {
+                arrowColor = value;
+                if (Controls.Count > 0 && value != Color.Empty)
+                {
+                    Controls[0].ForeColor = value;
+                }
+            }
+        }
+
+        /// <summary>The back colour of the box and its arrows; Color.Empty keeps the system's.</summary>
+        public Color BaseColor
+        {
+            get { return BackColor; }
+            set
+            {
+                if (value != Color.Empty)
+                {
+                    BackColor = value;
+                    if (Controls.Count > 0)
+                    {
+                        Controls[0].BackColor = value;
+                    }
+                }
+            }
+        }
+
+        /// <summary>A one-pixel frame in this colour; Color.Empty draws none.</summary>
+        public Color BorderColor
+        {
+            get { return borderColor; }
+            set { borderColor = value; Invalidate(); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (borderColor != Color.Empty)
+            {
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, borderColor, ButtonBorderStyle.Solid);
+            }
         }
     }
 }
