@@ -15,6 +15,7 @@ using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
 using StrategyMonitor.SMGui.CustomerControls;
+using LuaFrameWork.SMGui.CustomerControls;
 
 namespace StrategyMonitor.SMGui.CustomerControls
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using StrategyMonitor.SMGui.Utils;
 using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
+using LuaFrameWork.SMGui.CustomerControls;
 
 namespace StrategyMonitor.SMGui.CustomerControls
 {

@@ -9,6 +9,7 @@ using LuaFrameWork;
 using LuaInterface;
 using SMLibrary.SMGui.Utils;
 using StrategyMonitor.SMGui.CustomerControls;
+using LuaFrameWork.SMGui.CustomerControls;
 using MainForm = LuaFrameWork.SMGui.MainForm;
 using LuaFrameWork.SMGui.Common;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;

@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using LuaFrameWork.SMGui.Common;
+using StrategyMonitor.SMGui.Common;
+using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.Utils;
+
+namespace LuaFrameWork.SMGui.CustomerControls
+{
+    /// <summary>
+    /// A lay of type 5 or 6: the controls of a control event (the lay's CONTROLEVENTOBJECT,
+    /// "Ws.Name", looked up in the workspace's control events) laid out in the workspace itself:
+    /// group boxes and panels first, then the buttons, labels and link labels, then a caption
+    /// and an input for each field. The buttons act on the fields through GetFieldValue and
+    /// GetFieldComponentList; table and tree actions fill them through SetFieldValues.
+    /// </summary>
+    public class CustomerControlEvent : UserControl
+    {
+        private readonly Lay layInfo;
+        private readonly string guid;
+        private readonly List<Control> containers = new List<Control>();
+        private readonly Dictionary<string, Control> fields = new Dictionary<string, Control>();
+
+        /// <summary>The drop-down a field opens; closed when another tab is chosen.</summary>
+        public ToolStripDropDown tsdd = new ToolStripDropDown();
+
+        public CustomerControlEvent(Lay layInfo, Dictionary<string, string> attDict, string guid)
+        {
+            this.layInfo = layInfo;
+            this.guid = guid;
+            string receiver = layInfo.ControlEventObject ?? string.Empty;
+            int dot = receiver.IndexOf('.');
+            if (dot < 0 || dot != receiver.LastIndexOf('.') || dot == receiver.Length - 1 || BaseForm.GetSingleXmlPart(guid) == null)
+            {
+                return;
+            }
+            CustomEvent controlEvent;
+            if (!BaseForm.GetSingleXmlPart(guid).ControlEventList.TryGetValue(receiver.Substring(dot + 1), out controlEvent))
+            {
+                return;
+            }
+            this.Name = controlEvent.Name;
+            if (controlEvent.BackColor.A != 0)
+            {
+                this.BackColor = controlEvent.BackColor;
+            }
+            if (controlEvent.InEventDlgSize != null)
+            {
+                this.Size = new Size(controlEvent.InEventDlgSize.Width, controlEvent.InEventDlgSize.Height);
+            }
+            foreach (EventCondition condition in controlEvent.Condition)
+            {
+                if (condition.DisplayType == ToolString.DataType.GRID_TYPE || condition.DisplayType == 0x21)
+                {
+                    Control container = condition.DisplayType == ToolString.DataType.GRID_TYPE ? (Control)new GroupBox() { Text = condition.Name } : new Panel();
+                    container.Name = string.IsNullOrEmpty(condition.Value) ? condition.Name : condition.Value;
+                    Place(container, condition.Position, condition.Visible, condition.CtrlEnable, condition.GroupBoxName, condition.PanelName);
+                    containers.Add(container);
+                }
+            }
+            if (controlEvent.ButtonList != null)
+            {
+                foreach (ControlEventButton button in controlEvent.ButtonList)
+                {
+                    AddTo(new CustomerButton(button, guid), button.GroupBoxName, button.PanelName);
+                }
+            }
+            if (controlEvent.LabelList != null)
+            {
+                foreach (EventCondition label in controlEvent.LabelList)
+                {
+                    AddTo(new CustomerLabel(label, guid), label.GroupBoxName, label.PanelName);
+                }
+            }
+            if (controlEvent.LinkLableList != null)
+            {
+                foreach (ControlEventLinkLabel link in controlEvent.LinkLableList)
+                {
+                    AddTo(new CustomerLinkLable(link, guid), link.GroupBoxName, link.PanelName);
+                }
+            }
+            foreach (EventCondition condition in controlEvent.Condition)
+            {
+                AddField(condition, attDict);
+            }
+        }
+
+        private void AddField(EventCondition condition, Dictionary<string, string> attDict)
+        {
+            Control field;
+            switch (condition.DisplayType)
+            {
+                case ToolString.DataType.GRID_TYPE:
+                case 0x21:
+                case ToolString.DataType.TAB_PAGE_TYPE:
+                case ToolString.DataType.TAB_CTRL_TYPE:
+                    return;
+                case ToolString.DataType.BOOLEAN_TYPE:
+                    field = new CheckBox() { Text = condition.Label != null ? condition.Label.DisplayName : string.Empty };
+                    break;
+                case ToolString.DataType.LIST_TYPE:
+                case ToolString.DataType.LIST2_TYPE:
+                case ToolString.DataType.LIST3_TYPE:
+                    field = new CustomerComboBox(condition, condition.DisplayType, guid);
+                    break;
+                case ToolString.DataType.SPIN_TYPE:
+                    field = new CustomerSpin(condition, guid);
+                    break;
+                case ToolString.DataType.STATIC_TEXT_TYPE:
+                    field = new Label();
+                    break;
+                case ToolString.DataType.RICH_TEXT_BOX_TYPE:
+                    field = new RichTextBox();
+                    break;
+                case ToolString.DataType.DATE_TIME_TYPE:
+                    field = new DateTimePicker();
+                    break;
+                case 0x1E:
+                    TableFilterTextBox filter = new TableFilterTextBox();
+                    filter.Field = condition.Name;
+                    field = filter;
+                    break;
+                default:
+                    CustomTextBox textBox = new CustomTextBox();
+                    if (condition.DisplayType == ToolString.DataType.LONG_TYPE)
+                    {
+                        textBox.PasswordChar = '*';
+                    }
+                    field = textBox;
+                    break;
+            }
+            if (condition.Label != null && condition.Label.Position != null && condition.DisplayType != ToolString.DataType.BOOLEAN_TYPE)
+            {
+                Label caption = new Label() { AutoSize = true, Text = condition.Label.DisplayName };
+                Place(caption, condition.Label.Position, condition.Label.Visible, true, condition.GroupBoxName, condition.PanelName);
+            }
+            field.Name = condition.Name;
+            string value;
+            SetValue(field, attDict != null && attDict.TryGetValue(condition.Name, out value) ? value : condition.Value);
+            Place(field, condition.Position, condition.Visible, condition.CtrlEnable, condition.GroupBoxName, condition.PanelName);
+            fields[condition.Name] = field;
+        }
+
+        private void Place(Control control, Position position, bool visible, bool enabled, string groupBoxName, string panelName)
+        {
+            if (position != null && position.Upleft != null)
+            {
+                control.Location = new Point(position.Upleft.X, position.Upleft.Y);
+            }
+            if (position != null && position.Size != null && !(control is Label && ((Label)control).AutoSize))
+            {
+                control.Size = new Size(position.Size.W, position.Size.H);
+            }
+            control.Visible = visible;
+            control.Enabled = enabled;
+            AddTo(control, groupBoxName, panelName);
+        }
+
+        /// <summary>
+        /// Into the group box or panel named, else onto the event itself.
+        /// </summary>
+        private void AddTo(Control control, string groupBoxName, string panelName)
+        {
+            string parentName = !string.IsNullOrEmpty(groupBoxName) ? groupBoxName : panelName;
+            Control parent = string.IsNullOrEmpty(parentName) ? null : containers.Find(c => c.Name == parentName);
+            (parent ?? this).Controls.Add(control);
+            control.BringToFront();
+        }
+
+        private static void SetValue(Control field, string value)
+        {
+            if (value == null)
+            {
+                return;
+            }
+            if (field is CheckBox)
+            {
+                ((CheckBox)field).Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+            }
+            else if (field is NumericUpDown)
+            {
+                decimal number;
+                if (decimal.TryParse(value, out number))
+                {
+                    ((NumericUpDown)field).Value = Math.Max(((NumericUpDown)field).Minimum, Math.Min(((NumericUpDown)field).Maximum, number));
+                }
+            }
+            else if (field is TableFilterTextBox)
+            {
+                ((TableFilterTextBox)field).Value = value;
+            }
+            else
+            {
+                field.Text = value;
+            }
+        }
+
+        public int GetLayID()
+        {
+            return layInfo.LayID;
+        }
+
+        /// <summary>
+        /// The fields an action names in its field map (by field or by parameter, a scope before
+        /// the last dot ignored); all fields when the map is empty.
+        /// </summary>
+        public List<object> GetFieldComponentList(ActionReceiver actionReceiver)
+        {
+            List<object> list = new List<object>();
+            if (actionReceiver == null || actionReceiver.FieldMap == null || actionReceiver.FieldMap.Count == 0)
+            {
+                list.AddRange(fields.Values);
+                return list;
+            }
+            foreach (FieldMapField map in actionReceiver.FieldMap.Values)
+            {
+                foreach (string name in new string[] { map.Field, map.Param })
+                {
+                    string key = name == null ? null : name.Substring(name.LastIndexOf('.') + 1);
+                    Control field;
+                    if (key != null && fields.TryGetValue(key, out field) && !list.Contains(field))
+                    {
+                        list.Add(field);
+                    }
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Puts the value of the field named by the receiver into every row of values.
+        /// </summary>
+        public List<Dictionary<string, string>> GetFieldValue(ActionReceiver field, List<Dictionary<string, string>> values)
+        {
+            return EventDialog.GetControlValue(this, field, values);
+        }
+
+        public void SetFieldValues(Dictionary<string, string> fieldValueDic)
+        {
+            foreach (KeyValuePair<string, string> item in fieldValueDic)
+            {
+                Control field;
+                if (fields.TryGetValue(item.Key, out field))
+                {
+                    SetValue(field, item.Value);
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                tsdd.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
