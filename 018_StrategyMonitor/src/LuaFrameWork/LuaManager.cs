@@ -7,7 +7,7 @@ using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui;
 using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
 
-namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
+namespace LuaFrameWork
 {
     /// <summary>
     /// The workspace Lua scripts the code editor lists, opens and saves. Common scripts are shared by

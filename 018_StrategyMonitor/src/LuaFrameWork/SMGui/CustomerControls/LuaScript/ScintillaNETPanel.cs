@@ -196,7 +196,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
             {
                 // File reading is left to LuaManager, and the returned text replaces the buffer
                 // and clears undo.
-                string str = LuaManager.GetInstance().InPutLua(ofd.FileName);
+                string str = LuaFrameWork.LuaManager.GetInstance().InPutLua(ofd.FileName);
                 this.CodeText = str;
             }
         }
@@ -212,7 +212,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
             sfd.RestoreDirectory = true;
             if (sfd.ShowDialog() == DialogResult.OK)
             {
-                LuaManager.GetInstance().OutPutLua(sfd.FileName, this.ScintillaControl.Text);
+                LuaFrameWork.LuaManager.GetInstance().OutPutLua(sfd.FileName, this.ScintillaControl.Text);
             }
         }
         #endregion
