@@ -3,22 +3,47 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using LuaFrameWork.SystemFile;
+using StrategyStudio.BLL;
+using VELRITOR.Common;
 
 namespace ProxySetting
 {
     /// <summary>
     /// Edits the proxy settings in Data\CommonConfig\ProxySetting.xml (SOHS/PROXY_HOST), the file
-    /// the Studio reads before it reaches the web service. The user name and password are kept
-    /// AES-encrypted with the element name as the key, as the Studio decrypts them.
+    /// the Studio reads before it reaches the web service, or, for one environment of the Studio,
+    /// that environment's Logs\&lt;CompanyCode&gt;_&lt;HostIP&gt;_&lt;HostPort&gt;_&lt;SSLPORT&gt;\ProxySetting.xml. The
+    /// user name and password are kept AES-encrypted with the element name as the key, as the
+    /// Studio decrypts them.
     /// </summary>
     public partial class FrmSetProxy : Form
     {
         private const string PROXY_HOST = "SOHS/PROXY_HOST";
-        private readonly string m_configFile = Application.StartupPath + @"\Data\CommonConfig\ProxySetting.xml";
+        private string m_configFile = Application.StartupPath + @"\Data\CommonConfig\ProxySetting.xml";
 
         public FrmSetProxy()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The Studio's start for one environment, named in the title.
+        /// </summary>
+        public FrmSetProxy(string environmentName) : this()
+        {
+            Text = Text + " - " + environmentName;
+        }
+
+        /// <summary>
+        /// The environment whose own proxy file is edited.
+        /// </summary>
+        public string DTSSystemID
+        {
+            set
+            {
+                DTSEnvironmentInfo info = EnvironmentManager.GetEnvironmentInfomation(value);
+                m_configFile = Application.StartupPath + @"\Logs\" + info.CompanyCode + "_" + info.HostIP + "_"
+                    + info.HostPort + "_" + info.SSLPORT + @"\ProxySetting.xml";
+            }
         }
 
         private void FrmSetProxy_Load(object sender, EventArgs e)

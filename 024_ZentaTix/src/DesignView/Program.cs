@@ -8,8 +8,6 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using StrategyStudio.MainForms;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("StrategyStudio")]
-
 namespace DesignView
 {
     internal static class Program

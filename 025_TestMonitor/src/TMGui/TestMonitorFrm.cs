@@ -140,6 +140,21 @@ namespace TestMonitor.TMGui
             get { return guid; }
         }
 
+        /// <summary>
+        /// This window's place and strategy in the control bar's saved layout, as the debug
+        /// monitor writes its own under "DM".
+        /// </summary>
+        public string GetFormLayout()
+        {
+            StringBuilder sb = new StringBuilder("<Form name=\"TM\">");
+            sb.Append("<X>" + Location.X + "</X><Y>" + Location.Y + "</Y>");
+            sb.Append("<W>" + Width + "</W><H>" + Height + "</H>");
+            sb.Append("<Tab><PID>" + sdh.PortfolioID + "</PID><SID>" + sdh.StrategyID + "</SID><VID>" + sdh.VersionID + "</VID>");
+            sb.Append("<StrategyName>" + System.Security.SecurityElement.Escape(sdh.StrategyName) + "</StrategyName></Tab>");
+            sb.Append("</Form>");
+            return sb.ToString();
+        }
+
         public void writeLogApp(string logApp)
         {
             log.Info(logApp);

@@ -3,6 +3,7 @@ using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui.Common;
 using LuaFrameWork.Server;
+using LuaFrameWork.SMGui.CustomerControls.NewGraph;
 using StrategyMonitor.Server;
 using StrategyMonitor.SMGui.CustomerControls;
 using IndicatorType = DonetStock.IndicatorType;
@@ -55,8 +56,11 @@ namespace StockMonitor.Controls
         public int GroupID { get { return groupID; } set { groupID = value; } }
         /// <summary>Where the right-click menu was last opened; new lines start there.</summary>
         public Point LastClickMp { get; set; }
-        /// <summary>The colour and width of lines drawn from the menu (线条设置).</summary>
-        public Pen PaintLineParam { get; set; } = new Pen(Color.Yellow, 1);
+        /// <summary>
+        /// The pen PaintLineForm (线条设置) chose for lines drawn from the menu: type name, line colour,
+        /// selected colour, width, dash array or null for a solid line; null keeps a line's own.
+        /// </summary>
+        public object[] PaintLineParam { get; set; }
 
         private ChartPanel currentChartPanel
         {
@@ -384,8 +388,13 @@ namespace StockMonitor.Controls
                 return;
             }
             line.CgInstance = this;
-            line.LineColor = PaintLineParam.Color;
-            line.LineWidth = (int)PaintLineParam.Width;
+            if (PaintLineParam != null)
+            {
+                line.LineColor = (Color)PaintLineParam[1];
+                line.SelectedColor = (Color)PaintLineParam[2];
+                line.LineWidth = (int)PaintLineParam[3];
+                line.LineStyle = (float[])PaintLineParam[4];
+            }
             line.OwnedPanelID = cp.PanelID;
             line.ZOrder = CommonMethod.GetNewNumber();
             if (line.Init(LastClickMp))
@@ -395,15 +404,12 @@ namespace StockMonitor.Controls
             }
         }
 
-        /// <summary>线条设置: the colour of the lines drawn from the menu.</summary>
+        /// <summary>线条设置: PaintLineForm sets PaintLineParam, the pen of the lines drawn from the menu.</summary>
         private void tsmiSet_Click(object sender, EventArgs e)
         {
-            using (ColorDialog dialog = new ColorDialog { Color = PaintLineParam.Color })
+            using (PaintLineForm form = new PaintLineForm { CgInstance = this })
             {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    PaintLineParam = new Pen(dialog.Color, PaintLineParam.Width);
-                }
+                form.ShowDialog(this);
             }
         }
 
