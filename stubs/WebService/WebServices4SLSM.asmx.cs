@@ -172,7 +172,7 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable DTSDZHSystemsGetALL()
         {
-            return Database.Table("DTSDZHSystems", "select * from DTSDZHSystems");
+            return Database.Table("DTSDZHSystems", "select s.*, l.NeedLogin from DTSDZHSystems s left join DTSDZHSystemsLogin l on l.DTSSystemID = s.DTSSystemID");
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]

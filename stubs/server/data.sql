@@ -69,3 +69,8 @@ INSERT OR IGNORE INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode,
 -- Part 006 (VELRITOR) through 004: two published versions of S1001, so a portfolio on version 1 can be upgraded.
 INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '1', 1, 1, 'First release', '1', '', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop', '2', '', '2024-02-01 09:00:00');
+-- Studio (024): the demo environment is logged in to by the Studio's own dialog; the administrator
+-- (user 999, the suite's admin ID) for the maintenance tools. No account is marked available, so the
+-- environment's expiry gate stays shut.
+INSERT OR IGNORE INTO DTSDZHSystemsLogin VALUES ('1', '0');
+INSERT OR IGNORE INTO UserTable VALUES ('999', 'Administrator', 'admin999', '0', '2024-01-02 09:00:00');

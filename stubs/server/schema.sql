@@ -119,3 +119,6 @@ CREATE TABLE IF NOT EXISTS StrategyMonitorStyleTable (StrategyID TEXT, SMStyleIt
   SMXMLAttachID TEXT, XMLFileName TEXT, Description TEXT);
 CREATE TABLE IF NOT EXISTS DTSStrategyTable (StrategyID TEXT, SVNVersion TEXT, StrategyType INTEGER, PublishFlag INTEGER,
   Description TEXT, ReleaseNo TEXT, ReleaseNote TEXT, CreateTime TEXT, PRIMARY KEY (StrategyID, SVNVersion));
+-- Studio (024): how an environment is logged in to ("0": the Studio's own log-in dialog against
+-- UserTable; "1" or none: through the control bar VELRITOR), a column of the environment list.
+CREATE TABLE IF NOT EXISTS DTSDZHSystemsLogin (DTSSystemID TEXT PRIMARY KEY, NeedLogin TEXT);

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using StrategyStudio.BLL;
 using StrategyStudio.Common;
-using DTSEnvironmentInfo = VELRITOR.Common.DTSEnvironmentInfo;
 
 namespace StrategyStudio.MainForms
 {
@@ -58,8 +56,10 @@ namespace StrategyStudio.MainForms
                 DataTable table = result.Success ? CommonFunction.DeserializeDataTable(result.StrData) : null;
                 if (table != null && table.Rows.Count > 0)
                 {
-                    DTSEnvironmentInfo environment = EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(webServicesURL);
-                    stored = CommonFunction.DecryptBackgroundPassward(table.Rows[0]["Password"].ToString(), BackgroundGlobalVariables.GetEncryptType(environment));
+                    // The environment is not yet known to the Studio: its password encryption comes from its server.
+                    WebServicesInterface.Result variables = WebServices.Instance[webServicesURL].QueryCommonTableSyncDBLib(SQLSentence.QueryGbolalVariableTable, "_GlobalVariableTable");
+                    DataRow[] rows = variables.Success ? CommonFunction.DeserializeDataTable(variables.StrData).Select("VariableName='EncryptMethod'") : new DataRow[0];
+                    stored = CommonFunction.DecryptBackgroundPassward(table.Rows[0]["Password"].ToString(), rows.Length > 0 ? rows[0]["VariableValue"].ToString().Trim() : null);
                 }
             }
             catch (Exception ex)

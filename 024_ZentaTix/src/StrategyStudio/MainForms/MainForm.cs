@@ -303,8 +303,9 @@ namespace StrategyStudio.MainForms {
 
             navigationControl = new NavigationControl();
             propertyGridControl = new PropertyGridControl();
-            xmlStuctureTreeControl = new XMLStuctureTreeControl();
+            // The structure tree shares the XML tree's image list, so the XML tree comes first.
             xmlTreeViewControl = new XmlTreeViewControl();
+            xmlStuctureTreeControl = new XMLStuctureTreeControl();
             toolBoxControl = new ToolBoxControl();
             luaStructureTreeControl = new LuaStuctureTreeControl();
             astTreeViewControl = new AstTreeViewControl();
