@@ -169,6 +169,34 @@ namespace WebService
 
         private const string Environments = "select s.*, u.DTSUserID, u.DZHAccount from DTSDZHUsers u join DTSDZHSystems s on s.DTSSystemID = u.DTSSystemID where u.IsAvailable = 1 and ";
 
+        /// <summary>The server's links to its middleware (CALP and SCS on the host port, SSL on its own): 0 while the port
+        /// of the environment's host list takes a connection, -1 when it does not.</summary>
+        [WebMethod, SoapHeader("MySoapHeaderValue")]
+        public Result ConnectDTSServer()
+        {
+            DataTable status = new DataTable("Status");
+            foreach (string column in new[] { "CALP_Status", "SCS_Staus", "SSL_Status" }) status.Columns.Add(column);
+            foreach (DataRow host in Database.Table("DTSDZHSystems", "select HostIp, HostPort, SSlPort from DTSDZHSystems limit 1").Rows)
+            {
+                string scs = Listening(host["HostIp"], host["HostPort"]), ssl = Listening(host["HostIp"], host["SSlPort"]);
+                status.Rows.Add(scs, scs, ssl);
+            }
+            return new Result { Success = true, StrData = Serialize(status) };
+        }
+
+        private static string Listening(object ip, object port)
+        {
+            try
+            {
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient())
+                    return client.ConnectAsync(Convert.ToString(ip), Convert.ToInt32(port)).Wait(2000) ? "0" : "-1";
+            }
+            catch (Exception)
+            {
+                return "-1";
+            }
+        }
+
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable DTSDZHSystemsGetALL()
         {

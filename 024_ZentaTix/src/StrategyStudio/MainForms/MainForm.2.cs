@@ -65,7 +65,8 @@ namespace StrategyStudio.MainForms
 					almetroKey = registry.CreateRegistryKey(RegistryHelp.RegistryDomain.CurrentUser, Strings.AlmetroKeyPath);
 				}
 				string LocalStrategyConfig = Application.StartupPath + Strings.StrategyConfigPath;
-				string ProjectDirectory = "D:\\DTSSS";
+				// A drive D: is Windows' own; elsewhere the default folder is under the user's home.
+				string ProjectDirectory = Path.DirectorySeparatorChar == '\\' ? "D:\\DTSSS" : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DTSSS");
 				string WebServicesTimeOut = "";
 				string LocalDefaultService = "2";
 				string UpgradePrompt = "1";
