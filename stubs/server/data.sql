@@ -74,3 +74,5 @@ INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop',
 -- environment's expiry gate stays shut.
 INSERT OR IGNORE INTO DTSDZHSystemsLogin VALUES ('1', '0');
 INSERT OR IGNORE INTO UserTable VALUES ('999', 'Administrator', 'admin999', '0', '2024-01-02 09:00:00');
+-- Studio (024): the demo environment's web platform's address (the environment tree fetches the category icons beside it)
+UPDATE DTSDZHSystems SET gDTSWebURL = 'http://127.0.0.1:8080/client.aspx' WHERE DTSSystemID = '1' AND gDTSWebURL = '';
