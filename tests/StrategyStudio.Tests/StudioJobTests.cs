@@ -64,5 +64,23 @@ namespace StrategyStudio.Tests
             Assert.Contains(listed.Cast<StrategyNode>(), s => s.StrategyName == "MaCross");
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void AnEnvironmentsProxyIsSavedWhereTheStudioChecksThatEnvironment()
+        {
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "P9", CompanyCode = "DEMO", HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            using (var form = new ProxySetting.FrmSetProxy("Demo environment") { DTSSystemID = "P9" })
+            {
+                form.Show();
+                ((ComboBox)form.Controls["cbbProxyType"]).SelectedIndex = 1;
+                form.Controls["txtProxyIP"].Text = "127.0.0.1";
+                form.Controls["txtProxyPort"].Text = "3128";
+                ((Button)form.Controls["btnSave"]).PerformClick();
+            }
+            string file = Application.StartupPath + @"\Logs\DEMO_127.0.0.1_9300_9301\" + DesignView.Util.Strings.ProxyConfig;
+            Assert.Equal("1", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYTYPE"));
+            Assert.Equal("3128", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYPORT"));
+        }
     }
 }

@@ -54,22 +54,6 @@ namespace Tools.Tests
             }
         }
 
-        [Fact]
-        public void AnEnvironmentsProxyIsSavedWhereTheStudioChecksThatEnvironment()
-        {
-            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
-                { DTSSystemID = "P9", CompanyCode = "DEMO", HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
-            using (var form = new FrmSetProxy("Demo environment") { DTSSystemID = "P9" })
-            {
-                form.Show();
-                Fill(form, "127.0.0.1", "3128", "", "");
-                ((Button)form.Controls["btnSave"]).PerformClick();
-            }
-            string file = Application.StartupPath + @"\Logs\DEMO_127.0.0.1_9300_9301\ProxySetting.xml";
-            Assert.Equal("1", StrategyStudio.Common.GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYTYPE"));
-            Assert.Equal("3128", StrategyStudio.Common.GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYPORT"));
-        }
-
         /// <summary>
         /// An HTTP proxy on this machine that lets a CONNECT through only with the Basic
         /// credentials trader:secret.
