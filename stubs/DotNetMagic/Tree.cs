@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Crownwood.DotNetMagic.Controls
@@ -74,29 +75,27 @@ namespace Crownwood.DotNetMagic.Controls
             set { ToolTipText = value; }
         }
 
-        /// <summary>Hiding a node takes it out of the tree view; showing puts it back where it was.</summary>
+        /// <summary>Hiding a node takes it out of the tree view; it stays in its collection, and showing puts it back in its place.</summary>
         public bool Visible
         {
-            get { return hiddenFrom == null; }
+            get { return !hidden; }
             set
             {
                 if (value == Visible) return;
-                if (!value)
-                {
-                    hiddenFrom = base.Parent != null ? base.Parent.Nodes : TreeView != null ? TreeView.Nodes : null;
-                    if (hiddenFrom == null) return;
-                    hiddenIndex = Index;
-                    base.Remove();
-                }
-                else
-                {
-                    hiddenFrom.Insert(Math.Min(hiddenIndex, hiddenFrom.Count), this);
-                    hiddenFrom = null;
-                }
+                hidden = !value;
+                if (Owner == null) return;
+                if (hidden) base.Remove();
+                else Owner.Show(this);
             }
         }
-        private TreeNodeCollection hiddenFrom;
-        private int hiddenIndex;
+        private bool hidden;
+        internal NodeCollection Owner;
+
+        public new void Remove()
+        {
+            if (Owner != null) Owner.Remove(this);
+            else base.Remove();
+        }
 
         /// <summary>The texts from the root down to this node, joined by the tree's separator.</summary>
         public new string FullPath
@@ -125,16 +124,49 @@ namespace Crownwood.DotNetMagic.Controls
 
         internal NodeCollection(TreeNodeCollection nodes) { this.nodes = nodes; }
 
+        /// <summary>All nodes, hidden ones among them, in their order; the tree view holds the shown ones.</summary>
+        private readonly List<Node> all = new List<Node>();
+
         public object SyncRoot { get { return nodes; } }
-        public int Count { get { return nodes.Count; } }
-        public Node this[int index] { get { return (Node)nodes[index]; } }
-        public Node Add(Node node) { nodes.Add(node); return node; }
-        public void Remove(Node node) { nodes.Remove(node); }
-        public void Clear() { nodes.Clear(); }
+        public int Count { get { return all.Count; } }
+        public Node this[int index] { get { return all[index]; } }
+
+        public Node Add(Node node)
+        {
+            if (node.Owner != null) node.Owner.Remove(node);
+            all.Add(node);
+            node.Owner = this;
+            if (node.Visible) nodes.Add(node);
+            return node;
+        }
+
+        public void Remove(Node node)
+        {
+            if (all.Remove(node)) node.Owner = null;
+            nodes.Remove(node);
+        }
+
+        public void Clear()
+        {
+            foreach (Node node in all) node.Owner = null;
+            all.Clear();
+            nodes.Clear();
+        }
+
+        internal void Show(Node node)
+        {
+            int index = 0;
+            foreach (Node other in all)
+            {
+                if (other == node) break;
+                if (other.Visible) index++;
+            }
+            nodes.Insert(index, node);
+        }
 
         public IEnumerator<Node> GetEnumerator()
         {
-            foreach (Node node in nodes) yield return node;
+            return all.ToList().GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
