@@ -46,6 +46,8 @@ namespace DesignView.CustomControls
         {
             if (NavigationTree.SelectedNode == null || NavigationTree.SelectedNode.Tag == null || NavigationControl == null) return;
             StrategyNode sn = (StrategyNode)NavigationTree.SelectedNode.Tag;
+            // A group node (category, user, model) carries its name attribute only as the node's text.
+            if (sn.Name == null) sn.Name = NavigationTree.SelectedNode.Text;
             OpenLuaEventArgs args = new OpenLuaEventArgs(operate, sn);
             args.StrategyFiles = GetStrategyFiles(NavigationTree.SelectedNode);
             args.NoPermissionTypeDic = noPermissionTypeDic;
