@@ -136,9 +136,13 @@ namespace StrategyStudio.CustomControls
             SelectInNavigation(StrategyOperateEnum.Start);
         }
 
+        /// <summary>
+        /// 打开选中的策略：导航树不列出分类下的策略，由策略文件打开
+        /// </summary>
         public void EditStrategy()
         {
-            SelectInNavigation(StrategyOperateEnum.Edit);
+            StrategyNode node = SelectedStrategy();
+            if (!node.IsNUll) MainForm.navigationControl.StrategyEnvironment.OpenStrategy(node.FullPath);
         }
 
         public void SubStrategy()
