@@ -53,6 +53,13 @@ namespace ScintillaNet
             Styles = new StyleCollection(this);
         }
 
+        /// <summary>The editor's own menu; Mono's text box would show its built-in one first.</summary>
+        public override ContextMenuStrip ContextMenuStrip
+        {
+            get { return base.ContextMenuStrip; }
+            set { base.ContextMenuStrip = value; ContextMenu = null; }
+        }
+
         /// <summary>The configuration file read when a language is set and no CustomLocation is given.</summary>
         public Scintilla(string configFile) : this()
         {
