@@ -82,5 +82,47 @@ namespace StrategyStudio.Tests
             Assert.Equal("1", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYTYPE"));
             Assert.Equal("3128", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYPORT"));
         }
+
+        [Fact]
+        public void StrategyCommittedFromTheSyncDialogIsKeptOnTheServer()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(main);
+            using (NewProjectForm project = new NewProjectForm(NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
+            {
+                Assert.True(project.CreateProject(folder, "SvnCross", true, true, "1", ""));
+            }
+            LogInfo.DZHUserID = "demo";
+            string guid;
+            using (var sync = new StrategyStudio.Dialogs.SVNSynchronization
+                { SVNWebServiceDTSSystemID = server.Url, SVNWebServiceDTSUserID = "demo", GDSFolderPath = main.DTSProjectFileName })
+            {
+                sync.Show();
+                Control local = sync.Controls.Find("pnlEnvironmentLocal", true)[0], info = sync.Controls.Find("lblInfo", true)[0];
+                Pump(() => local.Controls.Count > 0 && local.Controls[0].Tag is CheckBox);
+                CheckBox strategy = (CheckBox)local.Controls[0].Tag;
+                strategy.Checked = true;
+                guid = ((StrategyNode)strategy.Tag).StrategyGuid;
+                ((Button)sync.Controls.Find("btnSyn", true)[0]).PerformClick();
+                Pump(() => info.Text.StartsWith("提交策略成功"));
+                Assert.Contains("实际提交1个策略", info.Text);
+            }
+            Assert.Contains(QuaveTro.QuaveTroHandler.Instance.List("demo\\" + guid + "\\").Rows.Cast<System.Data.DataRow>(),
+                r => r["Name"].ToString() == "SvnCross.lua");
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Runs the form's messages until the dialog's worker has reported, for at most 20 s.</summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
     }
 }
