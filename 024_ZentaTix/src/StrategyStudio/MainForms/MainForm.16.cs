@@ -80,7 +80,8 @@ namespace StrategyStudio.MainForms
         /// GUID of the Lua editor in front; the debugger's messages carry it.
         /// </summary>
         private string guid;
-        private string luaScript;
+        /// <summary>The script being run; empty while nothing runs, as the editors test it.</summary>
+        private string luaScript = "";
         private int startLine;
         private string debugLuaFileName;
         private string luaTestResultTxt;
