@@ -423,7 +423,8 @@ CREATE TABLE GUIFields (
   FieldHasSelectItem int,
   FieldSelectItemType int,
   FieldDefaultValue nvarchar(4000),
-  IsSystemField int
+  IsSystemField int,
+  PRIMARY KEY (ProjectID, FieldID)
 );
 CREATE TABLE GUIFieldSelectItems (
   ProjectID int,
@@ -431,7 +432,30 @@ CREATE TABLE GUIFieldSelectItems (
   FieldID int,
   ItemID int,
   ItemText nvarchar(4000),
-  Isvalid int
+  Isvalid int,
+  PRIMARY KEY (ProjectID, FieldID, ItemID)
+);
+CREATE TABLE GUIKnowledgeField (
+  ProjectID int,
+  FieldID int,
+  FieldName nvarchar(4000),
+  FieldType int,
+  TableName nvarchar(4000),
+  LabelName nvarchar(4000),
+  FieldHasSelectItem int,
+  FieldSelectItemType int,
+  FieldDefaultValue nvarchar(4000),
+  IsSystemField int,
+  PRIMARY KEY (ProjectID, FieldID)
+);
+CREATE TABLE GUIKnowledgeFieldSelectItem (
+  ProjectID int,
+  ItemValue int,
+  FieldID int,
+  ItemID int,
+  ItemText nvarchar(4000),
+  Isvalid int,
+  PRIMARY KEY (ProjectID, FieldID, ItemID)
 );
 CREATE TABLE GUIPageControl (
   ProjectID int,
@@ -460,7 +484,8 @@ CREATE TABLE GUIPageControl (
   DataMaskType int,
   DataMaskText nvarchar(4000),
   IsEnable int,
-  IsMultiLine int
+  IsMultiLine int,
+  PRIMARY KEY (ProjectID, PageID, ControlID)
 );
 CREATE TABLE GUIPages (
   ProjectID int,
@@ -471,7 +496,8 @@ CREATE TABLE GUIPages (
   TabOrder int,
   IsVisible int,
   PageWidth int,
-  PageHeight int
+  PageHeight int,
+  PRIMARY KEY (ProjectID, PageID)
 );
 CREATE TABLE IDGenerator (
   KeyName nvarchar(4000),
@@ -666,7 +692,8 @@ CREATE TABLE PageFieldAccess (
   RoleID int,
   AccessControl int,
   PageID int,
-  FieldId int
+  FieldId int,
+  PRIMARY KEY (ProjectID, PageID, FieldId, RoleID)
 );
 CREATE TABLE PrivilegeItems (
   PrivilegeItemID int,

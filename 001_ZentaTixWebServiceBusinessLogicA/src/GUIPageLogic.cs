@@ -21,6 +21,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
 
 		private string tabText;
 		private string notes;
+		private object dataSource;
 
 		#endregion
 		#region Property accessors
@@ -77,6 +78,15 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
 		{
 			get { return pageHeight; }
 			set { pageHeight = value; }
+		}
+
+		/// <summary>
+		/// Pages to write: a DataSet whose WebServiceConstant.GUIPage table holds the changed rows.
+		/// </summary>
+		public object DataSource
+		{
+			get { return dataSource; }
+			set { dataSource = value; }
 		}
 		#endregion
 

@@ -11,7 +11,8 @@ namespace ZentaTix.Windows.Framework.DataAccess
     {
         /// <summary>
         /// Returns the number of rows written; on failure nothing is written and the exception is
-        /// passed on.
+        /// passed on. The DataSet keeps its row states, so callers can still read the original
+        /// values of the rows they deleted.
         /// </summary>
         public static object MultiExecuteNonQuery(DataSet ds)
         {
@@ -38,7 +39,6 @@ namespace ZentaTix.Windows.Framework.DataAccess
                 }
                 transaction.Commit();
             }
-            ds.AcceptChanges();
             return count;
         }
     }

@@ -1,0 +1,25 @@
+using ZentaTix.Windows.Framework.DataAccess;
+using ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access;
+
+namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic.Access
+{
+    /// <summary>
+    /// The custom-page designer's read of the fields placed on pages (the GUIPageControl table), as the
+    /// result table GUIPageField.
+    /// </summary>
+    internal class GUIPageFieldAccess : GUIPageControlAccess
+    {
+        protected override string TableName
+        {
+            get { return "GUIPageField"; }
+        }
+
+        /// <summary>
+        /// Reads the rows of one project.
+        /// </summary>
+        public void SelectRecords(DBAccess access, int projectID)
+        {
+            SelectRecord(access, projectID);
+        }
+    }
+}
