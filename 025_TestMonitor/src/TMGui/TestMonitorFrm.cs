@@ -286,6 +286,9 @@ namespace TestMonitor.TMGui
                         Monitor.Wait(thisLock, 500);
                     }
                 }
+                // The library tells the connection only through its callback, so the form takes
+                // the step of message 1032 itself: event types loaded, the SS asked for.
+                Invoke(new ThreadStart(() => { System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(Handle, 1032, IntPtr.Zero, IntPtr.Zero); DefWndProc(ref m); }));
             }
             
             // The SS connection is retried every 2.5 s while SsStatus is 2. The test-status query
@@ -344,6 +347,10 @@ namespace TestMonitor.TMGui
             }
 
             writeLogApp("加载数据，请稍候\u001D"+".....");
+            // The standalone start has no control bar that opened the event library, so it is
+            // opened here on the two files just checked, with the callbacks that fill CallBackClass.
+            MethodFormCppDll.setSSCallbacks(CallBackClass.SSStatusCallbackProc, CallBackClass.SSEventCallbackProc, CallBackClass.SCSEventCallbackProc);
+            MethodFormCppDll.initialize(sdh.MainFormHandler, eventClientFile, dbEventTypeFile, Path.Combine(Application.StartupPath, "DB"), CallBackClass.SCSCallBack, CallBackClass.RequestCallBack, CallBackClass.ControlSSCallBack);
             MethodFormCppDll.controlGUISCS(1, hostIp, port);
 
             #endregion

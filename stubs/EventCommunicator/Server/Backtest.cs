@@ -64,7 +64,7 @@ namespace EventServer
                     break;
                 case "T03":
                     Add(reply, "Status", run == null ? "00" : running ? "01" : "02",
-                        "PriceDateTime", run == null ? "" : run.Bars[shown].Date + " " + run.Bars[shown].Time);
+                        "PriceDateTime", run == null ? "" : run.Bars[shown].Date + " " + run.Bars[shown].Time.Replace(":", ""));
                     break;
                 case "T05":
                     string type = Value(fields, "DataType");
