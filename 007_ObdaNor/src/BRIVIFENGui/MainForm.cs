@@ -447,7 +447,7 @@ namespace ObdaNor.BRIVIFENGui
                 log.InfoFormat("Start StrategyStudio parameter:{0}", m_parameter);
                 if (File.Exists(Application.StartupPath + "\\StrategyStudio.exe"))
                 {
-                    Process.Start(Application.StartupPath + "\\StrategyStudio.exe", m_parameter);
+                    Process.Start(Path.Combine(Application.StartupPath, "StrategyStudio.exe"), m_parameter);
                     log.InfoFormat("m_parameter,parameter:{0}", m_parameter);
                     m_loadProcess["StartClient启动StrategyStudio结束"] = DateTime.Now;
                 }
@@ -497,7 +497,7 @@ namespace ObdaNor.BRIVIFENGui
 
                                 if (File.Exists(Application.StartupPath + "\\VELRITOR.exe"))
                                 {
-                                    Process.Start(Application.StartupPath + "\\VELRITOR.exe", opensmArg);
+                                    Process.Start(Path.Combine(Application.StartupPath, "VELRITOR.exe"), opensmArg);
                                     log.InfoFormat("StartVELRITOR,parameter:{0}", opensmArg);
                                     m_loadProcess["StartClient启动DTSSM结束"] = DateTime.Now;
                                 }
@@ -580,7 +580,7 @@ namespace ObdaNor.BRIVIFENGui
                     // mismatched VELRITOR processes of the same company are told to close, and a
                     // matching one in DZHDTSSM mode takes over and exits the launcher.
                     SendMessageToVELRITOR();
-                    Process.Start(Application.StartupPath + "\\VELRITOR.exe", m_parameter);
+                    Process.Start(Path.Combine(Application.StartupPath, "VELRITOR.exe"), m_parameter);
                     log.InfoFormat("StartVELRITOR,parameter:{0}", m_parameter);
                     m_loadProcess["StartClient启动DTSSM结束"] = DateTime.Now;
                 }
@@ -629,7 +629,7 @@ namespace ObdaNor.BRIVIFENGui
         internal void StartVELRITORProcess(string parameter, VELRITORHandler velritor_handler)
         {
             log.InfoFormat("StartVELRITOR,parameter:{0}", parameter);
-            Process.Start(Application.StartupPath + "\\VELRITOR.exe", parameter);
+            Process.Start(Path.Combine(Application.StartupPath, "VELRITOR.exe"), parameter);
             velritor_handler.SetStartSMComplete();
         }
 
@@ -1432,7 +1432,7 @@ namespace ObdaNor.BRIVIFENGui
 
         private void StartStrategyStudioOnDTSMode()
         {
-            Process.Start(Application.StartupPath + "\\StrategyStudio.exe", m_parameter);
+            Process.Start(Path.Combine(Application.StartupPath, "StrategyStudio.exe"), m_parameter);
             log.InfoFormat("m_parameter,parameter:{0}", m_parameter);
             ProgressBarClose();
             Close();
@@ -1728,7 +1728,10 @@ namespace ObdaNor.BRIVIFENGui
                         // environment data is fetched.
                         if (!IsLastestCheck(m_BRIVIFENAccount,m_WebService))
                         {
-                            Close();
+                            // Mono disables every form while the progress bar's dialog runs on
+                            // its thread, and a disabled form ignores Close: the bar goes first.
+                            ProgressBarClose();
+                            BeginInvoke(new VoidHanlder(Close));
                             return;
                         }
                         GetDTSInfoFromWebService();
