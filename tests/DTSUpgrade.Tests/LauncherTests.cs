@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using LuaFrameWork;
+using ObdaNor.BRIVIFENGui;
+using WebService.Tests;
+using Xunit;
+
+namespace DTSUpgrade.Tests
+{
+    public class LauncherTests : IClassFixture<StandIn>
+    {
+        private readonly StandIn standIn;
+
+        public LauncherTests(StandIn standIn)
+        {
+            this.standIn = standIn;
+        }
+
+        /// <summary>
+        /// Starts the launcher as Program.Main does, with CommonConfig.xml naming the web service
+        /// and its spare; each dialog it opens goes to handle. Returns once the launcher is closed.
+        /// </summary>
+        private static MainForm Launch(string webService, string spareWebService, string[] args, Action<Form> handle)
+        {
+            string config = Path.Combine(Application.StartupPath, "Data", "CommonConfig", "CommonConfig.xml");
+            string before = File.ReadAllText(config);
+            ClientMode mode = CommonClass.ClientMode;
+            var opened = Application.OpenForms.Cast<Form>().ToList();
+            try
+            {
+                File.WriteAllText(config, "<CommonConfig><WebService>" + webService + "</WebService><SpareWebService>" + spareWebService + "</SpareWebService></CommonConfig>");
+                MainForm launcher = new MainForm(args);
+                opened.Add(launcher);
+                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !opened.Contains(f) && f.Visible).ToList())
+                        {
+                            opened.Add(f);
+                            handle(f);
+                        }
+                    };
+                    timer.Start();
+                    launcher.Show();
+                    DateTime end = DateTime.Now.AddSeconds(30);
+                    while (!launcher.IsDisposed && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                }
+                return launcher;
+            }
+            finally
+            {
+                CommonClass.ClientMode = mode;
+                File.WriteAllText(config, before);
+            }
+        }
+
+        private static string DeadUrl()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
+        }
+
+        [Fact]
+        public void TheSpareWebServiceAnswersWhenTheFirstIsDownAndAnOutOfDateClientIsToldSoAndNotLaunched()
+        {
+            // The test's own data: a client version newer than this build's is released.
+            var upgrade = new ObdaNor.WebReference.WebServices4SLSM { Url = standIn.Url, MySoapHeaderValue = new ObdaNor.WebReference.MySoapHeader { UserID = "999" } };
+            ObdaNor.WebReference.Result released = upgrade.ModifyTableSyncDBLib("insert into DTSClientVersionTable values ('9.9.9.9', '2099-01-01 00:00:00', 'DTSUpgrade.Tests')", "2");
+            Assert.True(released.Success, released.ReturnMessage);
+            try
+            {
+                var messages = new List<string>();
+                MainForm launcher = Launch(DeadUrl(), standIn.Url, new[] { "-U", "dts123456", "-C", "2" }, dialog =>
+                {
+                    if (!(dialog is StrategyStudio.Dialogs.FrmUpdate)) return;   // the progress bar
+                    messages.Add(dialog.Controls.OfType<TextBox>().Single().Text);
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                });
+                Assert.Equal(new[] { "Client version 0.0.0.0 is out of date: 9.9.9.9 is released" }, messages);
+                Assert.True(launcher.IsDisposed);
+            }
+            finally
+            {
+                upgrade.ModifyTableSyncDBLib("delete from DTSClientVersionTable where ClientVersion = '9.9.9.9'", "2");
+            }
+        }
+    }
+}
