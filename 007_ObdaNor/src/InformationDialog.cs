@@ -862,7 +862,9 @@ namespace ObdaNor
         {
             try
             {
-                string basePath = Path.GetFullPath(Application.StartupPath).TrimEnd('\\') + @"\";
+                // Both paths go through GetFullPath with a backslash in them, which Mono (MONO_IOMAP) turns
+                // into slashes in both alike.
+                string basePath = Path.GetFullPath(Application.StartupPath + @"\");
                 string fullPath = Path.GetFullPath(Application.StartupPath + @"\" + relativePath);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }

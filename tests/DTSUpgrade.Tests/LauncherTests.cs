@@ -48,7 +48,14 @@ namespace DTSUpgrade.Tests
                         }
                     };
                     timer.Start();
-                    launcher.Show();
+                    try
+                    {
+                        launcher.Show();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // closed while it loads: Program.Main's catch ends the program then
+                    }
                     DateTime end = DateTime.Now.AddSeconds(30);
                     while (!launcher.IsDisposed && DateTime.Now < end)
                     {
@@ -96,6 +103,55 @@ namespace DTSUpgrade.Tests
             finally
             {
                 upgrade.ModifyTableSyncDBLib("delete from DTSClientVersionTable where ClientVersion = '9.9.9.9'", "2");
+            }
+        }
+
+        /// <summary>
+        /// Runs the update that UpdateServiceConfig.xml names, as the launcher without a terminal
+        /// does before it starts the Studio, over one local file; gives that file's text and the
+        /// local version after it.
+        /// </summary>
+        private static string[] Update(UpdateServer server)
+        {
+            string dir = Application.StartupPath;
+            string clientConfig = File.ReadAllText(Path.Combine(dir, "ClientConfig.xml"));
+            try
+            {
+                File.WriteAllText(Path.Combine(dir, "UpdateProbe.txt"), "old");
+                File.WriteAllText(Path.Combine(dir, "UpdateServiceConfig.xml"), "<UPDATESERVERS><UPDATESERVER URL=\"" + server.Url + "\" /></UPDATESERVERS>");
+                Assert.True(Launch(DeadUrl(), DeadUrl(), new[] { "-U", "dts123456", "-C", "2" }, dialog => { }).IsDisposed);
+                return new[] { File.ReadAllText(Path.Combine(dir, "UpdateProbe.txt")), Version(Path.Combine(dir, "ClientConfig.xml")) };
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(dir, "ClientConfig.xml"), clientConfig);
+                foreach (string file in new[] { "UpdateProbe.txt", "UpdateServiceConfig.xml", "DLAction.bat" })
+                    File.Delete(Path.Combine(dir, file));
+            }
+        }
+
+        private static string Version(string clientConfig)
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(clientConfig);
+            return doc.SelectSingleNode("SOHS/Version").InnerText;
+        }
+
+        [Fact]
+        public void ANewerFileSetIsDownloadedCheckedUnpackedAndReplacesTheOldFiles()
+        {
+            using (UpdateServer server = new UpdateServer("1.0.1.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }))
+            {
+                Assert.Equal(new[] { "new", "1.0.1.0.1" }, Update(server));
+            }
+        }
+
+        [Fact]
+        public void AFileSetWithAFileMissingFromItsZipRollsBackTheFilesAlreadyReplaced()
+        {
+            using (UpdateServer server = new UpdateServer("1.0.1.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }, new[] { "Missing.txt", "Other.txt", "text" }))
+            {
+                Assert.Equal(new[] { "old", "1.0.0.0.1" }, Update(server));
             }
         }
     }
