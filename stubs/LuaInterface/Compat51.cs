@@ -75,6 +75,16 @@ end
 package.seeall = package.seeall or function(m)
   setmetatable(m, { __index = _G })
 end
+
+-- The project builds package.path with Windows separators; where the separator is '/', require
+-- also looks the module up with them turned round.
+if package.config:sub(1, 1) == '/' then
+  table.insert(package.searchers, 2, function(name)
+    local file, err = package.searchpath(name, (package.path:gsub('\\', '/')))
+    if not file then return err end
+    return assert(loadfile(file)), file
+  end)
+end
 ";
     }
 }

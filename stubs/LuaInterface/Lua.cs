@@ -45,8 +45,23 @@ namespace LuaInterface
             }
             catch (NLua.Exceptions.LuaException e)
             {
+                // Lua 5.1 kept the character after an unknown escape ("\?" is "?"); 5.4 refuses
+                // the chunk, so it is run again with those escapes read as 5.1 read them.
+                string chunk51 = e.Message.Contains("invalid escape sequence") ? QuotedString.Replace(chunk, m => Escape.Replace(m.Value, Read51)) : chunk;
+                if (chunk51 != chunk)
+                {
+                    return DoString(chunk51, chunkName);
+                }
                 throw LuaScriptException.From(e);
             }
+        }
+
+        private static readonly Regex QuotedString = new Regex(@"""(?:[^""\\\n]|\\.)*""|'(?:[^'\\\n]|\\.)*'");
+        private static readonly Regex Escape = new Regex(@"\\(.)", RegexOptions.Singleline);
+
+        private static string Read51(Match escape)
+        {
+            return "abfnrtvxzu\\\"'\r\n0123456789".IndexOf(escape.Groups[1].Value[0]) >= 0 ? escape.Value : escape.Groups[1].Value;
         }
 
         public object[] DoFile(string fileName)

@@ -13,6 +13,20 @@ namespace VMSSLua
         [STAThread]
         static void Main(string[] args)
         {
+            // The monitor starts LuaJIT\VMSSLua.exe by a Windows path; Mono then takes the folder
+            // above LuaJIT as the application base, so the libraries beside the exe are looked up
+            // here before a method that uses them is compiled.
+            string folder = System.IO.Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/'));
+            AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs e)
+            {
+                string file = System.IO.Path.Combine(folder, new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return System.IO.File.Exists(file) ? System.Reflection.Assembly.LoadFrom(file) : null;
+            };
+            Start(args);
+        }
+
+        static void Start(string[] args)
+        {
             string guid = string.Empty;
             string strategyName = string.Empty;
             string mode = "1";

@@ -64,9 +64,21 @@ namespace StrategyMonitor.SMGui.Common
             set { orientation = value; }
         }
 
+        /// <summary>
+        /// The window's panel, made when it is first asked for; the panel drops itself here when
+        /// it is disposed, and a rebuilt layout gets a new one.
+        /// </summary>
         public CustomPanel SubPanel
         {
-            get { return subPanel; }
+            get
+            {
+                if (subPanel == null)
+                {
+                    subPanel = new CustomPanel();
+                    subPanel.SplitterInfo = this;
+                }
+                return subPanel;
+            }
             set { subPanel = value; }
         }
 

@@ -707,9 +707,8 @@ namespace StrategyMonitor.SMGui.Utils
             lcstr2 = string.Empty;
             lcstr3 = string.Empty;
             lcstr4 = string.Empty;
-            string path = Application.ExecutablePath;
-            // Keeps the executable's folder, without the trailing backslash.
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            // The executable's folder, without the trailing separator.
+            string path = Application.StartupPath;
 
             initstr = "package.path=\"\";";
             initstr += "local p_1024x = \"" + (path + UserModelLuaPath).Replace("\\", "\\\\");
