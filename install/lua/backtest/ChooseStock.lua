@@ -5,3 +5,8 @@ _SendToUI("Quotes", {
   Name = {"PFYH", "ZSYH"},
   Price = {10.5, 35.2},
 })
+
+-- In-event AddStock: a stock chosen on the monitor joins the list.
+function AddStock(stock)
+  _SendToUI("Quotes", {Code = {stock.Code}, Name = {stock.Name}, Price = {tonumber(stock.Price)}})
+end

@@ -67,6 +67,18 @@ namespace LuaFrameWork.SMGui
         protected ToolTip toolTip1;
         #endregion
 
+        /// <summary>
+        /// The window's timers and menus go with it, so none of them fires on a closed window.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region 成员变量
         protected readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private string guid = string.Empty;
