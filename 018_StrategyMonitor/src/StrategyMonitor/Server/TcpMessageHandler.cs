@@ -193,12 +193,18 @@ namespace StrategyMonitor.Server
         /// </summary>
         public void OnSSEventMessage(SSMessageContainer ssMsgContainer)
         {
-            int queryID;
+            List<int> queryIDs = new List<int>();
             lock (queryIDDic)
             {
-                if (!queryIDDic.TryGetValue(ssMsgContainer.RequestID, out queryID))
+                foreach (KeyValuePair<int, int> pair in queryIDDic)
                 {
-                    return;
+                    // A local strategy's messages carry the broadcast request ID 0: they answer
+                    // every subscription to their event.
+                    if (ssMsgContainer.RequestID == pair.Key
+                        || (ssMsgContainer.RequestID == 0 && subscriptionDic[pair.Value].EventID == ssMsgContainer.EventID))
+                    {
+                        queryIDs.Add(pair.Value);
+                    }
                 }
             }
             Dictionary<string, FieldInformation> fieldInfoDic = new Dictionary<string, FieldInformation>();
@@ -210,7 +216,10 @@ namespace StrategyMonitor.Server
                 fieldInformation.FieldValue = field.FieldValue;
                 fieldInfoDic[field.FieldName] = fieldInformation;
             }
-            MessageHandler.GetInstance().ReplyOutEvent(queryID, fieldInfoDic);
+            foreach (int queryID in queryIDs)
+            {
+                MessageHandler.GetInstance().ReplyOutEvent(queryID, fieldInfoDic);
+            }
         }
 
         public void OnEventMessage(IEventMessage msg)
