@@ -9,6 +9,8 @@ using LuaFrameWork;
 using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using LuaFrameWork.SMGui.CustomerControls.LuaScript;
+using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
 using SMLibrary;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
@@ -164,6 +166,48 @@ namespace Monitor.Tests
                     functions.DropDownItems["stopTcpServerMenuItem"].PerformClick();
                 }
                 Assert.Equal(SMTcpServer.Server.ServerState.ShutDown, BaseForm.GetInstance().TcpServer.ServerState);
+            }
+        }
+        [Fact]
+        public void CodeEditOpensAPrivateScriptInATabAndItsSyntaxCheckNamesTheErrorLine()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            LuaManager.GetInstance().WriteLua(monitor.Guid, "Check.lua", "x = 1\n", LuaType.Private);
+            ToolStripDropDownButton functions = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "functionMenu");
+            functions.DropDownItems["tsmiScript"].PerformClick();
+            CodeEdit edit = Application.OpenForms.OfType<CodeEdit>().Single();
+            try
+            {
+                LuaTag tag = new LuaTag();
+                tag.Path = "Check";
+                tag.LuaType = LuaType.Private;
+                tag.CodePanel = new ScintillaNETPanel();
+                edit.DropDownNewTab(tag, false);
+                Assert.Same(tag, edit.GetSelectTab.Tag);
+                Assert.Equal("x = 1\n", tag.CodePanel.CodeText);
+
+                tag.CodePanel.CodeText = "x = 1\ny = = 2\n";
+                string shown = null;
+                Timer answer = new Timer { Interval = 100 };
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        // Mono's message box keeps its text in this field.
+                        shown = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                        answer.Stop();
+                    }
+                };
+                answer.Start();
+                ToolStripItem check = edit.Controls.OfType<MenuStrip>().SelectMany(m => m.Items.Cast<ToolStripMenuItem>()).SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == "tsmiCheckSyntax");
+                check.PerformClick();
+                Assert.Contains("]:2: unexpected symbol", shown);
+            }
+            finally
+            {
+                edit.Close();
             }
         }
     }
