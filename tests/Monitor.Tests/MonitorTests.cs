@@ -16,6 +16,7 @@ using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
 using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -64,6 +65,13 @@ namespace Monitor.Tests
         private List<string> Codes()
         {
             return QuoteTable().Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToList();
+        }
+
+        /// <summary>An item of one of the monitor's tool-bar menus, by name.</summary>
+        private ToolStripItem MenuItem(string menu, string item)
+        {
+            ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
+            return button.DropDownItems[item];
         }
 
         private void WaitFor(Func<bool> done)
@@ -146,8 +154,7 @@ namespace Monitor.Tests
         public void TheMonitorsTcpServerSendsASubscribedOutEventAndTakesAnInEvent()
         {
             WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
-            ToolStripDropDownButton functions = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "functionMenu");
-            functions.DropDownItems["startTcpServerMenuItem"].PerformClick();
+            MenuItem("functionMenu", "startTcpServerMenuItem").PerformClick();
             using (TcpClient client = new TcpClient("127.0.0.1", 11000))
             {
                 try
@@ -163,7 +170,7 @@ namespace Monitor.Tests
                 }
                 finally
                 {
-                    functions.DropDownItems["stopTcpServerMenuItem"].PerformClick();
+                    MenuItem("functionMenu", "stopTcpServerMenuItem").PerformClick();
                 }
                 Assert.Equal(SMTcpServer.Server.ServerState.ShutDown, BaseForm.GetInstance().TcpServer.ServerState);
             }
@@ -173,8 +180,7 @@ namespace Monitor.Tests
         {
             WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
             LuaManager.GetInstance().WriteLua(monitor.Guid, "Check.lua", "x = 1\n", LuaType.Private);
-            ToolStripDropDownButton functions = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "functionMenu");
-            functions.DropDownItems["tsmiScript"].PerformClick();
+            MenuItem("functionMenu", "tsmiScript").PerformClick();
             CodeEdit edit = Application.OpenForms.OfType<CodeEdit>().Single();
             try
             {
@@ -208,6 +214,25 @@ namespace Monitor.Tests
             finally
             {
                 edit.Close();
+            }
+        }
+        [Fact]
+        public void TheFloatingPanelsOptionIsSavedToTheIniAndReadBackWhenTheOptionsOpenAgain()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomPanel quotes = (CustomPanel)BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"];
+            foreach (bool floating in new[] { true, false })
+            {
+                MenuItem("monitorMenu", "tsmiInterfaceSetting").PerformClick();
+                OptionSettingFrm options = Application.OpenForms.OfType<OptionSettingFrm>().Single();
+                ((CheckBox)options.Controls.Find("cbDrag", true).Single()).Checked = floating;
+                ((Button)options.Controls.Find("btnSubmitDrag", true).Single()).PerformClick();
+                Assert.Equal(!floating, quotes.DoNotPopup);
+
+                MenuItem("monitorMenu", "tsmiInterfaceSetting").PerformClick();
+                options = Application.OpenForms.OfType<OptionSettingFrm>().Single();
+                Assert.Equal(floating, ((CheckBox)options.Controls.Find("cbDrag", true).Single()).Checked);
+                options.Close();
             }
         }
     }
