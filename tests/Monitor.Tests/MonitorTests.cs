@@ -155,7 +155,10 @@ namespace Monitor.Tests
         {
             WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
             MenuItem("functionMenu", "startTcpServerMenuItem").PerformClick();
-            using (TcpClient client = new TcpClient("127.0.0.1", 11000))
+            TcpClient client = new TcpClient();
+            // The server starts listening on its own thread.
+            WaitFor(() => { try { client.Connect("127.0.0.1", 11000); } catch (SocketException) { } return client.Connected; });
+            using (client)
             {
                 try
                 {
