@@ -238,5 +238,28 @@ namespace Monitor.Tests
                 options.Close();
             }
         }
+        [Fact]
+        public void TheSortDialogSortsTheLiveTableByTheChosenColumnAndDirection()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomerDataGridView table = (CustomerDataGridView)QuoteTable();
+            // Price falling, then Code rising as the layout's key sorts it, which the ini then keeps.
+            foreach (string column in new[] { "Price", "Code" })
+            {
+                bool ascending = column == "Code";
+                CustomerSortDialog sort = new CustomerSortDialog(table, monitor.Guid);
+                sort.Show(monitor);
+                ((Button)sort.Controls.Find("btnAllToLeft", true).Single()).PerformClick();
+                ((ListBox)sort.Controls.Find("lstPreparative", true).Single()).SelectedItem = table.Columns[column];
+                ((Button)sort.Controls.Find("btnToRight", true).Single()).PerformClick();
+                ((CheckedListBox)sort.Controls.Find("clbBeReady", true).Single()).SetItemChecked(0, ascending);
+                ((Button)sort.Controls.Find("btnSubmit", true).Single()).PerformClick();
+
+                string[] expected = ascending ? new[] { "600000", "600036" } : new[] { "600036", "600000" };
+                WaitFor(() => Codes().SequenceEqual(expected));
+                Assert.Equal(expected, Codes());
+                Assert.Equal(new[] { column }, table.SortInclude.Keys.ToArray());
+            }
+        }
     }
 }
