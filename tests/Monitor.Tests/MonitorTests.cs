@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
+using LuaEditor.MDIForms;
+using LuaEditor.StrategyEnums;
 using LuaFrameWork;
 using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SMGui;
@@ -259,6 +261,25 @@ namespace Monitor.Tests
                 WaitFor(() => Codes().SequenceEqual(expected));
                 Assert.Equal(expected, Codes());
                 Assert.Equal(new[] { column }, table.SortInclude.Keys.ToArray());
+            }
+        }
+        [Fact]
+        public void TheLuaEditorOpensANewStrategyWindowAndItsSyntaxCheckListsTheErrorLine()
+        {
+            LuaEditor.LuaMainForm editor = new LuaEditor.LuaMainForm();
+            editor.Show();
+            try
+            {
+                StrategyForm form = editor.OpenCode("S1", "2", "NewStrategy", "demo", "", "", LuaActionType.New);
+                form.codeEditorControlCode.ScintillaControl.Text = "function f()\n  if x then\n    y = 1\nend\n";
+                form.CheckGrammer();
+
+                ListViewItem error = form.ErrorInfoList.Single();
+                Assert.Equal("[\"\",line=5,col=1]", error.SubItems[2].Text);
+            }
+            finally
+            {
+                editor.Close();
             }
         }
     }
