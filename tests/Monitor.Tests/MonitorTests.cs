@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net.Sockets;
-using System.Text;
 using System.Windows.Forms;
 using LuaEditor.MDIForms;
 using LuaEditor.StrategyEnums;
@@ -120,58 +119,25 @@ namespace Monitor.Tests
 
             Assert.Equal(new object[] { "db5f48ecde164902997deb77029d9e3b", true }, results);
         }
-        private static void Send(NetworkStream stream, uint command, ulong queryNumber, string body)
-        {
-            byte[] content = Encoding.ASCII.GetBytes(body);
-            byte[] head = new byte[60];
-            head[0] = 0xDE;
-            BitConverter.GetBytes(1001u).CopyTo(head, 4);
-            BitConverter.GetBytes(command).CopyTo(head, 8);
-            BitConverter.GetBytes(1u).CopyTo(head, 16);
-            BitConverter.GetBytes(queryNumber).CopyTo(head, 24);
-            BitConverter.GetBytes((uint)content.Length).CopyTo(head, 32);
-            stream.Write(head, 0, head.Length);
-            stream.Write(content, 0, content.Length);
-        }
-
-        /// <summary>Reads one reply as its command and body, pumping the monitor's messages meanwhile.</summary>
-        private Tuple<uint, string> Receive(NetworkStream stream)
-        {
-            List<byte> read = new List<byte>();
-            long length = int.MaxValue;
-            Stopwatch watch = Stopwatch.StartNew();
-            while (read.Count < 60 + length && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                if (stream.DataAvailable)
-                    read.Add((byte)stream.ReadByte());
-                else
-                    WaitFor(() => true);
-                if (read.Count == 60)
-                    length = (int)BitConverter.ToUInt32(read.ToArray(), 32);
-            }
-            return Tuple.Create(BitConverter.ToUInt32(read.ToArray(), 8), Encoding.UTF8.GetString(read.Skip(60).ToArray()));
-        }
 
         [Fact]
         public void TheMonitorsTcpServerSendsASubscribedOutEventAndTakesAnInEvent()
         {
             WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
             MenuItem("functionMenu", "startTcpServerMenuItem").PerformClick();
-            TcpClient client = new TcpClient();
+            SMTcpServer.Tests.Client client = null;
             // The server starts listening on its own thread.
-            WaitFor(() => { try { client.Connect("127.0.0.1", 11000); } catch (SocketException) { } return client.Connected; });
+            WaitFor(() => { try { client = new SMTcpServer.Tests.Client(11000); } catch (SocketException) { } return client != null; });
             using (client)
             {
                 try
                 {
-                    NetworkStream stream = client.GetStream();
-                    Send(stream, 101, 1, "P.S.V.Quotes\nCode|Name");
-
-                    Send(stream, 102, 2, "P.S.V.AddStock\nCode|600519|2\nName|GZMT|2\nPrice|1500|1");
-                    Assert.Equal(Tuple.Create(202u, "OK"), Receive(stream));
-                    Tuple<uint, string> outEvent = Receive(stream);
+                    client.Send(101, 1, "P.S.V.Quotes\nCode|Name");
+                    client.Send(102, 2, "P.S.V.AddStock\nCode|600519|2\nName|GZMT|2\nPrice|1500|1");
+                    Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+                    Tuple<uint, uint, string> outEvent = client.Receive();
                     Assert.Equal(201u, outEvent.Item1);
-                    Assert.Equal(new[] { "Code|600519|2", "Name|GZMT|2", "P.S.V.Quotes", "Price|1500|1" }, outEvent.Item2.Split('\n').OrderBy(l => l).ToArray());
+                    Assert.Equal(new[] { "Code|600519|2", "Name|GZMT|2", "P.S.V.Quotes", "Price|1500|1" }, outEvent.Item3.Split('\n').OrderBy(l => l).ToArray());
                 }
                 finally
                 {
@@ -180,6 +146,7 @@ namespace Monitor.Tests
                 Assert.Equal(SMTcpServer.Server.ServerState.ShutDown, BaseForm.GetInstance().TcpServer.ServerState);
             }
         }
+
         [Fact]
         public void CodeEditOpensAPrivateScriptInATabAndItsSyntaxCheckNamesTheErrorLine()
         {
