@@ -52,6 +52,7 @@ static Session *ss_sessions[512];
 static int ss_count;
 static Host hosts[16];
 static int host_count, host_index;
+static volatile int gui_up;                /* the GUI session is up and reported */
 
 static FPConnectCallback connect_cb, ssl_cb, monitor_cb;
 static FPRequestCallback request_cb;
@@ -372,6 +373,7 @@ static void on_line(Conn *c, char *line)
 static void report_session(int kind, int up)
 {
     Session *s = &sessions[kind];
+    if (kind == GUI && !up) gui_up = 0;
     FPConnectCallback cb = kind == GUI ? connect_cb : kind == SSL ? ssl_cb : monitor_cb;
     if (cb) cb(up, up ? s : NULL);
     if (kind == GUI) {
@@ -379,6 +381,7 @@ static void report_session(int kind, int up)
         if (calp_cb) calp_cb(up);
         if (lm_cb) lm_cb(up);
         if (quote_cb) quote_cb(up);
+        gui_up = up;
     }
 }
 
@@ -448,6 +451,8 @@ typedef struct { int kind, port; char ip[64]; } ConnectJob;
 static void *connect_session(void *arg)
 {
     ConnectJob *job = arg;
+    /* The SSL (log-in) session goes through the CALP server: it comes up after the GUI session. */
+    for (int i = 0; job->kind == SSL && !gui_up && i < 100; i++) usleep(50000);
     struct addrinfo hints = { 0 }, *ai = NULL;
     char port[16];
     int fd = -1;

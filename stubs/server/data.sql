@@ -69,3 +69,6 @@ INSERT OR IGNORE INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode,
 -- Part 006 (VELRITOR) through 004: two published versions of S1001, so a portfolio on version 1 can be upgraded.
 INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '1', 1, 1, 'First release', '1', '', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop', '2', '', '2024-02-01 09:00:00');
+-- Part 006 (VELRITOR): the server's global settings the control bar loads at its first connection.
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('LoginPSV', 'LOGINSS,LoginSS', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'SYBASE', '2024-01-02 09:00:00', '2024-01-02 09:00:00');

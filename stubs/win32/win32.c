@@ -460,13 +460,43 @@ EXPORT int ClipCursor(const RECT *r)
     return 1;
 }
 
+EXPORT BOOL GetCursorPos(POINT *p)
+{
+    void *x11, *d = x_display(&x11);
+    if (!d || !p) return 0;
+    int (*query)(void *, unsigned long, unsigned long *, unsigned long *, int *, int *, int *, int *, unsigned *) = dlsym(x11, "XQueryPointer");
+    unsigned long root, child;
+    int wx, wy;
+    unsigned mask;
+    return query(d, x_root(x11, d), &root, &child, &p->x, &p->y, &wx, &wy, &mask) ? 1 : 0;
+}
+
+/* The tick of the last keyboard or mouse input on the display (the X screen saver's idle time). */
+typedef struct { unsigned cbSize, dwTime; } LASTINPUTINFO;
+typedef struct { unsigned long window; int state, kind; unsigned long til_or_since, idle, event_mask; } XssInfo;
+EXPORT BOOL GetLastInputInfo(LASTINPUTINFO *info)
+{
+    static void *xss;
+    void *x11, *d = x_display(&x11);
+    if (!xss) xss = dlopen("libXss.so.1", RTLD_NOW);
+    if (!d || !xss || !info) return 0;
+    XssInfo *(*alloc)(void) = dlsym(xss, "XScreenSaverAllocInfo");
+    int (*query)(void *, unsigned long, XssInfo *) = dlsym(xss, "XScreenSaverQueryInfo");
+    XssInfo *x = alloc ? alloc() : NULL;
+    BOOL ok = x && query && query(d, x_root(x11, d), x);
+    if (ok) info->dwTime = GetTickCount() - (unsigned)x->idle;
+    free(x);
+    return ok;
+}
+
 EXPORT short GetKeyState(int key) { return 0; }
 EXPORT int GetSystemMetrics(int index) { return 0; }
 EXPORT BOOL ReleaseCapture(void) { return 1; }
 EXPORT BOOL MessageBeep(unsigned type) { return 1; }
 
-/* ---- user32: windows and messages. Handles here are Mono's, not Windows windows: no window
- * is found and no message is delivered; every answer is "no window" or 0. ---- */
+/* ---- user32: windows and messages. Handles here are Mono's, not Windows windows: IsWindow asks
+ * the X display; no other window is found and no message is delivered here (LuaFrameWork's
+ * MethodFormCppDll hands messages to the windows of its own process through Mono). ---- */
 
 EXPORT intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
 EXPORT intptr_t SendMessageA(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
@@ -478,7 +508,22 @@ EXPORT intptr_t SendMessageTimeout(void *hwnd, unsigned msg, intptr_t wparam, vo
     errno = 1400;                            /* ERROR_INVALID_WINDOW_HANDLE */
     return 0;
 }
-EXPORT BOOL IsWindow(void *hwnd) { return 0; }
+/* Mono's window handles are X windows of the display, so a window of any process of the suite
+ * is found there (asked through XCB, which reports a missing window as an answer, not an error). */
+typedef struct { unsigned sequence; } XcbCookie;
+EXPORT BOOL IsWindow(void *hwnd)
+{
+    static void *xcb, *conn;
+    if (!xcb) xcb = dlopen("libxcb.so.1", RTLD_NOW);
+    if (!xcb || !hwnd) return 0;
+    if (!conn) conn = ((void *(*)(const char *, int *))dlsym(xcb, "xcb_connect"))(NULL, NULL);
+    XcbCookie (*ask)(void *, unsigned) = dlsym(xcb, "xcb_get_window_attributes");
+    void *(*reply)(void *, XcbCookie, void **) = dlsym(xcb, "xcb_get_window_attributes_reply");
+    void *error = NULL, *attributes = reply(conn, ask(conn, (unsigned)(uintptr_t)hwnd), &error);
+    free(error);
+    free(attributes);
+    return attributes != NULL;
+}
 EXPORT BOOL GetWindowPlacement(void *hwnd, void *placement) { return 0; }
 EXPORT BOOL SetWindowPlacement(void *hwnd, const void *placement) { return 0; }
 EXPORT BOOL ChangeWindowMessageFilter(unsigned message, unsigned flag) { return 0; }

@@ -212,6 +212,14 @@ namespace DataAccess.Data
             return FromSelect("DTSStrategyPublishedTable", DTSStrategyPublishedTableAccess.Select);
         }
 
+        /// <summary>The user's strategies, keyed as the re-control thread finds them: user, portfolio, strategy, version.</summary>
+        public static new DataTable GetDTSUserPortfolioStrategyTable()
+        {
+            DataTable dt = StrategyMonitor.SMGui.Utils.GetDataTable.GetDTSUserPortfolioStrategyTable();
+            dt.PrimaryKey = new[] { dt.Columns["UserID"], dt.Columns["PortfolioID"], dt.Columns["StrategyID"], dt.Columns["SVNVersion"] };
+            return dt;
+        }
+
         public static DataTable GetDTSUserPortfolioStrategyTable1()
         {
             return FromSelect("DTSUPSTable", DTSUserPortfolioStrategyTable.QUERY_PORTFOLIOCODESTRATEGYNAME);

@@ -710,6 +710,21 @@ namespace LuaFrameWork
             log.InfoFormat("SCS session {0}: {1}", client, started);
             IsConnectSCS = started;
             ClientSession = started ? client : IntPtr.Zero;
+            if (started)
+            {
+                MethodFormCppDll.PostMessage(WindowFormHandle, MethodFormCppDll.IsInit, 0, 0);
+            }
+        }
+
+        /// <summary>
+        /// Tells the waiting log-in window that the log-in strategy server runs.
+        /// </summary>
+        private static void NotifyLoginSS(string portfolioID, string strategyID, string versionID, int status)
+        {
+            if (status == 1 && portfolioID == Loginss_PortfolioID && strategyID == Loginss_StrategyID && versionID == Loginss_VersionID)
+            {
+                MethodFormCppDll.PostMessage(WindowFormHandle, MethodFormCppDll.LOGINSSISRUN, 0, 0);
+            }
         }
 
         /// <summary>
@@ -922,16 +937,19 @@ namespace LuaFrameWork
                 }
                 info.ControlSSCallBackStatus = status;
             }
+            NotifyLoginSS(portfolioID, strategyID, versionID, status);
         }
 
         private static void OnImStatus(int status)
         {
             SetMarketStatus(ImMarketCodeInterest, status);
+            MethodFormCppDll.PostMessage(MainControlFormHanlde, MethodFormCppDll.MainFormlmStatus, status, 0);
         }
 
         private static void OnQutoStatus(int status)
         {
             SetMarketStatus(QutoMarketCodeInterest, status);
+            MethodFormCppDll.PostMessage(MainControlFormHanlde, MethodFormCppDll.MainFormQutoStatus, status, 0);
         }
 
         /// <summary>
@@ -960,17 +978,24 @@ namespace LuaFrameWork
         {
             log.InfoFormat("CALP server status {0}", status);
             IsConnectState = status != 0;
+            MethodFormCppDll.PostMessage(MainControlFormHanlde, MethodFormCppDll.MainFormConnectState, status, 0);
         }
 
         private static void OnServerTime(string serverTime)
         {
             ServerDateTime = serverTime;
+            MethodFormCppDll.PostMessage(MainControlFormHanlde, MethodFormCppDll.ServerTime, 0, 0);
         }
 
         private static void OnSSLSession(bool started, IntPtr session)
         {
+            log.InfoFormat("SSL session {0}: {1}", session, started);
             IsConnectSSL = started;
             SSLClientSession = started ? session : IntPtr.Zero;
+            if (started)
+            {
+                MethodFormCppDll.PostMessage(WindowFormHandle, MethodFormCppDll.SSLSESSION_ISINIT, 0, 0);
+            }
         }
 
         private static void OnMonitorSession(bool started, IntPtr session)

@@ -202,6 +202,7 @@ namespace EventServer
                     break;
                 case "CONTROLSS":
                     int status = ss.Control(int.Parse(p[1]), p[2], p[3], p[4]);
+                    client.Send("SSSTATUS", p[2], p[3], p[4], status);
                     client.Send("CONTROLSS", p[1], p[2], p[3], p[4], status);
                     break;
             }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Windows.Forms;
 using StrategyMonitor.SMGui;
 using LuaFrameWork.SMGui.CustomerControls.BaseControl;
@@ -225,10 +225,8 @@ namespace VELRITOR.Common
         {
             try
             {
-                // CalpCfgIndex is -1 right after InitialCBIPPortList, so it must be set before
-                // connecting; otherwise the indexer throws and the failure path below returns
-                // false.
-                int tempCalpCfgIndex = CallBackClass.CalpCfgIndex;
+                // Each attempt takes the next server of the list (the first after InitialCBIPPortList).
+                int tempCalpCfgIndex = CallBackClass.CalpCfgIndex = (CallBackClass.CalpCfgIndex + 1) % CallBackClass.IPPortList.Count;
                 CallBackClass.HostIp = CallBackClass.IPPortList[tempCalpCfgIndex].HostIp;
                 CallBackClass.HostPort = CallBackClass.IPPortList[tempCalpCfgIndex].HostPort;
                 CallBackClass.SSLPort = CallBackClass.IPPortList[tempCalpCfgIndex].SSLPort;

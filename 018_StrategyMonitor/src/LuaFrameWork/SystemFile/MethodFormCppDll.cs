@@ -104,10 +104,17 @@ namespace LuaFrameWork.SystemFile
 
         #region DLL引用
         [DllImport("User32.dll", EntryPoint = "PostMessage")]
-        public static extern int PostMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam);
+        private static extern int PostMessage_api(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam);
 
-        [DllImport("User32.dll", EntryPoint = "PostMessage")]
-        public static extern int SendMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam);
+        public static int PostMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam)
+        {
+            return WindowMessages.Post(hWnd, Msg, wParam, lParam) ? 1 : PostMessage_api(hWnd, Msg, wParam, lParam);
+        }
+
+        public static int SendMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam)
+        {
+            return PostMessage(hWnd, Msg, wParam, lParam);
+        }
         /// <summary>
         /// 向下传string
         /// </summary>
@@ -161,7 +168,14 @@ namespace LuaFrameWork.SystemFile
         /// This overload takes COPYDATASTRUCT, and its IntPtr result is zero on failure or timeout.
         /// </summary>
         [DllImport("user32", EntryPoint = "SendMessageTimeout")]
-        public static extern IntPtr SendMessageTimeout(IntPtr hWnd, uint Msg, int wParam, ref COPYDATASTRUCT lParam, SendMessageTimeoutFlags fuFlags, uint uTimeout, out UIntPtr lpdwResult);
+        private static extern IntPtr SendMessageTimeout_api(IntPtr hWnd, uint Msg, int wParam, ref COPYDATASTRUCT lParam, SendMessageTimeoutFlags fuFlags, uint uTimeout, out UIntPtr lpdwResult);
+
+        public static IntPtr SendMessageTimeout(IntPtr hWnd, uint Msg, int wParam, ref COPYDATASTRUCT lParam, SendMessageTimeoutFlags fuFlags, uint uTimeout, out UIntPtr lpdwResult)
+        {
+            lpdwResult = UIntPtr.Zero;
+            int? own = WindowMessages.Send(hWnd, (int)Msg, wParam, ref lParam);
+            return own != null ? new IntPtr(own.Value) : SendMessageTimeout_api(hWnd, Msg, wParam, ref lParam, fuFlags, uTimeout, out lpdwResult);
+        }
         /// <summary>
         /// A strategy server's status as the status callback gives it: 1 runs, 2 stopped.
         /// </summary>
@@ -1440,6 +1454,11 @@ namespace LuaFrameWork.SystemFile
             // SendMessageTimeout's own return value, which is zero when the call failed or timed
             // out.
             UIntPtr ret;
+            int? own = WindowMessages.Send(hWnd, Msg, wParam, ref lParam);
+            if (own != null)
+            {
+                return own.Value;
+            }
             // SMTO_NORMAL with 5000 ms means the caller blocks for at most five seconds, even if
             // the target window is hung.
             return SendMessageTimeout3(hWnd, Msg, wParam, ref lParam, SendMessageTimeoutFlags.SMTO_NORMAL, 5000, out ret);
