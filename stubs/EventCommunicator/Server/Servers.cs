@@ -237,6 +237,26 @@ namespace EventServer
                     server.OutEvent(client, p, s, v, "SMRequestReplyEvent", new List<KeyValuePair<string, object>> {
                         new KeyValuePair<string, object>("ReplyStatus", known ? "0" : "1") });
                     break;
+                case "ModifyDTSPasswordEvent":
+                    server.OutEvent(client, p, s, v, "PWDChangeEvent", Fields("PWDChangeStatus", ChangePassword(fields)));
+                    break;
+                case "ScreenUnlockEvent":
+                    fields.TryGetValue("DTSUserID", out value);
+                    server.OutEvent(client, p, s, v, "SendUnlockEvent", Fields("Status", Password(value) == Field(fields, "PWD") ? "0" : "1"));
+                    break;
+                case "LoginInfoRequest":
+                    var last = db.Rows("select RouteInfo, LoginTime from DTSLoginHistoryTable where UserID = @0 order by LoginTime desc limit 1", Field(fields, "UserID"));
+                    server.OutEvent(client, p, s, v, "LoginInfoEvent", Fields("RouteInfo", last.Count > 0 ? last[0][0] : "", "LoginTime", last.Count > 0 ? last[0][1] : ""));
+                    break;
+                case "ReconnectRequst":
+                    string again = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                    lock (logins) logins[again] = Field(fields, "UserID");
+                    server.OutEvent(client, p, s, v, "ReconnectEvent", Fields("UserID", Field(fields, "UserID"), "LoginSequence", again));
+                    break;
+                case "InputTradingPassword":
+                    bool valid = db.Rows("select 1 from ClientTable where InvestorID = @0 and Password = @1", Field(fields, "InvestorID"), Field(fields, "TradingPWD")).Count > 0;
+                    server.OutEvent(client, p, s, v, "InvestorIDCheck", Fields("InvestorID", Field(fields, "InvestorID"), "Status", valid ? "0" : "1"));
+                    break;
                 case "UserLogout":
                     lock (logins)
                         foreach (string key in logins.Where(l => fields.TryGetValue("UserID", out value) && l.Value == value).Select(l => l.Key).ToList())
@@ -247,6 +267,35 @@ namespace EventServer
                     if (answer != null) server.Reply(client, p, s, v, answer.Item1, answer.Item2);
                     break;
             }
+        }
+
+        private static string Field(Dictionary<string, string> fields, string name)
+        {
+            string value;
+            return fields.TryGetValue(name, out value) ? value : "";
+        }
+
+        private static List<KeyValuePair<string, object>> Fields(params string[] namesAndValues)
+        {
+            var list = new List<KeyValuePair<string, object>>();
+            for (int i = 0; i + 1 < namesAndValues.Length; i += 2) list.Add(new KeyValuePair<string, object>(namesAndValues[i], namesAndValues[i + 1]));
+            return list;
+        }
+
+        private string Password(string user)
+        {
+            var rows = db.Rows("select Password from UserTable where UserID = @0", user ?? "");
+            return rows.Count > 0 ? rows[0][0] : null;
+        }
+
+        /// <summary>PWDChangeStatus 0 changed, 1 wrong old password, 2 locked.</summary>
+        private string ChangePassword(Dictionary<string, string> fields)
+        {
+            string user = Field(fields, "UserID");
+            if (Password(user) != Field(fields, "OldPassword")) return "1";
+            if (db.Rows("select 1 from UserStateTable where UserID = @0 and PasswordState = 2", user).Count > 0) return "2";
+            db.Execute("update UserTable set Password = @1 where UserID = @0", user, Field(fields, "NewPassword"));
+            return "0";
         }
 
         /// <summary>ReplyStatus 0 valid, 1 no such user, 2 wrong password, 3 locked.</summary>

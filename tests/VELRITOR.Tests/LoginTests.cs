@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using LuaFrameWork;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    [Collection("session")]
+    public class LoginTests
+    {
+        private readonly Session session;
+
+        public LoginTests(Session session) { this.session = session; }
+
+        [Fact]
+        public void TheDialogRefusesAWrongPasswordThenLogsInAndConnects()
+        {
+            Assert.True(session.OpenAfterWrongPassword);
+            Assert.Single(session.LoginMessages);
+            Assert.Equal(DialogResult.OK, session.LoginResult);
+            Assert.NotEqual("", CallBackClass.LoginSequence);
+            Assert.True(CallBackClass.CheckIsDTSServerConnected());
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using LuaFrameWork;
+using RaltaVo;
+using RaltaVo.Dialogs;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELRITOR.Tests
+{
+    /// <summary>
+    /// One VELRITOR session for the tests: the event server stand-in (out/EventServer.exe) on two
+    /// free ports, the control bar made from its start switches, the event library started as the
+    /// bar starts it, and the log-in through LoginDialog_Client, first with a wrong password, then
+    /// as demo/demo123. The captcha is read off the dialog, as a user reads it.
+    /// </summary>
+    public sealed class Session : IDisposable
+    {
+        private readonly Process server;
+        public MainControlBarForm Bar;
+        public DialogResult LoginResult;
+        /// <summary>The message boxes the log-in showed, and whether the dialog was still open after the first.</summary>
+        public readonly List<string> LoginMessages = new List<string>();
+        public bool OpenAfterWrongPassword;
+
+        public Session()
+        {
+            int gui = FreePort(), ssl = FreePort();
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl) { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();   // written once it listens
+            try { LogIn(gui, ssl); }
+            catch { Dispose(); throw; }
+        }
+
+        private void LogIn(int gui, int ssl)
+        {
+            Bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl,
+                "-LOGINTYPE", "1", "-NEEDLOGIN", "1", "-COMPANYCODE", "DEMO" });
+            Bar.GetType().GetMethod("InitEvenLib", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Bar, null);
+
+            File.Delete(Path.Combine(CallBackClass.GetDBDirectory(), "LoginInfo.xml"));   // a last connection of an earlier run
+            LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = Bar };
+            login.textBoxUserID.Text = CallBackClass.OwnerID;
+            login.Shown += (s, e) => Enter(login, "wrong");
+            LoginResult = Dialogs.While(login, box =>
+            {
+                LoginMessages.Add(Dialogs.Text(box));
+                if (LoginMessages.Count == 1)
+                {
+                    OpenAfterWrongPassword = login.Visible;
+                    // The dialog shows a new captcha once the box is closed; then the right password.
+                    string shown = Get<string>(login, "m_ValidationCode");
+                    var retry = new Timer { Interval = 100 };
+                    retry.Tick += (s, e) =>
+                    {
+                        if (Get<string>(login, "m_ValidationCode") == shown) return;
+                        retry.Dispose();
+                        Enter(login, "demo123");
+                    };
+                    retry.Start();
+                }
+                return true;
+            });
+        }
+
+        private static void Enter(LoginDialog_Client login, string password)
+        {
+            login.textBoxPwd.Text = password;
+            Get<TextBox>(login, "textBoxValidationCode").Text = Get<string>(login, "m_ValidationCode");
+            Get<Button>(login, "buttonOK").PerformClick();
+        }
+
+        public static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit();
+        }
+    }
+
+    [Xunit.CollectionDefinition("session")]
+    public class SessionCollection : Xunit.ICollectionFixture<Session> { }
+
+    /// <summary>
+    /// Shows a dialog and hands each other form that opens meanwhile (a message box) to a handler
+    /// from inside the dialog's message loop; the handler closes it when it returns true.
+    /// </summary>
+    static class Dialogs
+    {
+        public static DialogResult While(Form dialog, Func<Form, bool> handle)
+        {
+            var opened = Application.OpenForms.Cast<Form>().ToList();
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != dialog && !opened.Contains(f)).ToList())
+                    {
+                        opened.Add(f);
+                        if (handle(f)) f.Close();
+                    }
+                };
+                timer.Start();
+                return dialog.ShowDialog();
+            }
+        }
+
+        /// <summary>The texts a message box shows.</summary>
+        public static string Text(Form box)
+        {
+            return string.Join(" ", Controls(box).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
+        }
+
+        private static IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+    }
+}
