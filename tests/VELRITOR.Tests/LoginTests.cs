@@ -15,7 +15,7 @@ namespace VELRITOR.Tests
         public void TheDialogRefusesAWrongPasswordThenLogsInAndConnects()
         {
             Assert.True(session.OpenAfterWrongPassword);
-            Assert.Single(session.LoginMessages);
+            Assert.Contains("密码错误", Assert.Single(session.LoginMessages));
             Assert.Equal(DialogResult.OK, session.LoginResult);
             Assert.NotEqual("", CallBackClass.LoginSequence);
             Assert.True(CallBackClass.CheckIsDTSServerConnected());

@@ -24,6 +24,8 @@ namespace VELRITOR.Tests
     public sealed class Session : IDisposable
     {
         private readonly Process server;
+        /// <summary>The stand-in's database of this session alone, made afresh from the shipped data.</summary>
+        private readonly string database = Path.Combine(Path.GetTempPath(), "velritor-tests-" + Guid.NewGuid() + ".db");
         public MainControlBarForm Bar;
         public DialogResult LoginResult;
         /// <summary>The message boxes the log-in showed, and whether the dialog was still open after the first.</summary>
@@ -34,7 +36,7 @@ namespace VELRITOR.Tests
         {
             int gui = FreePort(), ssl = FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl) { UseShellExecute = false, RedirectStandardOutput = true });
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();   // written once it listens
             try { LogIn(gui, ssl); }
             catch { Dispose(); throw; }
@@ -80,7 +82,11 @@ namespace VELRITOR.Tests
 
         public static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+            }
         }
 
         private static int FreePort()
@@ -96,6 +102,7 @@ namespace VELRITOR.Tests
         {
             if (!server.HasExited) server.Kill();
             server.WaitForExit();
+            File.Delete(database);
         }
     }
 
@@ -126,9 +133,11 @@ namespace VELRITOR.Tests
             }
         }
 
-        /// <summary>The texts a message box shows.</summary>
+        /// <summary>The text a message box shows (Mono's message box draws it itself), or its controls' texts.</summary>
         public static string Text(Form box)
         {
+            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (text != null) return (string)text.GetValue(box);
             return string.Join(" ", Controls(box).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
         }
 

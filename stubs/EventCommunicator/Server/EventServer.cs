@@ -11,7 +11,8 @@
 // Fields travel as a count, then name, type (0 int, 1 double, 2 char, 3 varchar), value.
 // Answers come from the SQLite database the SOAP stand-in shares (stubs/server/schema.sql, data.sql);
 // the backtest's from the shipped prices too (Backtest.cs).
-// Start: mono out/EventServer.exe [port ...]   (default ports 9300 and 9301, the GUI and SSL ports)
+// Start: mono out/EventServer.exe [port ...] [database file]   (default ports 9300 and 9301, the GUI
+// and SSL ports; default database out/server/TradingServer.db)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,9 +116,11 @@ namespace EventServer
         public static void Main(string[] args)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            Database db = new Database(Path.Combine(dir, "server", "TradingServer.db"), Path.Combine(dir, "server"));
+            string file = args.FirstOrDefault(a => !a.All(char.IsDigit)) ?? Path.Combine(dir, "server", "TradingServer.db");
+            Database db = new Database(file, Path.Combine(dir, "server"));
             Server server = new Server(db);
-            int[] ports = args.Length > 0 ? args.Select(int.Parse).ToArray() : new[] { 9300, 9301 };
+            int[] ports = args.Where(a => a.All(char.IsDigit)).Select(int.Parse).ToArray();
+            if (ports.Length == 0) ports = new[] { 9300, 9301 };
             foreach (int port in ports)
             {
                 TcpListener listener = new TcpListener(IPAddress.Loopback, port);

@@ -159,8 +159,8 @@ namespace RaltaVo.Dialogs
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox textBoxUserID;
-        private System.Windows.Forms.TextBox textBoxOldPwd;
-        private System.Windows.Forms.TextBox textBoxNewPwd1;
+        internal System.Windows.Forms.TextBox textBoxOldPwd;
+        internal System.Windows.Forms.TextBox textBoxNewPwd1;
         private System.Windows.Forms.TextBox textBoxNewPwd2;
         private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.Label labelpwdState;
