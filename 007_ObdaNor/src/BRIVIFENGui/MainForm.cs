@@ -1729,8 +1729,10 @@ namespace ObdaNor.BRIVIFENGui
                         if (!IsLastestCheck(m_BRIVIFENAccount,m_WebService))
                         {
                             // Mono disables every form while the progress bar's dialog runs on
-                            // its thread, and a disabled form ignores Close: the bar goes first.
+                            // its thread, and a disabled form ignores Close: the bar goes first,
+                            // and its thread ends once it has enabled the forms again.
                             ProgressBarClose();
+                            m_TShowProgressBarThread.Join(5000);
                             BeginInvoke(new VoidHanlder(Close));
                             return;
                         }
