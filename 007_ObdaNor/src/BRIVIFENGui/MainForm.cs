@@ -1214,6 +1214,8 @@ namespace ObdaNor.BRIVIFENGui
         /// </summary>
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again each time the window is made anew (ShowInTaskbar below).
+            Load -= new EventHandler(this.MainForm_Load);
             Visible = false;
             if (IsNoBRIVIFENMode())
             {
