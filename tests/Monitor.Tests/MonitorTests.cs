@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using LuaEditor.MDIForms;
+using LuaEditor.StrategyEnums;
+using LuaFrameWork;
+using LuaFrameWork.LocalLuaVM;
+using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using LuaFrameWork.SMGui.CustomerControls.LuaScript;
+using LuaFrameWork.SollaZo.CustomerControls.LuaScript;
+using SMLibrary;
+using StrategyMonitor.SMGui;
+using StrategyMonitor.SMGui.Common;
+using StrategyMonitor.SMGui.Utils;
+using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Monitor.Tests
+{
+    /// <summary>
+    /// The backtest's stock chooser (install/lua/backtest/ChooseStock.xml and .lua) opened as a
+    /// local strategy, the way DTSTools.StartAllTypeSM opens it by its GUID.
+    /// </summary>
+    public sealed class MonitorTests : IDisposable
+    {
+        private readonly MainForm monitor;
+
+        public MonitorTests()
+        {
+            StrategyRunParam rp = new StrategyRunParam();
+            rp.ClientMode = ClientMode.LocalHostSM;
+            rp.StrategyGUID = "db5f48ecde164902997deb77029d9e3b";
+            rp.StrategyName = "ChooseStock";
+            rp.StrategyUserVersion = "1.0.0801";
+            rp.XmlFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.xml";
+            rp.LuaFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.lua";
+            rp.StrategyRunMode = StrategyRunMode.PureLuaLocal;
+            rp.Width = 1000;
+            rp.Height = 700;
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+        }
+
+        /// <summary>Closes the monitor as its user does: the exit question answered yes.</summary>
+        public void Dispose()
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            WaitFor(() => monitor.IsDisposed);
+        }
+
+        private DataGridView QuoteTable()
+        {
+            DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+            if (dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main"))
+                return null;
+            return dws.AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().FirstOrDefault();
+        }
+
+        private List<string> Codes()
+        {
+            return QuoteTable().Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToList();
+        }
+
+        /// <summary>An item of one of the monitor's tool-bar menus, by name.</summary>
+        private ToolStripItem MenuItem(string menu, string item)
+        {
+            ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
+            return button.DropDownItems[item];
+        }
+
+        private void WaitFor(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        [Fact]
+        public void TheStrategyInItsVMProcessFillsTheLayoutsTableThroughTheLayoutScript()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+
+            FormSubInfo info = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"];
+            Assert.Equal(new[] { "Chart", "Quotes" }, info.SubPanelDic.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(new[] { "600000", "600036" }, Codes());
+            Assert.Equal("ZSYH", QuoteTable().Rows[1].Cells["Name"].Value);
+        }
+
+        [Fact]
+        public void AnInEventReachesTheStrategyWhichAnswersWithAnOutEvent()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+
+            DTSTools.DealInEvent("", "", "", "AddStock",
+                new Dictionary<string, string> { { "Code", "600519" }, { "Name", "GZMT" }, { "Price", "1500" } }, monitor.Guid);
+            WaitFor(() => QuoteTable().Rows.Count == 3);
+
+            Assert.Equal(new[] { "600000", "600036", "600519" }, Codes());
+        }
+
+        [Fact]
+        public void PureLuaVMRunsAStrategyCallingItsRegisteredFunctions()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            PureLuaVM vm = new PureLuaVM(monitor.Guid);
+
+            vm.LuaVM.DoString("function Info() return _GetStrategyGUID(), _SendToUI('Quotes', 'sent') end");
+            object[] results = vm.ExecuteFunction("Info");
+
+            Assert.Equal(new object[] { "db5f48ecde164902997deb77029d9e3b", true }, results);
+        }
+
+        [Fact]
+        public void TheMonitorsTcpServerSendsASubscribedOutEventAndTakesAnInEvent()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            MenuItem("functionMenu", "startTcpServerMenuItem").PerformClick();
+            SMTcpServer.Tests.Client client = null;
+            // The server starts listening on its own thread.
+            WaitFor(() => { try { client = new SMTcpServer.Tests.Client(11000); } catch (SocketException) { } return client != null; });
+            using (client)
+            {
+                try
+                {
+                    client.Send(101, 1, "P.S.V.Quotes\nCode|Name");
+                    client.Send(102, 2, "P.S.V.AddStock\nCode|600519|2\nName|GZMT|2\nPrice|1500|1");
+                    Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+                    Tuple<uint, uint, string> outEvent = client.Receive();
+                    Assert.Equal(201u, outEvent.Item1);
+                    Assert.Equal(new[] { "Code|600519|2", "Name|GZMT|2", "P.S.V.Quotes", "Price|1500|1" }, outEvent.Item3.Split('\n').OrderBy(l => l).ToArray());
+                }
+                finally
+                {
+                    MenuItem("functionMenu", "stopTcpServerMenuItem").PerformClick();
+                }
+                Assert.Equal(SMTcpServer.Server.ServerState.ShutDown, BaseForm.GetInstance().TcpServer.ServerState);
+            }
+        }
+
+        [Fact]
+        public void CodeEditOpensAPrivateScriptInATabAndItsSyntaxCheckNamesTheErrorLine()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            LuaManager.GetInstance().WriteLua(monitor.Guid, "Check.lua", "x = 1\n", LuaType.Private);
+            MenuItem("functionMenu", "tsmiScript").PerformClick();
+            CodeEdit edit = Application.OpenForms.OfType<CodeEdit>().Single();
+            try
+            {
+                LuaTag tag = new LuaTag();
+                tag.Path = "Check";
+                tag.LuaType = LuaType.Private;
+                tag.CodePanel = new ScintillaNETPanel();
+                edit.DropDownNewTab(tag, false);
+                Assert.Same(tag, edit.GetSelectTab.Tag);
+                Assert.Equal("x = 1\n", tag.CodePanel.CodeText);
+
+                tag.CodePanel.CodeText = "x = 1\ny = = 2\n";
+                string shown = null;
+                Timer answer = new Timer { Interval = 100 };
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        // Mono's message box keeps its text in this field.
+                        shown = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                        box.Close();
+                        answer.Stop();
+                    }
+                };
+                answer.Start();
+                ToolStripItem check = edit.Controls.OfType<MenuStrip>().SelectMany(m => m.Items.Cast<ToolStripMenuItem>()).SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == "tsmiCheckSyntax");
+                check.PerformClick();
+                Assert.Contains("]:2: unexpected symbol", shown);
+            }
+            finally
+            {
+                edit.Close();
+            }
+        }
+        [Fact]
+        public void TheFloatingPanelsOptionIsSavedToTheIniAndReadBackWhenTheOptionsOpenAgain()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomPanel quotes = (CustomPanel)BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"];
+            foreach (bool floating in new[] { true, false })
+            {
+                MenuItem("monitorMenu", "tsmiInterfaceSetting").PerformClick();
+                OptionSettingFrm options = Application.OpenForms.OfType<OptionSettingFrm>().Single();
+                ((CheckBox)options.Controls.Find("cbDrag", true).Single()).Checked = floating;
+                ((Button)options.Controls.Find("btnSubmitDrag", true).Single()).PerformClick();
+                Assert.Equal(!floating, quotes.DoNotPopup);
+
+                MenuItem("monitorMenu", "tsmiInterfaceSetting").PerformClick();
+                options = Application.OpenForms.OfType<OptionSettingFrm>().Single();
+                Assert.Equal(floating, ((CheckBox)options.Controls.Find("cbDrag", true).Single()).Checked);
+                options.Close();
+            }
+        }
+        [Fact]
+        public void TheSortDialogSortsTheLiveTableByTheChosenColumnAndDirection()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomerDataGridView table = (CustomerDataGridView)QuoteTable();
+            // Price falling, then Code rising as the layout's key sorts it, which the ini then keeps.
+            foreach (string column in new[] { "Price", "Code" })
+            {
+                bool ascending = column == "Code";
+                CustomerSortDialog sort = new CustomerSortDialog(table, monitor.Guid);
+                sort.Show(monitor);
+                ((Button)sort.Controls.Find("btnAllToLeft", true).Single()).PerformClick();
+                ((ListBox)sort.Controls.Find("lstPreparative", true).Single()).SelectedItem = table.Columns[column];
+                ((Button)sort.Controls.Find("btnToRight", true).Single()).PerformClick();
+                ((CheckedListBox)sort.Controls.Find("clbBeReady", true).Single()).SetItemChecked(0, ascending);
+                ((Button)sort.Controls.Find("btnSubmit", true).Single()).PerformClick();
+
+                string[] expected = ascending ? new[] { "600000", "600036" } : new[] { "600036", "600000" };
+                WaitFor(() => Codes().SequenceEqual(expected));
+                Assert.Equal(expected, Codes());
+                Assert.Equal(new[] { column }, table.SortInclude.Keys.ToArray());
+            }
+        }
+        [Fact]
+        public void TheLuaEditorOpensANewStrategyWindowAndItsSyntaxCheckListsTheErrorLine()
+        {
+            LuaEditor.LuaMainForm editor = new LuaEditor.LuaMainForm();
+            editor.Show();
+            try
+            {
+                StrategyForm form = editor.OpenCode("S1", "2", "NewStrategy", "demo", "", "", LuaActionType.New);
+                form.codeEditorControlCode.ScintillaControl.Text = "function f()\n  if x then\n    y = 1\nend\n";
+                form.CheckGrammer();
+
+                ListViewItem error = form.ErrorInfoList.Single();
+                Assert.Equal("[\"\",line=5,col=1]", error.SubItems[2].Text);
+            }
+            finally
+            {
+                editor.Close();
+            }
+        }
+    }
+}

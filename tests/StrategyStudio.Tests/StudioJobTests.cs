@@ -1,0 +1,128 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LuaMaker.Dialogs;
+using StrategyStudio.Common;
+using StrategyStudio.MainForms;
+using WebService.Tests;
+using Xunit;
+
+namespace StrategyStudio.Tests
+{
+    /// <summary>The Studio's jobs through its own forms and stores, against the SOAP stand-in on a free port.</summary>
+    public class StudioJobTests : IClassFixture<StandIn>
+    {
+        private readonly StandIn server;
+
+        public StudioJobTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void LogInChecksThePasswordAgainstTheEnvironmentsServer()
+        {
+            using (FrmLogin login = new FrmLogin(server.Url))
+            {
+                login.Show();
+                TextBox user = login.Controls.OfType<TextBox>().First(), password = login.Controls.OfType<TextBox>().Last();
+                Button ok = login.Controls.OfType<Button>().First(b => b.Text == "登录");
+                user.Text = "demo";
+                password.Text = "wrong";
+                Tools.Tests.Dialogs.CloseAll(ok.PerformClick);
+                Assert.Null(login.UserID);
+                password.Text = "demo123";
+                ok.PerformClick();
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+                Assert.Equal("demo", login.UserID);
+            }
+        }
+
+        [Fact]
+        public void StrategyMadeFromTheTemplateIsListedByTheNavigatorsCatalogue()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            string catalogue = Path.Combine(folder, "LocalStrategy.xml");
+            // The main form only receives the new project's file to open it.
+            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(main);
+            using (NewProjectForm project = new NewProjectForm(NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
+            {
+                Assert.True(project.CreateProject(folder, "MaCross", true, true, "1", "moving averages"));
+            }
+            string gds = Path.Combine(folder, "MaCross", "MaCross.gds");
+            Assert.Equal(gds, main.DTSProjectFileName.Replace('\\', Path.DirectorySeparatorChar));
+            Assert.Equal(File.ReadAllText(Path.Combine(Application.StartupPath, "Template", "NormalPrj", "Empty.lua")),
+                File.ReadAllText(Path.Combine(folder, "MaCross", "MaCross.lua")));
+            // The catalogue the navigator lists (StrategyManager is internal to the Studio).
+            Type managerType = typeof(FrmLogin).Assembly.GetType("StrategyStudio.BLL.StrategyManager");
+            object manager = Activator.CreateInstance(managerType, true);
+            Assert.True((bool)managerType.GetMethod("WirteLocalSolutionConfig").Invoke(manager, new object[] { catalogue, "Trend", gds }));
+            IEnumerable listed = (IEnumerable)managerType.GetMethod("GetLocalStrategys").Invoke(manager, new object[] { catalogue });
+            Assert.Contains(listed.Cast<StrategyNode>(), s => s.StrategyName == "MaCross");
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AnEnvironmentsProxyIsSavedWhereTheStudioChecksThatEnvironment()
+        {
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "P9", CompanyCode = "DEMO", HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            using (var form = new ProxySetting.FrmSetProxy("Demo environment") { DTSSystemID = "P9" })
+            {
+                form.Show();
+                ((ComboBox)form.Controls["cbbProxyType"]).SelectedIndex = 1;
+                form.Controls["txtProxyIP"].Text = "127.0.0.1";
+                form.Controls["txtProxyPort"].Text = "3128";
+                ((Button)form.Controls["btnSave"]).PerformClick();
+            }
+            string file = Application.StartupPath + @"\Logs\DEMO_127.0.0.1_9300_9301\" + DesignView.Util.Strings.ProxyConfig;
+            Assert.Equal("1", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYTYPE"));
+            Assert.Equal("3128", GlobalVariables.Instance.GetXmlNodeValue(file, "SOHS/PROXY_HOST/PROXYPORT"));
+        }
+
+        [Fact]
+        public void StrategyCommittedFromTheSyncDialogIsKeptOnTheServer()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(main);
+            using (NewProjectForm project = new NewProjectForm(NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
+            {
+                Assert.True(project.CreateProject(folder, "SvnCross", true, true, "1", ""));
+            }
+            LogInfo.DZHUserID = "demo";
+            string guid;
+            using (var sync = new StrategyStudio.Dialogs.SVNSynchronization
+                { SVNWebServiceDTSSystemID = server.Url, SVNWebServiceDTSUserID = "demo", GDSFolderPath = main.DTSProjectFileName })
+            {
+                sync.Show();
+                Control local = sync.Controls.Find("pnlEnvironmentLocal", true)[0], info = sync.Controls.Find("lblInfo", true)[0];
+                Pump(() => local.Controls.Count > 0 && local.Controls[0].Tag is CheckBox);
+                CheckBox strategy = (CheckBox)local.Controls[0].Tag;
+                strategy.Checked = true;
+                guid = ((StrategyNode)strategy.Tag).StrategyGuid;
+                ((Button)sync.Controls.Find("btnSyn", true)[0]).PerformClick();
+                Pump(() => info.Text.StartsWith("提交策略成功"));
+                Assert.Contains("实际提交1个策略", info.Text);
+            }
+            Assert.Contains(QuaveTro.QuaveTroHandler.Instance.List("demo\\" + guid + "\\").Rows.Cast<System.Data.DataRow>(),
+                r => r["Name"].ToString() == "SvnCross.lua");
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>Runs the form's messages until the dialog's worker has reported, for at most 20 s.</summary>
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+    }
+}
