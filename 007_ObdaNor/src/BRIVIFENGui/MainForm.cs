@@ -1214,6 +1214,8 @@ namespace ObdaNor.BRIVIFENGui
         /// </summary>
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again each time the window is made anew (ShowInTaskbar below).
+            Load -= new EventHandler(this.MainForm_Load);
             Visible = false;
             if (IsNoBRIVIFENMode())
             {
@@ -1729,8 +1731,10 @@ namespace ObdaNor.BRIVIFENGui
                         if (!IsLastestCheck(m_BRIVIFENAccount,m_WebService))
                         {
                             // Mono disables every form while the progress bar's dialog runs on
-                            // its thread, and a disabled form ignores Close: the bar goes first.
+                            // its thread, and a disabled form ignores Close: the bar goes first,
+                            // and its thread ends once it has enabled the forms again.
                             ProgressBarClose();
+                            m_TShowProgressBarThread.Join(5000);
                             BeginInvoke(new VoidHanlder(Close));
                             return;
                         }
