@@ -167,7 +167,8 @@ namespace WebService
 
         // ---- environments
 
-        private const string Environments = "select s.*, u.DTSUserID, u.DZHAccount from DTSDZHUsers u join DTSDZHSystems s on s.DTSSystemID = u.DTSSystemID where u.IsAvailable = 1 and ";
+        private const string Environments = "select s.*, l.NeedLogin, u.DTSUserID, u.DZHAccount from DTSDZHUsers u join DTSDZHSystems s on s.DTSSystemID = u.DTSSystemID"
+            + " left join DTSDZHSystemsLogin l on l.DTSSystemID = s.DTSSystemID where u.IsAvailable = 1 and ";
 
         /// <summary>The server's links to its middleware (CALP and SCS on the host port, SSL on its own): 0 while the port
         /// of the environment's host list takes a connection, -1 when it does not.</summary>
@@ -206,7 +207,7 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataSet GetDTSInfoByBRIVIFENAccount(string brivifenAccount)
         {
-            return InSet(Database.Table("DTSInfo", Environments + "u.DZHAccount = @0", brivifenAccount));
+            return InSet(Database.Table("ds", Environments + "u.DZHAccount = @0", brivifenAccount));
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
@@ -218,7 +219,7 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataSet GetDTSInfoByDTSUserID(string dtsUserID)
         {
-            return InSet(Database.Table("DTSInfo", Environments + "u.DTSUserID = @0", dtsUserID));
+            return InSet(Database.Table("ds", Environments + "u.DTSUserID = @0", dtsUserID));
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
