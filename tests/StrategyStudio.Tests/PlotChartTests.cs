@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using LuaInterface;
+using StrategyStudio.Dialogs;
+using Xunit;
+
+namespace StrategyStudio.Tests
+{
+    /// <summary>A script's plot(x, y, options) as the Studio's Lua debugger (LuaDebugApp.PlotXY) makes its chart.</summary>
+    public class PlotChartTests
+    {
+        [Fact]
+        public void ScriptTablesArePlottedAsOneSeriesEachAndDrawn()
+        {
+            using (Lua lua = new Lua())
+            {
+                object[] tables = lua.DoString("return {1, 2, 3, 4}, {{10, 20, 15, 30}, {5, 6, 7, 8}}, {main = 'Price', col = {'RED', 'BLUE'}}");
+                using (PlotChart plot = new PlotChart((LuaTable)tables[0], (LuaTable)tables[1], tables[2]))
+                {
+                    Chart chart = (Chart)plot.Controls.Find("chart1", true)[0];
+                    Assert.Equal(2, chart.Series.Count);
+                    Assert.Equal(new[] { 10.0, 20, 15, 30 }, chart.Series[0].Points.Select(p => p.YValues[0]));
+                    Assert.Equal(new[] { 1.0, 2, 3, 4 }, chart.Series[1].Points.Select(p => p.XValue));
+                    Assert.Contains(chart.Titles.Cast<Title>(), t => t.Text == "Price");
+                    // Mono's DrawToBitmap leaves out child controls, so the chart is drawn on its own.
+                    using (Bitmap bitmap = new Bitmap(chart.Width, chart.Height))
+                    {
+                        chart.DrawToBitmap(bitmap, new Rectangle(Point.Empty, chart.Size));
+                        // The first series' colour from the options shows on the drawn chart.
+                        Assert.Contains(Enumerable.Range(0, bitmap.Width * bitmap.Height), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.Red.ToArgb());
+                    }
+                }
+            }
+        }
+    }
+}
