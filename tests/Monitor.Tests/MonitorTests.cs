@@ -231,6 +231,23 @@ namespace Monitor.Tests
             }
         }
         [Fact]
+        public void TheKLineChartDrawsTheCandlesTheStrategySends()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomPanel chartPanel = (CustomPanel)BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Chart"];
+            StockMonitor.Controls.ChartGraphObj chart = chartPanel.Controls.OfType<StockMonitor.Controls.ChartGraphObj>().Single();
+            WaitFor(() => chart.DataSource != null && chart.DataSource.Rows.Count == 3);
+
+            Assert.Equal(3, chart.DataSource.Rows.Count);
+            Assert.Equal(new[] { 10.4, 10.8, 10.1, 10.2 }, new[] { "2-Open", "2-High", "2-Low", "2-Close" }.Select(f => Convert.ToDouble(chart.GetValue(f, 1))).ToArray());
+            Assert.Equal(10.3, Convert.ToDouble(chart.GetValue("2-Close", 2)));
+        }
+    }
+
+    /// <summary>The control bar's Lua editor (017), opened without a monitor.</summary>
+    public sealed class LuaEditorTests
+    {
+        [Fact]
         public void TheLuaEditorOpensANewStrategyWindowAndItsSyntaxCheckListsTheErrorLine()
         {
             LuaEditor.LuaMainForm editor = new LuaEditor.LuaMainForm();
@@ -248,18 +265,6 @@ namespace Monitor.Tests
             {
                 editor.Close();
             }
-        }
-        [Fact]
-        public void TheKLineChartDrawsTheCandlesTheStrategySends()
-        {
-            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
-            CustomPanel chartPanel = (CustomPanel)BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Chart"];
-            StockMonitor.Controls.ChartGraphObj chart = chartPanel.Controls.OfType<StockMonitor.Controls.ChartGraphObj>().Single();
-            WaitFor(() => chart.DataSource != null && chart.DataSource.Rows.Count == 3);
-
-            Assert.Equal(3, chart.DataSource.Rows.Count);
-            Assert.Equal(new[] { 10.4, 10.8, 10.1, 10.2 }, new[] { "2-Open", "2-High", "2-Low", "2-Close" }.Select(f => Convert.ToDouble(chart.GetValue(f, 1))).ToArray());
-            Assert.Equal(10.3, Convert.ToDouble(chart.GetValue("2-Close", 2)));
         }
     }
 }
