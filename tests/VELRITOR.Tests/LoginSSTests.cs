@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,7 +9,9 @@ namespace VELRITOR.Tests
     [Collection("session")]
     public class LoginSSTests
     {
-        public LoginSSTests(Session session) { }
+        private readonly Session session;
+
+        public LoginSSTests(Session session) { this.session = session; }
 
         [Fact]
         public void APasswordChangeWithAWrongOldPasswordIsRefusedThenTheRightOneChangesIt()
@@ -19,12 +22,41 @@ namespace VELRITOR.Tests
             DialogResult result = Dialogs.While(dialog, box =>
             {
                 messages.Add(Dialogs.Text(box));
-                if (messages.Count == 1) dialog.BeginInvoke(new System.Action(() => Change(dialog, "demo123")));
+                if (messages.Count == 1) Dialogs.When(() => !box.Visible, () => Change(dialog, "demo123"));
                 return true;
             });
             Assert.Contains("原密码错误", messages[0]);
             Assert.Contains("修改密码成功", messages[1]);
             Assert.Equal(DialogResult.OK, result);
+            session.Password = "demo456";
+        }
+
+        [Fact]
+        public void TheLockedControlBarRefusesAWrongPasswordAndUnlocksWithTheUsersOwn()
+        {
+            session.Bar.GetType().GetMethod("LockScrean", Session.Any).Invoke(session.Bar, null);
+            Assert.False(LuaFrameWork.CallBackClass.ScreenIsUnLocked);
+            var messages = new List<string>();
+            Dialogs.While(() => { session.Bar.GetType().GetMethod("ShowUnLockDialog", Session.Any).Invoke(session.Bar, null); return DialogResult.None; }, form =>
+            {
+                if (form is DebugMonitor.DMGui.UnLockFormDialog)
+                {
+                    form.BeginInvoke(new System.Action(() => Unlock(form, "wrong")));
+                    return false;
+                }
+                messages.Add(Dialogs.Text(form));
+                Form dialog = Application.OpenForms.OfType<DebugMonitor.DMGui.UnLockFormDialog>().Single();
+                Dialogs.When(() => !form.Visible && Session.Get<TextBox>(dialog, "textBoxPwd").Text == "", () => Unlock(dialog, session.Password));
+                return true;
+            });
+            Assert.Contains("密码错误", Assert.Single(messages));
+            Assert.True(LuaFrameWork.CallBackClass.ScreenIsUnLocked);
+        }
+
+        private static void Unlock(Form dialog, string password)
+        {
+            Session.Get<TextBox>(dialog, "textBoxPwd").Text = password;
+            Session.Get<Button>(dialog, "buttonOK").PerformClick();
         }
 
         private static void Change(Form dialog, string oldPassword)

@@ -31,6 +31,9 @@ namespace VELRITOR.Tests
         /// <summary>The message boxes the log-in showed, and whether the dialog was still open after the first.</summary>
         public readonly List<string> LoginMessages = new List<string>();
         public bool OpenAfterWrongPassword;
+        /// <summary>The user's password now (a test may change it).</summary>
+        public string Password = "demo123";
+        public const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         public Session()
         {
@@ -60,14 +63,7 @@ namespace VELRITOR.Tests
                     OpenAfterWrongPassword = login.Visible;
                     // The dialog shows a new captcha once the box is closed; then the right password.
                     string shown = Get<string>(login, "m_ValidationCode");
-                    var retry = new Timer { Interval = 100 };
-                    retry.Tick += (s, e) =>
-                    {
-                        if (Get<string>(login, "m_ValidationCode") == shown) return;
-                        retry.Dispose();
-                        Enter(login, "demo123");
-                    };
-                    retry.Start();
+                    Dialogs.When(() => Get<string>(login, "m_ValidationCode") != shown, () => Enter(login, "demo123"));
                 }
                 return true;
             });
@@ -117,20 +113,39 @@ namespace VELRITOR.Tests
     {
         public static DialogResult While(Form dialog, Func<Form, bool> handle)
         {
+            return While(dialog.ShowDialog, f => f != dialog && handle(f));
+        }
+
+        /// <summary>The same around a call that shows a dialog itself; the handler sees that dialog too.</summary>
+        public static DialogResult While(Func<DialogResult> show, Func<Form, bool> handle)
+        {
             var opened = Application.OpenForms.Cast<Form>().ToList();
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != dialog && !opened.Contains(f)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !opened.Contains(f)).ToList())
                     {
                         opened.Add(f);
                         if (handle(f)) f.Close();
                     }
                 };
                 timer.Start();
-                return dialog.ShowDialog();
+                return show();
             }
+        }
+
+        /// <summary>Does a thing on this thread once a condition holds (a message box has closed and its form is usable again).</summary>
+        public static void When(Func<bool> ready, Action act)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                if (!ready()) return;
+                timer.Dispose();
+                act();
+            };
+            timer.Start();
         }
 
         /// <summary>The text a message box shows (Mono's message box draws it itself), or its controls' texts.</summary>
