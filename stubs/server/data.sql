@@ -72,3 +72,6 @@ INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop',
 -- Part 006 (VELRITOR): the server's global settings the control bar loads at its first connection.
 INSERT OR IGNORE INTO GlobalVariableTable VALUES ('LoginPSV', 'LOGINSS,LoginSS', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'SYBASE', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+-- Part 006 (VELRITOR): the demo user's last log-in, which the control bar asks LoginSS for and shows.
+INSERT INTO DTSLoginHistoryTable SELECT 'demo', '10.0.0.7', 'LoginId:demo;LocalIP=10.0.0.7', 'seed', '2024-01-02 09:00:00', '', '2024-01-02 09:00:00', ''
+  WHERE NOT EXISTS (SELECT 1 FROM DTSLoginHistoryTable WHERE UserID = 'demo');
