@@ -53,6 +53,17 @@ namespace VELRITOR.Tests
             Assert.True(LuaFrameWork.CallBackClass.ScreenIsUnLocked);
         }
 
+        [Fact]
+        public void TheReconnectDialogWaitsForLoginSSThenGetsANewLoginSequence()
+        {
+            string before = LuaFrameWork.CallBackClass.LoginSequence;
+            var messages = new List<string>();
+            DialogResult result = Dialogs.While(new RaltaVo.Dialogs.GlobalConfig.ConnectLoginSSDialog(), box => { messages.Add(Dialogs.Text(box)); return true; });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Empty(messages);
+            Assert.NotEqual(before, LuaFrameWork.CallBackClass.LoginSequence);
+        }
+
         private static void Unlock(Form dialog, string password)
         {
             Session.Get<TextBox>(dialog, "textBoxPwd").Text = password;
