@@ -386,17 +386,23 @@ static void report_session(int kind, int up)
 }
 
 /* The managed callbacks run on one dispatcher thread, in arrival order; answers to requests
- * that wait (RESULT, TYPE) are taken by the readers at once, so a callback may wait for one. */
+ * that wait (RESULT, TYPE) are taken by the readers at once, so a callback may wait for one.
+ * The thread ends when the queue is empty (Mono waits at exit for a thread that has entered
+ * managed code), and the next line starts another. */
 typedef struct Item { Conn *conn; char *line; struct Item *next; } Item;
 static Item *queue_head, *queue_tail;
 static pthread_mutex_t queue_lock = PTHREAD_MUTEX_INITIALIZER;
-static pthread_cond_t queued = PTHREAD_COND_INITIALIZER;
+static int dispatching;
 
 static void *dispatcher(void *arg)
 {
     for (;;) {
         pthread_mutex_lock(&queue_lock);
-        while (!queue_head) pthread_cond_wait(&queued, &queue_lock);
+        if (!queue_head) {
+            dispatching = 0;
+            pthread_mutex_unlock(&queue_lock);
+            return NULL;
+        }
         Item *item = queue_head;
         queue_head = item->next;
         if (!queue_head) queue_tail = NULL;
@@ -406,20 +412,22 @@ static void *dispatcher(void *arg)
         free(item->line);
         free(item);
     }
-    return NULL;
 }
 
 static void enqueue(Conn *c, const char *line)
 {
-    static pthread_t thread;
     Item *item = calloc(1, sizeof *item);
     item->conn = c;
     item->line = line ? strdup(line) : NULL;
     pthread_mutex_lock(&queue_lock);
-    if (!thread) pthread_create(&thread, NULL, dispatcher, NULL);
     if (queue_tail) queue_tail->next = item; else queue_head = item;
     queue_tail = item;
-    pthread_cond_signal(&queued);
+    if (!dispatching) {
+        pthread_t thread;
+        dispatching = 1;
+        pthread_create(&thread, NULL, dispatcher, NULL);
+        pthread_detach(thread);
+    }
     pthread_mutex_unlock(&queue_lock);
 }
 

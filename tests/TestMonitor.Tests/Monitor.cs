@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using LuaFrameWork;
@@ -27,13 +26,6 @@ namespace TestMonitor.Tests
 
         public Monitor()
         {
-            // .NET makes a native thread that calls into managed code a background thread, Mono
-            // does not, and Mono's shutdown then waits for the event library's dispatch thread,
-            // which never leaves native code: it is marked so, and the runner, its tests told,
-            // leaves with Main's exit code.
-            var status = CallBackClass.SSStatusCallbackProc;
-            CallBackClass.SSStatusCallbackProc = (p, s, v, state, session) => { Thread.CurrentThread.IsBackground = true; status(p, s, v, state, session); };
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => _exit(Environment.ExitCode);
             int port = FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
             server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + FreePort()) { UseShellExecute = false, RedirectStandardOutput = true });
@@ -43,9 +35,6 @@ namespace TestMonitor.Tests
             CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
             Pump(() => TestMonitorHandler.GetInstance().GetSystemDataHandler(Form.Guid).SsStatus == 1 && Log.Contains("连接SCS服务器成功"));
         }
-
-        [DllImport("libc")]
-        private static extern void _exit(int status);
 
         private static int FreePort()
         {
