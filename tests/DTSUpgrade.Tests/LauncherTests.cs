@@ -120,14 +120,32 @@ namespace DTSUpgrade.Tests
                 File.WriteAllText(Path.Combine(dir, "UpdateProbe.txt"), "old");
                 File.WriteAllText(Path.Combine(dir, "UpdateServiceConfig.xml"), "<UPDATESERVERS><UPDATESERVER URL=\"" + server.Url + "\" /></UPDATESERVERS>");
                 Assert.True(Launch(DeadUrl(), DeadUrl(), new[] { "-U", "dts123456", "-C", "2" }, dialog => { }).IsDisposed);
-                return new[] { File.ReadAllText(Path.Combine(dir, "UpdateProbe.txt")), Version(Path.Combine(dir, "ClientConfig.xml")) };
+                return new[] { File.ReadAllText(Path.Combine(dir, "UpdateProbe.txt")), Version(Path.Combine(dir, "ClientConfig.xml")), StopStudio().ToString() };
             }
             finally
             {
+                StopStudio();
                 File.WriteAllText(Path.Combine(dir, "ClientConfig.xml"), clientConfig);
                 foreach (string file in new[] { "UpdateProbe.txt", "UpdateServiceConfig.xml", "DLAction.bat" })
                     File.Delete(Path.Combine(dir, file));
             }
+        }
+
+        /// <summary>Ends the Studio the launcher started from this folder; true if there was one.</summary>
+        private static bool StopStudio()
+        {
+            bool found = false;
+            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
+            {
+                string commandLine;
+                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline"); }
+                catch (IOException) { continue; }
+                if (!commandLine.Contains(Path.Combine(Application.StartupPath, "StrategyStudio.exe"))) continue;
+                found = true;
+                process.Kill();
+                process.WaitForExit();
+            }
+            return found;
         }
 
         private static string Version(string clientConfig)
@@ -142,7 +160,7 @@ namespace DTSUpgrade.Tests
         {
             using (UpdateServer server = new UpdateServer("1.0.1.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }))
             {
-                Assert.Equal(new[] { "new", "1.0.1.0.1" }, Update(server));
+                Assert.Equal(new[] { "new", "1.0.1.0.1", "True" }, Update(server));
             }
         }
 
@@ -151,7 +169,7 @@ namespace DTSUpgrade.Tests
         {
             using (UpdateServer server = new UpdateServer("1.0.1.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }, new[] { "Missing.txt", "Other.txt", "text" }))
             {
-                Assert.Equal(new[] { "old", "1.0.0.0.1" }, Update(server));
+                Assert.Equal(new[] { "old", "1.0.0.0.1", "True" }, Update(server));
             }
         }
     }
