@@ -265,6 +265,7 @@ namespace EventServer
                 default:
                     var answer = backtest.Answer(p + "." + s + "." + v, eventID, fields);
                     if (answer != null) server.Reply(client, p, s, v, answer.Item1, answer.Item2);
+                    else InEvents.Keep(db, p, s, v, eventID, fields);
                     break;
             }
         }
