@@ -82,5 +82,3 @@ INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'SYBASE'
 -- Part 006 (VELRITOR): the demo user's last log-in, which the control bar asks LoginSS for and shows.
 INSERT INTO DTSLoginHistoryTable SELECT 'demo', '10.0.0.7', 'LoginId:demo;LocalIP=10.0.0.7', 'seed', '2024-01-02 09:00:00', '', '2024-01-02 09:00:00', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSLoginHistoryTable WHERE UserID = 'demo');
--- The in-events a running strategy took in (the event server stand-in keeps those it has no answer for).
-CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, EventID TEXT, FieldName TEXT, FieldValue TEXT);

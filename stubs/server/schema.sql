@@ -123,3 +123,5 @@ CREATE TABLE IF NOT EXISTS DTSStrategyTable (StrategyID TEXT, SVNVersion TEXT, S
 -- Studio (024): how an environment is logged in to ("0": the Studio's own log-in dialog against
 -- UserTable; "1" or none: through the control bar VELRITOR), a column of the environment list.
 CREATE TABLE IF NOT EXISTS DTSDZHSystemsLogin (DTSSystemID TEXT PRIMARY KEY, NeedLogin TEXT);
+-- The in-events a running strategy took in (the event server stand-in keeps those it has no answer for).
+CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, EventID TEXT, FieldName TEXT, FieldValue TEXT);
