@@ -153,6 +153,17 @@ namespace LuaInterface.Debugger
             m_Breakpoints.Remove(Key(fileName, line));
         }
 
+        /// <summary>The lines of all breakpoints, of every file.</summary>
+        public int[] GetBreakpointLines()
+        {
+            List<int> lines = new List<int>();
+            foreach (string key in m_Breakpoints)
+            {
+                lines.Add(int.Parse(key.Substring(key.LastIndexOf(':') + 1)));
+            }
+            return lines.ToArray();
+        }
+
         /// <summary>The locals of the function stopped in, in declaration order.</summary>
         public LuaVar[] GetLocalVars()
         {
