@@ -22,13 +22,16 @@ namespace StrategyStudio.Tests
                 app.Debugger.Stoping += (sender, e) =>
                 {
                     // As the Studio's VarsBinding, then its run button (ExecCommand runs the first command that takes the line).
+                    // Nothing asserts inside the hook, and a missing "r" lets the script go on rather than hang the test.
                     stops.Add(e.Line);
-                    Exec(app, "lv");
-                    locals = app.LuaVars;
-                    Exec(app, "r");
+                    locals = Exec(app, "lv") ? app.LuaVars : null;
+                    if (!Exec(app, "r"))
+                    {
+                        app.Debugger.Enabled = false;
+                    }
                 };
                 // A click on the margin of line 4 of the editor (MainForm.AddOrDelBreakpoint).
-                Exec(app, "sb '[string \"chunk\"]' 4");
+                Assert.True(Exec(app, "sb '[string \"chunk\"]' 4"));
                 // _LuaDebugger() stops at the next line, the run goes on to the breakpoint.
                 lua.DoString("_LuaDebugger()\nlocal price = 10.5\nlocal code = 'IF1906'\nprice = price * 2\nresult = price");
                 Assert.Equal(new[] { 2, 4 }, stops);
@@ -37,9 +40,9 @@ namespace StrategyStudio.Tests
             }
         }
 
-        private static void Exec(LuaDebugApp app, string command)
+        private static bool Exec(LuaDebugApp app, string command)
         {
-            Assert.True(app.Commands.Any(c => c.Exec(command)));
+            return app.Commands.Any(c => c.Exec(command));
         }
     }
 }
