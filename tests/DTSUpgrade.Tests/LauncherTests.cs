@@ -86,6 +86,7 @@ namespace DTSUpgrade.Tests
         {
             // The test's own data: a client version newer than this build's is released.
             var upgrade = new ObdaNor.WebReference.WebServices4SLSM { Url = standIn.Url, MySoapHeaderValue = new ObdaNor.WebReference.MySoapHeader { UserID = "999" } };
+            upgrade.ModifyTableSyncDBLib("delete from DTSClientVersionTable where ClientVersion = '9.9.9.9'", "2");   // left by a run that crashed
             ObdaNor.WebReference.Result released = upgrade.ModifyTableSyncDBLib("insert into DTSClientVersionTable values ('9.9.9.9', '2099-01-01 00:00:00', 'DTSUpgrade.Tests')", "2");
             Assert.True(released.Success, released.ReturnMessage);
             try

@@ -67,6 +67,7 @@ namespace VELRITOR.Tests
                 }
                 return true;
             });
+            login.Dispose();   // on this thread: its finaliser fails in Mono's Form.Dispose
         }
 
         private static void Enter(LoginDialog_Client login, string password)
