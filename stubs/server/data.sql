@@ -82,3 +82,36 @@ INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'SYBASE'
 -- Part 006 (VELRITOR): the demo user's last log-in, which the control bar asks LoginSS for and shows.
 INSERT INTO DTSLoginHistoryTable SELECT 'demo', '10.0.0.7', 'LoginId:demo;LocalIP=10.0.0.7', 'seed', '2024-01-02 09:00:00', '', '2024-01-02 09:00:00', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSLoginHistoryTable WHERE UserID = 'demo');
+-- Part 017 (Lua editor): two versions of S1001, one of S1002, and the shared functions they call.
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('2', 'S1001', 1, 'demo', '2024-01-02 09:00:00', 'First release',
+  'function OnBar(bar)
+  if CrossOver(bar.short, bar.long) then
+    Buy(1)
+  end
+end
+');
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('2', 'S1001', 2, 'demo', '2024-02-01 09:00:00', 'Wider stop',
+  'local stop = 0.02
+function OnBar(bar)
+  if CrossOver(bar.short, bar.long) then
+    Buy(1, bar.close * (1 - stop))
+  end
+end
+');
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('2', 'S1002', 1, 'demo', '2024-01-02 09:00:00', 'First release',
+  'function OnTick(a, b)
+  Log(Spread(a, b))
+end
+');
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('1', 'CrossOver', 1, 'demo', '2024-01-02 09:00:00', 'First release',
+  'function CrossOver(a, b)
+  return a > b
+end
+');
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('1', 'Spread', 1, 'admin', '2024-01-02 09:00:00', 'First release',
+  'function Spread(a, b)
+  return a.price - b.price
+end
+');
+INSERT OR IGNORE INTO StandInFunctionTable VALUES ('CrossOver', 'True when the first value is above the second', 'Signals', 'demo', '0');
+INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference of two quotes', 'Prices', 'admin', '1');

@@ -123,3 +123,8 @@ CREATE TABLE IF NOT EXISTS DTSStrategyTable (StrategyID TEXT, SVNVersion TEXT, S
 -- Studio (024): how an environment is logged in to ("0": the Studio's own log-in dialog against
 -- UserTable; "1" or none: through the control bar VELRITOR), a column of the environment list.
 CREATE TABLE IF NOT EXISTS DTSDZHSystemsLogin (DTSSystemID TEXT PRIMARY KEY, NeedLogin TEXT);
+-- Part 017 (Lua editor): the versions of strategies (CodeType 2) and shared functions (1) with their
+-- code (G03, G05, G55), and the shared functions' list (G11).
+CREATE TABLE IF NOT EXISTS StandInCodeTable (CodeType TEXT, CodeID TEXT, VersionID INTEGER, UserID TEXT, CommitTime TEXT, Message TEXT,
+  Code TEXT, PRIMARY KEY (CodeType, CodeID, VersionID));
+CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, Description TEXT, Category TEXT, UserID TEXT, PublicType TEXT);

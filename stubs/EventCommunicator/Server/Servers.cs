@@ -157,6 +157,22 @@ namespace EventServer
                 case "G13":
                     details = StrategyList(user ?? "");
                     break;
+                case "G03":
+                    details = VersionTree(Field(fields, "CodeType"), Field(fields, "CodeID"));
+                    break;
+                case "G05":
+                    var code = db.Rows("select Code from StandInCodeTable where CodeType = @0 and CodeID = @1 and VersionID = @2",
+                        Field(fields, "CodeType"), Field(fields, "CodeID"), Field(fields, "VersionID"));
+                    if (code.Count > 0) details = code[0][0];
+                    else { response = "2"; reject = "No such version"; }
+                    break;
+                case "G11":
+                    details = FunctionList(user ?? "");
+                    break;
+                case "G55":
+                    details = MergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"));
+                    if (details == null) { details = ""; response = "2"; reject = "No such version"; }
+                    break;
                 default:
                     response = "2";
                     reject = "The stand-in server does not answer " + type;
@@ -175,6 +191,53 @@ namespace EventServer
                 new KeyValuePair<string, object>("Details", details),
             };
             return Tuple.Create(replyType, reply);
+        }
+
+        private static string Field(Dictionary<string, string> fields, string name) { return StrategyServer.Field(fields, name); }
+
+        private static string Element(string tag, string value)
+        {
+            return "<" + tag + ">" + SecurityElement.Escape(value) + "</" + tag + ">";
+        }
+
+        /// <summary>G04: the versions of a strategy (code type 2) or shared function (1), newest first;
+        /// ITEM_TEXT sorts in the order they were committed.</summary>
+        private string VersionTree(string codeType, string codeID)
+        {
+            var rows = db.Rows("select VersionID, CommitTime, Message, UserID from StandInCodeTable where CodeType = @0 and CodeID = @1 order by VersionID desc", codeType, codeID);
+            return "<revisiontree>" + string.Concat(rows.Select(r => "<DTS revision=\"" + r[0] + "\">" + Element("ITEM_TAG", r[0]) +
+                Element("ITEM_TEXT", r[1] + " V" + r[0]) + Element("SUBMIT_DESCRIPTION", r[2]) + Element("author", r[3]) +
+                Element("date", r[1]) + Element("msg", r[2]) + "</DTS>")) + "</revisiontree>";
+        }
+
+        /// <summary>G12: the shared functions a user owns or may use (public ones).</summary>
+        private string FunctionList(string user)
+        {
+            var rows = db.Rows("select FunctionName, Description, Category, UserID, PublicType from StandInFunctionTable where UserID = @0 or PublicType <> '0' order by FunctionName", user);
+            string[] tags = { "NAME", "DESCRIPTION", "CATEGORY", "USERID", "PUBLIC_TYPE" };
+            return "<DTS_FUNCTION>" + string.Concat(rows.Select(r => "<FUNCTION_RECORD>" +
+                string.Concat(tags.Select((t, i) => Element(t, r[i]))) + "</FUNCTION_RECORD>")) + "</DTS_FUNCTION>";
+        }
+
+        /// <summary>G56: a strategy version merged with the last version of each shared function it
+        /// calls, as the merged-code dialog reads it: a first line "//F1.name(version):...", then each
+        /// line of the functions and the strategy marked "//hash(line)" (the strategy's hash is "1").
+        /// No compile step: the stand-in has no compiler to report errors from.</summary>
+        private string MergedCode(string strategyID, string versionID)
+        {
+            var strategy = db.Rows("select Code from StandInCodeTable where CodeType = '2' and CodeID = @0 and VersionID = @1", strategyID, versionID);
+            if (strategy.Count == 0) return null;
+            var functions = db.Rows("select c.CodeID, c.VersionID, c.Code from StandInCodeTable c where c.CodeType = '1' and " +
+                "c.VersionID = (select max(VersionID) from StandInCodeTable where CodeType = '1' and CodeID = c.CodeID) and " +
+                "instr(@0, c.CodeID || '(') > 0 order by c.CodeID", strategy[0][0]);
+            var merged = new System.Text.StringBuilder("//" + string.Join(":", functions.Select((f, i) => "F" + (i + 1) + "." + f[0] + "(" + f[1] + ")")) + "\n");
+            var parts = functions.Select((f, i) => Tuple.Create("F" + (i + 1), f[2])).Concat(new[] { Tuple.Create("1", strategy[0][0]) });
+            foreach (var part in parts)
+            {
+                string[] lines = part.Item2.Replace("\r", "").TrimEnd('\n').Split('\n');
+                for (int i = 0; i < lines.Length; i++) merged.Append(lines[i] + " //" + part.Item1 + "(" + (i + 1) + ")\n");
+            }
+            return merged.ToString();
         }
 
         /// <summary>G14: the strategies a user owns or holds in a portfolio.</summary>
@@ -269,7 +332,7 @@ namespace EventServer
             }
         }
 
-        private static string Field(Dictionary<string, string> fields, string name)
+        internal static string Field(Dictionary<string, string> fields, string name)
         {
             string value;
             return fields.TryGetValue(name, out value) ? value : "";
