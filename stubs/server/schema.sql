@@ -125,3 +125,8 @@ CREATE TABLE IF NOT EXISTS DTSStrategyTable (StrategyID TEXT, SVNVersion TEXT, S
 CREATE TABLE IF NOT EXISTS DTSDZHSystemsLogin (DTSSystemID TEXT PRIMARY KEY, NeedLogin TEXT);
 -- The in-events a running strategy took in (the event server stand-in keeps those it has no answer for).
 CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, EventID TEXT, FieldName TEXT, FieldValue TEXT);
+-- Part 017 (Lua editor): the versions of strategies (CodeType 2) and shared functions (1) with their
+-- code (G03, G05, G55), and the shared functions' list (G11).
+CREATE TABLE IF NOT EXISTS StandInCodeTable (CodeType TEXT, CodeID TEXT, VersionID INTEGER, UserID TEXT, CommitTime TEXT, Message TEXT,
+  Code TEXT, PRIMARY KEY (CodeType, CodeID, VersionID));
+CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, Description TEXT, Category TEXT, UserID TEXT, PublicType TEXT);
