@@ -20,7 +20,7 @@ namespace WebService
 {
     [WebService(Namespace = "http://tempuri.org/")]
     [WebServiceBinding(Name = "WebServices4SLSMSoap", Namespace = "http://tempuri.org/")]
-    public class WebServices4SLSM : System.Web.Services.WebService
+    public partial class WebServices4SLSM : System.Web.Services.WebService
     {
         public MySoapHeader MySoapHeaderValue;
 

@@ -98,7 +98,7 @@ namespace EventServer
         }
     }
 
-    public class Server
+    public partial class Server
     {
         private readonly Database db;
         private readonly List<Client> clients = new List<Client>();

@@ -137,7 +137,7 @@ namespace EventServer
     }
 
     /// <summary>The SCS: each G request gets its reply message.</summary>
-    public class Scs
+    public partial class Scs
     {
         private readonly Database db;
 
@@ -253,7 +253,7 @@ namespace EventServer
 
     /// <summary>The strategy server: starts and stops strategies, hands in-events to the log-in
     /// strategy, answers the backtest requests, and publishes running strategies' out-events from StandInOutEventTable.</summary>
-    public class StrategyServer
+    public partial class StrategyServer
     {
         private readonly Database db;
         private readonly Server server;
