@@ -115,3 +115,8 @@ end
 ');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('CrossOver', 'True when the first value is above the second', 'Signals', 'demo', '0');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference of two quotes', 'Prices', 'admin', '1');
+-- issue 18/19: the stand-in's database type for the client's SQL. Of the dialects the client writes,
+-- the ORACLE forms are the ones its SQLite runs (the calendar's Date column; the timestamp sync and
+-- the client log's to_timestamp/to_date, registered in Server/AdminAnswers.cs); the SYBASE forms
+-- use CONVERT(type, ...) and a DTSDate column, which it can't.
+UPDATE GlobalVariableTable SET VariableValue = 'ORACLE' WHERE VariableName = 'ServerDataBaseType';

@@ -130,3 +130,7 @@ CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEX
 CREATE TABLE IF NOT EXISTS StandInCodeTable (CodeType TEXT, CodeID TEXT, VersionID INTEGER, UserID TEXT, CommitTime TEXT, Message TEXT,
   Code TEXT, PRIMARY KEY (CodeType, CodeID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, Description TEXT, Category TEXT, UserID TEXT, PublicType TEXT);
+-- issue 19: the monitor control's licence seats in use (the licence manager lists and frees them;
+-- no licence is kept here: DTSLicenseDataTable stays empty, so no key is known).
+CREATE TABLE IF NOT EXISTS DTSVerifyLicenseTable (LicenseKey TEXT, LoginUserID TEXT, LoginTime TEXT, LastHeartBeatTime TEXT, CPUID TEXT, SessionID TEXT);
+CREATE TABLE IF NOT EXISTS DTSLicenseDataTable (LicenseOrgID TEXT, LicenseKey TEXT, CreateTime TEXT, EffectiveDays INTEGER);

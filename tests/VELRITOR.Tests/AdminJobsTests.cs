@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using DataAccess.Data;
+using DataAccess.DTSClientLog;
+using DataAccess.FunctionPriviledge;
+using LuaFrameWork;
+using RaltaVo.Dialogs;
+using RaltaVo.Dialogs.FunctionList;
+using RaltaVo.Dialogs.GlobalConfig;
+using RaltaVo.MdiForms;
+using StrategyMonitor.Server;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>
+    /// The control bar's admin jobs in the logged-in session: each dialog opened as the bar opens it
+    /// for its start switch (-GLOBALMANAGER, -CALENDARMANAGER, ...), worked through its own buttons,
+    /// and its effect read back from the event server stand-in's database through DBLib.
+    /// </summary>
+    [Collection("session")]
+    public class AdminJobsTests
+    {
+        private readonly Session session;
+        public AdminJobsTests(Session session) { this.session = session; }
+
+        /// <summary>What the bar's Show… method for a start switch opened.</summary>
+        private T Open<T>(string show) where T : Form
+        {
+            session.Bar.GetType().GetMethod(show, Session.Any).Invoke(session.Bar, null);
+            T form = Application.OpenForms.OfType<T>().Last();
+            Pump(() => form.Visible);
+            return form;
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        private static void Call(object o, string method)
+        {
+            o.GetType().GetMethod(method, Session.Any).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Does a thing that asks: each input box gets the next answer, each message box
+        /// the reply; the message boxes' texts are returned.</summary>
+        private static List<string> Answering(Action act, DialogResult reply, params string[] answers)
+        {
+            Queue<string> left = new Queue<string>(answers);
+            List<string> told = new List<string>();
+            Dialogs.While(() => { act(); return DialogResult.OK; }, f =>
+            {
+                TextBox box = f.Controls.OfType<TextBox>().FirstOrDefault();
+                if (box != null && left.Count > 0) box.Text = left.Dequeue();
+                else told.Add(Dialogs.Text(f));
+                f.DialogResult = box != null ? DialogResult.OK : reply;
+                return false;
+            });
+            return told;
+        }
+
+        private static DataTable Query(string sql)
+        {
+            return new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, sql, "_Query");
+        }
+
+        private static string Value(string sql)
+        {
+            DataTable dt = Query(sql);
+            return dt.Rows.Count == 0 ? null : dt.Rows[0][0].ToString();
+        }
+
+        [Fact]
+        public void GlobalConfigAddsASetting()
+        {
+            GlobalConfigDialog dialog = Open<GlobalConfigDialog>("ShowGlobalManagerDialog");
+            Button add = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "新增");
+            List<string> told = Answering(add.PerformClick, DialogResult.OK, "ReconnectSeconds", "30");
+            dialog.Close();
+            Assert.Equal(new[] { "保存成功!" }, told);
+            Assert.Equal("30", Value("select VariableValue from GlobalVariableTable where VariableName = 'ReconnectSeconds'"));
+        }
+
+        [Fact]
+        public void DestinationManagerAddsARoute()
+        {
+            Form dialog = Open<RaltaVo.Dialogs.Destination.DestinationManagerDialog>("ShowDestinationManagerDialog");
+            Button add = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "新增");
+            List<string> told = Answering(add.PerformClick, DialogResult.OK, "7", "SHFE route", "SF");
+            DataGridView grid = dialog.Controls.OfType<DataGridView>().Single();
+            int listed = grid.Rows.Count;
+            dialog.Close();
+            Assert.Equal(new[] { "保存成功!" }, told);
+            Assert.Equal(2, listed);
+            Assert.Equal("SHFE route", Value("select DestinationName from DestinationTable where DestinationNo = '7' and MarketCode = 'SF'"));
+        }
+
+        [Fact]
+        public void CalendarManagerSavesAHoliday()
+        {
+            CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
+            Pump(() => Session.Get<DataTable>(dialog, "m_dt").Rows.Count > 0);
+            DateTime day = DateTime.Today.AddDays(7);
+            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(1);
+            MPK_Calendar calendar = Session.Get<MPK_Calendar>(dialog, "mpK_Calendar1");
+            calendar.SelectedDateList.Clear();
+            calendar.SelectedDateList.Add(day);
+            Call(dialog, "toolStripMenuItemSetHiliday_Click");
+            string sql = "select DayOffFlag from CalendarTable where Date = '" + day.ToString("yyyyMMdd") + "'";
+            string before = Value(sql);
+            List<string> told = Answering(() => { Call(dialog, "buttonOK_Click"); Pump(() => Value(sql) == "1"); }, DialogResult.OK);
+            dialog.Close();
+            Assert.Equal("0", before);   // the year was filled with working days when it opened
+            Assert.Equal("1", Value(sql));
+        }
+
+        [Fact]
+        public void PrivilegesGrantedToTheUserAndToHisGroupHold()
+        {
+            FunctionListManagerForm form = Open<FunctionListManagerForm>("ShowFeatureListManagerDialog");
+            DataTable privileges = Session.Get<DataTable>(form, "m_dtPriviledge");
+            // As the add dialog's rows are put in: function 506 for the user demo, no group.
+            privileges.Rows.Add(506, "Privileges", CallBackClass.OwnerID, "-1", "1", "");
+            List<string> told = Answering(() => Call(form, "buttonPriviledgeSave_Click"), DialogResult.OK);
+            form.Close();
+            UserFunctionPriviledgeHelper helper = UserFunctionPriviledgeHelper.GetInstance(CallBackClass.OwnerID);
+            Assert.Equal(new[] { "保存权限信息成功!" }, told);
+            Assert.True(helper.GetCurrentUserPriviledge("506"));   // the user's own
+            Assert.True(helper.GetCurrentUserPriviledge("601"));   // his group Traders'
+            Assert.False(helper.GetCurrentUserPriviledge("520"));
+        }
+
+        [Fact]
+        public void ClientLogIsWrittenAndViewed()
+        {
+            string detail = "admin test " + Guid.NewGuid().ToString("N");
+            DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, detail, "update GlobalVariableTable set VariableValue = '1'");
+            Pump(() => Value("select count(*) as RecordCount from DTSClientLogTable where OperationDetail = '" + detail + "'") == "1");
+
+            ViewDTSClientLogForm form = Open<ViewDTSClientLogForm>("ShowClientLogManagerDialog");
+            DataGridView grid = Session.Get<DataGridView>(form, "dataGridViewStrateyList");
+            Session.Get<ToolStripButton>(form, "toolStripButtonQuery").PerformClick();
+            Pump(() => grid.DataSource != null);
+            string[] shown = ((DataView)grid.DataSource).Cast<DataRowView>().Select(r => r["OperationDetail"].ToString()).ToArray();
+            form.Close();
+            Assert.Contains(detail, shown);
+        }
+
+        [Fact]
+        public void AutoPublishMovesTheUsersStrategyToItsNewestVersion()
+        {
+            string sql = "select SVNVersion from DTSUserPortfolioStrategyTable where UserID = 'demo' and PortfolioID = 'P1' and StrategyID = 'S1001'";
+            AutoPublishPSVDialog dialog = Open<AutoPublishPSVDialog>("ShowAutoPublishDialog");
+            DataGridView grid = dialog.Controls.OfType<DataGridView>().Single();
+            string offered = ((DataTable)grid.DataSource).Rows[0]["NewVersion"].ToString();
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "发布").PerformClick();
+            int left = ((DataTable)grid.DataSource).Rows.Count;
+            dialog.Close();
+            string published = Value(sql);
+            new CommonAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession, string.Format(DTSUserPortfolioStrategyTable.UPDATE_SVNVersion, "1", "demo", "P1", "S1001", "2"), "2");
+            Assert.Equal("2", offered);
+            Assert.Equal("2", published);
+            Assert.Equal(0, left);
+        }
+
+        [Fact]
+        public void LicenceManagerListsNoSeatForNoLicenceIsKept()
+        {
+            Form form = Open<RaltaVo.Dialogs.SMOCX.SMOCXLicenceManagerForm>("ShowSMOCXLicneceManagerDialog");
+            DataTable seats = (DataTable)form.Controls.OfType<DataGridView>().Single().DataSource;
+            form.Close();
+            Assert.NotNull(seats);
+            Assert.Equal(0, seats.Rows.Count);
+        }
+
+        [Fact]
+        public void IssueMarketCacheIsRefreshedByTimeStamp()
+        {
+            Action<string> list = code => new IssueMarketTableAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession,
+                string.Format(IssueMarketTableAccess.INSERT, code, "CF", "CF", 1, "0", "0", "0", "20241216", "", 0, "", "0"), "1");
+            string file = BaseDataAccess.CacheFile("IssueMarketTable");
+            File.Delete(file);
+            list("IF2412");
+            int first = new IssueMarketTableAccess().QueryTableSyncDBData(CallBackClass.ClientSession, "1=1").Rows.Count;   // the whole table, kept in the file
+            string mark = GetDataTable.GetLastTimeStamp("IssueMarketTable");
+            Thread.Sleep(1100);
+            list("IF2501");
+            DataTable now = new IssueMarketTableAccess().QueryTableSyncDBData(CallBackClass.ClientSession, "1=1");   // the rows newer than the mark, merged in
+            Assert.True(File.Exists(file));
+            Assert.Equal(first + 1, now.Rows.Count);
+            Assert.Single(now.Select("IssueCode = 'IF2501'"));
+            Assert.True(string.CompareOrdinal(GetDataTable.GetLastTimeStamp("IssueMarketTable"), mark) > 0);
+        }
+
+        [Fact]
+        public void UserSettingIsSavedThroughTheWebService()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
+            using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+                try
+                {
+                    service.StandardOutput.ReadLine();
+                    CallBackClass.WebServiceURL = "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
+                    WebServiceHelper.GetInstance().Url = CallBackClass.WebServiceURL;
+                    string id = Guid.NewGuid().ToString("N");
+                    WebServiceHelper.GetInstance().Execute("insert into gdts_usersettings values ('demo', '" + id + "', 'ControlBarStyle', '0', '')");
+
+                    Form dialog = Open<RaltaVo.Dialogs.UserSetting.UserSettingDialog>("ShowUserSettingDialog");
+                    DataTable settings = (DataTable)dialog.Controls.OfType<DataGridView>().Single().DataSource;
+                    settings.Select("SettingID = '" + id + "'")[0]["SettingValue"] = "1";
+                    Button save = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "保存");
+                    List<string> told = Answering(save.PerformClick, DialogResult.OK);
+                    dialog.Close();
+                    DataSet saved = WebServiceHelper.GetInstance().Query("select SettingValue from gdts_usersettings where SettingID = '" + id + "'");
+                    Assert.Equal(new[] { "保存成功!" }, told);
+                    Assert.Equal("1", saved.Tables[0].Rows[0][0].ToString());
+                }
+                finally
+                {
+                    service.Kill();
+                    service.WaitForExit();
+                }
+        }
+    }
+}
