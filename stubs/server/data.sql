@@ -120,3 +120,8 @@ INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference o
 -- the client log's to_timestamp/to_date, registered in Server/AdminAnswers.cs); the SYBASE forms
 -- use CONVERT(type, ...) and a DTSDate column, which it can't.
 UPDATE GlobalVariableTable SET VariableValue = 'ORACLE' WHERE VariableName = 'ServerDataBaseType';
+-- issue 19: the admin demo reads and writes his own account's strategies (the strategy assignment
+-- wizard lists the users the admin may read).
+INSERT INTO UserAccessTable (UserID, AccessUserID, ReadRight, WriteRight, ReserveString, CreateTime, TimeStamp, CreateUser)
+  SELECT 'demo', 'demo', '1', '1', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin'
+  WHERE NOT EXISTS (SELECT 1 FROM UserAccessTable WHERE UserID = 'demo' AND AccessUserID = 'demo');

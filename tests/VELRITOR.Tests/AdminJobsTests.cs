@@ -106,6 +106,42 @@ namespace VELRITOR.Tests
         }
 
         [Fact]
+        public void WorkstationManagerAddsARouteChoice()
+        {
+            Form dialog = Open<WorkstationManagerDialog>("ShowWorkStationManagerDialog");
+            Button add = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "新增");
+            List<string> told = new List<string>();
+            Dialogs.While(() => { add.PerformClick(); return DialogResult.OK; }, f =>
+            {
+                RaltaVo.Dialogs.Destination.AddDestinationDecisionDialog choice = f as RaltaVo.Dialogs.Destination.AddDestinationDecisionDialog;
+                if (choice == null) { told.Add(Dialogs.Text(f)); return true; }
+                choice.comboBoxProductCode.SelectedValue = "31";    // futures
+                choice.comboBoxMarketCode.SelectedValue = "3";      // CFFEX
+                choice.comboBoxUserID.SelectedValue = "demo";
+                choice.comboBoxDefaultDestinationNo.SelectedValue = "1";
+                ((Button)choice.AcceptButton).PerformClick();
+                return false;
+            });
+            dialog.Close();
+            Assert.Equal(new[] { "保存成功!" }, told);
+            Assert.Equal("1", Value("select DefaultDestinationNo from DestinationDecisionTable where ProductCode = '31' and MarketCode = '3' and SenderID = 'demo'"));
+        }
+
+        [Fact]
+        public void AssignmentWizardListsTheUsersTheAdminMayReadWithTheirStrategies()
+        {
+            Form wizard = Open<RaltaVo.Dialogs.Fast.MainFastForm>("ShowAssignStrategyDialog");
+            DataGridView users = Session.Get<DataGridView>(wizard, "dataGridViewUserList");
+            DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
+            Pump(() => strategies.Rows.Count > 0);
+            string[] listed = strategies.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["StrategyID"].Value.ToString().Trim()).OrderBy(x => x).ToArray();
+            string user = users.Rows[0].Cells[0].Value.ToString().Trim();
+            wizard.Close();
+            Assert.Equal("demo", user);
+            Assert.Equal(new[] { "S1001", "S1002" }, listed);
+        }
+
+        [Fact]
         public void CalendarManagerSavesAHoliday()
         {
             CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
