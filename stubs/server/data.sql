@@ -125,3 +125,9 @@ UPDATE GlobalVariableTable SET VariableValue = 'ORACLE' WHERE VariableName = 'Se
 INSERT INTO UserAccessTable (UserID, AccessUserID, ReadRight, WriteRight, ReserveString, CreateTime, TimeStamp, CreateUser)
   SELECT 'demo', 'demo', '1', '1', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin'
   WHERE NOT EXISTS (SELECT 1 FROM UserAccessTable WHERE UserID = 'demo' AND AccessUserID = 'demo');
+-- issue 18: the index future the stand-in quotes, as the reference data names it.
+INSERT OR IGNORE INTO IssueMasterTable (IssueCode, IssueShortName, IssueShortLocalName, ProductCode, Currency, PriorMarket, UnderlyingAssetCode, Tick, ContractSize, TimeStamp)
+  VALUES ('IF2401', 'IF2401', '沪深300指数期货2401', '31', 'CNY', 'CF', 'IF', 0.2, 300, '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO MarketCodeTable VALUES ('CF', 'CFFEX', '中金所', 'CFFEX', '中金', 'China Financial Futures Exchange', '中国金融期货交易所', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO ProductMasterTable SELECT '31', 'CF', 'IF', 1, '2024-01-02 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM ProductMasterTable);
+INSERT OR IGNORE INTO PriceTickTable SELECT '31', 'CF', 'IF', 0.2, '2024-01-02 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM PriceTickTable);

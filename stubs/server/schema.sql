@@ -134,3 +134,17 @@ CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, 
 -- no licence is kept here: DTSLicenseDataTable stays empty, so no key is known).
 CREATE TABLE IF NOT EXISTS DTSVerifyLicenseTable (LicenseKey TEXT, LoginUserID TEXT, LoginTime TEXT, LastHeartBeatTime TEXT, CPUID TEXT, SessionID TEXT);
 CREATE TABLE IF NOT EXISTS DTSLicenseDataTable (LicenseOrgID TEXT, LicenseKey TEXT, CreateTime TEXT, EffectiveDays INTEGER);
+-- issue 18: the reference data the control bar caches at log-in (DB\*.xml, refreshed by TimeStamp).
+CREATE TABLE IF NOT EXISTS IssueMasterTable (IssueCode TEXT PRIMARY KEY, IssueShortName TEXT, IssueShortLocalName TEXT, IssueLongName TEXT,
+  IssueLongLocalName TEXT, ProductCode TEXT, Currency TEXT, MarketSectorCode TEXT, PriorMarket TEXT, UnderlyingAssetCode TEXT, PutCall TEXT,
+  ContractMonth TEXT, OtherContractMonth TEXT, StrikePrice REAL, ExpirationDate TEXT, FaceValue REAL, EstimateFaceValue REAL,
+  NearMonthIssueCode TEXT, OtherMonthIssueCode TEXT, GrantedRatio REAL, UnderlyingIssueCode TEXT, ExRightsDate TEXT, ReserveString TEXT,
+  CreateTime TEXT, Shares REAL, Status TEXT, UnitAmount REAL, AmountLeast REAL, AmountMost REAL, BalanceMost REAL, Tick REAL,
+  RaisingLimitRate REAL, DecliningLimitRate REAL, FareRule TEXT, PromptRule TEXT, TradingMonth TEXT, OpenDropFareRatio REAL,
+  OpenDropFareBalance REAL, DropCuFareRatio REAL, DropCuFareBalance REAL, DeliverFareRatio REAL, DeliverFareBalance REAL,
+  SpeculationBailRatio REAL, SpeculationBailBalance REAL, HedgeBailRatio REAL, HedgeBailBalance REAL, ContractSize REAL, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS MarketCodeTable (MarketCode TEXT PRIMARY KEY, MarketAbbrName TEXT, MarketAbbrLocalName TEXT, MarketShortName TEXT,
+  MarketShortLocalName TEXT, MarketLongName TEXT, MarketLongLocalName TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, PriceExponent INTEGER, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, Tick REAL, TimeStamp TEXT);

@@ -154,8 +154,10 @@ namespace VELRITOR.Tests
             Call(dialog, "toolStripMenuItemSetHiliday_Click");
             string sql = "select DayOffFlag from CalendarTable where Date = '" + day.ToString("yyyyMMdd") + "'";
             string before = Value(sql);
-            List<string> told = Answering(() => { Call(dialog, "buttonOK_Click"); Pump(() => Value(sql) == "1"); }, DialogResult.OK);
+            Button ok = Session.Get<Button>(dialog, "buttonOK");
+            List<string> told = Answering(() => { Call(dialog, "buttonOK_Click"); Pump(() => ok.Enabled); }, DialogResult.OK);   // enabled again after the result
             dialog.Close();
+            Assert.Equal(new[] { "保存节假日数据完成！" }, told);
             Assert.Equal("0", before);   // the year was filled with working days when it opened
             Assert.Equal("1", Value(sql));
         }
@@ -169,11 +171,20 @@ namespace VELRITOR.Tests
             privileges.Rows.Add(506, "Privileges", CallBackClass.OwnerID, "-1", "1", "");
             List<string> told = Answering(() => Call(form, "buttonPriviledgeSave_Click"), DialogResult.OK);
             form.Close();
-            UserFunctionPriviledgeHelper helper = UserFunctionPriviledgeHelper.GetInstance(CallBackClass.OwnerID);
+            UserFunctionPriviledgeHelper helper = FreshHelper(CallBackClass.OwnerID);
             Assert.Equal(new[] { "保存权限信息成功!" }, told);
             Assert.True(helper.GetCurrentUserPriviledge("506"));   // the user's own
             Assert.True(helper.GetCurrentUserPriviledge("601"));   // his group Traders'
             Assert.False(helper.GetCurrentUserPriviledge("520"));
+        }
+
+        /// <summary>The helper is one per process, fixed by its first user, and the test runner runs every
+        /// test assembly in one process: each test starts it afresh for its own user.</summary>
+        private static UserFunctionPriviledgeHelper FreshHelper(string userID)
+        {
+            foreach (System.Reflection.FieldInfo f in typeof(UserFunctionPriviledgeHelper).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+                if (f.FieldType == typeof(bool) || f.FieldType == typeof(UserFunctionPriviledgeHelper)) f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
+            return UserFunctionPriviledgeHelper.GetInstance(userID);
         }
 
         [Fact]
