@@ -142,6 +142,52 @@ namespace VELRITOR.Tests
         }
 
         [Fact]
+        public void BasketFileIsReadAgainstTheReferenceData()
+        {
+            // The reference data as the bar loads it once connected on a new machine (no cache files
+            // yet), then a basket file read as the assignment wizard reads it for its portfolio.
+            foreach (string cached in Directory.GetFiles(Path.GetDirectoryName(BaseDataAccess.CacheFile("IssueMarketTable")), "*.xml"))
+                File.Delete(cached);
+            session.Bar.GetType().GetField("m_UpdatedDBFlag", Session.Any).SetValue(session.Bar, false);
+            session.Bar.GetType().GetMethod("UpdateDBData", Session.Any).Invoke(session.Bar, null);
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "1,600000,,,,200,买,10.5,\n2,XX9999,,,,100,卖,1,\n");
+            DataTable portfolio = new DataTable();
+            portfolio.Columns.Add("PortfolioID");
+            NewImportDialog import = new NewImportDialog(ImportType.Custom) { Dr = portfolio.NewRow() };
+            import.Dr["PortfolioID"] = "P1";
+            DataTable basket = import.GetCustomDataFromCsv(file);
+            File.Delete(file);
+            DataRow row = basket.Rows.Cast<DataRow>().Single();
+            Assert.Equal("P1 600000 浦发银行 SH 200 买 10.50", string.Join(" ", new[] { "PortfolioID", "IssueCode", "IssueShortLocalName", "MarketCode", "Quantity", "BuySell", "Price" }.Select(c => row[c])));
+            Assert.Equal(new[] { "行2(XX9999)：找不到相关的代码" }, Session.Get<List<string>>(import, "failList"));
+        }
+
+        [Fact]
+        public void ScheduleMustEndAfterItStartsUnlessItRunsOvernight()
+        {
+            // As the wizard opens it for a new schedule of its strategy.
+            NewScheduleDialog dialog = new NewScheduleDialog(NewScheduleDialog.ScheduleActionType.StrategyUpdate);
+            dialog.dateTimePickerStartTime.Value = DateTime.Today.AddHours(21);
+            dialog.dateTimePickerEndTime.Value = DateTime.Today.AddHours(2);
+            Button ok = dialog.Controls.OfType<Button>().Single(b => b.Text == "确定");
+            List<string> told = new List<string>();
+            bool? closedSameDay = null;
+            dialog.Shown += (s, e) => Dialogs.When(() => true, () =>
+            {
+                ok.PerformClick();
+                closedSameDay = !dialog.Visible;
+                dialog.checkBoxStayOver.Checked = true;
+                ok.PerformClick();
+            });
+            DialogResult result = Dialogs.While(dialog, box => { told.Add(Dialogs.Text(box)); return true; });
+            dialog.Dispose();
+            Assert.Equal(new[] { "结束时间必须晚于开始时间!" }, told);
+            Assert.False(closedSameDay);
+            Assert.Equal(DialogResult.OK, result);
+        }
+
+        [Fact]
         public void CalendarManagerSavesAHoliday()
         {
             CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
