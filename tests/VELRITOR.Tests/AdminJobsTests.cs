@@ -293,6 +293,14 @@ namespace VELRITOR.Tests
             Assert.Equal(first + 1, now.Rows.Count);
             Assert.Single(now.Select("IssueCode = 'IF2501'"));
             Assert.True(string.CompareOrdinal(GetDataTable.GetLastTimeStamp("IssueMarketTable"), mark) > 0);
+
+            // As many new rows as the file holds: the whole table is read again in place of the file's.
+            Thread.Sleep(1100);
+            int cached = now.Rows.Count;
+            for (int i = 0; i < cached; i++) list("IO" + i);
+            DataTable reloaded = new IssueMarketTableAccess().QueryTableSyncDBData(CallBackClass.ClientSession, "1=1");
+            Assert.Equal(2 * cached, reloaded.Rows.Count);
+            Assert.Equal(2 * cached, reloaded.Rows.Cast<DataRow>().Select(r => r["IssueCode"] + "/" + r["MarketCode"]).Distinct().Count());
         }
 
         [Fact]

@@ -173,6 +173,7 @@ namespace DataAccess.Data
                                 //全部获取
                                 if (timeStampInfodt.Rows.Count >= m_IndexHeader.Rows.Count)
                                 {
+                                    m_IndexHeader.Rows.Clear();   // the reload replaces the rows the file gave
                                     QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "IndexHeaderTable", "_IndexHeader", m_IndexHeader, isIncrement);
                                     if (isRefreshTimeStamp)
                                     {

@@ -169,6 +169,7 @@ namespace DataAccess.Data
                                 GetDateTableData(ref m_IssueMarketTable, CallBackClass.GetDBDirectory() + "\\DB\\IssueMarketTable.xml");
                                 if (temp.Rows.Count >= m_IssueMarketTable.Rows.Count)
                                 {
+                                    m_IssueMarketTable.Rows.Clear();   // the reload replaces the rows the file gave
                                     QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "IssueMarketTable", "_IssueMarketTable", m_IssueMarketTable, isIncrement);
                                     if (isNeedSetTimeStamp)
                                         GetDataTable.SetLastTimeStamp(m_IssueMarketTable, "IssueMarketTable");

@@ -177,6 +177,7 @@ namespace DataAccess.Data
                                 if (m_newTable.Rows.Count >= m_MarketCodeTable.Rows.Count)
                                 {
                                     //还是直接重新加载速度快，Merge方式及其慢
+                                    m_MarketCodeTable.Rows.Clear();   // the reload replaces the rows the file gave
                                     QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "MarketCodeTable", "_MarketCodeTable", m_MarketCodeTable, isIncrement);
                                     if (isSetTimeStamp)
                                     {

@@ -168,6 +168,7 @@ namespace DataAccess.Data
                                 if (m_newTable.Rows.Count >= m_ProductMasterTable.Rows.Count)
                                 {
                                     //还是直接重新加载速度快，Merge方式及其慢
+                                    m_ProductMasterTable.Rows.Clear();   // the reload replaces the rows the file gave
                                     QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "ProductMasterTable", "_ProductMasterTable", m_ProductMasterTable, isIncrement);
                                     if (isSetTimeStamp)
                                     {
