@@ -325,6 +325,7 @@ static void on_line(Conn *c, char *line)
             if (h > 0) events[h]->received = 1;
         }
         e = event_at(h);
+        if (e) snprintf(e->id, NAME, "%s", parts[2]);   /* a reply keeps its own event ID */
         if (e) read_fields(e, parts + 8, n - 8);
         pthread_mutex_unlock(&lock);
         if (h <= 0) return;
