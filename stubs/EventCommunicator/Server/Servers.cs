@@ -169,6 +169,8 @@ namespace EventServer
                 case "G11":
                     details = FunctionList(user ?? "");
                     break;
+                case "G55" when CompiledMergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"), ref details):
+                    break;
                 case "G55":
                     details = MergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"));
                     if (details == null) { details = ""; response = "2"; reject = "No such version"; }

@@ -504,6 +504,7 @@ namespace LuaEditor.Dialogs
             // This flag is set before Close, and the wait bar reads it when closing.
             waitingProcessBar.isAcceptG55 = true;
             waitingProcessBar.Close();
+            codeEditorControlCode.CodeText = cdoubleplusCode;
             this.Enabled = true;
         }
         #endregion
