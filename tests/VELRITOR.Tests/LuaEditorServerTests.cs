@@ -119,7 +119,7 @@ namespace VELRITOR.Tests
         [Fact]
         public void TheOpenStrategyDialogFindsAStrategyByIDOrByName()
         {
-            LuaEditor.LuaMainForm editor = new LuaEditor.LuaMainForm();
+            LuaEditor.LuaMainForm editor = new LuaEditor.LuaMainForm();   // whose menu opens the dialog: it sets the user listed for
             OpenStrategyDialog dialog = new OpenStrategyDialog();
             try
             {
