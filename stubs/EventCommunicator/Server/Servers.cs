@@ -223,8 +223,8 @@ namespace EventServer
 
         /// <summary>G56: a strategy version merged with the last version of each shared function it
         /// calls, as the merged-code dialog reads it: a first line "//F1.name(version):...", then each
-        /// line of the functions and the strategy marked "//hash(line)" (the strategy's hash is "1").
-        /// No compile step: the stand-in has no compiler to report errors from.</summary>
+        /// line of the functions and the strategy marked "//hash(line)" (the strategy's hash is "1");
+        /// CompiledMergedCode adds its compile output.</summary>
         private string MergedCode(string strategyID, string versionID)
         {
             var strategy = db.Rows("select Code from StandInCodeTable where CodeType = '2' and CodeID = @0 and VersionID = @1", strategyID, versionID);
