@@ -377,6 +377,8 @@ EXPORT int GetDiskFreeSpaceExA(const char *root, int64_t *avail, int64_t *total,
 }
 
 EXPORT void *GetCurrentProcess(void) { return (void *)(intptr_t)-1; }
+/* The clock of this machine is not the suite's to set (NTPClient's SetTime): refused as without the privilege. */
+EXPORT BOOL SetSystemTime(const void *time) { errno = 1314; return 0; }   /* ERROR_PRIVILEGE_NOT_HELD */
 EXPORT BOOL SetProcessWorkingSetSize(void *process, int min, int max) { return 1; }
 EXPORT BOOL Beep(int frequency, int duration) { usleep(duration > 0 ? duration * 1000 : 0); return 1; }
 EXPORT void *LoadLibrary(const char *name)
