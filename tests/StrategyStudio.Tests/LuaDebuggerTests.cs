@@ -1,8 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using LuaInterface;
 using LuaInterface.Debugger;
 using MyLuaDebugger;
+using StrategyStudio.CustomControls;
+using StrategyStudio.MainForms;
 using Xunit;
 
 namespace StrategyStudio.Tests
@@ -37,6 +43,44 @@ namespace StrategyStudio.Tests
                 Assert.Equal(new[] { 2, 4 }, stops);
                 Assert.Equal(new object[] { "price", 10.5, "code", "IF1906" }, locals.SelectMany(v => new[] { v.Name, v.Value }));
                 Assert.Equal(21.0, lua["result"]);
+            }
+        }
+
+        [Fact]
+        public void TheStudiosLocalsPaneListsTheLocalsWhereTheScriptStops()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".lua");
+            File.WriteAllText(file, "local price = 10.5\nlocal code = 'IF1906'\n_LuaDebugger()\nprice = price * 2\nresult = price\n");
+            using (MainForm main = new MainForm())
+            {
+                main.Show();
+                // Nothing in MainForm creates controlsTab (the holder the bottom panes are marked on), so a
+                // debug run stops in PrepareBottomControl; asked of its owner, this line goes when it is made.
+                main.controlsTab = main.controlsTab ?? new Crownwood.DotNetMagic.Controls.TabControl();
+                // As the navigator opens a strategy's Lua file, then the editor's run button.
+                LuaEditorControl editor = main.OpenNewLuaFile(file, false, "");
+                editor.run_Click(null, EventArgs.Empty);
+                // The pane's first row (本地变量) holds the locals; a stop lists them anew.
+                Func<TreeListViewItemCollection> locals = () => main.myLuaDebugLocalVars.tlvLocalVars.Items[0].Items;
+                WaitFor(() => locals().Count == 2);
+                string[] shown = locals().Cast<TreeListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
+                // The run button again goes on from the stop to the end.
+                editor.run_Click(null, EventArgs.Empty);
+                WaitFor(() => main.TheLua["result"] != null);
+
+                Assert.Equal(new[] { "price=10.5:number", "code=IF1906:string" }, shown);
+                Assert.Equal(21.0, main.TheLua["result"]);
+            }
+            File.Delete(file);
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
             }
         }
 
