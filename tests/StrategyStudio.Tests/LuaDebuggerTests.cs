@@ -47,10 +47,10 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void TheStudiosLocalsPaneListsTheLocalsWhereTheScriptStops()
+        public void TheStudiosLocalsPaneListsTheLocalsAtABreakpoint()
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".lua");
-            File.WriteAllText(file, "local price = 10.5\nlocal code = 'IF1906'\n_LuaDebugger()\nprice = price * 2\nresult = price\n");
+            File.WriteAllText(file, "local price = 10.5\nlocal code = 'IF1906'\n_LuaDebugger()\nprice = price * 2\nlocal total = price + 1\nresult = total\n");
             using (MainForm main = new MainForm())
             {
                 main.Show();
@@ -60,16 +60,21 @@ namespace StrategyStudio.Tests
                 // As the navigator opens a strategy's Lua file, then the editor's run button.
                 LuaEditorControl editor = main.OpenNewLuaFile(file, false, "");
                 editor.run_Click(null, EventArgs.Empty);
-                // The pane's first row (本地变量) holds the locals; a stop lists them anew.
-                Func<TreeListViewItemCollection> locals = () => main.myLuaDebugLocalVars.tlvLocalVars.Items[0].Items;
-                WaitFor(() => locals().Count == 2);
-                string[] shown = locals().Cast<TreeListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
-                // The run button again goes on from the stop to the end.
+                // The pane's first row (本地变量) holds the locals; each stop lists them anew.
+                Func<string[]> locals = () => main.myLuaDebugLocalVars.tlvLocalVars.Items[0].Items.Cast<TreeListViewItem>()
+                    .Select(i => i.Text + "=" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
+                WaitFor(() => locals().Length == 2);
+                // Stopped after _LuaDebugger(): a click on the margin of line 6 (as the editor's margin
+                // handler hands it on), then the run button runs to it.
+                main.AddOrDelBreakpoint(true, editor.ScintillaControl.Lines[5], "");
+                editor.run_Click(null, EventArgs.Empty);
+                WaitFor(() => locals().Length == 3);
+                string[] atBreakpoint = locals();
                 editor.run_Click(null, EventArgs.Empty);
                 WaitFor(() => main.TheLua["result"] != null);
 
-                Assert.Equal(new[] { "price=10.5:number", "code=IF1906:string" }, shown);
-                Assert.Equal(21.0, main.TheLua["result"]);
+                Assert.Equal(new[] { "price=21:number", "code=IF1906:string", "total=22:number" }, atBreakpoint);
+                Assert.Equal(22.0, main.TheLua["result"]);
             }
             File.Delete(file);
         }
