@@ -51,7 +51,11 @@ namespace StrategyStudio.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".lua");
             File.WriteAllText(file, "local price = 10.5\nlocal code = 'IF1906'\n_LuaDebugger()\nprice = price * 2\nlocal total = price + 1\nresult = total\n");
-            using (MainForm main = new MainForm())
+            // At its start the Studio may ask whether an earlier install's strategy list is taken over
+            // (the registry names another one): the question is closed, which keeps the current list.
+            MainForm main = null;
+            Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
+            using (main)
             {
                 main.Show();
                 // Nothing in MainForm creates controlsTab (the holder the bottom panes are marked on), so a
