@@ -163,8 +163,9 @@ namespace QuaveTro
 
 		private static bool IsInsideFolder(string folderPath, string path)
 		{
-			string baseFull = Path.GetFullPath(folderPath + "\\").TrimEnd('\\', '/') + "\\";
-			string full = Path.GetFullPath(path).TrimEnd('\\', '/') + "\\";
+			// Compared with one separator: under Mono's IOMAP GetFullPath turns backslashes into slashes.
+			string baseFull = Path.GetFullPath(folderPath + "\\").Replace('\\', '/').TrimEnd('/') + "/";
+			string full = Path.GetFullPath(path).Replace('\\', '/').TrimEnd('/') + "/";
 			return full.Length > baseFull.Length
 				&& full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
 		}

@@ -609,7 +609,7 @@ namespace WebService
         {
             List<ReleaseStrategy> list = new List<ReleaseStrategy>();
             foreach (DataRow row in Database.Table("gdts_strategy", "select StrategyGUID, StrategyName from gdts_strategy where DTSUserID = @0 or DZHUserID = @0", dtsUserID).Rows)
-                list.Add(new ReleaseStrategy { StrategyGUID = row[0].ToString(), StrategyName = row[1].ToString() });
+                list.Add(new ReleaseStrategy { StrategyGUID = row[0].ToString(), StrategyName = row[1].ToString(), GDSFileName = SVStrategyFileName(dtsUserID, row[0].ToString()) });
             return list.ToArray();
         }
     }
