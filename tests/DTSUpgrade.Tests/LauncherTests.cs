@@ -173,5 +173,95 @@ namespace DTSUpgrade.Tests
                 Assert.Equal(new[] { "old", "1.0.0.0.1", "True" }, Update(server));
             }
         }
+
+        /// <summary>Runs xdotool on the test's display (the launcher runs as its own process: it ends with Environment.Exit once it has started the control bar).</summary>
+        private static string Xdotool(string args)
+        {
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output.Trim().Split('\n').Last();   // Mono makes a form's windows anew: the last found is the live one
+            }
+        }
+
+        private static string Until(Func<string> probe, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            string found;
+            while ((found = probe()) == "" && DateTime.Now < end) Thread.Sleep(300);
+            return found;
+        }
+
+        /// <summary>The command line of the control bar the launcher started from the install folder, which the test then ends.</summary>
+        private static string StoppedControlBar(string install)
+        {
+            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
+            {
+                string commandLine;
+                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\0', ' '); }
+                catch (IOException) { continue; }
+                if (!commandLine.Contains(Path.Combine(install, "VELRITOR.exe"))) continue;
+                process.Kill();
+                process.WaitForExit();
+                return commandLine;
+            }
+            return "";
+        }
+
+        [Fact]
+        public void TheSecondOfTheAccountsTwoEnvironmentsIsPickedRememberedAndHandedToTheControlBar()
+        {
+            string install = Path.GetDirectoryName(Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar));
+            string config = Path.Combine(install, "Data", "CommonConfig", "CommonConfig.xml"), before = File.ReadAllText(config);
+            string selected = Path.Combine(install, "SelectedEnvironmentInfo.xml");
+            string version = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(install, "StrategyStudio.exe")).FileVersion;
+            var upgrade = new ObdaNor.WebReference.WebServices4SLSM { Url = standIn.Url, MySoapHeaderValue = new ObdaNor.WebReference.MySoapHeader { UserID = "999" } };
+            string[] clean = { "delete from DTSDZHUsers where DZHAccount = 'pick2'", "delete from DTSDZHSystems where DTSSystemID = '92'",
+                "delete from DTSClientVersionTable where Description = 'DTSUpgrade.Tests pick'" };
+            // The test's own data: the account's two environments, and this client's version released.
+            foreach (string sql in clean.Concat(new[] {
+                "insert into DTSDZHSystems select '92', CompanyCode, 'Second', '127.0.0.1:9310:9311', HostIp, '9310', '9311', WebServicesURL, SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath from DTSDZHSystems where DTSSystemID = '1'",
+                "insert into DTSDZHUsers values ('pick2', '1', 'demo', 1), ('pick2', '92', 'demo', 1)",
+                "insert or replace into DTSClientVersionTable values ('" + version + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'DTSUpgrade.Tests pick')" }))
+                Assert.True(upgrade.ModifyTableSyncDBLib(sql, "2").Success, sql);
+            var launchers = new List<System.Diagnostics.Process>();
+            Func<System.Diagnostics.Process> launch = () =>
+            {
+                var launcher = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                    "\"" + Path.Combine(install, "DTSUpgrade.exe") + "\" -U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode("pick2") + " -C 1") { UseShellExecute = false });
+                launchers.Add(launcher);
+                return launcher;
+            };
+            try
+            {
+                File.Delete(selected);
+                File.WriteAllText(config, "<CommonConfig><WebService>" + standIn.Url + "</WebService><SpareWebService>" + standIn.Url + "</SpareWebService></CommonConfig>");
+                launch();
+                // The picker shows the first environment once they are listed; the second is chosen and accepted.
+                Assert.NotEqual("", Until(() => Xdotool("search --onlyvisible --name ^Demo.environment$"), 60));
+                string picker = Xdotool("search --onlyvisible --name ^DTSUpgrade$");
+                Xdotool("key --window " + picker + " Down");
+                Xdotool("key --window " + picker + " Return");
+                string switches = Until(() => StoppedControlBar(install), 30);
+                Assert.Contains(" -hostiplist 127.0.0.1:9310:9311 ", switches);
+                Assert.Contains(" -DTSSYSTEMID 92 ", switches);
+
+                // The next start offers the remembered one; cancelling ends the launcher.
+                System.Diagnostics.Process again = launch();
+                Assert.NotEqual("", Until(() => Xdotool("search --onlyvisible --name ^Second$"), 60));
+                Xdotool("key --window " + Xdotool("search --onlyvisible --name ^DTSUpgrade$") + " Escape");
+                Assert.True(again.WaitForExit(15000));
+                Assert.Equal("", StoppedControlBar(install));
+            }
+            finally
+            {
+                foreach (System.Diagnostics.Process launcher in launchers)
+                    if (!launcher.HasExited) launcher.Kill();
+                File.WriteAllText(config, before);
+                File.Delete(selected);
+                foreach (string sql in clean) upgrade.ModifyTableSyncDBLib(sql, "2");
+            }
+        }
     }
 }
