@@ -1,7 +1,10 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using QuaveTro;
 using WebService.Tests;
 using Xunit;
@@ -77,6 +80,23 @@ namespace QuaveTro.Tests
         {
             var strategies = QuaveTroHandler.Instance.GetGDSStrategyList("demo");
             Assert.Contains(strategies, s => s.StrategyName == "Moving average cross" && s.StrategyGUID == "db5f48ecde164902997deb77029d9e3b");
+        }
+
+        [Fact]
+        public void TheLogDialogListsAFilesCommitsAndADoubleClickedOneShowsItsDiffWithTheOneBefore()
+        {
+            string first = Commit(folder + "d.lua", "a\nb\n", "first");
+            string second = Commit(folder + "d.lua", "a\nB\n", "second");
+            using (QuaveTro.Dialog.ShowLog log = new QuaveTro.Dialog.ShowLog(folder + "d.lua"))
+            {
+                log.Show();
+                ListView list = log.Controls.OfType<ListView>().Single();
+                Assert.Equal(new[] { second + " second", first + " first" },
+                    list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[2].Text));
+                list.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+                Assert.Contains("-b" + Environment.NewLine + "+B" + Environment.NewLine, log.Controls.OfType<TextBox>().Single().Text);
+            }
         }
     }
 }
