@@ -209,6 +209,40 @@ namespace DTSUpgrade.Tests
             return "";
         }
 
+        /// <summary>DTSUpgrade.exe from the install folder for an account, in the mode the market terminal starts it (-C 1, the account encoded as the terminal hands it on).</summary>
+        private static System.Diagnostics.Process StartLauncher(string install, string account)
+        {
+            return System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + Path.Combine(install, "DTSUpgrade.exe") + "\" -U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode(account) + " -C 1") { UseShellExecute = false });
+        }
+
+        [Fact]
+        public void AnAccountWithoutEnvironmentsIsOfferedBrokerActivationAndWithoutTheActivationPageTheLauncherEnds()
+        {
+            // No AddBrokerEnvironmentURL names the broker's activation page (outside the project), so the dialog closes at once.
+            string install = Path.GetDirectoryName(Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar));
+            string config = Path.Combine(install, "Data", "CommonConfig", "CommonConfig.xml"), before = File.ReadAllText(config);
+            string version = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(install, "StrategyStudio.exe")).FileVersion;
+            var upgrade = new ObdaNor.WebReference.WebServices4SLSM { Url = standIn.Url, MySoapHeaderValue = new ObdaNor.WebReference.MySoapHeader { UserID = "999" } };
+            string clean = "delete from DTSClientVersionTable where Description = 'DTSUpgrade.Tests broker'";
+            upgrade.ModifyTableSyncDBLib(clean, "2");
+            Assert.True(upgrade.ModifyTableSyncDBLib("insert or replace into DTSClientVersionTable values ('" + version + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'DTSUpgrade.Tests broker')", "2").Success);
+            System.Diagnostics.Process launcher = null;
+            try
+            {
+                File.WriteAllText(config, "<CommonConfig><WebService>" + standIn.Url + "</WebService><SpareWebService>" + standIn.Url + "</SpareWebService></CommonConfig>");
+                launcher = StartLauncher(install, "nobroker");
+                Assert.True(launcher.WaitForExit(60000));
+                Assert.Equal("", StoppedControlBar(install));
+            }
+            finally
+            {
+                if (launcher != null && !launcher.HasExited) launcher.Kill();
+                File.WriteAllText(config, before);
+                upgrade.ModifyTableSyncDBLib(clean, "2");
+            }
+        }
+
         [Fact]
         public void TheSecondOfTheAccountsTwoEnvironmentsIsPickedRememberedAndHandedToTheControlBar()
         {
@@ -228,10 +262,8 @@ namespace DTSUpgrade.Tests
             var launchers = new List<System.Diagnostics.Process>();
             Func<System.Diagnostics.Process> launch = () =>
             {
-                var launcher = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
-                    "\"" + Path.Combine(install, "DTSUpgrade.exe") + "\" -U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode("pick2") + " -C 1") { UseShellExecute = false });
-                launchers.Add(launcher);
-                return launcher;
+                launchers.Add(StartLauncher(install, "pick2"));
+                return launchers.Last();
             };
             try
             {
