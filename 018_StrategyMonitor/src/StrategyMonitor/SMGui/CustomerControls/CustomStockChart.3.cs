@@ -450,7 +450,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         Dictionary<string, PriceTick> priceTickDic = new Dictionary<string, PriceTick>();
                         if (BaseForm.GetSystemDataHandler(guid) != null)
                         {
-                            priceTickDic = BaseForm.GetXmlHandler(guid).GetPriceTick();
+                            priceTickDic = BaseForm.GetXmlHandler(guid).GetPriceTick() ?? priceTickDic;
                         }
 
                         // The flags are reset before the chart series are removed and the symbols

@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using LuaFrameWork;
+using LuaFrameWork.SCSMessage;
+using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.CustomerControls;
+using AxSTOCKCHARTXLib;
+using RaltaVo;
+using SMLibrary;
+using StrategyMonitor.SMGui.CustomerControls;
+using Xunit;
+
+namespace Monitor.Tests
+{
+    /// <summary>
+    /// A server-run strategy's monitor (P1/S1001/1 on the event stand-in) whose layout has a
+    /// StockChartX chart (lay type 1): the control bar connects and starts the strategy, the layout
+    /// is submitted as the strategy's GUI property (G21), and the monitor opens with the switches the
+    /// control bar gives it; the layout's script shows the contract of the strategy's position.
+    /// </summary>
+    public sealed class StockChartTests : IDisposable
+    {
+        private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
+<LuaScript><![CDATA[
+function OnPosition(position) RefreshGraph(""Chart.1"", {[""1""] = position.IssueCode}) end
+RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosition"")
+]]></LuaScript>
+<splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Chart"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
+<sub><SplitterWndID>Chart</SplitterWndID><SubID>Chart</SubID><BgColor>RGB(0,0,0)</BgColor>
+<lay><LayID>1</LayID><LayName>KLine</LayName><GraphOrTable>1</GraphOrTable><EventID>KLine</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID><BgColor>RGB(0,0,0)</BgColor>
+<DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Position><Size><W>100</W><H>100</H></Size></Position>
+<Condition><Name>TimeKey</Name></Condition><Condition><Name>Open</Name></Condition><Condition><Name>High</Name></Condition>
+<Condition><Name>Low</Name></Condition><Condition><Name>Close</Name></Condition>
+<Graph><XFieldIndex>0;</XFieldIndex><Shape><ShapeType>2</ShapeType>
+<DrawPointIndex><Value>1</Value></DrawPointIndex><DrawPointIndex><Value>2</Value></DrawPointIndex>
+<DrawPointIndex><Value>3</Value></DrawPointIndex><DrawPointIndex><Value>4</Value></DrawPointIndex>
+<DrawShapeElement><Name>Line</Name><LineColor>RGB(255,255,255)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+<DrawShapeElement><Name>Up</Name><LineColor>RGB(255,0,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+<DrawShapeElement><Name>Down</Name><LineColor>RGB(0,255,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+</Shape></Graph></lay></sub></workSpace></allWorkSpace>";
+
+        private readonly Process server;
+        private readonly string database = Path.Combine(Path.GetTempPath(), "stockchart-" + Guid.NewGuid() + ".db");
+        private readonly MainForm monitor;
+
+        public StockChartTests()
+        {
+            int gui = FreePort(), ssl = FreePort();
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl, "-LOGINTYPE", "1" });
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
+            bar.GetType().GetMethod("InitEvenLib", any).Invoke(bar, null);
+            bar.GetType().GetMethod("Connect", any).Invoke(bar, null);
+            WaitFor(() => CallBackClass.IsConnectSCS);
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+
+            G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "K-line", Details = Layout };
+            submit.SendMsg();
+            Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit();
+            File.Delete(database);
+        }
+
+        [Fact(Skip = "waits for three changes outside this part (see the t6 report): the event library stand-in names an SCS reply by its reply type, "
+            + "the event stand-in answers a subscription with the bars (StrategyServer.Bars), BaseForm starts its server-clock thread")]
+        public void TheChartShowsTheStrategysBarsAsCandlesAndAnIndicatorAddedFromItsMenu()
+        {
+            CustomStockChart chart = null;
+            WaitFor(() => (chart = FindChart(monitor)) != null && chart.axStockChartX.RecordCount == 22);
+            Assert.Equal(22, chart.axStockChartX.RecordCount);   // IF2401's days in the shipped prices
+
+            chart.axStockChartX.CurrentPanel = chart.DicSymbol.Values.Single().MainPanelID;   // as a right click on the candles sets it
+            ToolStripMenuItem indicators = chart.cmsChart.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "交易指标");
+            indicators.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "MA").PerformClick();
+            IndicatorForm dialog = Application.OpenForms.OfType<IndicatorForm>().Single();
+            ((Button)dialog.Controls.Find("btnSubmit", true).Single()).PerformClick();
+            IndicatorInfo ma = chart.IndicatorDic.Values.Single();
+            AxStockChartX ax = chart.axStockChartX;
+            int last = ax.RecordCount - 1;
+            double average = Enumerable.Range(last - ma.LongValue + 1, ma.LongValue).Average(i => ax.GetValue("IF2401.close", i));
+            Assert.Equal(average, ax.GetValue(ma.Name, last), 6);
+        }
+
+        private static CustomStockChart FindChart(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                CustomStockChart found = child as CustomStockChart ?? FindChart(child);
+                if (found != null) return found;
+            }
+            return null;
+        }
+    }
+}
