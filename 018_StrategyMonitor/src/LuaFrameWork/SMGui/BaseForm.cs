@@ -113,6 +113,8 @@ namespace LuaFrameWork.SMGui
         private BaseForm()
         {
             InitializeComponent();
+            serverTimeThread = new Thread(dealWithServerTime) { IsBackground = true };
+            serverTimeThread.Start();
         }
 
         /// <summary>
