@@ -130,7 +130,8 @@ INSERT OR IGNORE INTO IssueMasterTable (IssueCode, IssueShortName, IssueShortLoc
   VALUES ('IF2401', 'IF2401', '沪深300指数期货2401', '31', 'CNY', 'CF', 'IF', 0.2, 300, '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO MarketCodeTable VALUES ('CF', 'CFFEX', '中金所', 'CFFEX', '中金', 'China Financial Futures Exchange', '中国金融期货交易所', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO ProductMasterTable SELECT '31', 'CF', 'IF', 1, '2024-01-02 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM ProductMasterTable);
-INSERT OR IGNORE INTO PriceTickTable SELECT '31', 'CF', 'IF', 0.2, '2024-01-02 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM PriceTickTable);
+INSERT INTO PriceTickTable (ProductCode, MarketCode, UnderlyingAssetCode, LowerRange, UpperRange, Tick, ReserveString, TimeStamp)
+  SELECT '31', 'CF', 'IF', 0, 99999, 0.2, '', '2024-01-02 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM PriceTickTable);
 -- a stock for baskets (listed a day later than the future)
 INSERT OR IGNORE INTO IssueMasterTable (IssueCode, IssueShortName, IssueShortLocalName, ProductCode, Currency, PriorMarket, UnderlyingAssetCode, Tick, TimeStamp)
   VALUES ('600000', 'SPDB', '浦发银行', '10', 'CNY', 'SH', '', 0.01, '2024-01-03 09:00:00');

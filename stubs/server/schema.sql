@@ -147,4 +147,5 @@ CREATE TABLE IF NOT EXISTS MarketCodeTable (MarketCode TEXT PRIMARY KEY, MarketA
   MarketShortLocalName TEXT, MarketLongName TEXT, MarketLongLocalName TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, PriceExponent INTEGER, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
-CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, Tick REAL, TimeStamp TEXT);
+CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, LowerRange REAL, UpperRange REAL,
+  Tick REAL, ReserveString TEXT, TimeStamp TEXT);
