@@ -10,11 +10,11 @@ INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1001', 'Moving average cros
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1002', 'Spread watch', 'Watches the spread of two contracts', '2', 'demo', '1', '0', '', '1', '2024-01-02 09:00:00');
 INSERT INTO PortfolioPageTable SELECT 1, 'Main', 'demo', -1 WHERE NOT EXISTS (SELECT 1 FROM PortfolioPageTable);
 INSERT OR IGNORE INTO DTSPortfolioTable VALUES ('P1', 'P1', 'Demo portfolio', 'demo', '', '0', 1, 1, '', 0);
-INSERT INTO DTSUserPortfolioStrategyTable SELECT 'admin', 'LOGINSS', 'LoginSS', '1_1', '', ''
+INSERT INTO DTSUserPortfolioStrategyTable (UserID, PortfolioID, StrategyID, SVNVersion, PropertyFileName, ReserveString) SELECT 'admin', 'LOGINSS', 'LoginSS', '1_1', '', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE PortfolioID = 'LOGINSS');
-INSERT INTO DTSUserPortfolioStrategyTable SELECT 'demo', 'P1', 'S1001', '1', '', ''
+INSERT INTO DTSUserPortfolioStrategyTable (UserID, PortfolioID, StrategyID, SVNVersion, PropertyFileName, ReserveString) SELECT 'demo', 'P1', 'S1001', '1', '', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE StrategyID = 'S1001');
-INSERT INTO DTSUserPortfolioStrategyTable SELECT 'demo', 'P1', 'S1002', '1', '', ''
+INSERT INTO DTSUserPortfolioStrategyTable (UserID, PortfolioID, StrategyID, SVNVersion, PropertyFileName, ReserveString) SELECT 'demo', 'P1', 'S1002', '1', '', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSUserPortfolioStrategyTable WHERE StrategyID = 'S1002');
 INSERT OR IGNORE INTO SSStatusTable VALUES ('LOGINSS', 'LoginSS', '1_1', 1);
 INSERT OR IGNORE INTO SSStatusTable VALUES ('P1', 'S1001', '1', 2);
@@ -78,7 +78,11 @@ INSERT OR IGNORE INTO UserTable VALUES ('999', 'Administrator', 'admin999', '0',
 UPDATE DTSDZHSystems SET gDTSWebURL = 'http://127.0.0.1:8080/client.aspx' WHERE DTSSystemID = '1' AND gDTSWebURL = '';
 -- Part 006 (VELRITOR): the server's global settings the control bar loads at its first connection.
 INSERT OR IGNORE INTO GlobalVariableTable VALUES ('LoginPSV', 'LOGINSS,LoginSS', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
-INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'SYBASE', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+-- the stand-in's database type for the client's SQL. Of the dialects the client writes,
+-- the ORACLE forms are the ones its SQLite runs (the calendar's Date column; the timestamp sync and
+-- the client log's to_timestamp/to_date, registered in Server/AdminAnswers.cs); the SYBASE forms
+-- use CONVERT(type, ...) and a DTSDate column, which it can't.
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('ServerDataBaseType', 'ORACLE', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
 -- Part 006 (VELRITOR): the demo user's last log-in, which the control bar asks LoginSS for and shows.
 INSERT INTO DTSLoginHistoryTable SELECT 'demo', '10.0.0.7', 'LoginId:demo;LocalIP=10.0.0.7', 'seed', '2024-01-02 09:00:00', '', '2024-01-02 09:00:00', ''
   WHERE NOT EXISTS (SELECT 1 FROM DTSLoginHistoryTable WHERE UserID = 'demo');
@@ -115,11 +119,6 @@ end
 ');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('CrossOver', 'True when the first value is above the second', 'Signals', 'demo', '0');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference of two quotes', 'Prices', 'admin', '1');
--- issue 18/19: the stand-in's database type for the client's SQL. Of the dialects the client writes,
--- the ORACLE forms are the ones its SQLite runs (the calendar's Date column; the timestamp sync and
--- the client log's to_timestamp/to_date, registered in Server/AdminAnswers.cs); the SYBASE forms
--- use CONVERT(type, ...) and a DTSDate column, which it can't.
-UPDATE GlobalVariableTable SET VariableValue = 'ORACLE' WHERE VariableName = 'ServerDataBaseType';
 -- issue 19: the admin demo reads and writes his own account's strategies (the strategy assignment
 -- wizard lists the users the admin may read).
 INSERT INTO UserAccessTable (UserID, AccessUserID, ReadRight, WriteRight, ReserveString, CreateTime, TimeStamp, CreateUser)

@@ -9,7 +9,7 @@ CREATE TABLE IF NOT EXISTS PortfolioPageTable (PageID INTEGER, PageName TEXT, Us
 CREATE TABLE IF NOT EXISTS DTSPortfolioTable (PortfolioID TEXT PRIMARY KEY, PortfolioCode TEXT, PortfolioDescription TEXT, UserID TEXT,
   ReserveString TEXT, PortfolioType TEXT, Ranking INTEGER, PageID INTEGER, InventoryID TEXT, Correlation INTEGER);
 CREATE TABLE IF NOT EXISTS DTSUserPortfolioStrategyTable (UserID TEXT, PortfolioID TEXT, StrategyID TEXT, SVNVersion TEXT,
-  PropertyFileName TEXT, ReserveString TEXT);
+  PropertyFileName TEXT, ReserveString TEXT, IsInTradeMenu TEXT, Password TEXT);
 CREATE TABLE IF NOT EXISTS DTSEventTable (StrategyID TEXT, SVNVersion TEXT, EventID TEXT, EventType TEXT, DataType INTEGER, Description TEXT);
 CREATE TABLE IF NOT EXISTS DTSEventFieldTable (StrategyID TEXT, SVNVersion TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT,
   Size INTEGER, NullAllowed TEXT, IsKey TEXT, Description TEXT);
@@ -106,9 +106,9 @@ CREATE TABLE IF NOT EXISTS DTSStrategyPermissibleTable (OwnerID TEXT, StrategyID
 CREATE TABLE IF NOT EXISTS DTSUserLayoutTable (UserID TEXT, LayoutID INTEGER, LayoutItemID INTEGER, Layout TEXT);
 CREATE TABLE IF NOT EXISTS DTSUserLayoutStyleTable (UserID TEXT, LayoutID INTEGER, LayoutName TEXT);
 CREATE TABLE IF NOT EXISTS InventoryHeaderTable (InventoryModelID TEXT PRIMARY KEY, ModelCode TEXT, ModelDescription TEXT, Owner TEXT,
-  ReserveString TEXT, Ranking INTEGER);
+  ReserveString TEXT, Ranking INTEGER, ModelType TEXT, BaseIndexCode TEXT);
 CREATE TABLE IF NOT EXISTS InventoryOrderTable (InventoryModelID TEXT, InventoryOrderNo INTEGER, IssueCode TEXT, MarketCode TEXT,
-  GeneralDouble1 REAL);
+  GeneralDouble1 REAL, Quantity INTEGER, BuySell TEXT, Price TEXT, AccountCode TEXT);
 CREATE TABLE IF NOT EXISTS GlobalVariableTable (VariableName TEXT PRIMARY KEY, VariableValue TEXT, CreateTime TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS DTSClientLogTable (UserID TEXT, ClientIPAddress TEXT, OperationDetail TEXT, SQLStatement TEXT, CreateTime TEXT,
   ReserveString TEXT);

@@ -66,6 +66,8 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
             G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "K-line", Details = Layout };
             submit.SendMsg();
             Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
+            BaseForm.GetInstance();   // its clock turns the server's time into one the chart reads, as once the control bar has run a second
+            WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
             monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
         }
 
@@ -90,6 +92,7 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
 
         public void Dispose()
         {
+            monitor.Close();   // its server-time thread ends with it
             if (!server.HasExited) server.Kill();
             server.WaitForExit();
             File.Delete(database);

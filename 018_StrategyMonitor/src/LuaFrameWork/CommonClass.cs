@@ -272,11 +272,7 @@ namespace LuaFrameWork
         public static void SetDataToXml(DataTable table, string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-            if (string.IsNullOrEmpty(table.TableName))
-            {
-                table.TableName = Path.GetFileNameWithoutExtension(path);
-            }
-            table.WriteXml(path, XmlWriteMode.WriteSchema);
+            DataAccess.Data.CommonData.SetDataToXml(table, path);   // the RecordList format GetDateTableData reads back
         }
 
         /// <summary>

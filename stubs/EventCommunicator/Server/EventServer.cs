@@ -175,7 +175,7 @@ namespace EventServer
                         foreach (string[] s in db.Rows("select PortfolioID, StrategyID, VersionID, Status from SSStatusTable"))
                             client.Send("SSSTATUS", s[0], s[1], s[2], s[3]);
                     }
-                    client.Send("TIME", DateTime.Now.ToString("yyyyMMdd HH:mm:ss"));
+                    client.Send("TIME", DateTime.Now.ToString("yyyyMMdd#HHmmss"));
                     break;
                 case "TYPE":
                     client.Send(new object[] { "TYPE", p[1] }.Concat(db.EventType(p[2], p[3], p[4])).ToArray());

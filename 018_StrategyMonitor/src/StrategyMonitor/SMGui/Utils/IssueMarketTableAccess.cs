@@ -233,6 +233,7 @@ namespace StrategyMonitor.SMGui.Utils
                                 // changed rows against 400 cached triggers a full reload.
                                 if (dtb.Rows.Count >= m_IssueMarketTable.Rows.Count)
                                 {
+                                    m_IssueMarketTable.Rows.Clear();
                                     QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "IssueMarketTable", "_IssueMarketTable", m_IssueMarketTable, isIncrement);
                                     if(issaveTimestamp) GetDataTable.SetLastTimeStamp(m_IssueMarketTable, "IssueMarketTable");
                                     return m_IssueMarketTable;

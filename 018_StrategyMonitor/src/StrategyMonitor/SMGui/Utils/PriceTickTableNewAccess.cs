@@ -221,6 +221,7 @@ namespace StrategyMonitor.SMGui.Utils
                                 if (addTable.Rows.Count >= m_PriceTickTable.Rows.Count) //增量的记录数不少于表本身记录数时 进行全量操作
                                 {
                                     // 进行全量数据同步
+                                    m_PriceTickTable.Rows.Clear();
                                     if (timeStamp == "PriceTickTable")
                                     {
                                         QueryCommonTableSyncDBLib(client, GET_TIMESTAMP(), "PriceTickTableNew", "_ClientFundStatusInfo", m_PriceTickTable, isIncrement);
