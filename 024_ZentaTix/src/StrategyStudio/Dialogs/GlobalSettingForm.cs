@@ -43,7 +43,8 @@ namespace StrategyStudio.Dialogs
 
             txtProjectDirectory.Text = Read("ProjectDirectory");
             int timeOut;
-            nudTimeOut.Value = int.TryParse(Read("WebServicesTimeOut"), out timeOut) && timeOut >= 1 && timeOut <= 3600 ? timeOut : 60;
+            // The registry keeps the timeout in milliseconds (WebServices reads it so); the form shows seconds.
+            nudTimeOut.Value = int.TryParse(Read("WebServicesTimeOut"), out timeOut) && timeOut >= 1000 && timeOut <= 3600000 ? timeOut / 1000 : 60;
         }
 
         private string Read(string name)
@@ -67,7 +68,7 @@ namespace StrategyStudio.Dialogs
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (txtProjectDirectory.Text.Trim().Length > 0) CommonFunction.WirteProjectDirectoryPathToRegistryKey(txtProjectDirectory.Text.Trim());
-            Write("WebServicesTimeOut", ((int)nudTimeOut.Value).ToString());
+            Write("WebServicesTimeOut", ((int)nudTimeOut.Value * 1000).ToString());
             Write("UpgradePrompt", ((int)upgradePrompt.UpgradePromptType).ToString());
             DialogResult = DialogResult.OK;
         }

@@ -310,6 +310,8 @@ namespace StrategyStudio.MainForms {
             luaStructureTreeControl = new LuaStuctureTreeControl();
             astTreeViewControl = new AstTreeViewControl();
             findInFileControl = new FindInFileControl();
+            // The bottom panels' tab: its Tag holds the last panel CreateBottomControl docked (null until then).
+            controlsTab = new Crownwood.DotNetMagic.Controls.TabControl();
             funcAllRefControl = new FuncAllRefControl();
             myLuaDebugLocalVars = new MyLuaDebugLocalVars();
             myLuaDebugCallBack = new MyLuaDebugCallBack();

@@ -382,9 +382,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     if (column.HeaderCell != null)
                     {
                         column.HeaderCell.Dispose();
-                        // Header cell and cell template are set to null after disposal so the
-                        // column's own disposal does not reach them again.
-                        column.HeaderCell = null;
+                        // The cell template is set to null after disposal so the column's own
+                        // disposal does not reach it again (Mono's HeaderCell setter refuses null).
                     }
                     if (column.CellTemplate != null)
                     {

@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using StrategyStudio.BLL;
+using StrategyStudio.Common;
+using StrategyStudio.CustomControls;
+using StrategyStudio.Dialogs;
+using WebService.Tests;
+using Xunit;
+
+namespace StrategyStudio.Tests
+{
+    /// <summary>The Studio's account, maintenance, settings and system-library jobs, against the SOAP stand-in on a free port.</summary>
+    public class StudioAdminTests : IClassFixture<StandIn>
+    {
+        private readonly StandIn server;
+
+        public StudioAdminTests(StandIn server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void PasswordChangedInTheDialogIsTheOneTheServerChecks()
+        {
+            using (FrmModifyPassword form = new FrmModifyPassword { WebServicesURL = server.Url, UserID = "keyuser" })
+            {
+                form.Show();
+                form.Controls.Find("txtOldPassword", true)[0].Text = "key123";
+                form.Controls.Find("txtNewPassword", true)[0].Text = "key456";
+                form.Controls.Find("txtSurePassword", true)[0].Text = "key456";
+                Tools.Tests.Dialogs.CloseAll(((Button)form.Controls.Find("btnOK", true)[0]).PerformClick);
+                Assert.Equal("key456", form.Newpassword);
+            }
+            // The old password no longer passes; the new one does (and puts the old one back).
+            Assert.False(WebServices.Instance[server.Url].ChangePassword("keyuser", "key123", "x"));
+            Assert.True(WebServices.Instance[server.Url].ChangePassword("keyuser", "key456", "key123"));
+        }
+
+        [Fact]
+        public void RoleAddedInTheMaintenanceDialogIsListedFromTheServer()
+        {
+            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = server.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            string role = "Role" + DateTime.Now.Ticks;
+            using (MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[server.Url], server.Url) { DtsSystemID = "PA" })
+            {
+                dialog.Show();
+                DataGridView grid = (DataGridView)dialog.Controls.Find("roleGrid", true)[0];
+                Button add = grid.Parent.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "添加");
+                Tools.Tests.Dialogs.While(add.PerformClick, f =>
+                {
+                    ((MaintenanceRoleDialog)f).RoleName = role;
+                    f.AcceptButton.PerformClick();
+                    return false;
+                });
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["RoleName"].Value) == role);
+            }
+        }
+
+        [Fact]
+        public void SettingsShowTheServiceTimeoutInSecondsAndKeepItInMilliseconds()
+        {
+            RegistryHelp registry = new RegistryHelp();
+            registry.WriteRegistryKey(RegistryHelp.RegistryDomain.CurrentUser, DesignView.Util.Strings.AlmetroKeyPath, "WebServicesTimeOut", "30000", RegistryValueKind.String);
+            using (GlobalSettingForm form = new GlobalSettingForm())
+            {
+                form.Show();
+                NumericUpDown timeOut = form.Controls.OfType<NumericUpDown>().Single();
+                Assert.Equal(30, timeOut.Value);
+                timeOut.Value = 45;
+                ((Button)form.AcceptButton).PerformClick();
+            }
+            Assert.Equal("45000", registry.ReadRegistryKey(RegistryHelp.RegistryDomain.CurrentUser, DesignView.Util.Strings.AlmetroKeyPath, "WebServicesTimeOut"));
+            registry.WriteRegistryKey(RegistryHelp.RegistryDomain.CurrentUser, DesignView.Util.Strings.AlmetroKeyPath, "WebServicesTimeOut", "30000", RegistryValueKind.String);
+        }
+
+        [Fact]
+        public void SystemStrategyLibraryUploadedIsTheOneTheServerHandsOut()
+        {
+            // The install ships no system library yet: an empty one, as the Studio keeps it.
+            string config = Application.StartupPath + DesignView.Util.Strings.SysStrategyConfigPath.Replace('\\', Path.DirectorySeparatorChar);
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.WriteAllText(config, "<InvestmentDatabase><Strategys /></InvestmentDatabase>");
+            WebServices.Instance.SetMainWebServices(server.Url);
+            string version;
+            using (UploadSystemStrategy form = new UploadSystemStrategy())
+            {
+                form.Show();
+                version = form.Controls.Find("txtVersion", true)[0].Text;
+                ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                DateTime end = DateTime.Now.AddSeconds(30);
+                while (WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID() != version && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+            Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
+            // Unpacked as the Studio's system-library upgrade does.
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            File.WriteAllBytes(folder + ".zip", WebServices.Instance.MainInterface.SystemStrategyDownload());
+            new ZipHelper().UnZip(folder + ".zip", folder, string.Empty);
+            string unpacked = Directory.GetFiles(folder, "SystemStrategy.xml", SearchOption.AllDirectories).Single();
+            Assert.Contains("currentVersion=\"" + version + "\"", File.ReadAllText(unpacked));
+            Directory.Delete(folder, true);
+            File.Delete(folder + ".zip");
+        }
+    }
+}

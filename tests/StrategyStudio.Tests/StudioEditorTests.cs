@@ -1,0 +1,96 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LuaMaker.LMDataObjects;
+using DesignView.CustomControls;
+using StrategyStudio.CustomControls;
+using StrategyStudio.MainForms;
+using Xunit;
+
+namespace StrategyStudio.Tests
+{
+    /// <summary>The Lua editor's jobs in the Studio's main window, on strategy files of the test's own.</summary>
+    public class StudioEditorTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly MainForm main;
+
+        public StudioEditorTests()
+        {
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Cross.lua"), "function Fast(n)\n  return n * 2\nend\n\nfunction Slow(n)\n  return Fast(n) + Fast(1)\nend\n");
+            File.WriteAllText(Path.Combine(folder, "Trend.lua"), "local z = Fast(3)\n");
+            main = new MainForm();
+            main.Show();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private LuaEditorControl Open(string name)
+        {
+            LuaEditorControl editor = main.OpenNewLuaFile(Path.Combine(folder, name), false, Guid.NewGuid().ToString("N"));
+            Application.DoEvents();
+            return editor;
+        }
+
+        [Fact]
+        public void GoToLineMovesTheCaretToTheLineAsked()
+        {
+            LuaEditorControl editor = Open("Cross.lua");
+            Tools.Tests.Dialogs.While(() => editor.btnGoToLine_Click(null, EventArgs.Empty), f =>
+            {
+                f.Controls.OfType<NumericUpDown>().Single().Value = 5;
+                f.AcceptButton.PerformClick();
+                return false;
+            });
+            Assert.Equal(4, editor.ScintillaControl.Lines.Current.Number);
+            Assert.StartsWith("function Slow", editor.ScintillaControl.Lines.Current.Text);
+        }
+
+        [Fact]
+        public void FindInFilesListsTheMatchesOfEveryOpenEditor()
+        {
+            Open("Cross.lua");
+            Open("Trend.lua");
+            main.FindReplace_SearchAll("Fast");
+            DataRow[] rows = main.findInFileControl.SearchResultList.Rows.Cast<DataRow>().ToArray();
+            Assert.Equal(4, rows.Length);
+            Assert.Contains(rows, r => r["filename"].ToString().EndsWith("Trend.lua") && Convert.ToInt32(r["Line"]) == 1);
+        }
+
+        [Fact]
+        public void AllReferencesOfAFunctionListTheFunctionsThatCallIt()
+        {
+            LuaEditorControl editor = Open("Cross.lua");
+            // The user shows the structure tab, then parses the file.
+            ((Crownwood.DotNetMagic.Docking.Content)main.luaStructureTreeControl.Tag).BringToFront();
+            main.ParseLua("Cross.lua", editor);
+            // The structure tree fills once the parse has completed; "find all references" is on its function nodes.
+            TreeView tree = (TreeView)main.luaStructureTreeControl.Controls.Find("luaStructureTreeView", true)[0];
+            Func<TreeNode> node = () => Flatten(tree.Nodes).FirstOrDefault(n => n.Level == 5 && n.Text == "Fast" && n.Parent.Text.Contains("函数"));
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (node() == null && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(node() != null, string.Join(" | ", Flatten(tree.Nodes).Select(n => n.Level + ":" + n.Text)));
+            tree.SelectedNode = node();
+            ContextMenuStrip menu = (ContextMenuStrip)typeof(LuaStuctureTreeControl).GetField("rightMenuStrip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main.luaStructureTreeControl);
+            menu.Items.Cast<ToolStripItem>().First(i => i.Name == "FindAllReference").PerformClick();
+            Assert.Equal("Fast", main.funcAllRefControl.TheFuncName);
+            Assert.Equal(new[] { "Slow" }, main.funcAllRefControl.FunctionRefDefList.Select(r => r.HostObjectName));
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+        }
+    }
+}
