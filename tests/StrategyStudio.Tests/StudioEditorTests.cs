@@ -24,6 +24,9 @@ namespace StrategyStudio.Tests
             File.WriteAllText(Path.Combine(folder, "Trend.lua"), "local z = Fast(3)\n");
             main = new MainForm();
             main.Show();
+            // 投研模式 (research mode), as its button on the solution bar does after log-in: the strategy panel comes in front.
+            typeof(MainForm).GetMethod("btnStrategyStudio_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(main, new object[] { new Button(), EventArgs.Empty });
         }
 
         public void Dispose()
@@ -86,6 +89,30 @@ namespace StrategyStudio.Tests
             menu.Items.Cast<ToolStripItem>().First(i => i.Name == "FindAllReference").PerformClick();
             Assert.Equal("Fast", main.funcAllRefControl.TheFuncName);
             Assert.Equal(new[] { "Slow" }, main.funcAllRefControl.FunctionRefDefList.Select(r => r.HostObjectName));
+        }
+
+        [Fact]
+        public void AutocompleteListsTheWordBeingTypedAndEnterInsertsIt()
+        {
+            LuaEditorControl editor = Open("Trend.lua");
+            ScintillaNet.Scintilla scintilla = editor.ScintillaControl;
+            ListBox list = scintilla.Controls.OfType<AutoComplementList>().First();
+            // The editor fills its word list once it has read the file's functions.
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (list.Items.Count == 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            scintilla.Selection.Start = scintilla.Selection.End = scintilla.Text.Length;
+            scintilla.InsertText("_LuaDebu");
+            // The keys reach the editor's own KeyDown handler as a key press raises it.
+            System.Reflection.MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            keyDown.Invoke(scintilla, new object[] { new KeyEventArgs(Keys.G) });
+            Assert.True(list.Visible);
+            Assert.StartsWith("_LuaDebug", ((AutoComplementList.MyItem)list.SelectedItem).Text);
+            keyDown.Invoke(scintilla, new object[] { new KeyEventArgs(Keys.Return) });
+            Assert.EndsWith("_LuaDebugger()", scintilla.Text.TrimEnd());
         }
 
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
