@@ -22,11 +22,19 @@ namespace StrategyStudio.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Cross.lua"), "function Fast(n)\n  return n * 2\nend\n\nfunction Slow(n)\n  return Fast(n) + Fast(1)\nend\n");
             File.WriteAllText(Path.Combine(folder, "Trend.lua"), "local z = Fast(3)\n");
-            main = new MainForm();
+            main = Start();
+        }
+
+        /// <summary>The main window in research mode. Where the registry names an earlier install's strategy list, the start asks which to keep: the current one.</summary>
+        internal static MainForm Start()
+        {
+            MainForm main = null;
+            Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
             main.Show();
             // 投研模式 (research mode), as its button on the solution bar does after log-in: the strategy panel comes in front.
             typeof(MainForm).GetMethod("btnStrategyStudio_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(main, new object[] { new Button(), EventArgs.Empty });
+            return main;
         }
 
         public void Dispose()
