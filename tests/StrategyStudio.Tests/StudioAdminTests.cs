@@ -91,12 +91,16 @@ namespace StrategyStudio.Tests
                 form.Show();
                 version = form.Controls.Find("txtVersion", true)[0].Text;
                 ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                // The upload's worker reports "提交成功" in a message box of its own thread; it is closed there.
                 DateTime end = DateTime.Now.AddSeconds(30);
-                while (WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID() != version && DateTime.Now < end)
+                Form box;
+                while ((box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提交成功")) == null && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(100);
                 }
+                Assert.NotNull(box);
+                box.Invoke((Action)box.Close);
             }
             Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
             // Unpacked as the Studio's system-library upgrade does.
