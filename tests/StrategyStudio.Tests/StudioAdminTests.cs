@@ -91,16 +91,18 @@ namespace StrategyStudio.Tests
                 form.Show();
                 version = form.Controls.Find("txtVersion", true)[0].Text;
                 ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
-                // The upload's worker reports "提交成功" in a message box of its own thread; it is closed there.
+                // The upload's worker reports "提交成功" (or "提交失败") in a message box of its own thread; it is closed there.
                 DateTime end = DateTime.Now.AddSeconds(30);
                 Form box;
-                while ((box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提交成功")) == null && DateTime.Now < end)
+                while ((box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提交成功" || f.Text == "提交失败")) == null && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(100);
                 }
                 Assert.NotNull(box);
+                string title = box.Text;
                 box.Invoke((Action)box.Close);
+                Assert.Equal("提交成功", title);
             }
             Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
             // Unpacked as the Studio's system-library upgrade does.

@@ -177,7 +177,9 @@ namespace StrategyStudio.Dialogs
                 SetGBMainVisible(true);
             }
 
-            label1.BeginInvoke(new SetLableImage(this.SetImage));
+            // Marshalled through the form: label1 sits in gbMain, which is still hidden here, so it has no
+            // handle of its own yet (Mono refuses BeginInvoke on a control without one).
+            this.BeginInvoke(new SetLableImage(this.SetImage));
 
             string systemStrategyDir = Application.StartupPath + DesignView.Util.Strings.TempFilePath + "SystemStrategy";
             string systemStrategyZipPath = Application.StartupPath + DesignView.Util.Strings.TempFilePath + "SystemStrategy.zip";
