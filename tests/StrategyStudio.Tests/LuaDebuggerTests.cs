@@ -58,9 +58,6 @@ namespace StrategyStudio.Tests
             using (main)
             {
                 main.Show();
-                // Nothing in MainForm creates controlsTab (the holder the bottom panes are marked on), so a
-                // debug run stops in PrepareBottomControl; asked of its owner, this line goes when it is made.
-                main.controlsTab = main.controlsTab ?? new Crownwood.DotNetMagic.Controls.TabControl();
                 // As the navigator opens a strategy's Lua file, then the editor's run button.
                 LuaEditorControl editor = main.OpenNewLuaFile(file, false, "");
                 editor.run_Click(null, EventArgs.Empty);
