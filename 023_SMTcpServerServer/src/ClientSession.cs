@@ -711,6 +711,8 @@ namespace SMTcpServer.Server
 
         public void ShutDown()
         {
+            // A failed shutdown's catch calls it again: the session is already down.
+            if (!running) return;
             if (ClientShutDown != null)
             {
                 OnShutDown(new EventArgs());

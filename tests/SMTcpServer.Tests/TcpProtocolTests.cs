@@ -102,6 +102,44 @@ namespace SMTcpServer.Tests
             }
         }
 
+        /// <summary>The handler of a monitor window that has closed fails on the cancel of its
+        /// client's subscription; the client's later disconnect still shuts its session once, and
+        /// the server takes the next client.</summary>
+        [Fact]
+        public void AClientLeavingAfterItsMonitorClosedDoesNotStopTheServer()
+        {
+            var closedMonitor = new ClosedMonitor();
+            MessageHandler.GetInstance().AddListener(closedMonitor);
+            try
+            {
+                using (var client = new Client(port))
+                {
+                    client.Send(101, 7, "P1.S1.V1.Signal\nPrice");
+                    WaitFor(() => listener.OutEvent);
+                }
+                WaitFor(() => closedMonitor.Cancels > 0 ? "" : null);
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal(1, closedMonitor.Cancels);
+            }
+            finally
+            {
+                MessageHandler.GetInstance().RemoveListener(closedMonitor);
+            }
+            using (var client = new Client(port))
+            {
+                client.Send(102, 1, "P1.S1.V1.Order\nCode|600000|1");
+                Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+            }
+        }
+
+        class ClosedMonitor : ITcpMessageListener
+        {
+            public int Cancels;
+            public void OnOutEvent(SubscriptionInfo subscriptionInfo) { }
+            public bool OnInEvent(SubscriptionInfo subscriptionInfo) { return false; }
+            public void OnCancelOutEvent(int queryID) { Cancels++; throw new NullReferenceException(); }
+        }
+
         static T WaitFor<T>(Func<T> value) where T : class
         {
             for (int i = 0; i < 50 && value() == null; i++)
