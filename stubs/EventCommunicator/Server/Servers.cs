@@ -169,6 +169,12 @@ namespace EventServer
                 case "G11":
                     details = FunctionList(user ?? "");
                     break;
+                case "G51":
+                    details = RunLog(fields);
+                    break;
+                case "G53":
+                    details = ErrorLog(fields);
+                    break;
                 case "G55":
                     details = MergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"));
                     if (details == null) { details = ""; response = "2"; reject = "No such version"; }

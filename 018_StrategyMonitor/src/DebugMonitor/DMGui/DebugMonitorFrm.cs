@@ -126,7 +126,7 @@ namespace DebugMonitor.DMGui
                 {
                     foreach (FunctionInfo info in functionDic.Values)
                     {
-                        if (table.Columns.Contains("FUNCTIONNAME") && info.functionName == row["FUNCTIONNAME"].ToString())
+                        if (table.Columns.Contains("FUNCTION_NAME") && info.functionName == row["FUNCTION_NAME"].ToString())
                         {
                             row["USED"] = info.functionVersion;
                         }

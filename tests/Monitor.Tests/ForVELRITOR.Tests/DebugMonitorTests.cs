@@ -1,0 +1,86 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DataAccess.Data;
+using DebugMonitor.DMGui;
+using LuaFrameWork;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>
+    /// The debug monitor of a strategy on the strategy server, opened by the control bar of the
+    /// logged-in session against the event server stand-in.
+    /// </summary>
+    [Collection("session")]
+    public sealed class DebugMonitorTests
+    {
+        private readonly Session session;
+
+        public DebugMonitorTests(Session session)
+        {
+            this.session = session;
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        private static string Text(DebugMonitorFrm dm, int page)
+        {
+            Control content = dm.Controls.OfType<TabControl>().Single().TabPages[page].Controls[0];
+            return content is ApllogPanel ? Session.Get<Control>(content, "scintilla1").Text : content.Text;
+        }
+
+        [Fact]
+        public void TheDebugMonitorShowsTheRunLogErrorLogCodeAndFunctionsOfAServerStrategy()
+        {
+            // S1001 runs and takes an in-event its event tables don't name.
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            var bean = new ControlSSInstance.ControlSSBean { InEventPortfolioID = "P1", InEventStrategyID = "S1001", InEventVersionID = "1", InEventEventID = "CancelOrder" };
+            bean.InEventCharDic["Code"] = "600000";
+            DataTable kept = new DataTable();
+            var access = new DTSLoginHistoryTableAccess();
+            for (int i = 0; i < 50 && kept.Rows.Count == 0; i++, Thread.Sleep(100))
+            {
+                if (i % 10 == 0) ControlSSInstance.GetInstance().DealInEvent(bean);
+                access.QueryCommonTableSyncDBLib(CallBackClass.ClientSession, "select EventID from StandInInEventTable where StrategyID = 'S1001'", access.GetResultEventName(), kept);
+            }
+
+            // the subjects the launcher passes the bar (-C, -D) from its environment
+            CallBackClass.SCSGUIEDIT_CALP_SUBJECT = "SCSGUIEDIT";
+            CallBackClass.SCSMONITOR_CALP_SUBJECT = "SCSMONITOR";
+            // as the strategy list asks the bar: client mode, portfolio, ID, strategy, public type, version, owner, charge, bounds
+            session.Bar.GetType().GetMethod("OpenDM", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(session.Bar, new object[] { "1,P1,S1001,S1001,0,1,demo,0,10,10,800,600" });
+            DebugMonitorFrm dm = Application.OpenForms.OfType<DebugMonitorFrm>().Single();
+            try
+            {
+                WaitFor(() => Text(dm, 0).Contains("CancelOrder") && Text(dm, 1) != "" && Text(dm, 2) != "");
+
+                Assert.Equal("P1.S1001.1 running\nInEvent CancelOrder: Code=600000\n", Text(dm, 0));
+                Assert.Equal("Unknown in-event CancelOrder: Code=600000\n", Text(dm, 1));
+                Assert.StartsWith("//F1.CrossOver(1)\nfunction CrossOver(a, b) //F1(1)\n", Text(dm, 2));
+
+                dm.Controls.OfType<ToolStrip>().Single().Items[2].PerformClick();
+                DataGridView functions = (DataGridView)dm.Controls.OfType<TabControl>().Single().TabPages[3].Controls[0];
+                DataRow crossOver = ((DataTable)functions.DataSource).Rows.Cast<DataRow>().Single(r => (string)r["FUNCTION_NAME"] == "CrossOver");
+                Assert.Equal("1", crossOver["USED"]);
+            }
+            finally
+            {
+                dm.Close();
+                CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+            }
+        }
+    }
+}
