@@ -28,7 +28,7 @@ namespace Monitor.Tests
     /// The backtest's stock chooser (install/lua/backtest/ChooseStock.xml and .lua) opened as a
     /// local strategy, the way DTSTools.StartAllTypeSM opens it by its GUID.
     /// </summary>
-    public sealed class MonitorTests : IDisposable
+    public sealed partial class MonitorTests : IDisposable
     {
         private readonly MainForm monitor;
 
