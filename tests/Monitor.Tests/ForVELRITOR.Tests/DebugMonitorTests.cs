@@ -71,6 +71,13 @@ namespace VELRITOR.Tests
                 Assert.Equal("Unknown in-event CancelOrder: Code=600000\n", Text(dm, 1));
                 Assert.StartsWith("//F1.CrossOver(1)\nfunction CrossOver(a, b) //F1(1)\n", Text(dm, 2));
 
+                // the run log panel's own button asks again
+                ApllogPanel runLog = (ApllogPanel)dm.Controls.OfType<TabControl>().Single().TabPages[0].Controls[0];
+                Session.Get<Button>(runLog, "getLogBtn").PerformClick();
+                Assert.Equal("", Text(dm, 0));
+                WaitFor(() => Text(dm, 0) != "");
+                Assert.Equal("P1.S1001.1 running\nInEvent CancelOrder: Code=600000\n", Text(dm, 0));
+
                 dm.Controls.OfType<ToolStrip>().Single().Items[2].PerformClick();
                 DataGridView functions = (DataGridView)dm.Controls.OfType<TabControl>().Single().TabPages[3].Controls[0];
                 DataRow crossOver = ((DataTable)functions.DataSource).Rows.Cast<DataRow>().Single(r => (string)r["FUNCTION_NAME"] == "CrossOver");

@@ -13,7 +13,7 @@ namespace DebugMonitor.DMGui
     /// <summary>
     /// The debug monitor of a strategy on the strategy server: its run log (G51/G52), error log
     /// (G53/G54) and code (G55/G56), and the strategies' function list with the functions the
-    /// code defines. Replies are taken when they name this window in their ReserveString.
+    /// code defines. Replies are taken when they name this window or one of its log panels in their ReserveString.
     /// </summary>
     public class DebugMonitorFrm : Form, ISCSEventListener
     {
@@ -162,7 +162,8 @@ namespace DebugMonitor.DMGui
                 return;
             }
             string reserve = scsBaseMsg.ReserveString ?? string.Empty;
-            if (!reserve.EndsWith("_" + this.Handle.ToString()))
+            // The log panels' own refresh buttons ask under the panel's handle.
+            if (!reserve.EndsWith("_" + this.Handle.ToString()) && !reserve.EndsWith("_" + runLog.Handle.ToString()) && !reserve.EndsWith("_" + errorLog.Handle.ToString()))
             {
                 return;
             }
