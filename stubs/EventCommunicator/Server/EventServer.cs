@@ -198,6 +198,7 @@ namespace EventServer
                     lock (subscriptions)
                         subscriptions.Add(new Subscription { Client = client, RequestID = int.Parse(p[1]), EventID = p[2], StrategyID = p[3], VersionID = p[4] });
                     ss.Publish(p[3], p[2]);
+                    ss.Bars(client, p[2], p[3], p[6]);
                     break;
                 case "UNSUBSCRIBE":
                     lock (subscriptions)
