@@ -760,7 +760,7 @@ namespace LuaFrameWork
             msg.ResultHandle = eventHandle;
             msg.GetMsg();
             msg.IsCallBacked = true;
-            Post(() => DispatchSCSMessage(string.IsNullOrEmpty(msg.ResponseMessgageID) ? eventID : msg.ResponseMessgageID, msg));
+            Post(() => DispatchSCSMessage(eventID, msg));
         }
 
         private static void DispatchSCSMessage(string eventID, SCSBaseMessage msg)
