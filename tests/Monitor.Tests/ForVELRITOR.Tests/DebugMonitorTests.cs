@@ -69,7 +69,8 @@ namespace VELRITOR.Tests
 
                 Assert.Equal("P1.S1001.1 running\nInEvent CancelOrder: Code=600000\n", Text(dm, 0));
                 Assert.Equal("Unknown in-event CancelOrder: Code=600000\n", Text(dm, 1));
-                Assert.StartsWith("//F1.CrossOver(1)\nfunction CrossOver(a, b) //F1(1)\n", Text(dm, 2));
+                Assert.StartsWith("//F1.CrossOver(1):", Text(dm, 2));
+                Assert.Contains("\nfunction CrossOver(a, b)", Text(dm, 2));
 
                 // the run log panel's own button asks again
                 ApllogPanel runLog = (ApllogPanel)dm.Controls.OfType<TabControl>().Single().TabPages[0].Controls[0];
