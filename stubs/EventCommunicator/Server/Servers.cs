@@ -169,6 +169,12 @@ namespace EventServer
                 case "G11":
                     details = FunctionList(user ?? "");
                     break;
+                case "G51":
+                    details = RunLog(fields);
+                    break;
+                case "G53":
+                    details = ErrorLog(fields);
+                    break;
                 case "G21": case "G37": case "G19":
                     return GuiProperty(type, replyType, fields);
                 case "G55" when CompiledMergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"), ref details):
