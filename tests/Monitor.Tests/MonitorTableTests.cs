@@ -37,8 +37,6 @@ namespace Monitor.Tests
             string file = Path.Combine(Path.GetTempPath(), "quotes-" + Guid.NewGuid() + ".csv");
             try
             {
-                // The shipped layout gives its columns no width, so they start hidden; shown as the show/hide dialog shows them.
-                foreach (DataGridViewColumn column in QuoteTable().Columns) column.Visible = true;
                 Assert.True(DTSTools.ExportToCsv(QuoteTable(), file));
                 Assert.Equal(new[] { "Code,Name,Price", "600000,PFYH,10.5", "600036,ZSYH,35.2" }, File.ReadAllLines(file));
             }
