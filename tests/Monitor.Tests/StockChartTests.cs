@@ -10,6 +10,7 @@ using LuaFrameWork;
 using LuaFrameWork.SCSMessage;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.CustomerControls;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using AxSTOCKCHARTXLib;
 using RaltaVo;
 using SMLibrary;
@@ -92,7 +93,9 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
 
         public void Dispose()
         {
-            monitor.Close();   // its server-time thread ends with it
+            monitor.Close();   // as its user does, the exit question answered yes; its server-time thread ends with it
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            WaitFor(() => monitor.IsDisposed);
             if (!server.HasExited) server.Kill();
             server.WaitForExit();
             File.Delete(database);
