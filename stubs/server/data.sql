@@ -115,3 +115,39 @@ end
 ');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('CrossOver', 'True when the first value is above the second', 'Signals', 'demo', '0');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference of two quotes', 'Prices', 'admin', '1');
+-- issue 15: S1001's monitor layout: a position table that takes the strategy's PositionEvent out-events.
+INSERT OR IGNORE INTO StandInLayoutTable VALUES ('S1001', 1, '<?xml version="1.0" encoding="utf-8"?>
+<allWorkSpace>
+  <workSpace>
+    <WorkSpaceID>Main</WorkSpaceID>
+    <Title>Moving average cross</Title>
+    <splitterWndFrames rowCount="1" colCount="1">
+      <splitterWnd wndID="Position" rowIndex="0" colIndex="0" rowHeight="100" colWidth="100" />
+    </splitterWndFrames>
+    <OutEventList>
+      <Event>
+        <Name>PositionEvent</Name>
+        <EventID>PositionEvent</EventID>
+      </Event>
+    </OutEventList>
+    <sub>
+      <SplitterWndID>Position</SplitterWndID>
+      <SubID>Position</SubID>
+      <BgColor>RGB(0,0,0)</BgColor>
+      <lay>
+        <LayID>1</LayID>
+        <LayName>Position</LayName>
+        <DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>
+        <GraphOrTable>0</GraphOrTable>
+        <EventID>PositionEvent</EventID>
+        <Table>
+          <Name>PositionTable</Name>
+          <HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName>
+          <HeadName><Field>Quantity</Field><NewName>Quantity</NewName></HeadName>
+          <HeadName><Field>AvgPrice</Field><NewName>AvgPrice</NewName></HeadName>
+        </Table>
+      </lay>
+    </sub>
+  </workSpace>
+</allWorkSpace>
+');

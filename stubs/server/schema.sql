@@ -130,3 +130,5 @@ CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEX
 CREATE TABLE IF NOT EXISTS StandInCodeTable (CodeType TEXT, CodeID TEXT, VersionID INTEGER, UserID TEXT, CommitTime TEXT, Message TEXT,
   Code TEXT, PRIMARY KEY (CodeType, CodeID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, Description TEXT, Category TEXT, UserID TEXT, PublicType TEXT);
+-- issue 15: the layouts of server strategies that the strategy monitor loads (G37, G19).
+CREATE TABLE IF NOT EXISTS StandInLayoutTable (StrategyID TEXT, LayoutVersion INTEGER, Layout TEXT, PRIMARY KEY (StrategyID, LayoutVersion));

@@ -760,7 +760,7 @@ namespace LuaFrameWork
             msg.ResultHandle = eventHandle;
             msg.GetMsg();
             msg.IsCallBacked = true;
-            Post(() => DispatchSCSMessage(eventID, msg));
+            Post(() => DispatchSCSMessage(msg.MessageType, msg));
         }
 
         private static void DispatchSCSMessage(string eventID, SCSBaseMessage msg)

@@ -169,6 +169,9 @@ namespace EventServer
                 case "G11":
                     details = FunctionList(user ?? "");
                     break;
+                case "G37":
+                case "G19":
+                    return Layout(type, fields);
                 case "G55":
                     details = MergedCode(Field(fields, "StrategyServerID"), Field(fields, "VersionID"));
                     if (details == null) { details = ""; response = "2"; reject = "No such version"; }

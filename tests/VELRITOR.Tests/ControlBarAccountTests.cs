@@ -1,0 +1,48 @@
+using System.Linq;
+using System.Windows.Forms;
+using LoginSSHelper.Forms;
+using LuaFrameWork.SystemFile;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>The investor accounts the control bar confirms through LoginSSHelper's dialog and LoginSS.</summary>
+    [Collection("session")]
+    public class ControlBarAccountTests
+    {
+        public ControlBarAccountTests(Session session) { this.session = session; }
+
+        private readonly Session session;
+
+        [Fact]
+        public void AnInvestorAccountIsConfirmedOnlyWithItsTradingPassword()
+        {
+            object result = null;
+            string refused = null;
+            Dialogs.While(() =>
+            {
+                // As the bar asks at its first log-in (ChckSXAccount)
+                CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("CheckUserAccount", new object[] { "Init", session.Bar }, ref result);
+                return DialogResult.None;
+            }, form =>
+            {
+                if (!(form is ConfirmAccountDialog)) return false;
+                DataGridView grid = Session.Get<DataGridView>(form, "dataGridView");
+                Label message = Session.Get<Label>(form, "labelMessage");
+                form.BeginInvoke(new MethodInvoker(() => Confirm(form, grid, "wrong")));
+                Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, grid, "c001"); });
+                return false;
+            });
+            Assert.Equal("认证失败：INV001", refused);
+            Assert.Equal("true|a:INV001,p:c001", result);
+        }
+
+        private static void Confirm(Form dialog, DataGridView grid, string password)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ColumnInvestorID"].Value == "INV001");
+            row.Cells["ColumnIsChecked"].Value = true;
+            row.Cells["ColumnPassword"].Value = password;
+            Session.Get<Button>(dialog, "buttonOK").PerformClick();
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using LuaFrameWork.SMGui;
+using StrategyMonitor.SMGui.Common;
+using StrategyStudio.Common;
+using VELRITOR.Common;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>The Deal menu starts a server strategy and opens its monitor.</summary>
+    [Collection("session")]
+    public class ControlBarDealTests
+    {
+        private readonly Session session;
+
+        public ControlBarDealTests(Session session) { this.session = session; }
+
+        /// <summary>
+        /// The bar asks the Studio over its IPC channel for the strategy's password before it starts it.
+        /// The Studio's side of the channel runs in this process (its own StudioIPCExecutor) and answers
+        /// as its main window does for a strategy with no password set.
+        /// </summary>
+        [Fact]
+        public void TheDealMenuStartsAServerStrategyAndOpensItsMonitorWithTheServersLayout()
+        {
+            StudioIPCExecutor.GetInstance().StartStudioServer();
+            GlobalEventManager.ExecuteSMCommand += e => e.Result = e.Command == "ConfirmStrategyPSVPassword" ? "True" : "";
+            SM_As_Client.GetInstance().ConnectStudioServer(Process.GetCurrentProcess().Id.ToString());
+
+            // The fixture never shows the bar, so its handle is not registered for the event library's
+            // window messages: the test hands it the "connected" message (1026) the library posts.
+            object[] connected = { Message.Create(session.Bar.Handle, 1026, (IntPtr)1, IntPtr.Zero) };
+            session.Bar.GetType().GetMethod("DefWndProc", Session.Any).Invoke(session.Bar, connected);
+            session.Bar.GetType().GetMethod("ToolStripMenuItemDeal_Click", Session.Any).Invoke(session.Bar, new object[] { null, EventArgs.Empty });
+            ContextMenuStrip menu = Session.Get<ContextMenuStrip>(session.Bar, "contextMenuShortcut");
+            menu.Items["S1001"].PerformClick();
+            menu.Close();
+
+            MainForm monitor = null;
+            for (int i = 0; i < 300 && monitor == null; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+                monitor = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+            }
+            Assert.NotNull(monitor);
+
+            // The server's layout (G37, G19) is drawn: its position table subscribes to the strategy's out-event.
+            DataGridView table = null;
+            for (int i = 0; i < 100 && table == null; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+                DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+                if (dws != null && dws.AllFormSubInfoDic.ContainsKey("Main"))
+                    table = dws.AllFormSubInfoDic["Main"].SubPanelDic["Position"].Controls.Find("PositionTable", true).OfType<DataGridView>().FirstOrDefault();
+            }
+            Assert.Equal(new[] { "IssueCode", "Quantity", "AvgPrice" }, table.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            Assert.Equal(1, LuaFrameWork.CallBackClass.SsStatusDic[new LuaFrameWork.CallBackClass.PSV { portfolioID = "P1", strategyID = "S1001", versionID = "1" }].SsStatus);
+        }
+    }
+}
