@@ -60,6 +60,9 @@ namespace VELRITOR.Tests
                     table = dws.AllFormSubInfoDic["Main"].SubPanelDic["Position"].Controls.Find("PositionTable", true).OfType<DataGridView>().FirstOrDefault();
             }
             Assert.Equal(new[] { "IssueCode", "Quantity", "AvgPrice" }, table.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            // Closed as its user closes it (the exit question answered yes), so its threads end.
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Single().AcceptButton).PerformClick();
             Assert.Equal(1, LuaFrameWork.CallBackClass.SsStatusDic[new LuaFrameWork.CallBackClass.PSV { portfolioID = "P1", strategyID = "S1001", versionID = "1" }].SsStatus);
         }
     }
