@@ -138,3 +138,39 @@ INSERT INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode, EvenLot, 
   SELECT '600000', 'SH', '1', 100, '2024-01-03 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM IssueMarketTable WHERE IssueCode = '600000');
 INSERT OR IGNORE INTO MarketCodeTable VALUES ('SH', 'SSE', '上证', 'SSE', '上证', 'Shanghai Stock Exchange', '上海证券交易所', '2024-01-03 09:00:00');
 INSERT INTO ProductMasterTable SELECT '10', 'SH', '', -2, '2024-01-03 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM ProductMasterTable WHERE ProductCode = '10');
+-- issue 15: S1001's monitor layout (G37/G19, Server/ChartAnswers.cs): a position table that takes the strategy's PositionEvent out-events.
+INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '2024-01-02 09:00:00', 'Moving average cross', '<?xml version="1.0" encoding="utf-8"?>
+<allWorkSpace>
+  <workSpace>
+    <WorkSpaceID>Main</WorkSpaceID>
+    <Title>Moving average cross</Title>
+    <splitterWndFrames rowCount="1" colCount="1">
+      <splitterWnd wndID="Position" rowIndex="0" colIndex="0" rowHeight="100" colWidth="100" />
+    </splitterWndFrames>
+    <OutEventList>
+      <Event>
+        <Name>PositionEvent</Name>
+        <EventID>PositionEvent</EventID>
+      </Event>
+    </OutEventList>
+    <sub>
+      <SplitterWndID>Position</SplitterWndID>
+      <SubID>Position</SubID>
+      <BgColor>RGB(0,0,0)</BgColor>
+      <lay>
+        <LayID>1</LayID>
+        <LayName>Position</LayName>
+        <DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>
+        <GraphOrTable>0</GraphOrTable>
+        <EventID>PositionEvent</EventID>
+        <Table>
+          <Name>PositionTable</Name>
+          <HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName>
+          <HeadName><Field>Quantity</Field><NewName>Quantity</NewName></HeadName>
+          <HeadName><Field>AvgPrice</Field><NewName>AvgPrice</NewName></HeadName>
+        </Table>
+      </lay>
+    </sub>
+  </workSpace>
+</allWorkSpace>
+');
