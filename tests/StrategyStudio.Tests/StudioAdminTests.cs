@@ -103,6 +103,8 @@ namespace StrategyStudio.Tests
                 string title = box.Text;
                 box.Invoke((Action)box.Close);
                 Assert.Equal("提交成功", title);
+                // After its success box the worker closes the form; it is left to do so.
+                for (end = DateTime.Now.AddSeconds(30); !form.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(100)) Application.DoEvents();
             }
             Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
             // Unpacked as the Studio's system-library upgrade does.
