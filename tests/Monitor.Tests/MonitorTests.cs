@@ -75,7 +75,7 @@ namespace Monitor.Tests
             return button.DropDownItems[item];
         }
 
-        private void WaitFor(Func<bool> done)
+        internal static void WaitFor(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))

@@ -61,14 +61,14 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
             const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
             bar.GetType().GetMethod("InitEvenLib", any).Invoke(bar, null);
             bar.GetType().GetMethod("Connect", any).Invoke(bar, null);
-            WaitFor(() => CallBackClass.IsConnectSCS);
+            MonitorTests.WaitFor(() => CallBackClass.IsConnectSCS);
             CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
 
             G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "K-line", Details = Layout };
             submit.SendMsg();
             Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
             BaseForm.GetInstance();   // its clock turns the server's time into one the chart reads, as once the control bar has run a second
-            WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
+            MonitorTests.WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
             monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
         }
 
@@ -81,21 +81,11 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
             return port;
         }
 
-        private static void WaitFor(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(60))
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
         public void Dispose()
         {
             monitor.Close();   // as its user does, the exit question answered yes; its server-time thread ends with it
             ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
-            WaitFor(() => monitor.IsDisposed);
+            MonitorTests.WaitFor(() => monitor.IsDisposed);
             if (!server.HasExited) server.Kill();
             server.WaitForExit();
             File.Delete(database);
@@ -105,7 +95,7 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
         public void TheChartShowsTheStrategysBarsAsCandlesAndAnIndicatorAddedFromItsMenu()
         {
             CustomStockChart chart = null;
-            WaitFor(() => (chart = FindChart(monitor)) != null && chart.axStockChartX.RecordCount == 22);
+            MonitorTests.WaitFor(() => (chart = FindChart(monitor)) != null && chart.axStockChartX.RecordCount == 22);
             Assert.Equal(22, chart.axStockChartX.RecordCount);   // IF2401's days in the shipped prices
 
             chart.axStockChartX.CurrentPanel = chart.DicSymbol.Values.Single().MainPanelID;   // as a right click on the candles sets it

@@ -41,11 +41,15 @@ namespace EventServer
             this.priceFile = priceFile;
         }
 
-        /// <summary>The bars of the price file: IssueCode, MarketCode, Date, Time, Open, High, Low, Close, Volume.</summary>
+        /// <summary>The rows of the price file: IssueCode, MarketCode, Date, Time, Open, High, Low, Close, Volume.</summary>
+        public IEnumerable<string[]> PriceRows()
+        {
+            return File.ReadAllLines(priceFile).Where(l => l.Length > 0 && l[0] != '#').Skip(1).Select(l => l.Split(','));
+        }
+
         private List<Bar> Prices()
         {
-            return File.ReadAllLines(priceFile).Where(l => l.Length > 0 && l[0] != '#').Skip(1).Select(l => l.Split(','))
-                .Select(c => new Bar { Code = c[0], Date = c[2], Time = c[3], Close = double.Parse(c[7], CultureInfo.InvariantCulture) }).ToList();
+            return PriceRows().Select(c => new Bar { Code = c[0], Date = c[2], Time = c[3], Close = double.Parse(c[7], CultureInfo.InvariantCulture) }).ToList();
         }
 
         /// <summary>The reply to a T request of the strategy p.s.v, or null for other events.</summary>

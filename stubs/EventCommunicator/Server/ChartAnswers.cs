@@ -8,7 +8,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 
 namespace EventServer
@@ -50,10 +49,8 @@ namespace EventServer
         /// <summary>Sends the client the bars of the contract its subscription's condition names, when the strategy runs.</summary>
         public void Bars(Client client, string eventID, string strategyID, string condition)
         {
-            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PriceData", "Quotes.csv");
             string[] words = condition.Split(new[] { ';', '#', ',', ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            var bars = File.ReadAllLines(file).Where(l => l.Length > 0 && l[0] != '#').Skip(1).Select(l => l.Split(','))
-                .Where(c => words.Contains(c[0])).OrderBy(c => c[2] + c[3]).ToList();
+            var bars = backtest.PriceRows().Where(c => words.Contains(c[0])).OrderBy(c => c[2] + c[3]).ToList();
             foreach (string[] psv in db.Rows("select PortfolioID, VersionID from SSStatusTable where StrategyID = @0 and Status = 1", strategyID))
                 foreach (string[] c in bars)
                 {
