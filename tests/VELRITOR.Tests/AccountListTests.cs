@@ -32,9 +32,9 @@ namespace VELRITOR.Tests
             dialog.Shown += (s, e) =>
             {
                 listed = Session.Get<GlacialList>(dialog, "glacialListDeleget").Items.Cast<GLItem>().Select(i => i.SubItems[8].Text).ToArray();
-                Dialogs.When(() => true, dialog.Close);
+                Tools.Tests.Dialogs.When(() => true, dialog.Close);
             };
-            Dialogs.While(dialog, box => true);
+            Tools.Tests.Dialogs.While(dialog, box => true);
             Assert.Equal(new[] { "A001" }, accounts);
             Assert.Equal(accounts, listed);
         }

@@ -58,11 +58,11 @@ namespace VELRITOR.Tests
         {
             Queue<string> left = new Queue<string>(answers);
             List<string> told = new List<string>();
-            Dialogs.While(() => { act(); return DialogResult.OK; }, f =>
+            Tools.Tests.Dialogs.While(() => { act(); return DialogResult.OK; }, f =>
             {
                 TextBox box = f.Controls.OfType<TextBox>().FirstOrDefault();
                 if (box != null && left.Count > 0) box.Text = left.Dequeue();
-                else told.Add(Dialogs.Text(f));
+                else told.Add(Tools.Tests.Dialogs.Text(f));
                 f.DialogResult = box != null ? DialogResult.OK : reply;
                 return false;
             });
@@ -111,10 +111,10 @@ namespace VELRITOR.Tests
             Form dialog = Open<WorkstationManagerDialog>("ShowWorkStationManagerDialog");
             Button add = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "新增");
             List<string> told = new List<string>();
-            Dialogs.While(() => { add.PerformClick(); return DialogResult.OK; }, f =>
+            Tools.Tests.Dialogs.While(() => { add.PerformClick(); return DialogResult.OK; }, f =>
             {
                 RaltaVo.Dialogs.Destination.AddDestinationDecisionDialog choice = f as RaltaVo.Dialogs.Destination.AddDestinationDecisionDialog;
-                if (choice == null) { told.Add(Dialogs.Text(f)); return true; }
+                if (choice == null) { told.Add(Tools.Tests.Dialogs.Text(f)); return true; }
                 choice.comboBoxProductCode.SelectedValue = "31";    // futures
                 choice.comboBoxMarketCode.SelectedValue = "3";      // CFFEX
                 choice.comboBoxUserID.SelectedValue = "demo";
@@ -173,14 +173,14 @@ namespace VELRITOR.Tests
             Button ok = dialog.Controls.OfType<Button>().Single(b => b.Text == "确定");
             List<string> told = new List<string>();
             bool? closedSameDay = null;
-            dialog.Shown += (s, e) => Dialogs.When(() => true, () =>
+            dialog.Shown += (s, e) => Tools.Tests.Dialogs.When(() => true, () =>
             {
                 ok.PerformClick();
                 closedSameDay = !dialog.Visible;
                 dialog.checkBoxStayOver.Checked = true;
                 ok.PerformClick();
             });
-            DialogResult result = Dialogs.While(dialog, box => { told.Add(Dialogs.Text(box)); return true; });
+            DialogResult result = Tools.Tests.Dialogs.While(dialog, box => { told.Add(Tools.Tests.Dialogs.Text(box)); return true; });
             dialog.Dispose();
             Assert.Equal(new[] { "结束时间必须晚于开始时间!" }, told);
             Assert.False(closedSameDay);

@@ -24,7 +24,7 @@ namespace VELRITOR.Tests
         {
             object result = null;
             string refused = null;
-            Dialogs.While(() =>
+            Tools.Tests.Dialogs.While(() =>
             {
                 // As the bar asks at its first log-in (ChckSXAccount)
                 CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("CheckUserAccount", new object[] { "Init", session.Bar }, ref result);
@@ -35,7 +35,7 @@ namespace VELRITOR.Tests
                 DataGridView grid = Session.Get<DataGridView>(form, "dataGridView");
                 Label message = Session.Get<Label>(form, "labelMessage");
                 form.BeginInvoke(new MethodInvoker(() => Confirm(form, grid, "wrong")));
-                Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, grid, "c001"); });
+                Tools.Tests.Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, grid, "c001"); });
                 return false;
             });
             Assert.Equal("认证失败：INV001", refused);

@@ -19,10 +19,10 @@ namespace VELRITOR.Tests
             var dialog = new LuaFrameWork.SMGui.ChangePwdDialog("") { UserID = "demo" };
             var messages = new List<string>();
             dialog.Shown += (s, e) => Change(dialog, "wrong");
-            DialogResult result = Dialogs.While(dialog, box =>
+            DialogResult result = Tools.Tests.Dialogs.While(dialog, box =>
             {
-                messages.Add(Dialogs.Text(box));
-                if (messages.Count == 1) Dialogs.When(() => !box.Visible, () => Change(dialog, "demo123"));
+                messages.Add(Tools.Tests.Dialogs.Text(box));
+                if (messages.Count == 1) Tools.Tests.Dialogs.When(() => !box.Visible, () => Change(dialog, "demo123"));
                 return true;
             });
             Assert.Contains("原密码错误", messages[0]);
@@ -37,16 +37,16 @@ namespace VELRITOR.Tests
             session.Bar.GetType().GetMethod("LockScrean", Session.Any).Invoke(session.Bar, null);
             Assert.False(LuaFrameWork.CallBackClass.ScreenIsUnLocked);
             var messages = new List<string>();
-            Dialogs.While(() => { session.Bar.GetType().GetMethod("ShowUnLockDialog", Session.Any).Invoke(session.Bar, null); return DialogResult.None; }, form =>
+            Tools.Tests.Dialogs.While(() => { session.Bar.GetType().GetMethod("ShowUnLockDialog", Session.Any).Invoke(session.Bar, null); return DialogResult.None; }, form =>
             {
                 if (form is DebugMonitor.DMGui.UnLockFormDialog)
                 {
                     form.BeginInvoke(new System.Action(() => Unlock(form, "wrong")));
                     return false;
                 }
-                messages.Add(Dialogs.Text(form));
+                messages.Add(Tools.Tests.Dialogs.Text(form));
                 Form dialog = Application.OpenForms.OfType<DebugMonitor.DMGui.UnLockFormDialog>().Single();
-                Dialogs.When(() => !form.Visible && Session.Get<TextBox>(dialog, "textBoxPwd").Text == "", () => Unlock(dialog, session.Password));
+                Tools.Tests.Dialogs.When(() => !form.Visible && Session.Get<TextBox>(dialog, "textBoxPwd").Text == "", () => Unlock(dialog, session.Password));
                 return true;
             });
             Assert.Contains("密码错误", Assert.Single(messages));
@@ -58,7 +58,7 @@ namespace VELRITOR.Tests
         {
             string before = LuaFrameWork.CallBackClass.LoginSequence;
             var messages = new List<string>();
-            DialogResult result = Dialogs.While(new RaltaVo.Dialogs.GlobalConfig.ConnectLoginSSDialog(), box => { messages.Add(Dialogs.Text(box)); return true; });
+            DialogResult result = Tools.Tests.Dialogs.While(new RaltaVo.Dialogs.GlobalConfig.ConnectLoginSSDialog(), box => { messages.Add(Tools.Tests.Dialogs.Text(box)); return true; });
             Assert.Equal(DialogResult.OK, result);
             Assert.Empty(messages);
             Assert.NotEqual(before, LuaFrameWork.CallBackClass.LoginSequence);

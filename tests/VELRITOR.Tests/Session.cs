@@ -11,8 +11,6 @@ using LuaFrameWork;
 using RaltaVo;
 using RaltaVo.Dialogs;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 namespace VELRITOR.Tests
 {
     /// <summary>
@@ -55,15 +53,15 @@ namespace VELRITOR.Tests
             LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = Bar };
             login.textBoxUserID.Text = CallBackClass.OwnerID;
             login.Shown += (s, e) => Enter(login, "wrong");
-            LoginResult = Dialogs.While(login, box =>
+            LoginResult = Tools.Tests.Dialogs.While(login, box =>
             {
-                LoginMessages.Add(Dialogs.Text(box));
+                LoginMessages.Add(Tools.Tests.Dialogs.Text(box));
                 if (LoginMessages.Count == 1)
                 {
                     OpenAfterWrongPassword = login.Visible;
                     // The dialog shows a new captcha once the box is closed; then the right password.
                     string shown = Get<string>(login, "m_ValidationCode");
-                    Dialogs.When(() => Get<string>(login, "m_ValidationCode") != shown, () => Enter(login, "demo123"));
+                    Tools.Tests.Dialogs.When(() => Get<string>(login, "m_ValidationCode") != shown, () => Enter(login, "demo123"));
                 }
                 return true;
             });
@@ -105,61 +103,4 @@ namespace VELRITOR.Tests
 
     [Xunit.CollectionDefinition("session")]
     public class SessionCollection : Xunit.ICollectionFixture<Session> { }
-
-    /// <summary>
-    /// Shows a dialog and hands each other form that opens meanwhile (a message box) to a handler
-    /// from inside the dialog's message loop; the handler closes it when it returns true.
-    /// </summary>
-    static class Dialogs
-    {
-        public static DialogResult While(Form dialog, Func<Form, bool> handle)
-        {
-            return While(dialog.ShowDialog, f => f != dialog && handle(f));
-        }
-
-        /// <summary>The same around a call that shows a dialog itself; the handler sees that dialog too.</summary>
-        public static DialogResult While(Func<DialogResult> show, Func<Form, bool> handle)
-        {
-            var opened = Application.OpenForms.Cast<Form>().ToList();
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !opened.Contains(f)).ToList())
-                    {
-                        opened.Add(f);
-                        if (handle(f)) f.Close();
-                    }
-                };
-                timer.Start();
-                return show();
-            }
-        }
-
-        /// <summary>Does a thing on this thread once a condition holds (a message box has closed and its form is usable again).</summary>
-        public static void When(Func<bool> ready, Action act)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                if (!ready()) return;
-                timer.Dispose();
-                act();
-            };
-            timer.Start();
-        }
-
-        /// <summary>The text a message box shows (Mono's message box draws it itself), or its controls' texts.</summary>
-        public static string Text(Form box)
-        {
-            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (text != null) return (string)text.GetValue(box);
-            return string.Join(" ", Controls(box).Select(c => c.Text).Where(t => !string.IsNullOrEmpty(t)));
-        }
-
-        private static IEnumerable<Control> Controls(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
-        }
-    }
 }
