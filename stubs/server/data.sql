@@ -174,3 +174,13 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
   </workSpace>
 </allWorkSpace>
 ');
+-- issue 25: LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
+-- kick-out of a user's earlier log-ins and the strategy monitor's check with LoginSS; the log-in strategy
+-- lists the out-event UserKickOut and the in-event UserLogout that the control bar looks for before it
+-- registers for the one and sends the other.
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('EnableUserKick', '1', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('IsSMCheckLoginSS', '1', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
+INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserKickOut', 'OUT', 0, 'A later log-in of the user ends this one'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserKickOut');
+INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserLogout', 'IN', 0, 'The user logs out'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserLogout');

@@ -302,6 +302,7 @@ namespace EventServer
             switch (eventID)
             {
                 case "RequestEvent":
+                    KickOut(p, s, v, fields);
                     server.OutEvent(client, p, s, v, "RequestReplyEvent", LogIn(fields));
                     break;
                 case "OpenSMEvent":
@@ -329,6 +330,9 @@ namespace EventServer
                 case "InputTradingPassword":
                     bool valid = db.Rows("select 1 from ClientTable where InvestorID = @0 and Password = @1", Field(fields, "InvestorID"), Field(fields, "TradingPWD")).Count > 0;
                     server.OutEvent(client, p, s, v, "InvestorIDCheck", Fields("InvestorID", Field(fields, "InvestorID"), "Status", valid ? "0" : "1"));
+                    break;
+                case "IssueCertRequest":
+                    server.OutEvent(client, p, s, v, "SetCertReply", IssueCert(fields));
                     break;
                 case "UserLogout":
                     lock (logins)
