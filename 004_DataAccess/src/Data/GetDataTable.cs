@@ -220,6 +220,12 @@ namespace DataAccess.Data
             return dt;
         }
 
+        /// <summary>The user states as the log-in reads them: text user IDs, as UserTable's, and the USB key's state.</summary>
+        public static new DataTable GetUserStateTable()
+        {
+            return FromSelect("UserStateTable", UserStateTableAccess.GETUSERSTATEDATA);
+        }
+
         public static DataTable GetDTSUserPortfolioStrategyTable1()
         {
             return FromSelect("DTSUPSTable", DTSUserPortfolioStrategyTable.QUERY_PORTFOLIOCODESTRATEGYNAME);
