@@ -108,5 +108,34 @@ namespace VELRITOR.Tests
                 login.Dispose();
             }
         }
+
+        [Fact]
+        public void TheAssignmentWizardTakesAStrategyThroughItsStepsAndSavesItsNewDescription()
+        {
+            session.Bar.GetType().GetMethod("ShowAssignStrategyDialog", Session.Any).Invoke(session.Bar, null);
+            MainFastForm wizard = Application.OpenForms.OfType<MainFastForm>().Last();
+            DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
+            Pump(() => strategies.Rows.Count > 0);
+            strategies.ClearSelection();
+            strategies.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1002").Selected = true;
+            string page = System.IO.Path.Combine(Application.StartupPath, "StrategyInstanceHtml", "P1_S1002_1.htm");
+            System.IO.File.Delete(page);
+            List<string> told = new List<string>();
+            // Each step as its user goes on to the next; the new description on the first.
+            Tools.Tests.Dialogs.While(() => Session.Get<Button>(wizard, "buttonStrategyUpgrade").PerformClick(), f =>
+            {
+                if (!(f is FastTransactionWinzard)) { told.Add(Tools.Tests.Dialogs.Text(f)); return true; }
+                if (Session.Get<int>(f, "m_step") == 1) Session.Get<RichTextBox>(f, "textBoxVersionDescription").Text = "Spread of two contracts";
+                Button finish = Session.Get<Button>(f, "buttonFinish");
+                (finish.Visible ? finish : Session.Get<Button>(f, "buttonNext")).PerformClick();
+                return f.IsDisposed;
+            });
+            wizard.Close();
+            string saved = Value("select Description from DTSStrategyListTable where StrategyID = 'S1002'");
+            Modify("update DTSStrategyListTable set Description = 'Watches the spread of two contracts' where StrategyID = 'S1002'");
+            Assert.Empty(told);
+            Assert.Equal("Spread of two contracts", saved);
+            Assert.True(System.IO.File.Exists(page));   // the strategy's page, from the shipped template
+        }
     }
 }

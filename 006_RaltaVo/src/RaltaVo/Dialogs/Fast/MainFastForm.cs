@@ -275,11 +275,11 @@ namespace RaltaVo.Dialogs.Fast
                 FastTransactionWinzard dlg = new FastTransactionWinzard();
                 string userid = this.dataGridViewUserList.SelectedRows[0].Cells[0].Value.ToString();
                 dlg.CurrentUserID = userid;
-                dlg.PortfolioID = dr.Cells[1].Value.ToString().Trim();
-                dlg.PortfolioName = dr.Cells[2].Value.ToString().Trim();
-                dlg.StrategyID = dr.Cells[3].Value.ToString().Trim();
-                dlg.StrategyName = dr.Cells[4].Value.ToString().Trim();
-                dlg.StrategyVersion = dr.Cells[5].Value.ToString().Trim();
+                dlg.PortfolioID = dr.Cells["PortfolioID"].Value.ToString().Trim();
+                dlg.PortfolioName = dr.Cells["PortfolioCode"].Value.ToString().Trim();
+                dlg.StrategyID = dr.Cells["StrategyID"].Value.ToString().Trim();
+                dlg.StrategyName = dr.Cells["StrategyName"].Value.ToString().Trim();
+                dlg.StrategyVersion = dr.Cells["SVNVersion"].Value.ToString().Trim();
                 dlg.Step = 1;
                 dlg.ActionType = StrategyManagerActionType.Edit;
                 string sql = string.Format(" select l.StrategyID,l.StrategyName,l.Description,l.StrategyCategory,l.UserID,l.PublicType , l.IsCharge,l.ChargeDescription,l.PublicVersionID,'0' as ReleaseNo from dbo.DTSStrategyListTable l  where l.StrategyID = '{0}'", EscapeSql(dlg.StrategyID));
@@ -342,14 +342,13 @@ namespace RaltaVo.Dialogs.Fast
                 }
                 
                 // The wizard may change the portfolio, strategy or version, so its final values
-                // are written back into the grid row. Cells 1 to 5 follow the column order
-                // PortfolioID, PortfolioCode, StrategyID, StrategyName, SVNVersion.
+                // are written back into the grid row.
                 dlg.ShowDialog();
-                dr.Cells[1].Value = dlg.PortfolioID;
-                dr.Cells[2].Value = dlg.PortfolioName;
-                dr.Cells[3].Value = dlg.StrategyID;
-                dr.Cells[4].Value = dlg.StrategyName;
-                dr.Cells[5].Value = dlg.StrategyVersion;
+                dr.Cells["PortfolioID"].Value = dlg.PortfolioID;
+                dr.Cells["PortfolioCode"].Value = dlg.PortfolioName;
+                dr.Cells["StrategyID"].Value = dlg.StrategyID;
+                dr.Cells["StrategyName"].Value = dlg.StrategyName;
+                dr.Cells["SVNVersion"].Value = dlg.StrategyVersion;
             }
             this.dataGridViewPSV.Refresh();
         }
@@ -437,11 +436,11 @@ namespace RaltaVo.Dialogs.Fast
             foreach (DataGridViewRow dr in this.dataGridViewPSV.SelectedRows)
             {
                 string userID = this.dataGridViewUserList.SelectedRows[0].Cells[0].Value.ToString().Trim();      //0
-                string portfolioID = dr.Cells[1].Value.ToString().Trim();                                          //1
-                string strategyID = dr.Cells[3].Value.ToString().Trim();                                           //3
-                string versionID = dr.Cells[5].Value.ToString().Trim();                                            //5
-                string portfolioName = dr.Cells[2].Value.ToString().Trim();                                        //2
-                string strategyName = dr.Cells[4].Value.ToString().Trim();                                         //4
+                string portfolioID = dr.Cells["PortfolioID"].Value.ToString().Trim();
+                string strategyID = dr.Cells["StrategyID"].Value.ToString().Trim();
+                string versionID = dr.Cells["SVNVersion"].Value.ToString().Trim();
+                string portfolioName = dr.Cells["PortfolioCode"].Value.ToString().Trim();
+                string strategyName = dr.Cells["StrategyName"].Value.ToString().Trim();
                 if (MessageBox.Show(string.Format("你是否要解除当前交易方案名:'{0}',交易策略名:'{1}'的绑定?", portfolioName, strategyName), CommonClass.DtsMsgTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                     return;
