@@ -496,6 +496,8 @@ namespace RaltaVo
                 // The choices are only recorded here. Closing the form is what acts on them.
                 this.m_isNeedSaveLayout = dialog.checkBoxSaveLayout.Checked;
                 this.m_isNeedStopSS = dialog.checkBoxStopSm.Checked;
+                SaveLayout();
+                StopSm(null);
                 this.Close();
             }
         }

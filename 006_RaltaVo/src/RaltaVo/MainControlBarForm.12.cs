@@ -785,6 +785,7 @@ namespace RaltaVo
             {
                 m_layoutList.Clear();
                 GetSubFormLayout();
+                GetControlBarLayout();
                 SendLayoutInfo2StrategyStudio();
             }
         }

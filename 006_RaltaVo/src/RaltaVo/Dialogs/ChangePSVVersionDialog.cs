@@ -78,7 +78,7 @@ namespace RaltaVo.Dialogs
             {
                 return;
             }
-            string sql = string.Format(DTSUserPortfolioStrategyTable.UPDATE_CurSVNVersion, Escape(listBoxVersion.SelectedItem.ToString()),
+            string sql = string.Format(DTSUserPortfolioStrategyTable.UPDATE_SVNVersion, Escape(listBoxVersion.SelectedItem.ToString()),
                 Escape(CallBackClass.OwnerID), Escape(PortfolioID), Escape(StrategyID), Escape(VersionID));
             new CommonAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
             DialogResult = DialogResult.OK;
