@@ -823,6 +823,7 @@ namespace RaltaVo
                 SMGui.Utils.DTSTools.DtIssueMarket = DataAccess.Data.GetDataTable.DtIssueMarket;
                 DataAccess.Data.GetDataTable.GetMarketCodeTableData(CallBackClass.IsGetLocalData);
                 SMGui.Utils.DTSTools.DtMarketCode = DataAccess.Data.GetDataTable.DtMarketCode;
+                SMGui.Utils.GetDataTable.MarketCodeInfo = DataAccess.Data.GetDataTable.DtMarketCode;
                 log.Info("正在取得指数信息数据...");
                 DataAccess.Data.GetDataTable.GetIndexHeadTable(CallBackClass.IsGetLocalData);
                 SMGui.Utils.DTSTools.DtIndexHeadData = DataAccess.Data.GetDataTable.DtIndexHeadData;

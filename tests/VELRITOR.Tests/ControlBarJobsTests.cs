@@ -1,0 +1,227 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using LuaFrameWork;
+using RaltaVo.Dialogs;
+using StrategyMonitor.Server;
+using Xunit;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>The control bar's own jobs in the logged-in session: agreement, connection settings,
+    /// exit saving the layout, strategy upgrade, order and quote status.</summary>
+    [Collection("session")]
+    public class ControlBarJobsTests
+    {
+        private readonly Session session;
+        public ControlBarJobsTests(Session session) { this.session = session; }
+
+        private object Call(string method, params object[] args)
+        {
+            return session.Bar.GetType().GetMethod(method, Session.Any).Invoke(session.Bar, args);
+        }
+
+        private void Set(string field, object value)
+        {
+            session.Bar.GetType().GetField(field, Session.Any).SetValue(session.Bar, value);
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>The agreement is asked when the bar starts with -IsShowAgreement 1 (the test's
+        /// own switch); it is accepted only once its box is ticked.</summary>
+        [Fact]
+        public void TheAgreementIsShownAndAcceptedOnlyOnceTheUserTicksHisConsent()
+        {
+            Set("m_isShowAgreement", "1");
+            bool okBeforeTick = true;
+            string shown = null;
+            bool accepted = false;
+            try
+            {
+                Tools.Tests.Dialogs.While(() => { accepted = (bool)Call("ShowAgreement"); return DialogResult.None; }, f =>
+                {
+                    if (!(f is AgreementDialog)) return false;
+                    Button ok = (Button)f.AcceptButton;
+                    okBeforeTick = ok.Enabled;
+                    shown = Session.Get<TextBox>(f, "textBoxAgreement").Text;
+                    Session.Get<CheckBox>(f, "checkBoxAgree").Checked = true;
+                    ok.PerformClick();
+                    return false;
+                });
+            }
+            finally { Set("m_isShowAgreement", "0"); }
+            Assert.False(okBeforeTick);
+            Assert.Contains("用户协议", shown);
+            Assert.True(accepted);
+        }
+
+        /// <summary>Connection settings: a line added to the server's list in IpConnect is saved to
+        /// ClientConfig.xml and listed when the settings are opened again.</summary>
+        [Fact]
+        public void AConnectionLineAddedInTheSettingsIsSavedAndReadBack()
+        {
+            string config = Path.Combine(Application.StartupPath, "ClientConfig.xml");
+            string kept = File.ReadAllText(config);
+            try
+            {
+                EditSettings(ip =>
+                {
+                    Tools.Tests.Dialogs.While(() => { Session.Get<Button>(ip, "buttonAdd").PerformClick(); return DialogResult.None; }, f =>
+                    {
+                        AddIpConfig add = f as AddIpConfig;
+                        if (add == null) return true;   // the message box showing the new HOST
+                        add.textBoxServerName.Text = "Backup";
+                        add.textBoxServerIP.Text = "127.0.0.2:9400:9401";
+                        add.checkBoxHttp.Checked = true;
+                        add.textBoxHTTPNewVersionPath.Text = "http://127.0.0.2/update";
+                        Session.Get<Button>(add, "buttonOK").PerformClick();
+                        return false;
+                    });
+                    Session.Get<Button>(ip, "buttonSave").PerformClick();
+                });
+                string[] listed = null;
+                EditSettings(ip => listed = Session.Get<DataGridView>(ip, "dataGridViewIpList").Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells["Column2"].Value + "_" + r.Cells["Column1"].Value).ToArray());
+                Assert.Equal(new[] { "127.0.0.1:9300:9301_", "127.0.0.2:9400:9401_Backup" }, listed);
+            }
+            finally { File.WriteAllText(config, kept); }
+        }
+
+        /// <summary>Opens the bar's connection settings, edits its first server in IpConnect and closes.</summary>
+        private void EditSettings(Action<Form> edit)
+        {
+            Tools.Tests.Dialogs.While(() => { Call("ToolStripMenuItemConnectionServer_Click", null, EventArgs.Empty); return DialogResult.None; }, f =>
+            {
+                if (f is SystemConfigDialog)
+                    f.BeginInvoke(new MethodInvoker(() => { Session.Get<Button>(f, "buttonEdit").PerformClick(); f.Close(); }));
+                else if (f is IpConnect)
+                    f.BeginInvoke(new MethodInvoker(() => { edit(f); f.Close(); }));
+                return false;
+            });
+        }
+
+        /// <summary>Exit with "save layout" ticked sends the bar's layout to the web service; the next
+        /// start reads it from the file the launcher writes from the web service, and puts the bar back.</summary>
+        [Fact]
+        public void ExitSavingTheLayoutSendsItToTheWebServiceAndTheNextStartPutsTheBarBack()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
+            string file = Path.Combine(Application.StartupPath, CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID + "_FormLayout.xml");
+            FormClosingEventHandler stay = (s, e) => e.Cancel = true;
+            using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+                try
+                {
+                    service.StandardOutput.ReadLine();
+                    string url = "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
+                    Set("m_WebServiceURL", CallBackClass.WebServiceURL = url);   // the bar's -WEBSERVICESURL switch
+                    WebServiceHelper.GetInstance().Url = url;
+                    session.Bar.Location = new Point(30, 40);
+                    session.Bar.Width = 500;
+
+                    // The session goes on: the bar's own closing work is skipped and the close refused.
+                    CallBackClass.DTSIsClosing = true;
+                    session.Bar.FormClosing += stay;
+                    Tools.Tests.Dialogs.While(() => { Call("buttonExit_Click", null, EventArgs.Empty); return DialogResult.None; }, f =>
+                    {
+                        if (!(f is VELRITOR.Dialogs.ExistDialog)) return false;
+                        ((VELRITOR.Dialogs.ExistDialog)f).checkBoxSaveLayout.Checked = true;
+                        ((Button)f.AcceptButton).PerformClick();
+                        return false;
+                    });
+                    session.Bar.FormClosing -= stay;
+                    CallBackClass.DTSIsClosing = false;
+
+                    // What the launcher writes before it starts the bar (BRIVIFENGui MainForm.GetFormLayoutFromWebService).
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllText(file, WebServiceHelper.GetInstance().GetFormLayout(CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID));
+                    session.Bar.Location = Point.Empty;
+                    Call("GetFormLayout");
+                    Call("SetControlBarLocation");
+                    Assert.Equal(new Rectangle(30, 40, 500, 65), session.Bar.Bounds);
+                }
+                finally
+                {
+                    session.Bar.FormClosing -= stay;
+                    CallBackClass.DTSIsClosing = false;
+                    Set("m_WebServiceURL", "");
+                    File.Delete(file);
+                    service.Kill();
+                    service.WaitForExit();
+                }
+        }
+
+        /// <summary>-UPGRADEPSV "P1,S1001,1,x": the dialog offers S1001's other published version and
+        /// moves the user's portfolio to it.</summary>
+        [Fact]
+        public void TheUpgradeDialogMovesThePortfolioToTheChosenVersion()
+        {
+            string[] offered = null;
+            Tools.Tests.Dialogs.While(() => { Call("OpenUpgradePSV", "P1,S1001,1,0"); return DialogResult.None; }, f =>
+            {
+                if (!(f is ChangePSVVersionDialog)) return false;
+                ListBox versions = Session.Get<ListBox>(f, "listBoxVersion");
+                offered = versions.Items.Cast<string>().ToArray();
+                versions.SelectedIndex = 0;
+                Session.Get<Button>(f, "buttonOK").PerformClick();
+                return false;
+            });
+            var access = new DataAccess.Data.CommonAccess();
+            string sql = "select SVNVersion from DTSUserPortfolioStrategyTable where UserID = 'demo' and PortfolioID = 'P1' and StrategyID = 'S1001'";
+            string version = access.QueryCommonTableSyncDBLib(CallBackClass.ClientSession, sql, "_Query").Rows[0][0].ToString();
+            access.ModifyTableSyncDBLib(CallBackClass.ClientSession, string.Format(DataAccess.Data.DTSUserPortfolioStrategyTable.UPDATE_SVNVersion, "1", "demo", "P1", "S1001", "2"), "2");
+            Assert.Equal(new[] { "2" }, offered);
+            Assert.Equal("2", version);
+        }
+
+        /// <summary>The event library's order and quote link states reach the bar as window messages
+        /// 1027/1028 (posted to its own handle) and show in the status dialogs its two boxes open.</summary>
+        [Fact]
+        public void TheOrderAndQuoteLinkStatesShowInTheBarsStatusDialogs()
+        {
+            IntPtr kept = CallBackClass.MainControlFormHanlde;
+            CallBackClass.MainControlFormHanlde = session.Bar.Handle;   // as the bar's Load sets it
+            Set("m_isLoginSuccess", true);   // as the bar's Login(false, true) returns it (MainControlBarForm.7.cs:589)
+            try
+            {
+                Call("UpdateDBData");   // the reference data the bar's Load has loaded once connected
+                CallBackClass.ImStatusCallbackProc(1);
+                CallBackClass.QutoStatusCallbackProc(0);
+                Pump(() => Session.Get<System.Collections.Generic.List<string>>(session.Bar, "m_marketCodeInterest") != null);
+                foreach (string box in new[] { "textBoxQutation", "textBoxOrder" })
+                {
+                    Control c = Session.Get<Control>(session.Bar, box);
+                    c.GetType().GetMethod("OnMouseDoubleClick", Session.Any).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0) });
+                }
+                StatusDialog order = Session.Get<StatusDialog>(session.Bar, "m_ImStatusDialog");
+                StatusDialog quote = Session.Get<StatusDialog>(session.Bar, "m_QutoStatusDialog");
+                Pump(() => order.Visible && quote.Visible);
+                Func<Form, string> state = f => f.Controls.Find("LabelStatusCF", true).Single().Text;
+                Assert.Equal("下单状态 正常", order.Text + " " + state(order));
+                Assert.Equal("行情状态 断开", quote.Text + " " + state(quote));
+                order.Close();
+                quote.Close();
+            }
+            finally
+            {
+                CallBackClass.QutoStatusCallbackProc(1);
+                CallBackClass.MainControlFormHanlde = kept;
+            }
+        }
+    }
+}
