@@ -223,5 +223,28 @@ namespace VELRITOR.Tests
                 CallBackClass.MainControlFormHanlde = kept;
             }
         }
+
+        /// <summary>The Studio's -OPENTM line for S1001: the bar opens the test monitor in its own
+        /// process, following the started strategy on the session's connection.</summary>
+        [Fact]
+        public void TheTestMonitorOpensOnTheBarsSessionFollowingTheStartedStrategy()
+        {
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            CallBackClass.SCSGUIEDIT_CALP_SUBJECT = "SCSGUIEDIT";   // the bar's -C and -D switches
+            CallBackClass.SCSMONITOR_CALP_SUBJECT = "SCSMONITOR";
+            Call("OpenTM", "1,P1,S1001,S1001,0,1,demo,10,20,800,600");
+            TestMonitor.TMGui.TestMonitorFrm tm = Application.OpenForms.OfType<TestMonitor.TMGui.TestMonitorFrm>().Single();
+            try
+            {
+                TestMonitor.TMSystemDataHandler handler = TestMonitor.TestMonitorHandler.GetInstance().GetSystemDataHandler(tm.Guid);
+                Pump(() => handler.SsStatus == 1);
+                Assert.Equal("P1/S1001/1 1", handler.PortfolioID + "/" + handler.StrategyID + "/" + handler.VersionID + " " + handler.SsStatus);
+            }
+            finally
+            {
+                tm.Close();
+                CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+            }
+        }
     }
 }
