@@ -246,5 +246,36 @@ namespace VELRITOR.Tests
                 CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
             }
         }
+        /// <summary>The Studio's -OpenSM line for a local strategy: the bar runs it in its local Lua VM
+        /// and its monitor draws the strategy's layout (the quotes table the script fills).</summary>
+        [Fact]
+        public void ALocalStrategyOpensInItsMonitorAndFillsItsLayout()
+        {
+            IntPtr handle = session.Bar.Handle;   // the bar's window, which the open is posted to
+            string dir = Application.StartupPath + @"\lua\backtest\";
+            Call("SubThreadOpenSM", string.Join(",", (int)ClientMode.MonitorStrategy, "db5f48ecde164902997deb77029d9e3b", "ChooseStock", "1.0.0801",
+                dir + "ChooseStock.xml", dir + "ChooseStock.lua", (int)LuaFrameWork.LocalLuaVM.StrategyRunMode.PureLuaLocal, "", "", "", 0, 0, 1000, 700));
+            LuaFrameWork.SMGui.MainForm monitor = null;
+            DataGridView quotes = null;
+            Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null
+                && (quotes = Quotes(monitor)) != null && quotes.Rows.Count == 2);
+            try
+            {
+                Assert.Equal(new[] { "600000", "600036" }, quotes.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)));
+            }
+            finally
+            {
+                monitor.Close();   // as its user closes it, the exit question answered yes
+                ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Single().AcceptButton).PerformClick();
+                Pump(() => monitor.IsDisposed);
+            }
+        }
+
+        private static DataGridView Quotes(LuaFrameWork.SMGui.MainForm monitor)
+        {
+            StrategyMonitor.SMGui.Common.DialogWorkSpace dws = LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(monitor.Guid);
+            if (dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main")) return null;
+            return dws.AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().FirstOrDefault();
+        }
     }
 }
