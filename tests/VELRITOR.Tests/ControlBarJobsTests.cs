@@ -124,6 +124,7 @@ namespace VELRITOR.Tests
             string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
             string file = Path.Combine(Application.StartupPath, CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID + "_FormLayout.xml");
             FormClosingEventHandler stay = (s, e) => e.Cancel = true;
+            string keptUrl = CallBackClass.WebServiceURL;
             using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
                 try
                 {
@@ -160,6 +161,7 @@ namespace VELRITOR.Tests
                     session.Bar.FormClosing -= stay;
                     CallBackClass.DTSIsClosing = false;
                     Set("m_WebServiceURL", "");
+                    CallBackClass.WebServiceURL = keptUrl;
                     File.Delete(file);
                     service.Kill();
                     service.WaitForExit();
