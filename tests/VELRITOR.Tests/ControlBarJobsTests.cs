@@ -248,8 +248,8 @@ namespace VELRITOR.Tests
                 CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
             }
         }
-        /// <summary>The Studio's -OpenSM line for a local strategy: the bar runs it in its local Lua VM
-        /// and its monitor draws the strategy's layout (the quotes table the script fills).</summary>
+        /// <summary>A local strategy's -OpenSM line, as the KV channel hands it to the bar (DTSSysKVMsgHandler.VMLocalStrategy):
+        /// the bar runs it in its local Lua VM and its monitor draws the strategy's layout (the table the script fills).</summary>
         [Fact]
         public void ALocalStrategyOpensInItsMonitorAndFillsItsLayout()
         {
