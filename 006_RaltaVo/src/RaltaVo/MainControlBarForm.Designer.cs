@@ -127,6 +127,7 @@ namespace RaltaVo
             this.splitContainer1.Panel1.Controls.Add(this.menuStrip1);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
             this.splitContainer1.SplitterDistance = 150;
+            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer1.TabIndex = 1;
             // 
             // splitContainer2
@@ -137,6 +138,7 @@ namespace RaltaVo
             this.splitContainer2.Panel1.Controls.Add(this.textBoxLoginUser);
             this.splitContainer2.Panel2.Controls.Add(this.splitContainer3);
             this.splitContainer2.SplitterDistance = 110;
+            this.splitContainer2.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer2.TabIndex = 2;
             // 
             // splitContainer3
@@ -147,6 +149,7 @@ namespace RaltaVo
             this.splitContainer3.Panel1.Controls.Add(this.textBoxCollectionName);
             this.splitContainer3.Panel2.Controls.Add(this.splitContainer4);
             this.splitContainer3.SplitterDistance = 90;
+            this.splitContainer3.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer3.TabIndex = 3;
             // 
             // splitContainer4
@@ -157,6 +160,7 @@ namespace RaltaVo
             this.splitContainer4.Panel1.Controls.Add(this.textBoxServerState);
             this.splitContainer4.Panel2.Controls.Add(this.splitContainer5);
             this.splitContainer4.SplitterDistance = 110;
+            this.splitContainer4.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer4.TabIndex = 4;
             // 
             // splitContainer5
@@ -167,6 +171,7 @@ namespace RaltaVo
             this.splitContainer5.Panel1.Controls.Add(this.textBoxServerTime);
             this.splitContainer5.Panel2.Controls.Add(this.splitContainer6);
             this.splitContainer5.SplitterDistance = 130;
+            this.splitContainer5.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer5.TabIndex = 5;
             // 
             // splitContainer6
@@ -177,6 +182,7 @@ namespace RaltaVo
             this.splitContainer6.Panel1.Controls.Add(this.textBoxQutation);
             this.splitContainer6.Panel2.Controls.Add(this.splitContainer7);
             this.splitContainer6.SplitterDistance = 80;
+            this.splitContainer6.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer6.TabIndex = 6;
             // 
             // splitContainer7
@@ -187,6 +193,7 @@ namespace RaltaVo
             this.splitContainer7.Panel1.Controls.Add(this.textBoxOrder);
             this.splitContainer7.Panel2.Controls.Add(this.splitContainer8);
             this.splitContainer7.SplitterDistance = 80;
+            this.splitContainer7.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer7.TabIndex = 7;
             // 
             // splitContainer8
@@ -197,6 +204,7 @@ namespace RaltaVo
             this.splitContainer8.Panel1.Controls.Add(this.comboBoxLayout);
             this.splitContainer8.Panel2.Controls.Add(this.splitContainer9);
             this.splitContainer8.SplitterDistance = 110;
+            this.splitContainer8.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer8.TabIndex = 8;
             // 
             // splitContainer9
@@ -207,6 +215,7 @@ namespace RaltaVo
             this.splitContainer9.Panel1.Controls.Add(this.buttonSaveConfig);
             this.splitContainer9.Panel2.Controls.Add(this.splitContainer10);
             this.splitContainer9.SplitterDistance = 70;
+            this.splitContainer9.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer9.TabIndex = 9;
             // 
             // splitContainer10
@@ -217,6 +226,7 @@ namespace RaltaVo
             this.splitContainer10.Panel1.Controls.Add(this.buttonNewsConfig);
             this.splitContainer10.Panel2.Controls.Add(this.splitContainer11);
             this.splitContainer10.SplitterDistance = 50;
+            this.splitContainer10.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer10.TabIndex = 10;
             // 
             // splitContainer11
@@ -227,6 +237,7 @@ namespace RaltaVo
             this.splitContainer11.Panel1.Controls.Add(this.buttonExit);
             this.splitContainer11.Panel2.Controls.Add(this.splitContainer12);
             this.splitContainer11.SplitterDistance = 50;
+            this.splitContainer11.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer11.TabIndex = 11;
             // 
             // splitContainer12
@@ -416,7 +427,7 @@ namespace RaltaVo
             // 
             // MainControlBarForm
             // 
-            this.ClientSize = new System.Drawing.Size(1100, 30);
+            this.ClientSize = new System.Drawing.Size(1100, 65);
             this.Controls.Add(this.panelBack);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MainMenuStrip = this.menuStrip1;
