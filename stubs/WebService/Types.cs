@@ -146,5 +146,6 @@ namespace WebService
         public int SortOrder { get; set; }
         public string ReserveString { get; set; }
         public string Description { get; set; }
+        public DateTime CreateTime { get; set; }
     }
 }
