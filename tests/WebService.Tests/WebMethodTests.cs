@@ -8,6 +8,10 @@ using System.Web.Services.Protocols;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using System.Windows.Forms;
+using StrategyStudio.BLL;
+using StrategyStudio.Common;
+using StrategyStudio.Dialogs;
 using Xunit;
 
 namespace WebService.Tests
@@ -54,7 +58,7 @@ namespace WebService.Tests
             ServiceDescription wsdl;
             using (WebClient client = new WebClient()) wsdl = ServiceDescription.Read(client.OpenRead(standIn.Url + "?wsdl"));
             Dictionary<string, XmlSchemaElement> elements = wsdl.Types.Schemas.Cast<XmlSchema>().SelectMany(s => s.Items.OfType<XmlSchemaElement>()).ToDictionary(e => e.Name);
-            Binding soap = wsdl.Bindings.Cast<Binding>().First(b => b.Extensions.OfType<SoapBinding>().Any() && !b.Extensions.OfType<Soap12Binding>().Any());
+            var soap = wsdl.Bindings.Cast<System.Web.Services.Description.Binding>().First(b => b.Extensions.OfType<SoapBinding>().Any() && !b.Extensions.OfType<Soap12Binding>().Any());
             Dictionary<string, string> actions = soap.Operations.Cast<OperationBinding>().ToDictionary(o => o.Extensions.OfType<SoapOperationBinding>().Single().SoapAction, o => o.Name);
             List<string> mismatches = new List<string>();
             foreach (Type proxy in new[] { typeof(LuaFrameWork.WebServicesInterface4SM.WebServices4SLSM), typeof(StrategyStudio.WebServicesInterface.WebServices4SLSM),
@@ -73,6 +77,39 @@ namespace WebService.Tests
                         mismatches.Add(name + ": reads " + string.Join(", ", response) + " from " + string.Join(", ", Sequence(elements[operation + "Response"])));
                 }
             Assert.True(mismatches.Count == 0, string.Join("\n", mismatches));
+        }
+
+        private static bool Lists(DataGridView grid, string value)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == value));
+        }
+
+        /// <summary>The Studio's maintenance dialog adds a solution and a module to the server's catalogue and lists them back from it.</summary>
+        [Fact]
+        public void SolutionAndModuleAddedInTheMaintenanceDialogAreListedFromTheServer()
+        {
+            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            string name = "Item" + DateTime.Now.Ticks;
+            using (MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[standIn.Url], standIn.Url) { DtsSystemID = "PA" })
+            {
+                dialog.Show();
+                Func<string, ToolStripButton> button = field => (ToolStripButton)typeof(MaintenanceDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                Tools.Tests.Dialogs.While(button("toolStripButtonAddSolution").PerformClick, f =>
+                {
+                    ((MaintenanceSolutionDialog)f).txtSolution.Text = name;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return false;
+                });
+                Tools.Tests.Dialogs.While(button("toolStripButtonAddStandardModule").PerformClick, f =>
+                {
+                    ((MaintenanceModuleDialog)f).txtModule.Text = name;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return false;
+                });
+                Assert.True(Lists((DataGridView)dialog.Controls.Find("dataGridViewSolution", true)[0], name));
+                Assert.True(Lists((DataGridView)dialog.Controls.Find("dataGridViewModule", true)[0], name));
+            }
         }
     }
 }
