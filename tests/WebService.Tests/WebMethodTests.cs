@@ -91,7 +91,7 @@ namespace WebService.Tests
         }
 
         /// <summary>In the Studio's maintenance dialog a solution and a module join the server's catalogue and are given to a role,
-        /// each list read back from the server.</summary>
+        /// and a strategy to the role's module, each list read back from the server.</summary>
         [Fact]
         public void SolutionAndModuleAddedInTheMaintenanceDialogAreGivenToARole()
         {
@@ -104,7 +104,8 @@ namespace WebService.Tests
             Func<string, object> control = field => typeof(MaintenanceDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
             Action<string, Action<Form>> add = (field, fill) => Tools.Tests.Dialogs.While(((ToolStripButton)control(field)).PerformClick,
                 f => { fill(f); ((Button)f.AcceptButton).PerformClick(); return false; });
-            Action<Form> check = f => f.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(i => i.Text == name).Checked = true;
+            Func<string, Action<Form>> check = text => f => f.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                .Single(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == text)).Checked = true;
 
             add("toolStripButtonAddSolution", f => ((MaintenanceSolutionDialog)f).txtSolution.Text = name);
             add("toolStripButtonAddStandardModule", f => ((MaintenanceModuleDialog)f).txtModule.Text = name);
@@ -117,13 +118,16 @@ namespace WebService.Tests
             TreeView roles = (TreeView)control("treeViewUserModule");
             WaitFor(() => roles.Nodes.Cast<TreeNode>().Any(n => n.Text == name));
             roles.SelectedNode = roles.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
-            add("toolStripButtonSolutionUserAdd", check);
+            add("toolStripButtonSolutionUserAdd", check(name));
             DataGridView solutions = (DataGridView)control("dataGridViewSolutionUser");
             Assert.True(Lists(solutions, name));
             solutions.CurrentCell = solutions.Rows[0].Cells["SolutionDisplayNameColumn"];
-            add("toolStripButtonModuleUserAdd", check);
+            add("toolStripButtonModuleUserAdd", check(name));
             DataGridView modules = (DataGridView)control("dataGridViewModuleUser");
             Assert.True(Lists(modules, name));
+            modules.CurrentCell = modules.Rows[0].Cells["ModuleUserDisplayNameColumn"];
+            add("toolStripButtonAddModuleStrategy", check("db5f48ecde164902997deb77029d9e3b"));   // the demo user's VM-Lua strategy
+            Assert.True(Lists((DataGridView)control("dataGridViewModuleStrategy"), "Moving average cross"));
             // Left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has
             // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.2.cs:474).
             dialog.Hide();
