@@ -272,14 +272,14 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSStrategyMapServerpsvGetByStrategyName(string strategyName, string dtsUserID)
         {
-            return Database.Table("gdts_strategymapserverpsv", "select m.*, s.StrategyName, s.LastVersion from gdts_strategymapserverpsv m join gdts_strategy s on s.StrategyGUID = m.StrategyGUID " +
+            return Database.Table("gdts_strategy_map_serverpsv", "select m.*, s.StrategyName, s.LastVersion from gdts_strategy_map_serverpsv m join gdts_strategy s on s.StrategyGUID = m.StrategyGUID " +
                 "where s.StrategyName = @0 and m.DTSUserID = @1 order by m.MapID desc", strategyName, dtsUserID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable StrategyMapServerpsvGetLast(string strategyGUID, string strategyVersion)
         {
-            return Database.Table("gdts_strategymapserverpsv", "select * from gdts_strategymapserverpsv where StrategyGUID = @0 and StrategyVersion = @1 order by MapID desc limit 1", strategyGUID, strategyVersion);
+            return Database.Table("gdts_strategy_map_serverpsv", "select * from gdts_strategy_map_serverpsv where StrategyGUID = @0 and StrategyVersion = @1 order by MapID desc limit 1", strategyGUID, strategyVersion);
         }
 
         private const string Versions = "select StrategyVersionID, StrategyGUID, StrategyVersion, StrategyZIPFileName, Description, CreateTime from gdts_strategyversionhistory where StrategyGUID = @0";
@@ -403,15 +403,15 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable GDTSRoleMapDTSUserGetBy(int roleID)
         {
-            return Database.Table("gdts_rolemapdtsuser", "select r.*, u.UserName from gdts_rolemapdtsuser r left join UserTable u on u.UserID = r.DTSUserID where r.RoleID = @0", roleID);
+            return Database.Table("gdts_role_map_dtsuser", "select r.*, u.UserName from gdts_role_map_dtsuser r left join UserTable u on u.UserID = r.DTSUserID where r.RoleID = @0", roleID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public bool GDTSRoleMapDTSUserReplace(int roleID, GDTSRoleMapDTSUser[] items)
         {
-            Database.Execute("delete from gdts_rolemapdtsuser where RoleID = @0", roleID);
+            Database.Execute("delete from gdts_role_map_dtsuser where RoleID = @0", roleID);
             foreach (GDTSRoleMapDTSUser item in items ?? new GDTSRoleMapDTSUser[0])
-                Database.Execute("insert into gdts_rolemapdtsuser (RoleID, DTSUserID, Description) values (@0, @1, @2)", roleID, item.DTSUserID, item.Description);
+                Database.Execute("insert into gdts_role_map_dtsuser (RoleID, DTSUserID, Description) values (@0, @1, @2)", roleID, item.DTSUserID, item.Description);
             return true;
         }
 
@@ -495,7 +495,7 @@ namespace WebService
         {
             return Database.Table("gdts_solution", "select s.SolutionID, s.DisplayName, s.IconURL, s.Description, s.ManagerID, r.RoleSolutionID, r.RoleID, " +
                 "r.CanOpen, r.CanDisplay, r.SortOrder, r.ReserveString from gdts_solution s join gdts_solutionrole r on r.SolutionID = s.SolutionID " +
-                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 order by r.SortOrder", dtsUserID);
+                "join gdts_role_map_dtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 order by r.SortOrder", dtsUserID);
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
@@ -503,7 +503,7 @@ namespace WebService
         {
             return Database.Table("gdts_module", "select m.*, r.RoleModuleID, r.CanOpen, r.CanDisplay, r.SortOrder from gdts_module m " +
                 "join gdts_modulerole r on r.ModuleID = m.ModuleID join gdts_solutionrole s on s.RoleSolutionID = r.RoleSolutionID " +
-                "join gdts_rolemapdtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 and s.SolutionID = @1 order by r.SortOrder", dtsUserID, solutionID);
+                "join gdts_role_map_dtsuser u on u.RoleID = r.RoleID where u.DTSUserID = @0 and s.SolutionID = @1 order by r.SortOrder", dtsUserID, solutionID);
         }
 
         // ---- version store of QuaveTro (SV*): revisions numbered across the store, as in svn

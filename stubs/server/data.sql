@@ -174,3 +174,6 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
   </workSpace>
 </allWorkSpace>
 ');
+-- issue 14: the demo strategy's server PSV in the table the web methods and the suite's SQL read
+INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
+  '2024-01-02 09:00:00');

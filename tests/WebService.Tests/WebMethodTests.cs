@@ -85,9 +85,14 @@ namespace WebService.Tests
             Assert.True(done());
         }
 
+        private static bool Lists(DataGridViewRow row, string value)
+        {
+            return row.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == value);
+        }
+
         private static bool Lists(DataGridView grid, string value)
         {
-            return grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == value));
+            return grid.Rows.Cast<DataGridViewRow>().Any(r => Lists(r, value));
         }
 
         /// <summary>In the Studio's maintenance dialog a solution and a module join the server's catalogue and are given to a role,
@@ -131,6 +136,40 @@ namespace WebService.Tests
             // Left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has
             // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.2.cs:474).
             dialog.Hide();
+        }
+
+        /// <summary>A user put into a role in the maintenance dialog is listed under it, the dialog's own SQL having found him
+        /// in no other role; taken out again, he is gone.</summary>
+        [Fact]
+        public void UserPutIntoARoleInTheMaintenanceDialogIsListedUnderItUntilTakenOut()
+        {
+            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            string role = "Role" + DateTime.Now.Ticks;
+            Assert.True(WebServices.Instance[standIn.Url].GDTSRoleInsert(new StrategyStudio.WebServicesInterface.GDTSRole { RoleName = role }));
+            MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[standIn.Url], standIn.Url) { DtsSystemID = "PA" };
+            dialog.Show();
+            Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+            TabControl tabs = (TabControl)field(dialog, "tabControl1");
+            tabs.SelectedTab = (TabPage)field(dialog, "userTabPage");   // as the user's click on the tab
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            DataGridView roles = (DataGridView)field(dialog, "roleGridRelation"), users = (DataGridView)field(dialog, "dtsUserGrid");
+            roles.CurrentCell = roles.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, role)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+
+            Tools.Tests.Dialogs.While(((Button)field(dialog, "btnAddUser")).PerformClick, f =>
+            {
+                DataGridView list = (DataGridView)field(f, "dtsUserGrid");
+                list.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["UserID"].Value) == "keyuser").Cells["IsChecked"].Value = true;
+                ((Button)field(f, "btnOK")).PerformClick();
+                return false;
+            });
+            WaitFor(() => Lists(users, "keyuser"));
+
+            users.ClearSelection();
+            users.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, "keyuser")).Selected = true;
+            Tools.Tests.Dialogs.While(((Button)field(dialog, "btnDeleteUser")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
+            WaitFor(() => !Lists(users, "keyuser"));
+            dialog.Hide();   // left undisposed, as above
         }
     }
 }
