@@ -149,9 +149,11 @@ CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT
 CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, LowerRange REAL, UpperRange REAL,
   Tick REAL, ReserveString TEXT, TimeStamp TEXT);
--- issue 14: the tables behind the GDTSRoleMapDTSUser* and GDTSStrategyMapServerpsv* web methods, under the names the
--- suite's own SQL gives them (MaintenanceUserListDialog.cs, LuaTools.10.cs, CommonFunction.cs)
+-- issue 14: tables under the names the suite's own SQL gives them through the SOAP face.
+-- Behind the GDTSRoleMapDTSUser* and GDTSStrategyMapServerpsv* web methods (MaintenanceUserListDialog.cs, LuaTools.10.cs, CommonFunction.cs):
 CREATE TABLE IF NOT EXISTS gdts_role_map_dtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
 CREATE TABLE IF NOT EXISTS gdts_strategy_map_serverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT,
   PortfolioID_DTSServer TEXT, StrategyID_DTSServer TEXT, VersionID_DTSServer TEXT, PublishType_DTSServer TEXT, SVNVersion_DTSServer TEXT,
   DTSUserID TEXT, CreateTime TEXT);
+-- The USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
+CREATE TABLE IF NOT EXISTS dtsuseridusbinfo (DTSUserID TEXT, USBPID TEXT, USBKeyID INTEGER, USBSN TEXT, USBSOPIN TEXT, USBUserPIN TEXT);
