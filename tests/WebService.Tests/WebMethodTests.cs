@@ -96,9 +96,9 @@ namespace WebService.Tests
         }
 
         /// <summary>In the Studio's maintenance dialog a solution and a module join the server's catalogue and are given to a role,
-        /// and a strategy to the role's module, each list read back from the server.</summary>
+        /// and a strategy to the role's module, then all are taken back; each list is read back from the server.</summary>
         [Fact]
-        public void SolutionAndModuleAddedInTheMaintenanceDialogAreGivenToARole()
+        public void SolutionAndModuleAddedInTheMaintenanceDialogAreGivenToARoleAndTakenBack()
         {
             EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
                 { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
@@ -133,6 +133,22 @@ namespace WebService.Tests
             modules.CurrentCell = modules.Rows[0].Cells["ModuleUserDisplayNameColumn"];
             add("toolStripButtonAddModuleStrategy", check("db5f48ecde164902997deb77029d9e3b"));   // the demo user's VM-Lua strategy
             Assert.True(Lists((DataGridView)control("dataGridViewModuleStrategy"), "Moving average cross"));
+
+            // Taken back in turn, each delete confirmed.
+            Action<string, string, string> remove = (field, grid, value) =>
+            {
+                DataGridView view = (DataGridView)control(grid);
+                DataGridViewRow row = view.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, value));
+                view.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                row.Selected = true;
+                Tools.Tests.Dialogs.While(((ToolStripButton)control(field)).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
+                Assert.False(Lists(view, value));
+            };
+            remove("toolStripButtonDeleteModuleStrategy", "dataGridViewModuleStrategy", "Moving average cross");
+            remove("toolStripButtonModuleUserDelete", "dataGridViewModuleUser", name);
+            remove("toolStripButtonSolutionUserDelete", "dataGridViewSolutionUser", name);
+            remove("toolStripButtonDeleteStandardModule", "dataGridViewModule", name);
+            remove("toolStripButtonDeleteSolution", "dataGridViewSolution", name);
             // Left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has
             // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.2.cs:474).
             dialog.Hide();
