@@ -95,18 +95,38 @@ namespace WebService.Tests
             return grid.Rows.Cast<DataGridViewRow>().Any(r => Lists(r, value));
         }
 
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>The Studio's maintenance dialog of the stand-in's environment, shown, with a new role on the server.</summary>
+        private MaintenanceDialog MaintenanceDialogWithRole(string role)
+        {
+            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            Assert.True(WebServices.Instance[standIn.Url].GDTSRoleInsert(new StrategyStudio.WebServicesInterface.GDTSRole { RoleName = role }));
+            MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[standIn.Url], standIn.Url) { DtsSystemID = "PA" };
+            dialog.Show();
+            return dialog;
+        }
+
+        /// <summary>Shows a tab page as the user's click on its tab does (the dialog loads a page on the tab control's mouse-down).</summary>
+        private static void ClickTab(MaintenanceDialog dialog, string page)
+        {
+            TabControl tabs = (TabControl)Field(dialog, "tabControl1");
+            tabs.SelectedTab = (TabPage)Field(dialog, page);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
         /// <summary>In the Studio's maintenance dialog a solution and a module join the server's catalogue and are given to a role,
         /// and a strategy to the role's module, then all are taken back; each list is read back from the server.</summary>
         [Fact]
         public void SolutionAndModuleAddedInTheMaintenanceDialogAreGivenToARoleAndTakenBack()
         {
-            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
-                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
             string name = "Item" + DateTime.Now.Ticks;
-            Assert.True(WebServices.Instance[standIn.Url].GDTSRoleInsert(new StrategyStudio.WebServicesInterface.GDTSRole { RoleName = name }));
-            MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[standIn.Url], standIn.Url) { DtsSystemID = "PA" };
-            dialog.Show();
-            Func<string, object> control = field => typeof(MaintenanceDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            MaintenanceDialog dialog = MaintenanceDialogWithRole(name);
+            Func<string, object> control = field => Field(dialog, field);
             Action<string, Action<Form>> add = (field, fill) => Tools.Tests.Dialogs.While(((ToolStripButton)control(field)).PerformClick,
                 f => { fill(f); ((Button)f.AcceptButton).PerformClick(); return false; });
             Func<string, Action<Form>> check = text => f => f.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
@@ -117,9 +137,7 @@ namespace WebService.Tests
             Assert.True(Lists((DataGridView)control("dataGridViewSolution"), name));
             Assert.True(Lists((DataGridView)control("dataGridViewModule"), name));
 
-            TabControl tabs = (TabControl)control("tabControl1");
-            tabs.SelectedTab = (TabPage)control("ModuletabPage");   // as the user's click on the tab
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            ClickTab(dialog, "ModuletabPage");
             TreeView roles = (TreeView)control("treeViewUserModule");
             WaitFor(() => roles.Nodes.Cast<TreeNode>().Any(n => n.Text == name));
             roles.SelectedNode = roles.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
@@ -159,31 +177,24 @@ namespace WebService.Tests
         [Fact]
         public void UserPutIntoARoleInTheMaintenanceDialogIsListedUnderItUntilTakenOut()
         {
-            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
-                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
             string role = "Role" + DateTime.Now.Ticks;
-            Assert.True(WebServices.Instance[standIn.Url].GDTSRoleInsert(new StrategyStudio.WebServicesInterface.GDTSRole { RoleName = role }));
-            MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[standIn.Url], standIn.Url) { DtsSystemID = "PA" };
-            dialog.Show();
-            Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-            TabControl tabs = (TabControl)field(dialog, "tabControl1");
-            tabs.SelectedTab = (TabPage)field(dialog, "userTabPage");   // as the user's click on the tab
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-            DataGridView roles = (DataGridView)field(dialog, "roleGridRelation"), users = (DataGridView)field(dialog, "dtsUserGrid");
+            MaintenanceDialog dialog = MaintenanceDialogWithRole(role);
+            ClickTab(dialog, "userTabPage");
+            DataGridView roles = (DataGridView)Field(dialog, "roleGridRelation"), users = (DataGridView)Field(dialog, "dtsUserGrid");
             roles.CurrentCell = roles.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, role)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
 
-            Tools.Tests.Dialogs.While(((Button)field(dialog, "btnAddUser")).PerformClick, f =>
+            Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnAddUser")).PerformClick, f =>
             {
-                DataGridView list = (DataGridView)field(f, "dtsUserGrid");
+                DataGridView list = (DataGridView)Field(f, "dtsUserGrid");
                 list.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["UserID"].Value) == "keyuser").Cells["IsChecked"].Value = true;
-                ((Button)field(f, "btnOK")).PerformClick();
+                ((Button)Field(f, "btnOK")).PerformClick();
                 return false;
             });
             WaitFor(() => Lists(users, "keyuser"));
 
             users.ClearSelection();
             users.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, "keyuser")).Selected = true;
-            Tools.Tests.Dialogs.While(((Button)field(dialog, "btnDeleteUser")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
+            Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnDeleteUser")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
             WaitFor(() => !Lists(users, "keyuser"));
             dialog.Hide();   // left undisposed, as above
         }
