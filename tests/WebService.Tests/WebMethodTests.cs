@@ -16,7 +16,8 @@ using Xunit;
 
 namespace WebService.Tests
 {
-    /// <summary>Every web method of the four proxies against the contract the SOAP stand-in publishes.</summary>
+    /// <summary>Every web method of the four proxies against the contract the SOAP stand-in publishes; the Studio maintenance
+    /// dialog's jobs through the stand-in.</summary>
     public class WebMethodTests : IClassFixture<StandIn>
     {
         private readonly StandIn standIn;
