@@ -199,5 +199,21 @@ namespace WebService.Tests
             WaitFor(() => !Lists(users, "keyuser"));
             dialog.Hide();   // left undisposed, as above
         }
+
+        /// <summary>An environment added to the Studio's navigator shows the strategy categories its server keeps.</summary>
+        [Fact]
+        public void EnvironmentAddedToTheNavigatorShowsItsServersStrategyCategories()
+        {
+            WebServices.Instance.SetMainWebServices(standIn.Url);
+            VELRITOR.Common.DTSEnvironmentInfo environment = new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PN", DTSHostName = "Navigator", DTSUserID = "demo", WebServicesURL = standIn.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" };
+            using (DesignView.CustomControls.NavigationControl navigator = new DesignView.CustomControls.NavigationControl())
+            {
+                navigator.AddDTSEnvironment(environment);
+                var tree = (Crownwood.DotNetMagic.Controls.TreeControl)Field(Field(navigator, "testEnvironment"), "TestEnvironmentTree");
+                var root = tree.Nodes.Cast<Crownwood.DotNetMagic.Controls.Node>().Single(n => n.Text == "Navigator");
+                Assert.Contains(root.Nodes.Cast<Crownwood.DotNetMagic.Controls.Node>(), n => n.Text == "Trend");
+            }
+        }
     }
 }
