@@ -96,6 +96,14 @@ namespace WebService.Tests
             return grid.Rows.Cast<DataGridViewRow>().Any(r => Lists(r, value));
         }
 
+        /// <summary>Makes the row that shows the value the grid's current and only selected row, as the user's click on it does.</summary>
+        private static void Select(DataGridView grid, string value)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, value));
+            grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            row.Selected = true;
+        }
+
         private static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -153,21 +161,22 @@ namespace WebService.Tests
             add("toolStripButtonAddModuleStrategy", check("db5f48ecde164902997deb77029d9e3b"));   // the demo user's VM-Lua strategy
             Assert.True(Lists((DataGridView)control("dataGridViewModuleStrategy"), "Moving average cross"));
 
-            // Taken back in turn, each delete confirmed.
+            // Taken back in turn, each delete confirmed; the catalogue's solution and module are renamed first.
             Action<string, string, string> remove = (field, grid, value) =>
             {
-                DataGridView view = (DataGridView)control(grid);
-                DataGridViewRow row = view.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, value));
-                view.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                row.Selected = true;
+                Select((DataGridView)control(grid), value);
                 Tools.Tests.Dialogs.While(((ToolStripButton)control(field)).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
-                Assert.False(Lists(view, value));
+                Assert.False(Lists((DataGridView)control(grid), value));
             };
             remove("toolStripButtonDeleteModuleStrategy", "dataGridViewModuleStrategy", "Moving average cross");
             remove("toolStripButtonModuleUserDelete", "dataGridViewModuleUser", name);
             remove("toolStripButtonSolutionUserDelete", "dataGridViewSolutionUser", name);
-            remove("toolStripButtonDeleteStandardModule", "dataGridViewModule", name);
-            remove("toolStripButtonDeleteSolution", "dataGridViewSolution", name);
+            Select((DataGridView)control("dataGridViewModule"), name);
+            add("toolStripButton1ModifyStandardModule", f => ((MaintenanceModuleDialog)f).txtModule.Text = name + "M");
+            Select((DataGridView)control("dataGridViewSolution"), name);
+            add("toolStripButtonModifySolution", f => ((MaintenanceSolutionDialog)f).txtSolution.Text = name + "S");
+            remove("toolStripButtonDeleteStandardModule", "dataGridViewModule", name + "M");
+            remove("toolStripButtonDeleteSolution", "dataGridViewSolution", name + "S");
             // Left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has
             // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.2.cs:474).
             dialog.Hide();
@@ -182,7 +191,7 @@ namespace WebService.Tests
             MaintenanceDialog dialog = MaintenanceDialogWithRole(role);
             ClickTab(dialog, "userTabPage");
             DataGridView roles = (DataGridView)Field(dialog, "roleGridRelation"), users = (DataGridView)Field(dialog, "dtsUserGrid");
-            roles.CurrentCell = roles.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, role)).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            Select(roles, role);
 
             Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnAddUser")).PerformClick, f =>
             {
@@ -194,7 +203,7 @@ namespace WebService.Tests
             WaitFor(() => Lists(users, "keyuser"));
 
             users.ClearSelection();
-            users.Rows.Cast<DataGridViewRow>().Single(r => Lists(r, "keyuser")).Selected = true;
+            Select(users, "keyuser");
             Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnDeleteUser")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
             WaitFor(() => !Lists(users, "keyuser"));
             dialog.Hide();   // left undisposed, as above
@@ -214,6 +223,27 @@ namespace WebService.Tests
                 var root = tree.Nodes.Cast<Crownwood.DotNetMagic.Controls.Node>().Single(n => n.Text == "Navigator");
                 Assert.Contains(root.Nodes.Cast<Crownwood.DotNetMagic.Controls.Node>(), n => n.Text == "Trend");
             }
+        }
+
+        /// <summary>A role renamed in the maintenance dialog is listed under its new name; deleted there, it is gone.</summary>
+        [Fact]
+        public void RoleRenamedInTheMaintenanceDialogIsListedUnderItsNewNameUntilDeleted()
+        {
+            string role = "Role" + DateTime.Now.Ticks;
+            MaintenanceDialog dialog = MaintenanceDialogWithRole(role);
+            DataGridView roles = (DataGridView)Field(dialog, "roleGrid");
+            Select(roles, role);
+            Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnModifyRole")).PerformClick, f =>
+            {
+                ((MaintenanceRoleDialog)f).RoleName = role + "R";
+                f.AcceptButton.PerformClick();
+                return false;
+            });
+            Assert.True(Lists(roles, role + "R"));
+            Select(roles, role + "R");
+            Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnDeleteRole")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
+            Assert.False(Lists(roles, role + "R"));
+            dialog.Hide();   // left undisposed, as above
         }
     }
 }
