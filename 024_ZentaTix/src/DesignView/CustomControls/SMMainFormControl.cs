@@ -103,6 +103,7 @@ namespace DesignView.CustomControls
             allWorkSpacePanel = new Dictionary<string, WorkSpacePanel>();
 
             this.mainPanel.AllowDrop = true;
+            StrategyStudio.MainForms.MainForm.smMainFormControl = this;//注册设计视图单例, as XmlEditorControl registers itself
         }
 
         public void Reload()

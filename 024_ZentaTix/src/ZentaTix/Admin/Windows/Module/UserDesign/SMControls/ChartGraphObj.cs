@@ -93,7 +93,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 return;
             }
             Color titleColor = lay.Graph.TitleColor == Color.Empty ? Color.FromArgb(255 - lay.BgColor.R, 255 - lay.BgColor.G, 255 - lay.BgColor.B) : lay.Graph.TitleColor;
-            SetTitle(panelId, titleColor, StringHandler.ProcessCustomFont(lay.DrawTxtfont), 3);
+            SetTitle(panelId, titleColor, lay.DrawTxtfont == null ? Font : StringHandler.ProcessCustomFont(lay.DrawTxtfont), 3);
             SetCrossHair(panelId, lay.Graph.ReticleColor, 1);
             if (!string.IsNullOrEmpty(lay.Graph.XFieldIndex))
             {

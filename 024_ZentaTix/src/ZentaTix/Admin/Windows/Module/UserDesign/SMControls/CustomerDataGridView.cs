@@ -160,7 +160,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
             AllowUserToOrderColumns = false;
-            GridColor = tableInformation.GridLineColor;
+            if (tableInformation.GridLineColor != Color.Empty)
+                GridColor = tableInformation.GridLineColor;
             FontStyle fontStyle = FontStyle.Regular;
             if (tableInformation.RowFont != null)
             {
