@@ -36,6 +36,7 @@ namespace UserDesign.SMGui.Common
             IsClassChange = false;
             an = node;
             this.objectTreeNode = objectTreeNode;
+            this.objectTreeNode.Tag = this;
             this.objectTreeNode.XmlObject = this;
             this.objectTreeNode_Structure = objectTreeNode_Structure;
             ReadSubXmlNode();

@@ -80,6 +80,8 @@ namespace UserDesign.SMGui.Common
             IsClassChange = false;
             this.an = node;
             this.objectTreeNode = objectTreeNode;
+            // The XML tree's table editor takes the table from its node's Tag, as a Sub's node holds its Sub.
+            if (objectTreeNode != null) objectTreeNode.Tag = this;
             this.ReadSubXmlNode();
         }
 

@@ -814,6 +814,16 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMUtility
             if (target == null || target.ParentNode == null) return false;
             if (target.OuterXml == newNode.OuterXml) return false;
             XmlNode imported = doc.ImportNode(newNode, true);
+            // The node a designer has just saved (oldNode, under the workspace) keeps the designer's
+            // content: it takes the place of its copy in the editor's text, found at the same child positions.
+            List<int> path = new List<int>();
+            for (XmlNode n = oldNode; n != null && n != target && n.ParentNode != null; n = n.ParentNode)
+            {
+                path.Insert(0, new List<XmlNode>(System.Linq.Enumerable.Cast<XmlNode>(n.ParentNode.ChildNodes)).IndexOf(n));
+            }
+            XmlNode copy = imported;
+            foreach (int i in path) copy = copy == null ? null : copy.ChildNodes[i];
+            if (path.Count > 0 && copy != null && copy.Name == oldNode.Name) copy.ParentNode.ReplaceChild(oldNode, copy);
             target.ParentNode.ReplaceChild(imported, target);
             if (workspaceNode != null) workspaceNode = imported;
             return true;
