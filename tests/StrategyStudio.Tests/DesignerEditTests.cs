@@ -6,9 +6,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using DesignView.CustomControls;
+using StrategyStudio.Common;
 using StrategyStudio.MainForms;
 using UserDesign.SMGui.Common;
 using Xunit;
+using ZentaTix.Admin.Windows.Module.UserDesign.Design;
+using ZentaTix.Admin.Windows.Module.UserDesign.Controls;
 using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 
 namespace StrategyStudio.Tests
@@ -21,7 +24,15 @@ namespace StrategyStudio.Tests
 
         public DesignerEditTests()
         {
-            File.Copy(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"), file);
+            // With a third sub holding a tree of the quotes' codes.
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
+                .Replace("rowCount=\"2\" colCount=\"1\">", "rowCount=\"3\" colCount=\"1\"><splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" />").Replace("  </workSpace>",
+                "<sub><SplitterWndID>Codes</SplitterWndID><SubID>Codes</SubID><lay><LayID>3</LayID><LayName>Codes</LayName><GraphOrTable>8</GraphOrTable>"
+                + "<Tree><Name>CodeTree</Name><TreeField><Name>Code</Name><IsNodeField>1</IsNodeField></TreeField></Tree></lay></sub></workSpace>"));
+            // The tree's node icons come from the install's Images folder, which nothing ships yet (see the report).
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Images"));
+            foreach (string icon in new[] { "keys.ico", "folder.ico" })
+                using (FileStream stream = File.Create(Path.Combine(Application.StartupPath, "Images", icon))) System.Drawing.SystemIcons.Application.Save(stream);
             main = StudioEditorTests.Start();
             main.OpenNewXMLFile(file, false);
             Application.DoEvents();
@@ -99,6 +110,31 @@ namespace StrategyStudio.Tests
             ((ToolStripMenuItem)editor.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Name == "tsmiLay")).DropDownItems["tsmiAddLay"].PerformClick();
             Assert.Equal(2, Doc.SelectNodes("//sub[SubID='Chart']/lay").Count);
         }
+        /// <summary>The property grid's own edit: the new value into the shown object, then its PropertyValueChanged.</summary>
+        private static void Edit(string property, object value, object old)
+        {
+            PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            Func<GridItem, IEnumerable<GridItem>> items = null;
+            items = g => g.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(items(c)));
+            GridItem item = items(root).First(g => g.Label == property);
+            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
+            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(item, old) });
+        }
+
+        [Fact]
+        public void TreeNodeFilterSetInTheTreeEditorIsSaved()
+        {
+            Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Tag is CustomTree, "编辑树控件");
+            TreeEditorControl editor = Editor<TreeEditorControl>();
+            editor.OnActive();
+            Edit("NodeFilter", "Code<>''", "");
+            editor.GetToolStrips().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "saveToolStripButton").PerformClick();
+            Assert.Equal("Code<>''", Doc.SelectSingleNode("//Tree/NodeFilter").InnerText);
+        }
+
         [Fact]
         public void LayPropertyEditedInThePropertyGridIsUndone()
         {
@@ -109,15 +145,7 @@ namespace StrategyStudio.Tests
                 .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
             PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
             Assert.Same(node.Tag, grid.SelectedObject);
-            // The grid's own edit: the new value into the object, then its PropertyValueChanged.
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            Func<GridItem, IEnumerable<GridItem>> items = null;
-            items = g => g.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(items(c)));
-            GridItem eventId = items(root).First(g => g.Label == "EventID");
-            eventId.PropertyDescriptor.SetValue(grid.SelectedObject, "Prices");
-            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(eventId, "Quotes") });
+            Edit("EventID", "Prices", "Quotes");
             Func<string> written = () => Doc.SelectSingleNode("//lay[LayID='1']/EventID").InnerText;
             Assert.Equal("Prices", written());
             MainForm.xmlTreeViewControl.OnUndo();
@@ -142,6 +170,105 @@ namespace StrategyStudio.Tests
                 return false;
             });
             Assert.Equal("0", Doc.SelectSingleNode("//sub[SubID='Extra']/lay/LayID").InnerText);
+        }
+        /// <summary>A control-panel designer in a window of its own (as StudioDesignTests places a control) with two text boxes and their labels, dragged from the toolbox.</summary>
+        private static DesignBoard Board(Form host, out ControlsEditorControl editor)
+        {
+            editor = new ControlsEditorControl { Dock = DockStyle.Fill };
+            host.Controls.Add(editor);
+            host.Controls.AddRange(editor.GetToolStrips().ToArray());
+            host.Show();
+            editor.LoadData(new CustomEvent(), ControlPanelType.ControlEventPanel);
+            DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
+            foreach (int y in new[] { 40, 100 })
+            {
+                ToolStripItem textBox = Item(editor, "toolStripButton_TextBox");
+                Raise(textBox.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(textBox));
+                Raise(board, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 40 + y, y, 0));
+                Raise(board, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 140 + y, y + 30, 0));
+                board.Refresh();
+                Raise(board, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 140 + y, y + 30, 0));
+            }
+            return board;
+        }
+
+        private static void Raise(object target, string method, EventArgs e)
+        {
+            Type type = target is ToolStrip ? typeof(ToolStrip) : typeof(Control);
+            type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
+        }
+
+        private static ToolStripItem Item(ControlsEditorControl editor, string name)
+        {
+            return editor.GetToolStrips().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+        }
+
+        /// <summary>An item of the board's right-click menu.</summary>
+        private static void BoardMenu(DesignBoard board, string name)
+        {
+            Raise(board.ContextMenuStrip, "OnItemClicked", new ToolStripItemClickedEventArgs(board.ContextMenuStrip.Items[name]));
+        }
+
+        /// <summary>A click on the first text box selects it alone.</summary>
+        private static DesignControl Select(DesignBoard board)
+        {
+            DesignControl first = board.DesignControls.Cast<DesignControl>().First(c => c is DesignTextBox);
+            Raise(board, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, first.Location.X + 5, first.Location.Y + 5, 0));
+            Raise(board, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, first.Location.X + 5, first.Location.Y + 5, 0));
+            return first;
+        }
+
+        private static string[] Xs(DesignBoard board)
+        {
+            return board.DesignControls.Cast<DesignControl>().Where(c => c.ControlState != ControlStates.Delete).Select(c => c.GetType().Name + "@" + c.Location.X).ToArray();
+        }
+
+        [Fact]
+        public void SelectedTextBoxMovesWithTheArrowKeyAndUndoMovesItBack()
+        {
+            ControlsEditorControl editor;
+            using (Form host = new Form { Width = 600, Height = 500 })
+            {
+                DesignBoard board = Board(host, out editor);
+                DesignControl first = Select(board);
+                int x = first.Location.X;
+                Raise(board, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
+                Assert.Equal(x + 1, first.Location.X);
+                Item(editor, "undoToolStripButton").PerformClick();
+                Assert.Equal(x, first.Location.X);
+            }
+        }
+
+        [Fact]
+        public void SelectedControlsAlignLeftAndUndoPutsThemBack()
+        {
+            ControlsEditorControl editor;
+            using (Form host = new Form { Width = 600, Height = 500 })
+            {
+                DesignBoard board = Board(host, out editor);
+                string[] before = Xs(board);
+                BoardMenu(board, "toolStripSelectAll");
+                ToolStripItem align = Item(editor, "toolStripButton_AlignLefts");
+                Raise(align.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(align));
+                Assert.Single(board.DesignControls.Cast<DesignControl>().Select(c => c.Location.X).Distinct());
+                Item(editor, "undoToolStripButton").PerformClick();
+                Assert.Equal(before, Xs(board));
+            }
+        }
+
+        [Fact]
+        public void CopiedTextBoxIsPastedWithItsLabel()
+        {
+            ControlsEditorControl editor;
+            using (Form host = new Form { Width = 600, Height = 500 })
+            {
+                DesignBoard board = Board(host, out editor);
+                Select(board);
+                BoardMenu(board, "toolStripCopy");
+                BoardMenu(board, "toolStripPaste");
+                Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignTextBox));
+                Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignLabelRelation));
+            }
         }
     }
 }

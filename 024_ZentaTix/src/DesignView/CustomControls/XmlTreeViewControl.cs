@@ -1368,6 +1368,8 @@ namespace DesignView.CustomControls
             MainForm.Instance.TreeEditorControlDic[lay.ObjectXmlNode] = treeEditorControl;
             treeEditorControl.Name = customTreeName;
             treeEditorControl.TabText = treeEditorControl.TabText + "-" + customTreeName;
+            // Its save refreshes the tree of the design view, as the design view's own menu hands it on.
+            treeEditorControl.ParentTree = lay.SubNode.DTSTreeControl;
             treeEditorControl.LoadTree(lay);
             treeEditorControl.SaveChange += new SaveChangeEventHandle(MainForm.Instance.TreeEditorForm_SaveChange);
             MainForm.Instance.AddContantToTabControl(treeEditorControl);

@@ -376,7 +376,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             this.msTopMenu.BackgroundImage = global::StrategyStudio.Properties.Resources.homemenuback;
             this.msTopMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiFile,
-            this.tsmiEdit});
+            this.tsmiEdit,
+            this.tsmiConverter});
             this.msTopMenu.Location = new System.Drawing.Point(0, 0);
             this.msTopMenu.Name = "msTopMenu";
             this.msTopMenu.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
