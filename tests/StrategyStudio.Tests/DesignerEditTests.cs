@@ -26,7 +26,7 @@ namespace StrategyStudio.Tests
         {
             // With a third sub holding a tree of the quotes' codes.
             File.WriteAllText(file, File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
-                .Replace("rowCount=\"2\" colCount=\"1\">", "rowCount=\"3\" colCount=\"1\"><splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" />").Replace("  </workSpace>",
+                .Replace("rowCount=\"2\"", "rowCount=\"3\"").Replace("</splitterWndFrames>", "<splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" /></splitterWndFrames>").Replace("  </workSpace>",
                 "<sub><SplitterWndID>Codes</SplitterWndID><SubID>Codes</SubID><lay><LayID>3</LayID><LayName>Codes</LayName><GraphOrTable>8</GraphOrTable>"
                 + "<Tree><Name>CodeTree</Name><TreeField><Name>Code</Name><IsNodeField>1</IsNodeField></TreeField></Tree></lay></sub></workSpace>"));
             // The tree's node icons come from the install's Images folder, which nothing ships yet (see the report).
@@ -81,12 +81,12 @@ namespace StrategyStudio.Tests
         {
             Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Text == "SplitterWndFrames", "编辑界面分割");
             SplitterEditorControl editor = Editor<SplitterEditorControl>();
-            editor.GetToolStrips().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "addRightToolStripButton").PerformClick();
+            Item(editor, "addRightToolStripButton").PerformClick();
             // A click in the middle of the Quotes pane splits it there.
             CustomPanel pane = All(editor).OfType<CustomPanel>().First(p => p.Name == "Quotes");
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(pane, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pane.Width / 2, 10, 0) });
-            editor.GetToolStrips().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "saveToolStripButton").PerformClick();
+            Item(editor, "saveToolStripButton").PerformClick();
             // The Quotes pane now shares its place with a new pane on its right.
             Assert.Equal("2", Doc.SelectSingleNode("//splitterWnd[@wndID='Quotes']/..").Attributes["colCount"].Value);
         }
@@ -98,7 +98,7 @@ namespace StrategyStudio.Tests
             TableEditorControl editor = Editor<TableEditorControl>();
             // The Code column dragged to 123 pixels wide, then saved.
             All(editor).OfType<CustomerDataGridView>().Single().Columns[0].Width = 123;
-            editor.GetToolStrips().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "saveToolStripButton").PerformClick();
+            Item(editor, "saveToolStripButton").PerformClick();
             Assert.Equal("123", Doc.SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
         }
 
@@ -110,6 +110,7 @@ namespace StrategyStudio.Tests
             ((ToolStripMenuItem)editor.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Name == "tsmiLay")).DropDownItems["tsmiAddLay"].PerformClick();
             Assert.Equal(2, Doc.SelectNodes("//sub[SubID='Chart']/lay").Count);
         }
+
         /// <summary>The property grid's own edit: the new value into the shown object, then its PropertyValueChanged.</summary>
         private static void Edit(string property, object value, object old)
         {
@@ -129,9 +130,10 @@ namespace StrategyStudio.Tests
         {
             Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Tag is CustomTree, "编辑树控件");
             TreeEditorControl editor = Editor<TreeEditorControl>();
+            // Its tab comes in front: the tree shows in the property grid.
             editor.OnActive();
             Edit("NodeFilter", "Code<>''", "");
-            editor.GetToolStrips().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "saveToolStripButton").PerformClick();
+            Item(editor, "saveToolStripButton").PerformClick();
             Assert.Equal("Code<>''", Doc.SelectSingleNode("//Tree/NodeFilter").InnerText);
         }
 
@@ -171,6 +173,7 @@ namespace StrategyStudio.Tests
             });
             Assert.Equal("0", Doc.SelectSingleNode("//sub[SubID='Extra']/lay/LayID").InnerText);
         }
+
         /// <summary>A control-panel designer in a window of its own (as StudioDesignTests places a control) with two text boxes and their labels, dragged from the toolbox.</summary>
         private static DesignBoard Board(Form host, out ControlsEditorControl editor)
         {
@@ -198,7 +201,8 @@ namespace StrategyStudio.Tests
             type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
         }
 
-        private static ToolStripItem Item(ControlsEditorControl editor, string name)
+        /// <summary>An item of the editor's tool strips, which the main window shows in its tool bar.</summary>
+        private static ToolStripItem Item(BaseControl editor, string name)
         {
             return editor.GetToolStrips().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
         }
