@@ -29,10 +29,6 @@ namespace StrategyStudio.Tests
                 .Replace("rowCount=\"2\"", "rowCount=\"3\"").Replace("</splitterWndFrames>", "<splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" /></splitterWndFrames>").Replace("  </workSpace>",
                 "<sub><SplitterWndID>Codes</SplitterWndID><SubID>Codes</SubID><lay><LayID>3</LayID><LayName>Codes</LayName><GraphOrTable>8</GraphOrTable>"
                 + "<Tree><Name>CodeTree</Name><TreeField><Name>Code</Name><IsNodeField>1</IsNodeField></TreeField></Tree></lay></sub></workSpace>"));
-            // The tree's node icons come from the install's Images folder, which nothing ships yet (see the report).
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Images"));
-            foreach (string icon in new[] { "keys.ico", "folder.ico" })
-                using (FileStream stream = File.Create(Path.Combine(Application.StartupPath, "Images", icon))) System.Drawing.SystemIcons.Application.Save(stream);
             main = StudioEditorTests.Start();
             main.OpenNewXMLFile(file, false);
             Application.DoEvents();

@@ -35,8 +35,8 @@ namespace StrategyStudio.Tests
                 lua.Show();
                 lua.CodeText = "local total = 0\nfunction add(a, b)\n  return a + b\nend\n";
                 string js = null;
-                // The form's "转化为Js..." command (its 转化 menu is in no menu bar of the form, see the report).
-                ToolStripItem convert = (ToolStripItem)typeof(LuaMainForm).GetField("tsmiLuaToJS", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lua);
+                // The form's 转化 menu, 转化为Js...
+                ToolStripItem convert = ((ToolStripMenuItem)lua.Controls.OfType<MenuStrip>().Single().Items["tsmiConverter"]).DropDownItems["tsmiLuaToJS"];
                 Tools.Tests.Dialogs.While(convert.PerformClick, f =>
                 {
                     LuaMainForm opened = f as LuaMainForm;
