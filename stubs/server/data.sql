@@ -174,3 +174,7 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
   </workSpace>
 </allWorkSpace>
 ');
+-- issue 15: S1001's position table takes the out-events of the monitor's own strategy ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay).
+UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
+  '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')
+  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '$PortfolioID') = 0;

@@ -910,12 +910,22 @@ namespace LuaFrameWork
                     listeners = new List<ISSStatusListener>(SsStatusListenerDic[key]);
                 }
             }
-            if (listeners != null)
+            // The out-event dispatchers of the open monitors send their subscriptions of this
+            // strategy once it runs with a session.
+            lock (SMGui.BaseForm.DicSystemDataHanlder)
             {
-                foreach (ISSStatusListener listener in listeners)
+                listeners = listeners ?? new List<ISSStatusListener>();
+                foreach (SystemDataHanlder handler in SMGui.BaseForm.DicSystemDataHanlder.Values)
                 {
-                    listener.OnSSStatusCallBack(portfolioID, strategyID, versionID, status, client);
+                    foreach (StrategyMonitor.SMGui.Common.DialogWorkSpace workSpace in handler.DicDialogWorkSpace.Values)
+                    {
+                        listeners.Add(workSpace.OutEventDispatcher);
+                    }
                 }
+            }
+            foreach (ISSStatusListener listener in listeners)
+            {
+                listener.OnSSStatusCallBack(portfolioID, strategyID, versionID, status, client);
             }
         }
 
