@@ -177,3 +177,7 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
 -- issue 14: the demo strategy's server PSV in the table the web methods and the suite's SQL read
 INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
   '2024-01-02 09:00:00');
+-- issue 15: S1001's position table takes the out-events of the monitor's own strategy ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay).
+UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
+  '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')
+  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '$PortfolioID') = 0;
