@@ -28,11 +28,6 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   UNION ALL SELECT 'LoginSS', '1_1', 'RequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 no such user, 2 wrong password, 3 locked'
   UNION ALL SELECT 'LoginSS', '1_1', 'SMRequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 not logged in')
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable);
-INSERT INTO StandInOutEventTable SELECT * FROM (
-  SELECT 'S1001', 'PositionEvent', 'IssueCode', 'char', 'IF2401'
-  UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
-  UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
-  WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
 -- For the SOAP stand-in: one environment on this machine (its host list ip:port:sslport, as the launcher hands
 -- it to the control bar), the demo user's strategy and its version.
 -- No client version is released (DTSClientVersionTable stays empty), so the version gate stays shut.

@@ -15,10 +15,9 @@ CREATE TABLE IF NOT EXISTS DTSEventFieldTable (StrategyID TEXT, SVNVersion TEXT,
   Size INTEGER, NullAllowed TEXT, IsKey TEXT, Description TEXT);
 CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, ClientIPAddress TEXT, RouteInfo TEXT, SessionGUID TEXT, LoginTime TEXT,
   LogoutTime TEXT, CreateTime TEXT, ReserveString TEXT);
--- The stand-in's own: which strategies run on its strategy server (1 runs, 2 stopped), and the out-event values they publish.
+-- The stand-in's own: which strategies run on its strategy server (1 runs, 2 stopped).
 CREATE TABLE IF NOT EXISTS SSStatusTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, Status INTEGER,
   PRIMARY KEY (PortfolioID, StrategyID, VersionID));
-CREATE TABLE IF NOT EXISTS StandInOutEventTable (StrategyID TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT, FieldValue TEXT);
 -- The SOAP stand-in's tables (stubs/WebService): settings, layouts and form files, released client
 -- versions, environments, strategies and their versions, the Studio's roles, solutions and modules,
 -- and QuaveTro's version store.

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace VELRITOR.Tests
 {
-    /// <summary>The Deal menu starts a server strategy and opens its monitor.</summary>
+    /// <summary>The Deal menu starts a server strategy and opens its monitor, which shows the strategy's out-event.</summary>
     [Collection("session")]
     public class ControlBarDealTests
     {
@@ -49,9 +49,10 @@ namespace VELRITOR.Tests
             }
             Assert.NotNull(monitor);
 
-            // The server's layout (G37, G19) is drawn: its position table subscribes to the strategy's out-event.
+            // The server's layout (G37, G19) is drawn: its position table subscribes to the strategy's out-event
+            // with the strategy's next status, which the bar queries every 30 s, and shows it.
             DataGridView table = null;
-            for (int i = 0; i < 100 && table == null; i++)
+            for (int i = 0; i < 600 && (table == null || table.Rows.Count == 0); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(100);
@@ -60,6 +61,7 @@ namespace VELRITOR.Tests
                     table = dws.AllFormSubInfoDic["Main"].SubPanelDic["Position"].Controls.Find("PositionTable", true).OfType<DataGridView>().FirstOrDefault();
             }
             Assert.Equal(new[] { "IssueCode", "Quantity", "AvgPrice" }, table.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            Assert.Equal("IF2401", table.Rows[0].Cells["IssueCode"].Value);
             // Closed as its user closes it (the exit question answered yes), so its threads end.
             monitor.Close();
             ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Single().AcceptButton).PerformClick();

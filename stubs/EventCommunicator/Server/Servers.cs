@@ -262,7 +262,7 @@ namespace EventServer
     }
 
     /// <summary>The strategy server: starts and stops strategies, hands in-events to the log-in
-    /// strategy, answers the backtest requests, and publishes running strategies' out-events from StandInOutEventTable.</summary>
+    /// strategy, answers the backtest requests, and publishes running strategies' out-events (Server/OutEventAnswers.cs).</summary>
     public partial class StrategyServer
     {
         private readonly Database db;
@@ -398,15 +398,12 @@ namespace EventServer
             return reply;
         }
 
-        /// <summary>A running strategy's out-event, with the values the database holds for it.</summary>
+        /// <summary>A running strategy's out-events, computed for it.</summary>
         public void Publish(string strategyID, string eventID)
         {
             var running = db.Rows("select PortfolioID, VersionID from SSStatusTable where StrategyID = @0 and Status = 1", strategyID);
-            var values = db.Rows("select FieldName, FieldType, FieldValue from StandInOutEventTable where StrategyID = @0 and EventID = @1", strategyID, eventID);
-            if (running.Count == 0 || values.Count == 0) return;
-            var fields = values.Select(f => new KeyValuePair<string, object>(f[0],
-                Protocol.TypeCode(f[1]) == 0 ? (object)int.Parse(f[2]) : Protocol.TypeCode(f[1]) == 1 ? (object)double.Parse(f[2], System.Globalization.CultureInfo.InvariantCulture) : f[2])).ToList();
-            foreach (string[] psv in running) server.OutEvent(null, psv[0], strategyID, psv[1], eventID, fields);
+            foreach (string[] psv in running)
+                foreach (var fields in OutEvents(psv[0], strategyID, psv[1], eventID)) server.OutEvent(null, psv[0], strategyID, psv[1], eventID, fields);
         }
     }
 }
