@@ -28,11 +28,6 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   UNION ALL SELECT 'LoginSS', '1_1', 'RequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 no such user, 2 wrong password, 3 locked'
   UNION ALL SELECT 'LoginSS', '1_1', 'SMRequestReplyEvent', 'ReplyStatus', 'char', 4, '0', '0', '0 valid, 1 not logged in')
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable);
-INSERT INTO StandInOutEventTable SELECT * FROM (
-  SELECT 'S1001', 'PositionEvent', 'IssueCode', 'char', 'IF2401'
-  UNION ALL SELECT 'S1001', 'PositionEvent', 'Quantity', 'int', '3'
-  UNION ALL SELECT 'S1001', 'PositionEvent', 'AvgPrice', 'double', '3521.4')
-  WHERE NOT EXISTS (SELECT 1 FROM StandInOutEventTable);
 -- For the SOAP stand-in: one environment on this machine (its host list ip:port:sslport, as the launcher hands
 -- it to the control bar), the demo user's strategy and its version.
 -- No client version is released (DTSClientVersionTable stays empty), so the version gate stays shut.
@@ -174,6 +169,13 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
   </workSpace>
 </allWorkSpace>
 ');
+-- issue 14: the demo strategy's server PSV in the table the web methods and the suite's SQL read
+INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
+  '2024-01-02 09:00:00');
+-- issue 15: S1001's position table takes the out-events of the monitor's own strategy ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay).
+UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
+  '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')
+  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '$PortfolioID') = 0;
 -- issue 25: LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
 -- kick-out of a user's earlier log-ins and the strategy monitor's check with LoginSS; the log-in strategy
 -- lists the out-event UserKickOut and the in-event UserLogout that the control bar looks for before it

@@ -15,10 +15,9 @@ CREATE TABLE IF NOT EXISTS DTSEventFieldTable (StrategyID TEXT, SVNVersion TEXT,
   Size INTEGER, NullAllowed TEXT, IsKey TEXT, Description TEXT);
 CREATE TABLE IF NOT EXISTS DTSLoginHistoryTable (UserID TEXT, ClientIPAddress TEXT, RouteInfo TEXT, SessionGUID TEXT, LoginTime TEXT,
   LogoutTime TEXT, CreateTime TEXT, ReserveString TEXT);
--- The stand-in's own: which strategies run on its strategy server (1 runs, 2 stopped), and the out-event values they publish.
+-- The stand-in's own: which strategies run on its strategy server (1 runs, 2 stopped).
 CREATE TABLE IF NOT EXISTS SSStatusTable (PortfolioID TEXT, StrategyID TEXT, VersionID TEXT, Status INTEGER,
   PRIMARY KEY (PortfolioID, StrategyID, VersionID));
-CREATE TABLE IF NOT EXISTS StandInOutEventTable (StrategyID TEXT, EventID TEXT, FieldName TEXT, FieldType TEXT, FieldValue TEXT);
 -- The SOAP stand-in's tables (stubs/WebService): settings, layouts and form files, released client
 -- versions, environments, strategies and their versions, the Studio's roles, solutions and modules,
 -- and QuaveTro's version store.
@@ -149,3 +148,11 @@ CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT
 CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, LowerRange REAL, UpperRange REAL,
   Tick REAL, ReserveString TEXT, TimeStamp TEXT);
+-- issue 14: tables under the names the suite's own SQL gives them through the SOAP face.
+-- Behind the GDTSRoleMapDTSUser* and GDTSStrategyMapServerpsv* web methods (MaintenanceUserListDialog.cs, LuaTools.10.cs, CommonFunction.cs):
+CREATE TABLE IF NOT EXISTS gdts_role_map_dtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_strategy_map_serverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT,
+  PortfolioID_DTSServer TEXT, StrategyID_DTSServer TEXT, VersionID_DTSServer TEXT, PublishType_DTSServer TEXT, SVNVersion_DTSServer TEXT,
+  DTSUserID TEXT, CreateTime TEXT);
+-- The USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
+CREATE TABLE IF NOT EXISTS dtsuseridusbinfo (DTSUserID TEXT, USBPID TEXT, USBKeyID INTEGER, USBSN TEXT, USBSOPIN TEXT, USBUserPIN TEXT);
