@@ -1,13 +1,9 @@
-// Part of the EventServer stand-in (see EventServer.cs): the log-in strategy's kick-out and certificate
-// answers to LoginSSHelper.dll (part 015), a plain stand-in of the sign-in service. With the server's
+// Part of the EventServer stand-in (see EventServer.cs): the log-in strategy's kick-out, for
+// LoginSSHelper.dll (part 015), a plain stand-in of the sign-in service. With the server's
 // EnableUserKick set to 1, a log-in that LogIn accepts kicks the user's earlier log-ins out: each gets a
-// UserKickOut with its login sequence, sent before the reply to the new log-in. IssueCertRequest is
-// answered with SetCertReply: a certificate of the user's row, or a refusal for an unknown user.
-using System;
+// UserKickOut with its login sequence, sent before the reply to the new log-in.
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 
 namespace EventServer
 {
@@ -29,20 +25,6 @@ namespace EventServer
             }
             foreach (string sequence in earlier)
                 server.OutEvent(null, p, s, v, "UserKickOut", Fields("UserID", user, "LoginSequence", sequence, "KickFlag", "1", "KickType", Field(fields, "RequestType")));
-        }
-
-        /// <summary>SetCertReply: Result 0 with the certificate (the user's ID, name and USB key, the issue time, and a digest of them and the password), or 1 and the reason.</summary>
-        private List<KeyValuePair<string, object>> IssueCert(Dictionary<string, string> fields)
-        {
-            string user = Field(fields, "UserID");
-            var rows = db.Rows("select u.UserName, u.Password, ifnull(t.USBKey, '') from UserTable u left join UserStateTable t on t.UserID = u.UserID where u.UserID = @0", user);
-            if (rows.Count == 0) return Fields("UserID", user, "Cert", "", "Result", "1", "Reason", "no such user");
-            string subject = string.Format("UserID={0};UserName={1};UsbKey={2};Issued={3:yyyy-MM-dd HH:mm:ss}", user, rows[0][0], rows[0][2], DateTime.Now);
-            using (SHA256 sha = SHA256.Create())
-            {
-                string digest = Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(subject + ";" + rows[0][1])));
-                return Fields("UserID", user, "Cert", subject + ";Digest=" + digest, "Result", "0", "Reason", "");
-            }
         }
     }
 }
