@@ -115,6 +115,8 @@ namespace LuaFrameWork.SMGui
             InitializeComponent();
             serverTimeThread = new Thread(dealWithServerTime) { IsBackground = true };
             serverTimeThread.Start();
+            checkSSStatusThread = new Thread(CheckSSStatus) { IsBackground = true };
+            checkSSStatusThread.Start();
         }
 
         /// <summary>

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using LuaFrameWork;
+using LuaFrameWork.LocalLuaVM;
+using LuaFrameWork.SCSMessage;
+using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using RaltaVo;
+using SMLibrary;
+using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui;
+using StrategyMonitor.SMGui.Common;
+using StrategyMonitor.SMGui.Utils;
+using Xunit;
+
+namespace Monitor.Tests
+{
+    /// <summary>The local monitor's menu jobs: GUI properties, the saved layout.</summary>
+    public sealed partial class MonitorTests
+    {
+        [Fact]
+        public void TheGUIPropertiesEditedAndUsedRebuildTheMonitorFromTheNewLayout()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            MenuItem("propertyMenu", "propertySettingMenuItem").PerformClick();
+            GUIPropertySetForm form = Application.OpenForms.OfType<GUIPropertySetForm>().Single();
+            ScintillaNet.Scintilla editor = form.Controls.Find("textEditorControl", true).OfType<ScintillaNet.Scintilla>().Single();
+            editor.Text = editor.Text.Replace("<NewName>Name</NewName>", "<NewName>Title</NewName>");
+            ((Button)form.Controls.Find("use", true).Single()).PerformClick();
+
+            WaitFor(() => QuoteTable() != null && QuoteTable().Columns["Name"].HeaderText == "Title");
+            Assert.Equal("Title", QuoteTable().Columns["Name"].HeaderText);
+            // The rebuilt monitor's script takes the strategy's out-events into its new table.
+            DTSTools.DealInEvent("", "", "", "AddStock", new Dictionary<string, string> { { "Code", "600519" }, { "Name", "GZMT" }, { "Price", "1500" } }, monitor.Guid);
+            WaitFor(() => QuoteTable().Rows.Count == 1);
+            Assert.Equal("GZMT", QuoteTable().Rows[0].Cells["Name"].Value);
+        }
+    }
+
+    /// <summary>The local monitor's panel layout, kept in Data/SMLayout.xml as it closes.</summary>
+    public sealed class SavedLayoutTests
+    {
+        private static MainForm Open()
+        {
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = "db5f48ecde164902997deb77029d9e3b", StrategyName = "ChooseStock", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.xml", LuaFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.lua", StrategyRunMode = StrategyRunMode.PureLuaLocal, Width = 1000, Height = 700 };
+            return StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+        }
+
+        private static Control Quotes(MainForm monitor)
+        {
+            DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+            return dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main") ? null : dws.AllFormSubInfoDic["Main"].SubPanelDic["Quotes"];
+        }
+
+        private static void Close(MainForm monitor)
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            MonitorTests.WaitFor(() => monitor.IsDisposed);
+        }
+
+        [Fact]
+        public void ThePanelSizesSavedAsTheMonitorClosesAreRestoredWhenItOpensAgain()
+        {
+            MainForm monitor = Open();
+            MonitorTests.WaitFor(() => Quotes(monitor) != null && Quotes(monitor).Height > 0);
+            int height = Quotes(monitor).Height / 2;
+            Quotes(monitor).Height = height;
+            Close(monitor);
+
+            monitor = Open();
+            try
+            {
+                MonitorTests.WaitFor(() => Quotes(monitor) != null && Quotes(monitor).Height == height);
+                Assert.Equal(height, Quotes(monitor).Height);
+            }
+            finally
+            {
+                Close(monitor);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A server-run strategy's monitor (P1/S1001/1 on the event stand-in), opened as the control bar
+    /// opens it once it has connected and started the strategy, its layout the strategy's GUI property.
+    /// </summary>
+    public sealed class ServerMonitorJobsTests : IDisposable
+    {
+        private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
+<splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Orders"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
+<sub><SplitterWndID>Orders</SplitterWndID><SubID>Orders</SubID><BgColor>RGB(0,0,0)</BgColor>
+<lay><LayID>1</LayID><LayName>Orders</LayName><GraphOrTable>0</GraphOrTable><EventID>OrderEvent</EventID>
+<DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Table><Name>OrderTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName></Table></lay></sub></workSpace></allWorkSpace>";
+
+        private readonly Process server;
+        private readonly string database = Path.Combine(Path.GetTempPath(), "monitorjobs-" + Guid.NewGuid() + ".db");
+        private readonly MainForm monitor;
+
+        public ServerMonitorJobsTests()
+        {
+            int gui = FreePort(), ssl = FreePort();
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl, "-LOGINTYPE", "1" });
+            bar.GetType().GetMethod("InitEvenLib", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
+            bar.GetType().GetMethod("Connect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
+            MonitorTests.WaitFor(() => CallBackClass.IsConnectSCS);
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "orders", Details = Layout }.SendMsg();
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
+            MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            MonitorTests.WaitFor(() => monitor.IsDisposed);
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit();
+            File.Delete(database);
+        }
+
+        private ToolStripItem MenuItem(string menu, string item)
+        {
+            ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
+            return button.DropDownItems[item];
+        }
+
+        /// <summary>Runs the action; the message box it leads to is closed, its text returned.</summary>
+        private static string MessageAfter(Action action)
+        {
+            string shown = null;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    // Mono's message box keeps its text in this field.
+                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                    answer.Stop();
+                }
+            };
+            answer.Start();
+            action();
+            MonitorTests.WaitFor(() => shown != null);
+            return shown;
+        }
+
+        [Fact]
+        public void TheSubmittedParametersBecomeTheStrategysNextGuiPropertyVersion()
+        {
+            MenuItem("propertyMenu", "propertySubmitMenuItem").PerformClick();
+            GUIPropertySubmitForm form = Application.OpenForms.OfType<GUIPropertySubmitForm>().Single();
+            form.Controls.OfType<TextBox>().Single().Text = "wider";
+            Assert.Equal("参数提交成功！", MessageAfter(() => ((Button)form.AcceptButton).PerformClick()));
+
+            G19 query = new G19 { MessageType = "G19", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1" };   // the current version
+            query.SendMsg();
+            Assert.Equal(BaseForm.GetXmlHandler(monitor.Guid).CurrentXMLTXT, ((SCSBaseMessage)query.GetResponse()).Details);
+        }
+
+        [Fact]
+        public void TheMonitorAlertsWhenItsStrategyStopsAndStartsItAgain()
+        {
+            BaseForm.BeepBean alert = null;
+            MonitorTests.WaitFor(() => (alert = BaseForm.GetInstance().WsPSVList.Where(p => p.Key.strategyID == "S1001").SelectMany(p => p.Value).FirstOrDefault()) != null && !alert.isBeep);
+            Assert.False(alert.isBeep);   // the start chime played
+
+            CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+            MonitorTests.WaitFor(() => alert.isBeep);
+            Assert.True(alert.isBeep);    // the stop alert sounds
+
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            MonitorTests.WaitFor(() => !alert.isBeep);
+            Assert.False(alert.isBeep);   // and the start chime plays again
+        }
+    }
+}
