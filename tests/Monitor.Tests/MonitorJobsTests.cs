@@ -198,4 +198,52 @@ namespace Monitor.Tests
             Assert.False(alert.isBeep);   // and the start chime plays again
         }
     }
+
+    /// <summary>
+    /// The security chooser of a local strategy's monitor: the strategy answers its out-event
+    /// IssueSettingOutIssue with the issues to choose from, the chosen ones go back as in-event
+    /// IssueSettingAddIssue (the strategy's ChooseIssues), as the layout's InEvent names it.
+    /// </summary>
+    public sealed class SecurityChooserTests
+    {
+        [Fact]
+        public void TheChosenSecuritiesOfAMarketGoToTheStrategyAsItsInEvent()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string xml = File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
+                .Replace("<OutEventList>", "<InEventList><InEvent><InEventID>IssueSettingAddIssue</InEventID><EventID>ChooseIssues</EventID></InEvent></InEventList>"
+                    + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>");
+            File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
+            File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
+                function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
+                function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end");
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
+            MainForm monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+            try
+            {
+                MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+                DataGridView quotes = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().Single();
+                System.Xml.XmlDocument receiver = new System.Xml.XmlDocument();
+                receiver.LoadXml("<ActionReceiver><ReceiverObject>IssueSettingFrm</ReceiverObject></ActionReceiver>");
+                IssueSettingFrm chooser = new IssueSettingFrm(monitor.Guid);
+                chooser.ShowDlg(monitor, null, new ActionReceiver(receiver.DocumentElement, monitor.Guid));
+                ListBox all = (ListBox)chooser.Controls.Find("issueAllLB", true).Single();
+                MonitorTests.WaitFor(() => all.Items.Count == 2);   // the first market's, 上证
+
+                all.SelectedIndex = 1;
+                ((Button)chooser.Controls.Find("selectBtn", true).Single()).PerformClick();
+                ((Button)chooser.Controls.Find("confrimBtn", true).Single()).PerformClick();
+                MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
+                Assert.Equal("600036.1;", quotes.Rows[0].Cells["Code"].Value);
+            }
+            finally
+            {
+                monitor.Close();
+                ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+                Directory.Delete(folder, true);
+            }
+        }
+    }
 }
