@@ -200,50 +200,79 @@ namespace Monitor.Tests
     }
 
     /// <summary>
-    /// The security chooser of a local strategy's monitor: the strategy answers its out-event
-    /// IssueSettingOutIssue with the issues to choose from, the chosen ones go back as in-event
-    /// IssueSettingAddIssue (the strategy's ChooseIssues), as the layout's InEvent names it.
+    /// The in-event dialogs of a local strategy's monitor, as its layout's InEvents name them: the
+    /// security chooser (the strategy answers out-event IssueSettingOutIssue with the issues to choose
+    /// from; the chosen go back as ChooseIssues) and the pop-up order ticket (PlaceOrder).
     /// </summary>
-    public sealed class SecurityChooserTests
+    public sealed class InEventDialogTests : IDisposable
     {
-        [Fact]
-        public void TheChosenSecuritiesOfAMarketGoToTheStrategyAsItsInEvent()
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly MainForm monitor;
+        private readonly DataGridView quotes;
+
+        public InEventDialogTests()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             string xml = File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
-                .Replace("<OutEventList>", "<InEventList><InEvent><InEventID>IssueSettingAddIssue</InEventID><EventID>ChooseIssues</EventID></InEvent></InEventList>"
+                .Replace("<OutEventList>", "<InEventList><InEvent><InEventID>IssueSettingAddIssue</InEventID><EventID>ChooseIssues</EventID></InEvent>"
+                    + "<InEvent><InEventID>PopupOrderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID>"
+                    + "<Condition><Name>IssueCode</Name><DisplayType>3</DisplayType></Condition><Condition><Name>Quantity</Name><DisplayType>0</DisplayType></Condition></InEvent></InEventList>"
                     + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>");
             File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
             File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
                 function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
-                function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end");
+                function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end
+                function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {'ordered'}, Price = {tonumber(order.Quantity)}}) end");
             StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
                 XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
-            MainForm monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
-            try
-            {
-                MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
-                DataGridView quotes = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().Single();
-                System.Xml.XmlDocument receiver = new System.Xml.XmlDocument();
-                receiver.LoadXml("<ActionReceiver><ReceiverObject>IssueSettingFrm</ReceiverObject></ActionReceiver>");
-                IssueSettingFrm chooser = new IssueSettingFrm(monitor.Guid);
-                chooser.ShowDlg(monitor, null, new ActionReceiver(receiver.DocumentElement, monitor.Guid));
-                ListBox all = (ListBox)chooser.Controls.Find("issueAllLB", true).Single();
-                MonitorTests.WaitFor(() => all.Items.Count == 2);   // the first market's, 上证
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+            MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+            quotes = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().Single();
+        }
 
-                all.SelectedIndex = 1;
-                ((Button)chooser.Controls.Find("selectBtn", true).Single()).PerformClick();
-                ((Button)chooser.Controls.Find("confrimBtn", true).Single()).PerformClick();
-                MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
-                Assert.Equal("600036.1;", quotes.Rows[0].Cells["Code"].Value);
-            }
-            finally
-            {
-                monitor.Close();
-                ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
-                Directory.Delete(folder, true);
-            }
+        public void Dispose()
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            Directory.Delete(folder, true);
+        }
+
+        private ActionReceiver Receiver(string receiverObject)
+        {
+            System.Xml.XmlDocument receiver = new System.Xml.XmlDocument();
+            receiver.LoadXml("<ActionReceiver><ReceiverObject>" + receiverObject + "</ReceiverObject></ActionReceiver>");
+            return new ActionReceiver(receiver.DocumentElement, monitor.Guid);
+        }
+
+        [Fact]
+        public void TheChosenSecuritiesOfAMarketGoToTheStrategyAsItsInEvent()
+        {
+            IssueSettingFrm chooser = new IssueSettingFrm(monitor.Guid);
+            chooser.ShowDlg(monitor, null, Receiver("IssueSettingFrm"));
+            ListBox all = (ListBox)chooser.Controls.Find("issueAllLB", true).Single();
+            MonitorTests.WaitFor(() => all.Items.Count == 2);   // the first market's, 上证
+
+            all.SelectedIndex = 1;
+            ((Button)chooser.Controls.Find("selectBtn", true).Single()).PerformClick();
+            ((Button)chooser.Controls.Find("confrimBtn", true).Single()).PerformClick();
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
+            Assert.Equal("600036.1;", quotes.Rows[0].Cells["Code"].Value);
+        }
+
+        [Fact]
+        public void ThePopupTicketSendsTheOrderTypedIntoItsFields()
+        {
+            PopupOrderEntryDialog ticket = BaseForm.GetPopupOrderEntryDlg(monitor.Guid, "PopupOrderEntry");
+            ticket.ShowDlg(monitor, (DataGridViewRow)null, Receiver("PopupOrderEntry"));
+            ticket.Controls.Find("IssueCode", true).Single().Text = "IF2401";
+            ticket.Controls.Find("Quantity", true).Single().Text = "3";
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            all(ticket).OfType<Button>().Single(b => b.Text == "下单").PerformClick();
+
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
+            Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[0].Cells["Code"].Value, quotes.Rows[0].Cells["Name"].Value });
+            Assert.True(ticket.IsDisposed);
         }
     }
 }
