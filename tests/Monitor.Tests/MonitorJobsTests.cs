@@ -15,6 +15,7 @@ using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using RaltaVo;
 using SMLibrary;
 using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
 using StrategyMonitor.SMGui;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.Utils;
@@ -213,21 +214,29 @@ namespace Monitor.Tests
         public InEventDialogTests()
         {
             Directory.CreateDirectory(folder);
+            // Its chart's place holds the standard trader-entry panel.
             string xml = File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
+                .Replace("<GraphOrTable>7</GraphOrTable>", "<GraphOrTable>2</GraphOrTable><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>").Replace("<EventID>KLine</EventID>", "<EventID>StandardTraderEntry</EventID>")
                 .Replace("<OutEventList>", "<InEventList><InEvent><InEventID>IssueSettingAddIssue</InEventID><EventID>ChooseIssues</EventID></InEvent>"
                     + "<InEvent><InEventID>PopupOrderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID>"
-                    + "<Condition><Name>IssueCode</Name><DisplayType>3</DisplayType></Condition><Condition><Name>Quantity</Name><DisplayType>0</DisplayType></Condition></InEvent></InEventList>"
-                    + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>");
+                    + "<Condition><Name>IssueCode</Name><DisplayType>3</DisplayType></Condition><Condition><Name>Quantity</Name><DisplayType>0</DisplayType></Condition></InEvent>"
+                    + "<InEvent><InEventID>StandardTraderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID></InEvent>"
+                    + "<InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>AccountQuery</EventID></InEvent></InEventList>"
+                    + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>"
+                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>");
             File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
             File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
+                _SendToUI('Quotes', {Code = {'600036'}, Name = {'ZSYH'}, Price = {35.2}})
                 function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
+                function StandardTraderEntryAccount() _SendToUI('StandardTraderEntryAccount', {IssueCode = {'600036'}, AvlibBuyCloseQty = {200}, AvlibSellCloseQty = {100}, AvlibOpenatQty = {500}, AvlibFund = {100000}}) end
                 function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end
-                function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {'ordered'}, Price = {tonumber(order.Quantity)}}) end");
+                function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {order.BuySell or 'ordered'}, Price = {tonumber(order.Quantity)}}) end");
             StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
                 XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
             monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
             MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
             quotes = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().Single();
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
         }
 
         public void Dispose()
@@ -237,10 +246,10 @@ namespace Monitor.Tests
             Directory.Delete(folder, true);
         }
 
-        private ActionReceiver Receiver(string receiverObject)
+        private ActionReceiver Receiver(string receiverObject, string fieldMap = "")
         {
             System.Xml.XmlDocument receiver = new System.Xml.XmlDocument();
-            receiver.LoadXml("<ActionReceiver><ReceiverObject>" + receiverObject + "</ReceiverObject></ActionReceiver>");
+            receiver.LoadXml("<ActionReceiver><ReceiverObject>" + receiverObject + "</ReceiverObject>" + fieldMap + "</ActionReceiver>");
             return new ActionReceiver(receiver.DocumentElement, monitor.Guid);
         }
 
@@ -255,8 +264,8 @@ namespace Monitor.Tests
             all.SelectedIndex = 1;
             ((Button)chooser.Controls.Find("selectBtn", true).Single()).PerformClick();
             ((Button)chooser.Controls.Find("confrimBtn", true).Single()).PerformClick();
-            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
-            Assert.Equal("600036.1;", quotes.Rows[0].Cells["Code"].Value);
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
+            Assert.Equal("600036.1;", quotes.Rows[1].Cells["Code"].Value);
         }
 
         [Fact]
@@ -270,9 +279,19 @@ namespace Monitor.Tests
             all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
             all(ticket).OfType<Button>().Single(b => b.Text == "下单").PerformClick();
 
-            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
-            Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[0].Cells["Code"].Value, quotes.Rows[0].Cells["Name"].Value });
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
+            Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[1].Cells["Code"].Value, quotes.Rows[1].Cells["Name"].Value });
             Assert.True(ticket.IsDisposed);
+        }
+
+        [Fact]
+        public void TheTraderPanelInTheLayoutTakesTheChosenRowsIssueAndQuantity()
+        {
+            StandardTraderEntryPanel trader = BaseForm.GetDialogWorkSpace(monitor.Guid).StandardTraderEntryPnlDict.Values.Single();
+            trader.setDatasValue(quotes.Rows[0], Receiver("StandardTraderEntry", "<FieldMap><Field>IssueCode</Field><Param>Table.Code</Param><Field>Quantity</Field><Param>300</Param></FieldMap>"));
+
+            Assert.Equal("600036", trader.Controls.Find("issueCodeField", true).Single().Text);
+            Assert.Equal(300, ((NumericUpDown)trader.Controls.Find("quantityField", true).Single()).Value);
         }
     }
 }

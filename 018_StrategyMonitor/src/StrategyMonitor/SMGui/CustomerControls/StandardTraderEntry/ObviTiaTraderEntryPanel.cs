@@ -1481,7 +1481,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
             // 账户
             else if (pRequestID == 0 || pRequestID == entryAccountRequestID)
             {
-                UpdateControlAccount(entryAccountRequestID, ssMsgContainer);
+                UpdateControlAccount4PureLua(entryAccountRequestID, ssMsgContainer);
             }
         }
 
