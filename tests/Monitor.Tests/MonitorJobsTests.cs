@@ -223,13 +223,18 @@ namespace Monitor.Tests
                     + "<InEvent><InEventID>StandardTraderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID></InEvent>"
                     + "<InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>AccountQuery</EventID></InEvent></InEventList>"
                     + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>"
-                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>");
+                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>")
+                .Replace("</OutEventList>", "</OutEventList><ReportConfigList><Report_Config><ReportID>1</ReportID><Report_Title>Statement</Report_Title>"
+                    + "<ReportFieldGroup><GroupTitle>Funds</GroupTitle><FieldMap><Name>Fund</Name><Title>Available</Title><LineWidth>1</LineWidth></FieldMap></ReportFieldGroup>"
+                    + "<ReportTableField><Name>Trades</Name><Title>Trades</Title><Columns><Column>Issue</Column><ColumnID>1</ColumnID><Column>Qty</Column><ColumnID>2</ColumnID></Columns><Statistic></Statistic></ReportTableField>"
+                    + "<ResultBrowser><InEvent><EventID>QueryStatement</EventID></InEvent><OutEvent><EventID>Statement</EventID></OutEvent></ResultBrowser></Report_Config></ReportConfigList>");
             File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
             File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
                 _SendToUI('Quotes', {Code = {'600036'}, Name = {'ZSYH'}, Price = {35.2}})
                 function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
                 function StandardTraderEntryAccount() _SendToUI('StandardTraderEntryAccount', {IssueCode = {'600036'}, AvlibBuyCloseQty = {200}, AvlibSellCloseQty = {100}, AvlibOpenatQty = {500}, AvlibFund = {100000}}) end
                 function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end
+                function QueryStatement() _SendToUI('Statement', {Fund = {'100000'}, Trades = {'IF2401,3;600036,300;'}}) end
                 function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {order.BuySell or 'ordered'}, Price = {tonumber(order.Quantity)}}) end");
             StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
                 XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
@@ -282,6 +287,27 @@ namespace Monitor.Tests
             MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
             Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[1].Cells["Code"].Value, quotes.Rows[1].Cells["Name"].Value });
             Assert.True(ticket.IsDisposed);
+        }
+
+        [Fact]
+        public void TheAccountStatementTheStrategySendsIsSavedAsCsv()
+        {
+            CustomerAccountQuery statement = new CustomerAccountQuery(BaseForm.GetSingleXmlPart(monitor.Guid).ReportConfigList.Single(), monitor.Guid);
+            Form window = new Form();
+            window.Controls.Add(statement);
+            window.Show();
+            string file = Path.Combine(folder, "statement.csv");
+            try
+            {
+                // The statement can be saved once the strategy's answer has come (as its save button checks).
+                MonitorTests.WaitFor(() => typeof(CustomerAccountQuery).GetField("webMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(statement) != null);
+                Assert.True(statement.SaveAsCSV(file));
+                Assert.Equal(new[] { "Statement", "Funds", "Available,100000", "Trades", "Issue,Qty", "IF2401,3", "600036,300" }, File.ReadAllLines(file, System.Text.Encoding.Default));
+            }
+            finally
+            {
+                window.Close();
+            }
         }
 
         [Fact]
