@@ -23,7 +23,7 @@ using Xunit;
 
 namespace Monitor.Tests
 {
-    /// <summary>The local monitor's menu jobs: GUI properties, the saved layout.</summary>
+    /// <summary>The local monitor's GUI properties, edited from its menu and used.</summary>
     public sealed partial class MonitorTests
     {
         [Fact]
