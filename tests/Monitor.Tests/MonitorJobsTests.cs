@@ -1,0 +1,323 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using LuaFrameWork;
+using LuaFrameWork.LocalLuaVM;
+using LuaFrameWork.SCSMessage;
+using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using RaltaVo;
+using SMLibrary;
+using StrategyMonitor.SMGui.CustomerControls;
+using StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry;
+using StrategyMonitor.SMGui;
+using StrategyMonitor.SMGui.Common;
+using StrategyMonitor.SMGui.Utils;
+using Xunit;
+
+namespace Monitor.Tests
+{
+    /// <summary>The local monitor's GUI properties, edited from its menu and used.</summary>
+    public sealed partial class MonitorTests
+    {
+        [Fact]
+        public void TheGUIPropertiesEditedAndUsedRebuildTheMonitorFromTheNewLayout()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            MenuItem("propertyMenu", "propertySettingMenuItem").PerformClick();
+            GUIPropertySetForm form = Application.OpenForms.OfType<GUIPropertySetForm>().Single();
+            ScintillaNet.Scintilla editor = form.Controls.Find("textEditorControl", true).OfType<ScintillaNet.Scintilla>().Single();
+            editor.Text = editor.Text.Replace("<NewName>Name</NewName>", "<NewName>Title</NewName>");
+            ((Button)form.Controls.Find("use", true).Single()).PerformClick();
+
+            WaitFor(() => QuoteTable() != null && QuoteTable().Columns["Name"].HeaderText == "Title");
+            Assert.Equal("Title", QuoteTable().Columns["Name"].HeaderText);
+            // The rebuilt monitor's script takes the strategy's out-events into its new table.
+            DTSTools.DealInEvent("", "", "", "AddStock", new Dictionary<string, string> { { "Code", "600519" }, { "Name", "GZMT" }, { "Price", "1500" } }, monitor.Guid);
+            WaitFor(() => QuoteTable().Rows.Count == 1);
+            Assert.Equal("GZMT", QuoteTable().Rows[0].Cells["Name"].Value);
+        }
+    }
+
+    /// <summary>The local monitor's panel layout, kept in Data/SMLayout.xml as it closes.</summary>
+    public sealed class SavedLayoutTests
+    {
+        private static MainForm Open()
+        {
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = "db5f48ecde164902997deb77029d9e3b", StrategyName = "ChooseStock", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.xml", LuaFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.lua", StrategyRunMode = StrategyRunMode.PureLuaLocal, Width = 1000, Height = 700 };
+            return StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+        }
+
+        private static Control Quotes(MainForm monitor)
+        {
+            DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+            return dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main") ? null : dws.AllFormSubInfoDic["Main"].SubPanelDic["Quotes"];
+        }
+
+        private static void Close(MainForm monitor)
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            MonitorTests.WaitFor(() => monitor.IsDisposed);
+        }
+
+        [Fact]
+        public void ThePanelSizesSavedAsTheMonitorClosesAreRestoredWhenItOpensAgain()
+        {
+            MainForm monitor = Open();
+            MonitorTests.WaitFor(() => Quotes(monitor) != null && Quotes(monitor).Height > 0);
+            int height = Quotes(monitor).Height / 2;
+            Quotes(monitor).Height = height;
+            Close(monitor);
+
+            monitor = Open();
+            try
+            {
+                MonitorTests.WaitFor(() => Quotes(monitor) != null && Quotes(monitor).Height == height);
+                Assert.Equal(height, Quotes(monitor).Height);
+            }
+            finally
+            {
+                Close(monitor);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A server-run strategy's monitor (P1/S1001/1 on the event stand-in), opened as the control bar
+    /// opens it once it has connected and started the strategy, its layout the strategy's GUI property.
+    /// </summary>
+    public sealed class ServerMonitorJobsTests : IDisposable
+    {
+        private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
+<splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Orders"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
+<sub><SplitterWndID>Orders</SplitterWndID><SubID>Orders</SubID><BgColor>RGB(0,0,0)</BgColor>
+<lay><LayID>1</LayID><LayName>Orders</LayName><GraphOrTable>0</GraphOrTable><EventID>OrderEvent</EventID>
+<DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Table><Name>OrderTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName></Table></lay></sub></workSpace></allWorkSpace>";
+
+        private readonly Process server;
+        private readonly string database = Path.Combine(Path.GetTempPath(), "monitorjobs-" + Guid.NewGuid() + ".db");
+        private readonly MainForm monitor;
+
+        public ServerMonitorJobsTests()
+        {
+            int gui = FreePort(), ssl = FreePort();
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            server.StandardOutput.ReadLine();
+            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl, "-LOGINTYPE", "1" });
+            bar.GetType().GetMethod("InitEvenLib", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
+            bar.GetType().GetMethod("Connect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
+            MonitorTests.WaitFor(() => CallBackClass.IsConnectSCS);
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "orders", Details = Layout }.SendMsg();
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
+            MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            MonitorTests.WaitFor(() => monitor.IsDisposed);
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit();
+            File.Delete(database);
+        }
+
+        private ToolStripItem MenuItem(string menu, string item)
+        {
+            ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
+            return button.DropDownItems[item];
+        }
+
+        /// <summary>Runs the action; the message box it leads to is closed, its text returned.</summary>
+        private static string MessageAfter(Action action)
+        {
+            string shown = null;
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    // Mono's message box keeps its text in this field.
+                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                    answer.Stop();
+                }
+            };
+            answer.Start();
+            action();
+            MonitorTests.WaitFor(() => shown != null);
+            return shown;
+        }
+
+        [Fact]
+        public void TheSubmittedParametersBecomeTheStrategysNextGuiPropertyVersion()
+        {
+            MenuItem("propertyMenu", "propertySubmitMenuItem").PerformClick();
+            GUIPropertySubmitForm form = Application.OpenForms.OfType<GUIPropertySubmitForm>().Single();
+            form.Controls.OfType<TextBox>().Single().Text = "wider";
+            Assert.Equal("参数提交成功！", MessageAfter(() => ((Button)form.AcceptButton).PerformClick()));
+
+            G19 query = new G19 { MessageType = "G19", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1" };   // the current version
+            query.SendMsg();
+            Assert.Equal(BaseForm.GetXmlHandler(monitor.Guid).CurrentXMLTXT, ((SCSBaseMessage)query.GetResponse()).Details);
+        }
+
+        [Fact]
+        public void TheMonitorAlertsWhenItsStrategyStopsAndStartsItAgain()
+        {
+            BaseForm.BeepBean alert = null;
+            MonitorTests.WaitFor(() => (alert = BaseForm.GetInstance().WsPSVList.Where(p => p.Key.strategyID == "S1001").SelectMany(p => p.Value).FirstOrDefault()) != null && !alert.isBeep);
+            Assert.False(alert.isBeep);   // the start chime played
+
+            CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+            MonitorTests.WaitFor(() => alert.isBeep);
+            Assert.True(alert.isBeep);    // the stop alert sounds
+
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            MonitorTests.WaitFor(() => !alert.isBeep);
+            Assert.False(alert.isBeep);   // and the start chime plays again
+        }
+    }
+
+    /// <summary>
+    /// The in-event dialogs of a local strategy's monitor, as its layout's InEvents name them: the
+    /// security chooser (the strategy answers out-event IssueSettingOutIssue with the issues to choose
+    /// from; the chosen go back as ChooseIssues) and the pop-up order ticket (PlaceOrder).
+    /// </summary>
+    public sealed class InEventDialogTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly MainForm monitor;
+        private readonly DataGridView quotes;
+
+        public InEventDialogTests()
+        {
+            Directory.CreateDirectory(folder);
+            // Its chart's place holds the standard trader-entry panel.
+            string xml = File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
+                .Replace("<GraphOrTable>7</GraphOrTable>", "<GraphOrTable>2</GraphOrTable><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>").Replace("<EventID>KLine</EventID>", "<EventID>StandardTraderEntry</EventID>")
+                .Replace("<OutEventList>", "<InEventList><InEvent><InEventID>IssueSettingAddIssue</InEventID><EventID>ChooseIssues</EventID></InEvent>"
+                    + "<InEvent><InEventID>PopupOrderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID>"
+                    + "<Condition><Name>IssueCode</Name><DisplayType>3</DisplayType></Condition><Condition><Name>Quantity</Name><DisplayType>0</DisplayType></Condition></InEvent>"
+                    + "<InEvent><InEventID>StandardTraderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID></InEvent>"
+                    + "<InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>AccountQuery</EventID></InEvent></InEventList>"
+                    + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>"
+                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>")
+                .Replace("</OutEventList>", "</OutEventList><ReportConfigList><Report_Config><ReportID>1</ReportID><Report_Title>Statement</Report_Title>"
+                    + "<ReportFieldGroup><GroupTitle>Funds</GroupTitle><FieldMap><Name>Fund</Name><Title>Available</Title><LineWidth>1</LineWidth></FieldMap></ReportFieldGroup>"
+                    + "<ReportTableField><Name>Trades</Name><Title>Trades</Title><Columns><Column>Issue</Column><ColumnID>1</ColumnID><Column>Qty</Column><ColumnID>2</ColumnID></Columns><Statistic></Statistic></ReportTableField>"
+                    + "<ResultBrowser><InEvent><EventID>QueryStatement</EventID></InEvent><OutEvent><EventID>Statement</EventID></OutEvent></ResultBrowser></Report_Config></ReportConfigList>");
+            File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
+            File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
+                _SendToUI('Quotes', {Code = {'600036'}, Name = {'ZSYH'}, Price = {35.2}})
+                function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
+                function StandardTraderEntryAccount() _SendToUI('StandardTraderEntryAccount', {IssueCode = {'600036'}, AvlibBuyCloseQty = {200}, AvlibSellCloseQty = {100}, AvlibOpenatQty = {500}, AvlibFund = {100000}}) end
+                function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end
+                function QueryStatement() _SendToUI('Statement', {Fund = {'100000'}, Trades = {'IF2401,3;600036,300;'}}) end
+                function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {order.BuySell or 'ordered'}, Price = {tonumber(order.Quantity)}}) end");
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
+            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+            MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+            quotes = BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().Single();
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 1);
+        }
+
+        public void Dispose()
+        {
+            monitor.Close();
+            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+            Directory.Delete(folder, true);
+        }
+
+        private ActionReceiver Receiver(string receiverObject, string fieldMap = "")
+        {
+            System.Xml.XmlDocument receiver = new System.Xml.XmlDocument();
+            receiver.LoadXml("<ActionReceiver><ReceiverObject>" + receiverObject + "</ReceiverObject>" + fieldMap + "</ActionReceiver>");
+            return new ActionReceiver(receiver.DocumentElement, monitor.Guid);
+        }
+
+        [Fact]
+        public void TheChosenSecuritiesOfAMarketGoToTheStrategyAsItsInEvent()
+        {
+            IssueSettingFrm chooser = new IssueSettingFrm(monitor.Guid);
+            chooser.ShowDlg(monitor, null, Receiver("IssueSettingFrm"));
+            ListBox all = (ListBox)chooser.Controls.Find("issueAllLB", true).Single();
+            MonitorTests.WaitFor(() => all.Items.Count == 2);   // the first market's, 上证
+
+            all.SelectedIndex = 1;
+            ((Button)chooser.Controls.Find("selectBtn", true).Single()).PerformClick();
+            ((Button)chooser.Controls.Find("confrimBtn", true).Single()).PerformClick();
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
+            Assert.Equal("600036.1;", quotes.Rows[1].Cells["Code"].Value);
+        }
+
+        [Fact]
+        public void ThePopupTicketSendsTheOrderTypedIntoItsFields()
+        {
+            PopupOrderEntryDialog ticket = BaseForm.GetPopupOrderEntryDlg(monitor.Guid, "PopupOrderEntry");
+            ticket.ShowDlg(monitor, (DataGridViewRow)null, Receiver("PopupOrderEntry"));
+            ticket.Controls.Find("IssueCode", true).Single().Text = "IF2401";
+            ticket.Controls.Find("Quantity", true).Single().Text = "3";
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            all(ticket).OfType<Button>().Single(b => b.Text == "下单").PerformClick();
+
+            MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
+            Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[1].Cells["Code"].Value, quotes.Rows[1].Cells["Name"].Value });
+            Assert.True(ticket.IsDisposed);
+        }
+
+        [Fact]
+        public void TheAccountStatementTheStrategySendsIsSavedAsCsv()
+        {
+            CustomerAccountQuery statement = new CustomerAccountQuery(BaseForm.GetSingleXmlPart(monitor.Guid).ReportConfigList.Single(), monitor.Guid);
+            Form window = new Form();
+            window.Controls.Add(statement);
+            window.Show();
+            string file = Path.Combine(folder, "statement.csv");
+            try
+            {
+                // The statement can be saved once the strategy's answer has come (as its save button checks).
+                MonitorTests.WaitFor(() => typeof(CustomerAccountQuery).GetField("webMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(statement) != null);
+                Assert.True(statement.SaveAsCSV(file));
+                Assert.Equal(new[] { "Statement", "Funds", "Available,100000", "Trades", "Issue,Qty", "IF2401,3", "600036,300" }, File.ReadAllLines(file, System.Text.Encoding.Default));
+            }
+            finally
+            {
+                window.Close();
+            }
+        }
+
+        [Fact]
+        public void TheTraderPanelInTheLayoutTakesTheChosenRowsIssueAndQuantity()
+        {
+            StandardTraderEntryPanel trader = BaseForm.GetDialogWorkSpace(monitor.Guid).StandardTraderEntryPnlDict.Values.Single();
+            trader.setDatasValue(quotes.Rows[0], Receiver("StandardTraderEntry", "<FieldMap><Field>IssueCode</Field><Param>Table.Code</Param><Field>Quantity</Field><Param>300</Param></FieldMap>"));
+
+            Assert.Equal("600036", trader.Controls.Find("issueCodeField", true).Single().Text);
+            Assert.Equal(300, ((NumericUpDown)trader.Controls.Find("quantityField", true).Single()).Value);
+        }
+    }
+}
