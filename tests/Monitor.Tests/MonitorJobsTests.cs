@@ -94,7 +94,7 @@ namespace Monitor.Tests
     /// A server-run strategy's monitor (P1/S1001/1 on the event stand-in), opened as the control bar
     /// opens it once it has connected and started the strategy, its layout the strategy's GUI property.
     /// </summary>
-    public sealed class ServerMonitorJobsTests : IDisposable
+    public sealed class ServerMonitorJobsTests : ServerMonitor
     {
         private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
@@ -103,43 +103,9 @@ namespace Monitor.Tests
 <lay><LayID>1</LayID><LayName>Orders</LayName><GraphOrTable>0</GraphOrTable><EventID>OrderEvent</EventID>
 <DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Table><Name>OrderTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName></Table></lay></sub></workSpace></allWorkSpace>";
 
-        private readonly Process server;
-        private readonly string database = Path.Combine(Path.GetTempPath(), "monitorjobs-" + Guid.NewGuid() + ".db");
-        private readonly MainForm monitor;
-
-        public ServerMonitorJobsTests()
+        public ServerMonitorJobsTests() : base(Layout, "orders")
         {
-            int gui = FreePort(), ssl = FreePort();
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            server.StandardOutput.ReadLine();
-            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl, "-LOGINTYPE", "1" });
-            bar.GetType().GetMethod("InitEvenLib", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
-            bar.GetType().GetMethod("Connect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, null);
-            MonitorTests.WaitFor(() => CallBackClass.IsConnectSCS);
-            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
-            new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "orders", Details = Layout }.SendMsg();
-            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
             MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        public void Dispose()
-        {
-            monitor.Close();
-            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
-            MonitorTests.WaitFor(() => monitor.IsDisposed);
-            if (!server.HasExited) server.Kill();
-            server.WaitForExit();
-            File.Delete(database);
         }
 
         private ToolStripItem MenuItem(string menu, string item)

@@ -20,12 +20,10 @@ using Xunit;
 namespace Monitor.Tests
 {
     /// <summary>
-    /// A server-run strategy's monitor (P1/S1001/1 on the event stand-in) whose layout has a
-    /// StockChartX chart (lay type 1): the control bar connects and starts the strategy, the layout
-    /// is submitted as the strategy's GUI property (G21), and the monitor opens with the switches the
-    /// control bar gives it; the layout's script shows the contract of the strategy's position.
+    /// A server-run strategy's monitor whose layout has a StockChartX chart (lay type 1); the layout's
+    /// script shows the contract of the strategy's position.
     /// </summary>
-    public sealed class StockChartTests : IDisposable
+    public sealed class StockChartTests : ServerMonitor
     {
         private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
@@ -47,49 +45,7 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
 <DrawShapeElement><Name>Down</Name><LineColor>RGB(0,255,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
 </Shape></Graph></lay></sub></workSpace></allWorkSpace>";
 
-        private readonly Process server;
-        private readonly string database = Path.Combine(Path.GetTempPath(), "stockchart-" + Guid.NewGuid() + ".db");
-        private readonly MainForm monitor;
-
-        public StockChartTests()
-        {
-            int gui = FreePort(), ssl = FreePort();
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            server.StandardOutput.ReadLine();
-            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-HOSTNAME", "DTS", "-HOSTIPLIST", "127.0.0.1:" + gui + ":" + ssl, "-LOGINTYPE", "1" });
-            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-            bar.GetType().GetMethod("InitEvenLib", any).Invoke(bar, null);
-            bar.GetType().GetMethod("Connect", any).Invoke(bar, null);
-            MonitorTests.WaitFor(() => CallBackClass.IsConnectSCS);
-            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
-
-            G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "K-line", Details = Layout };
-            submit.SendMsg();
-            Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
-            BaseForm.GetInstance();   // its clock turns the server's time into one the chart reads, as once the control bar has run a second
-            MonitorTests.WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
-            monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        public void Dispose()
-        {
-            monitor.Close();   // as its user does, the exit question answered yes; its server-time thread ends with it
-            ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
-            MonitorTests.WaitFor(() => monitor.IsDisposed);
-            if (!server.HasExited) server.Kill();
-            server.WaitForExit();
-            File.Delete(database);
-        }
+        public StockChartTests() : base(Layout, "K-line") { }
 
         [Fact]
         public void TheChartShowsTheStrategysBarsAsCandlesAndAnIndicatorAddedFromItsMenu()
