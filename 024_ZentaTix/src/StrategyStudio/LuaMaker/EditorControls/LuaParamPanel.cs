@@ -393,7 +393,7 @@ namespace StrategyStudio.LuaMaker.EditorControls {
             // 将类型映射为与之对应的参数值处理类
             foreach (string intType in comboMap.Keys) {
                 // 获取参数值实例化的类名
-                className = string.Format("StrategyStudio.LuaMaker.EditorControls.Internal.{0}LuaParamType", intType.Substring(0, 1).ToUpper() + intType.Substring(1).ToLower());
+                className = string.Format("StrategyStudio.LuaMaker.EditorControls.{0}LuaParamType", intType.Substring(0, 1).ToUpper() + intType.Substring(1).ToLower());
 
                 // 实例化参数值类
                 luaParamType = (ILuaParamType)Assembly.GetCallingAssembly().CreateInstance(className);

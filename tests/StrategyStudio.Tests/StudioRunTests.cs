@@ -1,0 +1,55 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using StrategyStudio.CustomControls;
+using StrategyStudio.LuaMaker.EditorControls;
+using StrategyStudio.MainForms;
+using Xunit;
+
+namespace StrategyStudio.Tests
+{
+    /// <summary>The Studio's run jobs from its main window: one function with arguments, a strategy in the trading program, environments.</summary>
+    public class StudioRunTests
+    {
+        private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        [Fact]
+        public void TheFunctionDebuggerRunsTheFunctionWithTheArgumentsTyped()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            // The function's file requires a module beside it: the run finds it through the package.path the Studio sets.
+            File.WriteAllText(Path.Combine(folder, "Factor.lua"), "Factor = {k = 3}\n");
+            File.WriteAllText(Path.Combine(folder, "Scale.lua"), "require(\"Factor\")\n--scales a price\n--@param n number the price\n--@sample require(\"Factor\")\n"
+                + "--n=0\nfunction Scale(n)\n  return {n * Factor.k}\nend\n");
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                LuaEditorControl editor = main.OpenNewLuaFile(Path.Combine(folder, "Scale.lua"), false, "");
+                // The caret in the function, then the editor's 函数调试器 menu item (F9).
+                editor.ScintillaControl.GoTo.Line(6);
+                ((ToolStripMenuItem)typeof(LuaEditorControl).GetField("tsmi_rxrun", Hidden).GetValue(editor)).PerformClick();
+                FuncExecutionControl fx = editor.m_dockingManager.Contents.Cast<Crownwood.DotNetMagic.Docking.Content>().Select(c => c.Control).OfType<FuncExecutionControl>().Single();
+                // 替换所有 on, the argument typed in its panel: the pane's script calls the function with it; then the run button (F5).
+                ((CheckBox)typeof(FuncExecutionControl).GetField("chkReverseAll", Hidden).GetValue(fx)).Checked = true;
+                fx.GetMap()["n"].GetValueControl("number").Value.Text = "14";
+                editor.run_Click(null, EventArgs.Empty);
+                // The call's result goes to the result grid (_SendToUI).
+                Func<DataTable> result = () => main.App.GetShowContentLuaTable("main")?.dgvmyLuaTable.DataSource as DataTable;
+                Stopwatch watch = Stopwatch.StartNew();
+                while (result() == null && watch.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Contains("n=14", fx.txtLuaScript.Text);
+                Assert.Contains(result().Rows.Cast<DataRow>().SelectMany(r => r.ItemArray), v => v.ToString() == "42");
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
