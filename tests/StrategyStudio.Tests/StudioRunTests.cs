@@ -51,5 +51,41 @@ namespace StrategyStudio.Tests
             }
             Directory.Delete(folder, true);
         }
+        [Fact]
+        public void TheBacktestMenuStartsTheTradingProgramOnTheBacktestStrategy()
+        {
+            // The install puts the trading program beside the Studio.
+            string exe = Path.Combine(Application.StartupPath, "VELRITOR.exe");
+            if (!File.Exists(exe))
+            {
+                File.Copy(Path.Combine(Application.StartupPath, "..", "VELRITOR.exe"), exe);
+            }
+            // Logged in, the Studio starts its launcher as it loads.
+            StrategyStudio.Common.LogInfo.DZHUserID = "demo";
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                ((ToolStripMenuItem)typeof(MainForm).GetField("backtestMenuItem", Hidden).GetValue(main)).PerformClick();
+                // The Studio's launcher thread starts the program and keeps its process ID while it logs in.
+                var starting = (System.Collections.Generic.Dictionary<string, object>)typeof(MainForm).GetField("executtingCompanyCodeDic", Hidden).GetValue(main);
+                Func<object> started = () => { lock (starting) return starting.Values.Cast<System.Collections.Generic.Dictionary<string, object>>().Select(d => d.ContainsKey("ProcessID") ? d["ProcessID"] : null).FirstOrDefault(); };
+                Stopwatch watch = Stopwatch.StartNew();
+                while (started() == null && watch.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                using (Process velritor = Process.GetProcessById((int)started()))
+                {
+                    // The program, then its switches, one argument each (the quoted -OpenSM list is one).
+                    string[] args = File.ReadAllText("/proc/" + velritor.Id + "/cmdline").Split('\0');
+                    velritor.Kill();
+                    Assert.EndsWith("VELRITOR.exe", args[1]);
+                    Assert.Equal(main.Handle.ToString(), args[Array.IndexOf(args, "-h") + 1]);
+                    Assert.StartsWith("10,db5f48ecde164902997deb77029d9e3b,策略回测,1.0.0801,", args[Array.IndexOf(args, "-OpenSM") + 1]);
+                    Assert.Equal("demo", args[Array.IndexOf(args, "-dzhu") + 1]);
+                }
+            }
+        }
     }
 }
