@@ -87,5 +87,21 @@ namespace StrategyStudio.Tests
                 }
             }
         }
+        [Fact]
+        public void TheStudiosCommandReachesTheTradingProgramOverTheChannelItOpensWhenItStarts()
+        {
+            // The Studio's start (-u) opens its channel; the environment the program logs in to.
+            StrategyStudio.Common.StudioIPCExecutor studio = StrategyStudio.Common.StudioIPCExecutor.GetInstance();
+            studio.StartStudioServer();
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo { DTSSystemID = "IPC1", DTSUserID = "801" });
+            string studioID = Process.GetCurrentProcess().Id.ToString();
+            // As the program's control bar does once it has logged in: its own channel, then "SMStarted" to the Studio.
+            Assert.True(VELRITOR.Common.IPCTools.StartSMServerAndConnectStudio(VELRITOR.Common.SMIPCExecutor.GetInstance(), studioID + "_IPC1_801", studioID));
+            // The Studio answers over its channel; in one process both ends share IPCTools' table, where the program's server already stands ("").
+            Assert.Equal("", VELRITOR.Common.SM_As_Client.GetInstance().Server_Studio.ExecuteStudioCommand("IPC1", "SMStarted"));
+            // The Studio's question (the password dialog's) is answered by the program: no USB key.
+            Assert.Equal("1", studio.RequestSMCommand("IPC1", "IsUSBKeyCertify"));
+            VELRITOR.Common.IPCTools.StopSMServer();
+        }
     }
 }
