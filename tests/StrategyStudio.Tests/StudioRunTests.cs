@@ -13,9 +13,15 @@ using Xunit;
 namespace StrategyStudio.Tests
 {
     /// <summary>The Studio's run jobs from its main window: one function with arguments, a strategy in the trading program, environments.</summary>
-    public class StudioRunTests
+    public class StudioRunTests : IClassFixture<WebService.Tests.StandIn>
     {
         private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly WebService.Tests.StandIn server;
+
+        public StudioRunTests(WebService.Tests.StandIn server)
+        {
+            this.server = server;
+        }
 
         [Fact]
         public void TheFunctionDebuggerRunsTheFunctionWithTheArgumentsTyped()
@@ -102,6 +108,43 @@ namespace StrategyStudio.Tests
             // The Studio's question (the password dialog's) is answered by the program: no USB key.
             Assert.Equal("1", studio.RequestSMCommand("IPC1", "IsUSBKeyCertify"));
             VELRITOR.Common.IPCTools.StopSMServer();
+        }
+        [Fact]
+        public void TheEnvironmentListsItsCapitalAccountsAndMarksThoseTheProgramCertified()
+        {
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "ENV20", DTSHostName = "Demo", CompanyCode = "DEMO20", DTSUserID = "demo", WebServicesURL = server.Url, TestOrProduction = "1" });
+            // The Studio's start with -u logs in to the environments (Program.cs).
+            StrategyStudio.Common.LogType was = StrategyStudio.Common.GlobalVariables.LogInType;
+            StrategyStudio.Common.GlobalVariables.LogInType = StrategyStudio.Common.LogType.DTS;
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                StrategyStudio.CustomControls.EnvironmentAccount account = Flatten(main).OfType<StrategyStudio.CustomControls.EnvironmentAccount>().Single(a => a.EnvrionmentInfo.DTSSystemID == "ENV20");
+                ListView accounts = (ListView)account.Controls.Find("listViewAccount", true)[0];
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!accounts.Items.ContainsKey("INV001") && watch.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal("Demo Client", accounts.Items["INV001"].SubItems[2].Text);
+                // The program's control bar reports the accounts it certified: its WM_COPYDATA, handed to the Studio's window as one of this process.
+                byte[] xml = System.Text.Encoding.Default.GetBytes("<DTSMessageData DataType=\"CertificatedInvestors\"><Investors>INV001;</Investors>"
+                    + "<CompanyCode>DEMO20</CompanyCode><LoginStatus>1</LoginStatus><ReadDataBase>0</ReadDataBase></DTSMessageData>\0");
+                var data = new LuaFrameWork.SystemFile.MethodFormCppDll.COPYDATASTRUCT { cbData = xml.Length, lpData = System.Runtime.InteropServices.Marshal.AllocHGlobal(xml.Length) };
+                System.Runtime.InteropServices.Marshal.Copy(xml, 0, data.lpData, xml.Length);
+                UIntPtr answer;
+                LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageTimeout(main.Handle, 74, 0, ref data, 0, 5000, out answer);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(data.lpData);
+                Assert.Equal(new[] { "INV001" }, (System.Collections.Generic.List<string>)typeof(StrategyStudio.CustomControls.EnvironmentAccount).GetField("CertificatedAccountList", Hidden).GetValue(account));
+            }
+            StrategyStudio.Common.GlobalVariables.LogInType = was;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Flatten(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Flatten(c)));
         }
     }
 }
