@@ -146,5 +146,30 @@ namespace StrategyStudio.Tests
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Flatten(c)));
         }
+        [Fact]
+        public void TheEditorsRightClickMenuListsTheFunctionsThatCallTheOneUnderTheCaret()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Calls.lua"), "function Fast(n)\n  return n * 2\nend\n\nfunction Slow(n)\n  return Fast(n) + 1\nend\n");
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                LuaEditorControl editor = main.OpenNewLuaFile(Path.Combine(folder, "Calls.lua"), false, "");
+                main.ParseLua("Calls.lua", editor);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!global::LuaMaker.LMDataObjects.LuaAnalysis.GetInstance().StructSetDic.ContainsKey("Calls.lua") && watch.Elapsed < TimeSpan.FromSeconds(30))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                // The caret on "Fast", then 查找所有引用 in the editor's right-click menu.
+                editor.ScintillaControl.Selection.Start = editor.ScintillaControl.Selection.End = 10;
+                editor.ScintillaControl.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "查找所有引用").PerformClick();
+                Assert.Equal("Fast", main.funcAllRefControl.TheFuncName);
+                Assert.Equal(new[] { "Slow" }, main.funcAllRefControl.FunctionRefDefList.Select(r => r.HostObjectName));
+            }
+            Directory.Delete(folder, true);
+        }
     }
 }

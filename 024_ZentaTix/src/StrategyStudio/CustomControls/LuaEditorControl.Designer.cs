@@ -98,6 +98,7 @@ namespace StrategyStudio.CustomControls
             this.tsmiSelectAll,
             this.toolStripSeparator1,
             this.GotoDefineMenuItem1,
+            this.FindAllReferenceMenuItem,
             this.tsmi_rxrun,
             this.tsmiFindAll,
             this.toolStripSeparator9,
