@@ -171,5 +171,39 @@ namespace StrategyStudio.Tests
             }
             Directory.Delete(folder, true);
         }
+        [Fact]
+        public void AStrategyUpgradedToANewVersionIsSubmittedToTheEnvironmentsSourceHistory()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
+            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(main);
+            using (var project = new global::LuaMaker.Dialogs.NewProjectForm(global::LuaMaker.Dialogs.NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
+            {
+                Assert.True(project.CreateProject(folder, "Upgraded", true, true, "1", ""));
+            }
+            // The navigator's node of the strategy (BLL.GDSFile is the Studio's own).
+            Type gdsFile = typeof(MainForm).Assembly.GetType("StrategyStudio.BLL.GDSFile");
+            object gds = Activator.CreateInstance(gdsFile, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { main.DTSProjectFileName.Replace('\\', Path.DirectorySeparatorChar) }, null);
+            Func<StrategyStudio.Common.StrategyNode> node = () => (StrategyStudio.Common.StrategyNode)gdsFile.GetMethod("GetStrategyInfoByGDSFile", new[] { typeof(string) }).Invoke(gds, new object[] { "LocalStrategy" });
+            StrategyStudio.Common.StrategyNode before = node();
+            using (var upgrade = new StrategyStudio.Dialogs.UpgradeStrategy(before))
+            {
+                upgrade.Show();
+                upgrade.Controls.OfType<TextBox>().First().Text = "9.0";
+                upgrade.Controls.OfType<Button>().First(b => b.Text == "升级").PerformClick();
+            }
+            Assert.Equal("9.0", node().Version);
+            // 提交 to the environment named for source history.
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo { DTSSystemID = "SVN20", DTSUserID = "demo", WebServicesURL = server.Url });
+            ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", "SVN20");
+            StrategyStudio.Common.LogInfo.DZHUserID = "demo";
+            using (var submit = new StrategyStudio.Dialogs.SubmitStrategy { StrategyNode = node() })
+            {
+                submit.Show();
+                Tools.Tests.Dialogs.CloseAll(submit.Controls.OfType<Button>().First(b => b.Text == "提交").PerformClick);
+            }
+            Assert.Contains(QuaveTro.QuaveTroHandler.Instance.List("demo\\" + before.StrategyGuid + "\\").Rows.Cast<DataRow>(), r => r["Name"].ToString() == "Upgraded.gds");
+            Directory.Delete(folder, true);
+        }
     }
 }
