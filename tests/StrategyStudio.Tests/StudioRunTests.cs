@@ -195,6 +195,7 @@ namespace StrategyStudio.Tests
             Assert.Equal("9.0", node().Version);
             // 提交 to the environment named for source history.
             StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo { DTSSystemID = "SVN20", DTSUserID = "demo", WebServicesURL = server.Url });
+            string svnWebService = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.ReadRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService");
             ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", "SVN20");
             StrategyStudio.Common.LogInfo.DZHUserID = "demo";
             using (var submit = new StrategyStudio.Dialogs.SubmitStrategy { StrategyNode = node() })
@@ -202,6 +203,7 @@ namespace StrategyStudio.Tests
                 submit.Show();
                 Tools.Tests.Dialogs.CloseAll(submit.Controls.OfType<Button>().First(b => b.Text == "提交").PerformClick);
             }
+            ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", svnWebService ?? "");
             Assert.Contains(QuaveTro.QuaveTroHandler.Instance.List("demo\\" + before.StrategyGuid + "\\").Rows.Cast<DataRow>(), r => r["Name"].ToString() == "Upgraded.gds");
             Directory.Delete(folder, true);
         }
