@@ -57,6 +57,7 @@ namespace StrategyStudio.Tests
             }
             Directory.Delete(folder, true);
         }
+
         [Fact]
         public void TheBacktestMenuStartsTheTradingProgramOnTheBacktestStrategy()
         {
@@ -108,6 +109,11 @@ namespace StrategyStudio.Tests
             // The Studio's question (the password dialog's) is answered by the program: no USB key.
             Assert.Equal("1", studio.RequestSMCommand("IPC1", "IsUSBKeyCertify"));
             VELRITOR.Common.IPCTools.StopSMServer();
+            // The Studio's channel closes as its process ends.
+            System.Runtime.Remoting.RemotingServices.Disconnect(VELRITOR.Common.IPCTools.Studio_ServerDic[studioID]);
+            var channel = System.Runtime.Remoting.Channels.ChannelServices.GetChannel(studioID + "_STUDIO_S");
+            ((System.Runtime.Remoting.Channels.IChannelReceiver)channel).StopListening(null);
+            System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(channel);
         }
         [Fact]
         public void TheEnvironmentListsItsCapitalAccountsAndMarksThoseTheProgramCertified()
@@ -171,6 +177,7 @@ namespace StrategyStudio.Tests
             }
             Directory.Delete(folder, true);
         }
+
         [Fact]
         public void AStrategyUpgradedToANewVersionIsSubmittedToTheEnvironmentsSourceHistory()
         {
