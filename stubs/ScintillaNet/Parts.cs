@@ -65,7 +65,7 @@ namespace ScintillaNet
         public string Text
         {
             get { return Number < owner.LineCount ? owner.text.Substring(StartPosition, EndPosition - StartPosition) : ""; }
-            set { owner.ReplaceText(StartPosition, EndPosition - StartPosition, value); }
+            set { owner.ReplaceText(StartPosition, Text.TrimEnd('\r', '\n').Length, value); }
         }
 
         public int Indentation

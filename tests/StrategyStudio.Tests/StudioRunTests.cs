@@ -61,12 +61,6 @@ namespace StrategyStudio.Tests
         [Fact]
         public void TheBacktestMenuStartsTheTradingProgramOnTheBacktestStrategy()
         {
-            // The install puts the trading program beside the Studio.
-            string exe = Path.Combine(Application.StartupPath, "VELRITOR.exe");
-            if (!File.Exists(exe))
-            {
-                File.Copy(Path.Combine(Application.StartupPath, "..", "VELRITOR.exe"), exe);
-            }
             // Logged in, the Studio starts its launcher as it loads.
             StrategyStudio.Common.LogInfo.DZHUserID = "demo";
             MainForm main = StudioEditorTests.Start();

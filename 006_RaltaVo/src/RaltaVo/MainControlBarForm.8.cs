@@ -680,7 +680,7 @@ namespace RaltaVo
             }
             else
             {
-                strb.Append(@"<?xml version=""1.0"">");
+                strb.Append(@"<?xml version=""1.0""?>");
             }
             strb.Append(@"<DTSMessageData DataType=""CertificatedInvestors"">");
             strb.AppendFormat("<Investors>{0}</Investors>", strAllLogin);

@@ -471,7 +471,7 @@ namespace StrategyStudio.Dialogs
             // Loading needs a current module row, a role on the selected tree node and a
             // role-module ID; without them the old rows stay.
             if (dataGridViewModuleUser.CurrentRow == null ||
-                treeViewUserModule.SelectedNode.Tag == null ||
+                treeViewUserModule.SelectedNode == null || treeViewUserModule.SelectedNode.Tag == null ||
                 dataGridViewModuleUser.CurrentRow.Cells["ModuleUserRoleModuleID"].Value == null)
             {
                 return;

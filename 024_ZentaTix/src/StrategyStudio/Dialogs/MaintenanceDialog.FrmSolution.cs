@@ -562,7 +562,7 @@ namespace StrategyStudio.Dialogs
             btnModuleDown.Enabled = true;
             dataGridViewModuleUser.ReadOnly = true;
             if (dataGridViewSolutionUser.CurrentRow == null ||
-                treeViewUserModule.SelectedNode.Tag == null ||
+                treeViewUserModule.SelectedNode == null || treeViewUserModule.SelectedNode.Tag == null ||
                 dataGridViewSolutionUser.CurrentRow.Cells["SolutionUserSolutionID"].Value == null)
             {
                 return;
