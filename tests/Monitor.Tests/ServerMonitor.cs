@@ -29,7 +29,7 @@ namespace Monitor.Tests
 
         protected ServerMonitor(string layout, string description)
         {
-            int gui = FreePort(), ssl = FreePort();
+            int gui = WebService.Tests.StandIn.FreePort(), ssl = WebService.Tests.StandIn.FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
             server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();
@@ -46,15 +46,6 @@ namespace Monitor.Tests
             BaseForm.GetInstance();   // its clock turns the server's time into one the chart reads, as once the control bar has run a second
             MonitorTests.WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
             monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         public void Dispose()

@@ -26,23 +26,14 @@ namespace TestMonitor.Tests
 
         public Monitor()
         {
-            int port = FreePort();
+            int port = WebService.Tests.StandIn.FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + FreePort()) { UseShellExecute = false, RedirectStandardOutput = true });
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + WebService.Tests.StandIn.FreePort()) { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();   // written once it listens
             Form = (TestMonitorFrm)TestMonitorHandler.GetInstance().ShowMainForm("-P P1 -S S1001 -V 1 -U demo -I 127.0.0.1 -T " + port + " -C SCSGUIEDIT -D SCSMONITOR");
             Pump(() => CallBackClass.IsConnectSCS);
             CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
             Pump(() => TestMonitorHandler.GetInstance().GetSystemDataHandler(Form.Guid).SsStatus == 1 && Log.Contains("连接SCS服务器成功"));
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         /// <summary>Runs the form's messages until the condition holds (or 30 s pass).</summary>

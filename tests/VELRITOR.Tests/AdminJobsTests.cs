@@ -306,35 +306,23 @@ namespace VELRITOR.Tests
         [Fact]
         public void UserSettingIsSavedThroughTheWebService()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
-            using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
-                try
-                {
-                    service.StandardOutput.ReadLine();
-                    CallBackClass.WebServiceURL = "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
-                    WebServiceHelper.GetInstance().Url = CallBackClass.WebServiceURL;
-                    string id = Guid.NewGuid().ToString("N");
-                    WebServiceHelper.GetInstance().Execute("insert into gdts_usersettings values ('demo', '" + id + "', 'ControlBarStyle', '0', '')");
+            using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())
+            {
+                CallBackClass.WebServiceURL = service.Url;
+                WebServiceHelper.GetInstance().Url = CallBackClass.WebServiceURL;
+                string id = Guid.NewGuid().ToString("N");
+                WebServiceHelper.GetInstance().Execute("insert into gdts_usersettings values ('demo', '" + id + "', 'ControlBarStyle', '0', '')");
 
-                    Form dialog = Open<RaltaVo.Dialogs.UserSetting.UserSettingDialog>("ShowUserSettingDialog");
-                    DataTable settings = (DataTable)dialog.Controls.OfType<DataGridView>().Single().DataSource;
-                    settings.Select("SettingID = '" + id + "'")[0]["SettingValue"] = "1";
-                    Button save = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "保存");
-                    List<string> told = Answering(save.PerformClick, DialogResult.OK);
-                    dialog.Close();
-                    DataSet saved = WebServiceHelper.GetInstance().Query("select SettingValue from gdts_usersettings where SettingID = '" + id + "'");
-                    Assert.Equal(new[] { "保存成功!" }, told);
-                    Assert.Equal("1", saved.Tables[0].Rows[0][0].ToString());
-                }
-                finally
-                {
-                    service.Kill();
-                    service.WaitForExit();
-                }
+                Form dialog = Open<RaltaVo.Dialogs.UserSetting.UserSettingDialog>("ShowUserSettingDialog");
+                DataTable settings = (DataTable)dialog.Controls.OfType<DataGridView>().Single().DataSource;
+                settings.Select("SettingID = '" + id + "'")[0]["SettingValue"] = "1";
+                Button save = dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "保存");
+                List<string> told = Answering(save.PerformClick, DialogResult.OK);
+                dialog.Close();
+                DataSet saved = WebServiceHelper.GetInstance().Query("select SettingValue from gdts_usersettings where SettingID = '" + id + "'");
+                Assert.Equal(new[] { "保存成功!" }, told);
+                Assert.Equal("1", saved.Tables[0].Rows[0][0].ToString());
+            }
         }
     }
 }

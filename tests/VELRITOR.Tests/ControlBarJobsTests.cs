@@ -117,19 +117,13 @@ namespace VELRITOR.Tests
         [Fact]
         public void ExitSavingTheLayoutSendsItToTheWebServiceAndTheNextStartPutsTheBarBack()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "WebService", "bin", "WebServiceHost.exe");
             string file = Path.Combine(Application.StartupPath, CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID + "_FormLayout.xml");
             FormClosingEventHandler stay = (s, e) => e.Cancel = true;
             string keptUrl = CallBackClass.WebServiceURL;
-            using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+            using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())
                 try
                 {
-                    service.StandardOutput.ReadLine();
-                    string url = "http://127.0.0.1:" + port + "/WebServices4SLSM.asmx";
+                    string url = service.Url;
                     Set("m_WebServiceURL", CallBackClass.WebServiceURL = url);   // the bar's -WEBSERVICESURL switch
                     WebServiceHelper.GetInstance().Url = url;
                     session.Bar.Location = new Point(30, 40);
@@ -163,8 +157,6 @@ namespace VELRITOR.Tests
                     Set("m_WebServiceURL", "");
                     CallBackClass.WebServiceURL = keptUrl;
                     File.Delete(file);
-                    service.Kill();
-                    service.WaitForExit();
                 }
         }
 
