@@ -62,9 +62,11 @@ namespace StrategyStudio.Tests
         public void TheBacktestMenuStartsTheTradingProgramOnTheBacktestStrategy()
         {
             // Logged in, the Studio starts its launcher as it loads.
+            string user = StrategyStudio.Common.LogInfo.DZHUserID;
             StrategyStudio.Common.LogInfo.DZHUserID = "demo";
             MainForm main = StudioEditorTests.Start();
             using (main)
+            try
             {
                 ((ToolStripMenuItem)typeof(MainForm).GetField("backtestMenuItem", Hidden).GetValue(main)).PerformClick();
                 // The Studio's launcher thread starts the program and keeps its process ID while it logs in.
@@ -81,11 +83,17 @@ namespace StrategyStudio.Tests
                     // The program, then its switches, one argument each (the quoted -OpenSM list is one).
                     string[] args = File.ReadAllText("/proc/" + velritor.Id + "/cmdline").Split('\0');
                     velritor.Kill();
+                    // Given up on, as the launcher does after its wait (MainForm_Event.cs:84): the log-in poller then ends.
+                    lock (starting) starting.Clear();
                     Assert.EndsWith("VELRITOR.exe", args[1]);
                     Assert.Equal(main.Handle.ToString(), args[Array.IndexOf(args, "-h") + 1]);
                     Assert.StartsWith("10,db5f48ecde164902997deb77029d9e3b,策略回测,1.0.0801,", args[Array.IndexOf(args, "-OpenSM") + 1]);
                     Assert.Equal("demo", args[Array.IndexOf(args, "-dzhu") + 1]);
                 }
+            }
+            finally
+            {
+                StrategyStudio.Common.LogInfo.DZHUserID = user;
             }
         }
         [Fact]
