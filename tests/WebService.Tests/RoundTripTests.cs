@@ -1,0 +1,38 @@
+using System;
+using LuaFrameWork;
+using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.Utils;
+using SMLibrary.SMGui.Utils;
+using Xunit;
+
+namespace WebService.Tests
+{
+    /// <summary>Web methods driven from their project callers, as the program joins them, against the SOAP stand-in.</summary>
+    public class RoundTripTests : IClassFixture<StandIn>
+    {
+        private readonly StandIn standIn;
+
+        public RoundTripTests(StandIn standIn)
+        {
+            this.standIn = standIn;
+        }
+
+        [Fact]
+        public void MonitorLuaToolsKeepTheStrategyAccountsAndDropAUsersVMStrategies()
+        {
+            string user = Guid.NewGuid().ToString("N");
+            CallBackClass.WebServiceURL = standIn.Url;   // the bar's -WEBSERVICESURL switch
+            WebServices4SM.Instance.SetMainWebServices(standIn.Url);
+            StrategyMonitor.SMGui.SystemDataHanlder data = BaseForm.GetSDHByParamters("-p P1 -s S1001 -v 1 -u " + user);
+            BaseForm.DicSystemDataHanlder[data.Guid] = data;
+            LuaInterface.Lua lua = new LuaTools("", data.Guid).GetLuaVM();
+
+            Assert.True((bool)lua.DoString("return StrategyAccountInfoInsert({{AccountName='A1', AccountType='0', SubAccountName='S1'}, {AccountName='A2', AccountType='1', SubAccountName='S2'}})")[0]);
+            Assert.Equal(2d, lua.DoString("return StrategyAccountInfoGet().Count")[0]);
+            Assert.Equal("A2", lua.DoString("return StrategyAccountInfoGet().Data[1].AccountName")[0]);
+
+            WebServices4SM.MainInterface.Execute("insert into gdts_module_item_dtsuser (DTSUserID, IsVMLuaSS) values ('" + user + "', 1)");
+            Assert.Equal(1d, lua.DoString("return DeleteUserVMLuaStrategy('" + user + "')")[0]);
+        }
+    }
+}
