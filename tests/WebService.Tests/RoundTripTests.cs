@@ -1,4 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LuaFrameWork.LocalLuaVM;
+using RaltaVo;
+using VELRITOR.Common;
 using LuaFrameWork;
 using LuaFrameWork.SMGui;
 using LuaFrameWork.SMGui.Utils;
@@ -33,6 +40,28 @@ namespace WebService.Tests
 
             WebServices4SM.MainInterface.Execute("insert into gdts_module_item_dtsuser (DTSUserID, IsVMLuaSS) values ('" + user + "', 1)");
             Assert.Equal(1d, lua.DoString("return DeleteUserVMLuaStrategy('" + user + "')")[0]);
+        }
+    
+        [Fact]
+        public void ControlBarFetchesAStrategysNoteAndImageAndFetchesTheImageAgainOnceItChanged()
+        {
+            string name = "S" + Guid.NewGuid().ToString("N");
+            MainControlBarForm bar = new MainControlBarForm(new[] { "-U", "demo", "-WEBSERVICESURL", standIn.Url });
+            WebServices4SM.Instance.SetMainWebServices(standIn.Url);
+            WebServices4SM.MainInterface.Execute("insert into gdts_formfile values ('StrategyParamHTML\\" + name + "_DTSFormLayout.xml', cast('<Note>Buys dips</Note>' as blob))");
+            WebServices4SM.MainInterface.Execute("insert into gdts_formfile values ('StrategyParam\\" + name + ".png', x'010203')");
+            List<KVDataInfo> list = new List<KVDataInfo> { new KVDataInfo { strategyID = "S1001", strategyName = name, clientMode = ClientMode.VELRITOR } };
+            FieldInfo sent = typeof(DTSSysKVMsgHandler).GetField("m_strategyParameterInfo", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            DTSSysKVMsgHandler handler = new DTSSysKVMsgHandler(bar);
+            handler.PrepareStrategyListMsg(list);
+            Assert.Contains("StartegyNote:" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Buys dips")) + ",StartegyParam:AQID,", (string)sent.GetValue(handler));
+
+            WebServices4SM.MainInterface.Execute("update gdts_formfile set FileContent = x'0405' where RelativeFilePath = 'StrategyParam\\" + name + ".png'");
+            handler = new DTSSysKVMsgHandler(bar);
+            handler.PrepareStrategyListMsg(list);
+            Assert.Contains("StartegyParam:BAU=,", (string)sent.GetValue(handler));
+            Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(Path.Combine(Application.StartupPath, CallBackClass.CompalyCode + "_DownLoadData", name + ".png")));
         }
     }
 }
