@@ -43,6 +43,28 @@ namespace WebService.Tests
         }
     
         [Fact]
+        public void MonitorLuaToolsFetchAServerRunStrategysLuaTextFromItsVersionZip()
+        {
+            string guid = Guid.NewGuid().ToString("N"), folder = Path.Combine(Path.GetTempPath(), guid);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "S.gds"), "<DtsProject><Strategy><Name>S</Name><GUID>" + guid + "</GUID><StrategyKind>0</StrategyKind><CurrentVersion>2</CurrentVersion>"
+                + "<XMLFile>S.xml</XMLFile><LuaFile>S.lua</LuaFile><Author>demo</Author><Description /><VersionHistory><Version CreateTime=\"2026-12-14\" /></VersionHistory></Strategy></DtsProject>");
+            File.WriteAllText(Path.Combine(folder, "S.lua"), "function OnStart() end");
+            Assert.True(new LuaFrameWork.SystemFile.ZipHelper().ZipFileDictory(folder, folder + ".zip", ""));
+            string zip = BitConverter.ToString(File.ReadAllBytes(folder + ".zip")).Replace("-", "");
+            Directory.Delete(folder, true);
+            File.Delete(folder + ".zip");
+            CallBackClass.WebServiceURL = standIn.Url;
+            WebServices4SM.Instance.SetMainWebServices(standIn.Url);
+            WebServices4SM.MainInterface.Execute("insert into gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, StrategyZIPFile) values ('" + guid + "', '2', '" + guid + ".zip', x'" + zip + "')");
+            StrategyMonitor.SMGui.SystemDataHanlder data = BaseForm.GetSDHByParamters("-p P1 -s S1001 -v 2 -u demo CLIENTMODE " + (int)ClientMode.BackgroundRunVM);
+            BaseForm.DicSystemDataHanlder[data.Guid] = data;
+            LuaInterface.Lua lua = new LuaTools("", data.Guid).GetLuaVM();
+
+            Assert.Equal("function OnStart() end", lua.DoString("return GetLuaFileContent({LUA='S.lua', GUID='" + guid + "', LastVersion='2', UserID='demo'})")[0]);
+        }
+
+        [Fact]
         public void ControlBarFetchesAStrategysNoteAndImageAndFetchesTheImageAgainOnceItChanged()
         {
             string name = "S" + Guid.NewGuid().ToString("N");
