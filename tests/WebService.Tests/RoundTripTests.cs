@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LuaFrameWork.LocalLuaVM;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
+using SMLibrary;
 using RaltaVo;
 using VELRITOR.Common;
 using LuaFrameWork;
@@ -24,24 +28,39 @@ namespace WebService.Tests
             this.standIn = standIn;
         }
 
+        /// <summary>A monitor's Lua tools for the monitor's switches, as BaseForm makes them for a monitor it opens; disposed as its closing monitor does.</summary>
+        private static void InMonitorLua(string parameters, Action<LuaInterface.Lua> job)
+        {
+            StrategyMonitor.SMGui.SystemDataHanlder data = BaseForm.GetSDHByParamters(parameters);
+            BaseForm.DicSystemDataHanlder[data.Guid] = data;
+            LuaTools tools = new LuaTools("", data.Guid);
+            try
+            {
+                job(tools.GetLuaVM());
+            }
+            finally
+            {
+                tools.Dispose();
+            }
+        }
+
         [Fact]
         public void MonitorLuaToolsKeepTheStrategyAccountsAndDropAUsersVMStrategies()
         {
             string user = Guid.NewGuid().ToString("N");
             CallBackClass.WebServiceURL = standIn.Url;   // the bar's -WEBSERVICESURL switch
             WebServices4SM.Instance.SetMainWebServices(standIn.Url);
-            StrategyMonitor.SMGui.SystemDataHanlder data = BaseForm.GetSDHByParamters("-p P1 -s S1001 -v 1 -u " + user);
-            BaseForm.DicSystemDataHanlder[data.Guid] = data;
-            LuaInterface.Lua lua = new LuaTools("", data.Guid).GetLuaVM();
+            InMonitorLua("-p P1 -s S1001 -v 1 -u " + user, lua =>
+            {
+                Assert.True((bool)lua.DoString("return StrategyAccountInfoInsert({{AccountName='A1', AccountType='0', SubAccountName='S1'}, {AccountName='A2', AccountType='1', SubAccountName='S2'}})")[0]);
+                Assert.Equal(2d, lua.DoString("return StrategyAccountInfoGet().Count")[0]);
+                Assert.Equal("A2", lua.DoString("return StrategyAccountInfoGet().Data[1].AccountName")[0]);
 
-            Assert.True((bool)lua.DoString("return StrategyAccountInfoInsert({{AccountName='A1', AccountType='0', SubAccountName='S1'}, {AccountName='A2', AccountType='1', SubAccountName='S2'}})")[0]);
-            Assert.Equal(2d, lua.DoString("return StrategyAccountInfoGet().Count")[0]);
-            Assert.Equal("A2", lua.DoString("return StrategyAccountInfoGet().Data[1].AccountName")[0]);
-
-            WebServices4SM.MainInterface.Execute("insert into gdts_module_item_dtsuser (DTSUserID, IsVMLuaSS) values ('" + user + "', 1)");
-            Assert.Equal(1d, lua.DoString("return DeleteUserVMLuaStrategy('" + user + "')")[0]);
+                WebServices4SM.MainInterface.Execute("insert into gdts_module_item_dtsuser (DTSUserID, IsVMLuaSS) values ('" + user + "', 1)");
+                Assert.Equal(1d, lua.DoString("return DeleteUserVMLuaStrategy('" + user + "')")[0]);
+            });
         }
-    
+
         [Fact]
         public void MonitorLuaToolsFetchAServerRunStrategysLuaTextFromItsVersionZip()
         {
@@ -57,11 +76,49 @@ namespace WebService.Tests
             CallBackClass.WebServiceURL = standIn.Url;
             WebServices4SM.Instance.SetMainWebServices(standIn.Url);
             WebServices4SM.MainInterface.Execute("insert into gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, StrategyZIPFile) values ('" + guid + "', '2', '" + guid + ".zip', x'" + zip + "')");
-            StrategyMonitor.SMGui.SystemDataHanlder data = BaseForm.GetSDHByParamters("-p P1 -s S1001 -v 2 -u demo CLIENTMODE " + (int)ClientMode.BackgroundRunVM);
-            BaseForm.DicSystemDataHanlder[data.Guid] = data;
-            LuaInterface.Lua lua = new LuaTools("", data.Guid).GetLuaVM();
+            InMonitorLua("-p P1 -s S1001 -v 2 -u demo CLIENTMODE " + (int)ClientMode.BackgroundRunVM, lua =>
+                Assert.Equal("function OnStart() end", lua.DoString("return GetLuaFileContent({LUA='S.lua', GUID='" + guid + "', LastVersion='2', UserID='demo'})")[0]));
+        }
 
-            Assert.Equal("function OnStart() end", lua.DoString("return GetLuaFileContent({LUA='S.lua', GUID='" + guid + "', LastVersion='2', UserID='demo'})")[0]);
+        [Fact]
+        public void MonitorLuaToolsUploadAStrategyAttachmentAndDownloadItAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            File.WriteAllText(file, "attached");
+            WebServices4SM.Instance.SetMainWebServices(standIn.Url);
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = "db5f48ecde164902997deb77029d9e3b", StrategyName = "ChooseStock", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.xml", LuaFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.lua", StrategyRunMode = StrategyRunMode.PureLuaLocal, Width = 1000, Height = 700 };
+            MainForm monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+            try
+            {
+                Until(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools != null);
+                LuaInterface.Lua lua = BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools.GetLuaVM();
+                lua.DoString("function Uploaded(r, info) up = r end function Downloaded(r, info) down = r end");
+                lua.DoString("UpLoadWSFileAsync('" + Path.GetFileName(file) + "', 'notes.txt', [[" + file + "]], 'Uploaded')");
+                Until(() => lua["up"] != null);
+                Assert.Equal("1", lua["up"]);
+                lua.DoString("DownLoadWSFileAsync('" + Path.GetFileName(file) + "', 'notes.txt', [[" + file + ".back]], 'Downloaded')");
+                Until(() => lua["down"] != null);
+                Assert.Equal("attached", File.ReadAllText(file + ".back"));
+            }
+            finally
+            {
+                monitor.Close();   // the exit question answered yes
+                ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
+                Until(() => monitor.IsDisposed);
+                File.Delete(file);
+                File.Delete(file + ".back");
+            }
+        }
+
+        private static void Until(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
         }
 
         [Fact]
