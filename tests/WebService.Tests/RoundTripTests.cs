@@ -5,15 +5,15 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using LuaFrameWork.LocalLuaVM;
-using LuaFrameWork.SMGui.CustomerControls.BaseControl;
-using SMLibrary;
-using RaltaVo;
-using VELRITOR.Common;
 using LuaFrameWork;
+using LuaFrameWork.LocalLuaVM;
 using LuaFrameWork.SMGui;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using LuaFrameWork.SMGui.Utils;
+using RaltaVo;
+using SMLibrary;
 using SMLibrary.SMGui.Utils;
+using VELRITOR.Common;
 using Xunit;
 
 namespace WebService.Tests
@@ -48,7 +48,6 @@ namespace WebService.Tests
         public void MonitorLuaToolsKeepTheStrategyAccountsAndDropAUsersVMStrategies()
         {
             string user = Guid.NewGuid().ToString("N");
-            CallBackClass.WebServiceURL = standIn.Url;   // the bar's -WEBSERVICESURL switch
             WebServices4SM.Instance.SetMainWebServices(standIn.Url);
             InMonitorLua("-p P1 -s S1001 -v 1 -u " + user, lua =>
             {
@@ -73,7 +72,7 @@ namespace WebService.Tests
             string zip = BitConverter.ToString(File.ReadAllBytes(folder + ".zip")).Replace("-", "");
             Directory.Delete(folder, true);
             File.Delete(folder + ".zip");
-            CallBackClass.WebServiceURL = standIn.Url;
+            CallBackClass.WebServiceURL = standIn.Url;   // the bar's -WEBSERVICESURL switch
             WebServices4SM.Instance.SetMainWebServices(standIn.Url);
             WebServices4SM.MainInterface.Execute("insert into gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, StrategyZIPFile) values ('" + guid + "', '2', '" + guid + ".zip', x'" + zip + "')");
             InMonitorLua("-p P1 -s S1001 -v 2 -u demo CLIENTMODE " + (int)ClientMode.BackgroundRunVM, lua =>
