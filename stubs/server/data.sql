@@ -186,3 +186,16 @@ INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserKickOut', 'OUT', 0, 'A l
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserKickOut');
 INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserLogout', 'IN', 0, 'The user logs out'
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserLogout');
+-- issue 17b: a trader panel in S1001's monitor. The available fund of the demo user's account, from which the strategy
+-- server works out the panel's buyable lots, and S1001's order in-event (PlaceOrder), as the panel's buy or sell fills it.
+INSERT INTO FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) SELECT 'A001', 'demo', '20240131', 1000000
+  WHERE NOT EXISTS (SELECT 1 FROM FundStatusTable WHERE AccountCode = 'A001');
+INSERT INTO DTSEventTable SELECT 'S1001', '1', 'PlaceOrder', 'IN', 0, 'An order from the monitor'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'S1001' AND EventID = 'PlaceOrder');
+INSERT INTO DTSEventFieldTable SELECT * FROM (
+  SELECT 'S1001', '1', 'PlaceOrder', 'IssueCode', 'char', 16, '0', '1', 'Contract'
+  UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'BuySell', 'char', 1, '0', '0', '3 buy, 1 sell'
+  UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'OpenClose', 'char', 1, '0', '0', '0 open, 1 close'
+  UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Quantity', 'int', 4, '0', '0', 'Lots'
+  UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Price', 'double', 8, '0', '0', 'Limit price')
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'PlaceOrder');

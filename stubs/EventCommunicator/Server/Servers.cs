@@ -331,6 +331,9 @@ namespace EventServer
                     bool valid = db.Rows("select 1 from ClientTable where InvestorID = @0 and Password = @1", Field(fields, "InvestorID"), Field(fields, "TradingPWD")).Count > 0;
                     server.OutEvent(client, p, s, v, "InvestorIDCheck", Fields("InvestorID", Field(fields, "InvestorID"), "Status", valid ? "0" : "1"));
                     break;
+                case "StandardTraderEntryAccount":
+                    TraderAccount(p, s, v, fields);
+                    break;
                 case "UserLogout":
                     lock (logins)
                         foreach (string key in logins.Where(l => fields.TryGetValue("UserID", out value) && l.Value == value && l.Key == Field(fields, "LoginSequence")).Select(l => l.Key).ToList())
