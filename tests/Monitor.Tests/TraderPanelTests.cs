@@ -37,11 +37,10 @@ namespace Monitor.Tests
         public void ABuyFromTheTraderPanelGoesToTheStrategyAsItsOrderInEvent()
         {
             MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).StandardTraderEntryPnlDict.Count == 1);
-            // The monitor locks its workspace while it loads (MainForm.2.cs:208, with ISUSELB 1); in a
-            // server-run monitor nothing unlocks it yet (reported), so the test does what the close
-            // of its progress bar does.
-            monitor.MainFormCanBeUse(true);
             StandardTraderEntryPanel trader = BaseForm.GetDialogWorkSpace(monitor.Guid).StandardTraderEntryPnlDict.Values.Single();
+            // The monitor locks its workspace while it loads (MainForm.2.cs:208, with ISUSELB 1) until its progress bar closes.
+            MonitorTests.WaitFor(() => trader.Enabled);
+            Assert.True(trader.Enabled);
             Control issue = trader.Controls.Find("issueCodeField", true).Single();
             issue.Text = "IF2401";
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(issue, new object[] { EventArgs.Empty });   // as the cursor leaves it

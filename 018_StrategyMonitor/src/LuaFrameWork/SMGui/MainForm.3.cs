@@ -298,6 +298,7 @@ namespace LuaFrameWork.SMGui
             ShowProgressBar();
             //查询完SS,尝试初始化Form
             TryInitForm();
+            CloseProcessBarFormDeletgate();
 
         }
 
