@@ -135,5 +135,30 @@ namespace StrategyStudio.Tests
             }
             foreach (TcpListener port in ports) port.Stop();
         }
+
+        [Fact]
+        public void TheTimedRefreshTakesTheEnvironmentsOfTheLoggedInAccountFromTheServer()
+        {
+            var list = (System.Collections.Generic.List<VELRITOR.Common.DTSEnvironmentInfo>)typeof(StrategyStudio.BLL.EnvironmentManager)
+                .GetField("environmentList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var was = StrategyStudio.BLL.EnvironmentManager.EnvironmentList;
+            string user = LogInfo.DZHUserID;
+            // Logged in as the market client's user demo, on the main server.
+            WebServices.Instance.SetMainWebServices(server.Url);
+            LogInfo.DZHUserID = "demo";
+            try
+            {
+                // The refresh timer's handler (the timer is made for a DZH log-in, every 2 h), as the timer calls it.
+                typeof(StrategyStudio.BLL.EnvironmentManager).GetMethod("updateEnvironmentTimer_Elapsed", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, null });
+                Until(() => StrategyStudio.BLL.EnvironmentManager.EnvironmentList.All(e => e.DTSSystemID == "1"));
+                Assert.Equal("Demo environment", StrategyStudio.BLL.EnvironmentManager.EnvironmentList.Single().DTSHostName);
+            }
+            finally
+            {
+                LogInfo.DZHUserID = user;
+                list.Clear();
+                list.AddRange(was);
+            }
+        }
     }
 }
