@@ -199,3 +199,5 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Quantity', 'int', 4, '0', '0', 'Lots'
   UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Price', 'double', 8, '0', '0', 'Limit price')
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'PlaceOrder');
+-- issue 14c: a home-page template image the Studio's maintenance dialog fetches for its module icons (a 2x2 PNG)
+INSERT OR IGNORE INTO gdts_homepageimage VALUES ('module.png', X'89504E470D0A1A0A0000000D4948445200000002000000020802000000FDD49A730000001049444154789C6350687800440C100A00270E06017E6F21960000000049454E44AE426082');

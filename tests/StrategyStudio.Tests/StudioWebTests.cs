@@ -160,5 +160,21 @@ namespace StrategyStudio.Tests
                 list.AddRange(was);
             }
         }
+
+        [Fact]
+        public void TheMaintenanceDialogFetchesTheServersHomePageImagesForItsModuleIcons()
+        {
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = server.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
+            using (var dialog = new StrategyStudio.Dialogs.MaintenanceDialog(WebServices.Instance[server.Url], server.Url) { DtsSystemID = "PA" })
+            {
+                dialog.Show();
+                var icons = (System.Collections.Generic.IDictionary<string, byte[]>)typeof(StrategyStudio.Dialogs.MaintenanceDialog)
+                    .GetField("m_IconsDic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                Until(() => { lock (icons) return icons.ContainsKey("module.png"); });
+                using (var image = System.Drawing.Image.FromStream(new MemoryStream(icons["module.png"])))
+                    Assert.Equal(new System.Drawing.Size(2, 2), image.Size);
+            }
+        }
     }
 }
