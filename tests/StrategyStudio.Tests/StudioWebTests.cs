@@ -24,7 +24,8 @@ namespace StrategyStudio.Tests
         public StudioWebTests(WebService.Tests.StandIn server)
         {
             this.server = server;
-            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+            if (StrategyStudio.BLL.EnvironmentManager.GetEnvironmentInfomationWithCompanyCode("WEB14").IsNull)
+                StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
                 { DTSSystemID = "WEB14", DTSHostName = "Web14", CompanyCode = "WEB14", DTSUserID = "demo", WebServicesURL = server.Url });
         }
 
