@@ -38,7 +38,7 @@ INSERT INTO DTSDZHUsers SELECT 'dts123456', '1', '999', 1 WHERE NOT EXISTS (SELE
 INSERT OR IGNORE INTO gdts_strategycategory VALUES (1, 'Trend', '', 'Trend-following strategies', 0, '2024-01-02 09:00:00', 'admin');
 INSERT OR IGNORE INTO gdts_strategy VALUES (1, 'db5f48ecde164902997deb77029d9e3b', 'Moving average cross', 1, 0, '1', 0, 'demo', 'demo', '',
   '2024-01-02 09:00:00', '2024-01-02 09:00:00');
-INSERT OR IGNORE INTO gdts_strategymapserverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
+INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
   '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO gdts_websettings VALUES ('2', '', 'Users who may update the system strategies');
 -- Part 004 (DataAccess): a group with its privileges, an account and its client, a route, the calendar.
@@ -169,9 +169,6 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
   </workSpace>
 </allWorkSpace>
 ');
--- issue 14: the demo strategy's server PSV in the table the web methods and the suite's SQL read
-INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
-  '2024-01-02 09:00:00');
 -- issue 15: S1001's position table takes the out-events of the monitor's own strategy ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay).
 UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
   '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')

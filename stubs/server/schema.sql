@@ -36,7 +36,7 @@ CREATE TABLE IF NOT EXISTS gdts_strategycategory (CategoryID INTEGER PRIMARY KEY
   CreateTime TEXT, CreateUserID TEXT);
 CREATE TABLE IF NOT EXISTS gdts_strategyversionhistory (StrategyVersionID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT,
   StrategyZIPFileName TEXT, StrategyZIPFile BLOB, Description TEXT, CreateTime TEXT);
-CREATE TABLE IF NOT EXISTS gdts_strategymapserverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT, PortfolioID_DTSServer TEXT,
+CREATE TABLE IF NOT EXISTS gdts_strategy_map_serverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT, PortfolioID_DTSServer TEXT,
   StrategyID_DTSServer TEXT, VersionID_DTSServer TEXT, PublishType_DTSServer TEXT, SVNVersion_DTSServer TEXT, DTSUserID TEXT, CreateTime TEXT);
 CREATE TABLE IF NOT EXISTS gdts_strategyattachment (StrategyGUID TEXT, StrategyVersion TEXT, DTSUserID TEXT, FileName TEXT, FileContent BLOB,
   PRIMARY KEY (StrategyGUID, StrategyVersion, DTSUserID, FileName));
@@ -46,7 +46,7 @@ CREATE TABLE IF NOT EXISTS gdts_backtest (StrategyGUID TEXT, StrategyVersion TEX
 CREATE TABLE IF NOT EXISTS gdts_systemstrategy (VersionID TEXT PRIMARY KEY, FileContent BLOB, CreateTime TEXT);
 CREATE TABLE IF NOT EXISTS gdts_homepageimage (FileName TEXT PRIMARY KEY, FileContent BLOB);
 CREATE TABLE IF NOT EXISTS gdts_role (RoleID INTEGER PRIMARY KEY, RoleName TEXT, Description TEXT);
-CREATE TABLE IF NOT EXISTS gdts_rolemapdtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
+CREATE TABLE IF NOT EXISTS gdts_role_map_dtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
 CREATE TABLE IF NOT EXISTS gdts_solution (SolutionID INTEGER PRIMARY KEY, DisplayName TEXT, IconURL TEXT, ReserveString TEXT, Description TEXT,
   CreateTime TEXT, ManagerID TEXT);
 CREATE TABLE IF NOT EXISTS gdts_solutionrole (RoleSolutionID INTEGER PRIMARY KEY, RoleID INTEGER, SolutionID INTEGER, CanOpen INTEGER,
@@ -148,11 +148,5 @@ CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT
 CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, LowerRange REAL, UpperRange REAL,
   Tick REAL, ReserveString TEXT, TimeStamp TEXT);
--- issue 14: tables under the names the suite's own SQL gives them through the SOAP face.
--- Behind the GDTSRoleMapDTSUser* and GDTSStrategyMapServerpsv* web methods (MaintenanceUserListDialog.cs, LuaTools.10.cs, CommonFunction.cs):
-CREATE TABLE IF NOT EXISTS gdts_role_map_dtsuser (RoleID INTEGER, DTSUserID TEXT, Description TEXT);
-CREATE TABLE IF NOT EXISTS gdts_strategy_map_serverpsv (MapID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyVersion TEXT,
-  PortfolioID_DTSServer TEXT, StrategyID_DTSServer TEXT, VersionID_DTSServer TEXT, PublishType_DTSServer TEXT, SVNVersion_DTSServer TEXT,
-  DTSUserID TEXT, CreateTime TEXT);
--- The USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
+-- issue 14: the USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
 CREATE TABLE IF NOT EXISTS dtsuseridusbinfo (DTSUserID TEXT, USBPID TEXT, USBKeyID INTEGER, USBSN TEXT, USBSOPIN TEXT, USBUserPIN TEXT);

@@ -64,30 +64,20 @@ namespace StrategyStudio.Tests
                 // The pane's first row (本地变量) holds the locals; each stop lists them anew.
                 Func<string[]> locals = () => main.myLuaDebugLocalVars.tlvLocalVars.Items[0].Items.Cast<TreeListViewItem>()
                     .Select(i => i.Text + "=" + i.SubItems[1].Text + ":" + i.SubItems[2].Text).ToArray();
-                WaitFor(() => locals().Length == 2);
+                Tools.Tests.Dialogs.Pump(() => locals().Length == 2);
                 // Stopped after _LuaDebugger(): a click on the margin of line 6 (as the editor's margin
                 // handler hands it on), then the run button runs to it.
                 main.AddOrDelBreakpoint(true, editor.ScintillaControl.Lines[5], "");
                 editor.run_Click(null, EventArgs.Empty);
-                WaitFor(() => locals().Length == 3);
+                Tools.Tests.Dialogs.Pump(() => locals().Length == 3);
                 string[] atBreakpoint = locals();
                 editor.run_Click(null, EventArgs.Empty);
-                WaitFor(() => main.TheLua["result"] != null);
+                Tools.Tests.Dialogs.Pump(() => main.TheLua["result"] != null);
 
                 Assert.Equal(new[] { "price=21:number", "code=IF1906:string", "total=22:number" }, atBreakpoint);
                 Assert.Equal(22.0, main.TheLua["result"]);
             }
             File.Delete(file);
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
         }
 
         private static bool Exec(LuaDebugApp app, string command)

@@ -113,16 +113,9 @@ namespace StrategyStudio.Tests
             Directory.Delete(folder, true);
         }
 
-        /// <summary>Runs the form's messages until the dialog's worker has reported, for at most 20 s.</summary>
         private static void Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.True(done());
+            Assert.True(Tools.Tests.Dialogs.Pump(done));
         }
     }
 }

@@ -40,16 +40,6 @@ namespace StrategyStudio.Tests
             System.Runtime.InteropServices.Marshal.FreeHGlobal(data.lpData);
         }
 
-        private static void Until(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
         private int Reports()
         {
             return Convert.ToInt32(WebServices.Instance[server.Url].Query("select count(*) from gdts_backtest where StrategyGUID = '" + Known + "'").Tables[0].Rows[0][0]);
@@ -88,7 +78,7 @@ namespace StrategyStudio.Tests
                 Send(main, "<DTSMessageData DataType=\"report\"><StrategyGUID>" + Known + "</StrategyGUID><ReportDirectoryPath>" + report
                     + "</ReportDirectoryPath><StrategyUserVersion>1</StrategyUserVersion><LocalStrategyPath>" + Path.Combine(folder, "Tested")
                     + "</LocalStrategyPath><DTSUserID>demo</DTSUserID><ClientMode>3</ClientMode><CompalyCode>WEB14</CompalyCode></DTSMessageData>");
-                Until(() => kept() != "");
+                Tools.Tests.Dialogs.Pump(() => kept() != "");
             }
             Assert.Equal(before + 1, Reports());
             Assert.True(File.Exists(Path.Combine(kept().Replace('\\', Path.DirectorySeparatorChar), "summary.html")));
@@ -131,7 +121,7 @@ namespace StrategyStudio.Tests
                 // The timer's tick, on a pool thread as System.Timers.Timer raises it.
                 MethodInfo tick = typeof(TestEnvironment).GetMethod("time_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance);
                 var done = System.Threading.Tasks.Task.Run(() => tick.Invoke(navigator, new object[] { null, null }));
-                Until(() => done.IsCompleted && tree.Nodes[0].Text == "Web14");
+                Tools.Tests.Dialogs.Pump(() => done.IsCompleted && tree.Nodes[0].Text == "Web14");
                 Assert.Equal("Web14", tree.Nodes[0].Text);
             }
             foreach (TcpListener port in ports) port.Stop();
@@ -151,7 +141,7 @@ namespace StrategyStudio.Tests
             {
                 // The refresh timer's handler (the timer is made for a DZH log-in, every 2 h), as the timer calls it.
                 typeof(StrategyStudio.BLL.EnvironmentManager).GetMethod("updateEnvironmentTimer_Elapsed", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, null });
-                Until(() => StrategyStudio.BLL.EnvironmentManager.EnvironmentList.All(e => e.DTSSystemID == "1"));
+                Tools.Tests.Dialogs.Pump(() => StrategyStudio.BLL.EnvironmentManager.EnvironmentList.All(e => e.DTSSystemID == "1"));
                 Assert.Equal("Demo environment", StrategyStudio.BLL.EnvironmentManager.EnvironmentList.Single().DTSHostName);
             }
             finally
@@ -172,7 +162,7 @@ namespace StrategyStudio.Tests
                 dialog.Show();
                 var icons = (System.Collections.Generic.IDictionary<string, byte[]>)typeof(StrategyStudio.Dialogs.MaintenanceDialog)
                     .GetField("m_IconsDic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                Until(() => { lock (icons) return icons.ContainsKey("module.png"); });
+                Tools.Tests.Dialogs.Pump(() => { lock (icons) return icons.ContainsKey("module.png"); });
                 using (var image = System.Drawing.Image.FromStream(new MemoryStream(icons["module.png"])))
                     Assert.Equal(new System.Drawing.Size(2, 2), image.Size);
             }

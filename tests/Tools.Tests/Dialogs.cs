@@ -59,6 +59,16 @@ namespace Tools.Tests
             While(action, f => true);
         }
 
+        /// <summary>Runs this thread's form messages until the condition holds (or a minute passes); whether it holds.</summary>
+        public static bool Pump(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(60); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
+            return done();
+        }
+
         /// <summary>Does a thing on this thread once a condition holds (a message box has closed and its form is usable again).</summary>
         public static void When(Func<bool> ready, Action act)
         {

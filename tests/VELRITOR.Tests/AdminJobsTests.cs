@@ -37,14 +37,8 @@ namespace VELRITOR.Tests
         {
             session.Bar.GetType().GetMethod(show, Session.Any).Invoke(session.Bar, null);
             T form = Application.OpenForms.OfType<T>().Last();
-            Pump(() => form.Visible);
+            Tools.Tests.Dialogs.Pump(() => form.Visible);
             return form;
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
         }
 
         private static void Call(object o, string method)
@@ -133,7 +127,7 @@ namespace VELRITOR.Tests
             Form wizard = Open<RaltaVo.Dialogs.Fast.MainFastForm>("ShowAssignStrategyDialog");
             DataGridView users = Session.Get<DataGridView>(wizard, "dataGridViewUserList");
             DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
-            Pump(() => strategies.Rows.Count > 0);
+            Tools.Tests.Dialogs.Pump(() => strategies.Rows.Count > 0);
             string[] listed = strategies.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["StrategyID"].Value.ToString().Trim()).OrderBy(x => x).ToArray();
             string user = users.Rows[0].Cells[0].Value.ToString().Trim();
             wizard.Close();
@@ -191,7 +185,7 @@ namespace VELRITOR.Tests
         public void CalendarManagerSavesAHoliday()
         {
             CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
-            Pump(() => Session.Get<DataTable>(dialog, "m_dt").Rows.Count > 0);
+            Tools.Tests.Dialogs.Pump(() => Session.Get<DataTable>(dialog, "m_dt").Rows.Count > 0);
             DateTime day = DateTime.Today.AddDays(7);
             while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(1);
             MPK_Calendar calendar = Session.Get<MPK_Calendar>(dialog, "mpK_Calendar1");
@@ -201,7 +195,7 @@ namespace VELRITOR.Tests
             string sql = "select DayOffFlag from CalendarTable where Date = '" + day.ToString("yyyyMMdd") + "'";
             string before = Value(sql);
             Button ok = Session.Get<Button>(dialog, "buttonOK");
-            List<string> told = Answering(() => { Call(dialog, "buttonOK_Click"); Pump(() => ok.Enabled); }, DialogResult.OK);   // enabled again after the result
+            List<string> told = Answering(() => { Call(dialog, "buttonOK_Click"); Tools.Tests.Dialogs.Pump(() => ok.Enabled); }, DialogResult.OK);   // enabled again after the result
             dialog.Close();
             Assert.Equal(new[] { "保存节假日数据完成！" }, told);
             Assert.Equal("0", before);   // the year was filled with working days when it opened
@@ -238,12 +232,12 @@ namespace VELRITOR.Tests
         {
             string detail = "admin test " + Guid.NewGuid().ToString("N");
             DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, detail, "update GlobalVariableTable set VariableValue = '1'");
-            Pump(() => Value("select count(*) as RecordCount from DTSClientLogTable where OperationDetail = '" + detail + "'") == "1");
+            Tools.Tests.Dialogs.Pump(() => Value("select count(*) as RecordCount from DTSClientLogTable where OperationDetail = '" + detail + "'") == "1");
 
             ViewDTSClientLogForm form = Open<ViewDTSClientLogForm>("ShowClientLogManagerDialog");
             DataGridView grid = Session.Get<DataGridView>(form, "dataGridViewStrateyList");
             Session.Get<ToolStripButton>(form, "toolStripButtonQuery").PerformClick();
-            Pump(() => grid.DataSource != null);
+            Tools.Tests.Dialogs.Pump(() => grid.DataSource != null);
             string[] shown = ((DataView)grid.DataSource).Cast<DataRowView>().Select(r => r["OperationDetail"].ToString()).ToArray();
             form.Close();
             Assert.Contains(detail, shown);

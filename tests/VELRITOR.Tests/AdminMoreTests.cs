@@ -22,12 +22,6 @@ namespace VELRITOR.Tests
         private readonly Session session;
         public AdminMoreTests(Session session) { this.session = session; }
 
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
-        }
-
         /// <summary>Does a thing that asks: each message box gets the reply; their texts are returned.</summary>
         private static List<string> Answering(Action act, DialogResult reply)
         {
@@ -61,7 +55,7 @@ namespace VELRITOR.Tests
             try
             {
                 Assert.Equal("true", SMIPCExecutor.GetInstance().ExecuteSMCommand("StartUserPSVPasswordManagerForm"));
-                Pump(() => Application.OpenForms.OfType<UserPSVPasswordManagerForm>().Any(f => f.Visible));
+                Tools.Tests.Dialogs.Pump(() => Application.OpenForms.OfType<UserPSVPasswordManagerForm>().Any(f => f.Visible));
                 UserPSVPasswordManagerForm form = Application.OpenForms.OfType<UserPSVPasswordManagerForm>().Single();
                 DataGridView grid = Session.Get<DataGridView>(form, "dataGridViewPSV4L2C");
                 DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1002");
@@ -115,7 +109,7 @@ namespace VELRITOR.Tests
             session.Bar.GetType().GetMethod("ShowAssignStrategyDialog", Session.Any).Invoke(session.Bar, null);
             MainFastForm wizard = Application.OpenForms.OfType<MainFastForm>().Last();
             DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
-            Pump(() => strategies.Rows.Count > 0);
+            Tools.Tests.Dialogs.Pump(() => strategies.Rows.Count > 0);
             strategies.ClearSelection();
             strategies.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1002").Selected = true;
             string page = System.IO.Path.Combine(Application.StartupPath, "StrategyInstanceHtml", "P1_S1002_1.htm");

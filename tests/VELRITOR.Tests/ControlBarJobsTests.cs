@@ -33,12 +33,6 @@ namespace VELRITOR.Tests
             session.Bar.GetType().GetField(field, Session.Any).SetValue(session.Bar, value);
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
-        }
-
         /// <summary>The agreement is asked when the bar starts with -IsShowAgreement 1 (the test's
         /// own switch); it is accepted only once its box is ticked.</summary>
         [Fact]
@@ -196,7 +190,7 @@ namespace VELRITOR.Tests
                 Call("UpdateDBData");   // the reference data the bar's Load has loaded once connected
                 CallBackClass.ImStatusCallbackProc(1);
                 CallBackClass.QutoStatusCallbackProc(0);
-                Pump(() => Session.Get<System.Collections.Generic.List<string>>(session.Bar, "m_marketCodeInterest") != null);
+                Tools.Tests.Dialogs.Pump(() => Session.Get<System.Collections.Generic.List<string>>(session.Bar, "m_marketCodeInterest") != null);
                 foreach (string box in new[] { "textBoxQutation", "textBoxOrder" })
                 {
                     Control c = Session.Get<Control>(session.Bar, box);
@@ -204,7 +198,7 @@ namespace VELRITOR.Tests
                 }
                 StatusDialog order = Session.Get<StatusDialog>(session.Bar, "m_ImStatusDialog");
                 StatusDialog quote = Session.Get<StatusDialog>(session.Bar, "m_QutoStatusDialog");
-                Pump(() => order.Visible && quote.Visible);
+                Tools.Tests.Dialogs.Pump(() => order.Visible && quote.Visible);
                 Func<Form, string> state = f => f.Controls.Find("LabelStatusCF", true).Single().Text;
                 Assert.Equal("下单状态 正常", order.Text + " " + state(order));
                 Assert.Equal("行情状态 断开", quote.Text + " " + state(quote));
@@ -231,7 +225,7 @@ namespace VELRITOR.Tests
             try
             {
                 TestMonitor.TMSystemDataHandler handler = TestMonitor.TestMonitorHandler.GetInstance().GetSystemDataHandler(tm.Guid);
-                Pump(() => handler.SsStatus == 1);
+                Tools.Tests.Dialogs.Pump(() => handler.SsStatus == 1);
                 Assert.Equal("P1/S1001/1 1", handler.PortfolioID + "/" + handler.StrategyID + "/" + handler.VersionID + " " + handler.SsStatus);
             }
             finally
@@ -251,7 +245,7 @@ namespace VELRITOR.Tests
                 dir + "ChooseStock.xml", dir + "ChooseStock.lua", (int)LuaFrameWork.LocalLuaVM.StrategyRunMode.PureLuaLocal, "", "", "", 0, 0, 1000, 700));
             LuaFrameWork.SMGui.MainForm monitor = null;
             DataGridView quotes = null;
-            Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null
+            Tools.Tests.Dialogs.Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null
                 && (quotes = Quotes(monitor)) != null && quotes.Rows.Count == 2);
             try
             {
@@ -261,7 +255,7 @@ namespace VELRITOR.Tests
             {
                 monitor.Close();   // as its user closes it, the exit question answered yes
                 ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Single().AcceptButton).PerformClick();
-                Pump(() => monitor.IsDisposed);
+                Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
             }
         }
 

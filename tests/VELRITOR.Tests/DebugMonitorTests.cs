@@ -26,16 +26,6 @@ namespace VELRITOR.Tests
             this.session = session;
         }
 
-        private static void WaitFor(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-        }
-
         private static string Text(DebugMonitorFrm dm, int page)
         {
             Control content = dm.Controls.OfType<TabControl>().Single().TabPages[page].Controls[0];
@@ -65,7 +55,7 @@ namespace VELRITOR.Tests
             DebugMonitorFrm dm = Application.OpenForms.OfType<DebugMonitorFrm>().Single();
             try
             {
-                WaitFor(() => Text(dm, 0).Contains("CancelOrder") && Text(dm, 1) != "" && Text(dm, 2) != "");
+                Tools.Tests.Dialogs.Pump(() => Text(dm, 0).Contains("CancelOrder") && Text(dm, 1) != "" && Text(dm, 2) != "");
 
                 Assert.Equal("P1.S1001.1 running\nInEvent CancelOrder: Code=600000\n", Text(dm, 0));
                 Assert.Equal("Unknown in-event CancelOrder: Code=600000\n", Text(dm, 1));
@@ -76,7 +66,7 @@ namespace VELRITOR.Tests
                 ApllogPanel runLog = (ApllogPanel)dm.Controls.OfType<TabControl>().Single().TabPages[0].Controls[0];
                 Session.Get<Button>(runLog, "getLogBtn").PerformClick();
                 Assert.Equal("", Text(dm, 0));
-                WaitFor(() => Text(dm, 0) != "");
+                Tools.Tests.Dialogs.Pump(() => Text(dm, 0) != "");
                 Assert.Equal("P1.S1001.1 running\nInEvent CancelOrder: Code=600000\n", Text(dm, 0));
 
                 dm.Controls.OfType<ToolStrip>().Single().Items[2].PerformClick();

@@ -90,33 +90,23 @@ namespace WebService.Tests
             MainForm monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
             try
             {
-                Until(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools != null);
+                Tools.Tests.Dialogs.Pump(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools != null);
                 LuaInterface.Lua lua = BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools.GetLuaVM();
                 lua.DoString("function Uploaded(r, info) up = r end function Downloaded(r, info) down = r end");
                 lua.DoString("UpLoadWSFileAsync('" + Path.GetFileName(file) + "', 'notes.txt', [[" + file + "]], 'Uploaded')");
-                Until(() => lua["up"] != null);
+                Tools.Tests.Dialogs.Pump(() => lua["up"] != null);
                 Assert.Equal("1", lua["up"]);
                 lua.DoString("DownLoadWSFileAsync('" + Path.GetFileName(file) + "', 'notes.txt', [[" + file + ".back]], 'Downloaded')");
-                Until(() => lua["down"] != null);
+                Tools.Tests.Dialogs.Pump(() => lua["down"] != null);
                 Assert.Equal("attached", File.ReadAllText(file + ".back"));
             }
             finally
             {
                 monitor.Close();   // the exit question answered yes
                 ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
-                Until(() => monitor.IsDisposed);
+                Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
                 File.Delete(file);
                 File.Delete(file + ".back");
-            }
-        }
-
-        private static void Until(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
             }
         }
 

@@ -82,8 +82,7 @@ namespace WebService.Tests
 
         private static void WaitFor(Func<bool> done)
         {
-            for (DateTime end = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50)) Application.DoEvents();
-            Assert.True(done());
+            Assert.True(Tools.Tests.Dialogs.Pump(done));
         }
 
         private static bool Lists(DataGridViewRow row, string value)

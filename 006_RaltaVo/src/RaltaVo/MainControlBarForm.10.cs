@@ -493,7 +493,7 @@ namespace RaltaVo
             DialogResult result = dialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                // The choices are only recorded here. Closing the form is what acts on them.
+                // The layout is saved and the strategies stopped as the choices say, as the Studio's close does.
                 this.m_isNeedSaveLayout = dialog.checkBoxSaveLayout.Checked;
                 this.m_isNeedStopSS = dialog.checkBoxStopSm.Checked;
                 SaveLayout();

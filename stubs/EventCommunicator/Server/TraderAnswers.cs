@@ -2,7 +2,7 @@
 // A running strategy answers its in-event StandardTraderEntryAccount (IssueCode) with the out-event of
 // that name: AvlibFund, the available fund of its portfolio's user (FundStatusTable); AvlibOpenatQty,
 // the lots of 100 that fund buys at the contract's last shipped close (Data/PriceData/Quotes.csv);
-// AvlibSellCloseQty and AvlibBuyCloseQty, its long and short position in the contract (OutEvents.cs).
+// AvlibSellCloseQty and AvlibBuyCloseQty, its long and short position in the contract (OutEventAnswers.cs).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

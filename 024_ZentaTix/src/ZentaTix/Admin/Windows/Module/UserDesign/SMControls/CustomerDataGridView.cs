@@ -382,12 +382,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 {
                     if (column.HeaderCell != null)
                     {
-                        column.HeaderCell.Dispose();
-                        // The cell template is set to null after disposal so the column's own
-                        // disposal does not reach it again (Mono's HeaderCell setter refuses null).
+                        column.HeaderCell.Dispose();   // kept: Mono's HeaderCell setter refuses null
                     }
                     if (column.CellTemplate != null)
                     {
+                        // Set to null after disposal so the column's own disposal does not reach it again.
                         column.CellTemplate.Dispose();
                         column.CellTemplate = null;
                     }
