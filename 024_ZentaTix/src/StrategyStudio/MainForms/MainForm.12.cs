@@ -835,6 +835,7 @@ namespace StrategyStudio.MainForms
                 // completely.
                 return;
             }
+            UpgradeSystemStrategy();
             if (GlobalVariables.LogInType != LogType.DZH)
             {
                 StartLayoutVELRITOR();
