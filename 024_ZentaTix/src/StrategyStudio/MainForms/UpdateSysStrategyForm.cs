@@ -431,6 +431,7 @@ namespace StrategyStudio.MainForms
                     {
                         File.Delete(tempZipPath);
                     }
+                    Directory.CreateDirectory(Path.GetDirectoryName(tempZipPath));
                     File.WriteAllBytes(tempZipPath, file);
 
 					if (Directory.Exists(strategysName))//如果存在次目录
