@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using StrategyStudio.Common;
+using StrategyStudio.MainForms;
 using WebService.Tests;
 using Xunit;
 
@@ -46,9 +47,13 @@ namespace StrategyStudio.Tests
             Assert.True(WebServices.Instance.MainInterface.SystemStrategyUpload(File.ReadAllBytes(library + ".zip"), "2.0-beta"));
             try
             {
-                // Logged in, the start checks; the Studio keeps "upgrade without asking" in the registry, so the update dialog installs and closes itself.
+                // Logged in, the start checks; the Studio keeps "upgrade without asking" in the registry, so the update dialog installs
+                // and closes itself (closed here only where it failed and waits for 取消). Other questions of the start are closed.
                 LogInfo.DZHUserID = "demo";
-                StudioEditorTests.Start().Dispose();
+                MainForm main = null;
+                Tools.Tests.Dialogs.While(() => (main = new MainForm()).Show(),
+                    f => !(f is MainForm) && (!(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible));
+                main.Dispose();
                 Assert.Contains("currentVersion=\"2.0-beta\"", File.ReadAllText(config));
                 foreach (string file in files)
                 {
