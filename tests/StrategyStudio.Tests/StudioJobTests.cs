@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LuaMaker.Dialogs;
+using Microsoft.Win32;
 using StrategyStudio.Common;
 using StrategyStudio.MainForms;
 using WebService.Tests;
@@ -37,6 +38,59 @@ namespace StrategyStudio.Tests
                 ok.PerformClick();
                 Assert.Equal(DialogResult.OK, login.DialogResult);
                 Assert.Equal("demo", login.UserID);
+            }
+        }
+
+        [Fact]
+        public void TheLogInDialogFindsTheChosenServersEnvironmentAndMakesItTheMainWebService()
+        {
+            // A server added in 通讯设置, as the Studio keeps it; the server names its environment (Demo environment), which needs no trading log-in.
+            string chosen = DesignView.Util.Strings.AlmetroKeyPath + "\\Local14", named = DesignView.Util.Strings.AlmetroKeyPath + "\\Demo environment";
+            RegistryKey kept = Registry.CurrentUser.OpenSubKey(named);
+            object keptAddress = kept == null ? null : kept.GetValue(DesignView.Util.Strings.ServicesIP);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(chosen))
+            {
+                key.SetValue(DesignView.Util.Strings.ServicesIP, new Uri(server.Url).Authority);
+                key.SetValue(DesignView.Util.Strings.Protocol, "http://");
+            }
+            string shown = null;
+            try
+            {
+                using (FrmPingCommand ping = new FrmPingCommand())
+                {
+                    Tools.Tests.Dialogs.While(ping.ShowDialog, f =>
+                    {
+                        if (f == ping)
+                        {
+                            ComboBox servers = (ComboBox)ping.Controls.Find("cbbServices", true)[0];
+                            servers.SelectedIndex = servers.FindStringExact("Local14");
+                            ((Button)ping.Controls.Find("btnOK", true)[0]).PerformClick();
+                        }
+                        else if (f is FrmLogin)
+                        {
+                            f.Controls.OfType<TextBox>().First().Text = "demo";
+                            f.Controls.OfType<TextBox>().Last().Text = "demo123";
+                            f.Controls.OfType<Button>().First(b => b.Text == "登录").PerformClick();
+                        }
+                        else
+                        {
+                            shown = Tools.Tests.Dialogs.Text(f);
+                            ping.Close();
+                            return true;
+                        }
+                        return false;
+                    });
+                    Assert.Null(shown);
+                    Assert.Equal(DialogResult.OK, ping.DialogResult);
+                }
+                Assert.Equal(server.Url, WebServices.Instance.MainInterface.Url);
+                Assert.Equal("demo", LogInfo.DTSUserID);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(chosen, false);
+                if (kept == null) Registry.CurrentUser.DeleteSubKeyTree(named, false);
+                else Registry.CurrentUser.CreateSubKey(named).SetValue(DesignView.Util.Strings.ServicesIP, keptAddress);
             }
         }
 
