@@ -198,3 +198,8 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'PlaceOrder');
 -- issue 14c: a home-page template image the Studio's maintenance dialog fetches for its module icons (a 2x2 PNG)
 INSERT OR IGNORE INTO gdts_homepageimage VALUES ('module.png', X'89504E470D0A1A0A0000000D4948445200000002000000020802000000FDD49A730000001049444154789C6350687800440C100A00270E06017E6F21960000000049454E44AE426082');
+-- issue 14: S1002's published strategy has a version history; its server-run monitor, with no layout submitted for
+-- P1.S1002.1 (G37 answers "No layout"), loads lua/sysss/UIXmlFiles/vmlua/<StrategyGUID>_<its user version>.xml.
+INSERT INTO gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, Description, CreateTime)
+  SELECT '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c', '1', '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c.zip', 'First release', '2024-01-02 09:00:00'
+  WHERE NOT EXISTS (SELECT 1 FROM gdts_strategyversionhistory WHERE StrategyGUID = '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c');
