@@ -81,8 +81,9 @@ namespace Tools.Tests
                         }
                     }
                 }
-                catch (SocketException)
+                catch (Exception e) when (e is SocketException || e is InvalidOperationException)
                 {
+                    // the listener was stopped
                 }
             }) { IsBackground = true }.Start();
             return listener;
