@@ -32,12 +32,16 @@ namespace Monitor.Tests
                 LuaInterface.Lua lua = BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools.GetLuaVM();
                 Assert.Equal("", lua.DoString("return StartAllTypeSM({TYPE='VMSERVER', StrategyName='No such strategy'})")[0]);
 
-                Assert.Equal("1", lua.DoString("return StartAllTypeSM({TYPE='VMSERVER', StrategyName='Moving average cross'})")[0]);
+                const string start = "return StartAllTypeSM({TYPE='VMSERVER', StrategyName='Moving average cross'})";
+                Assert.Equal("1", lua.DoString(start)[0]);
                 SystemDataHanlder opened = BaseForm.DicSystemDataHanlder.Values.Single(h => h.ClientMode == ClientMode.BackgroundRunVM && !h.MainFormInstance.IsDisposed);
                 try
                 {
                     Assert.Equal(new[] { "P1", "S1001", "1", "db5f48ecde164902997deb77029d9e3b", "1" },
                         new[] { opened.PortfolioID, opened.StrategyID, opened.VersionID, opened.StrategyGUID, opened.StrategyUserVersion });
+                    // Started again while open, it is brought to the front, not opened twice.
+                    Assert.Equal("1", lua.DoString(start)[0]);
+                    Assert.Single(BaseForm.DicSystemDataHanlder.Values, h => h.ClientMode == ClientMode.BackgroundRunVM && !h.MainFormInstance.IsDisposed);
                     lua.DoString("CloseSM({TYPE='VMSERVER', StrategyName='Moving average cross'})");
                     MonitorTests.WaitFor(() => opened.MainFormInstance.IsDisposed);
                     Assert.True(opened.MainFormInstance.IsDisposed);
