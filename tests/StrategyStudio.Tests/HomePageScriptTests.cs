@@ -41,12 +41,17 @@ namespace StrategyStudio.Tests
                     Assert.Equal("Moving average cross", item.SubItems[1].Text);
                     Assert.True(item.Checked);
                     item.Checked = false;
+                    // Closing asks the page to reload (its initLoadData script), which needs the browser engine that Mono lacks.
+                    dialog.FormClosed -= (FormClosedEventHandler)Delegate.CreateDelegate(typeof(FormClosedEventHandler), page,
+                        typeof(homepage).GetMethod("dialog_FormClosed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance));
                     dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
                 }
             }
             DataRow row = service.GDTSModuleItemDTSUserGet("demo", roleModuleID).Rows.Cast<DataRow>().Single();
             Assert.Equal(0, Convert.ToInt32(row["CanDisplay"]));
+            // The rows go, the user's too (a later row may get the same item ID).
             service.GDTSModuleItemRoleDelete(Convert.ToInt32(row["RoleModuleItemID"]));
+            service.Execute("delete from gdts_module_item_dtsuser where RoleModuleID = " + roleModuleID);
         }
     }
 }
