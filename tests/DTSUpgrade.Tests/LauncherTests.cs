@@ -185,7 +185,7 @@ namespace DTSUpgrade.Tests
             }
         }
 
-        private static string Until(Func<string> probe, int seconds)
+        internal static string Until(Func<string> probe, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             string found;
@@ -194,7 +194,7 @@ namespace DTSUpgrade.Tests
         }
 
         /// <summary>The command line of the control bar the launcher started from the install folder, which the test then ends.</summary>
-        private static string StoppedControlBar(string install)
+        internal static string StoppedControlBar(string install)
         {
             foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
             {
