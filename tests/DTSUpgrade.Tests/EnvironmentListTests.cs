@@ -25,7 +25,7 @@ namespace DTSUpgrade.Tests
             this.standIn = standIn;
         }
 
-        /// <summary>Runs DTSUpgrade.exe with the arguments, with the rows inserted and this client's version released until it has started what found prints; gives what found printed.</summary>
+        /// <summary>Inserts the rows, releases this client's version and starts DTSUpgrade.exe with the arguments; gives the command line that found reads off what the launcher started (all undone at the end).</summary>
         private string Run(string args, Func<string> found, params string[] rows)
         {
             string config = Path.Combine(install, "Data", "CommonConfig", "CommonConfig.xml"), before = File.ReadAllText(config);
