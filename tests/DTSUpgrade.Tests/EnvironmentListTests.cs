@@ -56,33 +56,17 @@ namespace DTSUpgrade.Tests
         public void WithoutTheMarketTerminalTheEnvironmentsOfDTSUser999AreListedAndItsOnlyOneIsHandedToTheControlBar()
         {
             // As the Studio started without arguments starts it; data.sql gives DTS user 999 environment 1.
-            string switches = Run("-u dts123456", () => LauncherTests.StoppedControlBar(install));
+            string switches = Run("-u dts123456", () => LauncherTests.Stopped(install));
             Assert.Contains(" -u 999 ", switches);
             Assert.Contains(" -hostiplist 127.0.0.1:9300:9301 ", switches);
             Assert.Contains(" -DTSSYSTEMID 1 ", switches);
-        }
-
-        /// <summary>The command line of the Studio started from the install folder, which the test then ends.</summary>
-        private string StoppedStudio()
-        {
-            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
-            {
-                string commandLine;
-                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\0', ' '); }
-                catch (IOException) { continue; }
-                if (!commandLine.Contains(Path.Combine(install, "StrategyStudio.exe"))) continue;
-                process.Kill();
-                process.WaitForExit();
-                return commandLine;
-            }
-            return "";
         }
 
         [Fact]
         public void TheStudioOpensWhereTheLayoutOfTheAccountsFirstEnvironmentPutsIt()
         {
             // The test's own data: the account's environment, served by this stand-in, and the Studio's layout saved there.
-            string switches = Run("-U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode("layout3") + " -C 2", StoppedStudio,
+            string switches = Run("-U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode("layout3") + " -C 2", () => LauncherTests.Stopped(install, "StrategyStudio.exe"),
                 "insert into DTSDZHSystems select '93', CompanyCode, 'Layout', DTSHostIPPort, HostIp, HostPort, SSlPort, '" + standIn.Url + "', SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath from DTSDZHSystems where DTSSystemID = '1'",
                 "insert into DTSDZHUsers values ('layout3', '93', 'layout3', 1)",
                 "insert into gdts_formlayout values ('StrategyStudio', 'layout3', '<Layout><Form name=\"StrategyStudio\"><X>11</X><Y>22</Y><W>333</W><H>444</H></Form></Layout>', '2026-01-01 00:00:00')");

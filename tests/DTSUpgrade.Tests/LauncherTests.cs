@@ -193,15 +193,15 @@ namespace DTSUpgrade.Tests
             return found;
         }
 
-        /// <summary>The command line of the control bar the launcher started from the install folder, which the test then ends.</summary>
-        internal static string StoppedControlBar(string install)
+        /// <summary>The command line of the program (the control bar unless named) the launcher started from the install folder, which the test then ends.</summary>
+        internal static string Stopped(string install, string program = "VELRITOR.exe")
         {
             foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
             {
                 string commandLine;
                 try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\0', ' '); }
                 catch (IOException) { continue; }
-                if (!commandLine.Contains(Path.Combine(install, "VELRITOR.exe"))) continue;
+                if (!commandLine.Contains(Path.Combine(install, program))) continue;
                 process.Kill();
                 process.WaitForExit();
                 return commandLine;
@@ -233,7 +233,7 @@ namespace DTSUpgrade.Tests
                 File.WriteAllText(config, "<CommonConfig><WebService>" + standIn.Url + "</WebService><SpareWebService>" + standIn.Url + "</SpareWebService></CommonConfig>");
                 launcher = StartLauncher(install, "nobroker");
                 Assert.True(launcher.WaitForExit(60000));
-                Assert.Equal("", StoppedControlBar(install));
+                Assert.Equal("", Stopped(install));
             }
             finally
             {
@@ -275,7 +275,7 @@ namespace DTSUpgrade.Tests
                 string picker = Xdotool("search --onlyvisible --name ^DTSUpgrade$");
                 Xdotool("key --window " + picker + " Down");
                 Xdotool("key --window " + picker + " Return");
-                string switches = Until(() => StoppedControlBar(install), 30);
+                string switches = Until(() => Stopped(install), 30);
                 Assert.Contains(" -hostiplist 127.0.0.1:9310:9311 ", switches);
                 Assert.Contains(" -DTSSYSTEMID 92 ", switches);
 
@@ -284,7 +284,7 @@ namespace DTSUpgrade.Tests
                 Assert.NotEqual("", Until(() => Xdotool("search --onlyvisible --name ^Second$"), 60));
                 Xdotool("key --window " + Xdotool("search --onlyvisible --name ^DTSUpgrade$") + " Escape");
                 Assert.True(again.WaitForExit(15000));
-                Assert.Equal("", StoppedControlBar(install));
+                Assert.Equal("", Stopped(install));
             }
             finally
             {
