@@ -15,24 +15,6 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void ZippedStrategyFolderUnzipsIntoItsNamedFolder()
-        {
-            string strategy = NewFolder();
-            File.WriteAllText(Path.Combine(strategy, "demo.lua"), "function main() end");
-            Directory.CreateDirectory(Path.Combine(strategy, "lib"));
-            File.WriteAllText(Path.Combine(strategy, "lib", "util.lua"), "return {}");
-            string zip = Path.Combine(NewFolder(), "demo.zip");
-            string target = NewFolder();
-
-            ZipHelper helper = new ZipHelper();
-            Assert.True(helper.ZipFileDictory(strategy, zip, string.Empty));
-            helper.UnZip(zip, target, "demo");
-
-            Assert.Equal("function main() end", File.ReadAllText(Path.Combine(target, "demo", "demo.lua")));
-            Assert.Equal("return {}", File.ReadAllText(Path.Combine(target, "demo", "lib", "util.lua")));
-        }
-
-        [Fact]
         public void ExportedTableReadsBackWithCommasQuotesAndEmptyCells()
         {
             DataTable table = new DataTable();

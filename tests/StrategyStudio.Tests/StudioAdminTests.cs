@@ -107,12 +107,12 @@ namespace StrategyStudio.Tests
                 for (end = DateTime.Now.AddSeconds(30); !form.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(100)) Application.DoEvents();
             }
             Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
-            // Unpacked as the Studio's system-library upgrade does.
+            // Unpacked as the Studio's system-library upgrade does, which takes it from the SystemStrategy folder.
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             File.WriteAllBytes(folder + ".zip", WebServices.Instance.MainInterface.SystemStrategyDownload());
             new ZipHelper().UnZip(folder + ".zip", folder, string.Empty);
-            string unpacked = Directory.GetFiles(folder, "SystemStrategy.xml", SearchOption.AllDirectories).Single();
-            Assert.Contains("currentVersion=\"" + version + "\"", File.ReadAllText(unpacked));
+            Assert.Contains("currentVersion=\"" + version + "\"", File.ReadAllText(Path.Combine(folder, "SystemStrategy", "SystemStrategy.xml")));
+            Assert.True(Directory.Exists(Path.Combine(folder, "SystemStrategy", "backtest")));
             Directory.Delete(folder, true);
             File.Delete(folder + ".zip");
         }

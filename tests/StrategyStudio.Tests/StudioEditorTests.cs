@@ -30,7 +30,8 @@ namespace StrategyStudio.Tests
         {
             MainForm main = null;
             Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
-            main.Show();
+            // Logged in, the start checks the system library; where its update dialog fails, it waits for 取消 (closed here).
+            Tools.Tests.Dialogs.While(main.Show, f => f != main && (!(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible));
             // 投研模式 (research mode), as its button on the solution bar does after log-in: the strategy panel comes in front.
             typeof(MainForm).GetMethod("btnStrategyStudio_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(main, new object[] { new Button(), EventArgs.Empty });

@@ -9,14 +9,11 @@ namespace StrategyStudio.Common
     public class ZipHelper
     {
         /// <summary>
-        /// 把目录(含子目录)压缩成zip文件
+        /// 把目录(含子目录)压缩成zip文件: ZipClass's ZipFileDictory, the directory's name the zip's root folder
         /// </summary>
         public bool ZipFileDictory(string directory, string zipFile, string password)
         {
-            FastZip zip = new FastZip();
-            if (!string.IsNullOrEmpty(password)) zip.Password = password;
-            zip.CreateZip(zipFile, directory, true, null);
-            return File.Exists(zipFile);
+            return new ZipClass().Zip(directory, zipFile, password);
         }
 
         /// <summary>

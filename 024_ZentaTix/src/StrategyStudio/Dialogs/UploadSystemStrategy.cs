@@ -204,7 +204,7 @@ namespace StrategyStudio.Dialogs
                 string systemDir = systemStrategyDir + "\\system";
                 string uiXmlsDir = systemStrategyDir + "\\sysss\\UIXmlFiles";
                 string sourceUiXmlsDir = Application.StartupPath + DesignView.Util.Strings.sysssPath + "UIXmlFiles";
-                string desBackTest = systemStrategyDir + "\\" + Path.GetFileName(DesignView.Util.Strings.BackTest);
+                string desBackTest = systemStrategyDir + "\\" + Path.GetFileName(DesignView.Util.Strings.BackTest.TrimEnd('\\'));
 
                 Directory.CreateDirectory(sysStrategyDir);
                 Directory.CreateDirectory(systemDir);
