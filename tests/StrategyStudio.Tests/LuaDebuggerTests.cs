@@ -57,7 +57,7 @@ namespace StrategyStudio.Tests
             Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
             using (main)
             {
-                Tools.Tests.Dialogs.While(main.Show, f => f != main && (!(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible));
+                Tools.Tests.Dialogs.While(main.Show, f => f != main && StudioEditorTests.StartQuestion(f));
                 // As the navigator opens a strategy's Lua file, then the editor's run button.
                 LuaEditorControl editor = main.OpenNewLuaFile(file, false, "");
                 editor.run_Click(null, EventArgs.Empty);

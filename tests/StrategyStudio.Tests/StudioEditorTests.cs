@@ -25,13 +25,21 @@ namespace StrategyStudio.Tests
             main = Start();
         }
 
+        /// <summary>
+        /// A form the start opens that a test closes: a question, or the system library's update dialog where it
+        /// failed (logged in, the start checks the library; the dialog then waits for 取消).
+        /// </summary>
+        internal static bool StartQuestion(Form f)
+        {
+            return !(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible;
+        }
+
         /// <summary>The main window in research mode. Where the registry names an earlier install's strategy list, the start asks which to keep: the current one.</summary>
         internal static MainForm Start()
         {
             MainForm main = null;
             Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
-            // Logged in, the start checks the system library; where its update dialog fails, it waits for 取消 (closed here).
-            Tools.Tests.Dialogs.While(main.Show, f => f != main && (!(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible));
+            Tools.Tests.Dialogs.While(main.Show, f => f != main && StartQuestion(f));
             // 投研模式 (research mode), as its button on the solution bar does after log-in: the strategy panel comes in front.
             typeof(MainForm).GetMethod("btnStrategyStudio_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(main, new object[] { new Button(), EventArgs.Empty });

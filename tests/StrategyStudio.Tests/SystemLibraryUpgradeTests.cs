@@ -52,7 +52,7 @@ namespace StrategyStudio.Tests
                 LogInfo.DZHUserID = "demo";
                 MainForm main = null;
                 Tools.Tests.Dialogs.While(() => (main = new MainForm()).Show(),
-                    f => !(f is MainForm) && (!(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible));
+                    f => !(f is MainForm) && StudioEditorTests.StartQuestion(f));
                 main.Dispose();
                 Assert.Contains("currentVersion=\"2.0-beta\"", File.ReadAllText(config));
                 foreach (string file in files)
