@@ -1,6 +1,7 @@
 // The SOAP stand-in's database (see WebServices4SLSM.asmx.cs): the SQLite file it shares with the
-// EventServer stand-in, made from server/schema.sql and data.sql on first use and attached a second
-// time as "dbo", with the SQL Server functions the suite's SQL uses registered; SQL runs as given.
+// EventServer stand-in (Web.config's, or the one WebServiceHost is given), made from the install's
+// server/schema.sql and data.sql on first use and attached a second time as "dbo", with the SQL
+// Server functions the suite's SQL uses registered; SQL runs as given.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -57,7 +58,7 @@ namespace WebService
                 {
                     foreach (Type f in new[] { typeof(GetDate), typeof(IsNull), typeof(Substring), typeof(Year) })
                         SqliteFunction.RegisterFunction(f);
-                    string setting = System.Configuration.ConfigurationManager.AppSettings["Database"] ?? "../server/TradingServer.db";
+                    string setting = AppDomain.CurrentDomain.GetData("Database") as string ?? System.Configuration.ConfigurationManager.AppSettings["Database"] ?? "../server/TradingServer.db";
                     path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, setting));
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
                 }
@@ -65,7 +66,7 @@ namespace WebService
                 connection.Open();
                 if (first)
                     foreach (string file in new[] { "schema.sql", "data.sql" })
-                        using (SqliteCommand command = new SqliteCommand(File.ReadAllText(Path.Combine(Path.GetDirectoryName(path), file)), connection))
+                        using (SqliteCommand command = new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "server", file)), connection))
                             command.ExecuteNonQuery();
                 using (SqliteCommand command = new SqliteCommand("ATTACH DATABASE '" + path.Replace("'", "''") + "' AS dbo", connection))
                     command.ExecuteNonQuery();

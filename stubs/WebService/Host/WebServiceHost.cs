@@ -2,7 +2,8 @@
 // on 127.0.0.1 through Mono's own ASP.NET runtime (System.Web.Hosting), which hands .asmx requests to
 // the ASMX handler. Debian's xsp4 4.2 does the same job but fails to start on Mono 6.8 (it needs TLS
 // types Mono.Security no longer has), so this small host takes its place.
-// Start: mono out/WebService/bin/WebServiceHost.exe [port]   (default 8080; root: out/WebService)
+// Start: mono out/WebService/bin/WebServiceHost.exe [port] [database file]   (default 8080 and Web.config's
+// database; root: out/WebService)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,6 +60,9 @@ namespace WebService
             HttpRuntime.ProcessRequest(new Worker(page, query, verb, headers, body, reply));
         }
 
+        /// <summary>The database the site uses in place of its Web.config's (see Database.cs).</summary>
+        public void Use(string database) { AppDomain.CurrentDomain.SetData("Database", database); }
+
         public override object InitializeLifetimeService() { return null; }
     }
 
@@ -69,6 +73,7 @@ namespace WebService
             int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
             string root = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetFullPath(typeof(Program).Assembly.Location)));
             Host host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+            if (args.Length > 1) host.Use(Path.GetFullPath(args[1]));
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
