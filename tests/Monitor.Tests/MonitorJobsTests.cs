@@ -23,28 +23,6 @@ using Xunit;
 
 namespace Monitor.Tests
 {
-    /// <summary>The local monitor's GUI properties, edited from its menu and used.</summary>
-    public sealed partial class MonitorTests
-    {
-        [Fact]
-        public void TheGUIPropertiesEditedAndUsedRebuildTheMonitorFromTheNewLayout()
-        {
-            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
-            MenuItem("propertyMenu", "propertySettingMenuItem").PerformClick();
-            GUIPropertySetForm form = Application.OpenForms.OfType<GUIPropertySetForm>().Single();
-            ScintillaNet.Scintilla editor = form.Controls.Find("textEditorControl", true).OfType<ScintillaNet.Scintilla>().Single();
-            editor.Text = editor.Text.Replace("<NewName>Name</NewName>", "<NewName>Title</NewName>");
-            ((Button)form.Controls.Find("use", true).Single()).PerformClick();
-
-            WaitFor(() => QuoteTable() != null && QuoteTable().Columns["Name"].HeaderText == "Title");
-            Assert.Equal("Title", QuoteTable().Columns["Name"].HeaderText);
-            // The rebuilt monitor's script takes the strategy's out-events into its new table.
-            DTSTools.DealInEvent("", "", "", "AddStock", new Dictionary<string, string> { { "Code", "600519" }, { "Name", "GZMT" }, { "Price", "1500" } }, monitor.Guid);
-            WaitFor(() => QuoteTable().Rows.Count == 1);
-            Assert.Equal("GZMT", QuoteTable().Rows[0].Cells["Name"].Value);
-        }
-    }
-
     /// <summary>The local monitor's panel layout, kept in Data/SMLayout.xml as it closes.</summary>
     public sealed class SavedLayoutTests
     {
@@ -101,7 +79,7 @@ namespace Monitor.Tests
 <splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Orders"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
 <sub><SplitterWndID>Orders</SplitterWndID><SubID>Orders</SubID><BgColor>RGB(0,0,0)</BgColor>
 <lay><LayID>1</LayID><LayName>Orders</LayName><GraphOrTable>0</GraphOrTable><EventID>OrderEvent</EventID>
-<DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Table><Name>OrderTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName></Table></lay></sub></workSpace></allWorkSpace>";
+<DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Table><Name>OrderTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key><ColumnWidth>80</ColumnWidth></HeadName></Table></lay></sub></workSpace></allWorkSpace>";
 
         public ServerMonitorJobsTests() : base(Layout, "orders")
         {
@@ -110,8 +88,7 @@ namespace Monitor.Tests
 
         private ToolStripItem MenuItem(string menu, string item)
         {
-            ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
-            return button.DropDownItems[item];
+            return MonitorTests.Reachable(monitor, menu, item);
         }
 
         /// <summary>Runs the action; the message box it leads to is closed, its text returned.</summary>
@@ -134,6 +111,27 @@ namespace Monitor.Tests
             action();
             MonitorTests.WaitFor(() => shown != null);
             return shown;
+        }
+
+        private DataGridView OrderTable()
+        {
+            DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+            return dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main") ? null
+                : dws.AllFormSubInfoDic["Main"].SubPanelDic["Orders"].Controls.Find("OrderTable", true).OfType<DataGridView>().FirstOrDefault();
+        }
+
+        [Fact]
+        public void TheGUIPropertiesEditedAndUsedRebuildTheMonitorFromTheNewLayout()
+        {
+            MenuItem("propertyMenu", "propertySettingMenuItem").PerformClick();
+            GUIPropertySetForm form = Application.OpenForms.OfType<GUIPropertySetForm>().Single();
+            ScintillaNet.Scintilla editor = form.Controls.Find("textEditorControl", true).OfType<ScintillaNet.Scintilla>().Single();
+            editor.Text = editor.Text.Replace("<NewName>IssueCode</NewName>", "<NewName>Contract</NewName>");
+            ((Button)form.Controls.Find("use", true).Single()).PerformClick();
+
+            MonitorTests.WaitFor(() => OrderTable() != null && OrderTable().Columns["IssueCode"].HeaderText == "Contract");
+            Assert.Equal("Contract", OrderTable().Columns["IssueCode"].HeaderText);
+            Assert.True(MonitorTests.Shown(OrderTable()) && OrderTable().Columns["IssueCode"].Visible);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -68,11 +69,27 @@ namespace Monitor.Tests
             return QuoteTable().Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToList();
         }
 
-        /// <summary>An item of one of the monitor's tool-bar menus, by name.</summary>
+        /// <summary>An item of one of the monitor's tool-bar menus, by name, as its user reaches it (both shown and enabled).</summary>
         private ToolStripItem MenuItem(string menu, string item)
         {
+            return Reachable(monitor, menu, item);
+        }
+
+        internal static ToolStripItem Reachable(MainForm monitor, string menu, string item)
+        {
             ToolStripDropDownButton button = (ToolStripDropDownButton)monitor.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == menu);
-            return button.DropDownItems[item];
+            ToolStripItem found = button.DropDownItems[item];
+            Assert.True(button.Available && button.Enabled && found.Available && found.Enabled, menu + "/" + item + " can't be reached");
+            return found;
+        }
+
+        /// <summary>Whether some of the control shows in its window: it and its parents are visible and it isn't clipped away by them.</summary>
+        internal static bool Shown(Control c)
+        {
+            Rectangle shown = c.RectangleToScreen(c.ClientRectangle);
+            for (Control p = c.Parent; p != null; p = p.Parent)
+                shown.Intersect(p.RectangleToScreen(p.ClientRectangle));
+            return c.Visible && shown.Width > 0 && shown.Height > 0;
         }
 
         internal static void WaitFor(Func<bool> done)
@@ -94,6 +111,8 @@ namespace Monitor.Tests
             Assert.Equal(new[] { "Chart", "Quotes" }, info.SubPanelDic.Keys.OrderBy(k => k).ToArray());
             Assert.Equal(new[] { "600000", "600036" }, Codes());
             Assert.Equal("ZSYH", QuoteTable().Rows[1].Cells["Name"].Value);
+            Assert.True(Shown(QuoteTable()));
+            Assert.All(QuoteTable().Columns.Cast<DataGridViewColumn>(), c => Assert.True(c.Visible, c.Name));
         }
 
         [Fact]

@@ -53,6 +53,7 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
             CustomStockChart chart = null;
             MonitorTests.WaitFor(() => (chart = FindChart(monitor)) != null && chart.axStockChartX.RecordCount == 22);
             Assert.Equal(22, chart.axStockChartX.RecordCount);   // IF2401's days in the shipped prices
+            Assert.True(MonitorTests.Shown(chart.axStockChartX));
 
             chart.axStockChartX.CurrentPanel = chart.DicSymbol.Values.Single().MainPanelID;   // as a right click on the candles sets it
             ToolStripMenuItem indicators = chart.cmsChart.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "交易指标");
@@ -64,6 +65,7 @@ RegistOutEvent(""P1"", ""S1001"", ""1"", ""PositionEvent"", """", """", ""OnPosi
             int last = ax.RecordCount - 1;
             double average = Enumerable.Range(last - ma.LongValue + 1, ma.LongValue).Average(i => ax.GetValue("IF2401.close", i));
             Assert.Equal(average, ax.GetValue(ma.Name, last), 6);
+            Assert.True(dialog.IsDisposed && MonitorTests.Shown(ax));
         }
 
         private static CustomStockChart FindChart(Control c)

@@ -42,14 +42,17 @@ namespace Monitor.Tests
             MonitorTests.WaitFor(() => trader.Enabled);
             Assert.True(trader.Enabled);
             Control issue = trader.Controls.Find("issueCodeField", true).Single();
+            Control quantity = trader.Controls.Find("quantityField", true).Single();
+            Assert.True(MonitorTests.Shown(issue) && MonitorTests.Shown(trader.Controls.Find("buyBtn", true).Single()));
+            issue.Focus();
             issue.Text = "IF2401";
-            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(issue, new object[] { EventArgs.Empty });   // as the cursor leaves it
+            quantity.Focus();   // the cursor leaves the contract for the quantity
 
             // 1,000,000 of the demo user's fund buys 200 at IF2401's last close, 3577.8.
             Control buyable = trader.Controls.Find("availableOpenField", true).Single();
             MonitorTests.WaitFor(() => "200".Equals(buyable.Tag));
             Assert.Equal("200", buyable.Tag);
-            ((NumericUpDown)trader.Controls.Find("quantityField", true).Single()).Value = 100;
+            ((NumericUpDown)quantity).Value = 100;
             ((CustomerNumericUpDown)trader.Controls.Find("priceField", true).Single()).Value = "3600.5";
             ((CheckBox)trader.Controls.Find("confirmCheckBox", true).Single()).Checked = true;   // no confirmation asked
             ((Button)trader.Controls.Find("buyBtn", true).Single()).PerformClick();

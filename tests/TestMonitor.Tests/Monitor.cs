@@ -58,11 +58,12 @@ namespace TestMonitor.Tests
             get { return string.Join("\n", Find<ListBox>("listBox1").Items.Cast<object>()); }
         }
 
-        /// <summary>Clicks a menu item of the monitor; each dialog it opens goes to handle in its own loop.</summary>
+        /// <summary>Clicks a menu item of the monitor its user can reach; each dialog it opens goes to handle in its own loop.</summary>
         public void Menu(string item, Action<Form> handle)
         {
             ToolStripItem menuItem = Form.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
                 .SelectMany(m => m.DropDownItems.Cast<ToolStripItem>().Concat(new[] { m })).Single(i => i.Name == item);
+            Xunit.Assert.True(menuItem.Available && menuItem.Enabled && (!(menuItem.OwnerItem is ToolStripMenuItem) || menuItem.OwnerItem.Available), item + " can't be reached");
             var opened = Application.OpenForms.Cast<Form>().ToList();
             using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
