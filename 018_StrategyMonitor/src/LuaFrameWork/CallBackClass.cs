@@ -991,6 +991,17 @@ namespace LuaFrameWork
             MethodFormCppDll.PostMessage(MainControlFormHanlde, MethodFormCppDll.MainFormConnectState, status, 0);
         }
 
+        /// <summary>
+        /// The server's time: the event library hands it on as yyyyMMdd#HHmmss (the control bar's
+        /// form), the monitor's clock (BaseForm) keeps it as DateTime text.
+        /// </summary>
+        public static DateTime GetServerDateTime()
+        {
+            DateTime time;
+            return DateTime.TryParseExact(ServerDateTime, "yyyyMMdd#HHmmss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out time)
+                ? time : DateTime.Parse(ServerDateTime);
+        }
+
         private static void OnServerTime(string serverTime)
         {
             ServerDateTime = serverTime;

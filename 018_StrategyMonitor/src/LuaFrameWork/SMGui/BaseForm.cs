@@ -182,7 +182,7 @@ namespace LuaFrameWork.SMGui
                 {
                     try
                     {
-                        DateTime dateTime=DateTime.Parse(CallBackClass.ServerDateTime);
+                        DateTime dateTime=CallBackClass.GetServerDateTime();
                         DateTime nextTime = dateTime.AddSeconds(1);
                         CallBackClass.ServerDateTime=nextTime.ToString();
                     }

@@ -290,7 +290,7 @@ namespace LuaFrameWork.SMGui
                 {
                     if (!chart.msMenu.Visible)
                         chart.axStockChartX.Size = new System.Drawing.Size(chart.Width, chart.Height);
-                    chart.ServerDateTime = DateTime.Parse(CallBackClass.ServerDateTime);
+                    chart.ServerDateTime = CallBackClass.GetServerDateTime();
                     chart.RefreshGraph(parameter);
                 }
                 else

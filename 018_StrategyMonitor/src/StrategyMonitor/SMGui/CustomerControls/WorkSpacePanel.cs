@@ -1507,9 +1507,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                                 {
                                                     customerChart.axStockChartX.Size = new Size(customerChart.Width, customerChart.Height);
                                                 }
-                                                // Precondition: CallBackClass.ServerDateTime must
-                                                // parse as a DateTime, or the refresh throws.
-                                                customerChart.ServerDateTime = DateTime.Parse(LuaFrameWork.CallBackClass.ServerDateTime);
+                                                customerChart.ServerDateTime = LuaFrameWork.CallBackClass.GetServerDateTime();
                                                 customerChart.RefreshGraph(pararmeter);
                                             }
                                             else
