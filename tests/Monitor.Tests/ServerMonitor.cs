@@ -43,8 +43,7 @@ namespace Monitor.Tests
             G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = description, Details = layout };
             submit.SendMsg();
             Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
-            BaseForm.GetInstance();   // its clock turns the server's time into one the chart reads, as once the control bar has run a second
-            MonitorTests.WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString() && DateTime.TryParse(CallBackClass.ServerDateTime, out _));
+            MonitorTests.WaitFor(() => CallBackClass.ServerDateTime != DateTime.MinValue.ToString());   // the server's time, as the event library hands it on
             monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor("-p P1 -s S1001 -v 1 -u demo -n S1001 -i 127.0.0.1 -t " + gui + " -b demo -c SCSGUIEDIT -d SCSMONITOR -x 0 -y 0 -w 1000 -h 700");
         }
 
