@@ -21,6 +21,7 @@ namespace TestMonitor.Tests
     public sealed class Monitor : IDisposable
     {
         private readonly Process server;
+        private readonly string database = Path.Combine(Path.GetTempPath(), "testmonitor-" + Guid.NewGuid() + ".db");
         public readonly TestMonitorFrm Form;
         private bool backtestRan;
 
@@ -28,7 +29,7 @@ namespace TestMonitor.Tests
         {
             int port = WebService.Tests.StandIn.FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + WebService.Tests.StandIn.FreePort()) { UseShellExecute = false, RedirectStandardOutput = true });
+            server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " " + WebService.Tests.StandIn.FreePort() + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();   // written once it listens
             Form = (TestMonitorFrm)TestMonitorHandler.GetInstance().ShowMainForm("-P P1 -S S1001 -V 1 -U demo -I 127.0.0.1 -T " + port + " -C SCSGUIEDIT -D SCSMONITOR");
             Pump(() => CallBackClass.IsConnectSCS);
@@ -99,6 +100,7 @@ namespace TestMonitor.Tests
             Form.Close();
             if (!server.HasExited) server.Kill();
             server.WaitForExit();
+            File.Delete(database);
         }
     }
 }
