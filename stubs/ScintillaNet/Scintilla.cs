@@ -115,6 +115,13 @@ namespace ScintillaNet
         }
         private int zoom;
 
+        /// <summary>Mono's text box counts every line break in the selection as two characters; the selected text has the real length.</summary>
+        public override int SelectionLength
+        {
+            get { return SelectedText.Length; }
+            set { base.SelectionLength = value; }
+        }
+
         /// <summary>The caret position; setting it moves the caret there with nothing selected.</summary>
         public int CurrentPos
         {
