@@ -189,6 +189,13 @@ namespace Crownwood.DotNetMagic.Controls
             base.OnControlRemoved(e);
         }
 
+        /// <summary>Mono's tab control reads its selected page on being entered, which fails when its last page,
+        /// holding the focus, is being removed (the focus moves on before the selection is cleared).</summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (TabCount > 0) base.OnEnter(e);
+        }
+
         private TabPage PageAt(Point point)
         {
             for (int i = 0; i < TabCount; i++)
