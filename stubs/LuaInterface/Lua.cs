@@ -88,15 +88,16 @@ namespace LuaInterface
             }
         }
 
+        /// <summary>The value as LuaInterface cast it: anything but a number (nil too) throws.</summary>
         public double GetNumber(string fullPath)
         {
-            return Convert.ToDouble(m_Lua[fullPath], CultureInfo.InvariantCulture);
+            return (double)Wrap(m_Lua[fullPath]);
         }
 
+        /// <summary>The value as LuaInterface cast it: null for nil, anything but a string throws.</summary>
         public string GetString(string fullPath)
         {
-            object value = m_Lua[fullPath];
-            return value == null ? null : Convert.ToString(Wrap(value), CultureInfo.InvariantCulture);
+            return (string)Wrap(m_Lua[fullPath]);
         }
 
         public LuaTable GetTable(string fullPath)
