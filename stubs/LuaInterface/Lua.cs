@@ -212,8 +212,22 @@ namespace LuaInterface
                 m_Parameters = method.GetParameters();
             }
 
-            public object Invoke(params object[] args)
+            /// <summary>
+            /// NLua takes a table that comes first among a params array's arguments as the whole array, so the
+            /// arguments come one by one, as many as the longest registered method takes (19); trailing nils are absent.
+            /// </summary>
+            public object Invoke(object a0 = null, object a1 = null, object a2 = null, object a3 = null, object a4 = null,
+                object a5 = null, object a6 = null, object a7 = null, object a8 = null, object a9 = null,
+                object a10 = null, object a11 = null, object a12 = null, object a13 = null, object a14 = null,
+                object a15 = null, object a16 = null, object a17 = null, object a18 = null, object a19 = null)
             {
+                object[] args = { a0, a1, a2, a3, a4, a5, a6, a7, a8, a9, a10, a11, a12, a13, a14, a15, a16, a17, a18, a19 };
+                int count = args.Length;
+                while (count > 0 && args[count - 1] == null)
+                {
+                    count--;
+                }
+                Array.Resize(ref args, count);
                 object[] converted = new object[m_Parameters.Length];
                 for (int i = 0; i < m_Parameters.Length; i++)
                 {
