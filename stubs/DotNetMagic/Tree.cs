@@ -298,7 +298,7 @@ namespace Crownwood.DotNetMagic.Controls
             if (NodeDrag != null) NodeDrag(this, new StartDragEventArgs(e.Item as Node));
         }
 
-        /// <summary>A mouse press selects the node under it; a right click on a node shows ContextMenuNode.</summary>
+        /// <summary>A mouse press selects the node under it.</summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Node node = GetNodeAt(e.X, e.Y);
@@ -306,10 +306,13 @@ namespace Crownwood.DotNetMagic.Controls
             base.OnMouseDown(e);
         }
 
-        protected override void OnMouseUp(MouseEventArgs e)
+        /// <summary>The context-menu request of a right click on a node shows ContextMenuNode; it does not go on to
+        /// the parents, whose own menu would take its place.</summary>
+        protected override void WndProc(ref Message m)
         {
-            base.OnMouseUp(e);
-            if (e.Button == MouseButtons.Right && ContextMenuNode != null && GetNodeAt(e.X, e.Y) != null) ContextMenuNode.Show(this, e.Location);
+            Point point = PointToClient(Cursor.Position);
+            if (m.Msg == 0x7B && ContextMenuNode != null && GetNodeAt(point.X, point.Y) != null) ContextMenuNode.Show(this, point);
+            else base.WndProc(ref m);
         }
     }
 }

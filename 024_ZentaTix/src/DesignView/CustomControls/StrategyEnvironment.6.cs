@@ -313,6 +313,23 @@ namespace DesignView.CustomControls
             }
         }
 
+        /// <summary>
+        /// The menu of a right-clicked node shows only the items that act on its type (HideTreeContentMenu hides the rest).
+        /// </summary>
+        private void navigationContextMenu_Opening(object sender, CancelEventArgs e)
+        {
+            HideTreeContentMenu();
+            StrategyNode sn;
+            if (!TryGetSelected(out sn)) { e.Cancel = true; return; }
+            switch (sn.NodeType.ToLower())
+            {
+                case "strategy": createCategoryMenuItem.Visible = true; break;
+                case "category": createStrategyMenuItem.Visible = openExistStrategyMenuItem.Visible = createCategoryMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
+                case "usermodel": createLuaMenuItem.Visible = addUserLuaFile.Visible = true; break;
+                default: openMenuItem.Visible = checkSyntaxMenuItem.Visible = parseMenuItem.Visible = colseMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
+            }
+        }
+
         private void NavigationTree_Click(object sender, EventArgs e)
         {
             UpdateSelectedNodeMenu(false);
@@ -468,6 +485,7 @@ namespace DesignView.CustomControls
             this.renameMenuItem,
             this.deleteMenuItem});
             this.navigationContextMenu.Name = "navigationContextMenu";
+            this.navigationContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.navigationContextMenu_Opening);
             this.navigationContextMenu.Size = new System.Drawing.Size(169, 554);
             // 
             // changeToLocalMenuItem
