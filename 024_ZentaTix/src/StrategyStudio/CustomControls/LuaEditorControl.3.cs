@@ -45,6 +45,13 @@ namespace StrategyStudio.CustomControls
                 e.Handled = true;
                 return;
             }
+            // F7 is the toolbar's 解析Lua shortcut, which Mono does not take from a tool strip.
+            if (e.KeyCode == Keys.F7 && this.tsbParseLua.Enabled)
+            {
+                this.tsbParseLua_Click(null, null);
+                e.Handled = true;
+                return;
+            }
             // KeyValue 189 is the minus/underscore key. Ctrl+minus jumps to the previous location
             // and Ctrl+Shift+minus to the next one. Shift is detected from the KeyData text rather
             // than from e.Shift.

@@ -697,6 +697,8 @@ namespace StrategyStudio.MainForms
             luaStructureTreeControl.DoAnalysis(luaFileAndCode);
         }
 
+        private Content funcAllRefContent;
+
         ///// 创建界面的所有底部窗体
         public void CreateBottomControl()
         {
@@ -719,6 +721,10 @@ namespace StrategyStudio.MainForms
             if (myLuaTableContent != null && dockingManager.Contents.Contains(myLuaTableContent))
             {
                 dockingManager.Contents.Remove(myLuaTableContent);
+            }
+            if (funcAllRefContent != null && dockingManager.Contents.Contains(funcAllRefContent))
+            {
+                dockingManager.Contents.Remove(funcAllRefContent);
             }
             findInFileContent = dockingManager.Contents.Add(findInFileControl, "查找");
             findInFileContent.FloatingSize = new Size(300, 600);
@@ -746,6 +752,10 @@ namespace StrategyStudio.MainForms
             controlsTab.Tag = myLuaTableContent;
             WindowContent wcMyLuaTableContent = dockingManager.AddContentToWindowContent(myLuaTableContent, wcBottomControl);
             wcMyLuaTableContent.ZoneArea = 100M;
+
+            // The list of 查找所有引用, which ShowFuncAllRefControl brings forward.
+            funcAllRefContent = dockingManager.Contents.Add(funcAllRefControl, "查找所有引用");
+            dockingManager.AddContentToWindowContent(funcAllRefContent, wcBottomControl);
 
             // A fixed pixel height, applied after all panels are added, followed by a relayout so
             // that the height takes effect.
