@@ -323,9 +323,11 @@ namespace DesignView.CustomControls
             if (!TryGetSelected(out sn)) { e.Cancel = true; return; }
             switch (sn.NodeType.ToLower())
             {
-                case "strategy": createCategoryMenuItem.Visible = true; break;
-                case "category": createStrategyMenuItem.Visible = openExistStrategyMenuItem.Visible = createCategoryMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
-                case "usermodel": createLuaMenuItem.Visible = addUserLuaFile.Visible = true; break;
+                case "strategy":
+                case "systemmodel":
+                case "strategymeasure": createCategoryMenuItem.Visible = true; break;
+                case "category": createStrategyMenuItem.Visible = openExistStrategyMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
+                case "usermodel": createCategoryMenuItem.Visible = createLuaMenuItem.Visible = addUserLuaFile.Visible = true; break;
                 default: openMenuItem.Visible = checkSyntaxMenuItem.Visible = parseMenuItem.Visible = colseMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
             }
         }

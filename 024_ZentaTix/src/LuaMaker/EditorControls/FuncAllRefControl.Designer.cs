@@ -8,6 +8,8 @@ namespace LuaMaker.EditorControls
         {
             if (disposing && (components != null))
             {
+                // The grid's Dispose clears each row's cells before the rows, and Mono then leaves the current cell.
+                AllRefDgv.CurrentCell = null;
                 components.Dispose();
             }
             base.Dispose(disposing);
