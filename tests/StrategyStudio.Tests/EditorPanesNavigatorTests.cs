@@ -181,6 +181,9 @@ namespace StrategyStudio.Tests
                 TreeNode category = Flatten(tree.Nodes).First(n => n.Text == "策略收藏夹");
                 User(At(tree, new Point(category.Bounds.X + 5, category.Bounds.Y + category.Bounds.Height / 2)) + " click 3");
                 ContextMenuStrip menu = ((Crownwood.DotNetMagic.Controls.TreeControl)tree).ContextMenuNode;
+                // The node's own menu, not the navigator panel's (撤销/重复/保存).
+                Assert.True(menu.Visible);
+                Assert.False(MainForm.navigationControl.ContextMenuStrip.Visible);
                 Assert.Equal(new[] { "新建策略", "添加现有策略", "重命名", "删除" }, menu.Items.Cast<ToolStripItem>().Where(i => i.Visible).Select(i => i.Text));
                 User("key Escape");
                 // The user's strategies (用户) take new categories.
