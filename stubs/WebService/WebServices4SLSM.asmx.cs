@@ -167,7 +167,7 @@ namespace WebService
 
         // ---- environments
 
-        private const string Environments = "select s.*, l.NeedLogin, u.DTSUserID, u.DZHAccount from DTSDZHUsers u join DTSDZHSystems s on s.DTSSystemID = u.DTSSystemID"
+        private const string Environments = "select s.*, l.NeedLogin, u.DTSUserID, u.DZHAccount, u.IsAvailable as Available from DTSDZHUsers u join DTSDZHSystems s on s.DTSSystemID = u.DTSSystemID"
             + " left join DTSDZHSystemsLogin l on l.DTSSystemID = s.DTSSystemID where u.IsAvailable = 1 and ";
 
         /// <summary>The server's links to its middleware (CALP and SCS on the host port, SSL on its own): 0 while the port
@@ -198,10 +198,12 @@ namespace WebService
             }
         }
 
+        /// <summary>Every environment; Available is 1 while an account of it is available (users' IsAvailable).</summary>
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public DataTable DTSDZHSystemsGetALL()
         {
-            return Database.Table("DTSDZHSystems", "select s.*, l.NeedLogin from DTSDZHSystems s left join DTSDZHSystemsLogin l on l.DTSSystemID = s.DTSSystemID");
+            return Database.Table("DTSDZHSystems", "select s.*, l.NeedLogin, (select max(u.IsAvailable) from DTSDZHUsers u where u.DTSSystemID = s.DTSSystemID) as Available"
+                + " from DTSDZHSystems s left join DTSDZHSystemsLogin l on l.DTSSystemID = s.DTSSystemID");
         }
 
         [WebMethod, SoapHeader("MySoapHeaderValue")]
