@@ -343,8 +343,14 @@ namespace DesignView.CustomControls
                 MessageBox.Show("请选择要提交的策略。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
-            StrategyNode sn = (StrategyNode)NavigationTree.SelectedNode.Tag;
+            SubStrategy((StrategyNode)NavigationTree.SelectedNode.Tag);
+        }
 
+        /// <summary>
+        /// 提交导航树上或分类策略列表中选中的策略
+        /// </summary>
+        public void SubStrategy(StrategyNode sn)
+        {
             if (sn.IsNUll)
             {
                 return;
@@ -398,7 +404,14 @@ namespace DesignView.CustomControls
                 MessageBox.Show("请选择要升级的策略。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
-            StrategyNode sn = (StrategyNode)NavigationTree.SelectedNode.Tag;
+            UpgradeStrategy((StrategyNode)NavigationTree.SelectedNode.Tag);
+        }
+
+        /// <summary>
+        /// 升级导航树上或分类策略列表中选中的策略
+        /// </summary>
+        public void UpgradeStrategy(StrategyNode sn)
+        {
             if (sn.IsNUll)
             {
                 return;

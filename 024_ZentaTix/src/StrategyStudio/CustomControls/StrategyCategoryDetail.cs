@@ -145,14 +145,19 @@ namespace StrategyStudio.CustomControls
             if (!node.IsNUll) MainForm.navigationControl.StrategyEnvironment.OpenStrategy(node.FullPath);
         }
 
+        /// <summary>
+        /// 提交、升级选中行的策略：导航树不列出分类下的策略，策略节点由选中行生成
+        /// </summary>
         public void SubStrategy()
         {
-            if (SelectInNavigation(StrategyOperateEnum.Edit)) MainForm.navigationControl.StrategyEnvironment.SubStrategy();
+            StrategyNode node = SelectedStrategy();
+            if (!node.IsNUll) MainForm.navigationControl.StrategyEnvironment.SubStrategy(node);
         }
 
         public void UpgradeStrategy()
         {
-            if (SelectInNavigation(StrategyOperateEnum.Edit)) MainForm.navigationControl.StrategyEnvironment.UpgradeStrategy();
+            StrategyNode node = SelectedStrategy();
+            if (!node.IsNUll) MainForm.navigationControl.StrategyEnvironment.UpgradeStrategy(node);
         }
 
         public void PublishStrategy()
