@@ -188,8 +188,14 @@ namespace DesignView.CustomControls
             if (clientModel == ClientModel.LocalHostSM)
             {
                 // Environment parameters are added only when a DTS environment was resolved above.
-                // Every other mode gets just the start type.
                 argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(dtsEnvrionmentInfo, StartType.Client));
+            }
+            else if (clientModel == ClientModel.LocalHostSMNotConnectServer)
+            {
+                // The control bar logs in before it opens the strategy: to the environment of the Studio's web service
+                // (its host list and web service), as VELRITOR takes them only from its switches.
+                argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(
+                    EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(StrategyStudio.Common.WebServices.Instance.MainInterface.Url), StartType.Client));
             }
             else
             {
