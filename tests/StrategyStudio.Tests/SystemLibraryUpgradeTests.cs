@@ -26,7 +26,7 @@ namespace StrategyStudio.Tests
         public void StartInstallsTheServersLibraryWhenTheServerSaysTheLocalVersionIsOld()
         {
             string config = Local(DesignView.Util.Strings.SysStrategyConfigPath), sysss = Local(DesignView.Util.Strings.sysssPath);
-            string[] files = { "sysss/Beta/Beta.gds", "system/Beta.txt", "backtest/Beta.txt" };
+            string[] files = { "system/Beta.txt", "backtest/Beta.txt" };
             string kept = File.Exists(config) ? File.ReadAllText(config) : null, user = LogInfo.DZHUserID;
             bool madeSysss = !Directory.Exists(sysss);
             // The local library is complete, of a legal version.
@@ -41,6 +41,8 @@ namespace StrategyStudio.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(library, file)));
                 File.WriteAllText(Path.Combine(library, file), "beta");
             }
+            // Its sysss folder empty, as a library uploaded from an install without system strategies packs it.
+            Directory.CreateDirectory(Path.Combine(library, "sysss"));
             File.WriteAllText(Path.Combine(library, "SystemStrategy.xml"), "<InvestmentDatabase><Strategys currentVersion=\"2.0-beta\" /></InvestmentDatabase>");
             new ZipClass().Zip(library, library + ".zip");
             WebServices.Instance.SetMainWebServices(server.Url);
@@ -65,7 +67,7 @@ namespace StrategyStudio.Tests
                 LogInfo.DZHUserID = user;
                 WebServices.Instance.MainInterface.Execute("delete from gdts_systemstrategy where VersionID = '2.0-beta'");
                 foreach (string file in files) File.Delete(Path.Combine(Application.StartupPath, "lua", file));
-                Directory.Delete(madeSysss ? sysss : Path.Combine(sysss, "Beta"), true);
+                if (madeSysss) Directory.Delete(sysss, true);
                 if (kept == null) File.Delete(config); else File.WriteAllText(config, kept);
                 Directory.Delete(Path.GetDirectoryName(library), true);
             }

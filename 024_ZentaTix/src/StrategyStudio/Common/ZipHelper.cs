@@ -23,7 +23,7 @@ namespace StrategyStudio.Common
         {
             string target = string.IsNullOrEmpty(subDirectory) ? targetDirectory : Path.Combine(targetDirectory, subDirectory);
             Directory.CreateDirectory(target);
-            new FastZip().ExtractZip(zipFile, target, null);
+            new FastZip { CreateEmptyDirectories = true }.ExtractZip(zipFile, target, null);
         }
     }
 }
