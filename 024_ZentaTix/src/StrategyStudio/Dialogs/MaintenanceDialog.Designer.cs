@@ -48,9 +48,8 @@ namespace StrategyStudio.Dialogs
                 Col(new DataGridViewTextBoxColumn(), "RoleID", "角色ID", "RoleID"),
                 Col(new DataGridViewTextBoxColumn(), "RoleName", "角色名称", "RoleName"),
                 Col(new DataGridViewTextBoxColumn(), "Description", "描述", "Description"));
-            this.roleGrid.Dock = DockStyle.None;
-            this.roleGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.roleGrid.SetBounds(3, 3, 880, 500);
+            // Above the role buttons (anchored to the page's first size, it grew over them)
+            this.roleGrid.Dock = DockStyle.Fill;
             this.roleGrid.CellMouseDown += roleGrid_CellMouseDown;
             this.roleGrid.CellMouseUp += roleGrid_CellMouseUp;
             this.roleGrid.SelectionChanged += roleGrid_SelectionChanged;
