@@ -7,6 +7,7 @@ using StrategyStudio.BLL;
 using StrategyStudio.Common;
 using StrategyStudio.CustomControls;
 using StrategyStudio.Dialogs;
+using StrategyStudio.MainForms;
 using WebService.Tests;
 using Xunit;
 
@@ -25,14 +26,22 @@ namespace StrategyStudio.Tests
         [Fact]
         public void PasswordChangedInTheDialogIsTheOneTheServerChecks()
         {
-            using (FrmModifyPassword form = new FrmModifyPassword { WebServicesURL = server.Url, UserID = "keyuser" })
+            MainForm main = StudioEditorTests.Start();
+            using (main)
             {
-                form.Show();
-                form.Controls.Find("txtOldPassword", true)[0].Text = "key123";
-                form.Controls.Find("txtNewPassword", true)[0].Text = "key456";
-                form.Controls.Find("txtSurePassword", true)[0].Text = "key456";
-                Tools.Tests.Dialogs.CloseAll(((Button)form.Controls.Find("btnOK", true)[0]).PerformClick);
-                Assert.Equal("key456", form.Newpassword);
+                ToolStripMenuItem modify = EnvironmentMenu("PW", "keyuser", "modifyPasswordMenuItem");
+                // Offered, and not refused as 已过期: the dialog opens for the environment's user.
+                Assert.True(modify.Available);
+                Tools.Tests.Dialogs.While(modify.PerformClick, f =>
+                {
+                    FrmModifyPassword form = (FrmModifyPassword)f;
+                    Assert.Equal("keyuser", form.Controls.Find("txtUserName", true)[0].Text);
+                    form.Controls.Find("txtOldPassword", true)[0].Text = "key123";
+                    form.Controls.Find("txtNewPassword", true)[0].Text = "key456";
+                    form.Controls.Find("txtSurePassword", true)[0].Text = "key456";
+                    Tools.Tests.Dialogs.CloseAll(((Button)form.Controls.Find("btnOK", true)[0]).PerformClick);
+                    return false;
+                });
             }
             // The old password no longer passes; the new one does (and puts the old one back).
             Assert.False(WebServices.Instance[server.Url].ChangePassword("keyuser", "key123", "x"));
@@ -42,22 +51,47 @@ namespace StrategyStudio.Tests
         [Fact]
         public void RoleAddedInTheMaintenanceDialogIsListedFromTheServer()
         {
-            EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
-                { DTSSystemID = "PA", DTSUserID = "999", WebServicesURL = server.Url, HostIP = "127.0.0.1", HostPort = "9300", SSLPORT = "9301" });
             string role = "Role" + DateTime.Now.Ticks;
-            using (MaintenanceDialog dialog = new MaintenanceDialog(WebServices.Instance[server.Url], server.Url) { DtsSystemID = "PA" })
+            MainForm main = StudioEditorTests.Start();
+            using (main)
             {
-                dialog.Show();
-                DataGridView grid = (DataGridView)dialog.Controls.Find("roleGrid", true)[0];
-                Button add = grid.Parent.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "添加");
-                Tools.Tests.Dialogs.While(add.PerformClick, f =>
+                // The administrator (999) is offered 首页维护 on his environment.
+                ToolStripMenuItem maintenance = EnvironmentMenu("PA", "999", "ToolStripMenuItemMaintenance");
+                Assert.True(maintenance.Available);
+                maintenance.PerformClick();
+                using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Single())
                 {
-                    ((MaintenanceRoleDialog)f).RoleName = role;
-                    f.AcceptButton.PerformClick();
-                    return false;
-                });
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["RoleName"].Value) == role);
+                    DataGridView grid = (DataGridView)dialog.Controls.Find("roleGrid", true)[0];
+                    Button add = grid.Parent.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "添加");
+                    // The role buttons are not under the grid.
+                    Assert.False(grid.Bounds.IntersectsWith(add.Parent.Bounds));
+                    Tools.Tests.Dialogs.While(add.PerformClick, f =>
+                    {
+                        ((MaintenanceRoleDialog)f).RoleName = role;
+                        f.AcceptButton.PerformClick();
+                        return false;
+                    });
+                    Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells["RoleName"].Value) == role);
+                }
             }
+        }
+
+        /// <summary>An item of the environment panel's menu as a right click on the environment shows it; the environment is the
+        /// server's, as the log-in dialog takes it from the server's list (FrmPingCommand), logged in as the user.</summary>
+        private ToolStripMenuItem EnvironmentMenu(string id, string user, string item)
+        {
+            VELRITOR.Common.DTSEnvironmentInfo environment = CommonFunction.GetEnvironmentInfomation(WebServices.GetNewWebServices(server.Url).DTSDZHSystemsGetALL().Rows[0]);
+            environment.DTSSystemID = id;
+            environment.DTSUserID = user;
+            environment.WebServicesURL = server.Url;
+            EnvironmentManager.Add(environment);
+            MainForm.navigationControl.AddDTSEnvironment(environment);
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            DesignView.CustomControls.TestEnvironment panel = MainForm.navigationControl.TestEnvironment;
+            TreeView tree = (TreeView)typeof(DesignView.CustomControls.TestEnvironment).GetField("TestEnvironmentTree", hidden).GetValue(panel);
+            TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Tag is StrategyStudio.Common.EnvironmentSite && ((StrategyStudio.Common.EnvironmentSite)n.Tag).DTSSystemID == id);
+            typeof(Control).GetMethod("OnMouseDown", hidden).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0) });
+            return (ToolStripMenuItem)typeof(DesignView.CustomControls.TestEnvironment).GetField(item, hidden).GetValue(panel);
         }
 
         [Fact]
@@ -115,6 +149,8 @@ namespace StrategyStudio.Tests
             Assert.True(Directory.Exists(Path.Combine(folder, "SystemStrategy", "backtest")));
             Directory.Delete(folder, true);
             File.Delete(folder + ".zip");
+            // A later start from this install would install it.
+            WebServices.Instance.MainInterface.Execute("delete from gdts_systemstrategy where VersionID = '" + version + "'");
         }
     }
 }

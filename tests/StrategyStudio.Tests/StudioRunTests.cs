@@ -64,6 +64,10 @@ namespace StrategyStudio.Tests
             // Logged in, the Studio starts its launcher as it loads.
             string user = StrategyStudio.Common.LogInfo.DZHUserID;
             StrategyStudio.Common.LogInfo.DZHUserID = "demo";
+            // Logged in to the stand-in's environment (its web service the Studio's main one).
+            StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo
+                { DTSSystemID = "BT1", DTSUserID = "demo", WebServicesURL = server.Url, DTSHostIPPort = "127.0.0.1:9300:9301" });
+            StrategyStudio.Common.WebServices.Instance.SetMainWebServices(server.Url);
             MainForm main = StudioEditorTests.Start();
             using (main)
             try
@@ -89,6 +93,8 @@ namespace StrategyStudio.Tests
                     Assert.Equal(main.Handle.ToString(), args[Array.IndexOf(args, "-h") + 1]);
                     Assert.StartsWith("10,db5f48ecde164902997deb77029d9e3b,策略回测,1.0.0801,", args[Array.IndexOf(args, "-OpenSM") + 1]);
                     Assert.Equal("demo", args[Array.IndexOf(args, "-dzhu") + 1]);
+                    // The control bar logs in to that environment before it opens the strategy.
+                    Assert.Equal(server.Url, args[Array.IndexOf(args, "-WebServicesURL") + 1]);
                 }
             }
             finally
@@ -181,40 +187,68 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void AStrategyUpgradedToANewVersionIsSubmittedToTheEnvironmentsSourceHistory()
+        public void TheStrategySelectedInItsCategorysListIsUpgradedAndSubmittedFromTheOperateMenu()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
-            MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
-            GC.SuppressFinalize(main);
-            using (var project = new global::LuaMaker.Dialogs.NewProjectForm(global::LuaMaker.Dialogs.NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
+            string catalogue = Application.StartupPath + DesignView.Util.Strings.StrategyConfigPath.Replace('\\', Path.DirectorySeparatorChar);
+            string kept = File.Exists(catalogue) ? File.ReadAllText(catalogue) : null, user = StrategyStudio.Common.LogInfo.DZHUserID;
+            string svnWebService = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.ReadRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService");
+            // The user's strategy in his category Trend, as 新建策略 files it.
+            StrategyStudio.Common.LogInfo.DZHUserID = "demo";
+            MainForm maker = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(maker);
+            using (var project = new global::LuaMaker.Dialogs.NewProjectForm(global::LuaMaker.Dialogs.NewTypeEnum.CreateStrategy, false) { ParentMainForm = maker })
             {
                 Assert.True(project.CreateProject(folder, "Upgraded", true, true, "1", ""));
             }
-            // The navigator's node of the strategy (BLL.GDSFile is the Studio's own).
-            Type gdsFile = typeof(MainForm).Assembly.GetType("StrategyStudio.BLL.GDSFile");
-            object gds = Activator.CreateInstance(gdsFile, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { main.DTSProjectFileName.Replace('\\', Path.DirectorySeparatorChar) }, null);
-            Func<StrategyStudio.Common.StrategyNode> node = () => (StrategyStudio.Common.StrategyNode)gdsFile.GetMethod("GetStrategyInfoByGDSFile", new[] { typeof(string) }).Invoke(gds, new object[] { "LocalStrategy" });
-            StrategyStudio.Common.StrategyNode before = node();
-            using (var upgrade = new StrategyStudio.Dialogs.UpgradeStrategy(before))
-            {
-                upgrade.Show();
-                upgrade.Controls.OfType<TextBox>().First().Text = "9.0";
-                upgrade.Controls.OfType<Button>().First(b => b.Text == "升级").PerformClick();
-            }
-            Assert.Equal("9.0", node().Version);
-            // 提交 to the environment named for source history.
+            string gds = maker.DTSProjectFileName.Replace('\\', Path.DirectorySeparatorChar);
+            Type managerType = typeof(MainForm).Assembly.GetType("StrategyStudio.BLL.StrategyManager");
+            Assert.True((bool)managerType.GetMethod("WirteLocalSolutionConfig").Invoke(Activator.CreateInstance(managerType, true), new object[] { catalogue, "Trend", gds }));
+            // The environment named for source history.
             StrategyStudio.BLL.EnvironmentManager.Add(new VELRITOR.Common.DTSEnvironmentInfo { DTSSystemID = "SVN20", DTSUserID = "demo", WebServicesURL = server.Url });
-            string svnWebService = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.ReadRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService");
             ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", "SVN20");
-            StrategyStudio.Common.LogInfo.DZHUserID = "demo";
-            using (var submit = new StrategyStudio.Dialogs.SubmitStrategy { StrategyNode = node() })
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            try
             {
-                submit.Show();
-                Tools.Tests.Dialogs.CloseAll(submit.Controls.OfType<Button>().First(b => b.Text == "提交").PerformClick);
+                // The category double-clicked in the navigator lists its strategies; the strategy's row selected.
+                var tree = (TreeView)typeof(DesignView.CustomControls.StrategyEnvironment).GetField("NavigationTree", Hidden).GetValue(MainForm.navigationControl.StrategyEnvironment);
+                tree.ExpandAll();
+                tree.SelectedNode = Nodes(tree.Nodes).First(n => n.Text == "Trend");
+                typeof(Control).GetMethod("OnDoubleClick", Hidden).Invoke(tree, new object[] { EventArgs.Empty });
+                DataGridView rows = main.tabControl.SelectedTab.Control.Controls.OfType<DataGridView>().Single();
+                rows.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Name"].Value.ToString() == "Upgraded").Selected = true;
+                // 操作→升级: the new version typed.
+                Tools.Tests.Dialogs.CloseAll(((ToolStripMenuItem)typeof(MainForm).GetField("upgradeMenuItem", Hidden).GetValue(main)).PerformClick);
+                using (Form upgrade = Application.OpenForms.OfType<StrategyStudio.Dialogs.UpgradeStrategy>().Single())
+                {
+                    upgrade.Controls.OfType<TextBox>().First().Text = "9.0";
+                    upgrade.Controls.OfType<Button>().First(b => b.Text == "升级").PerformClick();
+                }
+                Assert.Contains("<CurrentVersion>9.0</CurrentVersion>", File.ReadAllText(gds));
+                // 操作→提交 with a note: the strategy's folder goes to the source history, the new version with it.
+                Tools.Tests.Dialogs.CloseAll(((ToolStripMenuItem)typeof(MainForm).GetField("submitMenuItem", Hidden).GetValue(main)).PerformClick);
+                using (Form submit = Application.OpenForms.OfType<StrategyStudio.Dialogs.SubmitStrategy>().Single())
+                {
+                    submit.Controls.OfType<TextBox>().First().Text = "version 9.0";
+                    Tools.Tests.Dialogs.CloseAll(submit.Controls.OfType<Button>().First(b => b.Text == "提交").PerformClick);
+                }
+                string guid = File.ReadAllText(gds).Split(new[] { "<GUID>", "</GUID>" }, StringSplitOptions.None)[1];
+                QuaveTro.QuaveTroHandler.Instance.Get(folder + "server.gds", "demo\\" + guid + "\\Upgraded.gds", "HEAD");
+                Assert.Contains("<CurrentVersion>9.0</CurrentVersion>", File.ReadAllText(folder + "server.gds"));
             }
-            ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", svnWebService ?? "");
-            Assert.Contains(QuaveTro.QuaveTroHandler.Instance.List("demo\\" + before.StrategyGuid + "\\").Rows.Cast<DataRow>(), r => r["Name"].ToString() == "Upgraded.gds");
-            Directory.Delete(folder, true);
+            finally
+            {
+                ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", DesignView.Util.Strings.AlmetroKeyPath, "SVNWebService", svnWebService ?? "");
+                StrategyStudio.Common.LogInfo.DZHUserID = user;
+                if (kept == null) File.Delete(catalogue); else File.WriteAllText(catalogue, kept);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
     }
 }

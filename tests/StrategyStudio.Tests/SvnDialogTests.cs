@@ -29,14 +29,10 @@ namespace StrategyStudio.Tests
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
             MainForm main = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
             GC.SuppressFinalize(main);
-            using (NewProjectForm project = new NewProjectForm(NewTypeEnum.CreateStrategy, false) { ParentMainForm = main })
-            {
-                Assert.True(project.CreateProject(folder + "made" + Path.DirectorySeparatorChar, "SvnGet", true, true, "1", ""));
-            }
-            string strategy = Path.Combine(folder, "made", "SvnGet");
+            // The strategy's files as the stand-in ships them, and a subfolder another machine committed to it since.
+            string strategy = Path.Combine(folder, "made");
             Directory.CreateDirectory(Path.Combine(strategy, "lib"));
             File.WriteAllText(Path.Combine(strategy, "lib", "util.lua"), "u = 1\n");
-            // The strategy's files as another machine committed them.
             QuaveTro.QuaveTroHandler.Instance.SetWebServiceUrl(server.Url);
             QuaveTro.QuaveTroHandler.Instance.CommitGDSStrategy(strategy, "demo", MovingAverageCross, "from another machine");
 
@@ -95,8 +91,10 @@ namespace StrategyStudio.Tests
             }
             Assert.Equal("Moving average cross", listed);
             Assert.Contains("实际成功下载1个策略", info);
-            string got = Path.Combine(folder, "got", "SvnGet");
-            Assert.Equal(File.ReadAllText(Path.Combine(strategy, "SvnGet.lua")), File.ReadAllText(Path.Combine(got, "SvnGet.lua")));
+            string got = Path.Combine(folder, "got", "MovingAverageCross");
+            Assert.Contains("<Name>Moving average cross</Name>", File.ReadAllText(Path.Combine(got, "MovingAverageCross.gds")));
+            Assert.Contains("function Signals(closes)", File.ReadAllText(Path.Combine(got, "MovingAverageCross.lua")));
+            Assert.True(File.Exists(Path.Combine(got, "MovingAverageCross.xml")));
             Assert.Equal("u = 1\n", File.ReadAllText(Path.Combine(got, "lib", "util.lua")));
             Directory.Delete(folder, true);
         }
