@@ -85,6 +85,7 @@ namespace StrategyStudio.Tests
             environment.DTSUserID = user;
             environment.WebServicesURL = server.Url;
             EnvironmentManager.Add(environment);
+            GlobalVariables.LogEnvironment[id] = EnvironmentSite.FromDTSEnvrionmentInfo(environment);
             MainForm.navigationControl.AddDTSEnvironment(environment);
             const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             DesignView.CustomControls.TestEnvironment panel = MainForm.navigationControl.TestEnvironment;
