@@ -56,7 +56,7 @@ namespace StrategyStudio.Tests
             using (main)
             {
                 // The administrator (999) is offered 首页维护 on his environment.
-                ToolStripMenuItem maintenance = EnvironmentMenu("PA", "999", "ToolStripMenuItemMaintenance");
+                ToolStripMenuItem maintenance = EnvironmentMenu("MT", "999", "ToolStripMenuItemMaintenance");
                 Assert.True(maintenance.Available);
                 maintenance.PerformClick();
                 using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Single())
