@@ -188,8 +188,14 @@ namespace DesignView.CustomControls
             if (clientModel == ClientModel.LocalHostSM)
             {
                 // Environment parameters are added only when a DTS environment was resolved above.
-                // Every other mode gets just the start type.
                 argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(dtsEnvrionmentInfo, StartType.Client));
+            }
+            else if (clientModel == ClientModel.LocalHostSMNotConnectServer)
+            {
+                // The control bar logs in before it opens the strategy: to the environment of the Studio's web service
+                // (its host list and web service), as VELRITOR takes them only from its switches.
+                argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(
+                    EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(StrategyStudio.Common.WebServices.Instance.MainInterface.Url), StartType.Client));
             }
             else
             {
@@ -343,8 +349,14 @@ namespace DesignView.CustomControls
                 MessageBox.Show("请选择要提交的策略。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
-            StrategyNode sn = (StrategyNode)NavigationTree.SelectedNode.Tag;
+            SubStrategy((StrategyNode)NavigationTree.SelectedNode.Tag);
+        }
 
+        /// <summary>
+        /// 提交导航树上或分类策略列表中选中的策略
+        /// </summary>
+        public void SubStrategy(StrategyNode sn)
+        {
             if (sn.IsNUll)
             {
                 return;
@@ -398,7 +410,14 @@ namespace DesignView.CustomControls
                 MessageBox.Show("请选择要升级的策略。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
             }
-            StrategyNode sn = (StrategyNode)NavigationTree.SelectedNode.Tag;
+            UpgradeStrategy((StrategyNode)NavigationTree.SelectedNode.Tag);
+        }
+
+        /// <summary>
+        /// 升级导航树上或分类策略列表中选中的策略
+        /// </summary>
+        public void UpgradeStrategy(StrategyNode sn)
+        {
             if (sn.IsNUll)
             {
                 return;
