@@ -614,7 +614,12 @@ EXPORT int addCalpHostPort(const char *ip, int port, int ssl_port)
 EXPORT void clrCalpHostPort(void) { host_count = 0; }
 EXPORT void setCurCalpCfgIndex(int index) { host_index = index; }
 EXPORT int changeSubjects(const char *edit, const char *monitor, const char *ssl) { return 1; }
-EXPORT void controlGUISCS(int control, const char *ip, int port) { control_session(GUI, control, ip, port); }
+EXPORT void controlGUISCS(int control, const char *ip, int port)
+{
+    control_session(GUI, control, ip, port);
+    /* Given a CALP server of its own (no host list), the log-in session goes through it too. */
+    if (control == 1 && ip && *ip && port > 0) control_session(SSL, control, ip, port);
+}
 EXPORT void controlSSLSCS(int control, const char *ip, int port) { control_session(SSL, control, ip, port); }
 EXPORT void resetSessions(void)
 {
