@@ -40,7 +40,7 @@ namespace RaltaVo.Dialogs.FunctionList
         private void FunctionListDialog_Load(object sender, EventArgs e)
         {
             string checkedIDs = "," + (this.ArrChecked ?? "") + ",";
-            DataTable functions = new DTSFunctionListTableAccess().QueryTableSyncDBData(CallBackClass.ClientSession, DTSFunctionListTableAccess.QUERY_FUNCTIONLIST);
+            DataTable functions = new DTSFunctionListTableAccess().GetDTSFunctionListTable(CallBackClass.ClientSession, DTSFunctionListTableAccess.QUERY_FUNCTIONLIST);
             foreach (DataRow row in functions.Rows)
             {
                 string id = row["FunctionID"].ToString().Trim();
