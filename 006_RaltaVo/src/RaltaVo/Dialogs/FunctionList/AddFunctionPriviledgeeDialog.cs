@@ -289,7 +289,7 @@ namespace RaltaVo.Dialogs.FunctionList
                 // Selecting a real user resets the group combo to the -1 placeholder, so an entry
                 // targets a user or a group, never both. Setting -1 does not trigger a reset back,
                 // because this handler skips the -1 value.
-                comboBoxGroupID.SelectedValue = -1;
+                comboBoxGroupID.SelectedValue = "-1";
             }
         }
 
@@ -299,7 +299,7 @@ namespace RaltaVo.Dialogs.FunctionList
             {
                 // This mirrors the user handler. Picking a real group clears the user back to the
                 // -1 placeholder row.
-                comboBoxUserID.SelectedValue = -1;
+                comboBoxUserID.SelectedValue = "-1";
             }
         }
 
