@@ -205,17 +205,71 @@ namespace VELRITOR.Tests
         [Fact]
         public void PrivilegesGrantedToTheUserAndToHisGroupHold()
         {
-            FunctionListManagerForm form = Open<FunctionListManagerForm>("ShowFeatureListManagerDialog");
-            DataTable privileges = Session.Get<DataTable>(form, "m_dtPriviledge");
-            // As the add dialog's rows are put in: function 506 for the user demo, no group.
-            privileges.Rows.Add(506, "Privileges", CallBackClass.OwnerID, "-1", "1", "");
+            FunctionListManagerForm form = OpenPrivileges();
+            List<string> listed = new List<string>();
+            // 添加, then … : the picker lists the functions and 506 is ticked; the user demo is chosen.
+            Privilege(form, "buttonPriviledgeAdd", add =>
+            {
+                Tools.Tests.Dialogs.While(() => Session.Get<Button>(add, "buttonGetFunctionID").PerformClick(), f =>
+                {
+                    DataGridView functions = f is FunctionListDialog ? ((FunctionListDialog)f).dataGridViewFunctionList : null;
+                    if (functions == null || functions.Rows.Count == 0 || listed.Count > 0) return false;
+                    listed.AddRange(functions.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColumnFunctionID"].Value.ToString()));
+                    functions.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["ColumnFunctionID"].Value.ToString() == "506").Cells["ColumnChecked"].Value = true;
+                    f.DialogResult = DialogResult.OK;
+                    return false;
+                });
+                add.comboBoxUserID.SelectedValue = CallBackClass.OwnerID;
+            });
             List<string> told = Answering(() => Call(form, "buttonPriviledgeSave_Click"), DialogResult.OK);
             form.Close();
             UserFunctionPriviledgeHelper helper = FreshHelper(CallBackClass.OwnerID);
+            Assert.Equal(new[] { "506", "601" }, listed);
             Assert.Equal(new[] { "保存权限信息成功!" }, told);
+            Assert.Equal("1", Value("select PriviledgeValue from DTSFunctionPriviledgeTable where FunctionID = 506 and UserID = 'demo' and GroupID = '-1'"));
             Assert.True(helper.GetCurrentUserPriviledge("506"));   // the user's own
             Assert.True(helper.GetCurrentUserPriviledge("601"));   // his group Traders'
             Assert.False(helper.GetCurrentUserPriviledge("520"));
+        }
+
+        [Fact]
+        public void TheGroupsGrantIsEditedFromItsUsersView()
+        {
+            FunctionListManagerForm form = OpenPrivileges();
+            DataGridView grants = Session.Get<DataGridView>(form, "dataGridViewPriviledge");
+            grants.ClearSelection();
+            grants.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["ColumnUFunctionID"].Value.ToString() == "601").Selected = true;
+            Privilege(form, "buttonPriviledgeEdit", edit => edit.richTextBoxDiscription.Text = "Order templates for traders");
+            List<string> told = Answering(() => Call(form, "buttonPriviledgeSave_Click"), DialogResult.OK);
+            form.Close();
+            const string grant = " where FunctionID = 601 and UserID = '-1' and GroupID = '1'";
+            string saved = Value("select Remarks from DTSFunctionPriviledgeTable" + grant);
+            new CommonAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession, "update DTSFunctionPriviledgeTable set Remarks = ''" + grant, "1");
+            Assert.Equal(new[] { "保存权限信息成功!" }, told);
+            Assert.Equal("Order templates for traders", saved);
+        }
+
+        /// <summary>The feature-switch window on its 用户权限设置 page, showing the user's and his group's grants.</summary>
+        private FunctionListManagerForm OpenPrivileges()
+        {
+            FunctionListManagerForm form = Open<FunctionListManagerForm>("ShowFeatureListManagerDialog");
+            Control page = Session.Get<Button>(form, "buttonPriviledgeAdd");
+            while (!(page is TabPage)) page = page.Parent;
+            ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+            Session.Get<ComboBox>(form, "comboBoxfUser").SelectedValue = CallBackClass.OwnerID;
+            return form;
+        }
+
+        /// <summary>Clicks the privilege page's add or edit button; its dialog is filled in and confirmed (确定).</summary>
+        private static void Privilege(FunctionListManagerForm form, string button, Action<AddFunctionPriviledgeeDialog> fill)
+        {
+            Tools.Tests.Dialogs.While(() => { Session.Get<Button>(form, button).PerformClick(); return DialogResult.OK; }, f =>
+            {
+                AddFunctionPriviledgeeDialog dialog = f as AddFunctionPriviledgeeDialog;
+                if (dialog == null) return false;
+                dialog.BeginInvoke(new Action(() => { fill(dialog); Session.Get<Button>(dialog, "buttonOK").PerformClick(); }));
+                return false;
+            });
         }
 
         /// <summary>The helper is one per process, fixed by its first user, and the test runner runs every
