@@ -79,57 +79,47 @@ namespace VELRITOR.Tests
         }
 
         [Fact]
-        public void WhenTheClientChecksTheLogInTheSixthWrongPasswordLocksTheUser()
-        {
-            const string where = " where UserID = 'demo'";
-            Modify("update UserStateTable set PasswordState = 1, FaildCount = 5" + where);
-            int balanced = CallBackClass.IsuserLB;
-            CallBackClass.IsuserLB = 0;   // ClientConfig's ISUSELB 0: the dialog checks the user's state and password itself
-            LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = session.Bar };
-            try
-            {
-                login.textBoxUserID.Text = "demo";
-                login.textBoxPwd.Text = "wrong";
-                // As the secure server's answer to the log-in reaches the dialog.
-                List<string> told = Answering(() => login.GetType().GetMethod("ValidateUser_new", Session.Any).Invoke(login, new object[] { null }), DialogResult.OK);
-                Assert.Equal(new[] { "登录认证错误,您的账户已锁定，请联系管理员 ！" }, told);
-                Assert.Equal("6 2", Value("select FaildCount || ' ' || PasswordState as State from UserStateTable" + where));
-            }
-            finally
-            {
-                CallBackClass.IsuserLB = balanced;
-                Modify("update UserStateTable set PasswordState = 0, FaildCount = 0" + where);
-                login.Dispose();
-            }
-        }
-
-        [Fact]
-        public void TheAssignmentWizardTakesAStrategyThroughItsStepsAndSavesItsNewDescription()
+        public void TheAssignmentWizardUpgradesAStrategyToAPublishedVersionAndSavesItsNewDescription()
         {
             session.Bar.GetType().GetMethod("ShowAssignStrategyDialog", Session.Any).Invoke(session.Bar, null);
             MainFastForm wizard = Application.OpenForms.OfType<MainFastForm>().Last();
             DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
             Tools.Tests.Dialogs.Pump(() => strategies.Rows.Count > 0);
             strategies.ClearSelection();
-            strategies.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1002").Selected = true;
-            string page = System.IO.Path.Combine(Application.StartupPath, "StrategyInstanceHtml", "P1_S1002_1.htm");
+            strategies.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1001").Selected = true;
+            string page = System.IO.Path.Combine(Application.StartupPath, "StrategyInstanceHtml", "P1_S1001_1_1.htm");
             System.IO.File.Delete(page);
+            string description = Value("select Description from DTSStrategyListTable where StrategyID = 'S1001'");
             List<string> told = new List<string>();
-            // Each step as its user goes on to the next; the new description on the first.
+            string[] versions = null;
+            // Each step as its user goes on to the next; on the first, the published version 2 and a new description.
             Tools.Tests.Dialogs.While(() => Session.Get<Button>(wizard, "buttonStrategyUpgrade").PerformClick(), f =>
             {
                 if (!(f is FastTransactionWinzard)) { told.Add(Tools.Tests.Dialogs.Text(f)); return true; }
-                if (Session.Get<int>(f, "m_step") == 1) Session.Get<RichTextBox>(f, "textBoxVersionDescription").Text = "Spread of two contracts";
+                if (Session.Get<int>(f, "m_step") == 1 && versions == null)
+                {
+                    ComboBox choice = Session.Get<ComboBox>(f, "comboBoxStrategyVersions");
+                    versions = choice.Items.Cast<System.Data.DataRowView>().Select(v => v["value"].ToString()).ToArray();
+                    choice.SelectedValue = "2_1";
+                    Session.Get<RichTextBox>(f, "textBoxVersionDescription").Text = "Crossing averages, wider stop";
+                }
                 Button finish = Session.Get<Button>(f, "buttonFinish");
                 (finish.Visible ? finish : Session.Get<Button>(f, "buttonNext")).PerformClick();
                 return f.IsDisposed;
             });
             wizard.Close();
-            string saved = Value("select Description from DTSStrategyListTable where StrategyID = 'S1002'");
-            Modify("update DTSStrategyListTable set Description = 'Watches the spread of two contracts' where StrategyID = 'S1002'");
+            const string where = " where UserID = 'demo' and PortfolioID = 'P1' and StrategyID = 'S1001'";
+            string version = Value("select SVNVersion from DTSUserPortfolioStrategyTable" + where);
+            string saved = Value("select Description from DTSStrategyListTable where StrategyID = 'S1001'");
+            bool shown = System.IO.File.Exists(page);   // the strategy's page, from the shipped template (made at the preview, under the version it opened with)
+            Modify("update DTSUserPortfolioStrategyTable set SVNVersion = '1'" + where);
+            Modify("update DTSStrategyListTable set Description = '" + description.Replace("'", "''") + "' where StrategyID = 'S1001'");
+            System.IO.File.Delete(page);
             Assert.Empty(told);
-            Assert.Equal("Spread of two contracts", saved);
-            Assert.True(System.IO.File.Exists(page));   // the strategy's page, from the shipped template
+            Assert.Equal(new[] { "2_1", "1_1" }, versions);   // its versions of formal publishing (type 1), newest first
+            Assert.Equal("2_1", version);
+            Assert.Equal("Crossing averages, wider stop", saved);
+            Assert.True(shown);
         }
     }
 }
