@@ -73,7 +73,7 @@ namespace LoginSSHelper.Forms
         internal static DataTable LoadUserInvestors(string userID)
         {
             string sql = string.Format("SELECT DISTINCT ClientTable.ClientID,ClientName,InvestorID,ClientTable.Password,HedgeFlag,Currency,ClientTable.DeleteFlag,ClientTable.ReserveString, DefaultUserID,ClientTable.LocationID from ClientTable INNER JOIN AccountTable a ON ClientTable.ClientID = a.ClientID INNER JOIN BAMapTable ba ON ba.KeyValue1 = a.AccountCode INNER JOIN UserBAMapTable ub ON ub.BAMapID = ba.BAMapID INNER JOIN UserTable u ON u.UserID = ub.UserID WHERE u.UserID = '{0}' AND ba.KeyID1 = '5' ", userID == null ? null : userID.Replace("'", "''"));
-            return new ClientTableAccess().CommonQueryTableSyncDBData(CallBackClass.ClientSession, sql, "_UserInvestorInfo");
+            return new ClientTableAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, sql, "_UserInvestorInfo");
         }
 
         protected override void OnLoad(EventArgs e)
