@@ -809,11 +809,6 @@ namespace ObdaNor.BRIVIFENGui
             try
             {
                 string layoutpath = Application.StartupPath + "\\" + CallBackClass.VELRITORConfigDirectory + "\\" + CallBackClass.OwnerID + "_FormLayout.xml";
-                if (File.Exists(layoutpath))
-                {
-                    return;
-                }
-
                 if (m_WebService == null)
                 {
                     return;
@@ -964,7 +959,7 @@ namespace ObdaNor.BRIVIFENGui
                            + " -i " + hostIpPort["HostIp"].ToString() + " -hostiplist " + row["DTSHostIPPort"].ToString()
                            + " -t " + hostIpPort["HostPort"].ToString() + " -sslport " + hostIpPort["SSlPort"].ToString()
                            + " -c " + row["SCSGUIEDIT_CALP_SUBJECT"].ToString() + " -d " + row["SCSMONITOR_CALP_SUBJECT"].ToString()
-                           + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName " + row["DTSHostName"].ToString() + " -companyCode " + row["CompanyCode"].ToString()
+                           + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName \"" + row["DTSHostName"].ToString() + "\" -companyCode " + row["CompanyCode"].ToString()
                            + " -DTSSYSTEMID " + row["DTSSystemID"].ToString();
             }
             else if (CommonClass.ClientMode == ClientMode.DTS_IDC)
@@ -973,7 +968,7 @@ namespace ObdaNor.BRIVIFENGui
                            + " -i " + hostIpPort["HostIp"].ToString() + " -hostiplist " + row["DTSHostIPPort"].ToString()
                            + " -t " + hostIpPort["HostPort"].ToString() + " -sslport " + hostIpPort["SSlPort"].ToString()
                            + " -c " + row["SCSGUIEDIT_CALP_SUBJECT"].ToString() + " -d " + row["SCSMONITOR_CALP_SUBJECT"].ToString()
-                           + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName " + row["DTSHostName"].ToString() + " -companyCode " + row["CompanyCode"].ToString()
+                           + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName \"" + row["DTSHostName"].ToString() + "\" -companyCode " + row["CompanyCode"].ToString()
                            + " -DTSSYSTEMID " + row["DTSSystemID"].ToString();
             }
             else
@@ -982,7 +977,7 @@ namespace ObdaNor.BRIVIFENGui
                             + " -i " + hostIpPort["HostIp"].ToString() + " -hostiplist " + row["DTSHostIPPort"].ToString()
                             + " -t " + hostIpPort["HostPort"].ToString() + " -sslport " + hostIpPort["SSlPort"].ToString()
                             + " -c " + row["SCSGUIEDIT_CALP_SUBJECT"].ToString() + " -d " + row["SCSMONITOR_CALP_SUBJECT"].ToString()
-                            + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName " + row["DTSHostName"].ToString() + " -companyCode " + row["CompanyCode"].ToString()
+                            + " -ssl " + row["SCSSSL_CALP_SUBJECT"].ToString() + " -hostName \"" + row["DTSHostName"].ToString() + "\" -companyCode " + row["CompanyCode"].ToString()
                             + " -DTSSYSTEMID " + row["DTSSystemID"].ToString();
             }
             string middlewaretype = "O";
