@@ -1,10 +1,11 @@
 -- A small data set for tries. The log-in strategy (LOGINSS / LoginSS / 1_1) runs on the server side; the
 -- client finds its version in DTSUserPortfolioStrategyTable (the versions that end in _1).
 -- "keyuser" has a USB key bound, so the client's USB-key gate applies to it.
+-- Their passwords have been changed (PasswordState 1): LoginSS asks a user whose PasswordState is 0 after a first log-in (LoginState 1) to change it (ReplyStatus 5).
 INSERT OR IGNORE INTO UserTable VALUES ('demo', 'Demo Trader', 'demo123', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO UserTable VALUES ('keyuser', 'Key User', 'key123', '1', '2024-01-02 09:00:00');
-INSERT OR IGNORE INTO UserStateTable VALUES ('demo', 0, '1', 0, '', '', '', '2024-01-02 09:00:00', '0');
-INSERT OR IGNORE INTO UserStateTable VALUES ('keyuser', 0, '1', 0, '', '', 'K-0001', '2024-01-02 09:00:00', '1');
+INSERT OR IGNORE INTO UserStateTable VALUES ('demo', 1, '1', 0, '', '', '', '2024-01-02 09:00:00', '0');
+INSERT OR IGNORE INTO UserStateTable VALUES ('keyuser', 1, '1', 0, '', '', 'K-0001', '2024-01-02 09:00:00', '1');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('LoginSS', 'Log-in service', 'Checks users and log-ins', '9', 'admin', '0', '0', '', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1001', 'Moving average cross', 'Buys when the short average crosses above the long one', '1', 'demo', '0', '0', '', '1', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('S1002', 'Spread watch', 'Watches the spread of two contracts', '2', 'demo', '1', '0', '', '1', '2024-01-02 09:00:00');
@@ -173,6 +174,9 @@ INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '20
 UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
   '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')
   WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '$PortfolioID') = 0;
+-- issue 34: S1001's monitor offers the user's password change (功能 → 修改密码: its workspace's ModifyPassWordMenu).
+UPDATE StandInCodeTable SET Code = replace(Code, '<Title>Moving average cross</Title>', '<Title>Moving average cross</Title><ModifyPassWordMenu>1</ModifyPassWordMenu>')
+  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '<ModifyPassWordMenu>') = 0;
 -- issue 25: LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
 -- kick-out of a user's earlier log-ins and the strategy monitor's check with LoginSS; the log-in strategy
 -- lists the out-event UserKickOut and the in-event UserLogout that the control bar looks for before it

@@ -100,12 +100,14 @@ namespace LuaFrameWork
         }
 
         /// <summary>
-        /// The route a log-in went by, as written to Route.txt and passed on with -LoginRoute: the
-        /// connection string the log-in dialog chose.
+        /// The route a log-in went by, as written to Route.txt, kept in the log-in history and passed
+        /// on with -LoginRoute: G49_50RoutesTools' "MacAddress=..;LocalIP=..;Route=..;HdID=.." once
+        /// connected, before that the connection string the log-in dialog chose.
         /// </summary>
         public static string GetRouteInfo(string connectionStr)
         {
-            return (connectionStr ?? string.Empty).Trim();
+            string route = IPOperate.G49_50RoutesTools.GetRouteInfo();
+            return route != "" ? route : (connectionStr ?? string.Empty).Trim();
         }
 
         public static int GetOverTimeSecond()

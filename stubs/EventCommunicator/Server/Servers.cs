@@ -319,7 +319,11 @@ namespace EventServer
                     server.OutEvent(client, p, s, v, "SendUnlockEvent", Fields("Status", Password(value) == Field(fields, "PWD") ? "0" : "1"));
                     break;
                 case "LoginInfoRequest":
-                    var last = db.Rows("select RouteInfo, LoginTime from DTSLoginHistoryTable where UserID = @0 order by LoginTime desc limit 1", Field(fields, "UserID"));
+                    // the log-in before the user's current one (the newest this LoginSS granted him; its sequence is its time)
+                    string current;
+                    lock (logins) current = logins.Where(l => l.Value == Field(fields, "UserID")).Select(l => l.Key).DefaultIfEmpty(DateTime.Now.ToString("yyyyMMddHHmmssfff")).Max();
+                    var last = db.Rows("select RouteInfo, LoginTime from DTSLoginHistoryTable where UserID = @0 and LoginTime < @1 order by LoginTime desc limit 1",
+                        Field(fields, "UserID"), DateTime.ParseExact(current, "yyyyMMddHHmmssfff", null).ToString("yyyy-MM-dd HH:mm:ss"));
                     server.OutEvent(client, p, s, v, "LoginInfoEvent", Fields("RouteInfo", last.Count > 0 ? last[0][0] : "", "LoginTime", last.Count > 0 ? last[0][1] : ""));
                     break;
                 case "ReconnectRequst":
@@ -376,7 +380,7 @@ namespace EventServer
             return "0";
         }
 
-        /// <summary>ReplyStatus 0 valid, 1 no such user, 2 wrong password, 3 locked.</summary>
+        /// <summary>ReplyStatus 0 valid, 1 no such user, 2 wrong password, 3 locked, 5 an initial password (PasswordState 0) of a user who has logged in (LoginState 1) must be changed.</summary>
         private List<KeyValuePair<string, object>> LogIn(Dictionary<string, string> fields)
         {
             string user, password;
@@ -385,8 +389,9 @@ namespace EventServer
             var rows = db.Rows("select u.UserID, u.UserName, u.UserType, u.Password, s.PasswordState, s.LoginState, s.USBKey, s.USBKeyState " +
                 "from UserTable u left join UserStateTable s on s.UserID = u.UserID where u.UserID = @0", user ?? "");
             string[] r = rows.Count > 0 ? rows[0] : new string[8];
-            string status = rows.Count == 0 ? "1" : r[3] != password ? "2" : r[4] == "2" ? "3" : "0";
-            string reason = new[] { "", "no such user", "wrong password", "user locked" }[int.Parse(status)];
+            // CheckUserIsExist 1: the user was checked before the bar started (the launcher's start), only his existence is asked
+            string status = rows.Count == 0 ? "1" : r[3] != password && Field(fields, "CheckUserIsExist") != "1" ? "2" : r[4] == "2" ? "3" : r[4] == "0" && r[5] == "1" ? "5" : "0";
+            string reason = new[] { "", "no such user", "wrong password", "user locked", "", "password must be changed" }[int.Parse(status)];
             string sequence = "";
             if (status == "0")
             {
