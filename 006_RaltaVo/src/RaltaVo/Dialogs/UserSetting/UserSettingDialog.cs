@@ -55,6 +55,7 @@ namespace RaltaVo.Dialogs.UserSetting
         private void buttonSave_Click(object sender, EventArgs e)
         {
             this.Grid.EndEdit();
+            this.Grid.BindingContext[this.m_table].EndCurrentEdit();
             bool success = true;
             foreach (DataRow row in this.m_table.Rows)
             {
