@@ -762,12 +762,12 @@ namespace RaltaVo
             Screen ptrScreen = Screen.PrimaryScreen;
             Rectangle SR = ptrScreen.WorkingArea;
             // Width is capped to the primary screen even if the bar is placed on another monitor.
-            // Height is always fixed at 65.
+            // The height inside the frame is always the bar's 65.
             if (SR.Width < width)
             {
                 width = ptrScreen.WorkingArea.Width;
             }
-            this.Size = new Size(width, 65);
+            this.Size = new Size(width, this.Height - this.ClientSize.Height + 65);
         }
 
         private void textBoxOrder_MouseDoubleClick(object sender, MouseEventArgs e)

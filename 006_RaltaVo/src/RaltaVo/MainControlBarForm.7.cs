@@ -640,6 +640,7 @@ namespace RaltaVo
             threadServerTime.IsBackground = true;
             threadServerTime.Start();
 
+            GetFormLayout();
             SetControlBarLocation();
 
             if (CallBackClass.ClientMode == ClientMode.ClientMode_StrategyStudio)
