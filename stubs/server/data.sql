@@ -33,7 +33,7 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
 -- it to the control bar), the demo user's strategy and its version.
 -- No client version is released (DTSClientVersionTable stays empty), so the version gate stays shut.
 INSERT OR IGNORE INTO DTSDZHSystems VALUES ('1', 'DEMO', 'Demo environment', '127.0.0.1:9300:9301', '127.0.0.1', '9300', '9301',
-  'http://127.0.0.1:8080/WebServices4SLSM.asmx', '', '0', '', '', 'SCSGUIEDIT', 'SCSMONITOR', '', '', '');
+  'http://127.0.0.1:8080/WebServices4SLSM.asmx', '', '0', '', '', 'SCSGUIEDIT', 'SCSMONITOR', '', '', '', '');
 INSERT INTO DTSDZHUsers SELECT 'demo', '1', 'demo', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'demo');
 INSERT INTO DTSDZHUsers SELECT 'dts123456', '1', '999', 1 WHERE NOT EXISTS (SELECT 1 FROM DTSDZHUsers WHERE DZHAccount = 'dts123456');
 INSERT OR IGNORE INTO gdts_strategycategory VALUES (1, 'Trend', '', 'Trend-following strategies', 0, '2024-01-02 09:00:00', 'admin');

@@ -26,9 +26,11 @@ CREATE TABLE IF NOT EXISTS gdts_usersettings (UserID TEXT, SettingID TEXT, Setti
 CREATE TABLE IF NOT EXISTS gdts_formlayout (ContentType TEXT, DTSUserID TEXT, FormLayout TEXT, UpdateTime TEXT, PRIMARY KEY (ContentType, DTSUserID));
 CREATE TABLE IF NOT EXISTS gdts_formfile (RelativeFilePath TEXT PRIMARY KEY, FileContent BLOB);
 CREATE TABLE IF NOT EXISTS DTSClientVersionTable (ClientVersion TEXT PRIMARY KEY, ReleaseTime TEXT, Description TEXT);
+-- DTSDZHSystems.UpgradeFTPUserID: the environment's start settings the launcher reads, e.g. "l=1;f=1" (log-in type, accounts type).
 CREATE TABLE IF NOT EXISTS DTSDZHSystems (DTSSystemID TEXT PRIMARY KEY, CompanyCode TEXT, DTSHostName TEXT, DTSHostIPPort TEXT, HostIp TEXT,
   HostPort TEXT, SSlPort TEXT, WebServicesURL TEXT, SCSSSL_CALP_SUBJECT TEXT, TestOrProduction TEXT, gDTSWebURL TEXT, StartArgument TEXT,
-  SCSGUIEDIT_CALP_SUBJECT TEXT, SCSMONITOR_CALP_SUBJECT TEXT, UpgradePath TEXT, UpgradePathBack TEXT, GSPUpgradePath TEXT);
+  SCSGUIEDIT_CALP_SUBJECT TEXT, SCSMONITOR_CALP_SUBJECT TEXT, UpgradePath TEXT, UpgradePathBack TEXT, GSPUpgradePath TEXT,
+  UpgradeFTPUserID TEXT);
 CREATE TABLE IF NOT EXISTS DTSDZHUsers (DZHAccount TEXT, DTSSystemID TEXT, DTSUserID TEXT, IsAvailable INTEGER);
 CREATE TABLE IF NOT EXISTS gdts_strategy (MainID INTEGER PRIMARY KEY, StrategyGUID TEXT, StrategyName TEXT, CategoryID INTEGER, StrategyKind INTEGER,
   LastVersion TEXT, IsPublic INTEGER, DTSUserID TEXT, DZHUserID TEXT, Password TEXT, UpdateTime TEXT, CreateTime TEXT);

@@ -67,7 +67,7 @@ namespace DTSUpgrade.Tests
         {
             // The test's own data: the account's environment, served by this stand-in, and the Studio's layout saved there.
             string switches = Run("-U " + LuaFrameWork.SystemFile.AESHelper.EncryptDZHAccountCode("layout3") + " -C 2", () => LauncherTests.Stopped(install, "StrategyStudio.exe"),
-                "insert into DTSDZHSystems select '93', CompanyCode, 'Layout', DTSHostIPPort, HostIp, HostPort, SSlPort, '" + standIn.Url + "', SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath from DTSDZHSystems where DTSSystemID = '1'",
+                "insert into DTSDZHSystems select '93', CompanyCode, 'Layout', DTSHostIPPort, HostIp, HostPort, SSlPort, '" + standIn.Url + "', SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath, UpgradeFTPUserID from DTSDZHSystems where DTSSystemID = '1'",
                 "insert into DTSDZHUsers values ('layout3', '93', 'layout3', 1)",
                 "insert into gdts_formlayout values ('StrategyStudio', 'layout3', '<Layout><Form name=\"StrategyStudio\"><X>11</X><Y>22</Y><W>333</W><H>444</H></Form></Layout>', '2026-01-01 00:00:00')");
             Assert.Contains(" -x 11 -y 22 -w 333 -height 444 ", switches);

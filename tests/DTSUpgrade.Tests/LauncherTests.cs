@@ -255,7 +255,7 @@ namespace DTSUpgrade.Tests
                 "delete from DTSClientVersionTable where Description = 'DTSUpgrade.Tests pick'" };
             // The test's own data: the account's two environments, and this client's version released.
             foreach (string sql in clean.Concat(new[] {
-                "insert into DTSDZHSystems select '92', CompanyCode, 'Second', '127.0.0.1:9310:9311', HostIp, '9310', '9311', WebServicesURL, SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath from DTSDZHSystems where DTSSystemID = '1'",
+                "insert into DTSDZHSystems select '92', CompanyCode, 'Second', '127.0.0.1:9310:9311', HostIp, '9310', '9311', WebServicesURL, SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath, UpgradeFTPUserID from DTSDZHSystems where DTSSystemID = '1'",
                 "insert into DTSDZHUsers values ('pick2', '1', 'demo', 1), ('pick2', '92', 'demo', 1)",
                 "insert or replace into DTSClientVersionTable values ('" + version + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'DTSUpgrade.Tests pick')" }))
                 Assert.True(upgrade.ModifyTableSyncDBLib(sql, "2").Success, sql);
