@@ -60,6 +60,30 @@ namespace DTSUpgrade.Tests
             Assert.Contains(" -u 999 ", switches);
             Assert.Contains(" -hostiplist 127.0.0.1:9300:9301 ", switches);
             Assert.Contains(" -DTSSYSTEMID 1 ", switches);
+            Assert.Contains(" -hostName \"Demo environment\" ", switches);
+        }
+
+        [Fact]
+        public void TheLayoutSavedOnTheServerReplacesAnOlderLayoutFileBeforeTheBarStarts()
+        {
+            // The control bar's folder for environment 1 and DTS user 999, with the layout of an earlier start in it.
+            string folder = Path.Combine(install, "DEMO_127.0.0.1_9300_9301"), file = Path.Combine(folder, "999_FormLayout.xml");
+            bool made = !Directory.Exists(folder);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(file, "<Layout><Form name=\"ControlBar\"><X>22</X><Y>22</Y><W>1106</W><H>87</H></Form></Layout>");
+            string saved = "<Layout><Form name=\"ControlBar\"><X>300</X><Y>400</Y><W>900</W><H>87</H></Form></Layout>";
+            try
+            {
+                Run("-u dts123456", () => LauncherTests.Stopped(install), "insert into gdts_formlayout values ('DEMO_127.0.0.1_9300_9301', '999', '" + saved + "', '2026-01-01 00:00:00')");
+                Assert.Equal(saved, File.ReadAllText(file).Trim());
+            }
+            finally
+            {
+                new ObdaNor.WebReference.WebServices4SLSM { Url = standIn.Url, MySoapHeaderValue = new ObdaNor.WebReference.MySoapHeader { UserID = "999" } }
+                    .ModifyTableSyncDBLib("delete from gdts_formlayout where ContentType = 'DEMO_127.0.0.1_9300_9301' and DTSUserID = '999'", "2");
+                File.Delete(file);
+                if (made) Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

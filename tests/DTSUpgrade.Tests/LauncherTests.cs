@@ -199,7 +199,8 @@ namespace DTSUpgrade.Tests
             foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
             {
                 string commandLine;
-                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\0', ' '); }
+                // as a shell shows it: an argument with a space quoted
+                try { commandLine = string.Join(" ", File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Select(a => a.Contains(" ") ? "\"" + a + "\"" : a)); }
                 catch (IOException) { continue; }
                 if (!commandLine.Contains(Path.Combine(install, program))) continue;
                 process.Kill();

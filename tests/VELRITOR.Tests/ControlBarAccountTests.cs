@@ -19,27 +19,30 @@ namespace VELRITOR.Tests
 
         private readonly Session session;
 
+        /// <summary>The confirmation the bar's start asks for where its environment says f=1 and the server
+        /// IsCheckInvestorPassword=1 (ChckAccount_New): the user's accounts are listed, and an account passes
+        /// only with its trading password.</summary>
         [Fact]
         public void AnInvestorAccountIsConfirmedOnlyWithItsTradingPassword()
         {
             object result = null;
             string refused = null;
+            using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())   // the bar's -WEBSERVICESURL
             Tools.Tests.Dialogs.While(() =>
             {
-                // As the bar asks at its first log-in (ChckSXAccount)
-                CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("CheckUserAccount", new object[] { "Init", session.Bar }, ref result);
+                CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("CheckUserAccount_New",
+                    new object[] { "Edit", session.Bar, service.Url, CallBackClass.OwnerID, CallBackClass.OwnerType }, ref result);
                 return DialogResult.None;
             }, form =>
             {
-                if (!(form is ConfirmAccountDialog)) return false;
-                DataGridView grid = Session.Get<DataGridView>(form, "dataGridView");
+                if (!(form is ConfirmAccountDialog_New)) return false;
                 Label message = Session.Get<Label>(form, "labelMessage");
-                form.BeginInvoke(new MethodInvoker(() => Confirm(form, grid, "wrong")));
-                Tools.Tests.Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, grid, "c001"); });
+                form.BeginInvoke(new MethodInvoker(() => Confirm(form, "wrong")));
+                Tools.Tests.Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, "c001"); });
                 return false;
             });
             Assert.Equal("认证失败：INV001", refused);
-            Assert.Equal("true|a:INV001,p:c001", result);
+            Assert.Contains("a:INV001,p:c001", (string)result);
         }
 
         [Fact]
@@ -62,11 +65,12 @@ namespace VELRITOR.Tests
             Assert.Equal("0", fields["RefreshUserCashDataFlag"]);
         }
 
-        private static void Confirm(Form dialog, DataGridView grid, string password)
+        /// <summary>Ticks the listed account INV001, types its password and clicks 确定.</summary>
+        private static void Confirm(Form dialog, string password)
         {
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ColumnInvestorID"].Value == "INV001");
-            row.Cells["ColumnIsChecked"].Value = true;
-            row.Cells["ColumnPassword"].Value = password;
+            AccountItemControl_New item = Session.Get<FlowLayoutPanel>(dialog, "panelAccounts").Controls.OfType<AccountItemControl_New>().Single(a => a.InvestorID == "INV001");
+            item.cbxLogin.Checked = true;
+            item.textBoxPwd.Text = password;
             Session.Get<Button>(dialog, "buttonOK").PerformClick();
         }
     }

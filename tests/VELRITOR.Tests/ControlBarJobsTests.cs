@@ -38,6 +38,8 @@ namespace VELRITOR.Tests
         [Fact]
         public void TheAgreementIsShownAndAcceptedOnlyOnceTheUserTicksHisConsent()
         {
+            string download = Path.Combine(Application.StartupPath, CallBackClass.CompalyCode + "_DownLoadData");   // where the dialog keeps the agreement
+            bool kept = Directory.Exists(download);
             Set("m_isShowAgreement", "1");
             bool okBeforeTick = true;
             string shown = null;
@@ -55,7 +57,11 @@ namespace VELRITOR.Tests
                     return false;
                 });
             }
-            finally { Set("m_isShowAgreement", "0"); }
+            finally
+            {
+                Set("m_isShowAgreement", "0");
+                if (!kept && Directory.Exists(download)) Directory.Delete(download, true);
+            }
             Assert.False(okBeforeTick);
             Assert.Contains("用户协议", shown);
             Assert.True(accepted);
@@ -106,52 +112,86 @@ namespace VELRITOR.Tests
             });
         }
 
-        /// <summary>Exit with "save layout" ticked sends the bar's layout to the web service; the next
-        /// start reads it from the file the launcher writes from the web service, and puts the bar back.</summary>
-        [Fact]
-        public void ExitSavingTheLayoutSendsItToTheWebServiceAndTheNextStartPutsTheBarBack()
+        /// <summary>Runs a job against the web service stand-in, as the bar's -WEBSERVICESURL switch names it.</summary>
+        private void WithWebService(Action<WebService.Tests.StandIn> job)
         {
-            string file = Path.Combine(Application.StartupPath, CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID + "_FormLayout.xml");
-            FormClosingEventHandler stay = (s, e) => e.Cancel = true;
             string keptUrl = CallBackClass.WebServiceURL;
             using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())
                 try
                 {
-                    string url = service.Url;
-                    Set("m_WebServiceURL", CallBackClass.WebServiceURL = url);   // the bar's -WEBSERVICESURL switch
-                    WebServiceHelper.GetInstance().Url = url;
-                    session.Bar.Location = new Point(30, 40);
-                    session.Bar.Width = 500;
+                    Set("m_WebServiceURL", CallBackClass.WebServiceURL = service.Url);
+                    WebServiceHelper.GetInstance().Url = service.Url;
+                    job(service);
+                }
+                finally
+                {
+                    Set("m_WebServiceURL", "");
+                    CallBackClass.WebServiceURL = keptUrl;
+                }
+        }
 
-                    // The session goes on: the bar's own closing work is skipped and the close refused.
+        /// <summary>退出 with 保存布局 ticked sends the bar's place, where its user moved it, to the web service
+        /// (the launcher writes it for the next start, which puts the bar there: LauncherStartTests).</summary>
+        [Fact]
+        public void ExitSavingTheLayoutSendsTheBarsPlaceToTheWebService()
+        {
+            FormClosingEventHandler stay = (s, e) => e.Cancel = true;
+            WithWebService(service =>
+            {
+                try
+                {
+                    session.Bar.Location = new Point(30, 40);   // dragged by its caption
+                    session.Bar.Width = 500;
+                    // The session's bar is never shown, so its 退出 button is clicked through its handler; the session goes on:
+                    // the bar's own closing work is skipped and the close refused.
                     CallBackClass.DTSIsClosing = true;
                     session.Bar.FormClosing += stay;
                     Tools.Tests.Dialogs.While(() => { Call("buttonExit_Click", null, EventArgs.Empty); return DialogResult.None; }, f =>
                     {
                         if (!(f is VELRITOR.Dialogs.ExistDialog)) return false;
-                        ((VELRITOR.Dialogs.ExistDialog)f).checkBoxSaveLayout.Checked = true;
+                        Assert.True(((VELRITOR.Dialogs.ExistDialog)f).checkBoxSaveLayout.Checked);
                         ((Button)f.AcceptButton).PerformClick();
                         return false;
                     });
-                    session.Bar.FormClosing -= stay;
-                    CallBackClass.DTSIsClosing = false;
-
-                    // What the launcher writes before it starts the bar (BRIVIFENGui MainForm.GetFormLayoutFromWebService).
-                    Directory.CreateDirectory(Path.GetDirectoryName(file));
-                    File.WriteAllText(file, WebServiceHelper.GetInstance().GetFormLayout(CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID));
-                    session.Bar.Location = Point.Empty;
-                    Call("GetFormLayout");
-                    Call("SetControlBarLocation");
-                    Assert.Equal(new Rectangle(30, 40, 500, 65), session.Bar.Bounds);
+                    Assert.Contains("<Form name=\"ControlBar\"><X>30</X><Y>40</Y><W>500</W>", WebServiceHelper.GetInstance().GetFormLayout(CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID));
                 }
                 finally
                 {
                     session.Bar.FormClosing -= stay;
                     CallBackClass.DTSIsClosing = false;
-                    Set("m_WebServiceURL", "");
-                    CallBackClass.WebServiceURL = keptUrl;
-                    File.Delete(file);
+                    WebServiceHelper.GetInstance().Execute("delete from gdts_formlayout where ContentType = '" + CallBackClass.VELRITORConfigDirectory + "'");
                 }
+            });
+        }
+
+        /// <summary>系统 → 用户设置: a setting's value edited in the grid is saved by 保存.</summary>
+        [Fact]
+        public void AUserSettingEditedInTheGridIsSaved()
+        {
+            WithWebService(service =>
+            {
+                var web = WebServiceHelper.GetInstance();
+                web.Execute("insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'issue 34')");
+                try
+                {
+                    Tools.Tests.Dialogs.While(() => { Session.Get<ToolStripMenuItem>(session.Bar, "ToolStripMenuItemUserConfig").PerformClick(); return DialogResult.None; }, f =>
+                    {
+                        if (f.Text != "用户设置") return true;   // the box saying it was saved
+                        f.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            DataGridView grid = f.Controls.OfType<DataGridView>().Single();
+                            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["SettingID"].Value == "T34").Cells["SettingValue"];
+                            grid.BeginEdit(true);
+                            grid.EditingControl.Text = "2";
+                            f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Concat(f.Controls.OfType<Button>()).Single(b => b.Text == "保存").PerformClick();
+                            f.Close();
+                        }));
+                        return false;
+                    });
+                    Assert.Equal("2", web.Query("select SettingValue from gdts_usersettings where UserID = 'demo' and SettingID = 'T34'").Tables[0].Rows[0][0]);
+                }
+                finally { web.Execute("delete from gdts_usersettings where UserID = 'demo' and SettingID = 'T34'"); }
+            });
         }
 
         /// <summary>-UPGRADEPSV "P1,S1001,1,x": the dialog offers S1001's other published version and
@@ -253,8 +293,8 @@ namespace VELRITOR.Tests
             }
             finally
             {
-                monitor.Close();   // as its user closes it, the exit question answered yes
-                ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Single().AcceptButton).PerformClick();
+                monitor.Close();   // as its user closes it, the exit question (the newest box) answered yes
+                ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Last().AcceptButton).PerformClick();
                 Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
             }
         }
