@@ -14,7 +14,8 @@ namespace EventServer
         {
             string user = Field(fields, "RequestID") != "" ? Field(fields, "RequestID") : Field(fields, "DTSUserID");
             if (db.Rows("select 1 from GlobalVariableTable where VariableName = 'EnableUserKick' and VariableValue = '1'").Count == 0
-                || db.Rows("select 1 from UserTable u left join UserStateTable t on t.UserID = u.UserID where u.UserID = @0 and u.Password = @1 and ifnull(t.PasswordState, 0) <> 2",
+                || db.Rows("select 1 from UserTable u left join UserStateTable t on t.UserID = u.UserID where u.UserID = @0 and u.Password = @1 and ifnull(t.PasswordState, 0) <> 2"
+                    + " and not (ifnull(t.PasswordState, -1) = 0 and ifnull(t.LoginState, '') = '1')",
                     user, Field(fields, "RequestPassword")).Count == 0)
                 return;
             List<string> earlier;
