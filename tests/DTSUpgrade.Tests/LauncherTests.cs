@@ -199,7 +199,8 @@ namespace DTSUpgrade.Tests
             foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
             {
                 string commandLine;
-                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\0', ' '); }
+                // as a shell shows it: an argument with a space quoted
+                try { commandLine = string.Join(" ", File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Select(a => a.Contains(" ") ? "\"" + a + "\"" : a)); }
                 catch (IOException) { continue; }
                 if (!commandLine.Contains(Path.Combine(install, program))) continue;
                 process.Kill();
@@ -255,7 +256,7 @@ namespace DTSUpgrade.Tests
                 "delete from DTSClientVersionTable where Description = 'DTSUpgrade.Tests pick'" };
             // The test's own data: the account's two environments, and this client's version released.
             foreach (string sql in clean.Concat(new[] {
-                "insert into DTSDZHSystems select '92', CompanyCode, 'Second', '127.0.0.1:9310:9311', HostIp, '9310', '9311', WebServicesURL, SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath from DTSDZHSystems where DTSSystemID = '1'",
+                "insert into DTSDZHSystems select '92', CompanyCode, 'Second', '127.0.0.1:9310:9311', HostIp, '9310', '9311', WebServicesURL, SCSSSL_CALP_SUBJECT, TestOrProduction, gDTSWebURL, StartArgument, SCSGUIEDIT_CALP_SUBJECT, SCSMONITOR_CALP_SUBJECT, UpgradePath, UpgradePathBack, GSPUpgradePath, UpgradeFTPUserID from DTSDZHSystems where DTSSystemID = '1'",
                 "insert into DTSDZHUsers values ('pick2', '1', 'demo', 1), ('pick2', '92', 'demo', 1)",
                 "insert or replace into DTSClientVersionTable values ('" + version + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', 'DTSUpgrade.Tests pick')" }))
                 Assert.True(upgrade.ModifyTableSyncDBLib(sql, "2").Success, sql);
