@@ -48,7 +48,7 @@ INSERT INTO UserGroupTable SELECT '1', 'demo', '2024-01-02 09:00:00', '2024-01-0
   WHERE NOT EXISTS (SELECT 1 FROM UserGroupTable);
 INSERT OR IGNORE INTO DTSFunctionListTable VALUES (506, 'Privileges', '', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin');
 INSERT OR IGNORE INTO DTSFunctionListTable VALUES (601, 'Order templates', '', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin');
-INSERT INTO DTSFunctionPriviledgeTable SELECT 601, '', '1', 1, '', 'admin', '2024-01-02 09:00:00', '2024-01-02 09:00:00'
+INSERT INTO DTSFunctionPriviledgeTable SELECT 601, '-1', '1', 1, '', 'admin', '2024-01-02 09:00:00', '2024-01-02 09:00:00'
   WHERE NOT EXISTS (SELECT 1 FROM DTSFunctionPriviledgeTable);
 INSERT OR IGNORE INTO ClientTable (ClientID, ClientName, Password, DeleteFlag, HedgeFlag, Currency, InvestorID, DefaultUserID)
   VALUES ('C001', 'Demo Client', 'c001', 0, '1', 'CNY', 'INV001', 'demo');
@@ -134,49 +134,81 @@ INSERT INTO IssueMarketTable (IssueCode, MarketCode, MarketSystemCode, EvenLot, 
   SELECT '600000', 'SH', '1', 100, '2024-01-03 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM IssueMarketTable WHERE IssueCode = '600000');
 INSERT OR IGNORE INTO MarketCodeTable VALUES ('SH', 'SSE', '上证', 'SSE', '上证', 'Shanghai Stock Exchange', '上海证券交易所', '2024-01-03 09:00:00');
 INSERT INTO ProductMasterTable SELECT '10', 'SH', '', -2, '2024-01-03 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM ProductMasterTable WHERE ProductCode = '10');
--- issue 15: S1001's monitor layout (G37/G19, Server/ChartAnswers.cs): a position table that takes the strategy's PositionEvent out-events.
+-- S1001's monitor layout (G37/G19, Server/ChartAnswers.cs), its lays taking the out-events of the monitor's own strategy
+-- ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay): the StockChartX chart of its bars (lay type 1), the position
+-- table of its PositionEvent out-events (a HeadName without ColumnWidth is a hidden column, BaseDGV.2.cs:329), the standard
+-- trader panel (its buy or sell goes to S1001 as its PlaceOrder in-event), the account statement (report 1: S1001 answers
+-- QueryStatement with Statement, Server/TraderAnswers.cs) and the password change (功能 → 修改密码: ModifyPassWordMenu).
 INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '2024-01-02 09:00:00', 'Moving average cross', '<?xml version="1.0" encoding="utf-8"?>
 <allWorkSpace>
   <workSpace>
     <WorkSpaceID>Main</WorkSpaceID>
     <Title>Moving average cross</Title>
-    <splitterWndFrames rowCount="1" colCount="1">
-      <splitterWnd wndID="Position" rowIndex="0" colIndex="0" rowHeight="100" colWidth="100" />
+    <ModifyPassWordMenu>1</ModifyPassWordMenu>
+    <LuaScript><![CDATA[
+function OnPosition(position) RefreshGraph("Chart.1", {["1"] = position.IssueCode}) end
+RegistOutEvent("$PortfolioID", "$StrategyID", "$VersionID", "PositionEvent", "", "", "OnPosition")
+]]></LuaScript>
+    <splitterWndFrames rowCount="4" colCount="1">
+      <splitterWnd wndID="Chart" rowIndex="0" colIndex="0" rowHeight="25" colWidth="100" />
+      <splitterWnd wndID="Position" rowIndex="1" colIndex="0" rowHeight="15" colWidth="100" />
+      <splitterWnd wndID="Trader" rowIndex="2" colIndex="0" rowHeight="45" colWidth="100" />
+      <splitterWnd wndID="Statement" rowIndex="3" colIndex="0" rowHeight="15" colWidth="100" />
     </splitterWndFrames>
     <OutEventList>
-      <Event>
-        <Name>PositionEvent</Name>
-        <EventID>PositionEvent</EventID>
-      </Event>
+      <Event><Name>PositionEvent</Name><EventID>PositionEvent</EventID></Event>
+      <Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></Event>
     </OutEventList>
+    <InEventList>
+      <InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>StandardTraderEntryAccount</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent>
+      <InEvent><InEventID>StandardTraderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent>
+    </InEventList>
+    <ReportConfigList>
+      <Report_Config><ReportID>1</ReportID><Report_Title>Statement</Report_Title>
+        <ReportFieldGroup><GroupTitle>Funds</GroupTitle><FieldMap><Name>Fund</Name><Title>Available</Title><LineWidth>1</LineWidth></FieldMap></ReportFieldGroup>
+        <ReportTableField><Name>Trades</Name><Title>Positions</Title><Columns><Column>Issue</Column><ColumnID>1</ColumnID><Column>Lots</Column><ColumnID>2</ColumnID></Columns><Statistic></Statistic></ReportTableField>
+        <MenuBar><Visible>1</Visible><InEvent><EventID>QueryStatement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent></MenuBar>
+        <ResultBrowser><InEvent><EventID>QueryStatement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent>
+          <OutEvent><EventID>Statement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></OutEvent></ResultBrowser>
+      </Report_Config>
+    </ReportConfigList>
     <sub>
-      <SplitterWndID>Position</SplitterWndID>
-      <SubID>Position</SubID>
-      <BgColor>RGB(0,0,0)</BgColor>
-      <lay>
-        <LayID>1</LayID>
-        <LayName>Position</LayName>
+      <SplitterWndID>Chart</SplitterWndID><SubID>Chart</SubID><BgColor>RGB(0,0,0)</BgColor>
+      <lay><LayID>1</LayID><LayName>KLine</LayName><GraphOrTable>1</GraphOrTable><EventID>KLine</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID><BgColor>RGB(0,0,0)</BgColor>
+        <DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><Position><Size><W>100</W><H>100</H></Size></Position>
+        <Condition><Name>TimeKey</Name></Condition><Condition><Name>Open</Name></Condition><Condition><Name>High</Name></Condition>
+        <Condition><Name>Low</Name></Condition><Condition><Name>Close</Name></Condition>
+        <Graph><XFieldIndex>0;</XFieldIndex><Shape><ShapeType>2</ShapeType>
+          <DrawPointIndex><Value>1</Value></DrawPointIndex><DrawPointIndex><Value>2</Value></DrawPointIndex>
+          <DrawPointIndex><Value>3</Value></DrawPointIndex><DrawPointIndex><Value>4</Value></DrawPointIndex>
+          <DrawShapeElement><Name>Line</Name><LineColor>RGB(255,255,255)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+          <DrawShapeElement><Name>Up</Name><LineColor>RGB(255,0,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+          <DrawShapeElement><Name>Down</Name><LineColor>RGB(0,255,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement>
+        </Shape></Graph></lay>
+    </sub>
+    <sub>
+      <SplitterWndID>Position</SplitterWndID><SubID>Position</SubID><BgColor>RGB(0,0,0)</BgColor>
+      <lay><LayID>2</LayID><LayName>Position</LayName>
         <DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>
-        <GraphOrTable>0</GraphOrTable>
+        <GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>
         <EventID>PositionEvent</EventID>
-        <Table>
-          <Name>PositionTable</Name>
-          <HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key></HeadName>
-          <HeadName><Field>Quantity</Field><NewName>Quantity</NewName></HeadName>
-          <HeadName><Field>AvgPrice</Field><NewName>AvgPrice</NewName></HeadName>
-        </Table>
-      </lay>
+        <Table><Name>PositionTable</Name>
+          <HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key><ColumnWidth>80</ColumnWidth></HeadName>
+          <HeadName><Field>Quantity</Field><NewName>Quantity</NewName><ColumnWidth>80</ColumnWidth></HeadName>
+          <HeadName><Field>AvgPrice</Field><NewName>AvgPrice</NewName><ColumnWidth>80</ColumnWidth></HeadName>
+        </Table></lay>
+    </sub>
+    <sub>
+      <SplitterWndID>Trader</SplitterWndID><SubID>Trader</SubID><BgColor>RGB(0,0,0)</BgColor>
+      <lay><LayID>3</LayID><LayName>Trader</LayName><GraphOrTable>2</GraphOrTable><EventID>StandardTraderEntry</EventID><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont></lay>
+    </sub>
+    <sub>
+      <SplitterWndID>Statement</SplitterWndID><SubID>Statement</SubID><BgColor>RGB(0,0,0)</BgColor>
+      <lay><LayID>4</LayID><LayName>Statement</LayName><GraphOrTable>3</GraphOrTable><ReportID>1</ReportID></lay>
     </sub>
   </workSpace>
 </allWorkSpace>
 ');
--- issue 15: S1001's position table takes the out-events of the monitor's own strategy ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay).
-UPDATE StandInCodeTable SET Code = replace(Code, '<GraphOrTable>0</GraphOrTable>',
-  '<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID>')
-  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '$PortfolioID') = 0;
--- issue 34: S1001's monitor offers the user's password change (功能 → 修改密码: its workspace's ModifyPassWordMenu).
-UPDATE StandInCodeTable SET Code = replace(Code, '<Title>Moving average cross</Title>', '<Title>Moving average cross</Title><ModifyPassWordMenu>1</ModifyPassWordMenu>')
-  WHERE CodeType = '3' AND CodeID = 'P1.S1001.1' AND VersionID = 1 AND instr(Code, '<ModifyPassWordMenu>') = 0;
 -- issue 25: LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
 -- kick-out of a user's earlier log-ins and the strategy monitor's check with LoginSS; the log-in strategy
 -- lists the out-event UserKickOut and the in-event UserLogout that the control bar looks for before it

@@ -40,7 +40,7 @@ namespace VELRITOR.Tests
             string kept = System.IO.File.ReadAllText(config), keptLast = System.IO.File.Exists(last) ? System.IO.File.ReadAllText(last) : null;
             string hosts = CallBackClass.HostIpList, password = CallBackClass.LoginPassword;
             int balanced = CallBackClass.IsuserLB;
-            Prepare("update UserStateTable set PasswordState = 1, FaildCount = 0 where UserID = 'demo'");   // as his password change left it
+            Prepare("update UserStateTable set PasswordState = 1, FaildCount = 0 where UserID = 'demo'");
             // The site's settings: ClientConfig's ISUSELB 0 and the client's own host (-hostiplist ip:port -i ip -t port -sslport ...).
             System.IO.File.WriteAllText(config, kept.Replace("<ISUSELB>1</ISUSELB>", "<ISUSELB>0</ISUSELB>"));
             CallBackClass.HostIpList = CallBackClass.HostIp + ":" + CallBackClass.HostPort;
@@ -69,7 +69,7 @@ namespace VELRITOR.Tests
                 login.Dispose();
             }
             string state = new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, "select FaildCount || ' ' || PasswordState as State from UserStateTable where UserID = 'demo'", "_Query").Rows[0][0].ToString();
-            Prepare("update UserStateTable set PasswordState = 0, FaildCount = 0 where UserID = 'demo'");
+            Prepare("update UserStateTable set PasswordState = 1, FaildCount = 0 where UserID = 'demo'");
             Assert.Equal(Enumerable.Repeat("登录认证错误 ！", 5).Concat(new[] { "登录认证错误,您的账户已锁定，请联系管理员 ！", "当前用户被锁定，请联系管理员！" }), told);
             Assert.Equal("6 2", state);
         }

@@ -48,7 +48,7 @@ namespace WebService.Tests
             DataTable table = new DataTable();
             table.ReadXml(XmlReader.Create(new StringReader(result.StrData)));
             Assert.Equal("_UserStateTable", table.TableName);
-            Assert.Equal("0", table.Rows[0]["PasswordState"].ToString());
+            Assert.Equal("1", table.Rows[0]["PasswordState"].ToString());   // demo's password has been changed (data.sql)
         }
 
         [Fact]

@@ -211,13 +211,17 @@ namespace EventServer
         }
 
         /// <summary>G04: the versions of a strategy (code type 2) or shared function (1), newest first;
-        /// ITEM_TEXT sorts in the order they were committed.</summary>
+        /// ITEM_TEXT sorts in the order they were committed. A strategy version's publish type (1 formal,
+        /// 2 backtest, 0 none), release number and note come from DTSStrategyTable.</summary>
         private string VersionTree(string codeType, string codeID)
         {
-            var rows = db.Rows("select VersionID, CommitTime, Message, UserID from StandInCodeTable where CodeType = @0 and CodeID = @1 order by VersionID desc", codeType, codeID);
+            var rows = db.Rows("select c.VersionID, c.CommitTime, c.Message, c.UserID, coalesce(t.PublishFlag, 0), coalesce(t.ReleaseNo, ''), coalesce(t.ReleaseNote, '') " +
+                "from StandInCodeTable c left join DTSStrategyTable t on c.CodeType = '2' and t.StrategyID = c.CodeID and t.SVNVersion = cast(c.VersionID as text) " +
+                "where c.CodeType = @0 and c.CodeID = @1 order by c.VersionID desc", codeType, codeID);
             return "<revisiontree>" + string.Concat(rows.Select(r => "<DTS revision=\"" + r[0] + "\">" + Element("ITEM_TAG", r[0]) +
                 Element("ITEM_TEXT", r[1] + " V" + r[0]) + Element("SUBMIT_DESCRIPTION", r[2]) + Element("author", r[3]) +
-                Element("date", r[1]) + Element("msg", r[2]) + "</DTS>")) + "</revisiontree>";
+                Element("date", r[1]) + Element("msg", r[2]) + Element("PUBLISH_TYPE_NO", r[4]) + Element("RELEASE_NO", r[5]) +
+                Element("PUBLISH_DESCRIPTION", r[6]) + "</DTS>")) + "</revisiontree>";
         }
 
         /// <summary>G12: the shared functions a user owns or may use (public ones).</summary>
@@ -337,6 +341,9 @@ namespace EventServer
                     break;
                 case "StandardTraderEntryAccount":
                     TraderAccount(p, s, v, fields);
+                    break;
+                case "QueryStatement":
+                    Statement(p, s, v);
                     break;
                 case "UserLogout":
                     lock (logins)
