@@ -330,6 +330,8 @@ namespace DesignView.CustomControls
                 case "usermodel": createCategoryMenuItem.Visible = createLuaMenuItem.Visible = addUserLuaFile.Visible = true; break;
                 default: openMenuItem.Visible = checkSyntaxMenuItem.Visible = parseMenuItem.Visible = colseMenuItem.Visible = renameMenuItem.Visible = deleteMenuItem.Visible = true; break;
             }
+            // The system library's upload, on the nodes its handler takes
+            submitSystemStrategyMenuItem.Visible = sn.StrategyType.ToLower() == "systemstrategy";
         }
 
         private void NavigationTree_Click(object sender, EventArgs e)
