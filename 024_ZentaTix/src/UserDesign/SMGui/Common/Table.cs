@@ -30,7 +30,7 @@ namespace UserDesign.SMGui.Common
         private int rowHeight;
         private int selectedRowFrameWidth;
         private int leftBlank;
-        private int headingHeight;
+        private int headingHeight = -1;
         private int titleHeight;
         private int girdLineWidth;
         private bool multiSelect;

@@ -220,13 +220,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 ColumnHeadersDefaultCellStyle.ForeColor = Color.Black;
 
             }
-            // A height of zero or less hides the headers and leaves ColumnHeadersHeight at its
-            // current value.
-            if (tableInformation.HeadingHeight <= 0)
+            // As the monitor's grid (BaseDGV): a layout without a height keeps the default header,
+            // zero hides it.
+            if (tableInformation.HeadingHeight == 0)
             {
                 ColumnHeadersVisible = false;
             }
-            else
+            else if (tableInformation.HeadingHeight > 0)
             {
                 ColumnHeadersHeight = tableInformation.HeadingHeight;
             }
