@@ -78,8 +78,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         /// <summary>A chart panel for the layer, configured from its Graph.</summary>
         public void AddChartPanelByLay(Lay lay)
         {
-            int height = lay.Position != null && lay.Position.Size != null && lay.Position.Size.H > 0 ? lay.Position.Size.H : 100;
-            int panelId = AddChartPanel(height);
+            // A layer without a height of its own (a new one) takes its share: the panels above give up room for it.
+            int panelId = lay.Position != null && lay.Position.Size != null && lay.Position.Size.H > 0 ? AddChartPanel(lay.Position.Size.H) : AddChartPanel();
             Stock stock = new Stock(panelId, lay);
             dicStock[panelId] = stock;
             SetBackColor(panelId, lay.BgColor, lay.BgColor);
