@@ -1899,13 +1899,13 @@ namespace DesignView.CustomControls
                     tp.Control is TableEditorControl || tp.Control is GraphEditorControl ||
                     tp.Control is TabControlEditorControl || tp.Control is TreeEditorControl)
                 {
-                    // Open designer tabs block a save only when the call comes from a UI sender.
-                    // tsmiSaveClick passes a null sender, so it skips this check and saves even
-                    // while designer tabs are open.
+                    // Designer tabs hold the document's objects, which a reload from the text
+                    // (below) would replace: with one open, the document is saved as it is, what was
+                    // typed here merged into it node by node (the main window's
+                    // xmlEditorControl_SaveChange). tsmiSaveClick passes a null sender and skips this.
                     if (sender != null)
                     {
-                        System.Windows.Forms.MessageBox.Show("编辑窗口仍然存在,必须首先关闭编辑窗口！\n然后才能保存代码！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        tp.Selected = true;
+                        base.OnSave(this, e);
                         return;
                     }
                 }
