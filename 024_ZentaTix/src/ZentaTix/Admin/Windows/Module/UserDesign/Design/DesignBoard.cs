@@ -295,6 +295,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // A panel takes no focus by itself: the board takes it, so the keys that follow (arrows, Delete) reach OnPreviewKeyDown.
+            Focus();
             switch (e.Button)
             {
                 case MouseButtons.Left:
@@ -2340,6 +2342,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
         {
             if (selectedControls.Count > 0)
             {
+                // The arrows that move the selection are the board's own keys: they don't go on to move the focus away.
+                e.IsInputKey = e.KeyData >= Keys.Left && e.KeyData <= Keys.Down;
                 switch (e.KeyData)
                 {
                     case Keys.Left:
