@@ -2893,8 +2893,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             {
                 tsbtnSave_Click(null, null);
             }
-            else if (result == DialogResult.No)
+            else if (result == DialogResult.No && this.pl == Design.ProgramLanguage.Lua)
             {
+                // Only a Lua script has a workspace node to put back (a converted Js text has none, as in tsbtnSave_Click).
                 System.Xml.XmlNode luanode = global::UserDesign.SMGui.Common.XmlHandler.GetInstance4XML().GetXmlNode(m_CurrentWorkSpacePart.ObjectXmlNode, isLuaScript ? "LuaScript" : "BgLuaScript");
                 luanode.InnerText = OrignalLuaText;
                 return true;
