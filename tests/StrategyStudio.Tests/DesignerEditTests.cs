@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -16,7 +18,10 @@ using ZentaTix.Admin.Windows.Module.UserDesign.SMControls;
 
 namespace StrategyStudio.Tests
 {
-    /// <summary>The layout designers the Studio opens from its XML tree, on a copy of the shipped stock-chooser layout.</summary>
+    /// <summary>
+    /// The layout designers the Studio opens from its XML tree, on a copy of the shipped stock-chooser layout, driven as a
+    /// user drives them: the pointer and the keys on the test's display (xdotool), then the form's own messages.
+    /// </summary>
     public class DesignerEditTests : IDisposable
     {
         private readonly string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
@@ -24,14 +29,17 @@ namespace StrategyStudio.Tests
 
         public DesignerEditTests()
         {
-            // With a third sub holding a tree of the quotes' codes.
+            // With a third sub holding a tree of the quotes' codes, and a control panel.
             File.WriteAllText(file, File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml"))
-                .Replace("rowCount=\"2\"", "rowCount=\"3\"").Replace("</splitterWndFrames>", "<splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" /></splitterWndFrames>").Replace("  </workSpace>",
+                .Replace("rowCount=\"2\"", "rowCount=\"3\"").Replace("</splitterWndFrames>", "<splitterWnd wndID=\"Codes\" rowIndex=\"2\" colIndex=\"0\" rowHeight=\"20\" colWidth=\"100\" /></splitterWndFrames>"
+                + "<ControlEventList><Event><Name>Trade</Name></Event></ControlEventList>").Replace("  </workSpace>",
                 "<sub><SplitterWndID>Codes</SplitterWndID><SubID>Codes</SubID><lay><LayID>3</LayID><LayName>Codes</LayName><GraphOrTable>8</GraphOrTable>"
                 + "<Tree><Name>CodeTree</Name><TreeField><Name>Code</Name><IsNodeField>1</IsNodeField></TreeField></Tree></lay></sub></workSpace>"));
             main = StudioEditorTests.Start();
             main.OpenNewXMLFile(file, false);
-            Application.DoEvents();
+            Pump(500);
+            // Its design tab in front: the structure tree (XML结构视图) shows beside it.
+            Tab(Editor<SMMainFormControl>());
         }
 
         public void Dispose()
@@ -45,6 +53,14 @@ namespace StrategyStudio.Tests
             get { return XmlHandler.GetInstance4XML().XmlDoc; }
         }
 
+        /// <summary>The layout file as it is on disk.</summary>
+        private XmlDocument Saved()
+        {
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            return saved;
+        }
+
         private static IEnumerable<Control> All(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
@@ -55,16 +71,82 @@ namespace StrategyStudio.Tests
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
         }
 
-        /// <summary>A right click on the XML tree's node (as the user opens its menu), then a click on the item the menu shows.</summary>
+        private static void Pump(int milliseconds)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>Real input on the test's display (xdotool), then this thread's form messages until they are handled.</summary>
+        private static void X(string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+            {
+                p.WaitForExit();
+            }
+            Pump(300);
+        }
+
+        /// <summary>
+        /// A key pressed, as the program's message loop hands it on (Application.Run gives each key message to
+        /// PreProcessControlMessage of the control that has the focus; the tests' DoEvents does not).
+        /// </summary>
+        private void Key(Keys key)
+        {
+            Control focused = All(main).First(c => c.Focused);
+            Message m = Message.Create(focused.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+            focused.PreProcessControlMessage(ref m);
+            Pump(100);
+        }
+
+        /// <summary>The pointer onto a point of a control.</summary>
+        private static string At(Control c, Point p)
+        {
+            Point s = c.PointToScreen(p);
+            return "mousemove " + s.X + " " + s.Y;
+        }
+
+        private static Point Middle(Rectangle r)
+        {
+            return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+        }
+
+        /// <summary>A click on an item of a tool strip or an open menu.</summary>
+        private static void Click(ToolStripItem item)
+        {
+            X(At(item.Owner, Middle(item.Bounds)) + " click 1");
+        }
+
+        /// <summary>
+        /// A right click on the XML tree's node, then a click on the item its menu shows. The node's own menu comes with
+        /// the second right click (the first one gives the node that menu while the tree's own is open).
+        /// </summary>
         private static void Menu(TreeView tree, Func<TreeNode, bool> node, string item)
         {
             TreeNode target = All(tree.Nodes).First(node);
-            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(target, MouseButtons.Right, 1, 0, 0) });
+            target.EnsureVisible();
+            Pump(200);
+            X(At(tree, Middle(target.Bounds)) + " click 3");
+            X(At(tree, Middle(target.Bounds)) + " click 1");
+            X(At(tree, Middle(target.Bounds)) + " click 3");
             ToolStripItem menuItem = target.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item);
             Assert.True(menuItem.Available, item);
-            menuItem.PerformClick();
-            Application.DoEvents();
+            Click(menuItem);
+
+            Pump(500);
+        }
+
+        /// <summary>The structure tree's node of an XML tree node that matches.</summary>
+        private static Func<TreeNode, bool> Of(Func<TreeNode, bool> node)
+        {
+            return n => ((CustomTreeNode)n).XmlTreeViewNode4Structure != null && node(((CustomTreeNode)n).XmlTreeViewNode4Structure);
+        }
+
+        private static TreeView Structure
+        {
+            get { return MainForm.xmlStuctureTreeControl.XmlStructureTreeView; }
         }
 
         private T Editor<T>() where T : Control
@@ -72,39 +154,92 @@ namespace StrategyStudio.Tests
             return main.tabControl.TabPages.Cast<Crownwood.DotNetMagic.Controls.TabPage>().Select(p => p.Control).OfType<T>().Single();
         }
 
-        [Fact]
-        public void SplitterGetsAPaneOnTheRightAndIsSaved()
+        /// <summary>A click on the editor's tab.</summary>
+        private void Tab(BaseControl editor)
         {
-            Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Text == "SplitterWndFrames", "编辑界面分割");
-            SplitterEditorControl editor = Editor<SplitterEditorControl>();
-            Item(editor, "addRightToolStripButton").PerformClick();
-            // A click in the middle of the Quotes pane splits it there.
-            CustomPanel pane = All(editor).OfType<CustomPanel>().First(p => p.Name == "Quotes");
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(pane, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pane.Width / 2, 10, 0) });
-            Item(editor, "saveToolStripButton").PerformClick();
-            // The Quotes pane now shares its place with a new pane on its right.
-            Assert.Equal("2", Doc.SelectSingleNode("//splitterWnd[@wndID='Quotes']/..").Attributes["colCount"].Value);
+            System.Windows.Forms.TabControl tabs = main.tabControl;
+            X(At(tabs, Middle(tabs.GetTabRect(tabs.TabPages.IndexOf(editor.TabPage)))) + " click 1");
+        }
+
+        /// <summary>The XML tab in front, then 保存 from its tab's right-click menu, as the user saves the layout.</summary>
+        private void SaveXml()
+        {
+            XmlEditorControl xml = Editor<XmlEditorControl>();
+            Tab(xml);
+            System.Windows.Forms.TabControl tabs = main.tabControl;
+            RightMenu(tabs, Middle(tabs.GetTabRect(tabs.TabPages.IndexOf(xml.TabPage))), main.tabControlCMS, "saveMenu");
+            Pump(500);
+        }
+
+        /// <summary>An item of the editor's tool strips, which the main window shows in its tool bar.</summary>
+        private static ToolStripItem Item(BaseControl editor, string name)
+        {
+            return editor.GetToolStrips().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+        }
+
+        /// <summary>A right click on a control, then a click on the item of the menu it shows.</summary>
+        private static void RightMenu(Control c, Point p, ContextMenuStrip menu, string item)
+        {
+            X(At(c, p) + " click 3");
+            Click(menu.Items[item]);
+
         }
 
         [Fact]
         public void TableColumnWidenedInTheTableEditorIsSaved()
         {
-            Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Text == "Table", "编辑表格");
+            Menu(Structure, Of(n => n.Text == "Table"), "编辑表格");
             TableEditorControl editor = Editor<TableEditorControl>();
-            // The Code column dragged to 123 pixels wide, then saved.
-            All(editor).OfType<CustomerDataGridView>().Single().Columns[0].Width = 123;
-            Item(editor, "saveToolStripButton").PerformClick();
-            Assert.Equal("123", Doc.SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
+            CustomerDataGridView grid = All(editor).OfType<CustomerDataGridView>().Single();
+            // The header shows (the layout names no heading height); the Code column's right edge dragged 40 pixels on.
+            Assert.True(grid.ColumnHeadersVisible);
+            Rectangle code = grid.GetColumnDisplayRectangle(0, false);
+            int width = grid.Columns[0].Width;
+            X(At(grid, new Point(code.Right - 1, grid.ColumnHeadersHeight / 2)) + " mousedown 1");
+            for (int dx = 10; dx <= 40; dx += 10)
+            {
+                X(At(grid, new Point(code.Right - 1 + dx, grid.ColumnHeadersHeight / 2)));
+            }
+            X("mouseup 1");
+            Assert.Equal(width + 40, grid.Columns[0].Width);
+            // The designer's 保存, then the layout's.
+            RightMenu(grid, new Point(grid.Width / 2, grid.Height / 2), editor.ContextMenuStrip ?? grid.ContextMenuStrip, "tsmiSave");
+            SaveXml();
+            Assert.Equal((width + 40).ToString(), Saved().SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
         }
 
         [Fact]
-        public void GraphGetsALayerFromTheGraphEditor()
+        public void SplitterGetsAPaneOnTheRightAndIsSaved()
         {
-            Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Text == "Graph", "编辑图形");
+            Menu(Structure, Of(n => n.Text == "SplitterWndFrames"), "编辑界面分割");
+            SplitterEditorControl editor = Editor<SplitterEditorControl>();
+            Click(Item(editor, "addRightToolStripButton"));
+            // A click in the middle of the Quotes pane splits it there.
+            CustomPanel pane = All(editor).OfType<CustomPanel>().First(p => p.Name == "Quotes");
+            X(At(pane, new Point(pane.Width / 2, 10)) + " click 1");
+            Click(Item(editor, "saveToolStripButton"));
+            // The Quotes pane now shares its place with a new pane on its right.
+            Assert.Equal("2", Doc.SelectSingleNode("//splitterWnd[@wndID='Quotes']/..").Attributes["colCount"].Value);
+        }
+
+        [Fact]
+        public void LayerAddedInTheGraphEditorIsDrawnAndSaved()
+        {
+            Menu(Structure, Of(n => n.Text == "Graph"), "编辑图形");
             GraphEditorControl editor = Editor<GraphEditorControl>();
-            ((ToolStripMenuItem)editor.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Name == "tsmiLay")).DropDownItems["tsmiAddLay"].PerformClick();
-            Assert.Equal(2, Doc.SelectNodes("//sub[SubID='Chart']/lay").Count);
+            ChartGraphObj chart = All(editor).OfType<ChartGraphObj>().Single();
+            // 图层设置 → 添加 from the chart's right-click menu.
+            X(At(chart, new Point(chart.Width / 2, chart.Height / 2)) + " click 3");
+            ToolStripMenuItem lay = (ToolStripMenuItem)chart.ContextMenuStrip.Items["tsmiLay"];
+            Click(lay);
+            Click(lay.DropDownItems["tsmiAddLay"]);
+            // The new layer has a panel of its own under the first, inside the chart, where 移除 and 线条设置 can be aimed.
+            chart = All(editor).OfType<ChartGraphObj>().Single();
+            Assert.Equal(new[] { "KLine", "Graph" }, chart.DicStock.Values.Select(v => v.Lay.LayName));
+            Assert.All(chart.DicChartPanel.Values, p => Assert.True(p.Rect.Height > 0 && p.Rect.Bottom <= chart.Height, p.Rect.ToString()));
+            // Saved with the graph editor open.
+            SaveXml();
+            Assert.Equal(2, Saved().SelectNodes("//sub[SubID='Chart']/lay").Count);
         }
 
         /// <summary>The property grid's own edit: the new value into the shown object, then its PropertyValueChanged.</summary>
@@ -124,13 +259,22 @@ namespace StrategyStudio.Tests
         [Fact]
         public void TreeNodeFilterSetInTheTreeEditorIsSaved()
         {
-            Menu(XmlTreeViewControl.TheInstance.XmlTreeView, n => n.Tag is CustomTree, "编辑树控件");
+            Menu(Structure, Of(n => n.Tag is CustomTree), "编辑树控件");
             TreeEditorControl editor = Editor<TreeEditorControl>();
-            // Its tab comes in front: the tree shows in the property grid.
-            editor.OnActive();
-            Edit("NodeFilter", "Code<>''", "");
-            Item(editor, "saveToolStripButton").PerformClick();
-            Assert.Equal("Code<>''", Doc.SelectSingleNode("//Tree/NodeFilter").InnerText);
+            // Its tab clicked: the tree shows in the property grid; its NodeFilter row chosen and the filter typed there.
+            Tab(editor);
+            PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(g => new[] { g }.Concat(g.GridItems.Cast<GridItem>())).First(g => g.Label == "NodeFilter");
+            // The grid's text box stands over the chosen row's value.
+            Control box = All(grid).First(c => c is TextBox && c.Visible);
+            X(At(box, new Point(box.Width / 2, box.Height / 2)) + " click 1");
+            X("type \"Code<>''\"");
+            X("key Return");
+            // Saved with the tree editor open.
+            SaveXml();
+            Assert.Equal("Code<>''", Saved().SelectSingleNode("//Tree/NodeFilter").InnerText);
         }
 
         [Fact]
@@ -197,11 +341,6 @@ namespace StrategyStudio.Tests
             type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
         }
 
-        /// <summary>An item of the editor's tool strips, which the main window shows in its tool bar.</summary>
-        private static ToolStripItem Item(BaseControl editor, string name)
-        {
-            return editor.GetToolStrips().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
-        }
 
         /// <summary>An item of the board's right-click menu.</summary>
         private static void BoardMenu(DesignBoard board, string name)
@@ -224,19 +363,30 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void SelectedTextBoxMovesWithTheArrowKeyAndUndoMovesItBack()
+        public void SelectedTextBoxMovesWithTheArrowKeysAndIsSaved()
         {
-            ControlsEditorControl editor;
-            using (Form host = new Form { Width = 600, Height = 500 })
+            Menu(Structure, Of(n => n.Tag is CustomEvent), "编辑控件面板");
+            ControlsEditorControl editor = Editor<ControlsEditorControl>();
+            DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
+            // The toolbox's text box, dragged out on the board from (80,40) to (180,70).
+            Click(Item(editor, "toolStripButton_TextBox"));
+            X(At(board, new Point(80, 40)) + " mousedown 1");
+            X(At(board, new Point(130, 55)));
+            X(At(board, new Point(180, 70)) + " mouseup 1");
+            DesignControl box = board.DesignControls.Cast<DesignControl>().Single(c => c is DesignTextBox);
+            Point at = box.Location;
+            // A click on it, then the keys: three to the right, one down.
+            X(At(board, new Point(at.X + 5, at.Y + 5)) + " click 1");
+            foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Right, Keys.Down })
             {
-                DesignBoard board = Board(host, out editor);
-                DesignControl first = Select(board);
-                int x = first.Location.X;
-                Raise(board, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Right));
-                Assert.Equal(x + 1, first.Location.X);
-                Item(editor, "undoToolStripButton").PerformClick();
-                Assert.Equal(x, first.Location.X);
+                Key(key);
             }
+            Assert.Equal(new Point(at.X + 3, at.Y + 1), box.Location);
+            // The designer's 保存 (its right-click menu), then the layout's.
+            RightMenu(board, new Point(board.Width - 20, board.Height - 20), board.ContextMenuStrip, "tsmiSave");
+            SaveXml();
+            XmlNode upleft = Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']/Position/Upleft");
+            Assert.Equal(new[] { (at.X + 3).ToString(), (at.Y + 1).ToString() }, new[] { upleft["X"].InnerText, upleft["Y"].InnerText });
         }
 
         [Fact]
