@@ -205,7 +205,8 @@ namespace StrategyStudio.Tests
             // The designer's 保存, then the layout's.
             RightMenu(grid, new Point(grid.Width / 2, grid.Height / 2), editor.ContextMenuStrip ?? grid.ContextMenuStrip, "tsmiSave");
             SaveXml();
-            Assert.Equal((width + 40).ToString(), Saved().SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
+            // Kept as the column is seen (shown 20 pixels wider than its stored width): 80 + 40.
+            Assert.Equal("120", Saved().SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
         }
 
         [Fact]

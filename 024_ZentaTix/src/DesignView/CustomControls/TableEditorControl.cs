@@ -141,7 +141,8 @@ namespace DesignView.CustomControls
                 return;
             }
             PropertyChangedCommand command = new PropertyChangedCommand();
-            command.NewValue = e.Column.Width;
+            // The grid shows a column 20 pixels wider than its ColumnWidth (CustomerDataGridView.initColumns): the width kept is the one shown less those 20.
+            command.NewValue = e.Column.Width - 20;
             command.PropertyName = "ColumnWidth";
             // Columns are matched by header text against NewName; if no head name matches, the
             // command is executed with no target object.
@@ -150,7 +151,7 @@ namespace DesignView.CustomControls
                 if (e.Column.HeaderText == headName.NewName)
                 {
                     command.TargetObject = headName;
-                    headName.ColumnWidth = e.Column.Width;
+                    headName.ColumnWidth = e.Column.Width - 20;
                     break;
                 }
             }
