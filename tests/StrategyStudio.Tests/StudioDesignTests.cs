@@ -37,14 +37,36 @@ namespace StrategyStudio.Tests
                 string js = null;
                 // The form's 转化 menu, 转化为Js...
                 ToolStripItem convert = ((ToolStripMenuItem)lua.Controls.OfType<MenuStrip>().Single().Items["tsmiConverter"]).DropDownItems["tsmiLuaToJS"];
+                string question = null;
+                LuaMainForm jsForm = null;
+                Exception thrown = null;
+                System.Threading.ThreadExceptionEventHandler failed = (s, e) => thrown = e.Exception;
+                Application.ThreadException += failed;
                 Tools.Tests.Dialogs.While(convert.PerformClick, f =>
                 {
                     LuaMainForm opened = f as LuaMainForm;
-                    js = opened != null ? opened.CodeText : "box: " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text));
-                    // The converted text counts as unsaved and it has no workspace to be saved to (see the report): it is closed unsaved.
-                    if (opened != null) opened.SetModify(false);
-                    return true;
+                    if (opened != null)
+                    {
+                        // Closed as its 退出 closes it, from its own message loop: it asks whether to save the converted text.
+                        js = opened.CodeText;
+                        jsForm = opened;
+                        opened.BeginInvoke(new Action(opened.Close));
+                        return false;
+                    }
+                    Button no = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "No");
+                    if (no != null)
+                    {
+                        // 否: closed unsaved (it has no workspace to go back to).
+                        question = string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text));
+                        no.PerformClick();
+                    }
+                    return false;
                 });
+                Application.ThreadException -= failed;
+                // The question was answered and the window closed, with no fault.
+                Assert.Null(thrown);
+                Assert.Equal("Yes No Cancel", question);
+                Assert.False(jsForm.Visible);
                 Assert.StartsWith("var total = 0;\r\nfunction add(a, b) {\r\n\treturn a + b;\r\n}", js);
             }
         }
