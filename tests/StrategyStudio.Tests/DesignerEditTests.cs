@@ -315,8 +315,24 @@ namespace StrategyStudio.Tests
             Assert.Equal("0", Doc.SelectSingleNode("//sub[SubID='Extra']/lay/LayID").InnerText);
         }
 
-        /// <summary>A control-panel designer in a window of its own (as StudioDesignTests places a control) with two text boxes and their labels, dragged from the toolbox.</summary>
-        private static DesignBoard Board(Form host, out ControlsEditorControl editor)
+        /// <summary>The control-panel designer opened from the structure tree, with the toolbox's text box dragged out on the board at each height.</summary>
+        private DesignBoard Board(out ControlsEditorControl editor, params int[] heights)
+        {
+            Menu(Structure, Of(n => n.Tag is CustomEvent), "编辑控件面板");
+            editor = Editor<ControlsEditorControl>();
+            DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
+            foreach (int y in heights)
+            {
+                Click(Item(editor, "toolStripButton_TextBox"));
+                X(At(board, new Point(40 + y, y)) + " mousedown 1");
+                X(At(board, new Point(90 + y, y + 15)));
+                X(At(board, new Point(140 + y, y + 30)) + " mouseup 1");
+            }
+            return board;
+        }
+
+        /// <summary>(The align test still uses it.) A control-panel designer in a window of its own (as StudioDesignTests places a control) with two text boxes and their labels, dragged from the toolbox.</summary>
+        private static DesignBoard HostBoard(Form host, out ControlsEditorControl editor)
         {
             editor = new ControlsEditorControl { Dock = DockStyle.Fill };
             host.Controls.Add(editor);
@@ -346,15 +362,14 @@ namespace StrategyStudio.Tests
         /// <summary>An item of the board's right-click menu.</summary>
         private static void BoardMenu(DesignBoard board, string name)
         {
-            Raise(board.ContextMenuStrip, "OnItemClicked", new ToolStripItemClickedEventArgs(board.ContextMenuStrip.Items[name]));
+            RightMenu(board, new Point(board.Width - 200, 10), board.ContextMenuStrip, name);
         }
 
         /// <summary>A click on the first text box selects it alone.</summary>
         private static DesignControl Select(DesignBoard board)
         {
             DesignControl first = board.DesignControls.Cast<DesignControl>().First(c => c is DesignTextBox);
-            Raise(board, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, first.Location.X + 5, first.Location.Y + 5, 0));
-            Raise(board, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, first.Location.X + 5, first.Location.Y + 5, 0));
+            X(At(board, new Point(first.Location.X + 5, first.Location.Y + 5)) + " click 1");
             return first;
         }
 
@@ -366,14 +381,8 @@ namespace StrategyStudio.Tests
         [Fact]
         public void SelectedTextBoxMovesWithTheArrowKeysAndIsSaved()
         {
-            Menu(Structure, Of(n => n.Tag is CustomEvent), "编辑控件面板");
-            ControlsEditorControl editor = Editor<ControlsEditorControl>();
-            DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
-            // The toolbox's text box, dragged out on the board from (80,40) to (180,70).
-            Click(Item(editor, "toolStripButton_TextBox"));
-            X(At(board, new Point(80, 40)) + " mousedown 1");
-            X(At(board, new Point(130, 55)));
-            X(At(board, new Point(180, 70)) + " mouseup 1");
+            ControlsEditorControl editor;
+            DesignBoard board = Board(out editor, 40);
             DesignControl box = board.DesignControls.Cast<DesignControl>().Single(c => c is DesignTextBox);
             Point at = box.Location;
             // A click on it, then the keys: three to the right, one down.
@@ -384,7 +393,7 @@ namespace StrategyStudio.Tests
             }
             Assert.Equal(new Point(at.X + 3, at.Y + 1), box.Location);
             // The designer's 保存 (its right-click menu), then the layout's.
-            RightMenu(board, new Point(board.Width - 20, board.Height - 20), board.ContextMenuStrip, "tsmiSave");
+            BoardMenu(board, "tsmiSave");
             SaveXml();
             XmlNode upleft = Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']/Position/Upleft");
             Assert.Equal(new[] { (at.X + 3).ToString(), (at.Y + 1).ToString() }, new[] { upleft["X"].InnerText, upleft["Y"].InnerText });
@@ -396,9 +405,9 @@ namespace StrategyStudio.Tests
             ControlsEditorControl editor;
             using (Form host = new Form { Width = 600, Height = 500 })
             {
-                DesignBoard board = Board(host, out editor);
+                DesignBoard board = HostBoard(host, out editor);
                 string[] before = Xs(board);
-                BoardMenu(board, "toolStripSelectAll");
+                Raise(board.ContextMenuStrip, "OnItemClicked", new ToolStripItemClickedEventArgs(board.ContextMenuStrip.Items["toolStripSelectAll"]));
                 ToolStripItem align = Item(editor, "toolStripButton_AlignLefts");
                 Raise(align.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(align));
                 Assert.Single(board.DesignControls.Cast<DesignControl>().Select(c => c.Location.X).Distinct());
@@ -411,15 +420,12 @@ namespace StrategyStudio.Tests
         public void CopiedTextBoxIsPastedWithItsLabel()
         {
             ControlsEditorControl editor;
-            using (Form host = new Form { Width = 600, Height = 500 })
-            {
-                DesignBoard board = Board(host, out editor);
-                Select(board);
-                BoardMenu(board, "toolStripCopy");
-                BoardMenu(board, "toolStripPaste");
-                Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignTextBox));
-                Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignLabelRelation));
-            }
+            DesignBoard board = Board(out editor, 40, 100);
+            Select(board);
+            BoardMenu(board, "toolStripCopy");
+            BoardMenu(board, "toolStripPaste");
+            Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignTextBox));
+            Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignLabelRelation));
         }
     }
 }
