@@ -588,12 +588,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMUtility
             }
         }
 
+        /// <summary>The Studio's own settings (System/LuaEditorConfig/...): not UserConfig.xml, which each Studio start moves to the registry and deletes.</summary>
         private static string SysConfigPath
         {
-            get { return Application.StartupPath + DesignView.Util.Strings.UserConfigPath; }
+            get { return Application.StartupPath + DesignView.Util.Strings.CommonPath + "SysConfig.xml"; }
         }
 
-        /// <summary>UserConfig.xml 中 path/item 的值，如 System/LuaEditorConfig/LuaEditorZoom。</summary>
+        /// <summary>SysConfig.xml 中 path/item 的值，如 System/LuaEditorConfig/LuaEditorZoom。</summary>
         public static string GetSysConfigItemValue(string path, string item, string defaultValue)
         {
             return GetXmlItemValue(SysConfigPath, path, item, defaultValue);
