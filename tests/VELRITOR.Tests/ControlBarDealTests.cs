@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using LuaFrameWork.SCSMessage;
 using LuaFrameWork.SMGui;
 using StrategyMonitor.SMGui.Common;
 using StrategyStudio.Common;
@@ -19,6 +20,17 @@ namespace VELRITOR.Tests
 
         public ControlBarDealTests(Session session) { this.session = session; }
 
+        private const string Layout = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<allWorkSpace><workSpace><WorkSpaceID>Main</WorkSpaceID><Title>S1001</Title>
+<splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Position"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
+<OutEventList><Event><Name>PositionEvent</Name><EventID>PositionEvent</EventID></Event></OutEventList>
+<sub><SplitterWndID>Position</SplitterWndID><SubID>Position</SubID><BgColor>RGB(0,0,0)</BgColor>
+<lay><LayID>1</LayID><LayName>Position</LayName><DrawTxtFont><Color>RGB(255,255,255)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont>
+<GraphOrTable>0</GraphOrTable><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID><EventID>PositionEvent</EventID>
+<Table><Name>PositionTable</Name><HeadName><Field>IssueCode</Field><NewName>IssueCode</NewName><Key>1</Key><ColumnWidth>80</ColumnWidth></HeadName>
+<HeadName><Field>Quantity</Field><NewName>Quantity</NewName><ColumnWidth>80</ColumnWidth></HeadName><HeadName><Field>AvgPrice</Field><NewName>AvgPrice</NewName><ColumnWidth>80</ColumnWidth></HeadName></Table></lay></sub>
+</workSpace></allWorkSpace>";
+
         /// <summary>
         /// The bar asks the Studio over its IPC channel for the strategy's password before it starts it.
         /// The Studio's side of the channel runs in this process (its own StudioIPCExecutor) and answers
@@ -27,6 +39,11 @@ namespace VELRITOR.Tests
         [Fact]
         public void TheDealMenuStartsAServerStrategyAndOpensItsMonitorWithTheServersLayout()
         {
+            // The strategy's next GUI property (G21) is a position table alone: the shipped layout's chart, trader panel and
+            // statement are the monitor tests' part, and drawn on the bar's threads they made this process's libgdiplus fail.
+            G21 submit = new G21 { MessageType = "G21", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1", Description = "positions", Details = Layout };
+            submit.SendMsg();
+            Assert.Equal("1", ((G21)submit.GetResponse()).ResponseType);
             StudioIPCExecutor.GetInstance().StartStudioServer();
             GlobalEventManager.ExecuteSMCommand += e => e.Result = e.Command == "ConfirmStrategyPSVPassword" ? "True" : "";
             SM_As_Client.GetInstance().ConnectStudioServer(Process.GetCurrentProcess().Id.ToString());
