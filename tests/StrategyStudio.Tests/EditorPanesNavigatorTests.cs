@@ -122,7 +122,7 @@ namespace StrategyStudio.Tests
         {
             LuaEditorControl editor = Open("Fx.lua", "function Add(a, b)\n  return a + b\nend\n");
             User(AtText(editor.ScintillaControl, "return") + " click 1 key F9");
-            Form panel = Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Text.StartsWith("函数调试器"));
+            Form panel = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text.StartsWith("函数调试器"));   // the one F9 opened (an earlier test may leave its own)
             Assert.True(panel != null, string.Join(" | ", shown));
             // The close box Mono draws at the right of the floating window's title.
             User(At(panel, new Point(panel.ClientSize.Width - 8, -10)) + " click 1");
