@@ -1,7 +1,8 @@
 // The SOAP stand-in's database (see WebServices4SLSM.asmx.cs): the SQLite file it shares with the
 // EventServer stand-in (Web.config's, or the one WebServiceHost is given), made from the install's
-// server/schema.sql and data.sql on first use and attached a second time as "dbo", with the SQL
-// Server functions the suite's SQL uses registered; SQL runs as given.
+// server/schema.sql, data.sql and svstore.sql (the version store's shipped files) on first use and
+// attached a second time as "dbo", with the SQL Server functions the suite's SQL uses registered;
+// SQL runs as given.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -65,7 +66,7 @@ namespace WebService
                 SqliteConnection connection = new SqliteConnection("Data Source=" + path);
                 connection.Open();
                 if (first)
-                    foreach (string file in new[] { "schema.sql", "data.sql" })
+                    foreach (string file in new[] { "schema.sql", "data.sql", "svstore.sql" })
                         using (SqliteCommand command = new SqliteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "server", file)), connection))
                             command.ExecuteNonQuery();
                 using (SqliteCommand command = new SqliteCommand("ATTACH DATABASE '" + path.Replace("'", "''") + "' AS dbo", connection))

@@ -1,21 +1,12 @@
 // Part of the SOAP stand-in (stubs/WebService, see WebServices4SLSM.asmx.cs): what the version store
-// of QuaveTro (SV*) tells about a user's strategy folder, and the files the data set ships in it.
+// of QuaveTro (SV*) tells about a user's strategy folder.
 using System;
 using System.Data;
-using System.IO;
 
 namespace WebService
 {
     public partial class WebServices4SLSM
     {
-        /// <summary>Commits the files the data set ships to the version store (server/svstore.sql, beside the database),
-        /// where they are not there yet.</summary>
-        static WebServices4SLSM()
-        {
-            string setting = System.Configuration.ConfigurationManager.AppSettings["Database"] ?? "../server/TradingServer.db";
-            Database.Execute(File.ReadAllText(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, setting))), "svstore.sql")));
-        }
-
         /// <summary>The name of the .gds file at the top of the strategy's folder in the version store
         /// (user\guid\, as the Studio's sync dialog commits it), or null while nothing is committed there.</summary>
         private static string SVStrategyFileName(string userID, string strategyGUID)

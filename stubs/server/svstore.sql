@@ -1,6 +1,6 @@
 -- The SOAP stand-in's version store (QuaveTro's SV*, table SVFileTable) as the data set ships it: the files of the
 -- demo user's strategy "Moving average cross" (gdts_strategy in data.sql), committed under user\GUID\ as the Studio's
--- 提交 commits a strategy folder. Run by the web service at its start; a path already in the store is left as it is.
+-- 提交 commits a strategy folder. Run with schema.sql and data.sql when the web service first opens its database; a path already in the store is left as it is.
 INSERT INTO SVFileTable (Revision, Path, IsFolder, Content, Message, CommitTime)
   SELECT (SELECT ifnull(max(Revision), 0) + 1 FROM SVFileTable), 'demo/db5f48ecde164902997deb77029d9e3b/MovingAverageCross.gds', 0,
   CAST('<?xml version="1.0" encoding="utf-8"?>
