@@ -59,7 +59,7 @@ namespace StrategyStudio.Tests
                 ToolStripMenuItem maintenance = EnvironmentMenu("MT", "999", "ToolStripMenuItemMaintenance");
                 Assert.True(maintenance.Available);
                 maintenance.PerformClick();
-                using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Single())
+                using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Last())   // the one the menu opened (another test's may linger)
                 {
                     DataGridView grid = (DataGridView)dialog.Controls.Find("roleGrid", true)[0];
                     Button add = grid.Parent.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).First(b => b.Text == "添加");
