@@ -239,13 +239,21 @@ namespace DesignView.CustomControls
         {
             base.OnLoad(e);
             // The environments' categories come from their servers, so the tree is filled off the UI thread.
-            ThreadPool.QueueUserWorkItem(delegate
+            // (a thread of its own: a web service call waiting on a pool thread can starve Mono's HTTP scheduler, which needs one)
+            new Thread(delegate()
             {
-                foreach (var environment in EnvironmentManager.EnvironmentList.ToArray())
+                try
                 {
-                    AddDTSEnvironment(environment);
+                    foreach (var environment in EnvironmentManager.EnvironmentList.ToArray())
+                    {
+                        AddDTSEnvironment(environment);
+                    }
                 }
-            });
+                catch (InvalidOperationException) when (!IsHandleCreated)
+                {
+                    // the Studio's window closed while the servers were asked: there is no tree left to fill
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>把一个环境连同它在服务器上的策略分类加到环境树。</summary>
