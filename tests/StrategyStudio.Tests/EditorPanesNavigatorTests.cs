@@ -64,7 +64,7 @@ namespace StrategyStudio.Tests
         /// Runs the thread's message loop until the condition holds (or a minute passes). Unlike DoEvents, the loop
         /// hands keys to the forms' shortcut handling first (menu shortcuts such as F5), as the Studio's own loop does.
         /// </summary>
-        private static void Loop(Func<bool> done)
+        internal static void Loop(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             using (ApplicationContext context = new ApplicationContext())
@@ -234,7 +234,7 @@ namespace StrategyStudio.Tests
             }
         }
 
-        private static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        internal static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
         }

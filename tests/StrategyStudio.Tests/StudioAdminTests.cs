@@ -113,45 +113,92 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void SystemStrategyLibraryUploadedIsTheOneTheServerHandsOut()
+        public void SystemStrategySubmittedFromTheNavigatorIsTheLibraryTheServerHandsOut()
         {
-            // The install ships no system library yet: an empty one, as the Studio keeps it.
+            // A system library of one strategy, as the navigator keeps it (paths relative to lua/sysss), of the server's version.
             string config = Application.StartupPath + DesignView.Util.Strings.SysStrategyConfigPath.Replace('\\', Path.DirectorySeparatorChar);
-            Directory.CreateDirectory(Path.GetDirectoryName(config));
-            File.WriteAllText(config, "<InvestmentDatabase><Strategys /></InvestmentDatabase>");
-            WebServices.Instance.SetMainWebServices(server.Url);
-            string version;
-            using (UploadSystemStrategy form = new UploadSystemStrategy())
+            string sysss = Application.StartupPath + DesignView.Util.Strings.sysssPath.Replace('\\', Path.DirectorySeparatorChar);
+            string kept = File.ReadAllText(config), user = LogInfo.DZHUserID, version = null, result = null;
+            MainForm owner = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(owner);
+            using (var project = new global::LuaMaker.Dialogs.NewProjectForm(global::LuaMaker.Dialogs.NewTypeEnum.CreateStrategy, true) { ParentMainForm = owner })
             {
-                form.Show();
-                version = form.Controls.Find("txtVersion", true)[0].Text;
-                ((Button)form.Controls.Find("btnSubmit", true)[0]).PerformClick();
-                // The upload's worker reports "提交成功" (or "提交失败") in a message box of its own thread; it is closed there.
-                DateTime end = DateTime.Now.AddSeconds(30);
-                Form box;
-                while ((box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "提交成功" || f.Text == "提交失败")) == null && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(100);
-                }
-                Assert.NotNull(box);
-                string title = box.Text;
-                box.Invoke((Action)box.Close);
-                Assert.Equal("提交成功", title);
-                // After its success box the worker closes the form; it is left to do so.
-                for (end = DateTime.Now.AddSeconds(30); !form.IsDisposed && DateTime.Now < end; System.Threading.Thread.Sleep(100)) Application.DoEvents();
+                Assert.True(project.CreateProject(sysss, "SubmitBreak", true, true, "1", ""));
             }
-            Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
-            // Unpacked as the Studio's system-library upgrade does, which takes it from the SystemStrategy folder.
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            File.WriteAllBytes(folder + ".zip", WebServices.Instance.MainInterface.SystemStrategyDownload());
-            new ZipHelper().UnZip(folder + ".zip", folder, string.Empty);
-            Assert.Contains("currentVersion=\"" + version + "\"", File.ReadAllText(Path.Combine(folder, "SystemStrategy", "SystemStrategy.xml")));
-            Assert.True(Directory.Exists(Path.Combine(folder, "SystemStrategy", "backtest")));
-            Directory.Delete(folder, true);
-            File.Delete(folder + ".zip");
-            // A later start from this install would install it.
-            WebServices.Instance.MainInterface.Execute("delete from gdts_systemstrategy where VersionID = '" + version + "'");
+            File.WriteAllText(config, "<InvestmentDatabase><Strategys type=\"SystemStrategy\" currentVersion=\"1.0.0.1\"><Strategy name=\"系统策略\" Image=\"N_SystemStrategy.png\">"
+                + "<Category name=\"Breakouts\" type=\"\" Image=\"TestStrategy.png\"><gDTSFile>SubmitBreak\\SubmitBreak.gds</gDTSFile></Category></Strategy></Strategys></InvestmentDatabase>");
+            WebServices.Instance.SetMainWebServices(server.Url);
+            LogInfo.DZHUserID = "demo";
+            MainForm main = StudioEditorTests.Start();
+            try
+            {
+                // Logged in, the start lists the system library in the navigator; its node's menu submits it.
+                TreeView tree = (TreeView)MainForm.navigationControl.StrategyEnvironment.Controls.Find("NavigationTree", true)[0];
+                TreeNode system = EditorPanesNavigatorTests.Flatten(tree.Nodes).First(n => n.Text == "系统策略");
+                // A double click on its category lists the strategy.
+                TreeNode category = system.Nodes.Cast<TreeNode>().Single(n => n.Text == "Breakouts");
+                Func<StrategyCategoryDetail> detail = () => main.tabControl.TabPages.Cast<Crownwood.DotNetMagic.Controls.TabPage>().Select(t => t.Control).OfType<StrategyCategoryDetail>().FirstOrDefault();
+                Xdotool(tree.PointToScreen(new System.Drawing.Point(category.Bounds.X + 5, category.Bounds.Y + category.Bounds.Height / 2)), "click --repeat 2 1", () => detail() != null);
+                Assert.Equal(new object[] { "SubmitBreak" }, detail().Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(row => row.Cells["Name"].Value));
+                ContextMenuStrip menu = ((Crownwood.DotNetMagic.Controls.TreeControl)tree).ContextMenuNode;
+                Xdotool(tree.PointToScreen(new System.Drawing.Point(system.Bounds.X + 5, system.Bounds.Y + system.Bounds.Height / 2)), "click 3", () => menu.Visible);
+                ToolStripItem submit = menu.Items.Cast<ToolStripItem>().Single(i => i.Visible && i.Text == "提交系统策略");
+                System.Drawing.Rectangle r = menu.RectangleToScreen(submit.Bounds);
+                DateTime end = DateTime.Now.AddSeconds(60);
+                Tools.Tests.Dialogs.While(() => Xdotool(r.Location + new System.Drawing.Size(r.Width / 2, r.Height / 2), "click 1", () => result != null && !Application.OpenForms.OfType<UploadSystemStrategy>().Any()), f =>
+                {
+                    if (f.Text == "上传确认")
+                    {
+                        f.DialogResult = DialogResult.Yes;
+                        return false;
+                    }
+                    if (f is UploadSystemStrategy)
+                    {
+                        if (version == null)
+                        {
+                            version = f.Controls.Find("txtVersion", true)[0].Text;
+                            ((Button)f.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                        }
+                        return DateTime.Now > end;   // it closes itself after a success
+                    }
+                    if (f.Text != "提交成功" && f.Text != "提交失败") return true;
+                    // The upload's worker shows its answer on its own thread.
+                    if (result == null)
+                    {
+                        result = f.Text;
+                        f.Invoke((Action)f.Close);
+                    }
+                    return false;
+                });
+                Assert.Equal("提交成功", result);
+                Assert.Equal(version, WebServices.Instance.MainInterface.SystemStrategyGetLastVersionID());
+                // Unpacked as the Studio's system-library upgrade does, from the SystemStrategy folder.
+                string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                File.WriteAllBytes(folder + ".zip", WebServices.Instance.MainInterface.SystemStrategyDownload());
+                new ZipHelper().UnZip(folder + ".zip", folder, string.Empty);
+                Assert.Contains("currentVersion=\"" + version + "\"", File.ReadAllText(Path.Combine(folder, "SystemStrategy", "SystemStrategy.xml")));
+                Assert.True(File.Exists(Path.Combine(folder, "SystemStrategy", "sysss", "SubmitBreak", "SubmitBreak.lua")));
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
+            }
+            finally
+            {
+                main.Dispose();
+                LogInfo.DZHUserID = user;
+                File.WriteAllText(config, kept);
+                Directory.Delete(sysss, true);
+                // A later start from this install would install it.
+                WebServices.Instance.MainInterface.Execute("delete from gdts_systemstrategy");
+            }
+        }
+
+        /// <summary>Moves the pointer there and clicks (xdotool) while this thread runs the forms' messages, until the condition holds.</summary>
+        private static void Xdotool(System.Drawing.Point at, string click, Func<bool> done)
+        {
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", "mousemove " + at.X + " " + at.Y + " " + click) { UseShellExecute = false }))
+            {
+                EditorPanesNavigatorTests.Loop(() => p.HasExited && done());
+            }
         }
     }
 }

@@ -62,7 +62,7 @@ namespace StrategyStudio.CustomControls
             string selected = isKeepSelection ? SelectedValue("GUID") : null;
             List<string> noPermission = null;
             if (noPermissionTypeDic != null && nodeType != null) noPermissionTypeDic.TryGetValue(nodeType.ToLower(), out noPermission);
-            DataTable table = new StrategyManager().GetCategoryStrategy(ConfigPath, categoryFullXmlNode, categoryName, IsSystemStrategy ? Application.StartupPath : string.Empty, noPermission ?? new List<string>());
+            DataTable table = new StrategyManager().GetCategoryStrategy(ConfigPath, categoryFullXmlNode, categoryName, IsSystemStrategy ? Application.StartupPath + Strings.sysssPath : string.Empty, noPermission ?? new List<string>());
             dgvStrategys.DataSource = table;
             foreach (string hidden in new string[] { "GUID", "LuaFile", "XMLFile", "FullPath" })
             {

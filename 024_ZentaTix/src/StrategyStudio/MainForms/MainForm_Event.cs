@@ -675,6 +675,8 @@ namespace StrategyStudio.MainForms
             {
                 log.Error("升级系统策略库出错，具体信息如下：" + ex.Message);
             }
+            // The navigator lists the system strategies (as checked and installed here) beside the local ones
+            DesignView.CustomControls.NavigationControl.OnReloadStrategy();
         }
 
     }
