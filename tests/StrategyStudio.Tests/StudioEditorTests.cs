@@ -27,11 +27,14 @@ namespace StrategyStudio.Tests
 
         /// <summary>
         /// A form the start opens that a test closes: a question, or the system library's update dialog where it
-        /// failed (logged in, the start checks the library; the dialog then waits for 取消).
+        /// failed (logged in, the start checks the library; the dialog then waits for 取消). Where HOME's registry says
+        /// to ask first (UpgradePrompt 0), the dialog asks before it upgrades and waits for the answer: 是.
         /// </summary>
         internal static bool StartQuestion(Form f)
         {
-            return !(f is UpdateSysStrategyForm) || f.Controls.Find("btnupdate", true)[0].Visible;
+            if (!(f is UpdateSysStrategyForm)) return true;
+            if (f.Controls.Find("pnlUpdatePrompt", true)[0].Visible) ((Button)f.Controls.Find("buttonYes", true)[0]).PerformClick();
+            return f.Controls.Find("btnupdate", true)[0].Visible;
         }
 
         /// <summary>The main window in research mode. Where the registry names an earlier install's strategy list, the start asks which to keep: the current one.</summary>
