@@ -157,7 +157,8 @@ namespace StrategyStudio.Tests
                         if (version == null)
                         {
                             version = f.Controls.Find("txtVersion", true)[0].Text;
-                            ((Button)f.Controls.Find("btnSubmit", true)[0]).PerformClick();
+                            // A box the click shows is closed by a timer of its own (this one does not tick inside its handler under Mono).
+                            Tools.Tests.Dialogs.CloseAll(((Button)f.Controls.Find("btnSubmit", true)[0]).PerformClick);
                         }
                         return DateTime.Now > end;   // it closes itself after a success
                     }
