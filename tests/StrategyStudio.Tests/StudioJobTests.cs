@@ -35,7 +35,8 @@ namespace StrategyStudio.Tests
                 Tools.Tests.Dialogs.CloseAll(ok.PerformClick);
                 Assert.Null(login.UserID);
                 password.Text = "demo123";
-                ok.PerformClick();
+                // A refusal's box would wait for a user: it is closed (and the log-in fails below).
+                Tools.Tests.Dialogs.CloseAll(ok.PerformClick);
                 Assert.Equal(DialogResult.OK, login.DialogResult);
                 Assert.Equal("demo", login.UserID);
             }
@@ -70,7 +71,11 @@ namespace StrategyStudio.Tests
                         {
                             f.Controls.OfType<TextBox>().First().Text = "demo";
                             f.Controls.OfType<TextBox>().Last().Text = "demo123";
-                            f.Controls.OfType<Button>().First(b => b.Text == "登录").PerformClick();
+                            // A refusal's box is noted and closed by a timer of its own (this one does not tick inside its
+                            // own handler under Mono), and the dialogs end.
+                            Tools.Tests.Dialogs.While(f.Controls.OfType<Button>().First(b => b.Text == "登录").PerformClick, box => (shown = Tools.Tests.Dialogs.Text(box)) != null);
+                            if (shown != null) Tools.Tests.Dialogs.When(() => !f.Visible, ping.Close);
+                            return shown != null;
                         }
                         else
                         {
