@@ -76,11 +76,11 @@ namespace LuaMaker.Dialogs
         }
 
         /// <summary>
-        /// 系统策略放在安装目录的lua\system下，本地策略放在用户设置的项目目录(没有时为lua\user)下
+        /// 系统策略放在安装目录的lua\sysss下(配置里记相对它的路径)，本地策略放在用户设置的项目目录(没有时为lua\user)下
         /// </summary>
         private string StrategyDirectory()
         {
-            if (isSystemStrategy) return Application.StartupPath + "\\lua\\system\\";
+            if (isSystemStrategy) return Application.StartupPath + Strings.sysssPath;
             string projectDirectory = new RegistryHelp().ReadRegistryKey(RegistryHelp.RegistryDomain.CurrentUser, Strings.AlmetroKeyPath, "ProjectDirectory");
             return string.IsNullOrEmpty(projectDirectory) ? Application.StartupPath + "\\lua\\user\\" : projectDirectory.TrimEnd('\\') + "\\";
         }
@@ -114,7 +114,7 @@ namespace LuaMaker.Dialogs
             }
             StrategyManager manager = new StrategyManager();
             bool registered = isSystemStrategy
-                ? manager.WriteSystemSolutionConfig(ConfigPath, category, gdsPath)
+                ? manager.WriteSystemSolutionConfig(ConfigPath, category, name + "\\" + name + ".gds")
                 : manager.WirteLocalSolutionConfig(ConfigPath, category, gdsPath);
             if (!registered)
             {
