@@ -114,6 +114,8 @@ namespace StrategyStudio.Tests
         [Fact]
         public void AutocompleteListsTheWordBeingTypedAndEnterInsertsIt()
         {
+            // The start reads the Lua keywords on a pool thread; an editor opened before they are read lists none of them.
+            Assert.True(Tools.Tests.Dialogs.Pump(() => DesignView.Util.Strings.LuaKeyWords.ContainsKey("_LuaDebugger")));
             LuaEditorControl editor = Open("Trend.lua");
             ScintillaNet.Scintilla scintilla = editor.ScintillaControl;
             ListBox list = scintilla.Controls.OfType<AutoComplementList>().First();
