@@ -82,10 +82,7 @@ namespace StrategyStudio.Tests
         /// <summary>Real input on the test's display (xdotool), then this thread's form messages until they are handled.</summary>
         private static void X(string args)
         {
-            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-            {
-                p.WaitForExit();
-            }
+            XNoPump(args);
             Pump(300);
         }
 
@@ -113,23 +110,35 @@ namespace StrategyStudio.Tests
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
+        /// <summary>Input on the display from within a modal window's loop (which handles it once the caller returns).</summary>
+        private static void XNoPump(string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+            {
+                p.WaitForExit(10000);
+            }
+        }
+
+        /// <summary>The property grid's row of that label chosen (the grid shows its value box or its … button there).</summary>
+        private static void Row(PropertyGrid grid, string label)
+        {
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(g => new[] { g }.Concat(g.GridItems.Cast<GridItem>())).First(g => g.Label == label);
+        }
+
         /// <summary>A click on an item of a tool strip or an open menu.</summary>
         private static void Click(ToolStripItem item)
         {
             X(At(item.Owner, Middle(item.Bounds)) + " click 1");
         }
 
-        /// <summary>
-        /// A right click on the XML tree's node, then a click on the item its menu shows. The node's own menu comes with
-        /// the second right click (the first one gives the node that menu while the tree's own is open).
-        /// </summary>
+        /// <summary>A right click on the tree's node, then a click on the item its menu shows.</summary>
         private static void Menu(TreeView tree, Func<TreeNode, bool> node, string item)
         {
             TreeNode target = All(tree.Nodes).First(node);
             target.EnsureVisible();
             Pump(200);
-            X(At(tree, Middle(target.Bounds)) + " click 3");
-            X(At(tree, Middle(target.Bounds)) + " click 1");
             X(At(tree, Middle(target.Bounds)) + " click 3");
             ToolStripItem menuItem = target.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == item);
             Assert.True(menuItem.Available, item);
@@ -265,9 +274,7 @@ namespace StrategyStudio.Tests
             // Its tab clicked: the tree shows in the property grid; its NodeFilter row chosen and the filter typed there.
             Tab(editor);
             PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(g => new[] { g }.Concat(g.GridItems.Cast<GridItem>())).First(g => g.Label == "NodeFilter");
+            Row(grid, "NodeFilter");
             // The grid's text box stands over the chosen row's value.
             Control box = All(grid).First(c => c is TextBox && c.Visible);
             X(At(box, new Point(box.Width / 2, box.Height / 2)) + " click 1");
@@ -276,6 +283,34 @@ namespace StrategyStudio.Tests
             // Saved with the tree editor open.
             SaveXml();
             Assert.Equal("Code<>''", Saved().SelectSingleNode("//Tree/NodeFilter").InnerText);
+        }
+
+        [Fact]
+        public void TreeFieldAddedInTheFieldListEditorIsSaved()
+        {
+            Menu(Structure, Of(n => n.Tag is CustomTree), "编辑树控件");
+            TreeEditorControl editor = Editor<TreeEditorControl>();
+            Tab(editor);
+            PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
+            Row(grid, "FieldList");
+            // The row's … button opens the collection editor: 添加 gives a field (Key), then 确定.
+            Control more = All(grid).First(c => c is Button && c.Visible);
+            DateTime end = DateTime.Now.AddSeconds(20), last = DateTime.Now;
+            Tools.Tests.Dialogs.While(() => X(At(more, new Point(more.Width / 2, more.Height / 2)) + " click 1"), f =>
+            {
+                ListBox items = All(f).OfType<ListBox>().FirstOrDefault();
+                Button next = items == null ? null : All(f).OfType<Button>().Single(b => b.Text == (items.Items.Count < 2 ? "添加" : "确定"));
+                if (next != null && f.Visible && DateTime.Now > last.AddMilliseconds(700))
+                {
+                    last = DateTime.Now;
+                    XNoPump(At(next, new Point(next.Width / 2, next.Height / 2)) + " click 1");
+                }
+                return DateTime.Now > end;
+            });
+            // The designer's 保存, then the layout's.
+            Click(Item(editor, "saveToolStripButton"));
+            SaveXml();
+            Assert.Equal(new[] { "Code", "Key" }, Saved().SelectNodes("//Tree/TreeField/Name").Cast<XmlNode>().Select(n => n.InnerText));
         }
 
         [Fact]
