@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using DesignView.CustomControls;
@@ -26,6 +25,7 @@ namespace StrategyStudio.Tests
     {
         private readonly string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
         private readonly MainForm main;
+        private readonly Watchdog watchdog = new Watchdog();
 
         public DesignerEditTests()
         {
@@ -46,6 +46,7 @@ namespace StrategyStudio.Tests
         {
             main.Dispose();
             File.Delete(file);
+            watchdog.Dispose();
         }
 
         private static XmlDocument Doc
@@ -252,20 +253,6 @@ namespace StrategyStudio.Tests
             Assert.Equal(2, Saved().SelectNodes("//sub[SubID='Chart']/lay").Count);
         }
 
-        /// <summary>The property grid's own edit: the new value into the shown object, then its PropertyValueChanged.</summary>
-        private static void Edit(string property, object value, object old)
-        {
-            PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null) root = root.Parent;
-            Func<GridItem, IEnumerable<GridItem>> items = null;
-            items = g => g.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(items(c)));
-            GridItem item = items(root).First(g => g.Label == property);
-            item.PropertyDescriptor.SetValue(grid.SelectedObject, value);
-            typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(item, old) });
-        }
-
         [Fact]
         public void TreeNodeFilterSetInTheTreeEditorIsSaved()
         {
@@ -295,7 +282,7 @@ namespace StrategyStudio.Tests
             Row(grid, "FieldList");
             // The row's … button opens the collection editor: 添加 gives a field (Key), then 确定.
             Control more = All(grid).First(c => c is Button && c.Visible);
-            DateTime end = DateTime.Now.AddSeconds(20), last = DateTime.Now;
+            DateTime end = DateTime.Now.AddSeconds(10), last = DateTime.Now;
             Tools.Tests.Dialogs.While(() => X(At(more, new Point(more.Width / 2, more.Height / 2)) + " click 1"), f =>
             {
                 ListBox items = All(f).OfType<ListBox>().FirstOrDefault();
@@ -314,21 +301,28 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void LayPropertyEditedInThePropertyGridIsUndone()
+        public void LayPropertyTypedInThePropertyGridIsSaved()
         {
+            // The XML tree and the property grid show once a designer's tab has been in front (as coming from the home page).
+            Menu(Structure, Of(n => n.Text == "Table"), "编辑表格");
+            Tab(Editor<SMMainFormControl>());
+            // A left click on the lay's node in the XML tree shows it in the property grid; its EventID typed there.
             TreeView tree = XmlTreeViewControl.TheInstance.XmlTreeView;
             TreeNode node = All(tree.Nodes).First(n => n.Tag is Lay && ((Lay)n.Tag).LayID == 1);
-            // A left click on the lay's node shows it in the property grid.
-            typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+            node.EnsureVisible();
+            Pump(200);
+            X(At(tree, Middle(node.Bounds)) + " click 1");
             PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
-            Assert.Same(node.Tag, grid.SelectedObject);
-            Edit("EventID", "Prices", "Quotes");
-            Func<string> written = () => Doc.SelectSingleNode("//lay[LayID='1']/EventID").InnerText;
-            Assert.Equal("Prices", written());
-            MainForm.xmlTreeViewControl.OnUndo();
-            Assert.Equal("Quotes", written());
-            Assert.Equal("Quotes", ((Lay)node.Tag).EventID);
+            Assert.Equal("Quotes", ((Lay)grid.SelectedObject).EventID);
+            Row(grid, "EventID");
+            Control box = All(grid).First(c => c is TextBox && c.Visible);
+            X(At(box, new Point(box.Width / 2, box.Height / 2)) + " click 1");
+            X("key ctrl+a");
+            X("type Prices");
+            Key(Keys.Return);
+            // Saved with the table designer open.
+            SaveXml();
+            Assert.Equal("Prices", Saved().SelectSingleNode("//lay[LayID='1']/EventID").InnerText);
         }
 
         [Fact]
@@ -366,34 +360,6 @@ namespace StrategyStudio.Tests
             return board;
         }
 
-        /// <summary>(The align test still uses it.) A control-panel designer in a window of its own (as StudioDesignTests places a control) with two text boxes and their labels, dragged from the toolbox.</summary>
-        private static DesignBoard HostBoard(Form host, out ControlsEditorControl editor)
-        {
-            editor = new ControlsEditorControl { Dock = DockStyle.Fill };
-            host.Controls.Add(editor);
-            host.Controls.AddRange(editor.GetToolStrips().ToArray());
-            host.Show();
-            editor.LoadData(new CustomEvent(), ControlPanelType.ControlEventPanel);
-            DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
-            foreach (int y in new[] { 40, 100 })
-            {
-                ToolStripItem textBox = Item(editor, "toolStripButton_TextBox");
-                Raise(textBox.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(textBox));
-                Raise(board, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 40 + y, y, 0));
-                Raise(board, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, 140 + y, y + 30, 0));
-                board.Refresh();
-                Raise(board, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 140 + y, y + 30, 0));
-            }
-            return board;
-        }
-
-        private static void Raise(object target, string method, EventArgs e)
-        {
-            Type type = target is ToolStrip ? typeof(ToolStrip) : typeof(Control);
-            type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
-        }
-
-
         /// <summary>An item of the board's right-click menu.</summary>
         private static void BoardMenu(DesignBoard board, string name)
         {
@@ -406,11 +372,6 @@ namespace StrategyStudio.Tests
             DesignControl first = board.DesignControls.Cast<DesignControl>().First(c => c is DesignTextBox);
             X(At(board, new Point(first.Location.X + 5, first.Location.Y + 5)) + " click 1");
             return first;
-        }
-
-        private static string[] Xs(DesignBoard board)
-        {
-            return board.DesignControls.Cast<DesignControl>().Where(c => c.ControlState != ControlStates.Delete).Select(c => c.GetType().Name + "@" + c.Location.X).ToArray();
         }
 
         [Fact]
@@ -435,20 +396,20 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void SelectedControlsAlignLeftAndUndoPutsThemBack()
+        public void ControlPlacedOnTheBoardIsUndoneAndRedone()
         {
             ControlsEditorControl editor;
-            using (Form host = new Form { Width = 600, Height = 500 })
-            {
-                DesignBoard board = HostBoard(host, out editor);
-                string[] before = Xs(board);
-                Raise(board.ContextMenuStrip, "OnItemClicked", new ToolStripItemClickedEventArgs(board.ContextMenuStrip.Items["toolStripSelectAll"]));
-                ToolStripItem align = Item(editor, "toolStripButton_AlignLefts");
-                Raise(align.Owner, "OnItemClicked", new ToolStripItemClickedEventArgs(align));
-                Assert.Single(board.DesignControls.Cast<DesignControl>().Select(c => c.Location.X).Distinct());
-                Item(editor, "undoToolStripButton").PerformClick();
-                Assert.Equal(before, Xs(board));
-            }
+            DesignBoard board = Board(out editor, 40);
+            // The text box comes with its label; undo takes both away, redo brings them back, and the layout keeps it.
+            Func<string[]> placed = () => board.DesignControls.Cast<DesignControl>().Where(c => c.ControlState != ControlStates.Delete).Select(c => c.GetType().Name).OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "DesignLabelRelation", "DesignTextBox" }, placed());
+            Click(Item(editor, "undoToolStripButton"));
+            Assert.Empty(placed());
+            Click(Item(editor, "redoToolStripButton"));
+            Assert.Equal(new[] { "DesignLabelRelation", "DesignTextBox" }, placed());
+            BoardMenu(board, "tsmiSave");
+            SaveXml();
+            Assert.NotNull(Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']"));
         }
 
         [Fact]
@@ -461,6 +422,43 @@ namespace StrategyStudio.Tests
             BoardMenu(board, "toolStripPaste");
             Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignTextBox));
             Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignLabelRelation));
+        }
+    }
+
+    /// <summary>
+    /// Closes a modal window that nothing in the test answers (a message box, a fault's dialog) after 15 seconds, so no
+    /// wait in a test blocks for good; the test then fails naming it.
+    /// </summary>
+    sealed class Watchdog : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 1000 };
+        private readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+        private readonly List<string> closed = new List<string>();
+
+        public Watchdog()
+        {
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (!seen.ContainsKey(f))
+                    {
+                        seen[f] = DateTime.Now;
+                    }
+                    else if (DateTime.Now > seen[f].AddSeconds(15))
+                    {
+                        closed.Add(f.Text + ": " + Tools.Tests.Dialogs.Text(f));
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+            Assert.Empty(closed);
         }
     }
 }
