@@ -331,13 +331,17 @@ namespace StrategyStudio.Tests
             TreeView tree = MainForm.xmlStuctureTreeControl.XmlStructureTreeView;
             Tools.Tests.Dialogs.While(() => Menu(tree, n => ((CustomTreeNode)n).XmlTreeViewNode4Structure.XmlObject is WorkSpacePart, "添加Sub"), f =>
             {
-                Sub sub = (Sub)All(f).OfType<PropertyGrid>().Single().SelectedObject;
+                // Any other window (a message box) is closed, so the test goes on and fails.
+                PropertyGrid grid = All(f).OfType<PropertyGrid>().SingleOrDefault();
+                if (grid == null) return true;
+                Sub sub = (Sub)grid.SelectedObject;
                 sub.SubID = sub.SplitterWndID = "Extra";
                 All(f).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
                 return false;
             });
             Tools.Tests.Dialogs.While(() => Menu(tree, n => ((CustomTreeNode)n).XmlTreeViewNode4Structure.Tag is Sub && ((Sub)((CustomTreeNode)n).XmlTreeViewNode4Structure.Tag).SubID == "Extra", "添加Lay"), f =>
             {
+                if (f.AcceptButton == null) return true;
                 f.AcceptButton.PerformClick();
                 return false;
             });
