@@ -36,13 +36,16 @@ namespace Tools.Tests
         private static DialogResult Poll(Func<DialogResult> show, Func<Form, bool> handle)
         {
             var opened = Application.OpenForms.Cast<Form>().ToList();
+            var first = new Dictionary<Form, DateTime>();
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !opened.Contains(f)).ToList())
                     {
-                        if (handle(f))
+                        // A window the handler never closes (an unexpected message box) is closed after a minute, so no test blocks for good.
+                        if (!first.ContainsKey(f)) first[f] = DateTime.Now;
+                        if (DateTime.Now > first[f].AddSeconds(60) || handle(f))
                         {
                             f.Close();
                         }

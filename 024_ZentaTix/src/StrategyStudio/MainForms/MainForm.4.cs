@@ -297,6 +297,7 @@ namespace StrategyStudio.MainForms
                 // The cast assumes every tab's control derives from BaseControl; any other control
                 // type throws here.
                 SetCurrentToolStrips((DesignView.CustomControls.BaseControl)newPage.Control);
+                ((DesignView.CustomControls.BaseControl)newPage.Control).OnActive();
             }
             SetMainFormMenu();
             SetToolStripVisible();
