@@ -409,7 +409,13 @@ static void *dispatcher(void *arg)
         if (!queue_head) queue_tail = NULL;
         pthread_mutex_unlock(&queue_lock);
         if (item->line) on_line(item->conn, item->line);
-        else report_session(item->conn->kind, 0);
+        else {
+            /* A line closed before its session connected again (reported at once) is no news. */
+            pthread_mutex_lock(&lock);
+            int replaced = sessions[item->conn->kind].conn != NULL;
+            pthread_mutex_unlock(&lock);
+            if (!replaced) report_session(item->conn->kind, 0);
+        }
         free(item->line);
         free(item);
     }
