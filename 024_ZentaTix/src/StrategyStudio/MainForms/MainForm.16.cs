@@ -77,9 +77,11 @@ namespace StrategyStudio.MainForms
         private readonly XmlDocument m_doc4DebugLuaVMInEvent = new XmlDocument();
 
         /// <summary>
-        /// GUID of the Lua editor in front; the debugger's messages carry it.
+        /// GUID of the Lua editor in front (or of the strategy last opened).
         /// </summary>
         private string guid;
+        /// <summary>GUID of the Lua editor being debugged or run (PrepareDebugLua); empty while none is. The debugger's messages carry it.</summary>
+        private string debugGuid = "";
         /// <summary>The script being run; empty while nothing runs, as the editors test it.</summary>
         private string luaScript = "";
         private int startLine;
@@ -89,8 +91,8 @@ namespace StrategyStudio.MainForms
 
         public string GUID
         {
-            get { return guid; }
-            set { guid = value; }
+            get { return debugGuid; }
+            set { debugGuid = value; }
         }
 
         public string LuaFileName
