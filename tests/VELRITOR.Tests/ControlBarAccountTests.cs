@@ -19,32 +19,6 @@ namespace VELRITOR.Tests
 
         private readonly Session session;
 
-        /// <summary>The confirmation the bar's start asks for where its environment says f=1 and the server
-        /// IsCheckInvestorPassword=1 (ChckAccount_New): the user's accounts are listed, and an account passes
-        /// only with its trading password.</summary>
-        [Fact]
-        public void AnInvestorAccountIsConfirmedOnlyWithItsTradingPassword()
-        {
-            object result = null;
-            string refused = null;
-            using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())   // the bar's -WEBSERVICESURL
-            Tools.Tests.Dialogs.While(() =>
-            {
-                CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("CheckUserAccount_New",
-                    new object[] { "Edit", session.Bar, service.Url, CallBackClass.OwnerID, CallBackClass.OwnerType }, ref result);
-                return DialogResult.None;
-            }, form =>
-            {
-                if (!(form is ConfirmAccountDialog_New)) return false;
-                Label message = Session.Get<Label>(form, "labelMessage");
-                form.BeginInvoke(new MethodInvoker(() => Confirm(form, "wrong")));
-                Tools.Tests.Dialogs.When(() => message.Text.StartsWith("认证失败"), () => { refused = message.Text; Confirm(form, "c001"); });
-                return false;
-            });
-            Assert.Equal("认证失败：INV001", refused);
-            Assert.Contains("a:INV001,p:c001", (string)result);
-        }
-
         [Fact]
         public void TheCashRefreshAsksLoginSSToRefreshTheUsersCashData()
         {
@@ -63,15 +37,6 @@ namespace VELRITOR.Tests
             var fields = kept.Rows.Cast<DataRow>().ToDictionary(r => (string)r["FieldName"], r => (string)r["FieldValue"]);
             Assert.Equal("demo", fields["UserID"]);
             Assert.Equal("0", fields["RefreshUserCashDataFlag"]);
-        }
-
-        /// <summary>Ticks the listed account INV001, types its password and clicks 确定.</summary>
-        private static void Confirm(Form dialog, string password)
-        {
-            AccountItemControl_New item = Session.Get<FlowLayoutPanel>(dialog, "panelAccounts").Controls.OfType<AccountItemControl_New>().Single(a => a.InvestorID == "INV001");
-            item.cbxLogin.Checked = true;
-            item.textBoxPwd.Text = password;
-            Session.Get<Button>(dialog, "buttonOK").PerformClick();
         }
     }
 }

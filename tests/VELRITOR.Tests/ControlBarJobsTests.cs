@@ -16,7 +16,7 @@ using Xunit;
 namespace VELRITOR.Tests
 {
     /// <summary>The control bar's own jobs in the logged-in session: agreement, connection settings,
-    /// exit saving the layout, strategy upgrade, order and quote status.</summary>
+    /// strategy upgrade, order and quote status (exit saving the layout and user settings: ControlBarStartJobsTests).</summary>
     [Collection("session")]
     public class ControlBarJobsTests
     {
@@ -109,88 +109,6 @@ namespace VELRITOR.Tests
                 else if (f is IpConnect)
                     f.BeginInvoke(new MethodInvoker(() => { edit(f); f.Close(); }));
                 return false;
-            });
-        }
-
-        /// <summary>Runs a job against the web service stand-in, as the bar's -WEBSERVICESURL switch names it.</summary>
-        private void WithWebService(Action<WebService.Tests.StandIn> job)
-        {
-            string keptUrl = CallBackClass.WebServiceURL;
-            using (WebService.Tests.StandIn service = new WebService.Tests.StandIn())
-                try
-                {
-                    Set("m_WebServiceURL", CallBackClass.WebServiceURL = service.Url);
-                    WebServiceHelper.GetInstance().Url = service.Url;
-                    job(service);
-                }
-                finally
-                {
-                    Set("m_WebServiceURL", "");
-                    CallBackClass.WebServiceURL = keptUrl;
-                }
-        }
-
-        /// <summary>退出 with 保存布局 ticked sends the bar's place, where its user moved it, to the web service
-        /// (the launcher writes it for the next start, which puts the bar there: LauncherStartTests).</summary>
-        [Fact]
-        public void ExitSavingTheLayoutSendsTheBarsPlaceToTheWebService()
-        {
-            FormClosingEventHandler stay = (s, e) => e.Cancel = true;
-            WithWebService(service =>
-            {
-                try
-                {
-                    session.Bar.Location = new Point(30, 40);   // dragged by its caption
-                    session.Bar.Width = 500;
-                    // The session's bar is never shown, so its 退出 button is clicked through its handler; the session goes on:
-                    // the bar's own closing work is skipped and the close refused.
-                    CallBackClass.DTSIsClosing = true;
-                    session.Bar.FormClosing += stay;
-                    Tools.Tests.Dialogs.While(() => { Call("buttonExit_Click", null, EventArgs.Empty); return DialogResult.None; }, f =>
-                    {
-                        if (!(f is VELRITOR.Dialogs.ExistDialog)) return false;
-                        Assert.True(((VELRITOR.Dialogs.ExistDialog)f).checkBoxSaveLayout.Checked);
-                        ((Button)f.AcceptButton).PerformClick();
-                        return false;
-                    });
-                    Assert.Contains("<Form name=\"ControlBar\"><X>30</X><Y>40</Y><W>500</W>", WebServiceHelper.GetInstance().GetFormLayout(CallBackClass.VELRITORConfigDirectory, CallBackClass.OwnerID));
-                }
-                finally
-                {
-                    session.Bar.FormClosing -= stay;
-                    CallBackClass.DTSIsClosing = false;
-                    WebServiceHelper.GetInstance().Execute("delete from gdts_formlayout where ContentType = '" + CallBackClass.VELRITORConfigDirectory + "'");
-                }
-            });
-        }
-
-        /// <summary>系统 → 用户设置: a setting's value edited in the grid is saved by 保存.</summary>
-        [Fact]
-        public void AUserSettingEditedInTheGridIsSaved()
-        {
-            WithWebService(service =>
-            {
-                var web = WebServiceHelper.GetInstance();
-                web.Execute("insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'issue 34')");
-                try
-                {
-                    Tools.Tests.Dialogs.While(() => { Session.Get<ToolStripMenuItem>(session.Bar, "ToolStripMenuItemUserConfig").PerformClick(); return DialogResult.None; }, f =>
-                    {
-                        if (f.Text != "用户设置") return true;   // the box saying it was saved
-                        f.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            DataGridView grid = f.Controls.OfType<DataGridView>().Single();
-                            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["SettingID"].Value == "T34").Cells["SettingValue"];
-                            grid.BeginEdit(true);
-                            grid.EditingControl.Text = "2";
-                            f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<Button>()).Concat(f.Controls.OfType<Button>()).Single(b => b.Text == "保存").PerformClick();
-                            f.Close();
-                        }));
-                        return false;
-                    });
-                    Assert.Equal("2", web.Query("select SettingValue from gdts_usersettings where UserID = 'demo' and SettingID = 'T34'").Tables[0].Rows[0][0]);
-                }
-                finally { web.Execute("delete from gdts_usersettings where UserID = 'demo' and SettingID = 'T34'"); }
             });
         }
 

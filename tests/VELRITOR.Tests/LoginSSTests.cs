@@ -14,24 +14,6 @@ namespace VELRITOR.Tests
         public LoginSSTests(Session session) { this.session = session; }
 
         [Fact]
-        public void APasswordChangeWithAWrongOldPasswordIsRefusedThenTheRightOneChangesIt()
-        {
-            var dialog = new LuaFrameWork.SMGui.ChangePwdDialog("") { UserID = "demo" };
-            var messages = new List<string>();
-            dialog.Shown += (s, e) => Change(dialog, "wrong");
-            DialogResult result = Tools.Tests.Dialogs.While(dialog, box =>
-            {
-                messages.Add(Tools.Tests.Dialogs.Text(box));
-                if (messages.Count == 1) Tools.Tests.Dialogs.When(() => !box.Visible, () => Change(dialog, "demo123"));
-                return true;
-            });
-            Assert.Contains("原密码错误", messages[0]);
-            Assert.Contains("修改密码成功", messages[1]);
-            Assert.Equal(DialogResult.OK, result);
-            session.Password = "demo456";
-        }
-
-        [Fact]
         public void TheLockedControlBarRefusesAWrongPasswordAndUnlocksWithTheUsersOwn()
         {
             session.Bar.GetType().GetMethod("LockScrean", Session.Any).Invoke(session.Bar, null);
@@ -67,14 +49,6 @@ namespace VELRITOR.Tests
         private static void Unlock(Form dialog, string password)
         {
             Session.Get<TextBox>(dialog, "textBoxPwd").Text = password;
-            Session.Get<Button>(dialog, "buttonOK").PerformClick();
-        }
-
-        private static void Change(Form dialog, string oldPassword)
-        {
-            Session.Get<TextBox>(dialog, "textBoxOldPwd").Text = oldPassword;
-            Session.Get<TextBox>(dialog, "textBoxNewPwd1").Text = "demo456";
-            Session.Get<TextBox>(dialog, "textBoxNewPwd2").Text = "demo456";
             Session.Get<Button>(dialog, "buttonOK").PerformClick();
         }
     }

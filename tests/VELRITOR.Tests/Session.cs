@@ -29,7 +29,7 @@ namespace VELRITOR.Tests
         /// <summary>The message boxes the log-in showed, and whether the dialog was still open after the first.</summary>
         public readonly List<string> LoginMessages = new List<string>();
         public bool OpenAfterWrongPassword;
-        /// <summary>The user's password now (a test may change it).</summary>
+        /// <summary>The user's password.</summary>
         public string Password = "demo123";
         public const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 

@@ -1,0 +1,120 @@
+using System.Linq;
+using Xunit;
+using static VELRITOR.Tests.LauncherStart;
+
+namespace VELRITOR.Tests
+{
+    /// <summary>The control bar's jobs from the launcher's start (VELRITOR.exe in its own process), worked on the
+    /// screen as its user works them; what they keep is read from the stand-ins' database.</summary>
+    public class ControlBarStartJobsTests
+    {
+        private static string Layout(int x, int y, int w)
+        {
+            return "<Layout><Form name=\"ControlBar\"><X>" + x + "</X><Y>" + y + "</Y><W>" + w + "</W><H>87</H></Form></Layout>";
+        }
+
+        /// <summary>The last log-in notice closed with its 确定; the bar as it is shown then.</summary>
+        private static Shown Started()
+        {
+            Shown notice = Wait("^最后一次登录时间$");
+            Click(In(notice, "^确定$"));
+            return Wait("^VELRITOR$");
+        }
+
+        /// <summary>With the environment's f=1 (-LoginAccountsType 1) and the server's IsCheckInvestorPassword 1 the start asks for
+        /// the user's investor accounts: INV001 is listed, refused with a wrong trading password and confirmed with its own.</summary>
+        [Fact]
+        public void TheStartConfirmsTheUsersInvestorAccountWithItsTradingPassword()
+        {
+            using (new LauncherStart(" -LoginAccountsType 1", null, "insert or replace into GlobalVariableTable values ('IsCheckInvestorPassword', '1', datetime('now'), datetime('now'))"))
+            {
+                Shown dialog = Wait("^资金账号认证$"), account = In(dialog, "^INV001$"), keyboard = In(dialog, "^\\.\\.\\.$");
+                Click(account, -19, 6);   // its tick box
+                Click(keyboard, -50, 13);   // its password box
+                Type("wrong");
+                Click(In(dialog, "^确定$"));
+                Assert.NotNull(Wait("^认证失败：INV001$", 30));
+                Click(keyboard, -50, 13);
+                Type("", "End BackSpace BackSpace BackSpace BackSpace BackSpace");
+                Type("c001");
+                Click(In(dialog, "^确定$"));
+                Assert.NotNull(Wait("^最后一次登录时间$", 30));   // the start goes on
+                Assert.Null(Wait("^资金账号认证$", 0));
+            }
+        }
+
+        /// <summary>退出 with 保存布局 saves the place the user dragged the bar to (restored first: its start minimizes it) and its
+        /// width; the next start, given that layout by the launcher, opens the bar that wide. (Its place is set while the start
+        /// keeps it minimized, and Mono without a window manager leaves a minimized window where it is, restored or not.)</summary>
+        [Fact]
+        public void ExitSavingTheLayoutKeepsTheBarsPlaceAndWidthForTheNextStart()
+        {
+            string saved;
+            using (LauncherStart start = new LauncherStart("", Layout(60, 100, 1200)))
+            {
+                Shown bar = Started();
+                Click(bar, bar.W - 49, 10);   // the caption's restore button
+                Drag(bar.X + 300, bar.Y + 10, 100, 300);
+                Shown moved = Wait("^VELRITOR$");
+                Assert.Equal(new[] { bar.X + 100, bar.Y + 300 }, new[] { moved.X, moved.Y });
+                Click(In(moved, "^退出$"));
+                Assert.NotNull(Wait("^停止策略$", 30));
+                Click(Windows().Single(w => w.Name == "退出" && w.W == 80));   // the exit dialog's button, 保存布局 ticked
+                Assert.True(start.BarEnds());
+                saved = start.Sql("select FormLayout from gdts_formlayout where DTSUserID = 'demo'");
+                Assert.Contains("<Form name=\"ControlBar\"><X>" + moved.X + "</X><Y>" + moved.Y + "</Y><W>1200</W>", saved);
+            }
+            using (new LauncherStart("", saved))
+                Assert.Equal(1200, Started().W);
+        }
+
+        /// <summary>系统 → 用户设置: a value typed into the grid is saved to gdts_usersettings by 保存, the cell still being edited.</summary>
+        [Fact]
+        public void AUserSettingTypedInTheGridIsSavedOnTheServer()
+        {
+            using (LauncherStart start = new LauncherStart("", null, "insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'issue 34')"))
+            {
+                Click(Started(), 89, 52);   // 系统
+                Type("", "Down Down Down Down Return");   // 用户设置
+                Shown dialog = Wait("^用户设置$");
+                Type("", "Right Right");   // the setting's value
+                Type("2");
+                Click(In(dialog, "^保存$"));
+                Click(Wait("^OK$", 30));   // 保存成功
+                Assert.Equal("2", start.Sql("select SettingValue from gdts_usersettings where UserID = 'demo' and SettingID = 'T34'"));
+            }
+        }
+
+        /// <summary>The environment's l=1 (-LoginType 1 -needLogin 1) asks for the log-in; an initial password (PasswordState 0 after
+        /// a first log-in) is refused by LoginSS with ReplyStatus 5, and the password change it opens changes it on the server.</summary>
+        [Fact]
+        public void ALogInWithAnInitialPasswordChangesItFirst()
+        {
+            using (LauncherStart start = new LauncherStart(" -LoginType 1 -needLogin 1", null, "update UserStateTable set PasswordState = 0 where UserID = 'demo'"))
+            {
+                Shown renew = Wait("^点击更换$"), code = Wait("^验证码：$");
+                Click(Wait("^密  码：$"), 127, 6);
+                Type("demo123");
+                Shown change = null;
+                for (int tries = 0; tries < 3 && change == null; tries++)   // a captcha misread is refused and a new one shown
+                {
+                    Click(code, 127, 6);
+                    Type(Captcha(renew.X - 103, renew.Y - 7));
+                    Click(Wait("^登录$"));
+                    Click(Wait("^OK$", 30));
+                    change = Wait("^修改密码$", 10);
+                }
+                Assert.NotNull(change);
+                Click(In(change, "^旧密码$"), 110, 6);
+                Type("demo123");
+                Click(In(change, "^新密码$"), 110, 6);
+                Type("demo456");
+                Click(In(change, "^确认新密码$"), 134, 6);
+                Type("demo456");
+                Click(In(change, "^确定$"));
+                Click(Wait("^OK$", 30));   // 密码修改成功
+                Assert.Equal("demo456|1", start.Sql("select u.Password, s.PasswordState from UserTable u join UserStateTable s on s.UserID = u.UserID where u.UserID = 'demo'"));
+            }
+        }
+    }
+}
