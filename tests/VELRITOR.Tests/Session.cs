@@ -38,7 +38,7 @@ namespace VELRITOR.Tests
             int gui = WebService.Tests.StandIn.FreePort(), ssl = WebService.Tests.StandIn.FreePort();
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "EventServer.exe");
             server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            server.StandardOutput.ReadLine();   // written once it listens
+            System.Threading.Tasks.Task.Run(() => server.StandardOutput.ReadLine()).Wait(60000);   // written once it listens
             try { LogIn(gui, ssl); }
             catch { Dispose(); throw; }
         }
@@ -53,6 +53,8 @@ namespace VELRITOR.Tests
             LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = Bar };
             login.textBoxUserID.Text = CallBackClass.OwnerID;
             login.Shown += (s, e) => Enter(login, "wrong");
+            Timer limit = new Timer { Interval = 120000, Enabled = true };   // a log-in the server never answers: the dialog is closed, no test waits for ever
+            limit.Tick += (s, e) => login.Close();
             LoginResult = Tools.Tests.Dialogs.While(login, box =>
             {
                 LoginMessages.Add(Tools.Tests.Dialogs.Text(box));
@@ -65,6 +67,7 @@ namespace VELRITOR.Tests
                 }
                 return true;
             });
+            limit.Dispose();
             login.Dispose();   // on this thread: its finaliser fails in Mono's Form.Dispose
         }
 
@@ -87,7 +90,7 @@ namespace VELRITOR.Tests
         public void Dispose()
         {
             if (!server.HasExited) server.Kill();
-            server.WaitForExit();
+            server.WaitForExit(30000);
             File.Delete(database);
         }
     }

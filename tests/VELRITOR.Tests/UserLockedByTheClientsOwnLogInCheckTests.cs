@@ -23,7 +23,7 @@ namespace VELRITOR.Tests
         /// <summary>Sets the stand-in's data over its own line protocol: the bar's connections have closed.</summary>
         private static void Prepare(string sql)
         {
-            using (System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient(CallBackClass.HostIp, CallBackClass.HostPort))
+            using (System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient(CallBackClass.HostIp, CallBackClass.HostPort) { ReceiveTimeout = 30000 })
             {
                 System.IO.StreamWriter writer = new System.IO.StreamWriter(tcp.GetStream());
                 writer.Write("SQL\t1\tM\tUserStateTable\t_Query\t" + sql + "\n");
@@ -48,6 +48,10 @@ namespace VELRITOR.Tests
             LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = session.Bar };
             login.textBoxUserID.Text = "demo";
             login.Shown += (s, e) => Enter(login, "guess1");
+            // A box the handler misses would keep the modal loop for ever: after two minutes the forms this test opened are closed.
+            List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer { Interval = 120000, Enabled = true };
+            limit.Tick += (s, e) => Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
             try
             {
                 // Each refusal's box closed, the next password is typed with the new captcha; the seventh is the right one.
@@ -66,6 +70,7 @@ namespace VELRITOR.Tests
                 CallBackClass.HostIpList = hosts;
                 CallBackClass.LoginPassword = password;
                 CallBackClass.IsuserLB = balanced;
+                limit.Dispose();
                 login.Dispose();
             }
             string state = new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, "select FaildCount || ' ' || PasswordState as State from UserStateTable where UserID = 'demo'", "_Query").Rows[0][0].ToString();
