@@ -29,9 +29,7 @@ namespace VELRITOR.Tests
                 Type("wrong");
                 Click(In(dialog, "^确定$"));
                 Assert.NotNull(Wait("^认证失败：INV001$", 30));
-                Click(keyboard, -50, 13);
-                Type("", "End BackSpace BackSpace BackSpace BackSpace BackSpace");
-                Type("c001");
+                Enter(keyboard, -50, 13, "c001");
                 Click(In(dialog, "^确定$"));
                 Assert.NotNull(Wait("^最后一次登录时间$", 30));   // the start goes on
                 Assert.Null(Wait("^资金账号认证$", 0));
