@@ -7,4 +7,8 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 # The runner sits beside the tests, so Application.StartupPath is out/tests/ while they run.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
-xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain
+xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
+# The programs the tests start from out/ leave their caches there (the bar's handle tables, the server's version
+# buffer, the Studio's navigator file); a fresh install has none.
+rm -rf out/HOST_Data out/Data/SMData.db out/Data/VELRITORHandleData.db out/Data/Navigator/LocalStrategy.xml
+exit $rc
