@@ -18,6 +18,7 @@ using RaltaVo.Dialogs.GlobalConfig;
 using RaltaVo.MdiForms;
 using StrategyMonitor.Server;
 using Xunit;
+using static VELRITOR.Tests.LauncherStart;
 
 namespace VELRITOR.Tests
 {
@@ -232,23 +233,6 @@ namespace VELRITOR.Tests
             Assert.False(helper.GetCurrentUserPriviledge("520"));
         }
 
-        [Fact]
-        public void TheGroupsGrantIsEditedFromItsUsersView()
-        {
-            FunctionListManagerForm form = OpenPrivileges();
-            DataGridView grants = Session.Get<DataGridView>(form, "dataGridViewPriviledge");
-            grants.ClearSelection();
-            grants.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["ColumnUFunctionID"].Value.ToString() == "601").Selected = true;
-            Privilege(form, "buttonPriviledgeEdit", edit => edit.richTextBoxDiscription.Text = "Order templates for traders");
-            List<string> told = Answering(() => Call(form, "buttonPriviledgeSave_Click"), DialogResult.OK);
-            form.Close();
-            const string grant = " where FunctionID = 601 and UserID = '-1' and GroupID = '1'";
-            string saved = Value("select Remarks from DTSFunctionPriviledgeTable" + grant);
-            new CommonAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession, "update DTSFunctionPriviledgeTable set Remarks = ''" + grant, "1");
-            Assert.Equal(new[] { "保存权限信息成功!" }, told);
-            Assert.Equal("Order templates for traders", saved);
-        }
-
         /// <summary>The feature-switch window on its 用户权限设置 page, showing the user's and his group's grants.</summary>
         private FunctionListManagerForm OpenPrivileges()
         {
@@ -370,6 +354,109 @@ namespace VELRITOR.Tests
                 DataSet saved = WebServiceHelper.GetInstance().Query("select SettingValue from gdts_usersettings where SettingID = '" + id + "'");
                 Assert.Equal(new[] { "保存成功!" }, told);
                 Assert.Equal("1", saved.Tables[0].Rows[0][0].ToString());
+            }
+        }
+    }
+
+    /// <summary>
+    /// The admin windows as their users open them: VELRITOR.exe started by the launcher with the window's switch
+    /// (LauncherStart, its own process and stand-ins), worked with the pointer and the keys; what they keep is read
+    /// from the stand-ins' database.
+    /// </summary>
+    public class AdminSwitchStartTests
+    {
+        /// <summary>The last log-in notice closed with its 确定; the window the switch opened.</summary>
+        private static Shown Opened(string window)
+        {
+            Shown notice = Wait("^最后一次登录时间$", 30), ok = notice == null ? null : In(notice, "^确定$");
+            if (ok != null) Click(ok);
+            return Wait(window);
+        }
+
+        /// <summary>The bar started with a switch, and the window it opened; started again if libgdiplus (GdipDeleteRegion) aborted it as it drew.</summary>
+        private static LauncherStart Start(string switches, string window, out Shown opened)
+        {
+            LauncherStart start = new LauncherStart(switches, null);
+            if ((opened = Opened(window)) != null || start.BarRuns) return start;
+            start.Dispose();
+            start = new LauncherStart(switches, null);
+            opened = Opened(window);
+            return start;
+        }
+
+        /// <summary>-FEATURELIST on its 用户权限设置 page.</summary>
+        private static LauncherStart Privileges(out Shown form)
+        {
+            LauncherStart start = Start(" -FEATURELIST 1", "^系统功能列表及权限管理$", out form);
+            Click(form, 120, 9);   // the page's tab
+            Wait("^添加$");
+            return start;
+        }
+
+        [Fact]
+        public void APrivilegeIsAddedWithAFunctionPickedFromTheFunctionList()
+        {
+            Shown form;
+            using (LauncherStart start = Privileges(out form))
+            {
+                Click(In(form, "^添加$"));
+                Shown add = Wait("^添加权限设置项$");
+                Click(In(add, "^\\.\\.\\.$"));
+                Shown picker = Wait("^选择功能$");
+                Click(picker, 66, 56);   // 601's tick box (Order templates)
+                Click(In(picker, "^确定$"));
+                Click(In(add, "^用户名：$"), 140, 6);   // its user list
+                Click(In(add, "^用户名：$"), 140, 70);   // keyuser, its fourth
+                Click(In(add, "^确定$"));
+                Click(In(form, "^保存$"));
+                Click(Wait("^OK$", 30));   // 保存权限信息成功!
+                Assert.Equal("1", start.Sql("select PriviledgeValue from DTSFunctionPriviledgeTable where FunctionID = 601 and UserID = 'keyuser' and GroupID = '-1'"));
+            }
+        }
+
+        /// <summary>The shipped grant of group Traders (UserID -1), shown in its user demo's view, edited there.</summary>
+        [Fact]
+        public void TheGroupsGrantIsEditedFromItsUsersView()
+        {
+            Shown form;
+            using (LauncherStart start = Privileges(out form))
+            {
+                Click(In(form, "^用户名:$"), 150, 5);
+                Type("", "Down Return");   // demo
+                Click(form, 40, 102);   // the grant's row
+                Click(In(form, "^编辑$"));
+                Shown edit = Wait("^修改权限设置项$");
+                Click(In(edit, "^说明：$"), 150, 20);
+                Type("\"Order templates for traders\"");
+                Click(In(edit, "^确定$"));
+                Click(In(form, "^保存$"));
+                Click(Wait("^OK$", 30));   // 保存权限信息成功!
+                Assert.Equal("Order templates for traders|1", start.Sql("select Remarks, PriviledgeValue from DTSFunctionPriviledgeTable where FunctionID = 601 and UserID = '-1' and GroupID = '1'"));
+            }
+        }
+
+        /// <summary>-ASSIGNSTRATEGY: 策略升级 on S1001 offers its published versions; 2_1 chosen, the description
+        /// added to and the wizard finished moves demo's P1/S1001 to it and keeps the description.</summary>
+        [Fact]
+        public void TheAssignmentWizardMovesAStrategyToAPublishedVersionChosenInIt()
+        {
+            Shown form;
+            using (LauncherStart start = Start(" -ASSIGNSTRATEGY 1", "^后台策略分配$", out form))
+            {
+                System.Threading.Thread.Sleep(3000);   // its strategies listed
+                Click(form, 560, 90);   // S1001
+                Click(In(form, "^策略升级$"));
+                Click(Wait("^策略版本号:$"), 200, 6);
+                Type("", "Up Return");   // 2_1, above the version it runs (1_1)
+                Click(Wait("^策略描述:$"), 120, 20);
+                Type("", "ctrl+End");
+                Type("\", wider stop\"");
+                for (int step = 0; step < 6 && Wait("^完成$", 2) == null; step++)
+                    Click(Wait("^下一步$"));
+                Click(Wait("^完成$"));
+                for (int wait = 0; wait < 30 && Wait("^编辑交易方案", 0) != null; wait++) System.Threading.Thread.Sleep(1000);   // saved as it closes
+                Assert.Equal("2_1", start.Sql("select SVNVersion from DTSUserPortfolioStrategyTable where UserID = 'demo' and PortfolioID = 'P1' and StrategyID = 'S1001'"));
+                Assert.EndsWith("the long one, wider stop", start.Sql("select Description from DTSStrategyListTable where StrategyID = 'S1001'"));
             }
         }
     }

@@ -77,49 +77,5 @@ namespace VELRITOR.Tests
                 CallBackClass.OwnerType = ownerType;
             }
         }
-
-        [Fact]
-        public void TheAssignmentWizardUpgradesAStrategyToAPublishedVersionAndSavesItsNewDescription()
-        {
-            session.Bar.GetType().GetMethod("ShowAssignStrategyDialog", Session.Any).Invoke(session.Bar, null);
-            MainFastForm wizard = Application.OpenForms.OfType<MainFastForm>().Last();
-            DataGridView strategies = Session.Get<DataGridView>(wizard, "dataGridViewPSV");
-            Tools.Tests.Dialogs.Pump(() => strategies.Rows.Count > 0);
-            strategies.ClearSelection();
-            strategies.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1001").Selected = true;
-            string page = System.IO.Path.Combine(Application.StartupPath, "StrategyInstanceHtml", "P1_S1001_1_1.htm");
-            System.IO.File.Delete(page);
-            string description = Value("select Description from DTSStrategyListTable where StrategyID = 'S1001'");
-            List<string> told = new List<string>();
-            string[] versions = null;
-            // Each step as its user goes on to the next; on the first, the published version 2 and a new description.
-            Tools.Tests.Dialogs.While(() => Session.Get<Button>(wizard, "buttonStrategyUpgrade").PerformClick(), f =>
-            {
-                if (!(f is FastTransactionWinzard)) { told.Add(Tools.Tests.Dialogs.Text(f)); return true; }
-                if (Session.Get<int>(f, "m_step") == 1 && versions == null)
-                {
-                    ComboBox choice = Session.Get<ComboBox>(f, "comboBoxStrategyVersions");
-                    versions = choice.Items.Cast<System.Data.DataRowView>().Select(v => v["value"].ToString()).ToArray();
-                    choice.SelectedValue = "2_1";
-                    Session.Get<RichTextBox>(f, "textBoxVersionDescription").Text = "Crossing averages, wider stop";
-                }
-                Button finish = Session.Get<Button>(f, "buttonFinish");
-                (finish.Visible ? finish : Session.Get<Button>(f, "buttonNext")).PerformClick();
-                return f.IsDisposed;
-            });
-            wizard.Close();
-            const string where = " where UserID = 'demo' and PortfolioID = 'P1' and StrategyID = 'S1001'";
-            string version = Value("select SVNVersion from DTSUserPortfolioStrategyTable" + where);
-            string saved = Value("select Description from DTSStrategyListTable where StrategyID = 'S1001'");
-            bool shown = System.IO.File.Exists(page);   // the strategy's page, from the shipped template (made at the preview, under the version it opened with)
-            Modify("update DTSUserPortfolioStrategyTable set SVNVersion = '1'" + where);
-            Modify("update DTSStrategyListTable set Description = '" + description.Replace("'", "''") + "' where StrategyID = 'S1001'");
-            System.IO.File.Delete(page);
-            Assert.Empty(told);
-            Assert.Equal(new[] { "2_1", "1_1" }, versions);   // its versions of formal publishing (type 1), newest first
-            Assert.Equal("2_1", version);
-            Assert.Equal("Crossing averages, wider stop", saved);
-            Assert.True(shown);
-        }
     }
 }

@@ -1,89 +1,74 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using DataAccess.Data;
-using LuaFrameWork;
-using RaltaVo.Dialogs;
 using Xunit;
+using static VELRITOR.Tests.LauncherStart;
 
 namespace VELRITOR.Tests
 {
-    /// <summary>
-    /// The log-in dialog checking the user itself (ClientConfig's ISUSELB 0, the client's own host), against
-    /// the session's event server, as a client starts that is not yet logged in: its connections replace
-    /// the bar's, so this file sorts after UserKickOutTests, whose kick-out has closed the session's bar.
-    /// </summary>
-    [Collection("session")]
     public class UserLockedByTheClientsOwnLogInCheckTests
     {
-        private readonly Session session;
-        public UserLockedByTheClientsOwnLogInCheckTests(Session session) { this.session = session; }
-
-        /// <summary>Sets the stand-in's data over its own line protocol: the bar's connections have closed.</summary>
-        private static void Prepare(string sql)
-        {
-            using (System.Net.Sockets.TcpClient tcp = new System.Net.Sockets.TcpClient(CallBackClass.HostIp, CallBackClass.HostPort) { ReceiveTimeout = 30000 })
-            {
-                System.IO.StreamWriter writer = new System.IO.StreamWriter(tcp.GetStream());
-                writer.Write("SQL\t1\tM\tUserStateTable\t_Query\t" + sql + "\n");
-                writer.Flush();
-                new System.IO.StreamReader(tcp.GetStream()).ReadLine();
-            }
-        }
-
+        /// <summary>
+        /// VELRITOR.exe started as a site without the log-in strategy starts it (its environment's ClientConfig ISUSELB 0, the host
+        /// list ip:port with -i, -t and -sslport), against the event server stand-in and a database of its own: the log-in dialog
+        /// checks the user itself; five wrong passwords are refused, the sixth locks demo and then his own password is refused.
+        /// </summary>
         [Fact]
         public void WhenTheClientChecksTheLogInItselfFiveWrongPasswordsAreRefusedAndTheSixthLocksTheUser()
         {
-            string config = System.IO.Path.Combine(CallBackClass.GetDBDirectory(), "ClientConfig.xml");
-            string last = System.IO.Path.Combine(CallBackClass.GetDBDirectory(), "LoginInfo.xml");
-            string kept = System.IO.File.ReadAllText(config), keptLast = System.IO.File.Exists(last) ? System.IO.File.ReadAllText(last) : null;
-            string hosts = CallBackClass.HostIpList, password = CallBackClass.LoginPassword;
-            int balanced = CallBackClass.IsuserLB;
-            Prepare("update UserStateTable set PasswordState = 1, FaildCount = 0 where UserID = 'demo'");
-            // The site's settings: ClientConfig's ISUSELB 0 and the client's own host (-hostiplist ip:port -i ip -t port -sslport ...).
-            System.IO.File.WriteAllText(config, kept.Replace("<ISUSELB>1</ISUSELB>", "<ISUSELB>0</ISUSELB>"));
-            CallBackClass.HostIpList = CallBackClass.HostIp + ":" + CallBackClass.HostPort;
-            List<string> told = new List<string>();
-            LoginDialog_Client login = new LoginDialog_Client { ControlBarForm = session.Bar };
-            login.textBoxUserID.Text = "demo";
-            login.Shown += (s, e) => Enter(login, "guess1");
-            // A box the handler misses would keep the modal loop for ever: after two minutes the forms this test opened are closed.
-            List<Form> before = Application.OpenForms.Cast<Form>().ToList();
-            System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer { Interval = 120000, Enabled = true };
-            limit.Tick += (s, e) => Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
-            try
-            {
-                // Each refusal's box closed, the next password is typed with the new captcha; the seventh is the right one.
-                Tools.Tests.Dialogs.While(login, box =>
+            string install = Path.GetDirectoryName(Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar));
+            string database = Path.Combine(Path.GetTempPath(), "velritor-lock-" + System.Guid.NewGuid() + ".db");
+            int gui = WebService.Tests.StandIn.FreePort(), ssl = WebService.Tests.StandIn.FreePort();
+            string folder = Path.Combine(install, "LOCK_127.0.0.1_" + gui + "_" + ssl);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ClientConfig.xml"), File.ReadAllText(Path.Combine(install, "ClientConfig.xml")).Replace("<ISUSELB>1</ISUSELB>", "<ISUSELB>0</ISUSELB>"));
+            Process server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(install, "EventServer.exe") + "\" " + gui + " " + ssl + " \"" + database + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Task.Run(() => server.StandardOutput.ReadLine()).Wait(60000);   // written once it listens
+            Process bar = null;
+            using (Form owner = new Form { ShowInTaskbar = false })
+                try
                 {
-                    told.Add(Tools.Tests.Dialogs.Text(box));
-                    int tries = told.Count;
-                    Tools.Tests.Dialogs.When(() => !box.Visible, () => { if (tries < 7) Enter(login, tries < 6 ? "guess" + (tries + 1) : "demo123"); else login.Close(); });
-                    return true;
-                });
-            }
-            finally
-            {
-                System.IO.File.WriteAllText(config, kept);
-                if (keptLast != null) System.IO.File.WriteAllText(last, keptLast);
-                CallBackClass.HostIpList = hosts;
-                CallBackClass.LoginPassword = password;
-                CallBackClass.IsuserLB = balanced;
-                limit.Dispose();
-                login.Dispose();
-            }
-            string state = new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, "select FaildCount || ' ' || PasswordState as State from UserStateTable where UserID = 'demo'", "_Query").Rows[0][0].ToString();
-            Prepare("update UserStateTable set PasswordState = 1, FaildCount = 0 where UserID = 'demo'");
-            Assert.Equal(Enumerable.Repeat("登录认证错误 ！", 5).Concat(new[] { "登录认证错误,您的账户已锁定，请联系管理员 ！", "当前用户被锁定，请联系管理员！" }), told);
-            Assert.Equal("6 2", state);
+                    string start = "\"" + Path.Combine(install, "VELRITOR.exe") + "\" -LoginType 1 -needLogin 1 -h " + owner.Handle + " -companyCode LOCK -i 127.0.0.1 -hostiplist 127.0.0.1:" + gui + " -t " + gui + " -sslport " + ssl;
+                    Shown renew = null;
+                    for (int tries = 0; tries < 2 && renew == null && (bar == null || bar.HasExited); tries++)   // libgdiplus (GdipDeleteRegion) aborts a start now and then as it draws
+                    {
+                        bar = Process.Start(new ProcessStartInfo("mono", start) { UseShellExecute = false });
+                        renew = Wait("^点击更换$");
+                    }
+                    Shown user = Wait("^用户号：$");
+                    Click(user, 80, 6);
+                    Type("demo");
+                    string counted = "";
+                    foreach (string password in new[] { "guess1", "guess2", "guess3", "guess4", "guess5", "guess6", "demo123" })
+                    {
+                        string before = State(database);
+                        for (int tries = 0; tries < 3 && State(database) == before; tries++)   // a captcha misread is refused (验证码错误) and a new one shown
+                        {
+                            Enter(Wait("^密  码：$"), 80, 6, password);
+                            Enter(Wait("^验证码：$"), 80, 6, Captcha(renew.X - 103, renew.Y - 7));
+                            Click(Wait("^登录$"));
+                            Click(Wait("^OK$", 60));   // 登录认证错误 ！, at the sixth 您的账户已锁定, then 当前用户被锁定
+                        }
+                        counted += State(database).Split(' ')[0];
+                    }
+                    Assert.Equal("1234566", counted);
+                    Assert.Equal("6 2", State(database));
+                    Assert.NotNull(Wait("^登录$", 0));   // still asked: demo's own password is refused once he is locked
+                }
+                finally
+                {
+                    foreach (Process p in new[] { bar, server })
+                        if (p != null && !p.HasExited) { p.Kill(); p.WaitForExit(30000); }
+                    File.Delete(database);
+                    Directory.Delete(folder, true);
+                }
         }
 
-        private static void Enter(LoginDialog_Client login, string password)
+        /// <summary>demo's failed log-ins and password state in the stand-in's database.</summary>
+        private static string State(string database)
         {
-            login.textBoxPwd.Text = password;
-            Session.Get<TextBox>(login, "textBoxValidationCode").Text = Session.Get<string>(login, "m_ValidationCode");
-            Session.Get<Button>(login, "buttonOK").PerformClick();
+            return Run("sqlite3", "\"" + database + "\" \"select FaildCount || ' ' || PasswordState from UserStateTable where UserID = 'demo'\"");
         }
     }
 }
