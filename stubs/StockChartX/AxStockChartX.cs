@@ -150,7 +150,8 @@ namespace AxSTOCKCHARTXLib
                 int first = m_First > 0 ? m_First : LastVisibleRecord - MaxDisplayRecords + 1;
                 return Math.Max(1, Math.Min(first, Math.Max(1, LastVisibleRecord)));
             }
-            set { m_First = Math.Max(0, value); }
+            // A record after the last one is not taken (the view keeps its first record).
+            set { if (value <= RecordCount) m_First = Math.Max(0, value); }
         }
 
         private bool ScaleOnLeft
@@ -625,6 +626,10 @@ namespace AxSTOCKCHARTXLib
             for (int panel = 0; panel < m_Panels.Count; panel++)
             {
                 Rectangle area = PanelArea(panel);
+                if (area.Height < Font.Height)
+                {
+                    continue;   // a panel lower than its scale's text (one the next panel starts on) shows nothing
+                }
                 DrawScale(g, panel, area);
                 foreach (Series series in m_Series.Values.Where(s => s.Panel == panel))
                 {
@@ -675,7 +680,7 @@ namespace AxSTOCKCHARTXLib
                     {
                         g.DrawLine(grid, area.Left, y, area.Right, y);
                     }
-                    g.DrawString(value.ToString("F" + p.Precision, CultureInfo.InvariantCulture), Font, text, x, Math.Max(area.Top, y - Font.Height / 2));
+                    g.DrawString(value.ToString("F" + p.Precision, CultureInfo.InvariantCulture), Font, text, x, Math.Max(area.Top, Math.Min(area.Bottom - Font.Height, y - Font.Height / 2)));
                 }
             }
         }

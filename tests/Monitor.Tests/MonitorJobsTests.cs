@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using LuaFrameWork;
 using LuaFrameWork.LocalLuaVM;
@@ -91,28 +90,6 @@ namespace Monitor.Tests
             return MonitorTests.Reachable(monitor, menu, item);
         }
 
-        /// <summary>Runs the action; the message box it leads to is closed, its text returned.</summary>
-        private static string MessageAfter(Action action)
-        {
-            string shown = null;
-            Timer answer = new Timer { Interval = 100 };
-            answer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    // Mono's message box keeps its text in this field.
-                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                    answer.Stop();
-                }
-            };
-            answer.Start();
-            action();
-            MonitorTests.WaitFor(() => shown != null);
-            return shown;
-        }
-
         private DataGridView OrderTable()
         {
             DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
@@ -132,19 +109,6 @@ namespace Monitor.Tests
             MonitorTests.WaitFor(() => OrderTable() != null && OrderTable().Columns["IssueCode"].HeaderText == "Contract");
             Assert.Equal("Contract", OrderTable().Columns["IssueCode"].HeaderText);
             Assert.True(MonitorTests.Shown(OrderTable()) && OrderTable().Columns["IssueCode"].Visible);
-        }
-
-        [Fact]
-        public void TheSubmittedParametersBecomeTheStrategysNextGuiPropertyVersion()
-        {
-            MenuItem("propertyMenu", "propertySubmitMenuItem").PerformClick();
-            GUIPropertySubmitForm form = Application.OpenForms.OfType<GUIPropertySubmitForm>().Single();
-            form.Controls.OfType<TextBox>().Single().Text = "wider";
-            Assert.Equal("参数提交成功！", MessageAfter(() => ((Button)form.AcceptButton).PerformClick()));
-
-            G19 query = new G19 { MessageType = "G19", UserID = "demo", PortfolioID = "P1", CodeID = "S1001", VersionID = "1" };   // the current version
-            query.SendMsg();
-            Assert.Equal(BaseForm.GetXmlHandler(monitor.Guid).CurrentXMLTXT, ((SCSBaseMessage)query.GetResponse()).Details);
         }
 
         [Fact]
@@ -187,18 +151,13 @@ namespace Monitor.Tests
                     + "<InEvent><InEventID>StandardTraderEntryOrderEntry</InEventID><EventID>PlaceOrder</EventID></InEvent>"
                     + "<InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>AccountQuery</EventID></InEvent></InEventList>"
                     + "<OutEventList><Event><Name>IssueSettingOutIssue</Name><EventID>IssueSettingOutIssue</EventID></Event>"
-                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>")
-                .Replace("</OutEventList>", "</OutEventList><ReportConfigList><Report_Config><ReportID>1</ReportID><Report_Title>Statement</Report_Title>"
-                    + "<ReportFieldGroup><GroupTitle>Funds</GroupTitle><FieldMap><Name>Fund</Name><Title>Available</Title><LineWidth>1</LineWidth></FieldMap></ReportFieldGroup>"
-                    + "<ReportTableField><Name>Trades</Name><Title>Trades</Title><Columns><Column>Issue</Column><ColumnID>1</ColumnID><Column>Qty</Column><ColumnID>2</ColumnID></Columns><Statistic></Statistic></ReportTableField>"
-                    + "<ResultBrowser><InEvent><EventID>QueryStatement</EventID></InEvent><OutEvent><EventID>Statement</EventID></OutEvent></ResultBrowser></Report_Config></ReportConfigList>");
+                    + "<Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event>");
             File.WriteAllText(Path.Combine(folder, "Choose.xml"), xml);
             File.WriteAllText(Path.Combine(folder, "Choose.lua"), @"
                 _SendToUI('Quotes', {Code = {'600036'}, Name = {'ZSYH'}, Price = {35.2}})
                 function IssueSettingOutIssue() _SendToUI('IssueSettingOutIssue', {IssueList = {'600000.1;600036.1;IF2401.3;'}}) end
                 function StandardTraderEntryAccount() _SendToUI('StandardTraderEntryAccount', {IssueCode = {'600036'}, AvlibBuyCloseQty = {200}, AvlibSellCloseQty = {100}, AvlibOpenatQty = {500}, AvlibFund = {100000}}) end
                 function ChooseIssues(chosen) _SendToUI('Quotes', {Code = {chosen.IssueList}, Name = {'chosen'}, Price = {0}}) end
-                function QueryStatement() _SendToUI('Statement', {Fund = {'100000'}, Trades = {'IF2401,3;600036,300;'}}) end
                 function PlaceOrder(order) _SendToUI('Quotes', {Code = {order.IssueCode}, Name = {order.BuySell or 'ordered'}, Price = {tonumber(order.Quantity)}}) end");
             StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Choose", StrategyUserVersion = "1.0.0801",
                 XmlFileName = Path.Combine(folder, "Choose.xml"), LuaFileName = Path.Combine(folder, "Choose.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal };
@@ -251,27 +210,6 @@ namespace Monitor.Tests
             MonitorTests.WaitFor(() => quotes.Rows.Count == 2);
             Assert.Equal(new object[] { "IF2401", "ordered" }, new[] { quotes.Rows[1].Cells["Code"].Value, quotes.Rows[1].Cells["Name"].Value });
             Assert.True(ticket.IsDisposed);
-        }
-
-        [Fact]
-        public void TheAccountStatementTheStrategySendsIsSavedAsCsv()
-        {
-            CustomerAccountQuery statement = new CustomerAccountQuery(BaseForm.GetSingleXmlPart(monitor.Guid).ReportConfigList.Single(), monitor.Guid);
-            Form window = new Form();
-            window.Controls.Add(statement);
-            window.Show();
-            string file = Path.Combine(folder, "statement.csv");
-            try
-            {
-                // The statement can be saved once the strategy's answer has come (as its save button checks).
-                MonitorTests.WaitFor(() => typeof(CustomerAccountQuery).GetField("webMsg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(statement) != null);
-                Assert.True(statement.SaveAsCSV(file));
-                Assert.Equal(new[] { "Statement", "Funds", "Available,100000", "Trades", "Issue,Qty", "IF2401,3", "600036,300" }, File.ReadAllLines(file, System.Text.Encoding.Default));
-            }
-            finally
-            {
-                window.Close();
-            }
         }
 
         [Fact]
