@@ -200,7 +200,7 @@ RegistOutEvent("$PortfolioID", "$StrategyID", "$VersionID", "PositionEvent", "",
     </sub>
     <sub>
       <SplitterWndID>Trader</SplitterWndID><SubID>Trader</SubID><BgColor>RGB(0,0,0)</BgColor>
-      <lay><LayID>3</LayID><LayName>Trader</LayName><GraphOrTable>2</GraphOrTable><EventID>StandardTraderEntry</EventID><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont></lay>
+      <lay><LayID>3</LayID><LayName>Trader</LayName><BgColor>RGB(0,0,0)</BgColor><GraphOrTable>2</GraphOrTable><EventID>StandardTraderEntry</EventID><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont></lay>
     </sub>
     <sub>
       <SplitterWndID>Statement</SplitterWndID><SubID>Statement</SubID><BgColor>RGB(0,0,0)</BgColor>
