@@ -91,6 +91,12 @@ namespace ObdaNor.BRIVIFENGui
         {
             try
             {
+                // Set on the thread that runs this form (its own): the control bar's threads call it.
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new Action<string>(SetProgressText), progressText);
+                    return;
+                }
                 this.labelProgress.Text = progressText;
             }
             catch (Exception e)
