@@ -502,6 +502,11 @@ namespace RaltaVo
                 ChangeWindowMessageFilter(74, 1);
             }
 
+            // Placed from the saved layout before it is minimized: a minimized form's bounds are
+            // its restore bounds (Mono keeps them only while the form is in its normal state).
+            GetFormLayout();
+            SetControlBarLocation();
+
             // The control bar is kept hidden and out of the taskbar, because it runs only as a
             // background window.
             this.WindowState = FormWindowState.Minimized;
@@ -639,9 +644,6 @@ namespace RaltaVo
             threadServerTime = new Thread(UpdateServetTime);
             threadServerTime.IsBackground = true;
             threadServerTime.Start();
-
-            GetFormLayout();
-            SetControlBarLocation();
 
             if (CallBackClass.ClientMode == ClientMode.ClientMode_StrategyStudio)
             {
