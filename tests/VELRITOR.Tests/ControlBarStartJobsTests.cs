@@ -36,16 +36,17 @@ namespace VELRITOR.Tests
             }
         }
 
-        /// <summary>退出 with 保存布局 saves the bar's layout on the server, where the launcher takes it for the next start (which opens the bar
-        /// with it: LauncherStartTests). (Its values are not checked: under Mono without a window manager the bar's start minimizes it
-        /// while it sets its layout, and the place and width it then saves, dragged after its caption's restore button or not, are
-        /// those on the screen in some runs only, 22,22 and 1106 in the others.)</summary>
+        /// <summary>退出 with 保存布局 saves the place the user dragged the bar to (restored first with its caption's button: its start
+        /// minimizes it) and its width, which the launcher gives the next start (LauncherStartTests).</summary>
         [Fact]
-        public void ExitSavingTheLayoutSavesTheBarsLayoutOnTheServer()
+        public void ExitSavingTheLayoutSavesTheDraggedPlaceAndWidth()
         {
-            using (LauncherStart start = new LauncherStart("", null))
+            using (LauncherStart start = new LauncherStart("", "<Layout><Form name=\"ControlBar\"><X>60</X><Y>100</Y><W>1200</W><H>87</H></Form></Layout>"))
             {
-                Shown exit = In(Started(), "^退出$");
+                Shown bar = Started();
+                Click(bar, bar.W - 50, 11);   // the caption's restore button
+                Drag(bar.X + 300, bar.Y + 11, 100, 300);
+                Shown exit = In(Wait("^VELRITOR$", 10, w => w.X == 160 && w.Y == 400), "^退出$");
                 for (int tries = 0; tries < 3 && Wait("^停止策略$", 0) == null; tries++)   // clicked again while the start keeps it disabled
                 {
                     Click(exit);
@@ -53,7 +54,7 @@ namespace VELRITOR.Tests
                 }
                 Click(Windows().Single(w => w.Name == "退出" && w.W == 80));   // the exit dialog's button, 保存布局 ticked
                 Assert.True(start.BarEnds());
-                Assert.Matches("<Form name=\"ControlBar\"><X>-?\\d+</X><Y>-?\\d+</Y><W>\\d+</W>", start.Sql("select FormLayout from gdts_formlayout where DTSUserID = 'demo'"));
+                Assert.Contains("<Form name=\"ControlBar\"><X>160</X><Y>400</Y><W>1200</W>", start.Sql("select FormLayout from gdts_formlayout where DTSUserID = 'demo'"));
             }
         }
 
