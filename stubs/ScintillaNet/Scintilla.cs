@@ -277,6 +277,7 @@ namespace ScintillaNet
             else if (e.Control && e.KeyCode == Keys.F) { FindReplace.ShowFind(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.Control && e.KeyCode == Keys.H) { FindReplace.ShowReplace(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.Control && e.KeyCode == Keys.G) { GoTo.ShowGoToDialog(); e.Handled = e.SuppressKeyPress = true; }
+            else if (e.Control && e.KeyCode == Keys.A) { Selection.SelectAll(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.KeyCode == Keys.F3) { FindReplace.Window.FindNext(); e.Handled = true; }
             else if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
             {

@@ -24,7 +24,7 @@ namespace StrategyStudio.Tests
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly MainForm main;
         /// <summary>The texts of the message boxes the Studio showed meanwhile (an unhandled exception shows one).</summary>
-        private readonly List<string> shown = new List<string>();
+        internal readonly List<string> shown = new List<string>();
 
         public EditorPanesNavigatorTests()
         {
@@ -38,7 +38,7 @@ namespace StrategyStudio.Tests
             Directory.Delete(folder, true);
         }
 
-        private LuaEditorControl Open(string name, string text)
+        internal LuaEditorControl Open(string name, string text)
         {
             File.WriteAllText(Path.Combine(folder, name), text);
             LuaEditorControl editor = main.OpenNewLuaFile(Path.Combine(folder, name), false, Guid.NewGuid().ToString("N"));
@@ -47,7 +47,7 @@ namespace StrategyStudio.Tests
         }
 
         /// <summary>Runs xdotool (keys, clicks) while this thread runs the forms' message loop; message boxes are noted and closed.</summary>
-        private void User(string args)
+        internal void User(string args)
         {
             Ui.While(() =>
             {
@@ -87,7 +87,7 @@ namespace StrategyStudio.Tests
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
-        private static string At(Control control, Point point)
+        internal static string At(Control control, Point point)
         {
             Point p = control.PointToScreen(point);
             return "mousemove " + p.X + " " + p.Y;

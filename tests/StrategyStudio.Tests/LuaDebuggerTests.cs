@@ -80,6 +80,35 @@ namespace StrategyStudio.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void F5DebugsAnEditorAgainOnceF6HasStoppedTheDebugging()
+        {
+            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+            {
+                MainForm main = MainForm.Instance;
+                Func<string, object> global = name => main.TheLua == null ? null : main.TheLua[name];
+                // Debugged in a first editor up to its _LuaDebugger(), then stopped with F6.
+                LuaEditorControl first = studio.Open("First.lua", "a = 1\n_LuaDebugger()\nb = 2\n");
+                studio.User(EditorPanesNavigatorTests.At(first.ScintillaControl, new System.Drawing.Point(200, 200)) + " click 1 key F5");
+                EditorPanesNavigatorTests.Loop(() => global("a") != null);
+                studio.User("key F6");
+                Assert.Null(main.TheLua);
+                // F5 in another editor, then in that one again after its own stop: each run stops after _LuaDebugger().
+                LuaEditorControl second = studio.Open("Second.lua", "c = 1\n_LuaDebugger()\nd = 2\n");
+                List<string> stops = new List<string>();
+                for (int run = 0; run < 2; run++)
+                {
+                    studio.User(EditorPanesNavigatorTests.At(second.ScintillaControl, new System.Drawing.Point(200, 200)) + " click 1");
+                    studio.User("key F5");
+                    EditorPanesNavigatorTests.Loop(() => global("c") != null);
+                    stops.Add(global("c") + "," + global("d"));
+                    studio.User("key F6");
+                }
+                Assert.Empty(studio.shown);
+                Assert.Equal(new[] { "1,", "1," }, stops);
+            }
+        }
+
         private static bool Exec(LuaDebugApp app, string command)
         {
             return app.Commands.Any(c => c.Exec(command));
