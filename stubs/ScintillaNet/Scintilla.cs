@@ -166,9 +166,11 @@ namespace ScintillaNet
             InsertText(CurrentPos, value);
         }
 
+        /// <summary>Inserts at the position, or at the caret where it is -1 (SCI_INSERTTEXT).</summary>
         public void InsertText(int position, string value)
         {
             int caret = CurrentPos;
+            if (position < 0) position = caret;
             ReplaceText(position, 0, value);
             SetSelection(caret >= position ? caret + value.Length : caret, caret >= position ? caret + value.Length : caret);
         }

@@ -118,6 +118,24 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void F4OpensTheFunctionWizard()
+        {
+            LuaEditorControl editor = Open("Wizard.lua", "x = 1\n");
+            Form wizard = null;
+            // The wizard (增加函数) is cancelled: nothing is inserted.
+            Ui.While(() => User(AtText(editor.ScintillaControl, "1") + " click 1 key End key F4"), f =>
+            {
+                if (!(f is FunTextService.WizardForm)) return false;
+                wizard = f;
+                ((Button)f.Controls.Find("btnCancle", true)[0]).PerformClick();
+                return false;
+            });
+            Assert.Empty(shown);
+            Assert.NotNull(wizard);
+            Assert.Equal("x = 1\n", editor.ScintillaControl.Text);
+        }
+
+        [Fact]
         public void TheFunctionDebuggersCloseButtonClosesItAndTheStudioGoesOn()
         {
             LuaEditorControl editor = Open("Fx.lua", "function Add(a, b)\n  return a + b\nend\n");

@@ -52,6 +52,13 @@ namespace StrategyStudio.CustomControls
                 e.Handled = true;
                 return;
             }
+            // F4, the toolbar's 增加函数, likewise.
+            if (e.KeyCode == Keys.F4 && this.debugrun.Enabled)
+            {
+                this.debugrun_Click(null, null);
+                e.Handled = true;
+                return;
+            }
             // KeyValue 189 is the minus/underscore key. Ctrl+minus jumps to the previous location
             // and Ctrl+Shift+minus to the next one. Shift is detected from the KeyData text rather
             // than from e.Shift.

@@ -321,6 +321,10 @@ namespace StrategyStudio.MainForms
                 if (m_GetSMLoginThread == null || !m_GetSMLoginThread.IsAlive)
                 {
                     m_GetSMLoginThread = new Thread(new ThreadStart(GetVELRITORLoginInfo));
+                    // In the background, as the start queue's thread: a start still pending at exit
+                    // (no reply came, and the queue's thread that ends it is gone) kept the Studio's
+                    // process from ending.
+                    m_GetSMLoginThread.IsBackground = true;
                     m_GetSMLoginThread.Start();
                 }
             }
