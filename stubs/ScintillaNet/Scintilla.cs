@@ -166,9 +166,11 @@ namespace ScintillaNet
             InsertText(CurrentPos, value);
         }
 
+        /// <summary>Inserts at the position, or at the caret where it is -1 (SCI_INSERTTEXT).</summary>
         public void InsertText(int position, string value)
         {
             int caret = CurrentPos;
+            if (position < 0) position = caret;
             ReplaceText(position, 0, value);
             SetSelection(caret >= position ? caret + value.Length : caret, caret >= position ? caret + value.Length : caret);
         }
@@ -277,6 +279,7 @@ namespace ScintillaNet
             else if (e.Control && e.KeyCode == Keys.F) { FindReplace.ShowFind(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.Control && e.KeyCode == Keys.H) { FindReplace.ShowReplace(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.Control && e.KeyCode == Keys.G) { GoTo.ShowGoToDialog(); e.Handled = e.SuppressKeyPress = true; }
+            else if (e.Control && e.KeyCode == Keys.A) { Selection.SelectAll(); e.Handled = e.SuppressKeyPress = true; }
             else if (e.KeyCode == Keys.F3) { FindReplace.Window.FindNext(); e.Handled = true; }
             else if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Delete)
             {
