@@ -219,6 +219,10 @@ INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserKickOut', 'OUT', 0, 'A l
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserKickOut');
 INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserLogout', 'IN', 0, 'The user logs out'
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserLogout');
+-- issue 34: LoginSS takes the refresh of a user's cash data (RefreshUserCashData), which a password change sends once
+-- LoginSS lists it.
+INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'RefreshUserCashData', 'IN', 0, 'Refreshes the user''s cash data'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'RefreshUserCashData');
 -- issue 17b: a trader panel in S1001's monitor. The available fund of the demo user's account, from which the strategy
 -- server works out the panel's buyable lots, and S1001's order in-event (PlaceOrder), as the panel's buy or sell fills it.
 INSERT INTO FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) SELECT 'A001', 'demo', '20240131', 1000000
