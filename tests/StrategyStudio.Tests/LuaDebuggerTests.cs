@@ -87,10 +87,14 @@ namespace StrategyStudio.Tests
             {
                 MainForm main = MainForm.Instance;
                 Func<string, object> global = name => main.TheLua == null ? null : main.TheLua[name];
-                // Debugged in a first editor up to its _LuaDebugger(), then stopped with F6.
+                // Debugged in a first editor up to its _LuaDebugger(), run on to its end with F5, then stopped with F6.
+                // (A script stopped while it waits in the debugger leaves its thread pumping window messages there,
+                // which under Mono takes the UI thread's X events: README Known gaps.)
                 LuaEditorControl first = studio.Open("First.lua", "a = 1\n_LuaDebugger()\nb = 2\n");
                 studio.User(EditorPanesNavigatorTests.At(first.ScintillaControl, new System.Drawing.Point(200, 200)) + " click 1 key F5");
                 EditorPanesNavigatorTests.Loop(() => global("a") != null);
+                studio.User("key F5");
+                EditorPanesNavigatorTests.Loop(() => global("b") != null);
                 studio.User("key F6");
                 Assert.Null(main.TheLua);
                 // F5 in another editor, then in that one again after its own stop: each run stops after _LuaDebugger().
@@ -102,6 +106,8 @@ namespace StrategyStudio.Tests
                     studio.User("key F5");
                     EditorPanesNavigatorTests.Loop(() => global("c") != null);
                     stops.Add(global("c") + "," + global("d"));
+                    studio.User("key F5");
+                    EditorPanesNavigatorTests.Loop(() => global("d") != null);
                     studio.User("key F6");
                 }
                 Assert.Empty(studio.shown);
