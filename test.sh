@@ -8,7 +8,7 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
 xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
-# The programs the tests start from out/ leave their caches there (the bar's handle tables, the server's version
+# The programs the tests start from out/ leave their caches there (the bar's handle tables, the monitors' layouts, the server's version
 # buffer, the Studio's navigator file); a fresh install has none.
-rm -rf out/HOST_Data out/Data/SMData.db out/Data/VELRITORHandleData.db out/Data/Navigator/LocalStrategy.xml
+rm -rf out/HOST_Data out/Data/SMData.db out/Data/VELRITORHandleData.db out/Data/SMLayout.xml out/Data/Navigator/LocalStrategy.xml
 exit $rc
