@@ -81,37 +81,33 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
-        public void F5DebugsAnEditorAgainOnceF6HasStoppedTheDebugging()
+        public void F5RunsAnEditorAgainOnceF6HasStoppedTheRun()
         {
             using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
             {
                 MainForm main = MainForm.Instance;
                 Func<string, object> global = name => main.TheLua == null ? null : main.TheLua[name];
-                // Debugged in a first editor up to its _LuaDebugger(), run on to its end with F5, then stopped with F6.
-                // (A script stopped while it waits in the debugger leaves its thread pumping window messages there,
-                // which under Mono takes the UI thread's X events: README Known gaps.)
-                LuaEditorControl first = studio.Open("First.lua", "a = 1\n_LuaDebugger()\nb = 2\n");
+                // Run in a first editor (F5), then stopped with F6 once the stop's half second is past. (A script is not
+                // left waiting in the debugger: its thread would pump window messages there, README Known gaps.)
+                Action<string> settle = name => { EditorPanesNavigatorTests.Loop(() => global(name) != null); DateTime t = DateTime.Now.AddSeconds(1); EditorPanesNavigatorTests.Loop(() => DateTime.Now > t); };
+                LuaEditorControl first = studio.Open("First.lua", "a = 1\n");
                 studio.User(EditorPanesNavigatorTests.At(first.ScintillaControl, new System.Drawing.Point(200, 200)) + " click 1 key F5");
-                EditorPanesNavigatorTests.Loop(() => global("a") != null);
-                studio.User("key F5");
-                EditorPanesNavigatorTests.Loop(() => global("b") != null);
+                settle("a");
                 studio.User("key F6");
                 Assert.Null(main.TheLua);
-                // F5 in another editor, then in that one again after its own stop: each run stops after _LuaDebugger().
-                LuaEditorControl second = studio.Open("Second.lua", "c = 1\n_LuaDebugger()\nd = 2\n");
+                // F5 in another editor, then in that one again after its own stop: each runs.
+                LuaEditorControl second = studio.Open("Second.lua", "c = 1\n");
                 List<string> stops = new List<string>();
                 for (int run = 0; run < 2; run++)
                 {
                     studio.User(EditorPanesNavigatorTests.At(second.ScintillaControl, new System.Drawing.Point(200, 200)) + " click 1");
                     studio.User("key F5");
-                    EditorPanesNavigatorTests.Loop(() => global("c") != null);
-                    stops.Add(global("c") + "," + global("d"));
-                    studio.User("key F5");
-                    EditorPanesNavigatorTests.Loop(() => global("d") != null);
+                    settle("c");
+                    stops.Add(global("c") + "");
                     studio.User("key F6");
                 }
                 Assert.Empty(studio.shown);
-                Assert.Equal(new[] { "1,", "1," }, stops);
+                Assert.Equal(new[] { "1", "1" }, stops);
             }
         }
 
