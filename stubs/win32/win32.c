@@ -8,7 +8,8 @@
  * Real work where a job rests on the result: the private-profile (INI) functions on the files
  * the code names, CreateFile as the data layer uses it to tell whether a file is in use,
  * GetTickCount, GetDiskFreeSpaceEx, the cursor on this X display, LoadLibrary/GetProcAddress.
- * A plain answer where there is nothing on this machine to act on: window messages go to no
+ * WM_COPYDATA reaches the windows of the suite's processes on this X display (see SendMessage).
+ * A plain answer where there is nothing on this machine to act on: other window messages go to no
  * window (0), theme queries say "no theme", ICMP echo reports no reply, dumps are not written.
  */
 #define _GNU_SOURCE
@@ -22,6 +23,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/mman.h>
 #include <sys/stat.h>
 #include <sys/statvfs.h>
 #include <time.h>
@@ -496,35 +498,107 @@ EXPORT int GetSystemMetrics(int index) { return 0; }
 EXPORT BOOL ReleaseCapture(void) { return 1; }
 EXPORT BOOL MessageBeep(unsigned type) { return 1; }
 
-/* ---- user32: windows and messages. Handles here are Mono's, not Windows windows: IsWindow asks
- * the X display; no other window is found and no message is delivered here (LuaFrameWork's
- * MethodFormCppDll hands messages to the windows of its own process through Mono). ---- */
+/* ---- user32: windows and messages. Handles here are Mono's, which are X windows of the display:
+ * IsWindow asks the display; no other window is found. Of the messages only WM_COPYDATA is
+ * delivered here (LuaFrameWork's MethodFormCppDll hands messages to the windows of its own
+ * process through Mono). ---- */
 
-EXPORT intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
-EXPORT intptr_t SendMessageA(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
-EXPORT int PostMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
-EXPORT intptr_t SendMessageTimeout(void *hwnd, unsigned msg, intptr_t wparam, void *lparam,
-                                   unsigned flags, unsigned timeout, uintptr_t *result)
-{
-    if (result) *result = 0;
-    errno = 1400;                            /* ERROR_INVALID_WINDOW_HANDLE */
-    return 0;
-}
 /* Mono's window handles are X windows of the display, so a window of any process of the suite
  * is found there (asked through XCB, which reports a missing window as an answer, not an error). */
 typedef struct { unsigned sequence; } XcbCookie;
+static void *xcb, *conn;
+static void *xcb_display(void)
+{
+    if (!xcb) xcb = dlopen("libxcb.so.1", RTLD_NOW);
+    if (xcb && !conn) conn = ((void *(*)(const char *, int *))dlsym(xcb, "xcb_connect"))(NULL, NULL);
+    return conn;
+}
 EXPORT BOOL IsWindow(void *hwnd)
 {
-    static void *xcb, *conn;
-    if (!xcb) xcb = dlopen("libxcb.so.1", RTLD_NOW);
-    if (!xcb || !hwnd) return 0;
-    if (!conn) conn = ((void *(*)(const char *, int *))dlsym(xcb, "xcb_connect"))(NULL, NULL);
+    if (!xcb_display() || !hwnd) return 0;
     XcbCookie (*ask)(void *, unsigned) = dlsym(xcb, "xcb_get_window_attributes");
     void *(*reply)(void *, XcbCookie, void **) = dlsym(xcb, "xcb_get_window_attributes_reply");
     void *error = NULL, *attributes = reply(conn, ask(conn, (unsigned)(uintptr_t)hwnd), &error);
     free(error);
     free(attributes);
     return attributes != NULL;
+}
+
+/* WM_COPYDATA between processes: Mono takes an X client message of type _SWF_PostMessageAtom
+ * (handle, message, wParam, lParam) from any client as a message posted to that window. Its
+ * lParam must point at the COPYDATASTRUCT in the receiver's memory, so every process that loads
+ * this library maps one file of the display at the same address below 2 GB (the client message
+ * carries 32 bits), and the sender copies the structure and its data into that file, in turn.
+ * Windows, too, copies the data for the receiver, so the sender's buffer may go at once. */
+#define WM_COPYDATA 0x4A
+#define COPYDATA_AT ((char *)0x30000000)
+#define COPYDATA_RING (4 << 20)
+#define COPYDATA_MAX (1 << 20)
+#define COPYDATA_SIZE (64 + COPYDATA_RING + COPYDATA_MAX)
+static char *copydata;
+__attribute__((constructor)) static void copydata_map(void)
+{
+    char path[256];
+    snprintf(path, sizeof path, "/tmp/.win32-copydata-%u%s", (unsigned)getuid(), getenv("DISPLAY") ? getenv("DISPLAY") : "");
+    int fd = open(path, O_RDWR | O_CREAT, 0600);
+    if (fd < 0) return;
+    struct stat st;
+    if (fstat(fd, &st) == 0 && (st.st_size == COPYDATA_SIZE || ftruncate(fd, COPYDATA_SIZE) == 0)) {
+        char *p = mmap(COPYDATA_AT, COPYDATA_SIZE, PROT_READ | PROT_WRITE, MAP_SHARED | MAP_FIXED_NOREPLACE, fd, 0);
+        if (p == COPYDATA_AT) copydata = p;
+        else if (p != MAP_FAILED) munmap(p, COPYDATA_SIZE);
+    }
+    close(fd);
+}
+
+/* The structure as the caller declared it: dwData an IntPtr (cbData at 8, lpData at 16) or a
+ * 32-bit dwData (cbData at 4, lpData at 8); the receivers read the first, and cast its dwData to
+ * int, so a 32-bit one is widened with its sign as in a 32-bit process (0xF5A40000 stays an int). */
+static BOOL send_copydata(void *hwnd, intptr_t wparam, const char *cds)
+{
+    unsigned cb = *(const unsigned *)(cds + 4);
+    int64_t dw = cb ? *(const int *)cds : *(const int64_t *)cds;
+    const char *data = *(const char *const *)(cds + (cb ? 8 : 16));
+    if (!cb) cb = *(const unsigned *)(cds + 8);
+    if (!copydata || cb > COPYDATA_MAX - 32 || !IsWindow(hwnd)) return 0;
+    uint64_t at = __atomic_fetch_add((uint64_t *)copydata, (24 + cb + 2 + 15) & ~15u, __ATOMIC_RELAXED) % COPYDATA_RING;
+    char *slot = copydata + 64 + at;
+    *(int64_t *)slot = dw;
+    *(uint64_t *)(slot + 8) = cb;
+    *(char **)(slot + 16) = slot + 24;
+    memcpy(slot + 24, data, cb);
+    memset(slot + 24 + cb, 0, 2);          /* the receivers read it as an ANSI or a UTF-16 string */
+
+    XcbCookie (*intern)(void *, int, unsigned short, const char *) = dlsym(xcb, "xcb_intern_atom");
+    unsigned *(*atom)(void *, XcbCookie, void **) = dlsym(xcb, "xcb_intern_atom_reply");
+    XcbCookie (*send)(void *, int, unsigned, unsigned, const char *) = dlsym(xcb, "xcb_send_event");
+    int (*flush)(void *) = dlsym(xcb, "xcb_flush");
+    static unsigned post;
+    if (!post) {
+        unsigned *reply = atom(conn, intern(conn, 0, 20, "_SWF_PostMessageAtom"), NULL);
+        post = reply ? reply[2] : 0;
+        free(reply);
+    }
+    unsigned event[8] = { 33 | 32 << 8, (unsigned)(uintptr_t)hwnd, post,
+                          (unsigned)(uintptr_t)hwnd, WM_COPYDATA, (unsigned)wparam, (unsigned)(uintptr_t)slot, 0 };
+    send(conn, 0, (unsigned)(uintptr_t)hwnd, 0, (const char *)event);
+    return flush(conn) > 0;
+}
+
+EXPORT intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam)
+{
+    if (msg == WM_COPYDATA && lparam) send_copydata(hwnd, wparam, (const char *)lparam);
+    return 0;
+}
+EXPORT intptr_t SendMessageA(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
+EXPORT int PostMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam) { return 0; }
+EXPORT intptr_t SendMessageTimeout(void *hwnd, unsigned msg, intptr_t wparam, void *lparam,
+                                   unsigned flags, unsigned timeout, uintptr_t *result)
+{
+    if (result) *result = 0;
+    if (msg == WM_COPYDATA && lparam && send_copydata(hwnd, wparam, lparam)) return 1;
+    errno = 1400;                            /* ERROR_INVALID_WINDOW_HANDLE */
+    return 0;
 }
 EXPORT BOOL GetWindowPlacement(void *hwnd, void *placement) { return 0; }
 EXPORT BOOL SetWindowPlacement(void *hwnd, const void *placement) { return 0; }

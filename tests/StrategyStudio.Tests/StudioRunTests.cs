@@ -86,9 +86,17 @@ namespace StrategyStudio.Tests
                 {
                     // The program, then its switches, one argument each (the quoted -OpenSM list is one).
                     string[] args = File.ReadAllText("/proc/" + velritor.Id + "/cmdline").Split('\0');
+                    // Its "open" message (WM_COPYDATA to the Studio's window) ends the pending start and lists its monitor.
+                    Func<bool> open = () => { lock (starting) return starting.Count == 0 && StrategyStudio.Common.GlobalVariables.SMHandleList.Exists(h => h.StrategyGuid == "db5f48ecde164902997deb77029d9e3b"); };
+                    while (!open() && watch.Elapsed < TimeSpan.FromSeconds(55))
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    bool opened = open();
                     velritor.Kill();
-                    // Given up on, as the launcher does after its wait (MainForm_Event.cs:84): the log-in poller then ends.
                     lock (starting) starting.Clear();
+                    Assert.True(opened);
                     Assert.EndsWith("VELRITOR.exe", args[1]);
                     Assert.Equal(main.Handle.ToString(), args[Array.IndexOf(args, "-h") + 1]);
                     Assert.StartsWith("10,db5f48ecde164902997deb77029d9e3b,策略回测,1.0.0801,", args[Array.IndexOf(args, "-OpenSM") + 1]);

@@ -74,7 +74,7 @@ namespace RaltaVo
             }
             else
             {
-                strSend.Append("<?xml version=\"1.0\">");
+                strSend.Append("<?xml version=\"1.0\"?>");
             }
 
             //strategyguid是需要保存的布局中的策略的guid

@@ -194,8 +194,8 @@ namespace DesignView.CustomControls
             {
                 // The control bar logs in before it opens the strategy: to the environment of the Studio's web service
                 // (its host list and web service), as VELRITOR takes them only from its switches.
-                argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(
-                    EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(StrategyStudio.Common.WebServices.Instance.MainInterface.Url), StartType.Client));
+                dtsEnvrionmentInfo = EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(StrategyStudio.Common.WebServices.Instance.MainInterface.Url);
+                argsBuilder.Append(CommonFunction.GetStartSMEnvironmentParamsInfo(dtsEnvrionmentInfo, StartType.Client));
             }
             else
             {
@@ -244,9 +244,9 @@ namespace DesignView.CustomControls
 
             if (clientModel == ClientModel.LocalHostSMNotConnectServer)
             {
-                // The same argument string is passed for both argument parameters. Without a
-                // server connection no company code is given.
-                MainForm.StartOrUpdateVELRITOR("", exeFilePath, argsBuilder.ToString(), argsBuilder.ToString());
+                // The same argument string is passed for both argument parameters. The company code
+                // is that environment's, as the control bar's "open" names it.
+                MainForm.StartOrUpdateVELRITOR(dtsEnvrionmentInfo.CompanyCode, exeFilePath, argsBuilder.ToString(), argsBuilder.ToString());
             }
             else
             {

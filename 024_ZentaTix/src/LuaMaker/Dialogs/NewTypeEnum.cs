@@ -20,9 +20,9 @@ namespace LuaMaker.Dialogs
 		/// </summary>
 		CreateFile,
 		/// <summary>
-		/// 新建分类中的Lua: the dialog lists every template, and the one chosen decides what is created
+		/// 新建分类中的Lua: the Lua file dialog, as CreateFile
 		/// </summary>
-		SOStrategy = 3,
+		SOStrategy = CreateFile,
 		/// <summary>
 		/// 新建样例
 		/// </summary>

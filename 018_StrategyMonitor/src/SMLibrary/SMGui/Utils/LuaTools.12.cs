@@ -34,7 +34,7 @@ namespace SMLibrary.SMGui.Utils
             }
             else
             {
-                sbSMMsg.Append("<?xml version=\"1.0\">");
+                sbSMMsg.Append("<?xml version=\"1.0\"?>");
             }
             sbSMMsg.Append("<SMSubjectMessage>");
             sbSMMsg.Append("<Subject>{0}</Subject>");
