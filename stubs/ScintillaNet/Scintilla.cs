@@ -161,18 +161,22 @@ namespace ScintillaNet
             return char.IsLetterOrDigit(c) || c == '_';
         }
 
+        /// <summary>Inserts at the caret and moves the caret past the text (SCI_ADDTEXT).</summary>
         public void InsertText(string value)
         {
-            InsertText(CurrentPos, value);
+            int caret = CurrentPos;
+            InsertText(caret, value);
+            SetSelection(caret + value.Length, caret + value.Length);
         }
 
-        /// <summary>Inserts at the position, or at the caret where it is -1 (SCI_INSERTTEXT).</summary>
+        /// <summary>Inserts at the position, or at the caret where it is -1 (SCI_INSERTTEXT). A caret
+        /// after the position moves along with its text; a caret at the position stays there.</summary>
         public void InsertText(int position, string value)
         {
             int caret = CurrentPos;
             if (position < 0) position = caret;
             ReplaceText(position, 0, value);
-            SetSelection(caret >= position ? caret + value.Length : caret, caret >= position ? caret + value.Length : caret);
+            SetSelection(caret > position ? caret + value.Length : caret, caret > position ? caret + value.Length : caret);
         }
 
         public int PointXFromPosition(int position)
