@@ -242,16 +242,9 @@ namespace DesignView.CustomControls
                 argsBuilder.Append(string.Format(" -dzhu {0} ", LogInfo.DZHUserID));
             }
 
-            if (clientModel == ClientModel.LocalHostSMNotConnectServer)
-            {
-                // The same argument string is passed for both argument parameters. The company code
-                // is that environment's, as the control bar's "open" names it.
-                MainForm.StartOrUpdateVELRITOR(dtsEnvrionmentInfo.CompanyCode, exeFilePath, argsBuilder.ToString(), argsBuilder.ToString());
-            }
-            else
-            {
-                MainForm.StartOrUpdateVELRITOR(dtsEnvrionmentInfo.CompanyCode, exeFilePath, argsBuilder.ToString(), argsBuilder.ToString());
-            }
+            // The same argument string is passed for both argument parameters. The company code is
+            // the environment's the control bar logs in to, as its "open" names it.
+            MainForm.StartOrUpdateVELRITOR(dtsEnvrionmentInfo.CompanyCode, exeFilePath, argsBuilder.ToString(), argsBuilder.ToString());
 
             // Debug mode also opens the Lua file in the editor and starts its run handler. The
             // launched simulator and the editor session are then used together.
