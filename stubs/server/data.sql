@@ -41,6 +41,9 @@ INSERT OR IGNORE INTO gdts_strategy VALUES (1, 'db5f48ecde164902997deb77029d9e3b
   '2024-01-02 09:00:00', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (1, 'db5f48ecde164902997deb77029d9e3b', '1', 'P1', 'S1001', '1', '0', '1', 'demo',
   '2024-01-02 09:00:00');
+-- The Studio's backtest (策略回测 1.0.0801, the same GUID) runs on the server as P1/S1001/1.
+INSERT OR IGNORE INTO gdts_strategy_map_serverpsv VALUES (0, 'db5f48ecde164902997deb77029d9e3b', '1.0.0801', 'P1', 'S1001', '1', '0', '1', 'demo',
+  '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO gdts_websettings VALUES ('2', '', 'Users who may update the system strategies');
 -- Part 004 (DataAccess): a group with its privileges, an account and its client, a route, the calendar.
 INSERT OR IGNORE INTO GroupTable VALUES ('1', 'Traders', 'demo', '', '', '2024-01-02 09:00:00', 'admin');

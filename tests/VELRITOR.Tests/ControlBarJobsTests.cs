@@ -217,6 +217,50 @@ namespace VELRITOR.Tests
             }
         }
 
+        /// <summary>The Studio's backtest (策略回测, as its 回测 menu opens it): 回测 on the chart's tool bar starts
+        /// the server strategy published for it (the web service's map) and opens the test monitor on it.</summary>
+        [Fact]
+        public void TheBacktestsToolBarButtonOpensTheTestMonitorOnItsServerStrategy()
+        {
+            string url = CallBackClass.WebServiceURL, dir = Application.StartupPath + @"\lua\backtest\";
+            using (WebService.Tests.StandIn standIn = new WebService.Tests.StandIn())
+            {
+                CallBackClass.WebServiceURL = standIn.Url;   // the bar's -WebServicesURL
+                // Opened on this thread as the local strategy above (the Studio's mode 10 waits for the log-in on the bar's worker thread).
+                Call("SubThreadOpenSM", string.Join(",", (int)ClientMode.MonitorStrategy, "db5f48ecde164902997deb77029d9e3b", "策略回测", "1.0.0801",
+                    dir + "ChooseStock.xml", dir + "ChooseStock.lua", (int)LuaFrameWork.LocalLuaVM.StrategyRunMode.PureLuaLocal, "", "", "", 0, 0, 1000, 700));
+                LuaFrameWork.SMGui.MainForm monitor = null;
+                ToolStrip tools = null;
+                Tools.Tests.Dialogs.Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null
+                    && (tools = ChartTools(monitor)) != null && tools.Items.ContainsKey("回测"));
+                TestMonitor.TMGui.TestMonitorFrm tm = null;
+                try
+                {
+                    tools.Items["回测"].PerformClick();
+                    Tools.Tests.Dialogs.Pump(() => (tm = Application.OpenForms.OfType<TestMonitor.TMGui.TestMonitorFrm>().FirstOrDefault()) != null);
+                    TestMonitor.TMSystemDataHandler handler = TestMonitor.TestMonitorHandler.GetInstance().GetSystemDataHandler(tm.Guid);
+                    Tools.Tests.Dialogs.Pump(() => handler.SsStatus == 1);
+                    Assert.Equal("P1/S1001/1 1", handler.PortfolioID + "/" + handler.StrategyID + "/" + handler.VersionID + " " + handler.SsStatus);
+                }
+                finally
+                {
+                    CallBackClass.WebServiceURL = url;
+                    if (tm != null) tm.Close();
+                    CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+                    monitor.Close();
+                    ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Last().AcceptButton).PerformClick();
+                    Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
+                }
+            }
+        }
+
+        private static ToolStrip ChartTools(LuaFrameWork.SMGui.MainForm monitor)
+        {
+            StrategyMonitor.SMGui.Common.DialogWorkSpace dws = LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(monitor.Guid);
+            if (dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main")) return null;
+            return dws.AllFormSubInfoDic["Main"].SubPanelDic["Chart"].Controls.OfType<ToolStrip>().FirstOrDefault();
+        }
+
         private static DataGridView Quotes(LuaFrameWork.SMGui.MainForm monitor)
         {
             StrategyMonitor.SMGui.Common.DialogWorkSpace dws = LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(monitor.Guid);
