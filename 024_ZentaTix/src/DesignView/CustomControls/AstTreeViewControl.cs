@@ -301,6 +301,7 @@ namespace DesignView.CustomControls
             // The inherited context menu is disposed and not replaced. The panel's own commands
             // live in rightMenuStrip.
             this.mainContextMenuStrip.Dispose();
+            this.ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
             // The most recently built instance wins. Any earlier one is still reachable only
             // through its own references.
             TheInstance = this;

@@ -14,6 +14,7 @@ namespace LuaMaker.EditorControls
             InitializeComponent();
             InititalControl();
             mainContextMenuStrip.Dispose();
+            ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
         }
 
         private void InititalControl()

@@ -21,6 +21,7 @@ namespace LuaMaker.EditorControls
             dgvCallStack.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             Controls.Add(dgvCallStack);
             mainContextMenuStrip.Dispose();
+            ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
         }
 
         /// <summary>

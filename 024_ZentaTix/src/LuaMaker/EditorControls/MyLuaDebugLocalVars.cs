@@ -136,6 +136,7 @@ namespace LuaMaker.EditorControls
 		{
 			this.InitializeComponent();
             mainContextMenuStrip.Dispose();
+            ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
 		}
 
 		public void RefreshtlvLocalVars()

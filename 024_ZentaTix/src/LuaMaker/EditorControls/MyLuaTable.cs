@@ -29,6 +29,7 @@ namespace LuaMaker.EditorControls
             // The base class's context menu is disposed here, so only the grid's own export menu
             // built in InitializeComponent is offered.
             mainContextMenuStrip.Dispose();
+            ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
         }
 
         protected override void Dispose(bool disposing)

@@ -38,6 +38,7 @@ namespace StrategyStudio.CustomControls
             // The base class's own context menu is dropped here; this control uses
             // TreeContextMenuStrip, which InitializeComponent attaches to the tree.
             mainContextMenuStrip.Dispose();
+            ContextMenuStrip = null;   // as .NET detaches a disposed menu; Mono keeps showing it
             SetTreeControlStyle();
 
             TreeContextMenuStrip.Renderer = new StrategyStudio.MainForms.MenuRender();
