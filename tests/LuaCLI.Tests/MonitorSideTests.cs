@@ -35,13 +35,18 @@ namespace LuaCLI.Tests
                     _SendToUI('Quotes', {Code = {'tick' .. ticks}, Name = {'timer'}, Price = {ticks}})
                     if ticks == 2 then _StopTimerByName('t') end
                 end
-                _RegisterTimerByName('t', 100, 'OnTick;')");
+                _RegisterTimerByName('t', 100, 'OnTick;')
+                _PublishEvent('Published', 'published')");
+            // The layout's function of that subject (the monitors' windows get it by WM_COPYDATA).
+            string xmlFile = Path.ChangeExtension(luaFile, ".xml");
+            File.WriteAllText(xmlFile, File.ReadAllText(Path.Combine(Application.StartupPath, "lua", "backtest", "ChooseStock.xml")).Replace("function OnQuotes",
+                "function Published(body) InsertRowToTable('Main.Quotes.QuoteTable', {Code = body, Name = body, Price = 0}) end\nfunction OnQuotes"));
             StrategyRunParam rp = new StrategyRunParam();
             rp.ClientMode = ClientMode.LocalHostSM;
             rp.StrategyGUID = Guid.NewGuid().ToString("N");
             rp.StrategyName = "Calls";
             rp.StrategyUserVersion = "1.0.0801";
-            rp.XmlFileName = Application.StartupPath + @"\lua\backtest\ChooseStock.xml";
+            rp.XmlFileName = xmlFile;
             rp.LuaFileName = luaFile;
             rp.StrategyRunMode = StrategyRunMode.PureLuaLocal;
             MainForm monitor = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
@@ -55,7 +60,7 @@ namespace LuaCLI.Tests
                     return table == null ? new string[0] : table.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Code"].Value)).ToArray();
                 };
                 Stopwatch watch = Stopwatch.StartNew();
-                while (!codes().Contains("tick2") && watch.Elapsed < TimeSpan.FromSeconds(60))
+                while (!(codes().Contains("tick2") && codes().Contains("published")) && watch.Elapsed < TimeSpan.FromSeconds(60))
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(50);
@@ -63,7 +68,7 @@ namespace LuaCLI.Tests
 
                 // SendToUI fills the layout's table; DealInEvent's answer comes back from the monitor;
                 // the VM's timer calls on (a tick already on its way when the strategy stops it may follow).
-                Assert.Subset(new HashSet<string>(codes()), new HashSet<string> { "600000", "0000", "tick1", "tick2" });
+                Assert.Subset(new HashSet<string>(codes()), new HashSet<string> { "600000", "0000", "tick1", "tick2", "published" });
                 // ControlSS reached the monitor's strategy-server control, which keeps the PSV it asked for.
                 lock (CallBackClass.ControlSSCallBack_SSList)
                 {
@@ -76,6 +81,7 @@ namespace LuaCLI.Tests
                 monitor.Close();
                 ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Single().AcceptButton).PerformClick();
                 File.Delete(luaFile);
+                File.Delete(xmlFile);
             }
         }
     }

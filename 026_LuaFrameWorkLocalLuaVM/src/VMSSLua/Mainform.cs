@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using LuaFrameWork.LocalLuaVM;
@@ -13,8 +12,10 @@ namespace VMSSLua
     /// </summary>
     public class Mainform : Form, IPureCLILuaVM4VMLua
     {
-        [DllImport("user32.dll")]
-        public static extern bool IsWindow(IntPtr hWnd);
+        public static bool IsWindow(IntPtr hWnd)
+        {
+            return LuaFrameWork.SystemFile.MethodFormCppDll.IsWindow(hWnd);   // user32 as Tools.SendMessage reaches it
+        }
 
         private static Mainform instance;
 

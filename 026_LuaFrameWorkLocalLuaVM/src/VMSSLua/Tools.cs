@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using COPYDATASTRUCT = LuaFrameWork.SystemFile.MethodFormCppDll.COPYDATASTRUCT;
@@ -9,8 +8,14 @@ namespace VMSSLua
 {
     public static class Tools
     {
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, ref COPYDATASTRUCT lParam);
+        /// <summary>
+        ///  LuaFrameWork's SendMessage: Mono reads no settings file for an exe started by a Windows path, so user32
+        ///  resolves through LuaFrameWork.dll's
+        /// </summary>
+        public static int SendMessage(IntPtr hWnd, int msg, int wParam, ref COPYDATASTRUCT lParam)
+        {
+            return LuaFrameWork.SystemFile.MethodFormCppDll.SendMessage(hWnd, msg, wParam, ref lParam);
+        }
 
         /// <summary>
         ///  SM的安装目录，即VMSSLua.exe所在LuaJIT目录的上一级
