@@ -23,7 +23,7 @@ namespace VMSSLua
                 return System.IO.File.Exists(file) ? System.Reflection.Assembly.LoadFrom(file) : null;
             };
             // Nor does Mono read VMSSLua.exe.config then; its dllmaps are entered here, so the VM's own imports
-            // (KERNEL32, user32) reach the libraries they name, which lie beside the exe.
+            // (KERNEL32, user32) reach the libraries they name.
             string config = System.IO.Path.Combine(folder, "VMSSLua.exe.config");
             if (Type.GetType("Mono.Runtime") != null && System.IO.File.Exists(config))
             {
@@ -31,7 +31,7 @@ namespace VMSSLua
                 doc.Load(config);
                 foreach (System.Xml.XmlElement map in doc.SelectNodes("/configuration/dllmap"))
                 {
-                    mono_dllmap_insert(IntPtr.Zero, map.GetAttribute("dll"), null, System.IO.Path.Combine(folder, map.GetAttribute("target")), null);
+                    mono_dllmap_insert(IntPtr.Zero, map.GetAttribute("dll"), null, map.GetAttribute("target"), null);
                 }
             }
             Start(args);
