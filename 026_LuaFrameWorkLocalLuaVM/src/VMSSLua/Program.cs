@@ -22,23 +22,8 @@ namespace VMSSLua
                 string file = System.IO.Path.Combine(folder, new System.Reflection.AssemblyName(e.Name).Name + ".dll");
                 return System.IO.File.Exists(file) ? System.Reflection.Assembly.LoadFrom(file) : null;
             };
-            // Nor does Mono read VMSSLua.exe.config then; its dllmaps are entered here, so the VM's own imports
-            // (KERNEL32, user32) reach the libraries they name.
-            string config = System.IO.Path.Combine(folder, "VMSSLua.exe.config");
-            if (Type.GetType("Mono.Runtime") != null && System.IO.File.Exists(config))
-            {
-                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-                doc.Load(config);
-                foreach (System.Xml.XmlElement map in doc.SelectNodes("/configuration/dllmap"))
-                {
-                    mono_dllmap_insert(IntPtr.Zero, map.GetAttribute("dll"), null, map.GetAttribute("target"), null);
-                }
-            }
             Start(args);
         }
-
-        [System.Runtime.InteropServices.DllImport("__Internal")]
-        static extern void mono_dllmap_insert(IntPtr assembly, string dll, string func, string tdll, string tfunc);
 
         static void Start(string[] args)
         {
