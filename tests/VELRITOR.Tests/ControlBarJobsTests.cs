@@ -256,16 +256,21 @@ namespace VELRITOR.Tests
 
         private static ToolStrip ChartTools(LuaFrameWork.SMGui.MainForm monitor)
         {
-            StrategyMonitor.SMGui.Common.DialogWorkSpace dws = LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(monitor.Guid);
-            if (dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main")) return null;
-            return dws.AllFormSubInfoDic["Main"].SubPanelDic["Chart"].Controls.OfType<ToolStrip>().FirstOrDefault();
+            Control chart = Sub(monitor, "Chart");
+            return chart == null ? null : chart.Controls.OfType<ToolStrip>().FirstOrDefault();
         }
 
         private static DataGridView Quotes(LuaFrameWork.SMGui.MainForm monitor)
         {
+            Control quotes = Sub(monitor, "Quotes");
+            return quotes == null ? null : quotes.Controls.Find("QuoteTable", true).OfType<DataGridView>().FirstOrDefault();
+        }
+
+        /// <summary>The panel of the strategy's layout (its Main workspace) with this sub ID, once the layout stands.</summary>
+        private static Control Sub(LuaFrameWork.SMGui.MainForm monitor, string subID)
+        {
             StrategyMonitor.SMGui.Common.DialogWorkSpace dws = LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(monitor.Guid);
-            if (dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main")) return null;
-            return dws.AllFormSubInfoDic["Main"].SubPanelDic["Quotes"].Controls.Find("QuoteTable", true).OfType<DataGridView>().FirstOrDefault();
+            return dws == null || !dws.AllFormSubInfoDic.ContainsKey("Main") ? null : dws.AllFormSubInfoDic["Main"].SubPanelDic[subID];
         }
     }
 }

@@ -9,8 +9,8 @@ namespace VMSSLua
     public static class Tools
     {
         /// <summary>
-        ///  LuaFrameWork's SendMessage: Mono reads no settings file for an exe started by a Windows path, so user32
-        ///  resolves through LuaFrameWork.dll's
+        ///  LuaFrameWork's SendMessage: Mono reads no VMSSLua.exe.config for the VM started by a Windows path, so user32
+        ///  is reached through LuaFrameWork.dll, whose config maps it
         /// </summary>
         public static int SendMessage(IntPtr hWnd, int msg, int wParam, ref COPYDATASTRUCT lParam)
         {
