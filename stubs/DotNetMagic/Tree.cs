@@ -307,10 +307,11 @@ namespace Crownwood.DotNetMagic.Controls
         }
 
         /// <summary>The context-menu request of a right click on a node shows ContextMenuNode; it does not go on to
-        /// the parents, whose own menu would take its place.</summary>
+        /// the parents, whose own menu would take its place. Only that request asks for the pointer: Mono's pointer query
+        /// never returns when the window under the pointer closes meanwhile, as another program's may.</summary>
         protected override void WndProc(ref Message m)
         {
-            Point point = PointToClient(Cursor.Position);
+            Point point = m.Msg == 0x7B && ContextMenuNode != null ? PointToClient(Cursor.Position) : Point.Empty;
             if (m.Msg == 0x7B && ContextMenuNode != null && GetNodeAt(point.X, point.Y) != null) ContextMenuNode.Show(this, point);
             else base.WndProc(ref m);
         }
