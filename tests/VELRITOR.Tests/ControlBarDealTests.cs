@@ -189,19 +189,21 @@ namespace VELRITOR.Tests
             Assert.Equal(new[] { "Statement", "Funds", "Available,1000000", "Positions", "Issue,Lots", "IF2401,1" }, Saved());
         }
 
-        /// <summary>The trader panel's 买入 reaches S1001 as its PlaceOrder in-event with the contract, price and lots typed in.</summary>
+        /// <summary>The trader panel's 买入 reaches S1001 as its PlaceOrder in-event with the contract, price and lots typed in; with the price at 0 (an emptied box shows it) it is refused and sends nothing.</summary>
         [Fact]
         public void ABuyFromTheTraderPanelReachesTheStrategyAsItsPlaceOrder()
         {
             LauncherStart.Enter(LauncherStart.In(start.Trader, "^证券代码$"), 80, 5, "IF2401");
             LauncherStart.Type("", "Tab");
             Thread.Sleep(3000);   // the strategy answers the account (可买数量 200, what the demo user's fund buys)
-            LauncherStart.Click(LauncherStart.In(start.Trader, "^委托价格$"), 80, 5);
-            LauncherStart.Type("", "Home");
-            LauncherStart.Type("3580");
             LauncherStart.Enter(LauncherStart.In(start.Trader, "^委托数量$"), 80, 5, "100");
             LauncherStart.Type("", "Return");
             LauncherStart.Click(LauncherStart.In(start.Trader, "^下单不确认$"), 8, 8);
+            LauncherStart.Click(LauncherStart.In(start.Trader, "^买 入$"));   // the price box shows 0.0, as it does emptied
+            LauncherStart.Click(LauncherStart.Wait("^OK$", 10));   // 价钱不能为空，并且要大于0！
+            LauncherStart.Click(LauncherStart.In(start.Trader, "^委托价格$"), 80, 5);
+            LauncherStart.Type("", "Home");
+            LauncherStart.Type("3580");
             LauncherStart.Click(LauncherStart.In(start.Trader, "^买 入$"));
             string kept = "";
             for (int i = 0; i < 50 && kept.Split('\n').Length < 5; i++, Thread.Sleep(200))

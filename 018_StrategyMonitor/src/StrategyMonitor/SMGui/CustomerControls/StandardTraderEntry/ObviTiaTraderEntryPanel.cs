@@ -1997,7 +1997,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                 return;
             }
             string price = this.priceField.Value.ToString();
-            if (price == null || price.Trim() == "" || price.Trim() == "0")
+            if (price == null || price.Trim() == "" || (decimal.TryParse(price, out decimal priceValue) && priceValue == 0))
             {
                 BaseMessageBox.Show("价钱不能为空，并且要大于0！");
                 this.priceField.Focus();
