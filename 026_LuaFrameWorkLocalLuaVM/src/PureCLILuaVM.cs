@@ -180,17 +180,23 @@ namespace LuaFrameWork.LocalLuaVM
         private bool m_IsDisposed = false;
 
 
-        [DllImport("KERNEL32.DLL", EntryPoint = "SetProcessWorkingSetSize",
-        SetLastError = true, CallingConvention = CallingConvention.StdCall) ]
-        internal static extern bool SetProcessWorkingSetSize(    //设置进程内存常驻集大小
+        /// <summary>
+        ///  LuaFrameWork's (PureLuaVM's): Mono reads no VMSSLua.exe.config for the VM started by a Windows path, so KERNEL32
+        ///  is reached through LuaFrameWork.dll, whose config maps it
+        /// </summary>
+        internal static bool SetProcessWorkingSetSize(    //设置进程内存常驻集大小
         IntPtr pProcess,
         int dwMinimumWorkingSetSize, //进程最小内存大小，用-1表示将内存换出
-        int dwMaximumWorkingSetSize); //进程最大内可用存大小，用-1表示将内存换出
+        int dwMaximumWorkingSetSize) //进程最大内可用存大小，用-1表示将内存换出
+        {
+            return PureLuaVM.SetProcessWorkingSetSize(pProcess, dwMinimumWorkingSetSize, dwMaximumWorkingSetSize);
+        }
 
 
-        [DllImport("KERNEL32.DLL", EntryPoint = "GetCurrentProcess",
-        SetLastError = true, CallingConvention = CallingConvention.StdCall) ]
-        internal static extern IntPtr GetCurrentProcess();    //获得本进程的句柄
+        internal static IntPtr GetCurrentProcess()    //获得本进程的句柄
+        {
+            return PureLuaVM.GetCurrentProcess();
+        }
 
         private static object m_obj4LuaLock = new object();
 

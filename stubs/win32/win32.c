@@ -378,10 +378,25 @@ EXPORT int GetDiskFreeSpaceExA(const char *root, int64_t *avail, int64_t *total,
     return 1;
 }
 
+/* The pseudo handle Windows gives for the calling process: -1, which stands for this process wherever it is passed. */
 EXPORT void *GetCurrentProcess(void) { return (void *)(intptr_t)-1; }
 /* The clock of this machine is not the suite's to set (NTPClient's SetTime): refused as without the privilege. */
 EXPORT BOOL SetSystemTime(const void *time) { errno = 1314; return 0; }   /* ERROR_PRIVILEGE_NOT_HELD */
-EXPORT BOOL SetProcessWorkingSetSize(void *process, int min, int max) { return 1; }
+/*
+ * -1, -1 empties the process's working set (the strategies' _SwapMemory): its pages stay in memory, first to go when
+ * memory is short. Linux's MADV_COLD does that to a mapping, so every mapping of this process gets it (the callers
+ * name their own process). Other sizes bound the working set, which Linux keeps no bounds of per process: granted.
+ */
+EXPORT BOOL SetProcessWorkingSetSize(void *process, int min, int max)
+{
+    char line[4096];
+    unsigned long from, to;
+    FILE *maps = min == -1 && max == -1 ? fopen("/proc/self/maps", "r") : NULL;
+    while (maps && fgets(line, sizeof line, maps))
+        if (sscanf(line, "%lx-%lx", &from, &to) == 2) madvise((void *)from, to - from, MADV_COLD);
+    if (maps) fclose(maps);
+    return 1;
+}
 EXPORT BOOL Beep(int frequency, int duration) { usleep(duration > 0 ? duration * 1000 : 0); return 1; }
 EXPORT void *LoadLibrary(const char *name)
 {

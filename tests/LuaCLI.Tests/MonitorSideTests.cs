@@ -36,6 +36,7 @@ namespace LuaCLI.Tests
                     if ticks == 2 then _StopTimerByName('t') end
                 end
                 _RegisterTimerByName('t', 100, 'OnTick;')
+                _SwapMemory()
                 _PublishEvent('Published', 'published')");
             // The layout's function of that subject (the monitors' windows get it by WM_COPYDATA).
             string xmlFile = Path.ChangeExtension(luaFile, ".xml");

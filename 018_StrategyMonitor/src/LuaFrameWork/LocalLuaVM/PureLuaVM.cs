@@ -29,10 +29,10 @@ namespace LuaFrameWork.LocalLuaVM
     public class PureLuaVM
     {
         [System.Runtime.InteropServices.DllImport("KERNEL32.DLL", EntryPoint = "SetProcessWorkingSetSize", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        internal static extern bool SetProcessWorkingSetSize(IntPtr pProcess, int dwMinimumWorkingSetSize, int dwMaximumWorkingSetSize);
+        public static extern bool SetProcessWorkingSetSize(IntPtr pProcess, int dwMinimumWorkingSetSize, int dwMaximumWorkingSetSize);
 
         [System.Runtime.InteropServices.DllImport("KERNEL32.DLL", EntryPoint = "GetCurrentProcess", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        internal static extern System.IntPtr GetCurrentProcess();
+        public static extern System.IntPtr GetCurrentProcess();
 
         private const string UserModelLuaPath = "\\lua\\user\\";
         private const string SystemModeLuaPath = "\\lua\\system\\";
