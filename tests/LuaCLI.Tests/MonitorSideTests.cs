@@ -68,7 +68,8 @@ namespace LuaCLI.Tests
                 }
 
                 // SendToUI fills the layout's table; DealInEvent's answer comes back from the monitor;
-                // the VM's timer calls on (a tick already on its way when the strategy stops it may follow).
+                // the VM's timer calls on (a tick already on its way when the strategy stops it may follow); the script
+                // goes on past _SwapMemory (the VM's own KERNEL32 calls) to its PublishEvent.
                 Assert.Subset(new HashSet<string>(codes()), new HashSet<string> { "600000", "0000", "tick1", "tick2", "published" });
                 // ControlSS reached the monitor's strategy-server control, which keeps the PSV it asked for.
                 lock (CallBackClass.ControlSSCallBack_SSList)
