@@ -217,6 +217,12 @@ namespace StrategyStudio.Tests
             SaveXml();
             // Kept as the column is seen (shown 20 pixels wider than its stored width): 80 + 40.
             Assert.Equal("120", Saved().SelectSingleNode("//Table/HeadName[Field='Code']/ColumnWidth").InnerText);
+            // With the table's tab still open, the control panel's designer from the design tab: its text box saved, then the layout again.
+            Tab(Editor<SMMainFormControl>());
+            ControlsEditorControl panel;
+            BoardMenu(Board(out panel, 40), "tsmiSave");
+            SaveXml();
+            Assert.NotNull(Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']"));
         }
 
         [Fact]

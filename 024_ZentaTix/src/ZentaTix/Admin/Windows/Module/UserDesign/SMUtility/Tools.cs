@@ -805,29 +805,62 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMUtility
         }
 
         /// <summary>
-        /// 把编辑器里改过的 XML（newNode）换入文档：有 workspaceID 的按 ID 替换对应的 WorkSpace，
-        /// 否则替换 oldNode。返回文档是否变了。
+        /// 把编辑器里改过的 XML（newNode）并入文档的 workspaceNode（没有时为 oldNode）：文本未改的节点留在文档里
+        /// （设计器和 XML 树引用着它们），设计器刚保存的 oldNode 保持设计器的内容。返回文档是否变了。
         /// </summary>
         public static bool UpdateXMLDomByXMLInEditor(XmlDocument doc, XmlNode oldNode, XmlNode newNode, ref XmlNode workspaceNode, string workspaceID, string nodeName)
         {
             if (doc == null || newNode == null) return false;
             XmlNode target = workspaceNode ?? oldNode;
             if (target == null || target.ParentNode == null) return false;
-            if (target.OuterXml == newNode.OuterXml) return false;
+            if (target.Name == newNode.Name) return MergeXmlNode(target, newNode, oldNode);
             XmlNode imported = doc.ImportNode(newNode, true);
-            // The node a designer has just saved (oldNode, under the workspace) keeps the designer's
-            // content: it takes the place of its copy in the editor's text, found at the same child positions.
-            List<int> path = new List<int>();
-            for (XmlNode n = oldNode; n != null && n != target && n.ParentNode != null; n = n.ParentNode)
-            {
-                path.Insert(0, new List<XmlNode>(System.Linq.Enumerable.Cast<XmlNode>(n.ParentNode.ChildNodes)).IndexOf(n));
-            }
-            XmlNode copy = imported;
-            foreach (int i in path) copy = copy == null ? null : copy.ChildNodes[i];
-            if (path.Count > 0 && copy != null && copy.Name == oldNode.Name) copy.ParentNode.ReplaceChild(oldNode, copy);
             target.ParentNode.ReplaceChild(imported, target);
             if (workspaceNode != null) workspaceNode = imported;
             return true;
+        }
+
+        /// <summary>
+        /// 把文本的节点（source）所改的并入文档中同名的节点（target），逐个子节点：文本的每个子节点并入其后第一个同名的子节点，
+        /// 越过的删去，没有同名的则加入；kept 不动。返回文档是否变了。
+        /// </summary>
+        private static bool MergeXmlNode(XmlNode target, XmlNode source, XmlNode kept)
+        {
+            if (target == kept || target.OuterXml == source.OuterXml) return false;
+            if (!(target is XmlElement))
+            {
+                target.Value = source.Value;
+                return true;
+            }
+            bool changed = target.CloneNode(false).OuterXml != source.CloneNode(false).OuterXml;
+            if (changed)
+            {
+                target.Attributes.RemoveAll();
+                foreach (XmlAttribute a in source.Attributes) target.Attributes.Append((XmlAttribute)target.OwnerDocument.ImportNode(a, true));
+            }
+            List<XmlNode> merged = new List<XmlNode>();
+            XmlNode next = target.FirstChild;
+            foreach (XmlNode s in source.ChildNodes)
+            {
+                XmlNode match = next;
+                while (match != null && match.Name != s.Name) match = match.NextSibling;
+                if (match == null)
+                {
+                    merged.Add(target.InsertBefore(target.OwnerDocument.ImportNode(s, true), next));
+                    changed = true;
+                    continue;
+                }
+                merged.Add(match);
+                next = match.NextSibling;
+                changed |= MergeXmlNode(match, s, kept);
+            }
+            foreach (XmlNode child in new List<XmlNode>(System.Linq.Enumerable.Cast<XmlNode>(target.ChildNodes)))
+            {
+                if (merged.Contains(child)) continue;
+                target.RemoveChild(child);
+                changed = true;
+            }
+            return changed;
         }
         #endregion
 
