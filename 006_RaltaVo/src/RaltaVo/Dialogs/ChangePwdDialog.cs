@@ -334,6 +334,9 @@ namespace RaltaVo.Dialogs
 
                     //成功后需要退出界面并发起重新登陆相关命令
                     this.DialogResult = DialogResult.OK;
+                    // DialogResult ends only a ShowDialog: shown modeless (the monitor's), it is closed on its own thread
+                    if (!this.Modal)
+                        this.BeginInvoke(new MethodInvoker(this.Close));
                     break;
                 case "1":
                     MessageBox.Show("原密码错误！",
