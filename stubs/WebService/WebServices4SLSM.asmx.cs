@@ -138,7 +138,9 @@ namespace WebService
         [WebMethod, SoapHeader("MySoapHeaderValue")]
         public bool ChangePassword(string dtsUserID, string oldPassword, string newPassword)
         {
-            return Database.Execute("update UserTable set Password = @2 where UserID = @0 and Password = @1", dtsUserID, oldPassword, newPassword) > 0;
+            // the callers send the passwords as typed; UserTable keeps them as the client encodes them (its own DTSTools)
+            return Database.Execute("update UserTable set Password = @2 where UserID = @0 and Password = @1", dtsUserID,
+                TestMonitor.Utils.DTSTools.EncryptPassward(oldPassword), TestMonitor.Utils.DTSTools.EncryptPassward(newPassword)) > 0;
         }
 
         // ---- strategy server state (the table the EventServer stand-in keeps)

@@ -2,8 +2,11 @@
 -- client finds its version in DTSUserPortfolioStrategyTable (the versions that end in _1).
 -- "keyuser" has a USB key bound, so the client's USB-key gate applies to it.
 -- Their passwords have been changed (PasswordState 1): LoginSS asks a user whose PasswordState is 0 after a first log-in (LoginState 1) to change it (ReplyStatus 5).
-INSERT OR IGNORE INTO UserTable VALUES ('demo', 'Demo Trader', 'demo123', '1', '2024-01-02 09:00:00');
-INSERT OR IGNORE INTO UserTable VALUES ('keyuser', 'Key User', 'key123', '1', '2024-01-02 09:00:00');
+-- Passwords are kept as the client encodes them (CommonClass.EncryptPassward): demo123, key123, admin999 (user 999 below) and
+-- the investor INV001's trading password c001; the server's DTSClientEncryptPassword 1 has the client send them so encoded.
+INSERT OR IGNORE INTO UserTable VALUES ('demo', 'Demo Trader', 'ZECU811', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO UserTable VALUES ('keyuser', 'Key User', 'SEQ370', '1', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO GlobalVariableTable VALUES ('DTSClientEncryptPassword', '1', '2024-01-02 09:00:00', '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO UserStateTable VALUES ('demo', 1, '1', 0, '', '', '', '2024-01-02 09:00:00', '0');
 INSERT OR IGNORE INTO UserStateTable VALUES ('keyuser', 1, '1', 0, '', '', 'K-0001', '2024-01-02 09:00:00', '1');
 INSERT OR IGNORE INTO DTSStrategyListTable VALUES ('LoginSS', 'Log-in service', 'Checks users and log-ins', '9', 'admin', '0', '0', '', '1', '2024-01-02 09:00:00');
@@ -54,7 +57,7 @@ INSERT OR IGNORE INTO DTSFunctionListTable VALUES (601, 'Order templates', '', '
 INSERT INTO DTSFunctionPriviledgeTable SELECT 601, '-1', '1', 1, '', 'admin', '2024-01-02 09:00:00', '2024-01-02 09:00:00'
   WHERE NOT EXISTS (SELECT 1 FROM DTSFunctionPriviledgeTable);
 INSERT OR IGNORE INTO ClientTable (ClientID, ClientName, Password, DeleteFlag, HedgeFlag, Currency, InvestorID, DefaultUserID)
-  VALUES ('C001', 'Demo Client', 'c001', 0, '1', 'CNY', 'INV001', 'demo');
+  VALUES ('C001', 'Demo Client', 'A003', 0, '1', 'CNY', 'INV001', 'demo');
 INSERT OR IGNORE INTO AccountTable (AccountCode, AccountName, AccountShortName, ClientID, DeleteFlag)
   VALUES ('A001', 'Demo Account', 'Demo', 'C001', 0);
 INSERT OR IGNORE INTO BAMapTable (BAMapID, KeyID1, KeyValue1) VALUES ('A001', '5', 'A001');
@@ -72,7 +75,7 @@ INSERT OR IGNORE INTO DTSStrategyTable VALUES ('S1001', '2', 1, 1, 'Wider stop',
 -- (user 999, the suite's admin ID) for the maintenance tools. No account is marked available, so the
 -- environment's expiry gate stays shut.
 INSERT OR IGNORE INTO DTSDZHSystemsLogin VALUES ('1', '0');
-INSERT OR IGNORE INTO UserTable VALUES ('999', 'Administrator', 'admin999', '0', '2024-01-02 09:00:00');
+INSERT OR IGNORE INTO UserTable VALUES ('999', 'Administrator', 'CFCAK453', '0', '2024-01-02 09:00:00');
 -- Studio (024): the demo environment's web platform's address (the environment tree fetches the category icons beside it)
 UPDATE DTSDZHSystems SET gDTSWebURL = 'http://127.0.0.1:8080/client.aspx' WHERE DTSSystemID = '1' AND gDTSWebURL = '';
 -- Part 006 (VELRITOR): the server's global settings the control bar loads at its first connection.

@@ -103,7 +103,7 @@ namespace VELRITOR.Tests
                 Type("demo456");
                 Click(In(change, "^确定$"));
                 Click(Wait("^OK$", 30));   // 密码修改成功
-                Assert.Equal("demo456|1", start.Sql("select u.Password, s.PasswordState from UserTable u join UserStateTable s on s.UserID = u.UserID where u.UserID = 'demo'"));
+                Assert.Equal(LuaFrameWork.CommonClass.EncryptPassward("demo456") + "|1", start.Sql("select u.Password, s.PasswordState from UserTable u join UserStateTable s on s.UserID = u.UserID where u.UserID = 'demo'"));
             }
         }
     }
