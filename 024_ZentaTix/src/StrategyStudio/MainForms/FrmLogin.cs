@@ -68,7 +68,7 @@ namespace StrategyStudio.MainForms
                 MessageBox.Show(this, "连接服务器失败：" + ex.Message, Text);
                 return;
             }
-            if (stored == null || stored != txtPassword.Text)
+            if (stored == null || !string.Equals(stored, txtPassword.Text, StringComparison.OrdinalIgnoreCase))   // the client's password cipher keeps no case
             {
                 MessageBox.Show(this, "用户名或密码错误。", Text);
                 txtPassword.SelectAll();
