@@ -6,8 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using LuaFrameWork;
-using ObdaNor.BRIVIFENGui;
 using WebService.Tests;
 using Xunit;
 
@@ -22,52 +20,27 @@ namespace DTSUpgrade.Tests
             this.standIn = standIn;
         }
 
+        private static readonly string Install = Path.GetDirectoryName(Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar));
+
         /// <summary>
-        /// Starts the launcher as Program.Main does, with CommonConfig.xml naming the web service
-        /// and its spare; each dialog it opens goes to handle. Returns once the launcher is closed.
+        /// Starts DTSUpgrade.exe from the install folder, as its users do, with CommonConfig.xml naming the web service and its
+        /// spare; while it runs, meanwhile is called (it may answer the launcher's windows). Returns once the launcher has ended.
         /// </summary>
-        private static MainForm Launch(string webService, string spareWebService, string[] args, Action<Form> handle)
+        private static void Launch(string webService, string spareWebService, string args, Action meanwhile)
         {
-            string config = Path.Combine(Application.StartupPath, "Data", "CommonConfig", "CommonConfig.xml");
+            string config = Path.Combine(Install, "Data", "CommonConfig", "CommonConfig.xml");
             string before = File.ReadAllText(config);
-            ClientMode mode = CommonClass.ClientMode;
-            var opened = Application.OpenForms.Cast<Form>().ToList();
+            System.Diagnostics.Process launcher = null;
             try
             {
                 File.WriteAllText(config, "<CommonConfig><WebService>" + webService + "</WebService><SpareWebService>" + spareWebService + "</SpareWebService></CommonConfig>");
-                MainForm launcher = new MainForm(args);
-                opened.Add(launcher);
-                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-                {
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !opened.Contains(f) && f.Visible).ToList())
-                        {
-                            opened.Add(f);
-                            handle(f);
-                        }
-                    };
-                    timer.Start();
-                    try
-                    {
-                        launcher.Show();
-                    }
-                    catch (ObjectDisposedException)
-                    {
-                        // closed while it loads: Program.Main's catch ends the program then
-                    }
-                    DateTime end = DateTime.Now.AddSeconds(30);
-                    while (!launcher.IsDisposed && DateTime.Now < end)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
-                    }
-                }
-                return launcher;
+                launcher = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(Install, "DTSUpgrade.exe") + "\" " + args) { UseShellExecute = false });
+                meanwhile();
+                Assert.True(launcher.WaitForExit(60000));
             }
             finally
             {
-                CommonClass.ClientMode = mode;
+                if (launcher != null && !launcher.HasExited) launcher.Kill();
                 File.WriteAllText(config, before);
             }
         }
@@ -91,15 +64,15 @@ namespace DTSUpgrade.Tests
             Assert.True(released.Success, released.ReturnMessage);
             try
             {
-                var messages = new List<string>();
-                MainForm launcher = Launch(DeadUrl(), standIn.Url, new[] { "-U", "dts123456", "-C", "2" }, dialog =>
+                string told = "";
+                Launch(DeadUrl(), standIn.Url, "-U dts123456 -C 2", () =>
                 {
-                    if (!(dialog is StrategyStudio.Dialogs.FrmUpdate)) return;   // the progress bar
-                    messages.Add(dialog.Controls.OfType<TextBox>().Single().Text);
-                    dialog.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+                    // the update dialog's text box holds the server's message, and Mono names its window after its text
+                    told = Until(() => Xdotool("search --onlyvisible --name \"^Client version 0.0.0.0 is out of date: 9.9.9.9 is released$\""), 60);
+                    Xdotool("key --window " + told + " Tab Return");   // from the text box to its 确定
                 });
-                Assert.Equal(new[] { "Client version 0.0.0.0 is out of date: 9.9.9.9 is released" }, messages);
-                Assert.True(launcher.IsDisposed);
+                Assert.NotEqual("", told);
+                Assert.Equal("", Stopped(Install, "StrategyStudio.exe"));
             }
             finally
             {
@@ -114,39 +87,22 @@ namespace DTSUpgrade.Tests
         /// </summary>
         private static string[] Update(UpdateServer server)
         {
-            string dir = Application.StartupPath;
+            string dir = Install;
             string clientConfig = File.ReadAllText(Path.Combine(dir, "ClientConfig.xml"));
             try
             {
                 File.WriteAllText(Path.Combine(dir, "UpdateProbe.txt"), "old");
                 File.WriteAllText(Path.Combine(dir, "UpdateServiceConfig.xml"), "<UPDATESERVERS><UPDATESERVER URL=\"" + server.Url + "\" /></UPDATESERVERS>");
-                Assert.True(Launch(DeadUrl(), DeadUrl(), new[] { "-U", "dts123456", "-C", "2" }, dialog => { }).IsDisposed);
-                return new[] { File.ReadAllText(Path.Combine(dir, "UpdateProbe.txt")), Version(Path.Combine(dir, "ClientConfig.xml")), StopStudio().ToString() };
+                Launch(DeadUrl(), DeadUrl(), "-U dts123456 -C 2", () => { });
+                return new[] { File.ReadAllText(Path.Combine(dir, "UpdateProbe.txt")), Version(Path.Combine(dir, "ClientConfig.xml")), (Stopped(dir, "StrategyStudio.exe") != "").ToString() };
             }
             finally
             {
-                StopStudio();
+                Stopped(dir, "StrategyStudio.exe");
                 File.WriteAllText(Path.Combine(dir, "ClientConfig.xml"), clientConfig);
                 foreach (string file in new[] { "UpdateProbe.txt", "UpdateServiceConfig.xml", "DLAction.bat" })
                     File.Delete(Path.Combine(dir, file));
             }
-        }
-
-        /// <summary>Ends the Studio the launcher started from this folder; true if there was one.</summary>
-        private static bool StopStudio()
-        {
-            bool found = false;
-            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
-            {
-                string commandLine;
-                try { commandLine = File.ReadAllText("/proc/" + process.Id + "/cmdline"); }
-                catch (IOException) { continue; }
-                if (!commandLine.Contains(Path.Combine(Application.StartupPath, "StrategyStudio.exe"))) continue;
-                found = true;
-                process.Kill();
-                process.WaitForExit();
-            }
-            return found;
         }
 
         private static string Version(string clientConfig)
