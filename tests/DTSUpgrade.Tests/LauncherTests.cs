@@ -102,6 +102,7 @@ namespace DTSUpgrade.Tests
                 File.WriteAllText(Path.Combine(dir, "ClientConfig.xml"), clientConfig);
                 foreach (string file in new[] { "UpdateProbe.txt", "UpdateServiceConfig.xml", "DLAction.bat" })
                     File.Delete(Path.Combine(dir, file));
+                if (Directory.Exists(Path.Combine(dir, "TmpZip"))) Directory.Delete(Path.Combine(dir, "TmpZip"), true);   // the downloads
             }
         }
 
