@@ -73,8 +73,9 @@ namespace DonetStock
         /// </summary>
         private void ChartGraph_HandleCreated(object sender, EventArgs e)
         {
-            // Both loops call BeginInvoke, which needs a window handle, so they are started only
-            // once the handle exists. As background threads they do not keep the process alive.
+            // Both loops call BeginInvoke, which needs a window handle, so they run only while the
+            // handle exists. As background threads they do not keep the process alive.
+            loopFlag = true;
             Thread showValuePanelThread = new Thread(CheckMouseMoveLoop);
             showValuePanelThread.IsBackground = true;
             showValuePanelThread.Start();
@@ -82,6 +83,14 @@ namespace DonetStock
             Thread drawThread = new Thread(CheckDrawGraphLoop);
             drawThread.IsBackground = true;
             drawThread.Start();
+        }
+
+        /// <summary>
+        /// 控件句柄销毁时，停止线程（父窗体的句柄先于其子控件的释放而销毁）
+        /// </summary>
+        private void ChartGraph_HandleDestroyed(object sender, EventArgs e)
+        {
+            loopFlag = false;
         }
 
         #endregion

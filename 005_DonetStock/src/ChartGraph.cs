@@ -208,6 +208,7 @@ namespace DonetStock
         {
             InitializeComponent();
             this.HandleCreated += new EventHandler(ChartGraph_HandleCreated);
+            this.HandleDestroyed += new EventHandler(ChartGraph_HandleDestroyed);
             this.SizeChanged += new EventHandler(ChartGraph_SizeChanged);
             this.Paint += new PaintEventHandler(PicGraph_Paint);
             this.PreviewKeyDown += new PreviewKeyDownEventHandler(PicGraph_PreviewKeyDown);
