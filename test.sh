@@ -7,9 +7,6 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 # The runner sits beside the tests, so Application.StartupPath is out/tests/ while they run.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
-# Mono 6.8 now and then frees the line-number table (sequence points) of a collected delegate's native-call wrapper twice, in the
-# finalizer ("double free or corruption"); without those tables (the builds' stack traces show no line numbers anyway) it frees none.
-export MONO_DEBUG=no-compact-seq-points
 xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
 # The programs the tests start from out/ leave their caches there (the bar's handle tables, the monitors' layouts, the server's version
 # buffer, the Studio's navigator file); a fresh install has none.
