@@ -8,7 +8,9 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
 xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
-# The programs the tests start from out/ leave their caches there (the bar's handle tables, the monitors' layouts, the server's version
-# buffer, the Studio's navigator file); a fresh install has none.
-rm -rf out/HOST_Data out/Data/SMData.db out/Data/VELRITORHandleData.db out/Data/SMLayout.xml out/Data/Navigator/LocalStrategy.xml
+# The programs the tests start from out/, and those the tests run inside their own process (from out/tests/), leave their caches there
+# (the bar's handle tables, the monitors' layouts, the server's version buffer, the Studio's navigator file); a fresh install has none.
+for d in out out/tests; do
+  rm -rf $d/HOST_Data $d/Data/SMData.db $d/Data/VELRITORHandleData.db $d/Data/SMLayout.xml $d/Data/Navigator/LocalStrategy.xml
+done
 exit $rc
