@@ -7,7 +7,9 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 # The runner sits beside the tests, so Application.StartupPath is out/tests/ while they run.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
-xvfb-run -a mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
+# -noreset: by default Xvfb resets as its last client leaves, and a connection opened meanwhile fails; the launchers and xdotool
+# the tests start come and go before the tests' own process first opens the display, which then failed for the whole run.
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
 # The programs the tests start from out/, and those the tests run inside their own process (from out/tests/), leave their caches there
 # (the bar's handle tables, the monitors' layouts, the server's version buffer, the Studio's navigator file); a fresh install has none.
 for d in out out/tests; do
