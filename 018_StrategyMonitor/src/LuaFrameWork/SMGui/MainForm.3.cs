@@ -388,7 +388,7 @@ namespace LuaFrameWork.SMGui
             LuaFrameWork.SCSMessage.G37 msgSend = new LuaFrameWork.SCSMessage.G37();
             
             msgSend.MessageType = "G37";
-            msgSend.UserID = BaseForm.GetSystemDataHandler(this.Guid).UserID;
+            msgSend.UserID = systemDataHandler.UserID;
             msgSend.PortfolioID = systemDataHandler.PortfolioID;
             msgSend.CodeID = systemDataHandler.StrategyID;
             msgSend.VersionID = systemDataHandler.VersionID;
