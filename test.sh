@@ -7,6 +7,10 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 # The runner sits beside the tests, so Application.StartupPath is out/tests/ while they run.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* out/tests/
 export MONO_IOMAP=all
+# The tests make windows on several threads of their process (each test on the runner's thread of the moment), and Mono's X input
+# method contexts are not safe across threads: a thread's XFilterEvent crashed (SIGSEGV) while another thread made one. Keys typed
+# by the tests need no input method.
+export MONO_WINFORMS_XIM_STYLE=disabled
 # -noreset: by default Xvfb resets as its last client leaves, and a connection opened meanwhile fails; the launchers and xdotool
 # the tests start come and go before the tests' own process first opens the display, which then failed for the whole run.
 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?
