@@ -423,6 +423,18 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void TextBoxsLabelSavedFromTheBoardIsReadBackShown()
+        {
+            ControlsEditorControl editor;
+            DesignBoard board = Board(out editor, 40);
+            BoardMenu(board, "tsmiSave");
+            SaveXml();
+            // As the designer and the monitor read the layout again: a label without Visible is hidden.
+            XmlNode label = Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']/Label");
+            Assert.True(new CommonProperty(label, new CustomTreeNode("Label")).Visible);
+        }
+
+        [Fact]
         public void CopiedTextBoxIsPastedWithItsLabel()
         {
             ControlsEditorControl editor;

@@ -42,7 +42,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 return;
             }
             this.Name = controlEvent.Name;
-            if (controlEvent.BackColor.A != 0)
+            // The designer writes an event that has no colour of its own as RGB(0,0,0) and reads that back as unset.
+            if (controlEvent.BackColor.A != 0 && controlEvent.BackColor.ToArgb() != Color.Black.ToArgb())
             {
                 this.BackColor = controlEvent.BackColor;
             }
@@ -97,7 +98,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 case ToolString.DataType.TAB_PAGE_TYPE:
                 case ToolString.DataType.TAB_CTRL_TYPE:
                     return;
-                case ToolString.DataType.BOOLEAN_TYPE:
+                case ToolString.DataType.INT2_TYPE:
                     field = new CheckBox() { Text = condition.Label != null ? condition.Label.DisplayName : string.Empty };
                     break;
                 case ToolString.DataType.LIST_TYPE:
@@ -131,7 +132,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     field = textBox;
                     break;
             }
-            if (condition.Label != null && condition.Label.Position != null && condition.DisplayType != ToolString.DataType.BOOLEAN_TYPE)
+            if (condition.Label != null && condition.Label.Position != null && condition.DisplayType != ToolString.DataType.INT2_TYPE)
             {
                 Label caption = new Label() { AutoSize = true, Text = condition.Label.DisplayName };
                 Place(caption, condition.Label.Position, condition.Label.Visible, true, condition.GroupBoxName, condition.PanelName);

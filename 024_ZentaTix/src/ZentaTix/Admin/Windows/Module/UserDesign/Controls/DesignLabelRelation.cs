@@ -160,7 +160,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 position.AppendChild(size);
                 this.an.ReplaceChild(position, old);
             }
-            if (!InStyle(xmlHandler, styleNode, "Visible") && (!this.Visible || xmlHandler.HasXmlNode(this.an, "Visible")))
+            if (!InStyle(xmlHandler, styleNode, "Visible"))
             {
                 xmlHandler.GetXmlNode(this.an, "Visible").InnerText = this.Visible ? "1" : "0";
             }
