@@ -820,9 +820,9 @@ namespace StrategyStudio.CustomControls
             {
                 // Progress goes 10, 20, 40 and 70 across the main-file steps. The remaining 20
                 // points are shared among the required files.
-                showprocessPercent(10);
                 try
                 {//可能会被关闭造成异常
+                    showprocessPercent(10);
 
                     var requireFname = new Dictionary<string, requireclass>();
                     Tools.GetRequireInfoFromContent(ref requireFname, ScintillaControltext,
@@ -869,11 +869,18 @@ namespace StrategyStudio.CustomControls
                     log.Info("解析异常!不影响使用！" + ex.Message);
                 }
                 // Both UI updates are posted inside the lock, and BeginInvoke does not wait. If
-                // the handle is gone nothing is posted, and the progress bar stays as it was.
-                if (this.IsHandleCreated)
-                    this.BeginInvoke(new AutoCompAddNewAddFuncKeyWordsDelegate(AutoCompAddNewAddFuncKeyWords));
-                if (this.IsHandleCreated)
-                    this.BeginInvoke(new showprocessDelegate(showprocess), 100);
+                // the handle is gone (the editor closed, also while it is posted) nothing is posted,
+                // and the progress bar stays as it was.
+                try
+                {
+                    if (this.IsHandleCreated)
+                        this.BeginInvoke(new AutoCompAddNewAddFuncKeyWordsDelegate(AutoCompAddNewAddFuncKeyWords));
+                    if (this.IsHandleCreated)
+                        this.BeginInvoke(new showprocessDelegate(showprocess), 100);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
 
         }
