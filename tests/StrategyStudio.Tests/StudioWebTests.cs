@@ -64,10 +64,11 @@ namespace StrategyStudio.Tests
             string report = Path.Combine(folder, "Report");
             Directory.CreateDirectory(report);
             File.WriteAllText(Path.Combine(report, "summary.html"), "<p>net 12%</p>");
-            // The report's folder the .gds names once the report is kept (its own version's TestReport).
+            // The report's folder the .gds names once the report is kept (its own version's TestReport). Read sharing the file for
+            // writing: while a handle shares it for reading only, Mono refuses the Studio's save of it (a sharing violation).
             Func<string> kept = () =>
             {
-                try { return System.Xml.Linq.XDocument.Load(gds).Descendants("TestReport").Select(e => e.Value).LastOrDefault(v => v != "") ?? ""; }
+                try { using (var f = new FileStream(gds, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) return System.Xml.Linq.XDocument.Load(f).Descendants("TestReport").Select(e => e.Value).LastOrDefault(v => v != "") ?? ""; }
                 catch (Exception) { return ""; }
             };
             int before = Reports();
