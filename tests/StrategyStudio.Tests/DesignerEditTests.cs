@@ -362,12 +362,18 @@ namespace StrategyStudio.Tests
             DesignBoard board = (DesignBoard)editor.Controls.Find("designBoard", true)[0];
             foreach (int y in heights)
             {
-                Click(Item(editor, "toolStripButton_TextBox"));
-                X(At(board, new Point(40 + y, y)) + " mousedown 1");
-                X(At(board, new Point(90 + y, y + 15)));
-                X(At(board, new Point(140 + y, y + 30)) + " mouseup 1");
+                Place(editor, board, "toolStripButton_TextBox", y);
             }
             return board;
+        }
+
+        /// <summary>The tool of the board's strip dragged out on the board at that height.</summary>
+        private static void Place(ControlsEditorControl editor, DesignBoard board, string tool, int y)
+        {
+            Click(Item(editor, tool));
+            X(At(board, new Point(40 + y, y)) + " mousedown 1");
+            X(At(board, new Point(90 + y, y + 15)));
+            X(At(board, new Point(140 + y, y + 30)) + " mouseup 1");
         }
 
         /// <summary>An item of the board's right-click menu.</summary>
@@ -432,6 +438,21 @@ namespace StrategyStudio.Tests
             // As the designer and the monitor read the layout again: a label without Visible is hidden.
             XmlNode label = Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='3']/Label");
             Assert.True(new CommonProperty(label, new CustomTreeNode("Label")).Visible);
+        }
+
+        [Fact]
+        public void CheckBoxAndRadioButtonPlacedOnTheBoardAreSaved()
+        {
+            ControlsEditorControl editor;
+            DesignBoard board = Board(out editor);
+            Place(editor, board, "toolStripButton_CheckBox", 40);
+            Place(editor, board, "toolStripButton_RadioButton", 100);
+            BoardMenu(board, "tsmiSave");
+            SaveXml();
+            foreach (string type in new[] { "4", "23" })
+            {
+                Assert.NotNull(Saved().SelectSingleNode("//ControlEventList/Event/Condition[DisplayType='" + type + "']/CheckBoxProperty"));
+            }
         }
 
         [Fact]

@@ -59,11 +59,11 @@ namespace UserDesign.SMGui.Common
 
         public override void WriteXmlNode()
         {
-            if (an == null)
-            {
-                return;
-            }
             XmlHandler handler = XmlHandler.GetInstance4XML();
+            if (an == null) //新增节点
+            {
+                an = handler.XmlDoc.CreateElement(ElementName);
+            }
             handler.SetXmlNodeValue(an, "TrueValue", m_trueValue);
             handler.SetXmlNodeValue(an, "FalseValue", m_falseValue);
             base.WriteXmlNode();
