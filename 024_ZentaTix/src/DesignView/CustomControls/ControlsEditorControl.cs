@@ -1217,13 +1217,13 @@ namespace DesignView.CustomControls
                 return null;
 
             // The related label is linked to the control for all types, but it is placed on the
-            // board only when the display type is not 4 (check box).
+            // board only when the control is not a check box (or a radio button, which is one).
             if (eventCondition.Label != null && dControl.IsShowRelationControl)
             {
                 DesignLabelRelation labelRelation = new DesignLabelRelation(eventCondition.Label);
-                // Display type 4 keeps the relation only as a link and does not draw the label
-                // separately.
-                if (eventCondition.DisplayType != 4)
+                // A check box keeps the relation only as a link and does not draw the label
+                // separately, as the board does when one is placed.
+                if (!(dControl is DesignCheckBox))
                 {
                     designBoard.AddControlType = labelRelation;
                     designBoard.AddControl(labelRelation, false);

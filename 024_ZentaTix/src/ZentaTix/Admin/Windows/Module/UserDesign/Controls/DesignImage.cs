@@ -109,7 +109,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 
             #region ControlName
 
-            this.Name = this.eventCondition.ControlName;
+            this.Name = this.eventCondition.Name;
 
             bool isReadOnly_ControlName = DTSTools.GetAttributeReadOnly(this.eventCondition, "ControlName");
             DTSTools.SetAttributeReadOnly(this, "ControlName", isReadOnly_ControlName);
