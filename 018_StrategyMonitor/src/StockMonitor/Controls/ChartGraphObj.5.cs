@@ -37,7 +37,7 @@ namespace StockMonitor.Controls {
 		private Dictionary<int, ContextMenuStrip> dragCMSs = new Dictionary<int, ContextMenuStrip>();
 		#endregion
 		private Dictionary<int, Rectangle> collapseDic = new Dictionary<int, Rectangle>();//存放分组框控件Rectangle区域
-		public Dictionary<int, Stock> DicStock { get; set; }
+		public Dictionary<int, Stock> DicStock { get { return dicStock; } }
 		private Dictionary<int, Stock> dicStock = new Dictionary<int, Stock>();
 		private Dictionary<int, string> pararmeter = new Dictionary<int, string>();
 		private Form chartSeriesForm = new Form();

@@ -378,7 +378,11 @@ namespace StockMonitor.Controls
             }
         }
 
-        /// <summary>A line of the chosen type, started where the menu was opened.</summary>
+        /// <summary>
+        /// A line of the chosen type, started where the right-click menu was opened; the tool bar's
+        /// 工具 menu has no such point (before any right-click it is the chart's corner, above the
+        /// panel's plot, where the line is not seen), so its lines start in the middle of the panel.
+        /// </summary>
         private void tsmiL_Click(object sender, EventArgs e)
         {
             ChartPanel cp = currentChartPanel;
@@ -397,7 +401,8 @@ namespace StockMonitor.Controls
             }
             line.OwnedPanelID = cp.PanelID;
             line.ZOrder = CommonMethod.GetNewNumber();
-            if (line.Init(LastClickMp))
+            Point at = (sender as ToolStripItem).OwnerItem == tsmiLineStudy ? LastClickMp : new Point(cp.Rect.X + cp.Rect.Width / 2, cp.Rect.Y + cp.Rect.Height / 2);
+            if (line.Init(at))
             {
                 cp.PaintLineList.Add(line);
                 RefreshGraph();
@@ -479,6 +484,11 @@ namespace StockMonitor.Controls
             string[] source = ind.SourceDic.Keys.Select(k => k.StartsWith("Open") ? candle.OpenField : k.StartsWith("High") ? candle.HighField
                 : k.StartsWith("Low") ? candle.LowField : candle.CloseField).ToArray();
             ind.SetParam(ind.Fields.Select(f => id + "-" + f).ToArray(), source, periods ?? ind.IndParams.Select(p => p.ParamValue).ToArray(), stock.PanelID);
+            // The bars already drawn get their values; new bars get theirs as they are set.
+            for (int r = 0; r < DataSource.Rows.Count; r++)
+            {
+                ind.Set(r, null);
+            }
             savedIndicators.Add(new KeyValuePair<int, BaseIndicator>(layID, ind));
             RefreshGraph();
         }
