@@ -49,12 +49,15 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     panelId = axStockChartX.AddChartPanel();
                     //设置新panel样式
                     axStockChartX.SetPanelTitle(panelId, indicatorInfo.Name, ColorTranslator.ToOle(indicatorInfo.Lay.DrawTxtfont.Color).ToString() + ";");
-                    //设置坐标字体
-                    DTSTools.LOGFONT logfont = DTSTools.CSharpFontToLogFont(indicatorInfo.Lay.Graph.CoordinateLeftY.Font);
-                    // The chart control takes the panel font as a LOGFONT byte array, not as a
-                    // .NET Font.
-                    byte[] Lb = DTSTools.LogfontToByteArray(logfont);
-                    axStockChartX.SetPanelFont(panelId, Lb);  // 设置图区字体
+                    //设置坐标字体 (a graph saved without a left Y axis keeps the chart's font)
+                    if (indicatorInfo.Lay.Graph.CoordinateLeftY != null)
+                    {
+                        DTSTools.LOGFONT logfont = DTSTools.CSharpFontToLogFont(indicatorInfo.Lay.Graph.CoordinateLeftY.Font);
+                        // The chart control takes the panel font as a LOGFONT byte array, not as a
+                        // .NET Font.
+                        byte[] Lb = DTSTools.LogfontToByteArray(logfont);
+                        axStockChartX.SetPanelFont(panelId, Lb);  // 设置图区字体
+                    }
                 }
 
                

@@ -67,6 +67,21 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 }
                 symbol.DicMsgShow[jDate] = msg;
                 symbol.LastValueDate = Math.Max(symbol.LastValueDate, jDate);
+                // The record is also the symbol's row in DtSymbol, which 表格显示 lists.
+                System.Data.DataRow row = symbol.DtSymbol.Rows.Find(key);
+                if (row == null)
+                {
+                    row = symbol.DtSymbol.NewRow();
+                    row[symbol.TimeKeyField] = key;
+                    symbol.DtSymbol.Rows.Add(row);
+                }
+                foreach (System.Data.DataColumn column in symbol.DtSymbol.Columns)
+                {
+                    if (column.ColumnName != symbol.TimeKeyField && msg.FieldInfoDic.ContainsKey(column.ColumnName))
+                    {
+                        row[column] = msg.FieldInfoDic[column.ColumnName].FieldValue;
+                    }
+                }
             }
         }
 
