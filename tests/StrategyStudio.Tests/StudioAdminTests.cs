@@ -76,6 +76,34 @@ namespace StrategyStudio.Tests
             }
         }
 
+        [Fact]
+        public void ModulesAddedInTheMaintenanceDialogAreListedWithAndWithoutAPicture()
+        {
+            string plain = "Mod" + DateTime.Now.Ticks, pictured = "M" + DateTime.Now.Ticks;
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                EnvironmentMenu("MD", "999", "ToolStripMenuItemMaintenance").PerformClick();
+                using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Last())
+                {
+                    DataGridView grid = (DataGridView)dialog.Controls.Find("dataGridViewModule", true)[0];
+                    ToolStripItem add = grid.Parent.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "添加");
+                    foreach (string name in new[] { plain, pictured })
+                        Tools.Tests.Dialogs.While(add.PerformClick, f =>
+                        {
+                            ((MaintenanceModuleDialog)f).txtModule.Text = name;
+                            if (name == pictured) ((MaintenanceModuleDialog)f).IconUrl = "module.png";   // the stand-in's home-page image
+                            f.AcceptButton.PerformClick();
+                            return false;
+                        });
+                    // The icon column shows the no-picture image for the one and the server's picture, scaled, for the other.
+                    Func<string, object> icon = name => grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["StandardModuleDisplayNameColumn"].Value) == name).Cells["StandardIconColumn"].FormattedValue;
+                    Assert.IsAssignableFrom<System.Drawing.Image>(icon(plain));
+                    Assert.Equal(new System.Drawing.Size(208, 96), ((System.Drawing.Image)icon(pictured)).Size);
+                }
+            }
+        }
+
         /// <summary>An item of the environment panel's menu as a right click on the environment shows it; the environment is the
         /// server's, as the log-in dialog takes it from the server's list (FrmPingCommand), logged in as the user.</summary>
         private ToolStripMenuItem EnvironmentMenu(string id, string user, string item)

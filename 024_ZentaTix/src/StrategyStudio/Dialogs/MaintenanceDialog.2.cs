@@ -858,12 +858,12 @@ namespace StrategyStudio.Dialogs
                 catch (Exception)
                 {
                     // Bytes that cannot be decoded as an image show the placeholder image.
-                    dataGridViewModule.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = m_NoPictureImage;
+                    e.Value = m_NoPictureImage;
                 }
             }
             else
             {
-                dataGridViewModule.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = m_NoPictureImage;
+                e.Value = m_NoPictureImage;
             }
         }
 
