@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 using System.Xml;
@@ -243,6 +247,33 @@ namespace WebService.Tests
             Tools.Tests.Dialogs.While(((Button)Field(dialog, "btnDeleteRole")).PerformClick, f => { f.AcceptButton.PerformClick(); return false; });
             Assert.False(Lists(roles, role + "R"));
             dialog.Hide();   // left undisposed, as above
+        }
+
+        /// <summary>A call after an idle spell is answered. The Studio's client (Mono's HttpWebRequest) keeps a connection for
+        /// 100 s idle and sends a call on it unless it has seen the host close it, and it sends nothing again; a call that
+        /// meets the host's close is lost (its environment check every 15 s meets the host's 15 s). Sent as such a call is,
+        /// on the kept connection, after the host's idle time.</summary>
+        [Fact]
+        public void ACallAfterAnIdleSpellIsAnswered()
+        {
+            Uri url = new Uri(standIn.Url);
+            string soap = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+                + "<SystemStrategyGetLastVersionID xmlns=\"http://tempuri.org/\" /></soap:Body></soap:Envelope>";
+            byte[] call = Encoding.UTF8.GetBytes("POST " + url.AbsolutePath + " HTTP/1.1\r\nHost: " + url.Authority + "\r\nContent-Type: text/xml; charset=utf-8\r\n"
+                + "SOAPAction: \"http://tempuri.org/SystemStrategyGetLastVersionID\"\r\nContent-Length: " + soap.Length + "\r\n\r\n" + soap);
+            TcpClient connection = null;
+            for (int i = 0; i < 2; i++)
+            {
+                if (i == 1) Thread.Sleep(16000);
+                if (connection == null) connection = new TcpClient(url.Host, url.Port);
+                NetworkStream stream = connection.GetStream();
+                stream.Write(call, 0, call.Length);
+                string head = "";
+                for (int b = 0; b != -1 && !head.EndsWith("\r\n\r\n"); head += (char)b) b = stream.ReadByte();
+                Assert.StartsWith("HTTP/1.1 200", head);
+                for (int left = int.Parse(Regex.Match(head, @"Content-Length: (\d+)").Groups[1].Value), n = 1; left > 0 && n > 0; left -= n) n = stream.Read(new byte[left], 0, left);
+                if (head.Contains("Connection: close")) { connection.Close(); connection = null; }
+            }
         }
     }
 }

@@ -89,6 +89,9 @@ namespace WebService
         {
             try
             {
+                // Mono's listener drops a kept connection after 15 s idle, under a client that keeps it for 100 s and
+                // loses a call sent as it drops it: each answer closes its connection.
+                context.Response.KeepAlive = false;
                 HttpListenerRequest request = context.Request;
                 Dictionary<string, string> headers = new Dictionary<string, string>();
                 foreach (string name in request.Headers.AllKeys) headers[name.ToLowerInvariant()] = request.Headers[name];
