@@ -59,6 +59,38 @@ namespace LuaFrameWork.SMGui.CustomerControls
         }
         #endregion
 
+        #region text place
+        /// <summary>
+        /// The box the layout gives the label and where its text stands in it.
+        /// </summary>
+        private Rectangle box;
+        private ContentAlignment textPlace;
+
+        /// <summary>
+        /// Mono's LinkLabel shifts a link's measured area by the alignment once more for any
+        /// TextAlign but TopLeft and clips the link's text to it, so a centred link drew nothing:
+        /// the label is made as large as its text, aligned top left, and put where the alignment
+        /// places the text in its box (a link is clicked on its text only).
+        /// </summary>
+        private void PlaceText()
+        {
+            int column = textPlace == ContentAlignment.MiddleLeft ? 0 : textPlace == ContentAlignment.MiddleCenter ? 1 : textPlace == ContentAlignment.MiddleRight ? 2 : -1;
+            if (box.IsEmpty || column < 0)
+            {
+                return;
+            }
+            this.TextAlign = ContentAlignment.TopLeft;
+            Size text = new Size(Math.Min(box.Width, this.PreferredWidth), Math.Min(box.Height, this.PreferredHeight));
+            this.Bounds = new Rectangle(box.X + (box.Width - text.Width) * column / 2, box.Y + (box.Height - text.Height) / 2, text.Width, text.Height);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            PlaceText();
+        }
+        #endregion
+
         #region constructor and create Label
         public CustomerLinkLable(ControlEventLinkLabel controlEventLinkLabel, string guid)
         {
@@ -140,6 +172,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     this.TextAlign = ContentAlignment.MiddleLeft;
                 }
             }
+            box = this.AutoSize ? Rectangle.Empty : this.Bounds;
+            textPlace = this.TextAlign;
+            PlaceText();
             // Color.Empty means "not configured", so the LinkLabel default stays in place for each
             // of these colours.
             if (linkLabelEvent.BackColor != Color.Empty)

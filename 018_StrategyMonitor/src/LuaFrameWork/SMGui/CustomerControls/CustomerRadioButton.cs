@@ -71,6 +71,18 @@ namespace LuaFrameWork.SMGui.CustomerControls
         private void initRadioButton()
         {
             this.CheckedChanged += new EventHandler(CustomerRadioButton_CheckedChanged);
+            this.Click += new EventHandler(CustomerRadioButton_Click);
+        }
+
+        /// <summary>
+        /// Runs the button's click script (OnClickStr), as a check box runs its own.
+        /// </summary>
+        private void CustomerRadioButton_Click(object sender, EventArgs e)
+        {
+            if (BaseForm.GetDialogWorkSpace(guid) != null)
+            {
+                BaseForm.GetDialogWorkSpace(guid).ExecuteLua(this, onClick);
+            }
         }
 
         /// <summary>
@@ -80,10 +92,11 @@ namespace LuaFrameWork.SMGui.CustomerControls
         {
             // CheckedChanged fires both when the button is checked and when it is unchecked, so
             // this one handler both adds and removes the filter. Tag must hold a
-            // RadioButtonProperty; any other type makes the cast throw.
+            // CheckBoxProperty (a RadioButtonProperty is one; the board writes a radio button's
+            // filter as a check box's); any other type makes the cast throw.
             if(this.Tag != null)
             {
-                RadioButtonProperty radioProperty = (RadioButtonProperty)Tag ;
+                CheckBoxProperty radioProperty = (CheckBoxProperty)Tag ;
                 // Both the filter and the scope must be non-empty, otherwise toggling has no
                 // effect.
                 if(radioProperty.TableFilter != null && radioProperty.TableFilter.Length > 0 && radioProperty.TableScope != null 

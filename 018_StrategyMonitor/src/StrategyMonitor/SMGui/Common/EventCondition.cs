@@ -610,7 +610,7 @@ namespace StrategyMonitor.SMGui.Common
         {
             get
             {
-                return this.tabPageIndex;
+                return string.IsNullOrEmpty(this.tabPageIndex) ? null : this.tabPageIndex;
             }
             set
             {

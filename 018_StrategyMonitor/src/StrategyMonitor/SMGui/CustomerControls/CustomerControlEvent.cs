@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using LuaFrameWork.SMGui.Common;
+using LuaFrameWork.SMGui.CustomerControls.BaseControl;
 using StrategyMonitor.SMGui.Common;
 using StrategyMonitor.SMGui.CustomerControls;
 using StrategyMonitor.SMGui.Utils;
@@ -97,9 +98,22 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 case 0x21:
                 case ToolString.DataType.TAB_PAGE_TYPE:
                 case ToolString.DataType.TAB_CTRL_TYPE:
+                case 0x23:
+                case 0x24:
                     return;
+                case ToolString.DataType.DOUBLE_TYPE:
+                case ToolString.DataType.LONG_TYPE:
+                    field = new CustomTextBox() { DigitAfterDecimalPoint = condition.DisplayType == ToolString.DataType.LONG_TYPE ? 16u : 7u };
+                    break;
+                case ToolString.DataType.BOOLEAN_TYPE:
+                case ToolString.DataType.DATA_TYPE:
+                    field = new BaseTextBox() { Multiline = condition.DisplayType == ToolString.DataType.DATA_TYPE, PasswordChar = condition.PasswordChar.Length > 0 ? condition.PasswordChar[0] : '\0' };
+                    break;
                 case ToolString.DataType.INT2_TYPE:
-                    field = new CheckBox() { Text = condition.Label != null ? condition.Label.DisplayName : string.Empty };
+                    field = new CustomerCheckBox(guid) { AutoSize = true, Text = condition.Label != null ? condition.Label.DisplayName : condition.Name, Tag = condition.CheckBoxProperty, OnClickStr = condition.OnClick };
+                    break;
+                case 0x17:
+                    field = new CustomerRadioButton(guid) { AutoSize = true, Text = condition.Label != null ? condition.Label.DisplayName : condition.Name, Tag = (object)condition.RadionButtonProperty ?? condition.CheckBoxProperty, OnClickStr = condition.OnClick };
                     break;
                 case ToolString.DataType.LIST_TYPE:
                 case ToolString.DataType.LIST2_TYPE:
@@ -110,7 +124,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     field = new CustomerSpin(condition, guid);
                     break;
                 case ToolString.DataType.STATIC_TEXT_TYPE:
-                    field = new Label();
+                    field = new Label() { Text = condition.DisplayName };
                     break;
                 case ToolString.DataType.RICH_TEXT_BOX_TYPE:
                     field = new RichTextBox();
@@ -123,25 +137,61 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     filter.Field = condition.Name;
                     field = filter;
                     break;
+                case 0x22:
+                    field = Temperature(condition);
+                    break;
+                case 0x25:
+                    field = new CustomerImage(condition, guid);
+                    break;
                 default:
-                    CustomTextBox textBox = new CustomTextBox();
-                    if (condition.DisplayType == ToolString.DataType.LONG_TYPE)
-                    {
-                        textBox.PasswordChar = '*';
-                    }
-                    field = textBox;
+                    field = new CustomTextBox();
                     break;
             }
-            if (condition.Label != null && condition.Label.Position != null && condition.DisplayType != ToolString.DataType.INT2_TYPE)
+            if (condition.Label != null && condition.Label.Position != null && condition.DisplayType != ToolString.DataType.INT2_TYPE && condition.DisplayType != 0x17)
             {
                 Label caption = new Label() { AutoSize = true, Text = condition.Label.DisplayName };
                 Place(caption, condition.Label.Position, condition.Label.Visible, true, condition.GroupBoxName, condition.PanelName);
             }
             field.Name = condition.Name;
             string value;
-            SetValue(field, attDict != null && attDict.TryGetValue(condition.Name, out value) ? value : condition.Value);
+            if (attDict == null || !attDict.TryGetValue(condition.Name, out value))
+            {
+                value = condition.Value;
+            }
+            // An empty value leaves a label's or a check box's caption as it is.
+            if (!string.IsNullOrEmpty(value))
+            {
+                SetValue(field, value);
+            }
             Place(field, condition.Position, condition.Visible, condition.CtrlEnable, condition.GroupBoxName, condition.PanelName);
             fields[condition.Name] = field;
+        }
+
+        /// <summary>
+        /// A thermometer (display type 34) as the designer's builder makes it, from the condition's
+        /// TemperatureProperty; its double-click reads Ec, which stays empty here.
+        /// </summary>
+        private static Control Temperature(EventCondition condition)
+        {
+            CustomTemperature temperature = new CustomTemperature() { Ec = new global::UserDesign.SMGui.Common.EventCondition(), ForeColor = Color.Black };
+            if (condition.Font != null)
+            {
+                temperature.FColor = condition.Font.Color;
+                temperature.Font = StringHandler.ProcessCustomFont(condition.Font);
+            }
+            TemperatureProperty property = condition.TemperatureProperty;
+            if (property != null)
+            {
+                temperature.Title = property.Title;
+                temperature.MaxValue = property.MaxValue;
+                temperature.BarWidth = property.BarWidth;
+                temperature.BgColor = property.BgColor;
+                temperature.BorderColor = property.BorderColor;
+                temperature.ShowScale = property.ShowScale;
+                temperature.ScaleWidth = property.ScaleWidth;
+                property.TiList.ForEach(temperature.AddTemperatureInfo);
+            }
+            return temperature;
         }
 
         private void Place(Control control, Position position, bool visible, bool enabled, string groupBoxName, string panelName)
@@ -176,9 +226,14 @@ namespace LuaFrameWork.SMGui.CustomerControls
             {
                 return;
             }
+            bool on = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
             if (field is CheckBox)
             {
-                ((CheckBox)field).Checked = value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+                ((CheckBox)field).Checked = on;
+            }
+            else if (field is RadioButton)
+            {
+                ((RadioButton)field).Checked = on;
             }
             else if (field is NumericUpDown)
             {

@@ -97,8 +97,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
         }
 
         /// <summary>
-        /// Puts the value of the dialog's control named by field into every row of values (into a
-        /// new row when there is none).
+        /// Puts the values of the dialog's controls that field's map names into every row of values
+        /// (into a new row when there is none).
         /// </summary>
         public List<Dictionary<string, string>> GetFieldValue(ActionReceiver field, List<Dictionary<string, string>> values)
         {
@@ -106,7 +106,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
         }
 
         /// <summary>
-        /// The value of the control under parent named by field's receiver, put into each row.
+        /// The values of the controls under parent that field's FieldMap names, each put into every
+        /// row under its Field: the board writes a button's own scope as its ReceiverScope with
+        /// the controls' names as the map's fields. A combo gives its selected value (the key of
+        /// "2:Sell"), as the event panel sends it.
         /// </summary>
         internal static List<Dictionary<string, string>> GetControlValue(Control parent, ActionReceiver field, List<Dictionary<string, string>> values)
         {
@@ -114,35 +117,42 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 values = new List<Dictionary<string, string>>();
             }
-            if (field == null || string.IsNullOrEmpty(field.ReceiverObject))
+            if (field == null || field.FieldMap == null || field.FieldMap.Count == 0)
             {
                 return values;
-            }
-            Control[] found = parent.Controls.Find(field.ReceiverObject, true);
-            if (found.Length == 0)
-            {
-                return values;
-            }
-            string value;
-            if (found[0] is CheckBox)
-            {
-                value = ((CheckBox)found[0]).Checked ? "1" : "0";
-            }
-            else if (found[0] is NumericUpDown)
-            {
-                value = ((NumericUpDown)found[0]).Value.ToString();
-            }
-            else
-            {
-                value = found[0].Text;
             }
             if (values.Count == 0)
             {
                 values.Add(new Dictionary<string, string>());
             }
-            foreach (Dictionary<string, string> row in values)
+            foreach (FieldMapField map in field.FieldMap.Values)
             {
-                row[field.ReceiverObject] = value;
+                Control[] found = parent.Controls.Find(map.Field, true);
+                if (found.Length == 0)
+                {
+                    continue;
+                }
+                string value;
+                if (found[0] is CheckBox || found[0] is RadioButton)
+                {
+                    value = (found[0] is CheckBox ? ((CheckBox)found[0]).Checked : ((RadioButton)found[0]).Checked) ? "1" : "0";
+                }
+                else if (found[0] is NumericUpDown)
+                {
+                    value = ((NumericUpDown)found[0]).Value.ToString();
+                }
+                else if (found[0] is ComboBox && ((ComboBox)found[0]).SelectedValue != null)
+                {
+                    value = ((ComboBox)found[0]).SelectedValue.ToString();
+                }
+                else
+                {
+                    value = found[0].Text;
+                }
+                foreach (Dictionary<string, string> row in values)
+                {
+                    row[map.Field] = value;
+                }
             }
             return values;
         }
