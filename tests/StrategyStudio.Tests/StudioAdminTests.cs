@@ -104,6 +104,39 @@ namespace StrategyStudio.Tests
             }
         }
 
+        [Fact]
+        public void ThePermissionTabsSectionsDrawTheirToolButtons()
+        {
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                EnvironmentMenu("MP", "999", "ToolStripMenuItemMaintenance").PerformClick();
+                using (MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Last())
+                {
+                    ClickTab(dialog, "ModuletabPage");
+                    foreach (string grid in new[] { "dataGridViewSolutionUser", "dataGridViewModuleUser", "dataGridViewModuleStrategy" })
+                    {
+                        // The strip above each section's grid paints its 添加: dark text within the button.
+                        ToolStrip strip = dialog.Controls.Find(grid, true)[0].Parent.Controls.OfType<ToolStrip>().Single();
+                        System.Drawing.Rectangle add = strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "添加").Bounds;
+                        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(strip.Width, strip.Height))
+                        {
+                            strip.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, strip.Width, strip.Height));
+                            Assert.Contains(Enumerable.Range(add.Left, add.Width).SelectMany(x => Enumerable.Range(add.Top, add.Height).Select(y => bitmap.GetPixel(x, y))), c => c.GetBrightness() < 0.5);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>Shows a tab page as the user's click on its tab does (the dialog loads a page on the tab control's mouse-down).</summary>
+        private static void ClickTab(MaintenanceDialog dialog, string page)
+        {
+            TabControl tabs = dialog.Controls.OfType<TabControl>().Single();
+            tabs.SelectedTab = tabs.TabPages[page];
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
         /// <summary>An item of the environment panel's menu as a right click on the environment shows it; the environment is the
         /// server's, as the log-in dialog takes it from the server's list (FrmPingCommand), logged in as the user.</summary>
         private ToolStripMenuItem EnvironmentMenu(string id, string user, string item)

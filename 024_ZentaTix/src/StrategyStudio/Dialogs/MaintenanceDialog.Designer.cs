@@ -196,7 +196,7 @@ namespace StrategyStudio.Dialogs
             this.toolStripButtonDeleteSolution = NewToolButton("删除", toolStripButtonDeleteSolution_Click);
             this.toolStripButtonModifySolution = NewToolButton("修改", toolStripButtonModifySolution_Click);
             this.standardSolutionTabPage.Controls.Add(dataGridViewSolution);
-            this.standardSolutionTabPage.Controls.Add(new ToolStrip(new ToolStripItem[] { toolStripButtonAddSolution, toolStripButtonDeleteSolution, toolStripButtonModifySolution }));
+            this.standardSolutionTabPage.Controls.Add(NewToolStrip(toolStripButtonAddSolution, toolStripButtonDeleteSolution, toolStripButtonModifySolution));
             this.ModifySolutionToolStripMenuItem = new ToolStripMenuItem("修改", null, ModifySolutionToolStripMenuItem_Click);
             this.DeleteSolutionToolStripMenuItem = new ToolStripMenuItem("删除", null, DeleteSolutionToolStripMenuItem_Click);
             this.contextMenuStripSolution = new ContextMenuStrip(components);
@@ -221,7 +221,7 @@ namespace StrategyStudio.Dialogs
             this.toolStripButtonDeleteStandardModule = NewToolButton("删除", toolStripButtonDeleteStandardModule_Click);
             this.toolStripButton1ModifyStandardModule = NewToolButton("修改", toolStripButton1ModifyStandardModule_Click);
             this.standardModuleTabPage.Controls.Add(dataGridViewModule);
-            this.standardModuleTabPage.Controls.Add(new ToolStrip(new ToolStripItem[] { toolStripButtonAddStandardModule, toolStripButtonDeleteStandardModule, toolStripButton1ModifyStandardModule }));
+            this.standardModuleTabPage.Controls.Add(NewToolStrip(toolStripButtonAddStandardModule, toolStripButtonDeleteStandardModule, toolStripButton1ModifyStandardModule));
             this.ModifyModuleToolStripMenuItem = new ToolStripMenuItem("修改", null, ModifyModuleToolStripMenuItem_Click);
             this.DeleteModuleToolStripMenuItem = new ToolStripMenuItem("删除", null, DeleteModuleToolStripMenuItem_Click);
             this.contextMenuStripModule = new ContextMenuStrip(components);
@@ -266,6 +266,16 @@ namespace StrategyStudio.Dialogs
             return new ToolStripButton(text, null, click) { DisplayStyle = ToolStripItemDisplayStyle.Text };
         }
 
+        /// <summary>
+        /// A tool bar of the items, added to its Items: Mono's ToolStrip(items) constructor gives them no owner, and the strip paints none.
+        /// </summary>
+        private static ToolStrip NewToolStrip(params ToolStripItem[] items)
+        {
+            ToolStrip strip = new ToolStrip();
+            strip.Items.AddRange(items);
+            return strip;
+        }
+
         private static Control ButtonBar(params Button[] buttons)
         {
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
@@ -284,7 +294,9 @@ namespace StrategyStudio.Dialogs
             side.Controls.Add(down);
             box.Controls.Add(grid);
             box.Controls.Add(side);
-            box.Controls.Add(new ToolStrip(tools) { GripStyle = ToolStripGripStyle.Hidden });
+            ToolStrip strip = NewToolStrip(tools);
+            strip.GripStyle = ToolStripGripStyle.Hidden;
+            box.Controls.Add(strip);
             return box;
         }
 
