@@ -129,6 +129,42 @@ namespace StrategyStudio.Tests
             }
         }
 
+        [Fact]
+        public void ModulesGivenToARoleAreListedWithTheirPictureOrThePlaceholder()
+        {
+            string name = "Grant" + DateTime.Now.Ticks, pictured = name + "P", plain = name + "N";
+            StrategyStudio.WebServicesInterface.WebServices4SLSM service = WebServices.Instance[server.Url];
+            service.GDTSRoleInsert(new StrategyStudio.WebServicesInterface.GDTSRole { RoleName = name });
+            service.GDTSSolutionInsert(new StrategyStudio.WebServicesInterface.GDTSSolution { DisplayName = name, IconURL = "", Description = "", ManagerID = "" });
+            foreach (string module in new[] { pictured, plain })   // the one with the stand-in's home-page image
+                service.GDTSModuleInsert(new StrategyStudio.WebServicesInterface.GDTSModule { DisplayName = module, IconURL = module == pictured ? "images/module.png" : "images/", Description = "", CreateUserID = "999" });
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                EnvironmentMenu("MR", "999", "ToolStripMenuItemMaintenance").PerformClick();
+                MaintenanceDialog dialog = Application.OpenForms.OfType<MaintenanceDialog>().Last();
+                Func<string, DataGridView> grid = field => (DataGridView)dialog.Controls.Find(field, true)[0];
+                Action<string, string[]> grant = (field, names) => Tools.Tests.Dialogs.While(
+                    grid(field).Parent.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "添加").PerformClick, f =>
+                    {
+                        foreach (ListViewItem item in f.Controls.OfType<ListView>().Single().Items) item.Checked = names.Contains(item.Text);
+                        f.AcceptButton.PerformClick();
+                        return false;
+                    });
+                ClickTab(dialog, "ModuletabPage");
+                TreeView roles = dialog.Controls.Find("ModuletabPage", true)[0].Controls.OfType<TreeView>().Single();
+                Assert.True(Tools.Tests.Dialogs.Pump(() => roles.Nodes.Cast<TreeNode>().Any(n => n.Text == name)));
+                roles.SelectedNode = roles.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+                grant("dataGridViewSolutionUser", new[] { name });
+                grant("dataGridViewModuleUser", new[] { pictured, plain });
+                // The picture is the stand-in's 2x2 image; the other shows the no-picture image.
+                Func<string, object> icon = module => grid("dataGridViewModuleUser").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["ModuleUserDisplayNameColumn"].Value == module).Cells["ModuleUserIconColumn"].FormattedValue;
+                Assert.Equal(new System.Drawing.Size(2, 2), ((System.Drawing.Image)icon(pictured)).Size);
+                Assert.NotEqual(new System.Drawing.Size(2, 2), ((System.Drawing.Image)icon(plain)).Size);
+                dialog.Hide();   // left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has gone
+            }
+        }
+
         /// <summary>Shows a tab page as the user's click on its tab does (the dialog loads a page on the tab control's mouse-down).</summary>
         private static void ClickTab(MaintenanceDialog dialog, string page)
         {

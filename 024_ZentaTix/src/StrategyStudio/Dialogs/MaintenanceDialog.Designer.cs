@@ -122,7 +122,7 @@ namespace StrategyStudio.Dialogs
 
             this.dataGridViewModuleUser = NewGrid("dataGridViewModuleUser",
                 Col(new DataGridViewTextBoxColumn(), "ModuleUserDisplayNameColumn", "模块", null),
-                Col(new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom }, "ModuleUserIconColumn", "图标", null),
+                Col(new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom, ValueType = typeof(byte[]) }, "ModuleUserIconColumn", "图标", null),
                 Col(new DataGridViewCheckBoxColumn(), "ModuleUserCanOpenColumn", "可打开", null),
                 Col(new DataGridViewCheckBoxColumn(), "ModuleUserCanDisplayColumn", "可显示", null),
                 Col(new DataGridViewTextBoxColumn(), "ModuleUserDescriptionColumn", "描述", null),
