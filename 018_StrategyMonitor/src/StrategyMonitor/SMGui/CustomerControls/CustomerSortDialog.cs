@@ -245,7 +245,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             #region
             // In group row mode, detail rows are taken out before sorting and put back at the end,
             // after the sort.
-            if(cdgv.IsGroupRowMode())
+            if(cdgv != null && cdgv.IsGroupRowMode())
             {
                 cdgv.RemoveDetailRow();
             }
@@ -321,12 +321,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     {
                         if (clbBeReady.CheckedItems.Contains(obj))
                         {
-                            this.cdgv.Sort((DataGridViewColumn)obj, ListSortDirection.Ascending);
+                            this.ctvd.dgvTableView.Sort((DataGridViewColumn)obj, ListSortDirection.Ascending);
                             this.ctvd.SortInclude.Add((obj as DataGridViewColumn).Name, true);
                         }
                         else
                         {
-                            this.cdgv.Sort((DataGridViewColumn)obj, ListSortDirection.Descending);
+                            this.ctvd.dgvTableView.Sort((DataGridViewColumn)obj, ListSortDirection.Descending);
                             this.ctvd.SortInclude.Add((obj as DataGridViewColumn).Name, false);
                         }
                     }
@@ -336,7 +336,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         this.ctvd.SortExclude.Add((obj as DataGridViewColumn).Name);
                     }
                 }
-                if (cdgv.IsGroupRowMode())
+                if (cdgv != null && cdgv.IsGroupRowMode())
                 {
                     this.cdgv.AddDetailRows();
                 }

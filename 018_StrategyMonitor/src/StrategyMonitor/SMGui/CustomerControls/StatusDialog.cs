@@ -150,8 +150,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // (23 + 1) * 4 + 1 = 97.
             this.tableLayoutPanelStatus.Height = (labelMarketCodeHeader.Height + 1) * (m_marketCodeInterest.Count + 1) + 1;
             this.tableLayoutPanelStatus.Width = labelMarketCodeHeader.Width + labelStatusHaeader.Width + 15;
-            this.Height = this.tableLayoutPanelStatus.Height + 50;
-            this.Width = this.tableLayoutPanelStatus.Width + 30;
+            // 关闭 goes under the table, at its right edge, and the window holds both.
+            this.btnCancel.Location = new Point(this.tableLayoutPanelStatus.Right - this.btnCancel.Width, this.tableLayoutPanelStatus.Bottom + 10);
+            this.ClientSize = new Size(this.tableLayoutPanelStatus.Right + 10, this.btnCancel.Bottom + 10);
             // Manual placement is needed, or the Location set below is ignored when the form is
             // shown.
             this.StartPosition = FormStartPosition.Manual;
