@@ -256,9 +256,11 @@ namespace AxSTOCKCHARTXLib
             Invalidate();
         }
 
+        /// <summary>Removes every series, and with them their panels and records.</summary>
         public void RemoveAllSeries()
         {
             m_Series.Clear();
+            m_Panels.Clear();
             m_Dates.Clear();
             m_Computed.Clear();
             m_First = m_Last = 0;

@@ -144,7 +144,7 @@ INSERT INTO ProductMasterTable SELECT '10', 'SH', '', -2, '2024-01-03 09:00:00' 
 -- ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay): the StockChartX chart of its bars (lay type 1), the position
 -- table of its PositionEvent out-events (a HeadName without ColumnWidth is a hidden column, BaseDGV.2.cs:329), the standard
 -- trader panel (its buy or sell goes to S1001 as its PlaceOrder in-event), the account statement (report 1: S1001 answers
--- QueryStatement with Statement, Server/TraderAnswers.cs) and the password change (功能 → 修改密码: ModifyPassWordMenu).
+-- QueryStatement with Statement and lists its users' accounts as StatementAccount, Server/TraderAnswers.cs) and the password change (功能 → 修改密码: ModifyPassWordMenu).
 INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '2024-01-02 09:00:00', 'Moving average cross', '<?xml version="1.0" encoding="utf-8"?>
 <allWorkSpace>
   <workSpace>
@@ -173,7 +173,8 @@ RegistOutEvent("$PortfolioID", "$StrategyID", "$VersionID", "PositionEvent", "",
       <Report_Config><ReportID>1</ReportID><Report_Title>Statement</Report_Title>
         <ReportFieldGroup><GroupTitle>Funds</GroupTitle><FieldMap><Name>Fund</Name><Title>Available</Title><LineWidth>1</LineWidth></FieldMap></ReportFieldGroup>
         <ReportTableField><Name>Trades</Name><Title>Positions</Title><Columns><Column>Issue</Column><ColumnID>1</ColumnID><Column>Lots</Column><ColumnID>2</ColumnID></Columns><Statistic></Statistic></ReportTableField>
-        <MenuBar><Visible>1</Visible><InEvent><EventID>QueryStatement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent></MenuBar>
+        <MenuBar><Visible>1</Visible><InEvent><EventID>QueryStatement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent>
+          <OutEvent><EventID>StatementAccount</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></OutEvent></MenuBar>
         <ResultBrowser><InEvent><EventID>QueryStatement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></InEvent>
           <OutEvent><EventID>Statement</EventID><PortfolioID>$PortfolioID</PortfolioID><StrategyID>$StrategyID</StrategyID><VersionID>$VersionID</VersionID></OutEvent></ResultBrowser>
       </Report_Config>
@@ -249,3 +250,23 @@ INSERT OR IGNORE INTO gdts_homepageimage VALUES ('module.png', X'89504E470D0A1A0
 INSERT INTO gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, Description, CreateTime)
   SELECT '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c', '1', '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c.zip', 'First release', '2024-01-02 09:00:00'
   WHERE NOT EXISTS (SELECT 1 FROM gdts_strategyversionhistory WHERE StrategyGUID = '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c');
+-- issue 62: S1001's account statement. Its query (QueryStatement: DateTime yyyyMMdd or yyyyMM, AccountCode, DateType 1 day or
+-- 2 month) and the out-event that lists its users' accounts for the statement's 资产账号 (StatementAccount); a second account
+-- of the demo user and a day before the last of the first account, each with its fund.
+INSERT INTO DTSEventTable SELECT 'S1001', '1', 'QueryStatement', 'IN', 0, 'The account statement of a day or month'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'S1001' AND EventID = 'QueryStatement');
+INSERT INTO DTSEventFieldTable SELECT * FROM (
+  SELECT 'S1001', '1', 'QueryStatement', 'DateTime', 'varchar', 8, '0', '0', 'yyyyMMdd or yyyyMM'
+  UNION ALL SELECT 'S1001', '1', 'QueryStatement', 'AccountCode', 'varchar', 16, '0', '0', 'Account'
+  UNION ALL SELECT 'S1001', '1', 'QueryStatement', 'DateType', 'char', 1, '0', '0', '1 day, 2 month')
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'QueryStatement');
+INSERT INTO DTSEventTable SELECT 'S1001', '1', 'StatementAccount', 'OUT', 0, 'An account of the strategy''s users'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'S1001' AND EventID = 'StatementAccount');
+INSERT INTO DTSEventFieldTable SELECT 'S1001', '1', 'StatementAccount', 'AccountCode', 'varchar', 16, '0', '1', 'Account'
+  WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'StatementAccount');
+INSERT OR IGNORE INTO AccountTable (AccountCode, AccountName, AccountShortName, ClientID, DeleteFlag)
+  VALUES ('A002', 'Demo Second Account', 'Demo2', 'C001', 0);
+INSERT INTO FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) SELECT 'A001', 'demo', '20240130', 990000
+  WHERE NOT EXISTS (SELECT 1 FROM FundStatusTable WHERE AccountCode = 'A001' AND OvernightDate = '20240130');
+INSERT INTO FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) SELECT 'A002', 'demo', '20240131', 200000
+  WHERE NOT EXISTS (SELECT 1 FROM FundStatusTable WHERE AccountCode = 'A002');

@@ -4,7 +4,8 @@
 // answers the current version (CurSVNVersion) and G19 the layout of a version (the current one when
 // none is named). A running strategy answers a subscription whose condition names a contract of the
 // shipped prices (Data/PriceData/Quotes.csv) with that contract's bars, one out-event each: TimeKey
-// (yyyyMMddHHmmss), Open, High, Low, Close, Volume.
+// (yyyyMMddHHmmss), Open, High, Low, Close, Volume. A condition with a range (";TimeKey#start:end", the keys
+// as the chart writes them, zero-padded past the seconds) gets the bars from start up to before end.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -46,11 +47,14 @@ namespace EventServer
 
     public partial class StrategyServer
     {
-        /// <summary>Sends the client the bars of the contract its subscription's condition names, when the strategy runs.</summary>
-        public void Bars(Client client, string eventID, string strategyID, string condition)
+        /// <summary>Sends the client's subscription the bars of the contract its condition names, when the strategy runs.</summary>
+        public void Bars(Client client, int requestID, string eventID, string strategyID, string condition)
         {
             string[] words = condition.Split(new[] { ';', '#', ',', ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            var bars = backtest.PriceRows().Where(c => words.Contains(c[0])).OrderBy(c => c[2] + c[3]).ToList();
+            string[] range = condition.Split(';').Where(w => w.Contains("#")).Select(w => w.Substring(w.IndexOf('#') + 1).Split(':')).FirstOrDefault();
+            Func<string, string> key = k => (k + "00000000000000").Substring(0, 14);
+            var bars = backtest.PriceRows().Where(c => words.Contains(c[0]) && (range == null || range.Length < 2 ||
+                string.CompareOrdinal(c[2] + c[3].Replace(":", ""), key(range[0])) >= 0 && string.CompareOrdinal(c[2] + c[3].Replace(":", ""), key(range[1])) < 0)).OrderBy(c => c[2] + c[3]).ToList();
             foreach (string[] psv in db.Rows("select PortfolioID, VersionID from SSStatusTable where StrategyID = @0 and Status = 1", strategyID))
                 foreach (string[] c in bars)
                 {
@@ -59,7 +63,7 @@ namespace EventServer
                     for (int i = 0; i < names.Length; i++)
                         fields.Add(new KeyValuePair<string, object>(names[i], double.Parse(c[4 + i], CultureInfo.InvariantCulture)));
                     fields.Add(new KeyValuePair<string, object>("Volume", int.Parse(c[8])));
-                    server.OutEvent(client, psv[0], strategyID, psv[1], eventID, fields);
+                    server.OutEvent(client, psv[0], strategyID, psv[1], eventID, fields, requestID);
                 }
         }
     }

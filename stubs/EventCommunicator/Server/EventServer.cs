@@ -198,7 +198,8 @@ namespace EventServer
                     lock (subscriptions)
                         subscriptions.Add(new Subscription { Client = client, RequestID = int.Parse(p[1]), EventID = p[2], StrategyID = p[3], VersionID = p[4] });
                     ss.Publish(p[3], p[2]);
-                    ss.Bars(client, p[2], p[3], p[6]);
+                    ss.Bars(client, int.Parse(p[1]), p[2], p[3], p[6]);
+                    ss.Accounts(client, int.Parse(p[1]), p[2], p[3]);
                     break;
                 case "UNSUBSCRIBE":
                     lock (subscriptions)
@@ -212,12 +213,12 @@ namespace EventServer
             }
         }
 
-        /// <summary>Sends a strategy's out-event to its subscribers (only to one client's, when given).</summary>
-        public void OutEvent(Client only, string portfolioID, string strategyID, string versionID, string eventID, IList<KeyValuePair<string, object>> fields)
+        /// <summary>Sends a strategy's out-event to its subscribers (only to one client's, when given, and to its one subscription of that request ID).</summary>
+        public void OutEvent(Client only, string portfolioID, string strategyID, string versionID, string eventID, IList<KeyValuePair<string, object>> fields, int requestID = -1)
         {
             List<Subscription> targets;
             lock (subscriptions)
-                targets = subscriptions.Where(s => s.EventID == eventID && s.StrategyID == strategyID && (only == null || s.Client == only)).ToList();
+                targets = subscriptions.Where(s => s.EventID == eventID && s.StrategyID == strategyID && (only == null || s.Client == only) && (requestID < 0 || s.RequestID == requestID)).ToList();
             foreach (Subscription s in targets)
                 s.Client.Send(new object[] { "EVENT", s.RequestID, eventID, strategyID, versionID, portfolioID, strategyID, versionID }.Concat(Protocol.Fields(fields)).ToArray());
         }

@@ -13,8 +13,8 @@ namespace EventServer
 {
     public partial class StrategyServer
     {
-        /// <summary>The out-events of the strategy p.s.v, one per contract; none when its event type has no position field.</summary>
-        public List<List<KeyValuePair<string, object>>> OutEvents(string p, string s, string v, string eventID)
+        /// <summary>The out-events of the strategy p.s.v, one per contract (as they stood at the day or month until, when given); none when its event type has no position field.</summary>
+        public List<List<KeyValuePair<string, object>>> OutEvents(string p, string s, string v, string eventID, string until = null)
         {
             string[] columns = { "DateTime", "IssueCode", "Quantity", "AvgPrice", "Close", "ProfitLoss" };
             var types = db.Rows("select FieldName, FieldType from DTSEventFieldTable where EventID = @0 and StrategyID = @1 and SVNVersion in (@2, '*')", eventID, s, v)
@@ -24,7 +24,7 @@ namespace EventServer
             string contracts = string.Join(",", db.Rows("select IssueCode from IssueMasterTable").Select(r => r[0]));
             backtest.Answer(run, "T01", new Dictionary<string, string> { { "StartDate", "" }, { "EndDate", "99999999" }, { "IssueKeyString", contracts } });
             string data = (string)backtest.Answer(run, "T05", new Dictionary<string, string> { { "DataType", "2" } }).Item2.First(f => f.Key == "Data").Value;
-            var last = data.Replace("\r", "").Split('\n').Skip(1).Where(l => l != "").Select(l => l.Split(',')).GroupBy(c => c[1]).Select(g => g.Last());
+            var last = data.Replace("\r", "").Split('\n').Skip(1).Where(l => l != "" && (until == null || string.CompareOrdinal(l.Substring(0, until.Length), until) <= 0)).Select(l => l.Split(',')).GroupBy(c => c[1]).Select(g => g.Last());
             return last.Select(c => types.Select(t => new KeyValuePair<string, object>(t[0], Value(t[1], c[Array.IndexOf(columns, t[0])]))).ToList()).ToList();
         }
 

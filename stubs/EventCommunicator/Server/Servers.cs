@@ -343,7 +343,7 @@ namespace EventServer
                     TraderAccount(p, s, v, fields);
                     break;
                 case "QueryStatement":
-                    Statement(p, s, v);
+                    Statement(p, s, v, fields);
                     break;
                 case "UserLogout":
                     lock (logins)
