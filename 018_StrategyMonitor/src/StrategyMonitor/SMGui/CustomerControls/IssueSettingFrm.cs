@@ -102,8 +102,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
       
 
         /// <summary>
-        /// The dialog is unregistered first. Any error there is logged, and the finally block still
-        /// disposes the components and the base form.
+        /// The dialog is unregistered first, from the pop-up table and from the Lua data dispatcher,
+        /// so the next chooser's request asks the strategy again. Any error there is logged, and the
+        /// finally block still disposes the components and the base form.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -112,6 +113,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 if (BaseForm.GetDialogWorkSpace(guid) != null && BaseForm.GetDialogWorkSpace(guid).PopUpDialogs.ContainsKey(thisIntPtr))
                 {
                     BaseForm.GetDialogWorkSpace(guid).PopUpDialogs.Remove(thisIntPtr);
+                }
+                if (BaseForm.GetDialogWorkSpace(guid) != null && outEvents != null && outEvents.ContainsKey(outEvent))
+                {
+                    BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.UnRegister(outEvents[outEvent].EventID, outIssuetRequestID, this);
                 }
             }
             catch (System.Exception ex)

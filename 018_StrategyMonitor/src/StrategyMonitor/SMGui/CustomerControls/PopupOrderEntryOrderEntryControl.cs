@@ -158,7 +158,13 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
         public int PanelHeight
         {
-            get { return panelHeight; }
+            // The flow panel places its fields only as it lays them out at its width, so the
+            // height is read from its last control, the button row, after such a layout.
+            get
+            {
+                this.flowLayoutPanel.PerformLayout();
+                return this.flowLayoutPanel.Controls.Count > 0 ? this.flowLayoutPanel.Controls[this.flowLayoutPanel.Controls.Count - 1].Bottom : panelHeight;
+            }
             set { panelHeight = value; }
         }
 
@@ -405,9 +411,6 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     InEventInfo.Field field = currInEvent.FieldDic[condition.Name];
                     Control controlByFiled = ((Control)field.FieldComponent);
                     this.flowLayoutPanel.Controls.Add(controlByFiled);
-                    // Location is read before the flow panel lays the control out, so this height
-                    // may not reflect the final placement.
-                    panelHeight = Math.Max(controlByFiled.Location.Y + controlByFiled.Height, panelHeight);
                 }
                
             }
@@ -430,7 +433,6 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     okCancelpanel.Controls.Add(cancelButton);
                 }
                 okCancelpanel.Size = new System.Drawing.Size(this.Size.Width, 50);
-                panelHeight += okCancelpanel.Height;
                 this.flowLayoutPanel.Controls.Add(okCancelpanel);
             }
         }
