@@ -145,7 +145,7 @@ namespace Monitor.Tests
     /// <summary>S1001's monitor with its shipped layout (the stand-in's data): its StockChartX chart's right-click menu.</summary>
     public sealed class S1001ChartMenuTests : ServerMonitor
     {
-        private static string ShippedLayout()
+        internal static string ShippedLayout()
         {
             string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "server", "data.sql"));
             return Regex.Match(sql, @"VALUES \('3', 'P1\.S1001\.1', 1, [^<]*'(<\?xml.*?)'\);", RegexOptions.Singleline).Groups[1].Value.Replace("''", "'");

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using LuaFrameWork;
@@ -17,13 +16,7 @@ namespace Monitor.Tests
     /// <summary>S1001's monitor with its shipped layout: the dialogs its menus, its chart's table and its status bar open.</summary>
     public sealed class MonitorDialogTests : ServerMonitor
     {
-        private static string ShippedLayout()
-        {
-            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "server", "data.sql"));
-            return Regex.Match(sql, @"VALUES \('3', 'P1\.S1001\.1', 1, [^<]*'(<\?xml.*?)'\);", RegexOptions.Singleline).Groups[1].Value.Replace("''", "'");
-        }
-
-        public MonitorDialogTests() : base(ShippedLayout(), "shipped")
+        public MonitorDialogTests() : base(S1001ChartMenuTests.ShippedLayout(), "shipped")
         {
             MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic.ContainsKey("Main"));
         }

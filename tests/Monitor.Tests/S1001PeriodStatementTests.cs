@@ -21,8 +21,7 @@ namespace Monitor.Tests
     {
         private static string Layout()
         {
-            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "server", "data.sql"));
-            string layout = System.Text.RegularExpressions.Regex.Match(sql, @"VALUES \('3', 'P1\.S1001\.1', 1, [^<]*'(<\?xml.*?)'\);", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value.Replace("''", "'");
+            string layout = S1001ChartMenuTests.ShippedLayout();
             string periods = "<Interval_Event_Map><Interval>1d</Interval><EventID>KLine</EventID><DataType>4</DataType><Interval>1w</Interval><EventID>KLineW</EventID><DataType>3</DataType>" +
                 "<Interval>5m</Interval><EventID>KLine5</EventID><DataType>5</DataType><Interval>15m</Interval><EventID>KLine5</EventID><DataType>5</DataType></Interval_Event_Map>";
             return layout.Replace("<LayName>KLine</LayName>", "<LayName>KLine</LayName>" + periods)

@@ -179,10 +179,11 @@ namespace VELRITOR.Tests
             Assert.Equal(new[] { "IssueCode,Quantity,AvgPrice", "IF2401,1,3511.5" }, Saved());
         }
 
-        /// <summary>查询 asks the strategy for the account statement; 另存为 saves it as CSV.</summary>
+        /// <summary>查询 asks the strategy for the account statement of the day the box shows (today, given a row here); 另存为 saves it as CSV.</summary>
         [Fact]
         public void TheAccountStatementIsQueriedAndSavedAsCsv()
         {
+            start.Sql("insert into FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) values ('A001', 'demo', '" + DateTime.Now.ToString("yyyyMMdd") + "', 1000000)");
             LauncherStart.Click(LauncherStart.Wait("^查询$"));
             Thread.Sleep(2000);
             LauncherStart.Click(LauncherStart.Wait("^另存为$"));
@@ -195,7 +196,7 @@ namespace VELRITOR.Tests
         {
             LauncherStart.Enter(LauncherStart.In(start.Trader, "^证券代码$"), 80, 5, "IF2401");
             LauncherStart.Type("", "Tab");
-            Thread.Sleep(3000);   // the strategy answers the account (可买数量 200, what the demo user's fund buys)
+            Thread.Sleep(3000);   // the strategy answers the account (可买数量 300, what the demo user's two accounts buy)
             LauncherStart.Enter(LauncherStart.In(start.Trader, "^委托数量$"), 80, 5, "100");
             LauncherStart.Type("", "Return");
             LauncherStart.Click(LauncherStart.In(start.Trader, "^下单不确认$"), 8, 8);
