@@ -64,7 +64,7 @@ namespace VELRITOR.Tests
         {
             using (LauncherStart start = new LauncherStart("", null, "insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'issue 34')"))
             {
-                Click(Started(), 89, 52);   // 系统
+                Click(Started(), 158, 35);   // 系统
                 Type("", "Down Down Down Down Return");   // 用户设置
                 Shown dialog = Wait("^用户设置$");
                 Type("", "Right Right");   // the setting's value

@@ -14,8 +14,9 @@ namespace RaltaVo
         }
 
         /// <summary>
-        /// The bar: a menu, then the user, server, time, quote and order states, the layout list and
-        /// the buttons, each in the left panel of one split container nested in the one before.
+        /// The bar: the first panel's picture, then the menu in three rows beside the user, server, time,
+        /// quote and order states, the layout list and the buttons, each in the left panel of one
+        /// split container nested in the one before.
         /// </summary>
         private void InitializeComponent()
         {
@@ -124,9 +125,9 @@ namespace RaltaVo
             this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.splitContainer1.Name = "splitContainer1";
-            this.splitContainer1.Panel1.Controls.Add(this.menuStrip1);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
-            this.splitContainer1.SplitterDistance = 150;
+            this.splitContainer1.Panel2.Controls.Add(this.menuStrip1);
+            this.splitContainer1.SplitterDistance = 65;
             this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitContainer1.TabIndex = 1;
             // 
@@ -250,7 +251,10 @@ namespace RaltaVo
             // 
             // menuStrip1
             // 
-            this.menuStrip1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.menuStrip1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.menuStrip1.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
+            this.menuStrip1.AutoSize = false;
+            this.menuStrip1.Width = 140;
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.TabIndex = 0;
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -427,7 +431,7 @@ namespace RaltaVo
             // 
             // MainControlBarForm
             // 
-            this.ClientSize = new System.Drawing.Size(1100, 65);
+            this.ClientSize = new System.Drawing.Size(1200, 65);
             this.Controls.Add(this.panelBack);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MainMenuStrip = this.menuStrip1;
