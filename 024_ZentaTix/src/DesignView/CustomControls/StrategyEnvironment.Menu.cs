@@ -149,8 +149,8 @@ namespace DesignView.CustomControls
                     break;
                 case "category":
                     deleted = system
-                        ? sm.DeleteSystemStrategyCategory(SystemConfigPath, sn.FullXmlNodePath, sn.Name, ref categoryFiles)
-                        : sm.DeleteUserCategory(LocalConfigPath, sn.FullXmlNodePath, sn.Name, ref categoryFiles);
+                        ? sm.DeleteSystemStrategyCategory(SystemConfigPath, sn.FullXmlNodePath, sn.Category, ref categoryFiles)
+                        : sm.DeleteUserCategory(LocalConfigPath, sn.FullXmlNodePath, sn.Category, ref categoryFiles);
                     if (deleted)
                     {
                         OpenLuaEventArgs close = new OpenLuaEventArgs(LuaFileOperateEnum.DeleteStrategy, sn);
@@ -192,8 +192,8 @@ namespace DesignView.CustomControls
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "策略方案(*.gds)|*.gds";
             if (ofd.ShowDialog() != DialogResult.OK) return;
-            string category = sn.NodeType.ToLower() == "category" ? sn.Name : sn.Category;
-            if (!new StrategyManager().WirteLocalSolutionConfig(LocalConfigPath, category, ofd.FileName))
+            // A category node's Category is its own name, a strategy's that of its category.
+            if (!new StrategyManager().WirteLocalSolutionConfig(LocalConfigPath, sn.Category, ofd.FileName))
             {
                 MessageBox.Show("添加策略" + Path.GetFileName(ofd.FileName) + "失败。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
