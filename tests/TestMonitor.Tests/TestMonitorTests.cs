@@ -79,5 +79,18 @@ namespace TestMonitor.Tests
                 File.WriteAllText(ini, before);
             }
         }
+
+        /// <summary>功能 → 清除打印 after a backtest's lines empties the list, and the next job's lines show in it.</summary>
+        [Fact]
+        public void ClearPrintEmptiesTheLogAndTheNextLinesShow()
+        {
+            monitor.RunBacktest();
+            Assert.True(Monitor.Pump(() => monitor.Find<Label>("testStatusLbl").Text.Contains("行情回放结束")));
+            Assert.NotEqual("", monitor.Log);
+            monitor.Menu("clearPrintTSMI", f => { });
+            Assert.Equal("", monitor.Log);
+            monitor.Menu("createReportTSMI", f => { });
+            Assert.True(Monitor.Pump(() => monitor.Log.Contains("数据接收完毕")));
+        }
     }
 }

@@ -943,7 +943,7 @@ namespace TestMonitor.TMGui
         //清除打印
         private void clearPrintTSMI_Click(object sender, EventArgs e)
         {
-            listBox1.Text = "";
+            listBox1.Items.Clear();
         }
         //退出
         private void existTSMI_Click(object sender, EventArgs e)
