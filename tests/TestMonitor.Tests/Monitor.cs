@@ -23,6 +23,8 @@ namespace TestMonitor.Tests
         private readonly Process server;
         private readonly string database = Path.Combine(Path.GetTempPath(), "testmonitor-" + Guid.NewGuid() + ".db");
         public readonly TestMonitorFrm Form;
+        /// <summary>The log as the monitor's start left it (清除打印 empties the list later).</summary>
+        public readonly string StartLog;
         private bool backtestRan;
 
         public Monitor()
@@ -35,6 +37,7 @@ namespace TestMonitor.Tests
             Pump(() => CallBackClass.IsConnectSCS);
             CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
             Pump(() => TestMonitorHandler.GetInstance().GetSystemDataHandler(Form.Guid).SsStatus == 1 && Log.Contains("连接SCS服务器成功"));
+            StartLog = Log;
         }
 
         /// <summary>Runs the form's messages until the condition holds (or 30 s pass).</summary>

@@ -19,7 +19,7 @@ namespace TestMonitor.Tests
         [Fact]
         public void ConnectsToTheServersAndFollowsTheStartedBacktestToItsEnd()
         {
-            Assert.Contains("连接SCS服务器成功", monitor.Log);
+            Assert.Contains("连接SCS服务器成功", monitor.StartLog);
             monitor.RunBacktest();
             Assert.True(Monitor.Pump(() => monitor.Log.Contains("启动测试成功")));
             Label status = monitor.Find<Label>("testStatusLbl");
