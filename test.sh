@@ -11,6 +11,9 @@ export MONO_IOMAP=all
 # method contexts are not safe across threads: a thread's XFilterEvent crashed (SIGSEGV) while another thread made one. Keys typed
 # by the tests need no input method.
 export MONO_WINFORMS_XIM_STYLE=disabled
+# Mono's file dialogs open in the folder they were last in (~/.mono/mwf_config); a test's temporary folder is gone by the next run,
+# and a dialog opened on a missing folder stops at an error box. A fresh install has no such setting.
+rm -f ~/.mono/mwf_config
 # -noreset: by default Xvfb resets as its last client leaves, and a connection opened meanwhile fails; the launchers and xdotool
 # the tests start come and go before the tests' own process first opens the display, which then failed for the whole run.
 xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" mono out/tests/xunit.console.exe out/tests/*.Tests.dll -noshadow -noappdomain && rc=0 || rc=$?

@@ -110,9 +110,8 @@ namespace Monitor.Tests
                 string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
                 new Thread(() =>
                 {
-                    Thread.Sleep(2000);
-                    using (Process p = Process.Start(new ProcessStartInfo("xdotool", "type --delay 20 " + file) { UseShellExecute = false })) p.WaitForExit();
-                    using (Process p = Process.Start(new ProcessStartInfo("xdotool", "key Return") { UseShellExecute = false })) p.WaitForExit();
+                    foreach (string args in new[] { "search --sync --onlyvisible --name ^Save.As$", "sleep 1 type --delay 20 " + file, "key Return" })   // once the dialog shows
+                        using (Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true })) p.WaitForExit();
                 }) { IsBackground = true }.Start();
                 ((Button)named("另存为")).PerformClick();
                 try { return File.ReadAllLines(file).Select(l => l.TrimStart('\uFEFF')).ToArray(); }
