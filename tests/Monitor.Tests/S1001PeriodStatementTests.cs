@@ -89,6 +89,8 @@ namespace Monitor.Tests
             Switch("1d", "KLine");
             Assert.Equal(panel, chart.Lay.Values.Single(l => l.Graph != null).CurrentPanel);
             Assert.Equal(panel, PanelAtTop());
+            foreach (Symbol.SymbolSeries series in chart.DicSymbol.Values.Single().AllSymbolSeries)   // the scale holds each bar in view
+                Assert.InRange(chart.axStockChartX.GetYPixel(panel, chart.axStockChartX.GetVisibleMinValue(series.Series)), 0, chart.axStockChartX.Height);
         }
 
         [Fact]

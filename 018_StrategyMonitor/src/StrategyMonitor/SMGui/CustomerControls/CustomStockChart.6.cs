@@ -265,6 +265,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     spaceRate = 0;
                 }
             }
+            // Pinning or pulling back the view shows other records than those just scaled, so the
+            // scale is taken again over the records now in view.
+            if (libFirst != axStockChartX.FirstVisibleRecord || libLast != axStockChartX.LastVisibleRecord)
+            {
+                return setYScale() || result;
+            }
             DrawIndicatorTitle();
             return result;
         }
