@@ -82,7 +82,7 @@ namespace StrategyStudio.Tests
             return true;
         }
 
-        private static IEnumerable<Control> All(Control control)
+        internal static IEnumerable<Control> All(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }

@@ -122,11 +122,6 @@ namespace StrategyStudio.Tests
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         /// <summary>The strategy file LocalStrategy.xml files under a category.</summary>
         private string Listed(string category)
         {
