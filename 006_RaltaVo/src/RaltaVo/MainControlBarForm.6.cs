@@ -621,8 +621,6 @@ namespace RaltaVo
                 menuStrip1.Enabled = true;
                 LuaFrameWork.CallBackClass.SCSIsInit = true;
                 log.Info("m_isLoginSuccess = true");
-                SetImStates();
-                SetQutoStates();
                 ProgressBarClose();
                 StartSubmit_Manager();
                 // Guarded by a flag, so a second call from ShowLastLoginInfo inserts nothing.
@@ -638,6 +636,8 @@ namespace RaltaVo
                     m_isLoginSuccess = true;
                     LuaFrameWork.CallBackClass.StrategyStudioLoginStatus = true;
                 }
+                SetImStates();
+                SetQutoStates();
                 
                 
             } 

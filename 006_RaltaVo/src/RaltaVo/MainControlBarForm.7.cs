@@ -595,6 +595,8 @@ namespace RaltaVo
                     if (m_isLoginSuccess)
                     {
                         CheckInvestorID();
+                        SetImStates();
+                        SetQutoStates();
                     }
                     this.WindowState = FormWindowState.Minimized;
                     this.ShowInTaskbar = false;

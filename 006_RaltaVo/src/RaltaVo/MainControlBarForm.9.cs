@@ -401,6 +401,8 @@ namespace RaltaVo
                 textBoxServerState.ForeColor = Color.White;
                 textBoxQutation.BackColor = Color.Black;
                 textBoxOrder.BackColor = Color.Black;
+                textBoxQutation.ScrollText = "下单 : ON";
+                textBoxOrder.ScrollText = "行情 : ON";
 
                 SetImStates();
                 SetQutoStates();

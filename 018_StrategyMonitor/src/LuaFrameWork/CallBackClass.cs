@@ -153,7 +153,11 @@ namespace LuaFrameWork
         public static IntPtr WindowFormHandle = IntPtr.Zero;
         public static IntPtr InvestorIDCheckFormHandle = IntPtr.Zero;
         public static IntPtr LoginSS_Session = IntPtr.Zero;
-        public static bool IsGetLocalData;
+        /// <summary>
+        /// Reference data kept in the environment's DB folder and brought up to date by timestamp: the
+        /// log-in dialog's box, ticked at its start, as a start without that dialog keeps it.
+        /// </summary>
+        public static bool IsGetLocalData = true;
         public static bool IsCheckRoute;
         public static bool IsLoginOtherInvestor;
         public static bool IsLoginedInvestor;
@@ -243,10 +247,22 @@ namespace LuaFrameWork
         public static bool IsConnectSCS;
         public static bool IsConnectSSL;
         /// <summary>
-        /// Market code to connection state (bool) of the order (IM) and quote links.
+        /// Market code to connection state (bool) of the order (IM) and quote links; a market not
+        /// listed yet reads the link's last state.
         /// </summary>
-        public static Hashtable ImMarketCodeInterest = new Hashtable();
-        public static Hashtable QutoMarketCodeInterest = new Hashtable();
+        public static Hashtable ImMarketCodeInterest = new LinkStateTable();
+        public static Hashtable QutoMarketCodeInterest = new LinkStateTable();
+
+        private class LinkStateTable : Hashtable
+        {
+            public object LinkState;
+
+            public override object this[object key]
+            {
+                get { return base[key] ?? LinkState; }
+                set { base[key] = value; }
+            }
+        }
         public static Dictionary<PSV, SSInfo> SsStatusDic = new Dictionary<PSV, SSInfo>();
         public static Dictionary<string, List<ISSStatusListener>> SsStatusListenerDic = new Dictionary<string, List<ISSStatusListener>>();
         public static Dictionary<int, SSEventFieldInfo> EventFieldInfoDic = new Dictionary<int, SSEventFieldInfo>();
@@ -963,12 +979,14 @@ namespace LuaFrameWork
         }
 
         /// <summary>
-        /// The library tells one state for the order (or quote) link: every market takes it.
+        /// The library tells one state for the order (or quote) link: every market takes it, also one
+        /// listed later (the link's state may come before the market table).
         /// </summary>
         private static void SetMarketStatus(Hashtable table, int status)
         {
             lock (table)
             {
+                ((LinkStateTable)table).LinkState = status != 0;
                 System.Data.DataTable markets = StrategyMonitor.SMGui.Utils.GetDataTable.MarketCodeInfo;
                 if (markets != null && markets.Columns.Contains("MarketCode"))
                 {
