@@ -595,8 +595,9 @@ namespace RaltaVo
                     if (m_isLoginSuccess)
                     {
                         CheckInvestorID();
-                        SetImStates();
-                        SetQutoStates();
+                        // The dialog connected while the bar was hidden in its Load: the bar takes
+                        // the connection and link states once it is shown.
+                        BeginInvoke(new VoidHandler(SetConnectionStates));
                     }
                     this.WindowState = FormWindowState.Minimized;
                     this.ShowInTaskbar = false;
