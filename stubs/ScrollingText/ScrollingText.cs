@@ -40,11 +40,13 @@ namespace ScrollingTextControl
             set { m_backgroundBrush = value; Invalidate(); }
         }
 
-        protected override void OnBackColorChanged(System.EventArgs e)
+        /// <summary>
+        /// Setting a plain colour replaces the brush, as the bar sets one or the other, also when it is the colour already set.
+        /// </summary>
+        public override Color BackColor
         {
-            // A plain colour replaces the brush, as the bar sets one or the other.
-            m_backgroundBrush = null;
-            base.OnBackColorChanged(e);
+            get { return base.BackColor; }
+            set { m_backgroundBrush = null; base.BackColor = value; Invalidate(); }
         }
 
         protected override void OnPaint(PaintEventArgs e)
