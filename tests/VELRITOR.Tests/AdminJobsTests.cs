@@ -186,10 +186,10 @@ namespace VELRITOR.Tests
         public void CalendarManagerSavesAHoliday()
         {
             CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
-            Tools.Tests.Dialogs.Pump(() => Session.Get<DataTable>(dialog, "m_dt").Rows.Count > 0);
+            MPK_Calendar calendar = Session.Get<MPK_Calendar>(dialog, "mpK_Calendar1");
+            Tools.Tests.Dialogs.Pump(() => calendar.Enabled);   // as the user waits: the calendars are enabled again once the year's holidays are in
             DateTime day = DateTime.Today.AddDays(7);
             while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) day = day.AddDays(1);
-            MPK_Calendar calendar = Session.Get<MPK_Calendar>(dialog, "mpK_Calendar1");
             calendar.SelectedDateList.Clear();
             calendar.SelectedDateList.Add(day);
             Call(dialog, "toolStripMenuItemSetHiliday_Click");
