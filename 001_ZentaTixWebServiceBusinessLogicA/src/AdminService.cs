@@ -33,9 +33,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             DataSet  ds = accessCollection.ExecuteDataSet();
 
             GUIFieldLogicCollection guiFieldLogicCollection = new GUIFieldLogicCollection();
-            // Needs at least one GUIField row: Rows[0] throws for a project with none, and a
-            // missing GUIField table gives a NullReferenceException.
-            guiFieldLogicCollection.FillData(ds.Tables["GUIField"].Rows[0],ds);
+            // Fills only when there is a GUIField row; a project with none gets an empty
+            // collection. A missing GUIField table gives a NullReferenceException.
+            if (ds.Tables["GUIField"].Rows.Count > 0)
+                guiFieldLogicCollection.FillData(ds.Tables["GUIField"].Rows[0],ds);
 
             serviceResult.ServiceResult = guiFieldLogicCollection;
              
@@ -62,8 +63,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             DataSet ds = accessCollection.ExecuteDataSet();
 
             GUIPageLayoutLogicCollection guiPageLayoutLogicCollection = new GUIPageLayoutLogicCollection();
-            // Needs at least one GUIPageLayout row, or Rows[0] throws.
-            guiPageLayoutLogicCollection.FillData(ds.Tables["GUIPageLayout"].Rows[0],ds);
+            // Fills only when there is a GUIPageLayout row; a project with none gets an empty
+            // collection.
+            if (ds.Tables["GUIPageLayout"].Rows.Count > 0)
+                guiPageLayoutLogicCollection.FillData(ds.Tables["GUIPageLayout"].Rows[0],ds);
 
             serviceResult.ServiceResult = guiPageLayoutLogicCollection;
 
@@ -90,8 +93,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             DataSet ds = accessCollection.ExecuteDataSet();
 
             PageRoleLogicCollection pageRoleLogicCollection = new PageRoleLogicCollection();
-            // Needs at least one GUIPage row, or Rows[0] throws.
-            pageRoleLogicCollection.FillData(ds.Tables["GUIPage"].Rows[0], ds);
+            // Fills only when there is a GUIPage row; a project with none gets an empty collection.
+            if (ds.Tables["GUIPage"].Rows.Count > 0)
+                pageRoleLogicCollection.FillData(ds.Tables["GUIPage"].Rows[0], ds);
 
             serviceResult.ServiceResult = pageRoleLogicCollection;
 
@@ -117,8 +121,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             DataSet ds = accessCollection.ExecuteDataSet();
 
             PageFieldLogicCollection pageFieldLogicCollection = new PageFieldLogicCollection();
-            // Needs at least one GUIPage row, or Rows[0] throws.
-            pageFieldLogicCollection.FillData(ds.Tables["GUIPage"].Rows[0], ds);
+            // Fills only when there is a GUIPage row; a project with none gets an empty collection.
+            if (ds.Tables["GUIPage"].Rows.Count > 0)
+                pageFieldLogicCollection.FillData(ds.Tables["GUIPage"].Rows[0], ds);
 
             serviceResult.ServiceResult = pageFieldLogicCollection;
 
@@ -179,14 +184,14 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             AdminServiceResult serviceResult = new AdminServiceResult();
 
             DataSet ds = guiPageLogic.DataSource as DataSet;
-            // Adding a page expires the caches of each row's project. GUIPages is expired only by
-            // page update and delete.
+            // Adding a page expires the caches of each row's project, and the GUIPages cache.
             foreach (DataRow dr in ds.Tables[WebServiceConstant.GUIPage].Rows)
             {
                 int projectID = System.Convert.ToInt32(dr["ProjectID"]);
                 CustomPagesCacheManager.SetCustomPageExpired(projectID, true);
                 CustomPagesCacheManager.SetPageFieldAccessExpired(projectID);
             }
+            CustomPagesCacheManager.SetGUIPagesExpired(0, true);
 
             serviceResult.ServiceResult = MultiConnectionTransaction.MultiExecuteNonQuery(ds);
             return serviceResult;
@@ -461,8 +466,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService
             DataSet ds = accessCollection.ExecuteDataSet();
 
             GUIKnowledgeFieldLogicCollection guiKnowledgeFieldLogicCollection = new GUIKnowledgeFieldLogicCollection();
-            // Needs at least one GUIKnowledgeField row, or Rows[0] throws.
-            guiKnowledgeFieldLogicCollection.FillData(ds.Tables["GUIKnowledgeField"].Rows[0], ds);
+            // Fills only when there is a GUIKnowledgeField row; a project with none gets an empty
+            // collection.
+            if (ds.Tables["GUIKnowledgeField"].Rows.Count > 0)
+                guiKnowledgeFieldLogicCollection.FillData(ds.Tables["GUIKnowledgeField"].Rows[0], ds);
 
             serviceResult.ServiceResult = guiKnowledgeFieldLogicCollection;
 
