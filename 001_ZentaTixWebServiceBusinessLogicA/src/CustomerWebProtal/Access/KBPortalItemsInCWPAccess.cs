@@ -63,9 +63,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomerWebProtal.Acces
             sqlCommand.Append("ProjectID=@ProjectID and KBItemTypeID=@KBItemTypeID and KBItemID=@KBItemID");
 
             sqlParameters = new IDataParameter[3];
-            sqlParameters[0] = access.GetParameter("@ProjectID", DbType.Int32, dr["ProjectID"]);
-            sqlParameters[1] = access.GetParameter("@KBItemTypeID", DbType.Int32, dr["KBItemTypeID"]);
-            sqlParameters[2] = access.GetParameter("@KBItemID", DbType.Int32, dr["KBItemID"]);
+            DataRowVersion version = dr.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Default;
+            sqlParameters[0] = access.GetParameter("@ProjectID", DbType.Int32, dr["ProjectID", version]);
+            sqlParameters[1] = access.GetParameter("@KBItemTypeID", DbType.Int32, dr["KBItemTypeID", version]);
+            sqlParameters[2] = access.GetParameter("@KBItemID", DbType.Int32, dr["KBItemID", version]);
         }
     }
 }
