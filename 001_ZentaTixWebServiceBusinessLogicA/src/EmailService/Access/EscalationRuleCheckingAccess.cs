@@ -61,8 +61,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
 			/// </summary>
 			public void UpdateRecord(DBAccess access, DataRow dr)
 			{
-				DeleteRecord(access, dr);
+				sqlCommand.Append("DELETE FROM EscalationRuleChecking");
+				sqlCommand.Append("  WHERE ProjectID = @OldProjectID AND RuleID = @OldRuleID; ");
+				IDataParameter oldProjectID = access.GetParameter("@OldProjectID", DbType.Int32, dr["ProjectID", DataRowVersion.Original]);
+				IDataParameter oldRuleID = access.GetParameter("@OldRuleID", DbType.Int32, dr["RuleID", DataRowVersion.Original]);
 				AddRecord(access, dr);
+				sqlParameters = new IDataParameter[] { oldProjectID, oldRuleID, sqlParameters[0], sqlParameters[1], sqlParameters[2] };
 			}
             /// <summary>
             /// Matches on Original values so that an edited key still finds the stored row.
