@@ -344,7 +344,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
         public void SelectIssueLinkTypes(DBAccess access,int projectid, int issueID)
         {
             sqlCommand.Append("select IssueLinkType.LinkID,IssueLinkType.ProjectID,IssueLinkType.IssueID,IssueLinkType.LinkedProjectID,IssueLinkType.LinkedIssueID,IssueLinkType.LinkDescription,");
-            sqlCommand.Append(" IssueLinkType.IfInterprojectCopy,IssueLinkType.LinkTypeID,IssueLinkType.LinkTypeName,Project.ProjectName from IssueLinks left join IssueLinkType on (IssueLinks.LinkTypeID = IssueLinkType.LinkTypeID) left join Project on(IssueLinks.ProjectID = Project.ProjectID ) where ProjectID = @ProjectID and IssueID = @IssueID ");
+            sqlCommand.Append(" IssueLinkType.IfInterprojectCopy,IssueLinkType.LinkTypeID,IssueLinkType.LinkTypeName,Project.ProjectName from IssueLinks left join IssueLinkType on (IssueLinks.LinkTypeID = IssueLinkType.LinkTypeID) left join Project on(IssueLinks.ProjectID = Project.ProjectID ) where IssueLinks.ProjectID = @ProjectID and IssueLinks.IssueID = @IssueID ");
             sqlParameters = new IDataParameter[2];
             sqlParameters[0] = access.GetParameter("@ProjectID", DbType.Int32, projectid);
             sqlParameters[1] = access.GetParameter("@IssueID", DbType.Int32, issueID);
