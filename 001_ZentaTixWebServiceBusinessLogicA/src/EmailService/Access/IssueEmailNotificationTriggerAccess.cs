@@ -64,13 +64,23 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
         }
 
         /// <summary>
-        /// Both calls append to the same sqlCommand, so the delete text and the insert text run
-        /// into one string, and the insert's parameter array replaces the delete's.
+        /// Both calls append to the same sqlCommand; the delete's parameters are renamed and kept
+        /// alongside the insert's, and a separator divides the two statements.
         /// </summary>
         public void UpdateRecord(DBAccess access, DataRow dr)
         {
+            int deleteStart = this.sqlCommand.Length;
             DeleteRecord(access, dr);
+            this.sqlCommand.Replace("@", "@Original", deleteStart, this.sqlCommand.Length - deleteStart);
+            IDataParameter[] deleteParameters = this.sqlParameters;
+            foreach (IDataParameter parameter in deleteParameters)
+                parameter.ParameterName = "@Original" + parameter.ParameterName.TrimStart('@');
+            this.sqlCommand.Append("; ");
             AddRecord(access, dr);
+            IDataParameter[] insertParameters = this.sqlParameters;
+            this.sqlParameters = new IDataParameter[deleteParameters.Length + insertParameters.Length];
+            deleteParameters.CopyTo(this.sqlParameters, 0);
+            insertParameters.CopyTo(this.sqlParameters, deleteParameters.Length);
         }
         /// <summary>
         /// ifDone is fixed at 1 for the single trigger that matches; nothing here sets it back to
