@@ -108,12 +108,20 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
 
 			/// <summary>
 			/// Replaces the row by deleting it under its original key and then inserting its
-			/// current values, so a change to a key column is carried over.
+			/// current values, so a change to a key column is carried over. The delete's key
+			/// parameters carry their own names so the insert's parameters do not replace them.
 			/// </summary>
 			public void UpdateRecord(DBAccess access, DataRow dr)
 			{
-				DeleteRecord(access, dr);
+				sqlCommand.Append("DELETE FROM IssueEscalationEmail");
+				sqlCommand.Append("  WHERE ProjectID = @OriginalProjectID AND IssueID = @OriginalIssueID AND EscalationRuleID = @OriginalEscalationRuleID; ");
 				AddRecord(access, dr);
+				IDataParameter[] insertParameters = sqlParameters;
+				sqlParameters = new IDataParameter[insertParameters.Length + 3];
+				insertParameters.CopyTo(sqlParameters, 0);
+				sqlParameters[insertParameters.Length] = access.GetParameter("@OriginalProjectID", DbType.Int32, dr["ProjectID", DataRowVersion.Original]);
+				sqlParameters[insertParameters.Length + 1] = access.GetParameter("@OriginalIssueID", DbType.Int32, dr["IssueID", DataRowVersion.Original]);
+				sqlParameters[insertParameters.Length + 2] = access.GetParameter("@OriginalEscalationRuleID", DbType.Int32, dr["EscalationRuleID", DataRowVersion.Original]);
 			}
 
             /// <summary>
