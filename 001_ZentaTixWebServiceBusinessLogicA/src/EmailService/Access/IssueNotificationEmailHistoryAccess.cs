@@ -98,10 +98,18 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
         /// </summary>
         public void UpdateRecord(DBAccess access, DataRow dr)
         {
-            // Delete must come first: both calls append to the same sqlCommand, and the insert
-            // would collide with the old row if the key did not change.
-            DeleteRecord(access, dr);
+            // Delete must come first: both statements go into the same sqlCommand, and the insert
+            // would collide with the old row if the key did not change. The delete's key parameters
+            // carry their own names so the insert's parameters do not replace them.
+            sqlCommand.Append("DELETE FROM IssueNotificationEmailHistory");
+            sqlCommand.Append("  WHERE ProjectID = @OriginalProjectID AND IssueID = @OriginalIssueID AND NotificationTriggerID = @OriginalNotificationTriggerID; ");
             AddRecord(access, dr);
+            IDataParameter[] insertParameters = sqlParameters;
+            sqlParameters = new IDataParameter[insertParameters.Length + 3];
+            insertParameters.CopyTo(sqlParameters, 0);
+            sqlParameters[insertParameters.Length] = access.GetParameter("@OriginalProjectID", DbType.Int32, dr["ProjectID", DataRowVersion.Original]);
+            sqlParameters[insertParameters.Length + 1] = access.GetParameter("@OriginalIssueID", DbType.Int32, dr["IssueID", DataRowVersion.Original]);
+            sqlParameters[insertParameters.Length + 2] = access.GetParameter("@OriginalNotificationTriggerID", DbType.Int32, dr["NotificationTriggerID", DataRowVersion.Original]);
         }
         #endregion
 
