@@ -148,11 +148,11 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.Access
         public void CopyRecord(ZentaTix.Windows.Framework.DataAccess.DBAccess access, int templateProjectID, int newProjectID)
         {
             sqlCommand.Append("INSERT INTO EmailRuleRecipient(ProjectID,RuleID,RecipientTypeID ");
-            // workFlowID is not in this column list, so copied rows take the column default
-            // instead of the template value.
-            sqlCommand.Append(",RecipientID,CCEmailAddress,RecipientScope,TaskID,WorkflowStateID) ");
+            // workFlowID is in this column list, so copied rows keep the template value
+            // together with WorkflowStateID.
+            sqlCommand.Append(",RecipientID,CCEmailAddress,RecipientScope,TaskID,workFlowID,WorkflowStateID) ");
             sqlCommand.Append("(SELECT @newProjectID,RuleID,RecipientTypeID,RecipientID,CCEmailAddress ");
-            sqlCommand.Append(",RecipientScope,TaskID,WorkflowStateID ");
+            sqlCommand.Append(",RecipientScope,TaskID,workFlowID,WorkflowStateID ");
             sqlCommand.Append("  FROM EmailRuleRecipient WHERE ProjectID = @templateProjectID) ");
 
             sqlParameters = new IDataParameter[2];
