@@ -117,16 +117,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.Access
             // Copies the template project's triggers under the new ProjectID, keeping each
             // TriggerID.
             sqlCommand.Append("INSERT INTO EmailSummaryReportTrigger(ProjectID,TriggerID,WorkDay,SendTime) ");
-            // SendTime is not copied from the template. It is filled from the @Now parameter
-            // instead.
-            sqlCommand.Append("(SELECT @newProjectID,TriggerID,WorkDay,@Now ");
+            // SendTime is copied from the template as well.
+            sqlCommand.Append("(SELECT @newProjectID,TriggerID,WorkDay,SendTime ");
             sqlCommand.Append("  FROM EmailSummaryReportTrigger WHERE ProjectID = @templateProjectID) ");
-            sqlParameters = new IDataParameter[3];
+            sqlParameters = new IDataParameter[2];
             sqlParameters[0] = access.GetParameter("@newProjectID", DbType.Int32, newProjectID);
             sqlParameters[1] = access.GetParameter("@templateProjectID", DbType.Int32, templateProjectID);
-            // DateTime.Now is read once, when the command is built, so every copied row receives
-            // the same value.
-            sqlParameters[2] = access.GetParameter("@Now", DbType.DateTime, DateTime.Now);
         }
     }
 }
