@@ -30,7 +30,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access
             // Lists base tables in the dbo schema among Issue, Contact and Orders whose names
             // start with the given prefix, sorted by name.
             sqlCommand.Append("select table_name from information_schema.tables");
-            sqlCommand.Append(" where table_type = 'BASE TABLE' and table_name in ('Issue','Contact','Orders') ");
+            sqlCommand.Append(" where table_type = 'BASE TABLE' and table_name in (@ip_PrefixProject + 'Issue',@ip_PrefixProject + 'Contact',@ip_PrefixProject + 'Orders') ");
             sqlCommand.Append(" and table_schema='dbo' and table_name like @ip_PrefixProject + '%' ");
             sqlCommand.Append(" ORDER BY TABLE_NAME ");
             sqlParameters = new IDataParameter[1];
