@@ -297,9 +297,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.MainView.Access
             this.sqlParameters[12] = access.GetParameter("@IsEnable", DbType.Int32, control.IsEnable ? 1 : 0);
             this.sqlParameters[13] = access.GetParameter("@IsMultiLine", DbType.Int32, control.IsMultiLine ? 1 : 0);
             this.sqlParameters[14] = access.GetParameter("@OldFieldID", DbType.Int32, oldFieldid);
-            // Only control.PageID is expired, although the rows changed sit on pages 2, 3 and 4,
-            // which may not include that page.
+            // control.PageID is expired along with pages 2, 3 and 4, where the rows changed sit.
             CustomPagesCacheManager.SetCustomPageExpired(control.ProjectID, control.PageID, true);
+            foreach (int otherPageID in new int[] { 2, 3, 4 })
+                CustomPagesCacheManager.SetCustomPageExpired(control.ProjectID, otherPageID, true);
         }
         /// <summary>
         /// 根据项目ID，页面ID及控件ID删除记录
