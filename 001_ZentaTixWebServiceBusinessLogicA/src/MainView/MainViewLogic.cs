@@ -486,7 +486,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.MainView
 
                                 #region 非系統欄位
                                 //判斷是否重覆
-                                if (rows2.Length == 0 && item.FieldID != 0)
+                                if (rows2.Length == 0 && item.Fields.FieldID != 0)
                                 {
                                     GUIFieldsAccess access2 = new GUIFieldsAccess();
                                     access2.AddRecord(db, item.Fields);
@@ -620,7 +620,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.MainView
 
                                     #region  非系統欄位
                                     //判斷是否有Issue欄位
-                                    if (rows2.Length == 0 && item.FieldID != 0)
+                                    if (rows2.Length == 0 && item.Fields.FieldID != 0)
                                     {
                                         GUIFieldsAccess access2 = new GUIFieldsAccess();
                                         access2.AddRecord(db, item.Fields);
