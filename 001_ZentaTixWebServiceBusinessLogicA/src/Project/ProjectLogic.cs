@@ -109,10 +109,11 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Project
             (access as WorkflowAccess).SelectRecord(db, projectID);
             accessCollection.Add(access);
 
-            // This GUIPagesAccess query is prepared but never added to the collection, so only the
-            // workflow result is returned.
+            // The GUIPagesAccess query is added to the collection, so both the workflow and the
+            // page results are returned.
             access = new GUIPagesAccess();
             (access as GUIPagesAccess).SelectRecord(db, projectID);
+            accessCollection.Add(access);
 
             DataSet dataSet = accessCollection.ExecuteDataSet();
             return dataSet;
