@@ -79,17 +79,14 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 
         public void UpdateRecord(DBAccess access, DataRow dr)
         {
-            sqlCommand.Append("UPDATE SalesCreditTemplates SET ItemName=@ItemName,Quantity=@Quantity,ItemDesc=@ItemDesc,StartDate=@StartDate,EndDate=@EndDate,CreditType=@CreditType");
-            sqlCommand.Append(" WHERE BaseProjectID = @BaseProjectID and ServiceTemplateID=@ServiceTemplateID");
-            sqlParameters = new IDataParameter[8];
-            sqlParameters[0] = access.GetParameter("@BaseProjectID", System.Data.DbType.Int32, dr["BaseProjectID"]);
-            sqlParameters[1] = access.GetParameter("@ServiceTemplateID", System.Data.DbType.Int32, dr["ServiceTemplateID"]);
-            sqlParameters[2] = access.GetParameter("@ItemName", System.Data.DbType.String, dr["ItemName"]);
-            sqlParameters[3] = access.GetParameter("@Quantity", System.Data.DbType.Int32, dr["Quantity"]);
-            sqlParameters[4] = access.GetParameter("@ItemDesc", System.Data.DbType.String, dr["ItemDesc"]);
-            sqlParameters[5] = access.GetParameter("@StartDate", System.Data.DbType.Date, dr["StartDate"]);
-            sqlParameters[6] = access.GetParameter("@EndDate", System.Data.DbType.Date, dr["EndDate"]);
-            sqlParameters[7] = access.GetParameter("@CreditType", System.Data.DbType.Int32, dr["CreditType"]);
+            sqlCommand.Append("UPDATE AssetCategory SET [Name]=@Name");
+            sqlCommand.Append(" WHERE ProjectID = @ProjectID and AssetCategoryID=@AssetCategoryID and AssetTemplateID=@AssetTemplateID and CategoryTypeID=@CategoryTypeID");
+            sqlParameters = new IDataParameter[5];
+            sqlParameters[0] = access.GetParameter("@ProjectID", System.Data.DbType.Int32, dr["ProjectID", DataRowVersion.Original]);
+            sqlParameters[1] = access.GetParameter("@AssetCategoryID", System.Data.DbType.Int32, dr["AssetCategoryID", DataRowVersion.Original]);
+            sqlParameters[2] = access.GetParameter("@AssetTemplateID", System.Data.DbType.Int32, dr["AssetTemplateID", DataRowVersion.Original]);
+            sqlParameters[3] = access.GetParameter("@CategoryTypeID", System.Data.DbType.Int32, dr["CategoryTypeID", DataRowVersion.Original]);
+            sqlParameters[4] = access.GetParameter("@Name", System.Data.DbType.String, dr["Name"]);
         }
 
         /// <summary>
