@@ -137,10 +137,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 			// Only the key columns are bound here, so the row needs only those four fields filled
 			// in to be deleted.
 			sqlParameters = new IDataParameter[4];
-			sqlParameters[0] = dbAccess.GetParameter("@baseProjectID", DbType.Int32, dr["BaseProjectID"]);
-			sqlParameters[1] = dbAccess.GetParameter("@assetUpgradeID", DbType.Int32, dr["AssetUpgradeID"]);
-			sqlParameters[2] = dbAccess.GetParameter("@assetTemplateToID", DbType.Int32, dr["AssetTemplateToID"]);
-			sqlParameters[3] = dbAccess.GetParameter("@assetTemplateFromID", DbType.Int32, dr["AssetTemplateFromID"]);
+			sqlParameters[0] = dbAccess.GetParameter("@baseProjectID", DbType.Int32, dr["BaseProjectID", DataRowVersion.Original]);
+			sqlParameters[1] = dbAccess.GetParameter("@assetUpgradeID", DbType.Int32, dr["AssetUpgradeID", DataRowVersion.Original]);
+			sqlParameters[2] = dbAccess.GetParameter("@assetTemplateToID", DbType.Int32, dr["AssetTemplateToID", DataRowVersion.Original]);
+			sqlParameters[3] = dbAccess.GetParameter("@assetTemplateFromID", DbType.Int32, dr["AssetTemplateFromID", DataRowVersion.Original]);
 		}
 
 		/// <summary>
