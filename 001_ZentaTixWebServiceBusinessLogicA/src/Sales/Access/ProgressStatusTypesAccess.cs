@@ -180,8 +180,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 									   WHERE ProjectID=@projectID AND ProgressStatusID=@progressStatusID");
 
              sqlParameters = new IDataParameter[2];
-             sqlParameters[0] = dbAccess.GetParameter("@projectID", DbType.Int32, dr["ProjectID"]);
-             sqlParameters[1] = dbAccess.GetParameter("@progressStatusID", DbType.Int32, dr["ProgressStatusID"]);
+             sqlParameters[0] = dbAccess.GetParameter("@projectID", DbType.Int32, dr["ProjectID", DataRowVersion.Original]);
+             sqlParameters[1] = dbAccess.GetParameter("@progressStatusID", DbType.Int32, dr["ProgressStatusID", DataRowVersion.Original]);
          }
 
         /// <summary>
