@@ -65,7 +65,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 										   @thisTaxIsTaxableByOtherTax, 
 										   @defaultTaxValue)");
             // Twelve parameters match the twelve placeholders. The three text columns are bound as
-            // String and all the others as Int32, including DefaultTaxValue.
+            // String, DefaultTaxValue as Decimal and all the others as Int32.
             this.sqlParameters = new IDataParameter[12];
             this.sqlParameters[0] = dbAccess.GetParameter("@projectID", DbType.Int32, dr["ProjectID"]);
             this.sqlParameters[1] = dbAccess.GetParameter("@taxPlanID", DbType.Int32, dr["TaxPlanID"]);
@@ -79,9 +79,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
             this.sqlParameters[8] = dbAccess.GetParameter("@taxLocationApplicableOption", DbType.Int32, dr["TaxLocationApplicableOption"]);
             this.sqlParameters[9] = dbAccess.GetParameter("@taxLineItemApplicableOption", DbType.Int32, dr["TaxLineItemApplicableOption"]);
             this.sqlParameters[10] = dbAccess.GetParameter("@thisTaxIsTaxableByOtherTax", DbType.Int32, dr["ThisTaxIsTaxableByOtherTax"]);
-            // DefaultTaxValue is bound as Int32, so a fractional value in the row is not kept as a
+            // DefaultTaxValue is bound as Decimal, so a fractional value in the row is kept as a
             // fraction.
-            this.sqlParameters[11] = dbAccess.GetParameter("@defaultTaxValue", DbType.Int32, dr["DefaultTaxValue"]);
+            this.sqlParameters[11] = dbAccess.GetParameter("@defaultTaxValue", DbType.Decimal, dr["DefaultTaxValue"]);
         }
 
         public void UpdateSATaxPlan(DBAccess dbAccess, DataRow dr)
@@ -116,7 +116,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
             this.sqlParameters[8] = dbAccess.GetParameter("@taxLocationApplicableOption", DbType.Int32, dr["TaxLocationApplicableOption"]);
             this.sqlParameters[9] = dbAccess.GetParameter("@taxLineItemApplicableOption", DbType.Int32, dr["TaxLineItemApplicableOption"]);
             this.sqlParameters[10] = dbAccess.GetParameter("@thisTaxIsTaxableByOtherTax", DbType.Int32, dr["ThisTaxIsTaxableByOtherTax"]);
-            this.sqlParameters[11] = dbAccess.GetParameter("@defaultTaxValue", DbType.Int32, dr["DefaultTaxValue"]);
+            this.sqlParameters[11] = dbAccess.GetParameter("@defaultTaxValue", DbType.Decimal, dr["DefaultTaxValue"]);
         }
 
         /// <summary>
