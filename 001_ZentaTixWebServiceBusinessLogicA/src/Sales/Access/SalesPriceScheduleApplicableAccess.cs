@@ -5,8 +5,8 @@ using ZentaTix.Windows.Framework.DataAccess;
 namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 {
     /// <summary>
-    /// Each row links a base project to a price schedule and a product line; base project and price
-    /// schedule act as the key in update and delete.
+    /// Each row links a base project to a price schedule and a product line; base project, price
+    /// schedule and the stored product line act as the key in update and delete.
     /// </summary>
     public class SalesPriceScheduleApplicableAccess : ZentaTix.WebService.Framework.DataUtility.BaseAccess
     {
@@ -48,18 +48,20 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
         }
 
         /// <summary>
-        /// Only ProductLineID is changed; the key is read from current values, so an edited
+        /// Only ProductLineID is changed; BaseProjectID and PriceScheduleID are read from current values, so an edited
         /// BaseProjectID or PriceScheduleID targets the new key and matches nothing.
         /// </summary>
         public void UpdateSalesPriceScheduleApplicable(DBAccess dbAccess, DataRow dr)
         {
             sqlCommand.Append(@"UPDATE SalesPriceScheduleApplicable
 								   SET ProductLineID = @productLineID
-								 WHERE BaseProjectID=@baseProjectID AND PriceScheduleID=@priceScheduleID");
-            sqlParameters = new IDataParameter[3];
+								 WHERE BaseProjectID=@baseProjectID AND PriceScheduleID=@priceScheduleID
+								   AND ProductLineID=@originalProductLineID");
+            sqlParameters = new IDataParameter[4];
             sqlParameters[0] = dbAccess.GetParameter("@baseProjectID", DbType.Int32, dr["BaseProjectID"]);
             sqlParameters[1] = dbAccess.GetParameter("@priceScheduleID", DbType.Int32, dr["PriceScheduleID"]);
             sqlParameters[2] = dbAccess.GetParameter("@productLineID", DbType.Int32, dr["ProductLineID"]);
+            sqlParameters[3] = dbAccess.GetParameter("@originalProductLineID", DbType.Int32, dr["ProductLineID", DataRowVersion.Original]);
         }
 
         /// <summary>
@@ -69,10 +71,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
         {
             sqlCommand.Append(@"DELETE FROM SalesPriceScheduleApplicable
 									   WHERE BaseProjectID=@projectID
-									   AND PriceScheduleID=@priceScheduleID");
-            sqlParameters = new IDataParameter[2];
+									   AND PriceScheduleID=@priceScheduleID
+									   AND ProductLineID=@productLineID");
+            sqlParameters = new IDataParameter[3];
             sqlParameters[0] = dbAccess.GetParameter("@projectID", DbType.Int32, dr["BaseProjectID", DataRowVersion.Original]);
             sqlParameters[1] = dbAccess.GetParameter("@priceScheduleID", DbType.Int32, dr["PriceScheduleID", DataRowVersion.Original]);
+            sqlParameters[2] = dbAccess.GetParameter("@productLineID", DbType.Int32, dr["ProductLineID", DataRowVersion.Original]);
 
         }
 
