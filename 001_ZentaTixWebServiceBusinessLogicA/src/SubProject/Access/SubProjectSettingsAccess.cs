@@ -57,9 +57,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SubProject.Access
 			sqlParameters[ 4] = access.GetParameter( "@SubProjectStatusOption", DbType.Int32,dr["SubProjectStatusOption"]);
 			sqlParameters[ 5] = access.GetParameter( "@SubProjectPriorityOption", DbType.Int32,dr["SubProjectPriorityOption"]);
 			sqlParameters[ 6] = access.GetParameter( "@LinkedPriorityField", DbType.Int32,dr["LinkedPriorityField"]);
-			// Bound as DbType.DateTime, unlike the Int32 flag columns around it, so dr must hold a
+			// Bound as DbType.Int32, like the flag columns around it, so dr must hold a
 			// value that type accepts.
-			sqlParameters[ 7] = access.GetParameter( "@IfSupportDeadlineDate", DbType.DateTime,dr["IfSupportDeadlineDate"]);
+			sqlParameters[ 7] = access.GetParameter( "@IfSupportDeadlineDate", DbType.Int32,dr["IfSupportDeadlineDate"]);
 			sqlParameters[ 8] = access.GetParameter( "@AssignTeamMemberOption", DbType.Int32,dr["AssignTeamMemberOption"]);
 			sqlParameters[ 9] = access.GetParameter( "@AssignCustomerOption", DbType.Int32,dr["AssignCustomerOption"]);
 			sqlParameters[10] = access.GetParameter( "@AssignContactOption", DbType.Int32,dr["AssignContactOption"]);
@@ -82,8 +82,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SubProject.Access
 			sqlParameters[27] = access.GetParameter( "@IfSubProjectApplicableStatus", DbType.Int32,dr["IfSubProjectApplicableStatus"]);
 			sqlParameters[28] = access.GetParameter( "@IfSubProjectApplicableEvent", DbType.Int32,dr["IfSubProjectApplicableEvent"]);
 			sqlParameters[29] = access.GetParameter( "@IfLimitEventOwners", DbType.Int32,dr["IfLimitEventOwners"]);
-			// The only text column in the set; every other value is bound as Int32 except the
-			// DateTime above.
+			// The only text column in the set; every other value is bound as Int32.
 			sqlParameters[30] = access.GetParameter( "@ReferSubProjectAs", DbType.String,dr["ReferSubProjectAs"]);
 			sqlParameters[31] = access.GetParameter( "@EnableTeamMemberAccess", DbType.Int32,dr["EnableTeamMemberAccess"]);
 			sqlParameters[32] = access.GetParameter( "@CustomFieldInt1Option", DbType.Int32,dr["CustomFieldInt1Option"]);
@@ -114,7 +113,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SubProject.Access
 			sqlParameters[ 4] = access.GetParameter( "@SubProjectStatusOption", DbType.Int32,dr["SubProjectStatusOption"]);
 			sqlParameters[ 5] = access.GetParameter( "@SubProjectPriorityOption", DbType.Int32,dr["SubProjectPriorityOption"]);
 			sqlParameters[ 6] = access.GetParameter( "@LinkedPriorityField", DbType.Int32,dr["LinkedPriorityField"]);
-			sqlParameters[ 7] = access.GetParameter( "@IfSupportDeadlineDate", DbType.DateTime,dr["IfSupportDeadlineDate"]);
+			sqlParameters[ 7] = access.GetParameter( "@IfSupportDeadlineDate", DbType.Int32,dr["IfSupportDeadlineDate"]);
 			sqlParameters[ 8] = access.GetParameter( "@AssignTeamMemberOption", DbType.Int32,dr["AssignTeamMemberOption"]);
 			sqlParameters[ 9] = access.GetParameter( "@AssignCustomerOption", DbType.Int32,dr["AssignCustomerOption"]);
 			sqlParameters[10] = access.GetParameter( "@AssignContactOption", DbType.Int32,dr["AssignContactOption"]);
