@@ -163,7 +163,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.User.Access
             sqlParameters[1] = access.GetParameter("@GroupID", DbType.Int32, GroupID);
             sqlParameters[2] = access.GetParameter("@UserID", DbType.Int32, dr["UserID", DataRowVersion.Original]);
             sqlParameters[3] = access.GetParameter("@EmailNotifyFlag", DbType.Int32, dr["EmailNotifyFlag", DataRowVersion.Original]);
-            UserCacheManager.SetCacheExpired((int)dr["ProjectID"], true);
+            UserCacheManager.SetCacheExpired((int)dr["ProjectID", DataRowVersion.Original], true);
         }
 
         //for project copy
