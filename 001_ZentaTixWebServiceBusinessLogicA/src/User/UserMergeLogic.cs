@@ -101,9 +101,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.User
             DBAccess dbAccess = DBAccess.CreateInstance();
             BaseAccess baseAccess;
 
-            // Runs only when more than one row came back. Otherwise the current mergeResult is
+            // Runs only when at least one row came back. Otherwise the current mergeResult is
             // returned unchanged.
-            if (usersIssue.Tables.Contains("UserMergeAccess") && usersIssue.Tables["UserMergeAccess"].Rows.Count > 1)
+            if (usersIssue.Tables.Contains("UserMergeAccess") && usersIssue.Tables["UserMergeAccess"].Rows.Count >= 1)
             {
                 foreach (DataRow dr in usersIssue.Tables[0].Rows)
                 {
