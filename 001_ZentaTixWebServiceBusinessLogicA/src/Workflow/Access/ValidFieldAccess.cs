@@ -22,10 +22,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
         public void SelectRecord(DBAccess access, int ProjectID) //Select
         {
             // PageID is the lowest page ID that holds the field, and PageName is that page's tab
-            // text. The inner lookup filters only on FieldID, not on ProjectID, so pages of other
-            // projects that use the same FieldID also count. Flag is always 0.
-            sqlCommand.Append("select a.ProjectID,a.FieldID,a.FieldName,a.labelName,a.FieldType,a.FieldHasSelectItem,a.FieldSelectItemType,0 as Flag, (select min(c.pageID) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID)) as PageID,(select min(c.TabText) from GUIPages c ");
-            sqlCommand.Append(" where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID)) as PageName into #tempTable  from GUIFields a  where  FieldID in (select FieldID from GUIPageControl where ProjectID=@ProjectID) and  a.ProjectID=@ProjectID order by FieldID;");
+            // text. The inner lookup filters on FieldID and ProjectID, so only pages of this
+            // project count. Flag is always 0.
+            sqlCommand.Append("select a.ProjectID,a.FieldID,a.FieldName,a.labelName,a.FieldType,a.FieldHasSelectItem,a.FieldSelectItemType,0 as Flag, (select min(c.pageID) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID and b.ProjectID=a.ProjectID)) as PageID,(select min(c.TabText) from GUIPages c ");
+            sqlCommand.Append(" where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID and b.ProjectID=a.ProjectID)) as PageName into #tempTable  from GUIFields a  where  FieldID in (select FieldID from GUIPageControl where ProjectID=@ProjectID) and  a.ProjectID=@ProjectID order by FieldID;");
             // The join keeps only the control row on the chosen page, so each field gives one row
             // with that page's visible, mandatory, read-only and enabled settings.
             sqlCommand.Append(" select  #tempTable.* ,GUIPageControl.IsVisible,GUIPageControl.IsMandatory,GUIPageControl.IsReadonly,GUIPageControl.IsEnable  from #tempTable,GUIPageControl where #tempTable.projectid = GUIPageControl.projectid and #tempTable.fieldid = GUIPageControl.fieldid and #tempTable.pageid =GUIPageControl.pageid ");
@@ -39,7 +39,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
         /// </summary>
         public void SelectConditionRecord(DBAccess access, int ProjectID) //Select
         {
-            sqlCommand.Append("select a.ProjectID,a.FieldID,a.FieldName,a.labelName,a.FieldType,a.FieldHasSelectItem,a.FieldSelectItemType,0 as Flag, (select min(c.pageID) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID)) as PageID, (select min(c.TabText) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID)) as PageName from GUIFields a ");
+            sqlCommand.Append("select a.ProjectID,a.FieldID,a.FieldName,a.labelName,a.FieldType,a.FieldHasSelectItem,a.FieldSelectItemType,0 as Flag, (select min(c.pageID) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID and b.ProjectID=a.ProjectID)) as PageID, (select min(c.TabText) from GUIPages c where c.pageid=(select min(b.PageID) from GUIPageControl b where b.FieldID=a.FieldID and b.ProjectID=a.ProjectID)) as PageName from GUIFields a ");
             sqlCommand.Append(" where a.ProjectID=@ProjectID order by FieldID");
             sqlParameters = new IDataParameter[1];
             sqlParameters[0] = access.GetParameter("@ProjectID", DbType.Int32, ProjectID);
