@@ -108,9 +108,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 			this.sqlParameters[0] =	access.GetParameter("@ProjectID",DbType.Int32,ProjectID);
 
 
-			// Only the named workflow's cache is marked stale here, even though the options row
-			// covers the whole project.
-			WorkflowCacheManager.SetWorkflowExpired(ProjectID,WorkflowID,true);
+			// The options row covers the whole project, so the whole project's cache is marked
+			// stale.
+			WorkflowCacheManager.SetWorkflowExpired(ProjectID,true);
 		}
 
 		/// <summary>
@@ -138,9 +138,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 		{
 			//sqlCommand Generation
 			this.sqlCommand.Append("Select * from WorkflowOptions ");
-			// This statement filters on a WorkflowID column, while the insert, update and delete
-			// here use ProjectID alone.
-			this.sqlCommand.Append(" where ProjectID=@ProjectID and WorkflowID=@WorkflowID");
+			// Like the insert, update and delete here, this statement filters on ProjectID alone.
+			this.sqlCommand.Append(" where ProjectID=@ProjectID");
 
 			//sqlParameters Generation
 			this.sqlParameters = new IDataParameter[2];
