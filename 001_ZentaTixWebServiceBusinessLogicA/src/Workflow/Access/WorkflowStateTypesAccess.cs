@@ -36,6 +36,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 			this.sqlParameters[9] =	access.GetParameter("@DefaultTransitionID",DbType.Int32,dr["DefaultTransitionID"]);
 			this.sqlParameters[10] =access.GetParameter("@StateStatus",DbType.Int32,dr["StateStatus"]);
 
+			WorkflowCacheManager.SetWorkflowExpired((int)dr["ProjectID"],(int)dr["WorkflowID"],true);
+
 		}
 
 		/// <summary>
