@@ -7,7 +7,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
 {
     /// <summary>
     /// Builds SQL for workflow transitions keyed by project, workflow and transition; every change
-    /// except insert and copy also marks the cached workflow as expired.
+    /// except copy also marks the cached workflow as expired.
     /// </summary>
     internal class WorkflowTransitionTypesAccess : BaseAccess
     {
@@ -17,8 +17,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
         }
 
         /// <summary>
-        /// An insert does not expire the workflow cache, unlike update and delete, so a new
-        /// transition may not show until something else expires that workflow.
+        /// An insert expires the workflow cache, like update and delete, so a new transition
+        /// shows once that workflow is reloaded.
         /// </summary>
         public void AddRecord(DBAccess access, DataRow dr)
         {
@@ -31,6 +31,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
             sqlParameters[3] = access.GetParameter("@TransitionName", DbType.String, dr["TransitionName"]);
             sqlParameters[4] = access.GetParameter("@CurrentStateID", DbType.Int32, dr["CurrentStateID"]);
             sqlParameters[5] = access.GetParameter("@NextStateID", DbType.Int32, dr["NextStateID"]);
+            WorkflowCacheManager.SetWorkflowExpired((int)dr["ProjectID"], (int)dr["WorkflowID"], true);
         }
         /// <summary>
         /// The key columns are taken from the current row version and are not in the SET list, so
