@@ -1208,6 +1208,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow
             {
                 accessCollecion.Add(oitem);
             }
+            oitem = new StateFieldsReadonlyAccess();
+            (oitem as StateFieldsReadonlyAccess).CopyRecord(db, templateProjectID, newProjectID);
+            if (!check(accessCollecion, oitem))
+            {
+                accessCollecion.Add(oitem);
+            }
             oitem = new StatePossibleOwnerAccess();
             (oitem as StatePossibleOwnerAccess).CopyRecord(db, templateProjectID, newProjectID);
             if (!check(accessCollecion, oitem))

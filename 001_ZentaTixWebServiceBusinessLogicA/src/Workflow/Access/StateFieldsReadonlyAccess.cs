@@ -113,6 +113,20 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Workflow.Access
             sqlParameters[2] = access.GetParameter("@StateID",DbType.Int32,StateID);
         }
 
+        /// <summary>
+        /// Copies every read-only field row of the template project under the new project ID.
+        /// </summary>
+        public void CopyRecord(DBAccess access, int templateProjectID, int newProjectID)
+        {
+            this.sqlCommand.Append("INSERT INTO StateFieldsReadonly(ProjectID,WorkflowID,StateID,FieldID) ");
+            this.sqlCommand.Append("(SELECT @newProjectID,WorkflowID,StateID,FieldID ");
+            this.sqlCommand.Append("FROM StateFieldsReadonly WHERE ProjectID = @templateProjectID) ");
+
+            this.sqlParameters = new IDataParameter[2];
+            this.sqlParameters[0] = access.GetParameter("@newProjectID", DbType.Int32, newProjectID);
+            this.sqlParameters[1] = access.GetParameter("@templateProjectID", DbType.Int32, templateProjectID);
+        }
+
         protected override string TableName
         {
             get { return "StateFieldsReadonly"; }
