@@ -535,6 +535,7 @@ namespace QuameZo.Utility.DataComponent
             else
                 brush = new System.Drawing.SolidBrush(BackColor);
             e.Graphics.FillRectangle(brush, e.CellBounds);
+            brush.Dispose();
         }
 
         /// <summary>
@@ -554,13 +555,13 @@ namespace QuameZo.Utility.DataComponent
             // y=43..44.
             int bottom= e.CellBounds.Location.Y + e.CellBounds.Height - 1;
             //TopBorder
-            e.Graphics.FillRectangle(new SolidBrush(BorderTopColor), new Rectangle(e.CellBounds.Location, new System.Drawing.Size(e.CellBounds.Width, BorderWidth)));
+            using (SolidBrush b = new SolidBrush(BorderTopColor)) e.Graphics.FillRectangle(b, new Rectangle(e.CellBounds.Location, new System.Drawing.Size(e.CellBounds.Width, BorderWidth)));
             //LeftBorder
-            e.Graphics.FillRectangle(new SolidBrush(BorderLeftColor), new Rectangle(e.CellBounds.Location, new System.Drawing.Size(BorderWidth, e.CellBounds.Height)));
+            using (SolidBrush b = new SolidBrush(BorderLeftColor)) e.Graphics.FillRectangle(b, new Rectangle(e.CellBounds.Location, new System.Drawing.Size(BorderWidth, e.CellBounds.Height)));
             //RightBorder
-            e.Graphics.FillRectangle(new SolidBrush(BorderRightColor), new Rectangle(right - BorderWidth+1, top , BorderWidth, e.CellBounds.Height));
+            using (SolidBrush b = new SolidBrush(BorderRightColor)) e.Graphics.FillRectangle(b, new Rectangle(right - BorderWidth+1, top , BorderWidth, e.CellBounds.Height));
             //BottomBorder
-            e.Graphics.FillRectangle(new SolidBrush(BorderBottomColor), new Rectangle(left,bottom-BorderWidth+1, e.CellBounds.Width , BorderWidth));
+            using (SolidBrush b = new SolidBrush(BorderBottomColor)) e.Graphics.FillRectangle(b, new Rectangle(left,bottom-BorderWidth+1, e.CellBounds.Width , BorderWidth));
         }
 
         /// <summary>
@@ -581,7 +582,9 @@ namespace QuameZo.Utility.DataComponent
             // This setting stays on the grid's Graphics after the method returns.
             e.Graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
             //可以利用这里的代码替换默认的文本绘制方式
-            e.Graphics.DrawString(e.Value.ToString(), m_Font, new System.Drawing.SolidBrush(ForeColor), e.CellBounds, format);
+            using (SolidBrush textBrush = new System.Drawing.SolidBrush(ForeColor))
+                e.Graphics.DrawString(e.Value.ToString(), m_Font, textBrush, e.CellBounds, format);
+            format.Dispose();
 
         }
         #endregion
