@@ -88,7 +88,7 @@ namespace DataAccess.Data
         public static string VIRTUAL_ACCOUT = "Select distinct a.AccountCode, a.AccountName ,a.AccountShortName,c.ClientID from ClientTable c " +
 "inner join AccountTable a on c.ClientID = a.ClientID inner join BAMapTable b on a.AccountCode = b.KeyValue1 " +
 "inner join UserBAMapTable ub on  ub.BAMapID = b.BAMapID inner join UserAccessTable ua on  ub.UserID = ua.AccessUserID " +
-"Where ua.ReadRight ='1' and ua.UserID ='{0}' and (a.DeleteFlag is null or a.DeleteFlag = 0 or trim(c.DeleteFlag)='') and a.AccountCode not Like '%-000' ";
+"Where ua.ReadRight ='1' and ua.UserID ='{0}' and (a.DeleteFlag is null or a.DeleteFlag = 0 or trim(a.DeleteFlag)='') and a.AccountCode not Like '%-000' ";
 
         public const string GetVirturalAccountUserInfoSql = "Select distinct ClientID, ClientName from ClientTable where DeleteFlag is null or DeleteFlag = 0 or trim(DeleteFlag)='' ORDER by ClientID";
 
@@ -264,14 +264,15 @@ public const string INSERT_FundStatusTable_initdata_WithCreditAmount = "insert i
             return m_AccountTable;
         }
 
+        private DataTable m_UserInvestorInfoTable;
         public DataTable GetUserInvestorInfoDBData(IntPtr client, string sqlStr)
         {
-            if (m_AccountTable == null)
+            if (m_UserInvestorInfoTable == null)
             {
-                m_AccountTable = GetDataTable.GetUserInvestorInfoTable();
+                m_UserInvestorInfoTable = GetDataTable.GetUserInvestorInfoTable();
             }
-            this.QueryCommonTableSyncDBLib(client, sqlStr, "_UserInvestorInfo", m_AccountTable);
-            return m_AccountTable;
+            this.QueryCommonTableSyncDBLib(client, sqlStr, "_UserInvestorInfo", m_UserInvestorInfoTable);
+            return m_UserInvestorInfoTable;
         }
 
         public DataTable GetVirturalAccountUserInfoData(IntPtr client, string sqlStr)
