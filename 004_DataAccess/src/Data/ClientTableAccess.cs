@@ -90,7 +90,7 @@ namespace DataAccess.Data
         /// 同步手机端的账户相关信息(指定 同步手机端的账户相关信息(指定 AccountCode,OvernightDate最大化)
         /// 只取最新日期的一条数据
         /// </summary>
-        public const string QUERY_USER_CLIENT_ACCOUNTINFO_BYACCOUNTCODE_ORACLE = "Select c.ClientID,f.AccountCode,c.InvestorID,c.ClientName,c.ReserveString,a.StockAccountSH,a.StockAccountSZ,  f.BasePriceLastPL,f.BasePricePL,f.AvailableFund,c.Password,f.OvernightDate from ClientTable c   inner join AccountTable a on c.ClientID = a.ClientID   inner join BAMapTable b on a.AccountCode = b.KeyValue1   inner join UserBAMapTable ub on  ub.BAMapID = b.BAMapID   inner join FundStatusTable f on f.AccountCode = a.AccountCode   where f.AccountCode = '{0}' and rownum <=1 order by f.OvernightDate desc ";
+        public const string QUERY_USER_CLIENT_ACCOUNTINFO_BYACCOUNTCODE_ORACLE = "Select * from (Select c.ClientID,f.AccountCode,c.InvestorID,c.ClientName,c.ReserveString,a.StockAccountSH,a.StockAccountSZ,  f.BasePriceLastPL,f.BasePricePL,f.AvailableFund,c.Password,f.OvernightDate from ClientTable c   inner join AccountTable a on c.ClientID = a.ClientID   inner join BAMapTable b on a.AccountCode = b.KeyValue1   inner join UserBAMapTable ub on  ub.BAMapID = b.BAMapID   inner join FundStatusTable f on f.AccountCode = a.AccountCode   where f.AccountCode = '{0}' order by f.OvernightDate desc) where rownum <=1 ";
         /// <summary>
         /// 同步手机端的账户相关信息(指定 同步手机端的账户相关信息(指定 AccountCode,OvernightDate最大化)
         /// 只取最新日期的一条数据
