@@ -833,7 +833,7 @@ namespace DataAccess.Data
                                 {
                                     // A DBNull cell is written as an empty element, because
                                     // DBNull.ToString() returns an empty string.
-                                    sw.WriteLine(string.Format("<F{0}>{1}</F{0}>", filedNum, row[dc.ColumnName] == null ? string.Empty : row[dc.ColumnName].ToString()));
+                                    sw.WriteLine(string.Format("<F{0}>{1}</F{0}>", filedNum, row[dc.ColumnName] == null ? string.Empty : System.Security.SecurityElement.Escape(row[dc.ColumnName].ToString())));
                                     filedNum++;
                                 }
                                 sw.WriteLine("\t" + "</Record>");
@@ -845,8 +845,9 @@ namespace DataAccess.Data
             }
             catch (Exception ex)
             {
-                // Errors are only logged, so a partly written file can be left on disk.
+                // Errors are logged and passed to the caller, so a partly written file can be left on disk.
                 log.Error(ex);
+                throw;
             }
         }
 
