@@ -25,7 +25,7 @@ namespace DataAccess.Data
 
         public const string DELETE_DESTINATIONDECISIONTABLE = "delete from DestinationDecisionTable where ProductCode='{0}' and MarketCode='{1}' and SenderID='{2}' and DefaultDestinationNo={3}";
 
-        public const string DELETE_DESTINATIONDECISIONTABLE_ORACAL = "delete from DestinationDecisionTable where  (nvl(trim(ProductCode),' ' ) ='{0}') and (nvl(trim(MarketCode),' ' ) ='{1}') and (nvl(trim(SenderID),'{2}' ) ='{2}')  and DefaultDestinationNo={3}";
+        public const string DELETE_DESTINATIONDECISIONTABLE_ORACAL = "delete from DestinationDecisionTable where  (nvl(trim(ProductCode),' ' ) ='{0}') and (nvl(trim(MarketCode),' ' ) ='{1}') and (nvl(trim(SenderID),' ' ) ='{2}')  and DefaultDestinationNo={3}";
 
         private DataTable m_DestinationTable;
 
