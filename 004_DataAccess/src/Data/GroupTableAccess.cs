@@ -62,7 +62,7 @@ namespace DataAccess.Data
         public string GetInsertSql()
         {
             StringBuilder sbr = new StringBuilder();
-            sbr.Append("INSERT INTO GroupTable(GroupID,GroupName,BookingSysID,Remarks,CreateTime,CreateUser)");
+            sbr.Append("INSERT INTO GroupTable(GroupID,GroupName,LeaderUserID,Remarks,CreateTime,CreateUser)");
             sbr.Append("VALUES ({0},'{1}','{2}','{3}',getDate(),'{4}')");
             return sbr.ToString();
         }
