@@ -14,7 +14,7 @@ namespace DataAccess.Data
 
         public const string UPDATEMKTPRICEPOSTFIXTABLE =
             "Update dbo.MktPricePostfixTable Set MarketCode='{0}', PriceLevel='{1}', Postfix='{2}', ReserveString='{3}', " +
-            "TimeStamp=getdate() where MarketCode='{4}'";
+            "TimeStamp=getdate() where MarketCode='{4}' AND PriceLevel='{5}'";
 
         public const string DELETEMKTPRICEPOSTFIXTABLE =
             "Delete from dbo.MktPricePostfixTable where " +
