@@ -39,7 +39,7 @@ namespace DataAccess.Data
         /// <returns></returns>
         public string GetCurrentUserInfo(string userName)
         {
-            string sqlStr = " UserName = " + userName;
+            string sqlStr = " UserName = '" + (userName ?? string.Empty).Replace("'", "''") + "'";
             return sqlStr;
         }
 
