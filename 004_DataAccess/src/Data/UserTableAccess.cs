@@ -43,7 +43,7 @@ namespace DataAccess.Data
         /// <summary>
         /// 增加授权用户的Sql
         /// </summary>
-        public const string INSERT_USERACCESSTABLE = "insert into UserAccessTable (UserID,AccessUserID,ReadRight,WriteRight,ReserveString,CreateTime,TimeStamp, timestamp,CreateUser) values('{0}','{1}','1','1',null,getdate(),getdate(),null,'{2}')";
+        public const string INSERT_USERACCESSTABLE = "insert into UserAccessTable (UserID,AccessUserID,ReadRight,WriteRight,ReserveString,CreateTime,TimeStamp,CreateUser) values('{0}','{1}','1','1',null,getdate(),getdate(),'{2}')";
 
         /// <summary>
         /// 删除授权用户的Sql
