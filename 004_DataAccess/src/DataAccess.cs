@@ -62,7 +62,7 @@ namespace DataAccess
             private System.Data.DataTable m_UserStateTable;
             public string GetCurrentUserSateInfo(string userID)
             {
-                return " UserID = " + userID;
+                return " UserID = '" + userID.Replace("'", "''") + "'";
             }
             /// <summary>
             /// 查询表并将数据改变同步到数据库
