@@ -942,7 +942,7 @@ namespace DonetStock
 
             if (hResizeFlag > 0)
             {
-                Point mp = Cursor.Position;
+                Point mp = this.PointToClient(Cursor.Position);
 
                 if (hResizeFlag == 1)
                 {
