@@ -244,6 +244,7 @@ namespace DonetStock
                                         xpos = chipX;
                                         g.DrawString(displayChipLeft, tmpFt, tmpCP.ChipsSeries.LeftField_Brush,
                                                      new PointF(xpos, startY));
+                                        xpos += (int) size.Width + 2;
                                     }
                                     else
                                     {
