@@ -234,7 +234,7 @@ namespace DonetStock
         {
             if (this.hResizeFlag > 0)
             {
-                Point pt = MousePosition;
+                Point pt = this.PointToClient(MousePosition);
                 // The same full-height line is drawn once per panel with each panel's inverted
                 // color, so the last panel's color is the one that shows.
                 foreach (ChartPanel cp in dicChartPanel.Values)
@@ -489,7 +489,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -510,6 +511,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -518,7 +520,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -540,6 +543,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -548,7 +552,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -570,6 +575,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -578,7 +584,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -599,6 +606,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -610,7 +618,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -638,6 +647,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -649,7 +659,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -669,6 +680,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -677,7 +689,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -700,6 +713,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -708,7 +722,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -728,6 +743,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -736,7 +752,8 @@ namespace DonetStock
             lock (refresh_lock)
             {
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), this.DisplayRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, this.DisplayRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -758,6 +775,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
@@ -846,7 +864,8 @@ namespace DonetStock
                 BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
                 // Only drawRectangle is buffered and rendered. The cache is still drawn from the
                 // origin.
-                BufferedGraphics myBuffer = currentContext.Allocate(this.CreateGraphics(), drawRectangle);
+                Graphics target = this.CreateGraphics();
+                BufferedGraphics myBuffer = currentContext.Allocate(target, drawRectangle);
                 Graphics g = myBuffer.Graphics;
 
                 g.DrawImage(imgGraph, new Point(0, 0));
@@ -870,6 +889,7 @@ namespace DonetStock
 
                 myBuffer.Render();
                 myBuffer.Dispose();
+                target.Dispose();
             }
         }
 
