@@ -613,6 +613,7 @@ namespace DonetStock
                                 {
                                     UserDefinedTitle title = null;
                                     BaseIndicator baseIndicator = null;
+                                    List<UserDefinedTitle> indTitles = new List<UserDefinedTitle>();
                                     foreach (ChartPanel otherPanel in dicChartPanel.Values)
                                     {
                                         if (otherPanel.SeriesDic.ContainsKey(ls.Name))
@@ -665,6 +666,7 @@ namespace DonetStock
                                             {
                                                 foreach (BaseSeries temp in baseIndicator.GetSeriesList())
                                                 {
+                                                    title = null;
                                                     if (otherPanel.YScaleField.Contains(temp.Name))
                                                     {
                                                         otherPanel.YScaleField.Remove(temp.Name);
@@ -680,6 +682,7 @@ namespace DonetStock
                                                     if (title != null)
                                                     {
                                                         otherPanel.TitleFieldList.Remove(title);
+                                                        indTitles.Add(title);
                                                     }
                                                 }
                                                 // The old panel is cleaned up here, and the
@@ -697,17 +700,15 @@ namespace DonetStock
                                             temp.Zoom = 1;
                                             cp.SeriesDic.Add(temp.Name, temp);
                                             cp.YScaleField.Add(temp.Name);
-                                            // The same title is added once for each of the
-                                            // indicator's series, and it is the last title found
-                                            // among them.
-                                            if (title != null)
-                                            {
-                                                cp.TitleFieldList.Add(title);
-                                            }
                                             if (selectState == 2 || selectState == 3)
                                                 temp.ZOrder = zIndex + 1;
                                             else
                                                 temp.ZOrder = 0;
+                                        }
+                                        // Each title taken from the old panel is added once.
+                                        foreach (UserDefinedTitle item in indTitles)
+                                        {
+                                            cp.TitleFieldList.Add(item);
                                         }
                                         refreshFlag = true;
                                     }
@@ -905,19 +906,19 @@ namespace DonetStock
                 bool c = false;
                 // When the box covers more than half of what fits at spacing 51 but not more than
                 // all of it, the view snaps to spacing 51. It then ends at the box's right-hand
-                // record and shows totalLength records. For example, with totalLength 20 and a box
+                // record and shows up to totalLength records. For example, with totalLength 20 and a box
                 // from 35 to 48, the first record is 29 and the last is 48.
                 if (length > totalLength / 2 && length <= totalLength)
                 {
                     if (b_index < e_index)
                     {
-                        this.firstVisibleRecord = e_index - totalLength + 1;
+                        this.firstVisibleRecord = Math.Max(1, e_index - totalLength + 1);
                         this.LastVisibleRecord = e_index;
                         
                     }
                     else
                     {
-                        this.firstVisibleRecord = b_index - totalLength + 1;
+                        this.firstVisibleRecord = Math.Max(1, b_index - totalLength + 1);
                         this.LastVisibleRecord = b_index;
 
                     }
