@@ -26,38 +26,43 @@ namespace DonetStock
         }
 
         private Pen yScalePen = new Pen(Color.Red);
+        private bool ownsYScalePen = true;
         public Pen YScalePen
         {
             get {return yScalePen;}
-            set { yScalePen = value;}
+            set { ownsYScalePen = false; yScalePen = value;}
         }
 
         private Pen leftPen = new Pen(Color.Lime);
+        private bool ownsLeftPen = true;
         public Pen LeftPen
         {
             get { return leftPen; }
-            set { leftPen = value; }
+            set { ownsLeftPen = false; leftPen = value; }
         }
 
         private Pen rightPen = new Pen(Color.Orange);
+        private bool ownsRightPen = true;
         public Pen RightPen
         {
             get {return rightPen;}
-            set {rightPen = value;}
+            set {ownsRightPen = false; rightPen = value;}
         }
 
         private Brush leftField_Brush = new SolidBrush(Color.Red);
+        private bool ownsLeftField_Brush = true;
         public Brush LeftField_Brush
         {
             get {return leftField_Brush;}
-            set {leftField_Brush = value;}
+            set {ownsLeftField_Brush = false; leftField_Brush = value;}
         }
 
         private Brush rightField_Brush = new SolidBrush(Color.Orange);
+        private bool ownsRightField_Brush = true;
         public Brush RightField_Brush
         {
             get {return rightField_Brush;}
-            set {rightField_Brush = value;}
+            set {ownsRightField_Brush = false; rightField_Brush = value;}
         }
 
         private int digit = 2;
@@ -193,28 +198,28 @@ namespace DonetStock
         }
 
         /// <summary>
-        /// Finalizer releases the GDI pens and brushes, including any that were assigned through
-        /// the setters.
+        /// Finalizer releases the GDI pens and brushes created by this instance; ones assigned
+        /// through the setters are left to their owners.
         /// </summary>
         ~Chips()
         {
-            if (yScalePen != null)
+            if (ownsYScalePen && yScalePen != null)
             {
                 yScalePen.Dispose();
             }
-            if (leftPen != null)
+            if (ownsLeftPen && leftPen != null)
             {
                 leftPen.Dispose();
             }
-            if (rightPen != null)
+            if (ownsRightPen && rightPen != null)
             {
                 rightPen.Dispose();
             }
-            if (leftField_Brush != null)
+            if (ownsLeftField_Brush && leftField_Brush != null)
             {
                 leftField_Brush.Dispose();
             }
-            if (rightField_Brush != null)
+            if (ownsRightField_Brush && rightField_Brush != null)
             {
                 rightField_Brush.Dispose();
             }
