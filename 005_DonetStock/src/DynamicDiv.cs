@@ -217,9 +217,11 @@ namespace DonetStock
             {
                 // This measures with the chart's graphics, so `cg` must be set (see `Show`) before
                 // any title, close-button or drawing member is used.
-                Graphics g = cg.CreateGraphics();
-                // The title band is one line of `titleFont` plus 4 pixels of padding.
-                return g.MeasureString(" ", titleFont).Height + 4;
+                using (Graphics g = cg.CreateGraphics())
+                {
+                    // The title band is one line of `titleFont` plus 4 pixels of padding.
+                    return g.MeasureString(" ", titleFont).Height + 4;
+                }
             }
         }
 
