@@ -172,6 +172,7 @@ namespace DonetStock
                         CgInstance.SetValue(AdtmField, v[4], r);
                         CgInstance.SetValue(TlsMa1.Name, v[5], r);
                         CgInstance.SetValue(TlsMa2.Name, v[6], r);
+                        return true;
                     }
                 }
                 return false;
