@@ -80,9 +80,8 @@ namespace DonetStock
             double dMax = System.Convert.ToDouble(this.CgInstance.DataSource.Rows[r][this.SourceDic["High"]]);
             double dMin = System.Convert.ToDouble(this.CgInstance.DataSource.Rows[r][this.SourceDic["Low"]]);
 
-            // (2C-H-L)/(H+L) is not the usual (H-L) divisor; with H+L equal to 0 the result is
-            // infinite or NaN.
-            double dResult = dVol * (2 * dClose - dMax - dMin) / (dMax + dMin);
+            // (2C-H-L)/(H-L) is the close-location value; a bar with H equal to L adds 0.
+            double dResult = (dMax == dMin) ? 0 : dVol * (2 * dClose - dMax - dMin) / (dMax - dMin);
 
             double dPrevRowValue = 0;
             // The running total reads the previous row's hidden column, so row r-1 must be set
