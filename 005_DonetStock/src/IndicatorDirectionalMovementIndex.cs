@@ -170,9 +170,9 @@ namespace DonetStock
             double high = Convert.ToDouble(this.CgInstance.DataSource.Rows[r][SourceDic["High"]]);
             double low = Convert.ToDouble(this.CgInstance.DataSource.Rows[r][SourceDic["Low"]]);
 
-            // On row 0 there is no previous high, so dmUp equals the high itself and dmDown equals
+            // On row 0 there is no previous high, so dmUp is 0 and dmDown equals
             // -low, which is clamped to 0.
-            double dmUp = high;
+            double dmUp = r > 0 ? high : 0;
 
             //当日计算DM指标
             if (r > 0)
