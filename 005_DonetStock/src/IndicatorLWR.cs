@@ -118,10 +118,10 @@ namespace DonetStock
         public override double[] Get(int r)
         {
             double rsv = CommonMethod.CalculateRawStochasticValue(r, (int)this.IndParams[0].ParamValue, SourceDic["Close"], SourceDic["High"], SourceDic["Low"], CgInstance.DataSource);
-            double lk = CommonMethod.CalcuteSimpleMovingAvg(r, (int)this.IndParams[1].ParamValue, 1, this.tlsLK.Name, this.RsvField, rsv, CgInstance.DataSource);
-            // The third argument after the window, tlsLK.Name, is the column that the KDJ version
-            // passes as the target series. Here both smoothing steps pass the LK line.
-            double ld = CommonMethod.CalcuteSimpleMovingAvg(r, (int)this.IndParams[2].ParamValue, 1, this.tlsLK.Name, this.tlsLD.Name, lk, CgInstance.DataSource);
+            double lk = CommonMethod.CalcuteSimpleMovingAvg(r, (int)this.IndParams[1].ParamValue, 1, this.KField, this.RsvField, rsv, CgInstance.DataSource);
+            // The third argument after the window is the column that the KDJ version
+            // passes as the target series. Here each smoothing step passes its own unplotted column.
+            double ld = CommonMethod.CalcuteSimpleMovingAvg(r, (int)this.IndParams[2].ParamValue, 1, this.DField, this.KField, lk, CgInstance.DataSource);
             double rz1 = 100 - lk;
             double rz2 = 100 - ld;
             return new double[] { rsv, lk, ld, rz1, rz2 };
