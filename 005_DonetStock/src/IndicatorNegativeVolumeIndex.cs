@@ -161,6 +161,7 @@ namespace DonetStock
                         //设置数值
                         this.CgInstance.SetValue(this.tlsNvi.Name, vals[0], r);
                         this.CgInstance.SetValue(this.tlsMNvi.Name, vals[1], r);
+                        return true;
                     }
                 }
                 return false;
