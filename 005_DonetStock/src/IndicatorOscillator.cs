@@ -72,7 +72,7 @@ namespace DonetStock
         public override double[] Get(int r)
         {
             double theClose = Convert.ToDouble(CgInstance.DataSource.Rows[r][SourceDic["Close"]]);
-            double clsMA = CommonMethod.CalcuteMovingAvg(r, (int)IndParams[0].ParamValue, closeMA, closeMA, theClose, CgInstance.DataSource);
+            double clsMA = CommonMethod.CalcuteMovingAvg(r, (int)IndParams[0].ParamValue, closeMA, SourceDic["Close"], theClose, CgInstance.DataSource);
             // OSC is positive when the close is above its average; close 105 with average 100
             // gives 5.
             double osc = theClose - clsMA;
