@@ -136,9 +136,10 @@ namespace DonetStock
             //收盘格和上一收盘价格
             double close0 = Convert.ToDouble(this.CgInstance.DataSource.Rows[r][SourceDic["Close"]]);
             //获取之前一笔数据
+            price0 = close0;
             if (r > 0)
             {
-                // On the first row price0 stays 0, so the first change equals the whole close.
+                // On the first row price0 equals the close, so the first change is 0.
                 price0 = Convert.ToDouble(this.CgInstance.DataSource.Rows[r - 1][SourceDic["Close"]]);
             }
             //max
