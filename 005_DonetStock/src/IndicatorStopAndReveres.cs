@@ -198,16 +198,48 @@ namespace DonetStock
                 }
                 else
                 {
-                    // From the third bar on, a high at or above the previous SAR resets af to
-                    // STEP. The SAR then restarts from the lowest low and is capped at today's and
-                    // yesterday's lows.
-                    if (hP >= preSarV)        //  今天是多头
+                    // From the third bar on, a high at or above the previous SAR after a falling
+                    // bar resets af to STEP. The SAR then restarts from the lowest low and is
+                    // capped at today's and yesterday's lows.
+                    if (hP >= preSarV && preSarV > lP2)        //  今天是多头
                     {
                         double lV2 = llV;
                         hhV = hP;
                         llV = lP;
                         af = IndParams[1].ParamValue;
                         sarV = lV2 + af / 100 * (hhV - lV2);
+                        if (sarV > lP)
+                        {
+                            sarV = lP;
+                        }
+
+                        if (sarV > lP2)
+                        {
+                            sarV = lP2;
+                        }
+                    }
+                    else if (hP >= preSarV)
+                    {
+                        // A rising phase that continues: af grows by STEP on a new highest high,
+                        // capped at MAXP.
+                        double lV2 = preSarV;
+                        if (hhV > hhP && v2 < IndParams[2].ParamValue)
+                        {
+                            if (v2 + IndParams[1].ParamValue > IndParams[2].ParamValue)
+                            {
+                                af = IndParams[2].ParamValue;
+                            }
+                            else
+                            {
+                                af = v2 + IndParams[1].ParamValue;
+                            }
+                        }
+                        else
+                        {
+                            af = v2;
+                        }
+                        sarV = lV2 + af / 100 * (hhV - lV2);
+
                         if (sarV > lP)
                         {
                             sarV = lP;
