@@ -298,19 +298,26 @@ namespace DonetStock
                 DataRow dr = cg.DataSource.Rows[pos];
                 string time = dr[cg.XScaleField].ToString();
                 SortedList<double, double> lt = null;
-                // The first value for a time starts a new distribution that copies the previous
-                // row's distribution, so each time holds the running total up to that row.
+                // The first value for a time starts a new distribution that copies the nearest
+                // earlier row's distribution, so each time holds the running total up to that row.
                 if(!js.Source.ContainsKey(time))
                 {
                     lt = new SortedList<double, double>();
-                    // Once any time is stored, pos must be greater than zero and the row before
-                    // pos must already have an entry, or the lookup throws.
+                    // Rows before pos without an entry are skipped until one with an entry is
+                    // found.
                     if(js.Source.Count > 0)
                     {
-                        DataRow prev = cg.DataSource.Rows[pos - 1];
-                        foreach(double d in js.Source[prev[cg.XScaleField].ToString()].Keys)
+                        for (int p = pos - 1; p >= 0; p--)
                         {
-                            lt[d] = js.Source[prev[cg.XScaleField].ToString()][d];
+                            string prevTime = cg.DataSource.Rows[p][cg.XScaleField].ToString();
+                            if (js.Source.ContainsKey(prevTime))
+                            {
+                                foreach(double d in js.Source[prevTime].Keys)
+                                {
+                                    lt[d] = js.Source[prevTime][d];
+                                }
+                                break;
+                            }
                         }
                     }
                     else
@@ -389,13 +396,13 @@ namespace DonetStock
                     double minUpTDown = 0;
                     foreach (JettonSection js in dicJS.Values)
                     {
-                        // Sections with no data at the selected time keep their previous temporary
-                        // lists, which the drawing loop below still reads.
+                        // Sections with no data at the selected time get empty temporary lists,
+                        // so the drawing loop below draws nothing for them.
+                        js.TemporaryTValue = 0;
+                        js.TemporaryKey.Clear();
+                        js.TemporaryValue.Clear();
                         if(js.Source.ContainsKey(currentTime))
                         {
-                            js.TemporaryTValue = 0;
-                            js.TemporaryKey.Clear();
-                            js.TemporaryValue.Clear();
                             // With a target, only prices inside the target series' current min and
                             // max are kept, and the target value at this row becomes the split
                             // price.
@@ -649,9 +656,9 @@ namespace DonetStock
                             {
                                 // Both values scale the click offset over the whole box width and
                                 // height, so x ignores the xSpace margin and y counts downward
-                                // from minUpTDown.
+                                // from maxDownTUp.
                                 xValue = minUpDown + xspace / Bounds.Width * (maxUpDown - minUpDown);
-                                yValue = minUpTDown + yspace / Bounds.Height * (maxDownTUp - minUpTDown);
+                                yValue = maxDownTUp - yspace / Bounds.Height * (maxDownTUp - minUpTDown);
                             }
                             else
                             {
