@@ -167,7 +167,7 @@ namespace DonetStock
                     }
                 }
 
-                if (hasCandlSeriesCount >= 2 && BsName != null && BsName.Length > 0)
+                if ((days2index - days1index) >= 2 && hasCandlSeriesCount >= 2 && BsName != null && BsName.Length > 0)
                 {
                     // Integer division picks the bar halfway between the anchors. Example: rows 10
                     // and 15 give 10 + 5/2 = 12.
@@ -352,10 +352,10 @@ namespace DonetStock
                 if (days1index != -1 && days2index != -1)
                 {
                     List<double> allvalue = new List<double>();
+                    List<double> allx = new List<double>();
 
-                    // Rows with a null close are skipped. After a skip the list positions no
-                    // longer match the x offsets that callers compute, which are i - days1index +
-                    // 1.
+                    // Rows with a null close are skipped. Each kept close is paired with the x
+                    // offset that callers compute, which is i - days1index + 1.
                     for (int i = days1index; i <= days2index; i++)
                     {
                         if (!(CgInstance.DataSource.Rows[i][cs.CloseField] is DBNull))
@@ -363,10 +363,11 @@ namespace DonetStock
                             double d = Convert.ToDouble(CgInstance.DataSource.Rows[i][cs.CloseField]);
 
                             allvalue.Add(d);
+                            allx.Add(i - days1index + 1);
                         }
                     }
 
-                    double[] ls = CommonMethod.LinearRegressionEquation(allvalue);
+                    double[] ls = CommonMethod.LinearRegressionEquation(allx, allvalue);
 
                     return ls;
                 }
@@ -564,8 +565,8 @@ namespace DonetStock
                 }
 
                 // The middle handle is drawn only when the anchors are at least two bars apart, so
-                // the midpoint is a separate bar. BeginMove does not apply this spacing rule when
-                // it hit-tests the handle.
+                // the midpoint is a separate bar. BeginMove applies the same spacing rule when it
+                // hit-tests the handle.
                 if ((Day2Index - Day1Index) >= 2 && hasCandlSeriesCount >= 2)
                 {
                     int mindex = Day1Index + (Day2Index - Day1Index) / 2;
