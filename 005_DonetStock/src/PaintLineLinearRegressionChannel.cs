@@ -123,7 +123,7 @@ namespace DonetStock
                             csCount += 1;
                     }
                 }
-                if (csCount >= 2 && this.BsName != null && this.BsName.Length > 0)
+                if (ep - sp >= 2 && csCount >= 2 && this.BsName != null && this.BsName.Length > 0)
                 {
                     // Integer midpoint. For example, sp=10 and ep=15 give mc=12.
                     int mc = sp + (ep - sp) / 2;
