@@ -126,7 +126,8 @@ namespace DonetStock
                 double valueCenter = (pCenterIndex - beginIndex + 1) * k + b;
                 float yCenter = CgInstance.GetY(OwnedPanelID, valueCenter);
                 //线段中点判断
-                if (mp.X >= xCenter - LineWidth * 2.5f && mp.X <= xCenter + LineWidth * 2.5f && mp.Y >= yCenter - LineWidth * 2.5f
+                if (endIndex - beginIndex >= 2 && visibleCandleCount >= 2
+                    && mp.X >= xCenter - LineWidth * 2.5f && mp.X <= xCenter + LineWidth * 2.5f && mp.Y >= yCenter - LineWidth * 2.5f
                     && mp.Y <= yCenter + LineWidth * 2.5f)
                 {
                     MoveType = 3;
