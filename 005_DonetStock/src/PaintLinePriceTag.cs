@@ -46,6 +46,7 @@ namespace DonetStock
             // y scale is shown, the left one when LeftPixSpace > 0.
             String value_last = CommonMethod.GetValueByDigit(CgInstance.GetValueByPoint(mp_last), CgInstance.LeftPixSpace > 0 ? divCli.LeftYScale.Digit : divCli.RightYScale.Digit,true);
             SizeF size = g.MeasureString(value_last,wordFont);
+            g.Dispose();
             RectangleF newrect = new RectangleF(pY, pX, size.Width, size.Height);
 
             if (newrect.Contains(mp_last))
