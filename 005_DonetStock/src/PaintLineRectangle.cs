@@ -418,6 +418,10 @@ namespace DonetStock
             if (rowCount > 0)
             {
                 int index = CgInstance.GetIndexByPoint(mp);
+                if (index < 0)
+                    index = 0;
+                else if (index > rowCount - 1)
+                    index = rowCount - 1;
                 double value = CgInstance.GetValueByPoint(mp);
 
                 string time = CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString();
