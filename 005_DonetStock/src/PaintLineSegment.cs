@@ -129,7 +129,7 @@ namespace DonetStock
             BeginMovePoint = p;
             MoveType = 0;
             // MoveType 0 drags the whole line, 1 or 2 drags one end point, 3 or 4 is set for a
-            // vertical segment. Move handles only 0 to 2, so 3 and 4 move nothing.
+            // vertical segment. Move treats 3 and 4 like 1 and 2.
             int i1 = CgInstance.GetRecordByTime(PointList[0].Key) - 1;
             int i2 = CgInstance.GetRecordByTime(PointList[1].Key) - 1;               
             float x1 = CgInstance.GetX(i1);
@@ -244,9 +244,11 @@ namespace DonetStock
                             PointList[1] = new PointValue(1, CgInstance.DataSource.Rows[beginMoveValueIndex2][CgInstance.XScaleField].ToString(), BeginMoveValue[1].Value + tmpY);
                             break;
                         case 1://点1
+                        case 3:
                             PointList[0] = new PointValue(0, CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString(), CgInstance.GetMouseOverValue());
                             break;
                         case 2://点2
+                        case 4:
                             // This point is rebuilt with Index 0, not 1. Only the Key and Value
                             // are used by the code shown.
                             PointList[1] = new PointValue(0, CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString(), CgInstance.GetMouseOverValue());
