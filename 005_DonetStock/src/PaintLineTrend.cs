@@ -245,9 +245,11 @@ namespace DonetStock
                             this.PointList[1] = new PaintLineBase.PointValue(1, this.CgInstance.DataSource.Rows[curKIndex2][this.CgInstance.XScaleField].ToString(), this.BeginMoveValue[1].Value + delvalue);
                             break;
                         case 1://调整起始值
+                        case 3:
                             this.PointList[0] = new PaintLineBase.PointValue(0, this.CgInstance.DataSource.Rows[curKIndex][this.CgInstance.XScaleField].ToString(), this.CgInstance.GetMouseOverValue());
                             break;
                         case 2://调整终值
+                        case 4:
                             // The second point is stored with id 0, unlike Init which uses 1.
                             this.PointList[1] = new PaintLineBase.PointValue(0, this.CgInstance.DataSource.Rows[curKIndex][this.CgInstance.XScaleField].ToString(), this.CgInstance.GetMouseOverValue());
                             break;
@@ -345,10 +347,17 @@ namespace DonetStock
             float x2 = this.CgInstance.GetNoChipTransverseWidth() + this.CgInstance.LeftPixSpace;
             float y2 = (float)(((x2) * k) + h);
             // Endpoints converted to panel-relative coordinates like the handles.
-            g.DrawLine(pen, x1 - this.CgInstance.LeftPixSpace
-                , (y1 - cp.Rect.Y - cp.TitleHeight - cp.TopMargin)
-                , (x2 - this.CgInstance.LeftPixSpace)
-                , (y2 - cp.Rect.Y - cp.TitleHeight - cp.TopMargin));
+            if (param == null)
+            {
+                g.DrawLine(pen, preX, preY, curX, curY);
+            }
+            else
+            {
+                g.DrawLine(pen, x1 - this.CgInstance.LeftPixSpace
+                    , (y1 - cp.Rect.Y - cp.TitleHeight - cp.TopMargin)
+                    , (x2 - this.CgInstance.LeftPixSpace)
+                    , (y2 - cp.Rect.Y - cp.TitleHeight - cp.TopMargin));
+            }
 
             pen.Dispose();
             brush.Dispose();
