@@ -232,7 +232,7 @@ namespace DonetStock
 
             float y0 = fY;
             float y1 = fY <= lY ? (float)(fY + (float)(lY - fY) * 0.09014515) : (float)(lY + (float)(fY - lY) * 0.90985485);
-            float y2 = fY <= lY ? (float)(fY + (lY - fY) * 0.13827349) : (float)(lY + (fY - lY) * 0.86172650);
+            float y2 = fY <= lY ? (float)(fY + (lY - fY) * 0.14591291) : (float)(lY + (fY - lY) * 0.85408709);
             float y3 = fY <= lY ? (float)(fY + (lY - fY) * 0.19098549) : (float)(lY + (fY - lY) * 0.80901450);
             float y4 = fY <= lY ? (float)(fY + (lY - fY) * 0.23605804) : (float)(lY + (fY - lY) * 0.76394194);
             float y5 = fY <= lY ? (float)(fY + (lY - fY) * 0.38197097) : (float)(lY + (fY - lY) * 0.61802906);
