@@ -315,7 +315,7 @@ namespace DonetStock
                 if (recordIdx >= CgInstance.FirstVisibleRecord - 1 && recordIdx <= CgInstance.LastVisibleRecord - 1)
                 {
                     //取得线的绘制位置
-                    float px = CgInstance.GetX(recordIdx) - CgInstance.LeftPixSpace;
+                    float px = CgInstance.GetX(recordIdx);
                     if (p.X >= px - this.LineWidth * 2.5f && p.X <= px + this.LineWidth * 2.5f)
                     {
                         return true;
