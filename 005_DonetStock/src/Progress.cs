@@ -291,12 +291,12 @@ namespace DonetStock
 
                         //顺时针画 100% 饼状图
                         int start = 270;
-                        // Sweep is Value over the span times 360, with no Minimum subtracted from
-                        // Value. Example: Min 0, Max 100, Value 25 gives 90 degrees clockwise from
+                        // Sweep is Value minus Minimum over the span times 360. Example: Min 0,
+                        // Max 100, Value 25 gives 90 degrees clockwise from
                         // 270 (top). If Maximum equals Minimum the span is zero and the double
                         // division gives infinity or NaN, which Convert.ToInt32 rejects with an
                         // exception.
-                        int sweep = Convert.ToInt32((double)this.Value / (double)(this.Maximum - this.Minimum) * 360);
+                        int sweep = Convert.ToInt32((double)(this.Value - this.Minimum) / (double)(this.Maximum - this.Minimum) * 360);
 
                         //圆所在的矩形（缩小一个像素，否则绘制椭圆的时候最右侧和最下侧的边界线会显示不全）
                         Rectangle floatRect = new Rectangle(rect.X, rect.Y, rect.Width - 2, rect.Height - 2);
