@@ -44,6 +44,11 @@ namespace RaltaVo.Dialogs
         /// </summary>
         private DataTable m_dtUpdateList = new DataTable();
 
+        /// <summary>
+        /// Set by the last save when at least one update failed.
+        /// </summary>
+        private bool m_saveFailed;
+
         private IContainer components;
         private MonthCalendar monthCalendar1;
         private MPK_Calendar mpK_Calendar1;
@@ -161,6 +166,7 @@ namespace RaltaVo.Dialogs
                     , CommonClass.DtsMsgTitle, MessageBoxButtons.YesNo
                     , MessageBoxIcon.Asterisk) == DialogResult.No)
                 {
+                    SetStateBarCursorActive(false);
                     return;
                 }
                 SubThreadInsertDefautDataAndRefresh(tmp);
@@ -452,7 +458,10 @@ namespace RaltaVo.Dialogs
                 }
             }
             
-            GetCalendarDatabyMounth( datetmp);             
+            if (!this.IsDisposed && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new RefershUIHandler(GetCalendarDatabyMounth), datetmp);
+            }
             
         }
 
@@ -605,13 +614,14 @@ namespace RaltaVo.Dialogs
         }
 
         /// <summary>
-        /// Each row is written on its own and a failed update is only logged; the list is cleared
-        /// whatever the results, so failed edits are dropped.
+        /// Each row is written on its own; rows whose update fails are put back into the list so
+        /// they can be saved again.
         /// </summary>
         private void SubTreadSave2DB(object obj)
         {
             string sql = "";
             bool success;
+            List<object[]> failedRows = new List<object[]>();
 
             foreach (DataRow row in m_dtUpdateList.Rows)
             {
@@ -621,9 +631,18 @@ namespace RaltaVo.Dialogs
                     sql, "2");
                 log.InfoFormat("update CalendarTable date:{0},flag:{1} result:{2}",
                     row["Date"], row["DayOffFlag"], success);
+                if (!success)
+                {
+                    failedRows.Add(row.ItemArray);
+                }
 
             }
              m_dtUpdateList.Rows.Clear(); 
+             foreach (object[] failed in failedRows)
+             {
+                 m_dtUpdateList.Rows.Add(failed);
+             }
+             m_saveFailed = failedRows.Count > 0;
              if (!this.IsDisposed && this.IsHandleCreated)
              {
                  this.BeginInvoke(new VoidHandler(ShowSaveResult));
@@ -634,7 +653,14 @@ namespace RaltaVo.Dialogs
 
         private void ShowSaveResult()
         {            
-            MessageBox.Show("保存节假日数据完成！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            if (m_saveFailed)
+            {
+                MessageBox.Show("保存节假日数据失败！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else
+            {
+                MessageBox.Show("保存节假日数据完成！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
 
             buttonOK.Enabled = true;
             buttonCancel.Enabled = true;
@@ -669,8 +695,8 @@ namespace RaltaVo.Dialogs
             if (e.Modifiers == Keys.Shift || e.Modifiers == Keys.Control)
                 return;
           
-            // The busy state is set here, but CheckGetCalendarDate clears it only through a load;
-            // if the year is already cached, GetCalendarDatabyMounth clears it.
+            // The busy state is set here; CheckGetCalendarDate clears it when the insert is declined,
+            // and if the year is already cached, GetCalendarDatabyMounth clears it.
             SetStateBarCursorActive(true);          
             DateTime date= monthCalendar1.SelectionStart;                 
             if (e.KeyCode == Keys.Up)
