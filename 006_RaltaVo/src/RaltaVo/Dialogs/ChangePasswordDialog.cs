@@ -240,6 +240,9 @@ namespace RaltaVo.Dialogs
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            bool serverChanged = false;
+            string oldPWD = "";
+            string newPWD = "";
             try
             {
                 // All comparisons and the values sent to the server use trimmed text, so leading
@@ -279,8 +282,8 @@ namespace RaltaVo.Dialogs
                     return;
                 }
 
-                string oldPWD = textBoxOldPwd.Text.Trim();
-                string newPWD = textBoxNewPwd1.Text.Trim();
+                oldPWD = textBoxOldPwd.Text.Trim();
+                newPWD = textBoxNewPwd1.Text.Trim();
 
                 // Owner types "4" and "5" skip every USB key step, even when USB key certification
                 // is on.
@@ -312,6 +315,7 @@ namespace RaltaVo.Dialogs
                 bool isOK = m_webService.ChangePassword(m_userID, oldPWD, newPWD);
                 if (isOK == true)
                 {
+                    serverChanged = true;
                     // The server password has already changed at this point, so every failure path
                     // below calls ChangePassword with the arguments swapped to restore the old one
                     // before returning.
@@ -369,7 +373,7 @@ namespace RaltaVo.Dialogs
 
                         // This throws OverflowException for a password longer than 255 characters.
                         // The typing limit of 32 does not stop pasted text, and the exception is
-                        // swallowed by the empty catch below.
+                        // caught below, which restores the old server password and reports the failure.
                         byte Newplen = byte.Parse(NewasciiStr.Length.ToString());//变成16进制
                         byte NewKeylen = 51;
 
@@ -388,6 +392,7 @@ namespace RaltaVo.Dialogs
                             return;
                         }
                     } 
+                    serverChanged = false;
                     MessageBox.Show("密码修改成功！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     DialogResult = DialogResult.OK;
                     Close();
@@ -397,8 +402,22 @@ namespace RaltaVo.Dialogs
                     MessageBox.Show("密码修改失败！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                log.Error("change password failed", ex);
+                if (serverChanged)
+                {
+                    //回退服务器端密码
+                    try
+                    {
+                        m_webService.ChangePassword(m_userID, newPWD, oldPWD);
+                    }
+                    catch (Exception rollbackEx)
+                    {
+                        log.Error("restore server password failed", rollbackEx);
+                    }
+                }
+                MessageBox.Show("密码修改失败！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
