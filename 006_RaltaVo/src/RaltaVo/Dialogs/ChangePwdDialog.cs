@@ -144,12 +144,12 @@ namespace RaltaVo.Dialogs
             strSqlCmd = string.Format("update UserStateTable  set FaildCount =0 where UserID ='{0}'",
                 EscapeSql(CallBackClass.OwnerID));
             UserStateTableAccess userStateTableAccess = new UserStateTableAccess();
-            boolResult = userStateTableAccess.ModifyTableSyncDBLib(CallBackClass.SSLClientSession, strSqlCmd, "2");
+            boolResult = userStateTableAccess.ModifyTableSyncDBLib(CallBackClass.SSLClientSession, strSqlCmd, "2") && boolResult;
 
             //更新PasswordState
             strSqlCmd = string.Format("update UserStateTable  set PasswordState = 1 where UserID ='{0}'",
                 EscapeSql(CallBackClass.OwnerID));
-            boolResult = userStateTableAccess.ModifyTableSyncDBLib(CallBackClass.SSLClientSession, strSqlCmd, "2");
+            boolResult = userStateTableAccess.ModifyTableSyncDBLib(CallBackClass.SSLClientSession, strSqlCmd, "2") && boolResult;
 
             if (boolResult)
             {
