@@ -391,7 +391,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
                 }
                 // The style is compared in lower case, because the browser may report it as
                 // "DISPLAY: none". The login area is hidden again if the page shows it.
-                if (loginDiv.Style.ToLower().IndexOf("DISPLAY: none".ToLower()) < 0)
+                if ((loginDiv.Style ?? "").ToLower().IndexOf("DISPLAY: none".ToLower()) < 0)
                 {
                     webBrowserStrategy.Document.InvokeScript("SetLoginDivStatus", new object[] { false });
                 }
