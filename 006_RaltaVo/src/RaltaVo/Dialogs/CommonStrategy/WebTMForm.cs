@@ -214,7 +214,10 @@ namespace RaltaVo.Dialogs.CommonStrategy
             if (CallBackClass.WebTMURL != "")
             {
                 CheckURL();
-                webBrowserStrategy.Focus();
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate { webBrowserStrategy.Focus(); }));
+                }
             }
         }
 
