@@ -386,9 +386,8 @@ namespace RaltaVo.Dialogs
             this.textBoxQuantity.Text = m_drDelegateInfo["Quantity"].ToString().Trim();               // 数量
             this.textBoxPrice.Text = m_drDelegateInfo["Price"].ToString().Trim();                     //价格
 
-            // FindString matches by prefix, so the first account starting with the stored code is
-            // selected; -1 leaves no account selected.
-            int index = comboBoxAccount.FindString(m_drDelegateInfo["AccountCode"].ToString().Trim());
+            // FindStringExact matches the whole account code; -1 leaves no account selected.
+            int index = comboBoxAccount.FindStringExact(m_drDelegateInfo["AccountCode"].ToString().Trim());
             this.comboBoxAccount.SelectedIndex = index;                                               // 账号
         }
 
@@ -562,6 +561,11 @@ namespace RaltaVo.Dialogs
             // must be cleared afterwards or typing in the code box stops filtering.
             m_dataGridItemClicked = true;
             comboBoxType.SelectedValue = productCode;
+            int productValue;
+            if (comboBoxType.SelectedIndex == -1 && int.TryParse(productCode, out productValue))
+            {
+                comboBoxType.SelectedValue = productValue;
+            }
             comboBoxMarket.SelectedValue = marketCode;
             textBoxCodeID.Text = issueCode;
             labelCodeName.Text = issueName;
