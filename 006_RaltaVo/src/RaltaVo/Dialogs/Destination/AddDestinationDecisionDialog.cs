@@ -208,16 +208,16 @@ namespace RaltaVo.Dialogs.Destination
         private void InitData()
         {
             //产品代码
-            m_oldProductCode = m_dr["ProductCode"].ToString();
+            m_oldProductCode = m_dr["ProductCode"].ToString().Trim();
 
             //市场代码
-            m_oldMarketCode = m_dr["MarketCode"].ToString();
+            m_oldMarketCode = m_dr["MarketCode"].ToString().Trim();
 
             //发送委托用户
-            m_oldSenderID = m_dr["SenderID"].ToString();
+            m_oldSenderID = m_dr["SenderID"].ToString().Trim();
 
             //默认下单线路
-            m_oldDefaultDestinationNo = m_dr["DefaultDestinationNo"].ToString();
+            m_oldDefaultDestinationNo = m_dr["DefaultDestinationNo"].ToString().Trim();
 
             comboBoxProductCode.SelectedValue = m_dr["ProductCode"].ToString();
             comboBoxMarketCode.SelectedValue = m_dr["MarketCode"].ToString();
