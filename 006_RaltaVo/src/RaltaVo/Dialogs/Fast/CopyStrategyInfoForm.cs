@@ -209,8 +209,11 @@ namespace RaltaVo.Dialogs.Fast
             {
 
                 //根据用户给出的首选规则生成交易方案号
-                ClearDataGridViewSelected();
-                dGVRow_UserList.Selected = true;
+                Invoke((MethodInvoker)delegate
+                {
+                    ClearDataGridViewSelected();
+                    dGVRow_UserList.Selected = true;
+                });
 
                 userID_new = dGVRow_UserList.Cells["UserID"].Value.ToString().Trim();
 
@@ -293,7 +296,7 @@ namespace RaltaVo.Dialogs.Fast
                             // confirm dialog shows; the portfolio step always uses 1.
                             insertConfirmForm.Step = 1;
                             insertConfirmForm.UserID = m_userIDTemplate;
-                            if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                            if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                             {
                                 CopyPortfolioData(userID_new, portfolioID_new, m_userIDTemplate, portfolioID_old, strategyID_old, svnVersion_old, pageID_new, isHasCurrentPortfolio);
                             }
@@ -306,7 +309,7 @@ namespace RaltaVo.Dialogs.Fast
 
                         // The grid column only records that the step was chosen, not that the copy
                         // succeeded or was confirmed.
-                        drs[0]["Portfolio"] = true;
+                        SetUserListStatus(drs[0], "Portfolio");
                     }
                     else if (isHasCurrentPortfolio)
                     {
@@ -343,7 +346,7 @@ namespace RaltaVo.Dialogs.Fast
                                 insertConfirmForm.isReplaceStartParm = true;
                             }
                             insertConfirmForm.new_userID = userID_new;
-                            if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                            if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                             {
                                 // The dialog supplies the parameter XML, possibly edited by the
                                 // user, instead of a fresh server fetch.
@@ -351,7 +354,7 @@ namespace RaltaVo.Dialogs.Fast
                                 SaveParameter(userID_new, portfolioID_new, strategyID_old, portfolioID_old, strategyID_old, svnVersion_old, parameterXml_old);
                             }
                         }
-                        drs[0]["Parameter"] = true;
+                        SetUserListStatus(drs[0], "Parameter");
                     }
                     else
                     {
@@ -375,7 +378,7 @@ namespace RaltaVo.Dialogs.Fast
                             insertConfirmForm.Step = 4;
                             insertConfirmForm.UserID = m_userIDTemplate;
                             insertConfirmForm.StrategyName = strategyName_old;
-                            if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                            if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                             {
                                 // With no schedule rows in the dialog nothing is inserted, but the
                                 // column is still marked below.
@@ -385,7 +388,7 @@ namespace RaltaVo.Dialogs.Fast
                                 }
                             }
                         }
-                        drs[0]["Schedule"] = true;
+                        SetUserListStatus(drs[0], "Schedule");
                     }
                     else
                     {
@@ -421,14 +424,14 @@ namespace RaltaVo.Dialogs.Fast
                                 insertConfirmForm.Step = 5;
                                 insertConfirmForm.UserID = m_userIDTemplate;
                                 insertConfirmForm.CurrentXMLTXT = currentXMLTXT;
-                                if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                                if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                                 {
                                     CopySMXMLStyle(m_userIDTemplate, portfolioID_old, strategyID_old, svnVersion_old, userID_new, portfolioID_new, currentXMLTXT);
                                 }
                             }
                         }
                         // Marked even when no style could be fetched.
-                        drs[0]["SMXml"] = true;
+                        SetUserListStatus(drs[0], "SMXml");
                     }
                     else
                     {
@@ -450,7 +453,7 @@ namespace RaltaVo.Dialogs.Fast
                         {
                             insertConfirmForm.Step = 7;
                             insertConfirmForm.UserID = userID_new;
-                            if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                            if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                             {
                                 UpdatePortfolioinPageTable(insertConfirmForm.TargetPageID, portfolioID_new, userID_new);
                             }
@@ -461,7 +464,7 @@ namespace RaltaVo.Dialogs.Fast
                             string targetPageID = GetDefaultPageID(userID_new);
                             UpdatePortfolioinPageTable(targetPageID, portfolioID_new, userID_new);
                         }
-                        drs[0]["Shortcut"] = true;
+                        SetUserListStatus(drs[0], "Shortcut");
                     }
                     else
                     {
@@ -487,7 +490,7 @@ namespace RaltaVo.Dialogs.Fast
                         {
                             insertConfirmForm.Step = 8;
                             insertConfirmForm.UserID = userID_new;
-                            if (insertConfirmForm.ShowDialog(this) == DialogResult.OK)
+                            if (ShowConfirmDialog(insertConfirmForm) == DialogResult.OK)
                             {
                                 if (insertConfirmForm.checkBoxSetep8IsSaveLayout.Checked)
                                 {
@@ -495,7 +498,7 @@ namespace RaltaVo.Dialogs.Fast
                                 }
                             }
                         }
-                        drs[0]["Layout"] = true;
+                        SetUserListStatus(drs[0], "Layout");
                     }
                     else
                     {
@@ -616,6 +619,24 @@ namespace RaltaVo.Dialogs.Fast
             {
                 dGVRow.Selected = false;
             }
+        }
+
+        /// <summary>
+        /// 在界面线程上显示确认窗口
+        /// </summary>
+        private DialogResult ShowConfirmDialog(InsertConfirmDialog dialog)
+        {
+            DialogResult result = DialogResult.None;
+            Invoke((MethodInvoker)delegate { result = dialog.ShowDialog(this); });
+            return result;
+        }
+
+        /// <summary>
+        /// 在界面线程上设置用户状态列
+        /// </summary>
+        private void SetUserListStatus(DataRow row, string column)
+        {
+            Invoke((MethodInvoker)delegate { row[column] = true; });
         }
 
         /// <summary>
