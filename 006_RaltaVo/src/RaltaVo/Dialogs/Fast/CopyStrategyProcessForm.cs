@@ -817,7 +817,7 @@ namespace RaltaVo.Dialogs.Fast
                         // OK.
                         if (checkBoxPart1CheckTemplate.Checked)
                         {
-                            iResult = CopyPortfolioData(userID_new, portfolioID_new, m_userIDTemplate, portfolioID_template, strategyID_old, svnVersion_old);
+                            iResult = CopyPortfolioData(userID_new, portfolioID_new, m_userIDTemplate, portfolioID_template, strategyID_old, svnVersion_old, isHasCurrentPortfolio);
                         }
                         else
                         {
@@ -825,7 +825,7 @@ namespace RaltaVo.Dialogs.Fast
                             icd.UserID = m_userIDTemplate;
                             if (icd.ShowDialog() == DialogResult.OK)
                             {
-                                iResult = CopyPortfolioData(userID_new, portfolioID_new, m_userIDTemplate, portfolioID_template, strategyID_old, svnVersion_old);
+                                iResult = CopyPortfolioData(userID_new, portfolioID_new, m_userIDTemplate, portfolioID_template, strategyID_old, svnVersion_old, isHasCurrentPortfolio);
                             }
                             else
                             {
@@ -968,6 +968,8 @@ namespace RaltaVo.Dialogs.Fast
 						currentStep = 6;
                         if (checkBoxPart6CheckPageOrder.Checked)
                         {
+                            if (pageID_new == "-1")
+                                pageID_new = GetShortCutPageID(userID_new);
                             iResult = CopyLayoutAndShortCut(userID_new, portfolioID_new, pageID_new, strategyID_old, strategyName_old, svnVersion_old, layout_ID);
                         }
                         else
@@ -1074,13 +1076,14 @@ namespace RaltaVo.Dialogs.Fast
         /// <param name="strategyID_old"></param>
         /// <param name="svnVersion_old"></param>
         /// <returns></returns>
-        private int CopyPortfolioData(string userID_new, string portfolioID_new, string userID_old, string portfolioID_old, string strategyID_old, string svnVersion_old)
+        private int CopyPortfolioData(string userID_new, string portfolioID_new, string userID_old, string portfolioID_old, string strategyID_old, string svnVersion_old, bool isHasCurrentPortfolio)
         {
             // Runs first so the portfolio row, and a shortcut page if needed, exist before the
-            // linked strategy and content rows are copied.
-            bool statusPortfolioInfo = CopyPortfolioInfo(portfolioID_new, userID_new, portfolioID_old);
+            // linked strategy and content rows are copied. An existing target portfolio keeps its
+            // row and content; only the strategy is bound to it.
+            bool statusPortfolioInfo = isHasCurrentPortfolio || CopyPortfolioInfo(portfolioID_new, userID_new, portfolioID_old);
             bool statusUserPortfolioStrategy = CopyDTSUserPortfolioStrategyTable(userID_new, portfolioID_new, userID_old, portfolioID_old, strategyID_old, svnVersion_old);
-            bool statusPortfolioContent = CopyPortfolioContentTable(portfolioID_new, portfolioID_old);
+            bool statusPortfolioContent = isHasCurrentPortfolio || CopyPortfolioContentTable(portfolioID_new, portfolioID_old);
             // Runs whatever the outcome of the three copies above, so the permission row is
             // written even when the portfolio rows were not.
             bool statusPermissible = CopyStrategyPermissibleTable(userID_new, strategyID_old,userID_old);
@@ -1725,8 +1728,8 @@ values( '{0}','{1}','{2}','{3}','{4}','{5}','',getdate(),'{6}' )"
         /// <returns></returns>
         private string GetShortCutPageID(string userID_new)
         {
-            // A user without a PageOrder=-1 page gets "-1". In silent mode that value is passed on
-            // unchanged as the target page.
+            // A user without a PageOrder=-1 page gets "-1". In silent mode the page step looks the
+            // page up again, since step 1 may have created it meanwhile.
             DataTable portfolioPageDataTable = m_portfolioPageTableAccess.QueryTableSyncDBData(CallBackClass.ClientSession, String.Format(" UserID = '{0}'", EscapeSql(userID_new)));
             DataRow[] rs = portfolioPageDataTable.Select("PageOrder=-1");
             if (rs.Length > 0)
