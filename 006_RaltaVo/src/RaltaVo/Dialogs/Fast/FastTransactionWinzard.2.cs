@@ -60,7 +60,7 @@ namespace RaltaVo.Dialogs.Fast
 
         /// <summary>
         /// Builds the whole parameter set as one XML string, one Parameter element per grid row in
-        /// grid order. Cell text is placed between the tags as it stands, without XML escaping.
+        /// grid order. Cell text is XML-escaped before it is placed between the tags.
         /// Every cell must hold a value, because ToString is called on each Value.
         /// </summary>
         private void SaveStep3()
@@ -91,7 +91,8 @@ namespace RaltaVo.Dialogs.Fast
                 // The element names and their order must match what InitStep3 reads back:
                 // FieldName, FieldValue, DefaultValue, FieldType, MinValue, MaxValue, Comment.
                 sb.Append(string.Format("<Parameter><FieldName>{0}</FieldName><FieldValue>{1}</FieldValue><DefaultValue>{2}</DefaultValue><FieldType>{3}</FieldType><MinValue>{4}</MinValue>" +
-                    "<MaxValue>{5}</MaxValue><Comment>{6}</Comment></Parameter>", ParameterName, ParameterValue, ParameterDefault, ParameterTypeValue, ParameterMin, ParameterMax, ParameterDescription));
+                    "<MaxValue>{5}</MaxValue><Comment>{6}</Comment></Parameter>", System.Security.SecurityElement.Escape(ParameterName), System.Security.SecurityElement.Escape(ParameterValue), System.Security.SecurityElement.Escape(ParameterDefault),
+                    System.Security.SecurityElement.Escape(ParameterTypeValue), System.Security.SecurityElement.Escape(ParameterMin), System.Security.SecurityElement.Escape(ParameterMax), System.Security.SecurityElement.Escape(ParameterDescription)));
             }
             sb.Append("</Parameters>");
 
@@ -186,7 +187,7 @@ namespace RaltaVo.Dialogs.Fast
             string strKey = string.Format("{0}#{1}#{2}", strPortfolioID, strStrategyID, strVersionID);
             // GetParameters puts a null placeholder under the key first, so the indexer below does
             // not throw. The loop then waits for something else to replace that null with a G41.
-            if (!CallBackClass.SSParameters.ContainsKey(strKey))
+            if (!CallBackClass.SSParameters.ContainsKey(strKey) || CallBackClass.SSParameters[strKey] == null)
             {
                 GetParameters(strPortfolioID, strStrategyID, strVersionID);
                 DateTime dtStartGet = DateTime.Now;
@@ -209,8 +210,8 @@ namespace RaltaVo.Dialogs.Fast
                 }
             }
 
-            // A null entry can still be here if it was already present before this call, since the
-            // wait above only runs for a missing key.
+            // The wait above runs for a missing key or a null entry, so an entry is normally
+            // filled by this point.
             if (CallBackClass.SSParameters[strKey] == null)
             {
                 m_parameterXML = "";
@@ -340,27 +341,27 @@ namespace RaltaVo.Dialogs.Fast
         }
 
         /// <summary>
-        /// The range is checked only when the value, the minimum and the maximum all parse as int;
+        /// The range is checked only when the value, the minimum and the maximum all parse as double;
         /// otherwise the value passes. For example, value "5" with range "1".."10" passes, "11"
-        /// fails, and "2.5" always passes.
+        /// fails, and "2.5" passes.
         /// </summary>
         private bool CheckValueArea(string value, string minvalue, string maxvalue)
         {
-            int tvalue = 0;
-            int tminvaue = 0;
-            int tmaxvalue = 0;
+            double tvalue = 0;
+            double tminvaue = 0;
+            double tmaxvalue = 0;
 
-            if (!int.TryParse(value, out tvalue))
+            if (!double.TryParse(value, out tvalue))
             {
                 return true;
             }
 
-            if (!int.TryParse(minvalue, out tminvaue))
+            if (!double.TryParse(minvalue, out tminvaue))
             {
                 return true;
             }
 
-            if (!int.TryParse(maxvalue, out tmaxvalue))
+            if (!double.TryParse(maxvalue, out tmaxvalue))
             {
                 return true;
             }
@@ -745,8 +746,9 @@ namespace RaltaVo.Dialogs.Fast
             g21.PortfolioID = m_portfolioID;
             g21.CodeID = m_strategyID;
             g21.VersionID = m_strategyVersion;
-            // Description is set to the literal text "xmlStr", not to the xmlStr parameter.
+            // Details carries the layout XML passed in as xmlStr; Description is the version's note.
             g21.Description = "xmlStr";
+            g21.Details = xmlStr;
             g21.UserID = userID;
             g21.SendMsg();
             g21 = g21.GetResponse() as G21;
