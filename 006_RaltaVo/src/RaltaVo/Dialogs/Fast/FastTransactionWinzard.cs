@@ -745,9 +745,10 @@ namespace RaltaVo.Dialogs.Fast
 				foreach (DataGridViewRow dr in this.dataGridViewResult.SelectedRows)
 				{
 					portfolioID = dr.Cells["ColumnResultPortfolioID"].Value.ToString().Trim();
-					// Only in Edit mode do result rows carry the content numbers loaded from the
-					// stored portfolio.
-					if (this.ActionType == StrategyManagerActionType.Edit)
+					contentNo = "0";
+					// In Edit mode, and for rows taken from a portfolio, result rows carry real
+					// content numbers.
+					if (this.ActionType == StrategyManagerActionType.Edit || portfolioID != "0")
 					{
 						contentNo = dr.Cells["ColumnResultContentNo"].Value.ToString().Trim();
 					}
@@ -816,6 +817,11 @@ namespace RaltaVo.Dialogs.Fast
 				// The lists were just emptied, so this sets an empty filter and shows every row
 				// again.
 				this.m_MarketCodeData.DefaultView.RowFilter = this.m_SbResultIssueCodes.ToString();
+				this.m_PortfolioItems.DefaultView.RowFilter = "";
+				if (this.textBoxPortfolioFilter.Text.Trim() != "")
+				{
+					this.textBoxPortfolioFilter_TextChanged(null, null);
+				}
 				this.dataGridViewLeft.DataSource = this.m_MarketCodeData.DefaultView;
 				if (this.textBoxFilter.Text.Trim() != "")
 				{
@@ -827,6 +833,11 @@ namespace RaltaVo.Dialogs.Fast
 			{
 				// The lists were just emptied, so every portfolio item is shown again.
 				this.m_PortfolioItems.DefaultView.RowFilter = this.m_SbResultIssueCodes.ToString();
+				this.m_MarketCodeData.DefaultView.RowFilter = "";
+				if (this.textBoxFilter.Text.Trim() != "")
+				{
+					this.textBoxFilter_TextChanged(null, null);
+				}
 				this.dataGridViewPortfolioItmes.DataSource = this.m_PortfolioItems.DefaultView;
 				if (this.textBoxPortfolioFilter.Text.Trim() != "")
 				{
