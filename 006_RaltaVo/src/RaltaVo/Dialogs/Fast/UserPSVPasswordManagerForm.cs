@@ -496,8 +496,8 @@ namespace RaltaVo.Dialogs.Fast
             DataAccess.Data.ShortcutStrategyAccess psvStrategyAccess = new DataAccess.Data.ShortcutStrategyAccess();
             string sqlStr = "";
             bool clearOk = true;
-            // The update's WHERE clause has no UserID. Every user's row with the same portfolio,
-            // strategy and version gets its password blanked.
+            // The update's WHERE clause includes the row's UserID, so only that user's row with
+            // the same portfolio, strategy and version gets its password blanked.
             foreach (string key in m_UserList4L2C.Keys)
             {
                 DataTable table = m_UserList4L2C[key];
@@ -507,8 +507,8 @@ namespace RaltaVo.Dialogs.Fast
                     {
                         // Sets the password to a single space rather than an empty string. The
                         // grid's formatter trims before testing, so a space still shows as "未设置".
-                        sqlStr = string.Format("  update DTSUserPortfolioStrategyTable set Password =' ' where PortfolioID='{0}' and StrategyID ='{1}' and SVNVersion ='{2}'"
-                                            , EscapeSql(row["PortfolioID"].ToString().Trim()), EscapeSql(row["StrategyID"].ToString().Trim()), EscapeSql(row["SVNVersion"].ToString().Trim()));
+                        sqlStr = string.Format("  update DTSUserPortfolioStrategyTable set Password =' ' where PortfolioID='{0}' and StrategyID ='{1}' and SVNVersion ='{2}' and UserID ='{3}'"
+                                            , EscapeSql(row["PortfolioID"].ToString().Trim()), EscapeSql(row["StrategyID"].ToString().Trim()), EscapeSql(row["SVNVersion"].ToString().Trim()), EscapeSql(row["UserID"].ToString().Trim()));
                         bool updateOk = psvStrategyAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sqlStr, "2");
                         log.Info(string.Format("保存清空l2c策略的密码，portfolioid:{0}, strategyid:{1}, svnVersion:{2}, success:{3}", row["PortfolioID"].ToString().Trim()
                                     , row["StrategyID"].ToString().Trim(), row["SVNVersion"].ToString().Trim(), updateOk));                            
