@@ -170,9 +170,11 @@ namespace RaltaVo.Dialogs.FunctionList
             }
             else
             {
-                // The duplicate check runs only when the function differs from the edited row's
-                // own. Otherwise the row would match itself and the edit would always be blocked.
-                if (textBoxFunctionID.Tag.ToString() != m_dr["FunctionID"].ToString().Trim())
+                // The duplicate check runs only when the function, user or group differs from the
+                // edited row's own. Otherwise the row would match itself and the edit would always be blocked.
+                if (textBoxFunctionID.Tag.ToString() != m_dr["FunctionID"].ToString().Trim()
+                    || uid != m_dr["UserID"].ToString().Trim()
+                    || groupid != m_dr["GroupID"].ToString().Trim())
                 {
                     filter = string.Format("FunctionID='{0}' AND UserID='{1}' AND GroupID='{2}'", textBoxFunctionID.Tag.ToString(), uid, groupid);
                     drArr = m_dtFunctionPriviledge.Select(filter);
