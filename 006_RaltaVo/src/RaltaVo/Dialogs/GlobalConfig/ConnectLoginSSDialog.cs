@@ -21,6 +21,7 @@ namespace RaltaVo.Dialogs.GlobalConfig
     {
         private static readonly ILog q = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private bool m_dialogResultIsOK;
+        private volatile bool m_closed;
         public ConnectLoginSSDialog()
         {
             //
@@ -33,14 +34,15 @@ namespace RaltaVo.Dialogs.GlobalConfig
         {
             q.Info("form load");
             m_dialogResultIsOK = false;
+            m_closed = false;
             ThreadPool.QueueUserWorkItem(this.SubThreadCheckConnectLoginSS);
         }
 
         /// <summary>
         /// Runs on a thread-pool thread, so the UI is only touched through BeginInvoke and only
-        /// while the handle exists and the form is not disposed. It loops until all three links are
-        /// up and the status entry for the login PSV reads 1, and only then sends the reconnect
-        /// request.
+        /// while the handle exists and the form is not disposed. It loops until the form closes, or
+        /// until all three links are up and the status entry for the login PSV reads 1, and only in
+        /// the latter case sends the reconnect request.
         /// </summary>
         private void SubThreadCheckConnectLoginSS(object obj)
         {
@@ -57,6 +59,8 @@ namespace RaltaVo.Dialogs.GlobalConfig
                 // The sleep comes before the first check, so even when everything is already
                 // connected the request goes out no sooner than 3 seconds after load.
                 Thread.Sleep(3000); 	//休息3秒
+                if (m_closed || this.IsDisposed)
+                    return;
                 if (CallBackClass.IsConnectState)
                 {
                     if (CallBackClass.IsConnectSCS)
@@ -171,6 +175,8 @@ namespace RaltaVo.Dialogs.GlobalConfig
             {
                 this.DialogResult = DialogResult.OK;
             }
+            if (!e.Cancel)
+                m_closed = true;
         }
 
         /// <summary>
