@@ -368,6 +368,7 @@ namespace RaltaVo.Dialogs
         private string m_FTP_NewVersionPath = "";
         private string m_HTTP_NewVersionPath = "";
         private string m_Update_Type = "";
+        private DataRow[] m_TestRows;
         private DataGridViewTextBoxColumn ColumnPrority;
         private DataGridViewTextBoxColumn ColumnstateInt;
         private DataGridViewTextBoxColumn Column1;
@@ -511,6 +512,7 @@ namespace RaltaVo.Dialogs
         {
             // The test runs on a thread pool thread. Both test buttons stay disabled until
             // SetTestButtonEnable runs back on the UI thread.
+            m_TestRows = remoteHostDT.Select();
             ThreadPool.QueueUserWorkItem(TestNetConnect, isNeedSort);
         }
 
@@ -574,9 +576,9 @@ namespace RaltaVo.Dialogs
             }
             AddIpConfig addServerForm = new AddIpConfig();
             addServerForm.OprationType = "edit";
-            // The grid's selected index is used directly as the table row index. This only picks
-            // the right row while the grid shows the table's rows in their table order.
-            DataRow dr = remoteHostDT.Rows[dataGridViewIpList.SelectedRows[0].Index];
+            // The table row is taken from the selected grid row's bound item, so it is right in
+            // any display order.
+            DataRow dr = ((DataRowView)dataGridViewIpList.SelectedRows[0].DataBoundItem).Row;
             addServerForm.textBoxServerName.Text = dr["name"].ToString();
             addServerForm.textBoxServerIP.Text = dr["ipport"].ToString();
             addServerForm.textBoxServerGUI.Text = m_SCSGUIEDIT_CALP_SUBJECT;
@@ -623,9 +625,8 @@ namespace RaltaVo.Dialogs
             {
                 return;
             }
-            // The selected grid index is again taken as the table index, with the same ordering
-            // condition as editing.
-            remoteHostDT.Rows.Remove(remoteHostDT.Rows[dataGridViewIpList.SelectedRows[0].Index]);
+            // The table row is again taken from the selected grid row's bound item, as in editing.
+            remoteHostDT.Rows.Remove(((DataRowView)dataGridViewIpList.SelectedRows[0].DataBoundItem).Row);
             dataGridViewIpList.DataSource = remoteHostDT;
         }
 
@@ -657,7 +658,7 @@ namespace RaltaVo.Dialogs
                 return;
             }
             StringBuilder sbIPList = new StringBuilder();
-            foreach (DataRow dr in remoteHostDT.Rows)
+            foreach (DataRowView dr in remoteHostDT.DefaultView)
             {
                 // Each row is written back as "ipport_name;" and the trailing ';' is then dropped.
                 // For example, rows (a:1:2, A) and (b:3:4, B) give "a:1:2_A;b:3:4_B". A row with a
@@ -789,11 +790,11 @@ namespace RaltaVo.Dialogs
             {
                 if (swapIndex - 1 == i)
                 {
-                    temptable.Rows.Add(remoteHostDT.Rows[i + 1].ItemArray);
-                    temptable.Rows.Add(remoteHostDT.Rows[i].ItemArray);
+                    temptable.Rows.Add(remoteHostDT.DefaultView[i + 1].Row.ItemArray);
+                    temptable.Rows.Add(remoteHostDT.DefaultView[i].Row.ItemArray);
                     i++; continue;
                 }
-                temptable.Rows.Add(remoteHostDT.Rows[i].ItemArray);
+                temptable.Rows.Add(remoteHostDT.DefaultView[i].Row.ItemArray);
             }
             remoteHostDT = temptable.Copy();
             temptable.Dispose();
@@ -832,11 +833,11 @@ namespace RaltaVo.Dialogs
             {
                 if (swapIndex == i)
                 {
-                    temptable.Rows.Add(remoteHostDT.Rows[i + 1].ItemArray);
-                    temptable.Rows.Add(remoteHostDT.Rows[i].ItemArray);
+                    temptable.Rows.Add(remoteHostDT.DefaultView[i + 1].Row.ItemArray);
+                    temptable.Rows.Add(remoteHostDT.DefaultView[i].Row.ItemArray);
                     i++; continue;
                 }
-                temptable.Rows.Add(remoteHostDT.Rows[i].ItemArray);
+                temptable.Rows.Add(remoteHostDT.DefaultView[i].Row.ItemArray);
             }
             remoteHostDT = temptable.Copy();
             temptable.Dispose();
@@ -863,7 +864,7 @@ namespace RaltaVo.Dialogs
             // The state argument is a boxed bool, so ToString gives "True" or "False", which
             // bool.Parse accepts.
             bool isNeedSort = bool.Parse(obj.ToString());
-            foreach (DataRow dr in remoteHostDT.Rows)
+            foreach (DataRow dr in m_TestRows)
             {
                 string[] array = dr["ipport"].ToString().Split(':');
                 // Only entries with exactly three ':'-separated parts, such as "host:7001:7002",
@@ -876,11 +877,15 @@ namespace RaltaVo.Dialogs
                         // Only the first address returned by DNS is pinged. A resolve or ping
                         // failure is logged, and the row keeps its previous values.
                         ip = Dns.GetHostEntry(array[0]).AddressList[0];
-                        dr["state"] = CommonClass.StartPing(ip, dr["name"].ToString());
+                        object state = CommonClass.StartPing(ip, dr["name"].ToString());
                         // The state column is a string, so sorting on it would be lexical: "100"
                         // comes before "30". stateInt holds the same value as an int so the sort
                         // is numeric.
-                        dr["stateInt"] = dr["state"];
+                        Invoke((MethodInvoker)delegate
+                        {
+                            dr["state"] = state;
+                            dr["stateInt"] = dr["state"];
+                        });
                         log.InfoFormat("name:{0} speed:{1}", dr["name"].ToString(), dr["state"].ToString());
                     }
                     catch (Exception ex)
@@ -906,10 +911,17 @@ namespace RaltaVo.Dialogs
         private void SetTestButtonEnable(DataTable dt, bool isNeedSort, bool enable)
         {
             log.InfoFormat("isNeedSort :{0}",isNeedSort);
+            foreach (DataRow row in remoteHostDT.Rows)
+            {
+                if (row["stateInt"] == DBNull.Value || (int)row["stateInt"] == -1)
+                {
+                    row["stateInt"] = int.MaxValue;
+                }
+            }
             if (isNeedSort)
             {
-                // This sorts the shared view by measured time, ascending. Rows with a null
-                // stateInt take part in the sort like any other row.
+                // This sorts the shared view by measured time, ascending. Timed-out and
+                // unmeasured rows hold int.MaxValue in stateInt, so they sort last.
                 remoteHostDT.DefaultView.Sort = "stateInt ASC";
                 dataGridViewIpList.DataSource = remoteHostDT.DefaultView;
 
