@@ -858,8 +858,14 @@ namespace RaltaVo.Dialogs
                 Counter++;
             }
             while (Counter <= 2);
-            MessageBox.Show("连接登录服务器失败!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            this.initStatus();
+            if (base.IsHandleCreated && !IsDisposed)
+            {
+                base.BeginInvoke(new MethodInvoker(delegate
+                {
+                    MessageBox.Show(this, "连接登录服务器失败!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.initStatus();
+                }));
+            }
         }
 
         private void SendLoginMessage()
