@@ -998,7 +998,7 @@ namespace RaltaVo.Dialogs
             if (dt_userstate == null || dt_userstate.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt_userstate.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt_userstate == null || dt_userstate.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, string.Format("登录失败!登录号:{0}", textBoxUserID.Text), "");
                     MessageBox.Show(this, "当前用户的密码状态未知,请联系系统管理员！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1041,7 +1041,7 @@ namespace RaltaVo.Dialogs
             if (dt == null || dt.Rows.Count < 1)
             {
                 log.DebugFormat("UserTable.Rows.Count = 0 or null CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt == null || dt.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     MessageBox.Show(this, "登录认证错误 ！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -1055,7 +1055,7 @@ namespace RaltaVo.Dialogs
             if (dt_userstate == null || dt_userstate.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt_userstate.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt_userstate == null || dt_userstate.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, "当前用户的密码状态未知,请联系系统管理员", "");
                     MessageBox.Show(this, "当前用户的密码状态未知,请联系系统管理员！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1191,7 +1191,7 @@ namespace RaltaVo.Dialogs
             if (dt == null || dt.Rows.Count < 1)
             {
                 log.DebugFormat("UserTable.Rows.Count = 0 or null CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt == null || dt.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     MessageBox.Show(this,"登录认证错误 ！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -1204,7 +1204,7 @@ namespace RaltaVo.Dialogs
             if (dt_userstate == null || dt_userstate.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt_userstate.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt_userstate == null || dt_userstate.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, string.Format("登录失败，原因：当前用户的密码状态未知,登录号:{0}", textBoxUserID.Text), "");
                     MessageBox.Show(this, "当前用户的密码状态未知,请联系系统管理员！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1537,8 +1537,12 @@ namespace RaltaVo.Dialogs
                 trycount++;
             }
             while (trycount <= 2);
-            MessageBox.Show("连接登录服务器失败!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            initStatus();
+            if (this.IsHandleCreated && !this.IsDisposed)
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    MessageBox.Show("连接登录服务器失败!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    initStatus();
+                }));
         }
 
 
@@ -1939,7 +1943,7 @@ namespace RaltaVo.Dialogs
             scamProcess.WaitForExit();
             try
             {
-                if (scamProcess.ProcessName == "freshclam")
+                if (((ClamType)scamType) == ClamType.update)
                 {
                     m_isUpdateFilished = true;
                 }
