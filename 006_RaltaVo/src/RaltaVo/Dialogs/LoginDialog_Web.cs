@@ -3966,8 +3966,14 @@ namespace RaltaVo.Dialogs {
                                 psn += String.Format("{0:X2}", buf8[i]);
                             }
                         }
-                        if (string.IsNullOrEmpty(psn))
+                        if (string.IsNullOrEmpty(psn) || txtUserName == null)
                         {
+                            if (txtUserName == null)
+                            {
+                                log.Info("txtUserName is null");
+                            }
+                            ET99API.et_CloseToken(hToken);
+                            System.Threading.Thread.Sleep(2000);
                             continue;
                         }
 
