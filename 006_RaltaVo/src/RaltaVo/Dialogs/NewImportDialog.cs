@@ -273,6 +273,10 @@ namespace RaltaVo.Dialogs
                     MessageBox.Show(s, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
+                if (!string.IsNullOrEmpty(s))
+                {
+                    MessageBox.Show(s, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                }
                 // OK is returned only when at least one row was accepted. DTNewImport carries
                 // those rows to the caller.
                 DialogResult = DialogResult.OK;
@@ -663,7 +667,8 @@ namespace RaltaVo.Dialogs
             catch (Exception ex)
             {
                 SMExceptionLog.RecordDTSClientExceptionLog(GetType().Name, ex);
-                MessageBox.Show("文件正被使用", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex is IOException ? "文件正被使用" : ex.Message, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                dataTable.Clear();
             }
             return dataTable;
         }
@@ -696,6 +701,14 @@ namespace RaltaVo.Dialogs
                         if (length < 2)  //多敲回车生成异常问题
                         {
                             break;
+                        }
+                        if (length < 9)
+                        {
+                            Array.Resize(ref array, 9);
+                            for (int k = length; k < 9; k++)
+                            {
+                                array[k] = string.Empty;
+                            }
                         }
                         // The issue code is not zero-padded here, unlike the custom reader, so
                         // codes must appear in full. Rejection labels show the code instead of a
@@ -799,7 +812,8 @@ namespace RaltaVo.Dialogs
             catch (Exception ex)
             {
                 SMExceptionLog.RecordDTSClientExceptionLog(GetType().Name, ex);
-                MessageBox.Show("文件正被使用", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex is IOException ? "文件正被使用" : ex.Message, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                dataTable.Clear();
             }
             return dataTable;
         }
