@@ -715,6 +715,10 @@ namespace RaltaVo.Dialogs
             }
             catch (Exception ex)
             {
+                this.ControlBox = true;
+                this.Enabled = true;
+                LuaFrameWork.SMGui.Common.SMExceptionLog.RecordDTSClientExceptionLog(this.GetType().Name, ex);
+                MessageBox.Show(ex.Message, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
 
 
@@ -722,16 +726,34 @@ namespace RaltaVo.Dialogs
 
         /// <summary>
         /// This runs as the completion callback of the delegate's BeginInvoke, after all order SQL
-        /// has been sent. EndInvoke comes first so that any exception from the save is raised here.
-        /// Setting DialogResult to OK then ends the modal dialog.
+        /// has been sent. EndInvoke comes first so that any exception from the save is caught here.
+        /// The form is then updated on the UI thread, and on success setting DialogResult to OK
+        /// ends the modal dialog.
         /// </summary>
         private void CallBackMethod(IAsyncResult ar)
         {
             ProcSaveGlacialListDelegetDataDelegate dg = (ProcSaveGlacialListDelegetDataDelegate)ar.AsyncState;
-            dg.EndInvoke(ar);
-            this.ControlBox = true;
-            this.Enabled = true;
-            DialogResult = DialogResult.OK;
+            Exception saveError = null;
+            try
+            {
+                dg.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                saveError = ex;
+            }
+            this.BeginInvoke(new MethodInvoker(delegate
+            {
+                this.ControlBox = true;
+                this.Enabled = true;
+                if (saveError != null)
+                {
+                    LuaFrameWork.SMGui.Common.SMExceptionLog.RecordDTSClientExceptionLog(this.GetType().Name, saveError);
+                    MessageBox.Show(saveError.Message, CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
+                DialogResult = DialogResult.OK;
+            }));
         }
 
 
@@ -785,7 +807,6 @@ namespace RaltaVo.Dialogs
                                EscapeSql(dr["MarketCode"].ToString()), SqlNumber(dr["Quantity"].ToString()), EscapeSql(dr["BuySell"].ToString()),
                                EscapeSql(dr["Price"].ToString()), EscapeSql(dr["AccountCode"].ToString()));
                                 invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
-                                invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
                                 break;
                             // A Deleted row still sits in Rows until AcceptChanges, which is why
                             // deletions show up in this loop.
@@ -800,15 +821,16 @@ namespace RaltaVo.Dialogs
                                 StringBuilder mySql = new StringBuilder();
                                 mySql.Append(" Update InventoryOrderTable set InventoryOrderNo={0},IssueCode='{1}',");
                                 mySql.Append(" MarketCode='{2}',Quantity={3},BuySell='{4}',Price='{5}',AccountCode='{6}'");
-                                // The WHERE clause matches on the current InventoryOrderNo and
+                                // The WHERE clause matches on the loaded InventoryOrderNo and
                                 // IssueCode. A row whose order number or code was changed is
-                                // therefore looked up by its new values, not its loaded ones.
-                                mySql.Append(" where InventoryModelID ='{7}' AND InventoryOrderNo={8} AND IssueCode='{1}' ");
+                                // therefore looked up by its loaded values, not its new ones.
+                                mySql.Append(" where InventoryModelID ='{7}' AND InventoryOrderNo={8} AND IssueCode='{9}' ");
                                 sql = string.Format(mySql.ToString(),
                                 SqlNumber(dr["InventoryOrderNo"].ToString()), EscapeSql(dr["IssueCode"].ToString()),
                                EscapeSql(dr["MarketCode"].ToString()), SqlNumber(dr["Quantity"].ToString()), EscapeSql(dr["BuySell"].ToString()),
                                EscapeSql(dr["Price"].ToString()), EscapeSql(dr["AccountCode"].ToString()),
-                               EscapeSql(m_inventoryModelID), SqlNumber(dr["InventoryOrderNo"].ToString()));
+                               EscapeSql(m_inventoryModelID), SqlNumber(dr["InventoryOrderNo", DataRowVersion.Original].ToString()),
+                               EscapeSql(dr["IssueCode", DataRowVersion.Original].ToString()));
                                 InventoryOrderTableAccess invOrderTableAccess1 = new InventoryOrderTableAccess();
                                 invOrderTableAccess1.ModifyTableSyncDBLib(CallBackClass.ClientSession , sql, "2");
                                 break;
@@ -835,7 +857,6 @@ namespace RaltaVo.Dialogs
                                     EscapeSql(m_inventoryModelID), SqlNumber(dr["InventoryOrderNo"].ToString()), EscapeSql(dr["IssueCode"].ToString()),
                                EscapeSql(dr["MarketCode"].ToString()), SqlNumber(dr["Quantity"].ToString()), EscapeSql(dr["BuySell"].ToString()),
                                EscapeSql(dr["Price"].ToString()), EscapeSql(dr["AccountCode"].ToString()));
-                                invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
                                 invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
                                 break;
                             case DataRowState.Deleted:
@@ -881,7 +902,6 @@ namespace RaltaVo.Dialogs
                                     EscapeSql(m_inventoryModelID), SqlNumber(dr["InventoryOrderNo"].ToString()), EscapeSql(dr["IssueCode"].ToString()),
                                EscapeSql(dr["MarketCode"].ToString()), SqlNumber(dr["Quantity"].ToString()), EscapeSql(dr["BuySell"].ToString()),
                                EscapeSql(dr["Price"].ToString()), EscapeSql(dr["AccountCode"].ToString()));
-                                invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
                                 invOrderTableAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, sql, "1");
                                 break;
                             case DataRowState.Deleted:
@@ -1830,6 +1850,7 @@ namespace RaltaVo.Dialogs
                     lvi.SubItems[1].Text = dr["IssueCode"].ToString();
                     lvi.SubItems[2].Text = GetIssueMasterName(GetDataTable.DtIssueCode, dr["IssueCode"].ToString());
                     lvi.SubItems[3].Text = GetMarketName(dr["MarketCode"].ToString().Trim());
+                    lvi.SubItems[3].Tag = dr["MarketCode"].ToString().Trim();
                     lvi.SubItems[4].Text = GetDelegateType(dr["IssueCode"].ToString());
                     lvi.SubItems[5].Text = dr["Quantity"].ToString();
                     if (dr["BuySell"].ToString().Trim() == "1")
