@@ -163,8 +163,11 @@ namespace RaltaVo.Dialogs.USBKeyTool
                 newRow = GetLastAccountInfoByAccountCode(row["AccountCode"].ToString().Trim());
                 if (newRow != null)
                 {
-                    // Only OvernightDate is taken from the latest-settlement row. The other
-                    // columns keep the values from the first query.
+                    // OvernightDate and the fund columns are taken from the latest-settlement
+                    // row. The other columns keep the values from the first query.
+                    row["BasePriceLastPL"] = newRow["BasePriceLastPL"];
+                    row["BasePricePL"] = newRow["BasePricePL"];
+                    row["AvailableFund"] = newRow["AvailableFund"];
                     row["OvernightDate"] = newRow["OvernightDate"];
                     tableAccount.Rows.Add(row.ItemArray);
                 }
@@ -295,9 +298,9 @@ namespace RaltaVo.Dialogs.USBKeyTool
                 toolStripTextBoxPwd.Select();
                 return;
             }
-            // Runs the password check and everything after it off the UI thread so the dialog
-            // stays responsive while the server calls run.
-            ThreadPool.QueueUserWorkItem(CheckUserPwd);
+            // Runs the password check and everything after it on the UI thread, because it reads
+            // and updates controls, grid rows and message boxes.
+            CheckUserPwd(null);
         }
 
 
@@ -352,9 +355,18 @@ namespace RaltaVo.Dialogs.USBKeyTool
             CallLoginSSDllHelper.GetInstance().CallLoginSSHelperSendMsg("SendScreenUnlockMessage", this);
         }
 
+        private delegate void UnlockFormHandler(SSMessageContainer ssMsgContainer);
+
         /// <summary> 解锁提供给SS的回调方法</summary>
         public void UnlockForm(SSMessageContainer ssMsgContainer)
         {
+            // The reply arrives on the event library's thread; what follows reads and updates
+            // controls, so it runs on the UI thread.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new UnlockFormHandler(UnlockForm), new object[] { ssMsgContainer });
+                return;
+            }
             // A status of "0" means the password was accepted. Any other value is treated as
             // wrong.
             if (ssMsgContainer.FieldInfoDic["Status"].FieldValue.ToString() == "0") //做为正确密码的处理
@@ -521,8 +533,8 @@ namespace RaltaVo.Dialogs.USBKeyTool
         //刷新日志
         private void RefreshMsg(string msg)
         {
-            // Marshals to the UI thread because this is called from the pool thread. Before the
-            // handle exists or after disposal, the message is dropped without being logged.
+            // Marshals to the UI thread, so it may be called from any thread. Before the handle
+            // exists or after disposal, the message is dropped without being logged.
             if (IsHandleCreated && !IsDisposed)
             {
                 BeginInvoke(new RefreshMsgHander(RefershMsgMethod), new object[] {msg});
@@ -648,14 +660,17 @@ namespace RaltaVo.Dialogs.USBKeyTool
             string savePath = Path.GetFullPath(dirPath) + "\\" + m_userID + "_" + dtNow.ToString("yyyyMMddHHmmss") + "_PsvInfo.csv";
             string err = "";
             bool result = false;
+            bool allOk = true;
             // The grids are exported as loaded when the dialog opened, not re-queried.
             DataTable dtPSV = (this.dataGridViewPSV.DataSource as DataView).Table; 
             result = DataTable2CSVFile(dtPSV, savePath, ref err);
+            allOk &= result;
             RefreshMsg(string.Format("导出交易方案信息，结果：" + (result ? "成功" : "失败")));
             //导出帐户信息
             savePath = Path.GetFullPath(dirPath) + "\\" + m_userID + "_" + dtNow.ToString("yyyyMMddHHmmss") + "_AccountInfo.csv";
             DataTable dtAccount = (this.dataGridViewAccount.DataSource as DataView).Table;
             result = DataTable2CSVFile(dtAccount, savePath, ref err);
+            allOk &= result;
             RefreshMsg(string.Format("导出帐户信息，结果："+(result ? "成功" : "失败")));
             //查出HistoricalExecTable表数据
             savePath = Path.GetFullPath(dirPath) + "\\" + m_userID + "_" + dtNow.ToString("yyyyMMddHHmmss") + "_HistoricalExecTable.csv";
@@ -665,15 +680,17 @@ namespace RaltaVo.Dialogs.USBKeyTool
                               "in (select BAMapID from UserBAMapTable where UserID = '{0}')", EscapeSqlValue(m_userID));
             DataTable dtExportData = access2.GetHistoricalExecTable(CallBackClass.ClientSession, sql);
             result = DataTable2CSVFile(dtExportData , savePath, ref err);
+            allOk &= result;
             RefreshMsg(string.Format("导出历史成交信息，结果："+(result ? "成功" : "失败")));
             //导出HistoryOrderTable表数据
             savePath = Path.GetFullPath(dirPath) + "\\" + m_userID + "_" + dtNow.ToString("yyyyMMddHHmmss") + "_HistoricalOrderDetailTable.csv";
             dtExportData = access2.GetHistoricalOrderDetailTable(CallBackClass.ClientSession, string.Format(" OwnerID='{0}' ", EscapeSqlValue(m_userID)));
             result = DataTable2CSVFile(dtExportData, savePath, ref err);
+            allOk &= result;
             RefreshMsg(string.Format("导出历史委托信息，结果："+(result ? "成功" : "失败")));
-            // Returns only the result of the last export. Earlier failures are reported in the log
-            // but do not stop the close-out.
-            return result;
+            // Returns false if any export failed, so the close-out stops before anything is
+            // deleted.
+            return allOk;
         }
 
         ///<summary>转出CSV文件</summary>
@@ -833,12 +850,12 @@ namespace RaltaVo.Dialogs.USBKeyTool
             //清UserViewStrategyHistoryTable
             sql = string.Format("delete from UserViewStrategyHistoryTable where StrategyID in (select StrategyID from DTSStrategyListTable where UserID = '{0}')", userID);
             dicSql.Add("UserViewStrategyHistoryTable", sql);
-            //清DTSStrategyListTable
-            sql = string.Format("delete from DTSStrategyListTable where StrategyID in (select StrategyID from (select StrategyID from DTSStrategyListTable where UserID = '{0}') StrategyID)", userID);
-            dicSql.Add("DTSStrategyListTable", sql);
             //清DTSStrategyTable
             sql = string.Format("delete from DTSStrategyTable where StrategyID in (select StrategyID from DTSStrategyListTable where UserID = '{0}')", userID);
             dicSql.Add("DTSStrategyTable", sql);
+            //清DTSStrategyListTable
+            sql = string.Format("delete from DTSStrategyListTable where StrategyID in (select StrategyID from (select StrategyID from DTSStrategyListTable where UserID = '{0}') StrategyID)", userID);
+            dicSql.Add("DTSStrategyListTable", sql);
 
             //界面布局相关-----------------------------------------
             //清DTSUserLayoutTable
