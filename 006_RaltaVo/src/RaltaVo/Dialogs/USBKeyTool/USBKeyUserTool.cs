@@ -92,6 +92,20 @@ namespace RaltaVo.Dialogs.USBKeyTool
                 return;
             }
 
+            // The server connection is opened first, so the key is not written to the device
+            // unless the server can take it. It is opened once per form. After ConnectSCS succeeds,
+            // m_IsSCSConnected skips it on later clicks. If ConnectSCS fails, the flag stays false
+            // and the next click tries again.
+            if (!m_IsSCSConnected)
+            {
+                if (!ConnectSCS())
+                {
+                    MessageBox.Show("更新USBkey 失败!", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    buttonwriteKeyToUSBKey.Enabled = true;
+                    return;
+                }
+            }
+
             // The user ID and PIN must be set before generateKey, because the key is generated for
             // them.
             SystemFile.MethodFormCppDll.setUserID(textBoxUserID.Text);
@@ -132,14 +146,6 @@ namespace RaltaVo.Dialogs.USBKeyTool
             SystemFile.MethodFormCppDll.ConverntToUnicodeString(userIDValue);
            //获取验证码存储
             outUseKey = SystemFile.MethodFormCppDll.ConverntToUnicodeString(keyValue);
-
-            // The server connection is opened once per form. After ConnectSCS succeeds,
-            // m_IsSCSConnected skips it on later clicks. If ConnectSCS fails, the flag stays false
-            // and the next click tries again.
-            if (!m_IsSCSConnected)
-            {
-                ConnectSCS();
-            }
 
             //更新服务器USb内容
             UpdateUserStateTable(outUseKey);
