@@ -615,8 +615,7 @@ namespace RaltaVo
             {
                 para.IsDzhSm = paraArray[18];
             }
-            // The on-screen fallback only resets the local variables. para keeps the geometry
-            // parsed from the request.
+            // The on-screen fallback resets the local variables and the geometry held in para.
             bool flag = CheckIsInScreen(X, Y, W, H);
             if (flag)
             {
@@ -624,6 +623,10 @@ namespace RaltaVo
                 Y = 0;
                 W = Screen.PrimaryScreen.WorkingArea.Width;
                 H = Screen.PrimaryScreen.WorkingArea.Height;
+                para.X = X;
+                para.Y = Y;
+                para.Width = W;
+                para.Height = H;
             }
             // GetHandle marshals to the UI thread when needed, so it is safe to read from this
             // worker thread.
