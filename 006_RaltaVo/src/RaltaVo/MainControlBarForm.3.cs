@@ -703,7 +703,8 @@ namespace RaltaVo
                     var length = cd.cbData / 2;
                     // When cbData is zero, str_params stays empty, Split returns one empty
                     // element, and pRenderHandle stays IntPtr.Zero.
-                    str_params = Marshal.PtrToStringUni(cd.lpData).Substring(0, length);
+                    var received = Marshal.PtrToStringUni(cd.lpData);
+                    str_params = received.Substring(0, Math.Min(length, received.Length));
                 }
                 index = (int)cd.dwData;
                 if (CallBackClass.IsNeedLogs)
