@@ -621,7 +621,17 @@ namespace RaltaVo
                     }
                     else if (paramArray[index].ToUpper().Trim() == "-OPENSM")
                     {
-                        string tempParams = paramArray[index + 1].Trim();
+                        string tempParams = "";
+                        int firstIndex = parameters.IndexOf('"');
+                        int lastIndex = parameters.LastIndexOf('"');
+                        if (firstIndex == -1 || lastIndex == -1)
+                        {
+                            tempParams = paramArray[index + 1].Trim();
+                        }
+                        else
+                        {
+                            tempParams = parameters.Substring(firstIndex, lastIndex - firstIndex);
+                        }
                         tempParams = tempParams.Replace("\"", "");
                         OpenSMWithParameters(tempParams);
                     }
