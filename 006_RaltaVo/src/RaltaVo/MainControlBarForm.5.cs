@@ -104,10 +104,11 @@ namespace RaltaVo
                             }
                         }
                     }
-                    // A failed version check returns without clearing m_isStrategyStudioLogging;
-                    // only the finally block clears m_IsExecuttingLogin.
+                    // A failed version check clears m_isStrategyStudioLogging before returning;
+                    // the finally block clears m_IsExecuttingLogin.
                     if (!this.CheckStrategyStudioVersion())
                     {
+                        this.m_isStrategyStudioLogging = false;
                         return false;
                     }
                     // The agreement is shown only when light-trade is not yet logged in; declining
