@@ -317,11 +317,14 @@ namespace RaltaVo
                     }
 
                 }
-                while (m_toDeletedLua.Count > 0)
+                lock (BaseForm.ToDisposedXMLLuaDic)
                 {
-                    LuaInterface.Lua tempLuaInterface = m_toDeletedLua.Dequeue();
-                    // This Remove runs outside the lock that guards the dictionary above.
-                    BaseForm.ToDisposedXMLLuaDic.Remove(tempLuaInterface);
+                    while (m_toDeletedLua.Count > 0)
+                    {
+                        LuaInterface.Lua tempLuaInterface = m_toDeletedLua.Dequeue();
+                        // This Remove runs under the same lock that guards the dictionary above.
+                        BaseForm.ToDisposedXMLLuaDic.Remove(tempLuaInterface);
+                    }
                 }
 
 
