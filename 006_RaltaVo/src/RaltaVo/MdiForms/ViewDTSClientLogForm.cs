@@ -81,7 +81,23 @@ namespace RaltaVo.MdiForms
             string strSQL = string.Format(@"Select UserID,ClientIPAddress,OperationDetail,SQLStatement,CreateTime,ReserveString from dbo.DTSClientLogTable Where {0}", strWhere.ToString());
             // The result replaces the field rather than being kept locally. The UI-thread handlers
             // filter m_dtClientLog itself.
-            m_dtClientLog = m_access.GetDTSClientLogData(CallBackClass.ClientSession, strSQL);
+            try
+            {
+                m_dtClientLog = m_access.GetDTSClientLogData(CallBackClass.ClientSession, strSQL);
+            }
+            catch (Exception ex)
+            {
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        SetStateBarCursorActive(false);
+                        System.Windows.Forms.MessageBox.Show(ex.Message, CommonClass.DtsMsgTitle,
+                            MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }));
+                }
+                return;
+            }
             // If the form was closed while the query ran, the result is dropped. BeginInvoke needs
             // a live window handle.
             if (this.IsHandleCreated && !this.IsDisposed)
@@ -101,7 +117,8 @@ namespace RaltaVo.MdiForms
                 m_dtClientLog.DefaultView.RowFilter = string.Format("UserID ='{0}'", toolStripComboBoxUsers.ComboBox.SelectedValue.ToString().Trim());
             }
             dataGridViewStrateyList.DataSource = m_dtClientLog.DefaultView;
-            // The button and spinner are reset only on this path, after binding succeeds.
+            // The button and spinner are reset here after binding succeeds, or by SubThreadGetData
+            // when the query fails.
             SetStateBarCursorActive(false);
         }
 
