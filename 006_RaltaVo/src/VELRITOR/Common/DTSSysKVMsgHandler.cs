@@ -158,6 +158,8 @@ namespace VELRITOR.Common
                     log.Error("打开U盾失败！错误：" + ET99API.ShowResultText(dwRes));
                     return;
                 }
+                try
+                {
 
                 //第4步:登录验证PIN码(开发商Pin码保留,该值要与C开发一致)
                 string UserPin = "<USER_PIN>";
@@ -254,6 +256,11 @@ namespace VELRITOR.Common
                     m_isCheckingInvestorID = false;
                     log.Info("U盾认证失败}");
                     return;
+                }
+                }
+                finally
+                {
+                    ET99API.et_CloseToken(Token);
                 }
             }
 
