@@ -669,7 +669,7 @@ namespace VELRITOR.Common
                         XmlNode strategysNode = doc.SelectSingleNode("InvestmentDatabase/Strategys[@type='LocalStrategy']/Strategy");
                         foreach (XmlNode node in strategysNode.ChildNodes)
                         {
-                            if (node.InnerText == strategyPath)
+                            if (node.Name == "gDTSFile" && node.InnerText == strategyPath)
                             {
                                 strategysNode.RemoveChild(node);
                                 doc.Save(filePath);
@@ -1439,10 +1439,11 @@ namespace VELRITOR.Common
                     XmlNode node = doc.SelectSingleNode("InvestmentDatabase/Strategys[@type='LocalStrategy']/Strategy");
                     foreach (XmlNode cateNode in node.ChildNodes)
                     {
-                        if (cateNode.Attributes["name"].Value == oldCategoryName)
+                        if (cateNode.Attributes != null && cateNode.Attributes["name"] != null
+                            && cateNode.Attributes["name"].Value == oldCategoryName)
                         {
-                            // Only the first direct child with the old name is renamed; every
-                            // child of Strategy must carry a name attribute or this lookup throws.
+                            // Only the first direct child with the old name is renamed; children
+                            // of Strategy without a name attribute are skipped.
                             cateNode.Attributes["name"].Value = newCategoryName;
                             doc.Save(filePath);
                             return true;
