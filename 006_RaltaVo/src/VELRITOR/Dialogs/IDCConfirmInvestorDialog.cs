@@ -1135,8 +1135,8 @@ namespace VELRITOR.Dialogs
         public void RefreshInvestor(List<Dictionary<string, string>> investorListInfo)
         {
             log.Info("RefreshInvestor start");
-            // The results are applied on a background thread, so the caller is not blocked. Grid
-            // cells are nevertheless read and written from that thread as well.
+            // The results are handed to a background thread, so the caller is not blocked. Grid
+            // cells are then read and written on the UI thread.
             ParameterizedThreadStart pt = new ParameterizedThreadStart(SetSyncInvestor);
             Thread t = new Thread(pt);
             t.IsBackground = true;
@@ -1149,6 +1149,14 @@ namespace VELRITOR.Dialogs
         /// <param name="obj"></param>
         private void SetSyncInvestor(object obj)
         {
+            if (InvokeRequired)
+            {
+                if (IsHandleCreated && !IsDisposed)
+                {
+                    Invoke(new ParameterizedThreadStart(SetSyncInvestor), obj);
+                }
+                return;
+            }
             List<Dictionary<string, string>> investorListInfo = obj as List<Dictionary<string, string>>;
             foreach (Dictionary<string, string> kv in investorListInfo)
             {
