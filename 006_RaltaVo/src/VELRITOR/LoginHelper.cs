@@ -760,7 +760,7 @@ namespace VELRITOR
             if (userStateInfo == null || userStateInfo.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState,CallBackClass.IsConnectSCS,CallBackClass.IsConnectSSL);
-                if (userStateInfo.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((userStateInfo == null || userStateInfo.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID,
                                              string.Format("登录失败!登录号:{0}", this.textBoxUserID.Text), "");
@@ -804,7 +804,7 @@ namespace VELRITOR
             if (dt == null || dt.Rows.Count < 1)
             {
                 log.DebugFormat("UserTable.Rows.Count = 0 or null CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt == null || dt.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     MessageBox.Show("登录认证错误 ！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -820,7 +820,7 @@ namespace VELRITOR
             if (dtState == null || dtState.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dtState.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dtState == null || dtState.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID,
                                              "当前用户的密码状态未知,请联系系统管理员", "");
@@ -948,7 +948,7 @@ namespace VELRITOR
             {
                 CallBackClass.OwnerIsManager = false;
             }
-            CallBackClass.IsGetLocalData = this.checkBoxIsGetLocalData.Checked;
+            CallBackClass.IsGetLocalData = this.checkBoxIsGetLocalData != null && this.checkBoxIsGetLocalData.Checked;
             CallBackClass.SCSIsInit = true;
             m_ConnectionName = this.remoteHostComboBox.Text;
             return true;
@@ -966,7 +966,7 @@ namespace VELRITOR
             if (dt == null || dt.Rows.Count < 1)
             {
                 log.DebugFormat("UserTable.Rows.Count = 0 or null CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dt.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dt == null || dt.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     MessageBox.Show("登录认证错误 ！", CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -979,7 +979,7 @@ namespace VELRITOR
             if (dtState == null || dtState.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dtState.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dtState == null || dtState.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID,
                                              string.Format("登录失败，原因：当前用户的密码状态未知,登录号:{0}", this.textBoxUserID.Text), "");
@@ -1115,7 +1115,7 @@ namespace VELRITOR
                 initStatus(); ;
                 return false;
             }
-            CallBackClass.IsGetLocalData = this.checkBoxIsGetLocalData.Checked;
+            CallBackClass.IsGetLocalData = this.checkBoxIsGetLocalData != null && this.checkBoxIsGetLocalData.Checked;
             CallBackClass.SCSIsInit = true;
             m_ConnectionName = this.remoteHostComboBox.Text;
 
@@ -1159,6 +1159,7 @@ namespace VELRITOR
                 m_IsStopReconectSCS = false;
                 SetLabelText("系统正在搜索服务器......");
                 LuaFrameWork.SystemFile.MethodFormCppDll.initializeDBLibReplay(CallBackClass.ModifDataCallBackMethod, CallBackClass.QueryDataCallBack);
+                m_connectStr = this.remoteHostComboBox.SelectedValue != null ? this.remoteHostComboBox.SelectedValue.ToString() : m_connectStr;
                 string[] tempCon = m_connectStr.Split('|');
                 if (CallBackClass.IsuserLB > 0)
                 {
@@ -1340,6 +1341,10 @@ namespace VELRITOR
 
         public void ShowCurrentVersionInfo()
         {
+            if (this.statusStrip1 == null || this.toolStripStatusLabelMsg == null || this.toolStripStatusLabelVersion == null)
+            {
+                return;
+            }
             if (m_currentVersion != "")
             {
                 this.toolStripStatusLabelVersion.Text = string.Format("版本:{0}", m_currentVersion);
