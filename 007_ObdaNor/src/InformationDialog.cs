@@ -550,6 +550,8 @@ namespace ObdaNor
             {
                 try
                 {
+                    lock (this.updateSuccessList)
+                    {
                     if (this.m_cancelFlag)
                     {
                         return false;
@@ -611,6 +613,7 @@ namespace ObdaNor
                         isSuccess = false;
                         break;
                     }
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -658,6 +661,8 @@ namespace ObdaNor
             {
                 this.m_DecreteProgressBarValue = new VoidDelegate(this.DecreteProgressBarValue);
             }
+            lock (this.updateSuccessList)
+            {
             if (this.IsHandleCreated && !this.IsDisposed)
             {
                 base.BeginInvoke(this.m_UpdateProgressBarMaximumDelegate, new object[] { this.updateSuccessList.Count });
@@ -703,6 +708,7 @@ namespace ObdaNor
                 }
             }
             this.updateSuccessList.Clear();
+            }
         }
 
         private void RefreshMessageCallBack(string message, string type)
@@ -915,6 +921,10 @@ namespace ObdaNor
                 if (servervalue > localvalue)
                 {
                     return true;
+                }
+                if (servervalue < localvalue)
+                {
+                    return false;
                 }
 
             }
