@@ -293,9 +293,12 @@ namespace ObdaNor
                 }
                 try
                 {
-                    File.Replace(Application.StartupPath + "\\backDir\\" + node.Attributes["FileName"].Value,
+                    if (File.Exists(Application.StartupPath + "\\backDir\\" + node.Attributes["FileName"].Value))
+                    {
+                        File.Replace(Application.StartupPath + "\\backDir\\" + node.Attributes["FileName"].Value,
                                                              Application.StartupPath + "\\" + node.Attributes["FileName"].Value,
                                                              Application.StartupPath + "\\backDir\\RestoreBackup\\" + node.Attributes["FileName"].Value + ".bak");
+                    }
 
                 }
                 catch (Exception)
@@ -539,7 +542,7 @@ namespace ObdaNor
         private static string GetFileMd5Code(string localhost, string filename)
         {
 
-            if (!File.Exists(Application.StartupPath + "\\" + filename) || filename == "\\ObdaNor.exe")
+            if (!File.Exists(localhost + "\\" + filename) || filename == "\\ObdaNor.exe")
             {
                 return "";
             }
@@ -704,9 +707,17 @@ namespace ObdaNor
                     //如果这个文件存在 替换存在的文件
                     if (fileName != BAT_FILENAME)
                     {
-                        File.Replace(Application.StartupPath + "//TmpZip//" + fileName,
+                        if (!File.Exists(Application.StartupPath + "//" + fileName))
+                        {
+                            Directory.CreateDirectory(Path.GetDirectoryName(Application.StartupPath + "//" + fileName));
+                            File.Move(Application.StartupPath + "//TmpZip//" + fileName, Application.StartupPath + "//" + fileName);
+                        }
+                        else
+                        {
+                            File.Replace(Application.StartupPath + "//TmpZip//" + fileName,
                                                              Application.StartupPath + "//" + fileName,
                                                              Application.StartupPath + "//backDir//" + fileName + ".bak");
+                        }
                         updateState = UpdateState.Replaceing;
                         updateLogDir[string.Format("更新替换{0}文件",fileName)] = DateTime.Now;
                     }
@@ -740,7 +751,7 @@ namespace ObdaNor
                 }
                 try
                 {
-                    if (node.Attributes["FileName"].Value != BAT_FILENAME)
+                    if (node.Attributes["FileName"].Value != BAT_FILENAME && File.Exists(Application.StartupPath + "\\" + node.Attributes["FileName"].Value))
                     {
                         File.Copy(Application.StartupPath + "\\" + node.Attributes["FileName"].Value,
                                                          Application.StartupPath + "\\backDir\\" + node.Attributes["FileName"].Value);
