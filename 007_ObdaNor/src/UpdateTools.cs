@@ -173,6 +173,10 @@ namespace ObdaNor
                 {
                     return true;
                 }
+                if (server < local)
+                {
+                    return false;
+                }
             }
             return false;
         }
@@ -292,6 +296,7 @@ namespace ObdaNor
                         catch (Exception e2)
                         {
                             log.Error(e2);
+                            throw;
                         }
                     }
                     else
@@ -312,10 +317,10 @@ namespace ObdaNor
             }
             if (!updateFinish)
             {
-                string[] backUpFile = Directory.GetFiles(Application.StartupPath + @"\backDir\");
+                string[] backUpFile = Directory.GetFiles(Application.StartupPath + @"\backDir\", "*", SearchOption.AllDirectories);
                 foreach (string backFile in backUpFile)
                 {
-                    string backName = Path.GetFileName(backFile);
+                    string backName = backFile.Substring((Application.StartupPath + @"\backDir\").Length);
                     if (File.Exists(backFile))
                     {
                         if (File.Exists(Application.StartupPath + "\\" + backName))
