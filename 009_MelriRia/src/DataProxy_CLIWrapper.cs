@@ -139,7 +139,7 @@ namespace MelriRia
         /// </summary>
         public void Initialize(string configString)
         {
-            m_configString = GetConfigString();
+            m_configString = configString;
 
             // The stored root ID is what ReleaseProxy later cancels and destroys, so dispose acts
             // on the root created here.
