@@ -264,12 +264,16 @@ namespace DonetStock
                 if (sp != -1 && ep != -1)
                 {
                     List<double> data = new List<double>();
+                    List<double> xs = new List<double>();
                     for (int i = sp; i <= ep; i++)
                     {
                         if (!(CgInstance.DataSource.Rows[i][cs.CloseField] is DBNull))
+                        {
                             data.Add(Convert.ToDouble(CgInstance.DataSource.Rows[i][cs.CloseField]));
+                            xs.Add(i - sp + 1);
+                        }
                     }
-                    double[] param = CommonMethod.LinearRegressionEquation(data);
+                    double[] param = CommonMethod.LinearRegressionEquation(xs, data);
                     return param;
                 }
             }

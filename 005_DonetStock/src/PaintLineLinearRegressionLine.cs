@@ -293,16 +293,17 @@ namespace DonetStock
                 if (beginIndex != -1 && endIndex != -1)
                 {
                     List<double> ls = new List<double>();
+                    List<double> xs = new List<double>();
                     for (int i = beginIndex; i <= endIndex; i++)
                     {
-                        // Null closes are skipped, so the regression x values no longer match row
-                        // offsets when a gap exists.
+                        // Null closes are skipped; each kept close keeps its row offset as x.
                         if (!(CgInstance.DataSource.Rows[i][cs.CloseField] is DBNull))
                         {
                             ls.Add(Convert.ToDouble(CgInstance.DataSource.Rows[i][cs.CloseField]));
+                            xs.Add(i - beginIndex + 1);
                         }
                     }
-                    return CommonMethod.LinearRegressionEquation(ls);
+                    return CommonMethod.LinearRegressionEquation(xs, ls);
                 }
             }
             return null;
