@@ -256,7 +256,7 @@ namespace DonetStock
             int tmp = CgInstance.DataSource.Rows.Count;
             if (tmp > 0)
             {
-                int row = CgInstance.GetIndexByPoint(mp);
+                int row = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), tmp - 1));
                 double val = CgInstance.GetValueByPoint(mp);
                 string field = CgInstance.DataSource.Rows[row][CgInstance.XScaleField].ToString();
                 this.PointList.Clear();

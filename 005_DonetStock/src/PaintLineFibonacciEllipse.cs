@@ -269,7 +269,7 @@ namespace DonetStock
             int nRecords = CgInstance.DataSource.Rows.Count;
             if (nRecords > 0)
             {
-                int index = CgInstance.GetIndexByPoint(mp);
+                int index = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), nRecords - 1));
                 double Value = CgInstance.GetValueByPoint(mp);
                 // Both anchors start on the same bar and value; Move then pulls the second anchor
                 // out.

@@ -187,7 +187,7 @@ namespace DonetStock
             int r = CgInstance.DataSource.Rows.Count;
             if (r > 0)
             {
-                int mouseOverIndex = CgInstance.GetIndexByPoint(mp);
+                int mouseOverIndex = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), r - 1));
                 double d = CgInstance.GetValueByPoint(mp);
                 string k = CgInstance.DataSource.Rows[mouseOverIndex][CgInstance.XScaleField].ToString();
                 PointList.Clear();

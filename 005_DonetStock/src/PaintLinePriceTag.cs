@@ -114,8 +114,8 @@ namespace DonetStock
                 return false;
             }
 
-            // The row index comes from the clicked point. Only an empty table is rejected here.
-            int index = CgInstance.GetIndexByPoint(mp); 
+            // The row index comes from the clicked point, clamped to the rows.
+            int index = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), cC - 1));
             double yValue = CgInstance.GetValueByPoint(mp);
             string xTag = CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString();
             this.PointList.Clear();

@@ -227,7 +227,7 @@ namespace DonetStock
             if (recordCount > 0){
                 // Both points start on the same bar and value; the second is then placed by
                 // dragging.
-                int index = CgInstance.GetIndexByPoint(mp);
+                int index = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), recordCount - 1));
                 double value = CgInstance.GetValueByPoint(mp);
                 string key = CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString();
                 PointList.Clear();

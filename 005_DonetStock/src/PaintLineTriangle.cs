@@ -355,7 +355,7 @@ namespace DonetStock
             int nRecords = CgInstance.DataSource.Rows.Count;
             if (nRecords > 0)
             {
-                int index = CgInstance.GetIndexByPoint(mp);
+                int index = System.Math.Max(0, System.Math.Min(CgInstance.GetIndexByPoint(mp), nRecords - 1));
                 double Value = CgInstance.GetValueByPoint(mp);
                 string x = CgInstance.DataSource.Rows[index][CgInstance.XScaleField].ToString();
                 PointList.Clear();

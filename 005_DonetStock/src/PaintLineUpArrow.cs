@@ -109,7 +109,7 @@ namespace DonetStock
             {
                 // The key is taken from the row under the mouse, so the mark follows that record's
                 // X-scale value rather than a pixel position.
-                int kIndex = this.CgInstance.GetIndexByPoint(mp);
+                int kIndex = Math.Max(0, Math.Min(this.CgInstance.GetIndexByPoint(mp), rowCount - 1));
                 double pValue = this.CgInstance.GetValueByPoint(mp);
                 string pKey = this.CgInstance.DataSource.Rows[kIndex][this.CgInstance.XScaleField].ToString();
                 this.PointList.Clear();

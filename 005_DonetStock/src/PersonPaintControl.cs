@@ -437,7 +437,7 @@ namespace DonetStock
 			int count = CgInstance.DataSource.Rows.Count;
 			if(count > 0)
 			{
-                int idx = CgInstance.GetIndexByPoint(mp);
+                int idx = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), count - 1));
                 double retVal = CgInstance.GetValueByPoint(mp);
                 string str = CgInstance.DataSource.Rows[idx][CgInstance.XScaleField].ToString();
 				this.PointList.Clear();
@@ -574,7 +574,7 @@ namespace DonetStock
             int count = CgInstance.DataSource.Rows.Count;
             if (count > 0)
             {
-                int idx = CgInstance.GetIndexByPoint(mp);
+                int idx = Math.Max(0, Math.Min(CgInstance.GetIndexByPoint(mp), count - 1));
                 double retVal = CgInstance.GetValueByPoint(mp);
                 string str = CgInstance.DataSource.Rows[idx][CgInstance.XScaleField].ToString();
                 this.PointList.Clear();
