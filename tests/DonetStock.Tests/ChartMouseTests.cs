@@ -42,6 +42,60 @@ namespace DonetStock.Tests
         }
 
         [Fact]
+        public void LinesStartedRightOfTheDataTakeTheLastRecord()
+        {
+            using (var chart = new TestChart())
+            {
+                int main = chart.Prices(10);
+                chart.AxisSpace = 11;
+                chart.RefreshGraph();
+                // A right click in the empty plot area right of the newest bar.
+                var at = new Point((int)chart.GetX(9) + 100, (int)chart.GetY(main, 105));
+                foreach (PaintLineType type in new[] { PaintLineType.Rectangle, PaintLineType.Ellipse, PaintLineType.Triangle, PaintLineType.UpArrow, PaintLineType.DownArrow,
+                    PaintLineType.PeriodicLine, PaintLineType.PriceTag, PaintLineType.FibonacciEllipse, PaintLineType.FibonacciTimeZones, PaintLineType.TimeRuler })
+                {
+                    PaintLineBase line = chart.CreatePaintLine(type);
+                    line.CgInstance = chart;
+                    line.OwnedPanelID = main;
+                    Assert.True(line.Init(at), type.ToString());
+                    Assert.Equal(10, chart.GetRecordByTime(line.PointList[0].Key));
+                }
+            }
+        }
+
+        class BoxChart : TestChart
+        {
+            /// <summary>A box drawn with the mouse from a to b, then released.</summary>
+            public void Box(Point a, Point b)
+            {
+                beginPrecinctPoint = a;
+                endPrecinctPoint = b;
+                ZoomPrecinct();
+            }
+        }
+
+        [Fact]
+        public void BoxZoomNearTheOldestRecordStartsAtTheFirstRecord()
+        {
+            using (var chart = new BoxChart())
+            {
+                int main = chart.Prices(60);
+                chart.AxisSpace = 11;
+                chart.RefreshGraph();
+                int y = (int)chart.GetY(main, 105);
+                // Ten records, more than half of what fits at spacing 51, end at record 10.
+                chart.Box(new Point((int)chart.GetX(0), y), new Point((int)chart.GetX(9), y));
+                Assert.Equal(51, chart.AxisSpace);
+                Assert.Equal(1, chart.FirstVisibleRecord);
+                Assert.Equal(10, chart.LastVisibleRecord);
+                using (var image = (Bitmap)chart.GetImage())
+                {
+                    Assert.Equal(new Size(800, 600), image.Size);
+                }
+            }
+        }
+
+        [Fact]
         public void KeysAndWheelScrollAndZoomTheVisibleRecords()
         {
             using (var chart = new TestChart())

@@ -79,8 +79,9 @@ namespace DonetStock.Tests
                 Assert.Equal(dea[last], chart.Num("DEA", last), 6);
                 Assert.Equal(2 * (diff[last] - dea[last]), chart.Num("MACD", last), 6);
 
-                double[] up = Series(i => Math.Max(c[i] - (i > 0 ? c[i - 1] : 0), 0));
-                double[] move = Series(i => Math.Abs(c[i] - (i > 0 ? c[i - 1] : 0)));
+                // The first row has no earlier close, so its change is 0.
+                double[] up = Series(i => Math.Max(c[i] - (i > 0 ? c[i - 1] : c[i]), 0));
+                double[] move = Series(i => Math.Abs(c[i] - (i > 0 ? c[i - 1] : c[i])));
                 Assert.Equal(Sma(up, 6, 1)[last] / Sma(move, 6, 1)[last] * 100, chart.Num("RSI", last), 6);
 
                 double[] rsv = Series(i =>
@@ -93,6 +94,69 @@ namespace DonetStock.Tests
                 Assert.Equal(k[last], chart.Num("K", last), 6);
                 Assert.Equal(d[last], chart.Num("D", last), 6);
                 Assert.Equal(3 * k[last] - 2 * d[last], chart.Num("J", last), 6);
+            }
+        }
+
+        [Fact]
+        public void ChaikinOscAndLwrMatchTheirFormulas()
+        {
+            using (var chart = new TestChart())
+            {
+                chart.Prices(Rows, panel =>
+                {
+                    chart.AddIndicator(IndicatorType.CHAIKIN).SetParam(new[] { "CHAIKIN", "MACH" }, new[] { "High", "Close", "Low", "Volume" }, new double[] { 10, 20, 6 }, panel);
+                    chart.AddIndicator(IndicatorType.OSC).SetParam(new[] { "OSC", "MAOSC" }, new[] { "Close" }, new double[] { 10, 6 }, panel);
+                    chart.AddIndicator(IndicatorType.LWR).SetParam(new[] { "LK", "LD" }, new[] { "Close", "High", "Low" }, new double[] { 9, 3, 3 }, panel);
+                });
+                double[] c = Series(TestChart.Close);
+                double[] h = Series(i => chart.Num("High", i)), l = Series(i => chart.Num("Low", i)), v = Series(i => chart.Num("Volume", i));
+                int last = Rows - 1;
+
+                // The accumulation line adds volume times the close location (2C - H - L) / (H - L).
+                double[] adl = new double[Rows];
+                for (int i = 0; i < Rows; i++)
+                    adl[i] = (i > 0 ? adl[i - 1] : 0) + v[i] * (2 * c[i] - h[i] - l[i]) / (h[i] - l[i]);
+                Assert.Equal(Mean(adl, last, 10) - Mean(adl, last, 20), chart.Num("CHAIKIN", last), 6);
+
+                Assert.Equal(c[last] - Mean(c, last, 10), chart.Num("OSC", last), 6);
+
+                double[] rsv = Series(i =>
+                {
+                    double hhv = h.Skip(Math.Max(0, i - 8)).Take(Math.Min(9, i + 1)).Max();
+                    double llv = l.Skip(Math.Max(0, i - 8)).Take(Math.Min(9, i + 1)).Min();
+                    return (c[i] - llv) / (hhv - llv) * 100;
+                });
+                double[] k = Sma(rsv, 3, 1), d = Sma(k, 3, 1);
+                Assert.Equal(100 - k[last], chart.Num("LK", last), 6);
+                Assert.Equal(100 - d[last], chart.Num("LD", last), 6);
+            }
+        }
+
+        [Fact]
+        public void SarAcceleratesWhileThePriceKeepsRising()
+        {
+            using (var chart = new TestChart())
+            {
+                int panel = chart.AddChartPanel();
+                chart.AddCandle("K", "Open", "High", "Low", "Close", panel, true);
+                chart.AddIndicator(IndicatorType.SAR).SetParam(new[] { "SAR" }, new[] { "Close", "High", "Low" }, new double[] { 10, 2, 20 }, panel);
+                for (int i = 0; i < 20; i++)
+                {
+                    chart.SetValue("Open", 100 + i, TestChart.Day(i));
+                    chart.SetValue("High", 101 + i, TestChart.Day(i));
+                    chart.SetValue("Low", 99 + i, TestChart.Day(i));
+                    chart.SetValue("Close", 100 + i, TestChart.Day(i));
+                }
+                // Every bar makes a new high, so the factor grows by STEP (2 %) up to MAXP (20 %)
+                // and the SAR moves that share of the way to the highest high, below the last two lows.
+                double sar = 99, af = 4;
+                Assert.Equal(sar, chart.Num("SAR", 1), 6);
+                for (int r = 2; r < 20; r++)
+                {
+                    af = Math.Min(af + 2, 20);
+                    sar = Math.Min(sar + af / 100 * (101 + r - sar), 99 + r - 1);
+                    Assert.Equal(sar, chart.Num("SAR", r), 6);
+                }
             }
         }
 
