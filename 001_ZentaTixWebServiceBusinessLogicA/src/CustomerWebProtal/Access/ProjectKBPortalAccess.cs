@@ -74,16 +74,15 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.CustomerWebProtal.Acces
         }
 
         /// <summary>
-        /// Reads current row values; a row already marked Deleted has no current version, so a
-        /// deleted row cannot be passed in here.
+        /// Reads the original row values, so a row already marked Deleted can be passed in here.
         /// </summary>
         public void DeleteRecord(DBAccess access, DataRow dr)
         {
             sqlCommand.Append("DELETE FROM ProjectKBPortal WHERE ");
             sqlCommand.Append("BaseProjectID=@BaseProjectID and KBPortalID=@KBPortalID");
             sqlParameters = new IDataParameter[2];
-            sqlParameters[0] = access.GetParameter("@BaseProjectID", DbType.Int32, dr["BaseProjectID"]);
-            sqlParameters[1] = access.GetParameter("@KBPortalID", DbType.Int32, dr["KBPortalID"]);
+            sqlParameters[0] = access.GetParameter("@BaseProjectID", DbType.Int32, dr["BaseProjectID", DataRowVersion.Original]);
+            sqlParameters[1] = access.GetParameter("@KBPortalID", DbType.Int32, dr["KBPortalID", DataRowVersion.Original]);
         }
     }
 }
