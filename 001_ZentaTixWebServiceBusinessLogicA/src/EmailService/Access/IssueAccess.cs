@@ -404,8 +404,14 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access
 
         public void UpdateRecord(DBAccess access, System.Data.DataRow dr)
         {
-            this.DeleteRecord(access, dr);
+            sqlCommand.Append("DELETE FROM Issue");
+            sqlCommand.Append("  WHERE ProjectID = @OriginalProjectID AND IssueID = @OriginalIssueID; ");
             this.AddRecord(access, dr);
+            IDataParameter[] insertParameters = sqlParameters;
+            sqlParameters =new IDataParameter[insertParameters.Length + 2];
+            insertParameters.CopyTo(sqlParameters, 0);
+            sqlParameters[insertParameters.Length] =access.GetParameter("@OriginalProjectID",DbType.Int32,dr["ProjectID",DataRowVersion.Original]);
+            sqlParameters[insertParameters.Length + 1] =access.GetParameter("@OriginalIssueID",DbType.Int32,dr["IssueID",DataRowVersion.Original]);
         }
 
         public void DeleteRecord(DBAccess access, System.Data.DataRow dr)
