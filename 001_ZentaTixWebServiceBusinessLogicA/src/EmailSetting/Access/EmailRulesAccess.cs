@@ -193,12 +193,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting.Access
         // Used for project copy
         public void CopyRecord(DBAccess access, int templateProjectID, int newProjectID)
         {
-            // Copies each template rule under the new ProjectID and keeps its RuleID. The columns
-            // not listed here are not taken from the template.
+            // Copies each template rule under the new ProjectID and keeps its RuleID and its
+            // other columns.
             sqlCommand.Append("INSERT INTO EmailRules(ProjectID,RuleID,RuleTypeID,RuleOrderNo ");
-            sqlCommand.Append(",RuleName,TriggerID,ConditionID,RuleDescription) ");
+            sqlCommand.Append(",RuleName,TriggerID,ConditionID,RuleDescription,TaskIDS,Enable) ");
             sqlCommand.Append("(SELECT @newProjectID,RuleID,RuleTypeID,RuleOrderNo,RuleName,TriggerID ");
-            sqlCommand.Append(",ConditionID,RuleDescription  FROM EmailRules ");
+            sqlCommand.Append(",ConditionID,RuleDescription,TaskIDS,Enable  FROM EmailRules ");
             sqlCommand.Append(" WHERE ProjectID = @templateProjectID) ");
 
             sqlParameters = new IDataParameter[2];
