@@ -68,5 +68,11 @@ namespace AdminService.Tests
             service.DeleteGUIPage(page);
             Assert.Equal(0, Query("select * from GUIPages").Rows.Count + Query("select * from PageFieldAccess").Rows.Count);
         }
+
+        [Fact]
+        public void AProjectWithoutFieldsGetsAnEmptyFieldList()
+        {
+            Assert.Empty(((GUIFieldLogicCollection)new Service().GetGUIFields(3).ServiceResult).GUIFields);
+        }
     }
 }

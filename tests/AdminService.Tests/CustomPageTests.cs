@@ -1,5 +1,6 @@
 using System.Data;
 using Xunit;
+using ZentaTix.WebService.BusinessLogic;
 using ZentaTix.WebService.BusinessLogic.AdminService.CustomPageLogic;
 using ZentaTix.WebService.BusinessLogic.AdminService.MainView;
 
@@ -34,6 +35,39 @@ namespace AdminService.Tests
             access.TableName = "PAGEFIELDACCESS";
             Assert.True(logic.SavePageFieldAccess(rights));
             Assert.Equal(1, logic.LoadPageFieldAccess(3, 2).Tables[0].Rows[0]["AccessControl"]);
+        }
+
+        [Fact]
+        public void ANewControlOnACustomPageHasItsFieldSaved()
+        {
+            Execute("insert into GUIPages(ProjectID,PageID,PageType,TabText,TabOrder,IsVisible,PageWidth,PageHeight) values(3,1001,1,'Custom',2,1,600,400);" +
+                    "insert into IssueColumns(FieldID,ColumnName) values(1101,'Custom1_1')");
+            PageControlCollection page = new PageControlCollection();
+            page.ProjectID = 3;
+            page.PageID = 1001;
+            page.PageType = 1;
+            page.TabText = "Custom";
+            page.IsVisible = true;
+            page.PageWidth = 600;
+            page.PageHeight = 400;
+            GUIPageControlLogic control = new GUIPageControlLogic();
+            control.ProjectID = 3;
+            control.PageID = 1001;
+            control.ControlType = (int)ControlType.TextEditor;
+            control.RowState = DataRowState.Added;
+            control.Fields = new GUIFieldsLogic();
+            control.Fields.ProjectID = 3;
+            control.Fields.TableName = "Issue";
+            control.Fields.LabelName = "Batch";
+            control.Fields.FieldName = "Batch";
+            control.Fields.FieldType = 1;
+            page.ControlList.Add(control);
+            Assert.Equal(1, CustomPageService.SaveAdminCustomPage(page));
+
+            DataTable fields = Query("select FieldID,LabelName from GUIFields where ProjectID=3");
+            Assert.Equal(1, fields.Rows.Count);
+            Assert.Equal(1101, fields.Rows[0]["FieldID"]);
+            Assert.Equal(1101, Query("select FieldID from GUIPageControl where ProjectID=3 and PageID=1001").Rows[0][0]);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System.Data;
 using Xunit;
+using ZentaTix.WebService.BusinessLogic.AdminService.EmailService.Access;
 using ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting;
+using ZentaTix.WebService.Framework.DataUtility;
+using ZentaTix.Windows.Framework.DataAccess;
 
 namespace AdminService.Tests
 {
@@ -25,6 +28,46 @@ namespace AdminService.Tests
             Assert.Equal("On submit", rule["RuleName"]);
             Assert.Equal(1, rule["RuleID"]);
             Assert.Equal(saved.Tables["EmailNotificationTrigger"].Rows[0]["TriggerID"], rule["TriggerID"]);
+        }
+
+        private static void Run(BaseAccess access)
+        {
+            BaseAccessCollection collection = new BaseAccessCollection();
+            collection.Add(access);
+            collection.ExecuteNonQuery();
+        }
+
+        [Fact]
+        public void ANotificationTriggerWhoseKeyChangedIsUpdated()
+        {
+            Execute("insert into IssueEmailNotificationTrigger(ProjectID,IssueID,NotificationTriggerID,TriggeredByPerson,ifDone) values(3,7,1,5,0)");
+            DataRow row = Query("select * from IssueEmailNotificationTrigger").Rows[0];
+            row["NotificationTriggerID"] = 2;
+            IssueEmailNotificationTriggerAccess access = new IssueEmailNotificationTriggerAccess();
+            access.UpdateRecord(DBAccess.CreateInstance(), row);
+            Run(access);
+
+            DataTable saved = Query("select NotificationTriggerID,TriggeredByPerson from IssueEmailNotificationTrigger");
+            Assert.Equal(1, saved.Rows.Count);
+            Assert.Equal(2, saved.Rows[0]["NotificationTriggerID"]);
+            Assert.Equal(5, saved.Rows[0]["TriggeredByPerson"]);
+        }
+
+        [Fact]
+        public void AnEscalationEmailWhoseRuleChangedIsUpdated()
+        {
+            Execute("insert into IssueEscalationEmail(ProjectID,IssueID,EscalationRuleID,EscalationRuleActionID,Count,Ifdone) values(3,7,1,4,2,0)");
+            DataRow row = Query("select * from IssueEscalationEmail").Rows[0];
+            row["EscalationRuleID"] = 2;
+            row["Count"] = 3;
+            IssueEscalationEmailAccess access = new IssueEscalationEmailAccess();
+            access.UpdateRecord(DBAccess.CreateInstance(), row);
+            Run(access);
+
+            DataTable saved = Query("select EscalationRuleID,Count from IssueEscalationEmail");
+            Assert.Equal(1, saved.Rows.Count);
+            Assert.Equal(2, saved.Rows[0]["EscalationRuleID"]);
+            Assert.Equal(3, saved.Rows[0]["Count"]);
         }
     }
 }

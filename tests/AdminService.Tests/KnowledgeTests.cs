@@ -1,5 +1,6 @@
 using System.Data;
 using Xunit;
+using ZentaTix.WebService.BusinessLogic.AdminService.CustomerWebProtal;
 using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge;
 using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge.Folderclass;
 
@@ -29,6 +30,20 @@ namespace AdminService.Tests
             Assert.Equal(5, saved.Rows[0]["OwnerID"]);
             Assert.Equal(1, saved.Rows[0]["CanListKnowledgeItem"]);
             Assert.Equal(1, rights.GetFolderPriviledges(1, 1).Tables["KnowledgeFolderPriviledges"].Rows.Count);
+        }
+
+        [Fact]
+        public void PortalItemsAndPortalsDeletedOnTheKnowledgePortalAreRemoved()
+        {
+            Execute("insert into KBPortalItemsInCWP(ProjectID,KBItemTypeID,KBItemID,DisplayOrder,ItemDisplayName) values(1,2,3,1,'Printers');" +
+                    "insert into ProjectKBPortal(BaseProjectID,KBPortalID,KBPortalName) values(1,4,'Support')");
+            CustomerWebProtalLogic logic = new CustomerWebProtalLogic();
+            DataSet ds = logic.LoadKnowledgeProtal(1);
+            ds.Tables["KBPortalItemsInCWP"].Rows[0].Delete();
+            ds.Tables["ProjectKBPortal"].Rows[0].Delete();
+
+            Assert.True(logic.SaveKnowledgeProtal(ds));
+            Assert.Equal(0, Query("select * from KBPortalItemsInCWP").Rows.Count + Query("select * from ProjectKBPortal").Rows.Count);
         }
     }
 }
