@@ -59,8 +59,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 										   @quantityTo, 
 										   @unitPrice)");
 
-			// Every value, UnitPrice included, is sent as Int32. A fractional price in the row
-			// would be converted to a whole number or rejected.
+			// Every value but UnitPrice is sent as Int32; UnitPrice is sent as Double, so a
+			// fractional price in the row is kept.
 			sqlParameters=new IDataParameter[]
 						  {
 							dbAccess.GetParameter("@projectID",System.Data.DbType.Int32,dr["ProjectID"]),
@@ -69,7 +69,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 							dbAccess.GetParameter("@productUpgradeID",System.Data.DbType.Int32,dr["ProductUpgradeID"]),
 							dbAccess.GetParameter("@quantityFrom",System.Data.DbType.Int32,dr["QuantityFrom"]),
 							dbAccess.GetParameter("@quantityTo",System.Data.DbType.Int32,dr["QuantityTo"]),
-							dbAccess.GetParameter("@unitPrice",System.Data.DbType.Int32,dr["UnitPrice"])
+							dbAccess.GetParameter("@unitPrice",System.Data.DbType.Double,dr["UnitPrice"])
 						  };
 		}
 		/// <summary>
@@ -95,7 +95,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Sales.Access
 							dbAccess.GetParameter("@productUpgradeID",System.Data.DbType.Int32,dr["ProductUpgradeID"]), 
 							dbAccess.GetParameter("@quantityFrom",System.Data.DbType.Int32,dr["QuantityFrom"]), 
 							dbAccess.GetParameter("@quantityTo",System.Data.DbType.Int32,dr["QuantityTo"]), 
-							dbAccess.GetParameter("@unitPrice",System.Data.DbType.Int32,dr["UnitPrice"])
+							dbAccess.GetParameter("@unitPrice",System.Data.DbType.Double,dr["UnitPrice"])
 						  };
 
 		}
