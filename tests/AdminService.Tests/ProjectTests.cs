@@ -30,5 +30,13 @@ namespace AdminService.Tests
             Assert.Equal("Restored", Query("select ProjectName from Project where ProjectID=1").Rows[0][0]);
             Assert.Equal(600, Query("select PageWidth from GUIPages where ProjectID=1").Rows[0][0]);
         }
+
+        [Fact]
+        public void TheSettingTreeHoldsTheProjectsPages()
+        {
+            Execute(Template);
+            DataSet tree = new ProjectLogic().LoadSettingTree(1);
+            Assert.Equal("Main", tree.Tables["GUIPages"].Rows[0]["TabText"]);
+        }
     }
 }
