@@ -30,7 +30,7 @@ namespace DataAccess.Data
 
         public string GetCurrentUserInfo(string userName)
         {
-            return " UserName = " + userName;
+            return " UserName = '" + (userName ?? string.Empty).Replace("'", "''") + "'";
         }
 
         public string GetAllUserInfo()
