@@ -103,14 +103,14 @@ namespace DataAccess.Data
         public const string UPDATE_ACCOUNTTYPE_BYCLIENTID = "update AccountTable set ReserveString ='{0}' where ClientID ='{1}'";
 
         public const string INSERT_AccountTable_InitData = " insert into AccountTable (AccountCode,AccountName,AccountShortName,ClientID,ExternalAccountCode,OfficeCode, ReserveString," +
-            "CreateTime,TimeStamp,timestamp,Password,ClientNo,StockAccountSH,StockAccountSZ,DeleteFlag,  CreateUser) values ('{0}','{1}',null,'{2}','{2}',null,'{3}'," +
-            "getdate(),getdate(),null,'','','{4}','{5}',0,'{6}') " ;
+            "CreateTime,TimeStamp,Password,ClientNo,StockAccountSH,StockAccountSZ,DeleteFlag,  CreateUser) values ('{0}','{1}',null,'{2}','{2}',null,'{3}'," +
+            "getdate(),getdate(),'','','{4}','{5}',0,'{6}') " ;
 
 
         public const string INSERT_BailTable = "insert into BailTable (ClientID,BailRatioModelCode,StartDate,EndDate,MarketCode,UnderlyingIssueCode,IssueCode,SpeculationBailRatio, " +
-            "SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ReserveString,CreateTime,CreateUser,TimeStamp,timestamp ) " +
+            "SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ReserveString,CreateTime,CreateUser,TimeStamp ) " +
 "select '{0}' ,BailRatioModelCode,'{1}','{2}',MarketCode,UnderlyingIssueCode,IssueCode,SpeculationBailRatio,  " +
-"SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ReserveString,getdate(),'{3}',getdate(),null from BailRatioModelTable  ";
+"SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ReserveString,getdate(),'{3}',getdate() from BailRatioModelTable  ";
 
         public const string INSERT_AccountBailTable = "insert into AccountBailTable (AccountCode,BailRatioModelCode,StartDate,EndDate,MarketCode,UnderlyingIssueCode,IssueCode,SpeculationBailRatio, " +
             "SpeculationBailBalance,HedgeBailRatio,HedgeBailBalance,ReserveString,CreateTime,CreateUser,TimeStamp) " +
@@ -131,12 +131,12 @@ namespace DataAccess.Data
 "LowestTransferExpense,Commission,LowestCommission,ReserveString,getdate(),'{1}',getdate() from FareModelTable  ";
 
         public const string INSERT_FundStatusTable_initdata = "insert into FundStatusTable (AccountCode,UserID,OvernightDate,BasePriceLastPL,BasePricePL,AvailableFund,FareTotal, " +
-"BailBalance,CreditBalance,SuperadBalance,DropProfit,HoldProfit,ProfitFloat,RiskRate1,RiskRate2,CreateTime,CreateUser,TimeStamp, timestamp) " +
-"values ('{0}','{1}','{2}',{3},{4},{5},0,0,0,0,0,0,0,0,0,getdate(),'{6}',getdate(),null) ";
+"BailBalance,CreditBalance,SuperadBalance,DropProfit,HoldProfit,ProfitFloat,RiskRate1,RiskRate2,CreateTime,CreateUser,TimeStamp) " +
+"values ('{0}','{1}','{2}',{3},{4},{5},0,0,0,0,0,0,0,0,0,getdate(),'{6}',getdate()) ";
 
 public const string INSERT_FundStatusTable_initdata_WithCreditAmount = "insert into FundStatusTable (AccountCode,UserID,OvernightDate,BasePriceLastPL,BasePricePL,AvailableFund,FareTotal, " +
-"BailBalance,CreditBalance,SuperadBalance,DropProfit,HoldProfit,ProfitFloat,RiskRate1,RiskRate2,CreateTime,CreateUser,CreditAmount,TimeStamp, timestamp) " +
-"values ('{0}','{1}','{2}',{3},{4},{5},0,0,0,0,0,0,0,0,0,getdate(),'{6}',{7},getdate(),null) ";
+"BailBalance,CreditBalance,SuperadBalance,DropProfit,HoldProfit,ProfitFloat,RiskRate1,RiskRate2,CreateTime,CreateUser,CreditAmount,TimeStamp) " +
+"values ('{0}','{1}','{2}',{3},{4},{5},0,0,0,0,0,0,0,0,0,getdate(),'{6}',{7},getdate()) ";
 
         public const string Query_FundStatusTable_ByUserID = "select AccountCode,UserID,OvernightDate,BasePriceLastPL,BasePricePL,AvailableFund,FareTotal,BailBalance,CreditBalance,SuperadBalance, " +
             "DropProfit,HoldProfit,ProfitFloat,RiskRate1,RiskRate2,CreateUser,FrozenFund,UnFrozenFund from FundStatusTable where AccountCode='{0}' and OvernightDate ='{1}'";

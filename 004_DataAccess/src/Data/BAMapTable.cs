@@ -10,7 +10,7 @@ namespace DataAccess.Data
     {
 
         public const string INSERT_BAMapTable_initdata = @"insert into BAMapTable (BAMapID,KeyID1,KeyValue1,CreateTime,TimeStamp) values ('{0}','5','{0}',getdate(),getdate())";
-        public const string INSERT_UserBAMapTable_initdata = @"insert into UserBAMapTable (UserID,BAMapID,ReserveString,CreateTime,TimeStamp,timestamp,IndexOrder,CreateUser ) values('{0}','{1}','',getdate(),getdate(),null,1,'{2}') ";
+        public const string INSERT_UserBAMapTable_initdata = @"insert into UserBAMapTable (UserID,BAMapID,ReserveString,CreateTime,TimeStamp,IndexOrder,CreateUser ) values('{0}','{1}','',getdate(),getdate(),1,'{2}') ";
 
         private DataTable m_BAMapTable;
 

@@ -27,7 +27,7 @@ namespace DataAccess.Data
             string str = "";
             if ((CommonClass.ServerDBType == ServerDataBaseType.Oracle) || (CommonClass.ServerDBType == ServerDataBaseType.SqlServer))
             {
-                return "insert into CalendarTable (Date,DayOffFlag,Type,Comment,ReserveString,CreateTime,TimeStamp, timestamp) values ('{0}','{1}','{2}','','',getdate(),getdate(),null) ";
+                return "insert into CalendarTable (Date,DayOffFlag,Type,Comment,ReserveString,CreateTime,TimeStamp) values ('{0}','{1}','{2}','','',getdate(),getdate()) ";
             }
             if (CommonClass.ServerDBType == ServerDataBaseType.Sybase)
             {

@@ -25,10 +25,10 @@ namespace DataAccess.Data
         public const string DELETE_DTSCLIENTLOG_SYBASE = "delete from DTSClientLogTable Where convert(datetime,'{0}') > CreateTime";
         public const string DELETE_DTSCLIENTLOG_MYSQL = "delete from DTSClientLogTable Where CreateTime  < '{0}'";
         public const string DELETE_DTSCLIENTLOG_ORACAL = "delete from DTSClientLogTable Where CONVERT(DATETIME, CreateTime, 121) <= CONVERT(DATETIME, '{0}', 121) ";
-        public const string INSERT_SECTORCATEGORYTABLE = "insert into SectorCategoryTable (SectorCategoryID,SectorCategoryName,SectorCategoryLocalName,SectorNumber, ReserveString,CreateTime,TimeStamp,timestamp)values ({0},'{1}','{2}',{3},'{4}',getdate(),getdate(),null)";
-        public const string INSERT_SECTORHEADERTABLE_INIT = "insert into SectorHeaderTable (SectorCategoryID,SectorCode,SectorName,ReserveString, CreateTime,TimeStamp,timestamp) values ({0},{1},'{2}','{3}',getdate(),getdate(),null) ";
+        public const string INSERT_SECTORCATEGORYTABLE = "insert into SectorCategoryTable (SectorCategoryID,SectorCategoryName,SectorCategoryLocalName,SectorNumber, ReserveString,CreateTime,TimeStamp)values ({0},'{1}','{2}',{3},'{4}',getdate(),getdate())";
+        public const string INSERT_SECTORHEADERTABLE_INIT = "insert into SectorHeaderTable (SectorCategoryID,SectorCode,SectorName,ReserveString, CreateTime,TimeStamp) values ({0},{1},'{2}','{3}',getdate(),getdate()) ";
         public const string INSERT_SECTORHEADERTABLE = "insert into SectorHeaderTable (SectorCategoryID,SectorCode,SectorName,ReserveString,CreateTime,TimeStamp) select {0},max(SectorCode) + 1,'{1}','{2}',getdate(),getdate() from SectorHeaderTable ";
-        public const string INSERT_SECTORISSUETABLE = "insert into SectorIssueTable (SectorCategoryID,SectorCode,IssueCode,MarketCode,ReserveString, CreateTime,TimeStamp,timestamp) values ({0},{1},'{2}','{3}','',getdate(),getdate(),null)";
+        public const string INSERT_SECTORISSUETABLE = "insert into SectorIssueTable (SectorCategoryID,SectorCode,IssueCode,MarketCode,ReserveString, CreateTime,TimeStamp) values ({0},{1},'{2}','{3}','',getdate(),getdate())";
         public const string QUERY_SECTORCATEGORYTABLE = "select SectorCategoryID,SectorCategoryName,SectorCategoryLocalName,SectorNumber,ReserveString from SectorCategoryTable";
         public const string QUERY_SECTORHEADERTABLE = "select SectorCategoryID,SectorCode,SectorName,ReserveString from SectorHeaderTable";
         public const string QUERY_SECTORISSUETABLE = " select IssueCode, SectorName, si.SectorCategoryID from SectorIssueTable si inner join SectorHeaderTable sh on si.SectorCode = sh.SectorCode ";
