@@ -67,6 +67,19 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void ACachedValueWithMarkupCharactersIsReadBackAsWritten()
+        {
+            string file = BaseDataAccess.CacheFile("IssueMarketTable");
+            CommonData.SetDataToXml(IssueMarkets(new object[] { "600000", "SH", "A<B&C", 100, "" }), file);
+            DataTable dt = IssueMarkets();
+
+            new IssueMarketTableAccess().GetDateTableData(ref dt, file);
+
+            Assert.Single(dt.Rows);
+            Assert.Equal("A<B&C", dt.Rows[0]["MarketSystemCode"]);
+        }
+
+        [Fact]
         public void AMarkIsOnlyKeptForARowWithATimeStampAndUnknownTablesStartEmpty()
         {
             Assert.Equal("", GetDataTable.GetLastTimeStamp("RightsChangeTableAll"));
