@@ -2692,7 +2692,7 @@ namespace RaltaVo.Dialogs {
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
 
-                if (dtPwd.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dtPwd == null || dtPwd.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DataAccess.DTSClientLog.DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, string.Format("登录失败!登录号:{0}", CallBackClass.OwnerID), "");
                     BeginInvoke((EventHandler)((e, g) =>
@@ -2770,7 +2770,7 @@ namespace RaltaVo.Dialogs {
             if (dtPwd == null || dtPwd.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dtPwd.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dtPwd == null || dtPwd.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DataAccess.DTSClientLog.DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, "当前用户的密码状态未知,请联系系统管理员", "");
                     BeginInvoke((EventHandler)((e, g)=>{
@@ -2950,7 +2950,7 @@ namespace RaltaVo.Dialogs {
             if (dtPwd == null || dtPwd.Rows.Count == 0)
             {
                 log.DebugFormat("UserStateTable.Rows.Count:0 CPS:{0},SCS:{1},SSL:{2}", CallBackClass.IsConnectState, CallBackClass.IsConnectSCS, CallBackClass.IsConnectSSL);
-                if (dtPwd.Rows.Count < 1 && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
+                if ((dtPwd == null || dtPwd.Rows.Count < 1) && CallBackClass.IsConnectState && CallBackClass.IsConnectSCS && CallBackClass.IsConnectSSL)
                 {
                     DataAccess.DTSClientLog.DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID,
                                                 string.Format("登录失败，原因：当前用户的密码状态未知,登录号:{0}", CallBackClass.OwnerID), "");
