@@ -1076,7 +1076,7 @@ namespace RaltaVo.Dialogs {
                     }
                     else
                     {
-                        string controlDisplayTxt = GetControlDISPLAY(cobInvestorIDList.Style);
+                        string controlDisplayTxt = GetControlDISPLAY(cobInvestorIDList.Style ?? "");
                         if (controlDisplayTxt == "NONE")
                         {
                             if (txtUserName != null)
