@@ -204,6 +204,21 @@ namespace VELRITOR.Tests
         }
 
         [Fact]
+        public void DecliningToFillAYearLeavesTheCalendarsUsable()
+        {
+            CalendarManagerDialog dialog = Open<CalendarManagerDialog>("ShowCalendarManagerDialog");
+            MPK_Calendar calendar = Session.Get<MPK_Calendar>(dialog, "mpK_Calendar1");
+            Tools.Tests.Dialogs.Pump(() => calendar.Enabled);
+            calendar.SelectedDate = new DateTime(2090, 6, 15);   // a year the stand-in holds no days of
+            List<string> told = Answering(() => dialog.GetType().GetMethod("monthCalendar1_KeyDown", Session.Any)
+                .Invoke(dialog, new object[] { null, new KeyEventArgs(Keys.Down) }), DialogResult.No);
+            bool usable = calendar.Enabled;
+            dialog.Close();
+            Assert.Equal(new[] { "2090年的初始数据没有，要插入初始数据吗?" }, told);
+            Assert.True(usable);
+        }
+
+        [Fact]
         public void PrivilegesGrantedToTheUserAndToHisGroupHold()
         {
             FunctionListManagerForm form = OpenPrivileges();
