@@ -38,5 +38,26 @@ namespace VELRITOR.Tests
             Assert.Equal(new[] { "A001" }, accounts);
             Assert.Equal(accounts, listed);
         }
+
+        [Fact]
+        public void EachOrderOfAnImportedTemplateIsStoredOnce()
+        {
+            string model = CallBackClass.GetInventoryModelID();
+            DataTable imported = GetDataTable.GetExportInventoryOrderTable();
+            imported.Rows.Add(1, "IF2401", "IF2401", "CF", "CF", "期货", "1", "买", "3521.4", "A001");
+            TemplateDialog dialog = new TemplateDialog(TemplateDialog.TemplateActionType.Import) { InventoryModelID = model, ImportDataDT = imported };
+            dialog.Shown += (s, e) =>
+            {
+                dialog.textBoxName.Text = "T" + model;
+                Session.Get<Button>(dialog, "buttonOK").PerformClick();
+            };
+            Timer limit = new Timer { Interval = 60000, Enabled = true };   // the dialog never closes by itself without the mend's UI-thread callback
+            limit.Tick += (s, e) => { dialog.ControlBox = true; dialog.Close(); };
+            DialogResult result = Tools.Tests.Dialogs.While(dialog, box => true);
+            limit.Dispose();
+            string sql = "select IssueCode from InventoryOrderTable where InventoryModelID = '" + model + "'";
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(1, new CommonAccess().QueryCommonTableSyncDBLib(CallBackClass.ClientSession, sql, "_Query").Rows.Count);
+        }
     }
 }
