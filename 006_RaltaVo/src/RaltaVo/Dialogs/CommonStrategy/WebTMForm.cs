@@ -381,7 +381,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
                 {
                     return;
                 }
-                if (loginDiv.Style.ToLower().IndexOf("DISPLAY: none".ToLower()) < 0)
+                if ((loginDiv.Style ?? "").ToLower().IndexOf("DISPLAY: none".ToLower()) < 0)
                 {
                     webBrowserStrategy.Document.InvokeScript("SetLoginDivStatus", new object[] { false });
                 }
