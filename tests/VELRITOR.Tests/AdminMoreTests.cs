@@ -77,5 +77,38 @@ namespace VELRITOR.Tests
                 CallBackClass.OwnerType = ownerType;
             }
         }
+
+        /// <summary>Clearing the admin's own strategy password leaves another user's password of the same strategy alone.</summary>
+        [Fact]
+        public void ClearingAStrategysPasswordKeepsAnotherUsersPasswordOfIt()
+        {
+            const string where = " where PortfolioID = 'P1' and StrategyID = 'S1002' and SVNVersion = '1'";
+            Modify("update DTSUserPortfolioStrategyTable set Password = 'secret'" + where + " and UserID = 'demo'");
+            Modify("insert into DTSUserPortfolioStrategyTable (UserID, PortfolioID, StrategyID, SVNVersion, Password) values ('keyuser', 'P1', 'S1002', '1', 'other')");
+            string ownerType = CallBackClass.OwnerType;
+            CallBackClass.OwnerType = "5";
+            try
+            {
+                Assert.Equal("true", SMIPCExecutor.GetInstance().ExecuteSMCommand("StartUserPSVPasswordManagerForm"));
+                Tools.Tests.Dialogs.Pump(() => Application.OpenForms.OfType<UserPSVPasswordManagerForm>().Any(f => f.Visible));
+                UserPSVPasswordManagerForm form = Application.OpenForms.OfType<UserPSVPasswordManagerForm>().Single();
+                DataGridView grid = Session.Get<DataGridView>(form, "dataGridViewPSV4L2C");
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StrategyID"].Value.ToString().Trim() == "S1002").Selected = true;
+                Answering(() =>
+                {
+                    Session.Get<Button>(form, "buttonShow").PerformClick();
+                    Session.Get<Button>(form, "buttonSave").PerformClick();
+                }, DialogResult.Yes);
+                form.Close();
+                Assert.Equal("", Value("select trim(Password) as Password from DTSUserPortfolioStrategyTable" + where + " and UserID = 'demo'"));
+                Assert.Equal("other", Value("select Password from DTSUserPortfolioStrategyTable" + where + " and UserID = 'keyuser'"));
+            }
+            finally
+            {
+                CallBackClass.OwnerType = ownerType;
+                Modify("delete from DTSUserPortfolioStrategyTable" + where + " and UserID = 'keyuser'");
+            }
+        }
     }
 }
