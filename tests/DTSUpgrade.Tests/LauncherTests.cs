@@ -123,6 +123,15 @@ namespace DTSUpgrade.Tests
         }
 
         [Fact]
+        public void AnOlderFileSetWhoseLaterPartIsHigherIsNotInstalled()
+        {
+            using (UpdateServer server = new UpdateServer("0.1.0.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }))
+            {
+                Assert.Equal(new[] { "old", "1.0.0.0.1", "True" }, Update(server));
+            }
+        }
+
+        [Fact]
         public void AFileSetWithAFileMissingFromItsZipRollsBackTheFilesAlreadyReplaced()
         {
             using (UpdateServer server = new UpdateServer("1.0.1.0.1", new[] { "UpdateProbe.txt", "UpdateProbe.txt", "new" }, new[] { "Missing.txt", "Other.txt", "text" }))
