@@ -813,7 +813,7 @@ namespace RaltaVo.Common
                         CallBackClass.OwnerIsManager = true;
                     }
                     else { CallBackClass.OwnerIsManager = false; }
-                    CallBackClass.IsGetLocalData = checkBoxIsGetLocalData.Checked;
+                    CallBackClass.IsGetLocalData = checkBoxIsGetLocalData != null && checkBoxIsGetLocalData.Checked;
                     CallBackClass.SCSIsInit = true;
                     this.m_ConnectionName = this.remoteHostComboBox.Text;
                     return true;
@@ -976,7 +976,7 @@ namespace RaltaVo.Common
                         initStatus();
                         return false;
                     }
-                    CallBackClass.IsGetLocalData = checkBoxIsGetLocalData.Checked;
+                    CallBackClass.IsGetLocalData = checkBoxIsGetLocalData != null && checkBoxIsGetLocalData.Checked;
                     CallBackClass.SCSIsInit = true;
                     this.m_ConnectionName = this.remoteHostComboBox.Text;
                     DTSClientLogHelper.GetInstance().WriteDTSClientLog(CallBackClass.OwnerID, string.Format("登录成功!登录号:{0}", textBoxUserID.Text), string.Empty);
@@ -1015,6 +1015,7 @@ namespace RaltaVo.Common
                 m_IsStopReconectSCS = false;
                 SetLabelText("系统正在搜索服务器......");
                 MethodFormCppDll.initializeDBLibReplay(CallBackClass.ModifDataCallBackMethod, CallBackClass.QueryDataCallBack);
+                m_connectStr = this.remoteHostComboBox.SelectedValue != null ? this.remoteHostComboBox.SelectedValue.ToString() : m_connectStr;
                 string[] strTemp = m_connectStr.Split(new char[] { '|' });
                 if (CallBackClass.IsuserLB > 0)
                 {
@@ -1184,6 +1185,10 @@ namespace RaltaVo.Common
 
         public void ShowCurrentVersionInfo()
         {
+            if (statusStrip1 == null || toolStripStatusLabelMsg == null || toolStripStatusLabelVersion == null)
+            {
+                return;
+            }
             if (m_currentVersion != "")
             {
                 toolStripStatusLabelVersion.Text = String.Format("版本:{0}", m_currentVersion);
