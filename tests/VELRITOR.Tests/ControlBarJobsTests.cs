@@ -217,6 +217,70 @@ namespace VELRITOR.Tests
             }
         }
 
+        /// <summary>The Studio's -OpenSM line, its strategy's name holding a space ("Choose Stock", quoted as the Studio quotes it):
+        /// the bar takes the whole quoted list, and the strategy's monitor draws its layout.</summary>
+        [Fact]
+        public void AStudiosOpenSMLineWithASpaceInTheStrategysNameOpensItsMonitor()
+        {
+            IntPtr handle = session.Bar.Handle;
+            Call("DoSM4StrategyStudio", " -OpenSM \"" + LocalStrategy(ClientMode.MonitorStrategy, "db5f48ecde164902997deb77029d9e3b", "Choose Stock") + "\"");
+            LuaFrameWork.SMGui.MainForm monitor = null;
+            DataGridView quotes = null;
+            Tools.Tests.Dialogs.While(() => Tools.Tests.Dialogs.Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null
+                && (quotes = Quotes(monitor)) != null && quotes.Rows.Count == 2), f => !(f is LuaFrameWork.SMGui.MainForm));   // a box the monitor shows is closed
+            try
+            {
+                Assert.NotNull(quotes);
+                Assert.Equal(2, quotes.Rows.Count);
+            }
+            finally
+            {
+                foreach (LuaFrameWork.SMGui.MainForm open in Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().ToArray()) CloseMonitor(open);
+            }
+        }
+
+        /// <summary>An -OpenSM list of two local strategies whose first is open already: that one is brought to the front and the
+        /// second still opens.</summary>
+        [Fact]
+        public void AnOpenSMListOpensItsNextStrategyWhenItsFirstIsOpenAlready()
+        {
+            IntPtr handle = session.Bar.Handle;
+            string first = "db5f48ecde164902997deb77029d9e3b", second = "0c2d4be6a1f14b7e9d3c5a8f7e6b1d20";
+            Func<string, bool> open = guid => LuaFrameWork.SMGui.BaseForm.DicSystemDataHanlder.Values.Any(h => h.StrategyGUID == guid && h.MainFormInstance != null);
+            object loggedIn = session.Bar.GetType().GetField("m_isLoginSuccess", Session.Any).GetValue(session.Bar);
+            Call("SubThreadOpenSM", LocalStrategy(ClientMode.MonitorStrategy, first, "ChooseStock"));
+            Tools.Tests.Dialogs.Pump(() => open(first));
+            try
+            {
+                Set("m_isLoginSuccess", true);   // the bar's own log-in, which this mode waits for
+                Call("OpenSMWithParameters", LocalStrategy(ClientMode.MonitorStrategyWithLog, first, "ChooseStock") + ";"
+                    + LocalStrategy(ClientMode.MonitorStrategyWithLog, second, "ChooseStock"));
+                Assert.True(Tools.Tests.Dialogs.Pump(() => open(second)));
+            }
+            finally
+            {
+                Set("m_isLoginSuccess", loggedIn);
+                foreach (LuaFrameWork.SMGui.MainForm monitor in Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().ToArray()) CloseMonitor(monitor);
+            }
+        }
+
+        /// <summary>A local strategy's -OpenSM entry: the backtest folder's ChooseStock, run in the local Lua VM.</summary>
+        private static string LocalStrategy(ClientMode mode, string guid, string name)
+        {
+            string dir = Application.StartupPath + @"\lua\backtest\";
+            return string.Join(",", (int)mode, guid, name, "1.0.0801", dir + "ChooseStock.xml", dir + "ChooseStock.lua",
+                (int)LuaFrameWork.LocalLuaVM.StrategyRunMode.PureLuaLocal, "", "", "", 0, 0, 1000, 700);
+        }
+
+        /// <summary>Closes a monitor as its user closes it, the exit question (the newest box) answered yes.</summary>
+        private static void CloseMonitor(LuaFrameWork.SMGui.MainForm monitor)
+        {
+            monitor.Close();
+            LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox box = Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().LastOrDefault();
+            if (box != null) ((Button)box.AcceptButton).PerformClick();
+            Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
+        }
+
         /// <summary>The Studio's backtest (策略回测, as its 回测 menu opens it): 回测 on the chart's tool bar starts
         /// the server strategy published for it (the web service's map) and opens the test monitor on it.</summary>
         [Fact]
