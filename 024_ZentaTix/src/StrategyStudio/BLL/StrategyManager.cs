@@ -892,12 +892,10 @@ namespace StrategyStudio.BLL
                     if (string.IsNullOrEmpty(category))
                     {
                         XmlNode noCategoryNode = myStrategyDoc.SelectSingleNode("InvestmentDatabase/Strategys[@type='LocalStrategy']/Strategy");
-                        // All direct children are compared by inner text, including Category and
-                        // UserModel elements. A category whose whole text equals the path would
-                        // match too.
+                        // Only direct gDTSFile children are compared by inner text.
                         foreach (XmlNode xmlNode in noCategoryNode.ChildNodes)
                         {
-                            if (xmlNode.InnerText == strategyPath)
+                            if (xmlNode.Name == "gDTSFile" && xmlNode.InnerText == strategyPath)
                             {
                                 noCategoryNode.RemoveChild(xmlNode);
                                 myStrategyDoc.Save(filePath);
