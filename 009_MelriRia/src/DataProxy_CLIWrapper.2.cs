@@ -50,14 +50,6 @@ namespace MelriRia
         }
 
         /// <summary>
-        /// The connection settings the proxy works with: the install folder it was started from.
-        /// </summary>
-        private string GetConfigString()
-        {
-            return "app_path=" + AppDomain.CurrentDomain.BaseDirectory;
-        }
-
-        /// <summary>
         /// 创建代理根节点；ProxyRootIsCreated 在根节点就绪后触发
         /// </summary>
         /// <returns>根节点ID，0 或负数为失败</returns>
