@@ -121,7 +121,7 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
         {
             get
             {
-                // Check state is written back as 1 or 0 into CheckBoxColumn by item position
+                // Check state is written back as 1 or 0 into CheckBoxColumn of each item's row
                 // before the view is returned, so callers read the current checks.
                 if (m_sCheckBoxColumn != "")
                 {
@@ -129,9 +129,9 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
                     for (int i = 0; i < this.Items.Count; i++)
                     {
                         li = this.Items[i];
-                        if (m_dv[i] != null)
+                        if (li.Tag is DataRow)
                         {
-                            DataRowView dr = m_dv[i];
+                            DataRow dr = (DataRow)li.Tag;
                             dr[m_sCheckBoxColumn] = li.Checked ? 1 : 0;
                         }
                     }
@@ -157,17 +157,17 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
                 if (m_sCheckBoxColumn != "")
                 {
                     ListViewItem li = null;
-                    for (int i = 0; i < m_dv.Count; i++)
+                    for (int i = 0; i < this.Items.Count; i++)
                     {
                         li = this.Items[i];
                         if (li != null)
                         {
-                            DataRowView dr = m_dv[i];
+                            DataRow dr = li.Tag as DataRow;
                             if (dr != null)
                             {
                                 // Only a value of 1 checks an item. Other values leave it
                                 // unchecked as created.
-                                if (Convert.ToInt32(dr[m_sCheckBoxColumn]) == 1)
+                                if (dr[m_sCheckBoxColumn] != DBNull.Value && Convert.ToInt32(dr[m_sCheckBoxColumn]) == 1)
                                 {
                                     li.Checked = true;
                                 }
@@ -181,10 +181,12 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
 
         private void DataBinding(DataView dvData)
         {
-            // A table without rows returns before clearing, leaving the existing items and sorter
-            // in place.
+            // A table without rows clears the items and returns, leaving the sorter in place.
             if (dvData.Table.Rows.Count < 1)
+            {
+                this.Items.Clear();
                 return;
+            }
 
             // Suppresses repainting while items are added.
             BeginUpdate();
@@ -314,6 +316,7 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
                 string[] sArray = (string[])itemValues.ToArray(typeof(string));
 
                 li = new ListViewItem(sArray);
+                li.Tag = dr;
                 this.Items.Add(li);
             }
         }
