@@ -33,7 +33,7 @@ namespace Pridedor.Liger.Utils.Compress
         {
             try
             {
-                using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     byte[] filebuf = new byte[fs.Length];
                     fs.Read(filebuf, 0, filebuf.Length);
