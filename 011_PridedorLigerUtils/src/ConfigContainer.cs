@@ -200,7 +200,7 @@ namespace Pridedor.Liger.Utils
                 rwLock.AcquireWriterLock(-1);
 
                 // Only properties whose type is string are taken, and the value stored is the
-                // property's DefaultValue. The overwrite rule is the same as in AddConfig.
+                // property's configured value. The overwrite rule is the same as in AddConfig.
                 Action<SettingsProperty> action = null;
 
                 //  値を上書きするか
@@ -209,7 +209,7 @@ namespace Pridedor.Liger.Utils
                     action = (property) =>
                     {
                         config.Remove(property.Name);
-                        config.Add(property.Name, (string)property.DefaultValue);
+                        config.Add(property.Name, (string)settings[property.Name]);
                     };
                 }
                 else
@@ -217,7 +217,7 @@ namespace Pridedor.Liger.Utils
                     action = (property) =>
                     {
                         if (false == config.ContainsKey(property.Name))
-                            config.Add(property.Name, (string)property.DefaultValue);
+                            config.Add(property.Name, (string)settings[property.Name]);
                     };
                 }
 
