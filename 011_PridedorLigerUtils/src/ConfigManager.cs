@@ -139,7 +139,7 @@ namespace Pridedor.Liger.Utils
             get
             {
                 ConfigModule ret;
-                if (config.ContainsKey(key))
+                if (ContainsKeyLocked(key))
                 {
                     try
                     {
@@ -156,7 +156,10 @@ namespace Pridedor.Liger.Utils
                     try
                     {
                         rwLock.AcquireWriterLock(500);
-                        config[key] = new ConfigModule();
+                        if (!config.ContainsKey(key))
+                        {
+                            config[key] = new ConfigModule();
+                        }
                         ret = config[key];
                     }
                     finally
@@ -165,6 +168,19 @@ namespace Pridedor.Liger.Utils
                     }
                 }
                 return ret;
+            }
+        }
+
+        private bool ContainsKeyLocked(string key)
+        {
+            try
+            {
+                rwLock.AcquireReaderLock(500);
+                return config.ContainsKey(key);
+            }
+            finally
+            {
+                rwLock.ReleaseReaderLock();
             }
         }
 
