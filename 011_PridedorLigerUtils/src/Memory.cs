@@ -29,7 +29,7 @@ namespace Pridedor.Liger.Utils
         public static long GetUsedMemoryWaitGarbageCollection()
         {
             // gc ∑Ø¿Ã ªÁøÎ∏ﬁ∏∏Æ ø° ∆˜«‘µ«¡ˆ æ ±‚∂ßπÆø° ¡ˆ¡ˆ∆ƒø° ∆˜«‘∆ƒ ¡˚¥œ¥Ÿ.
-            return GC.GetTotalMemory(false);
+            return GC.GetTotalMemory(true);
         }
     }
 }
