@@ -86,17 +86,25 @@ namespace Pridedor.Liger.Utils
 		/// <returns></returns>
 		public List<KeyValuePair<K, V>> GetRange(K endKey)
 		{
-			// This read takes no lock, so it can observe a list that Add is changing. If endKey is
+			// This read takes the reader lock, so it cannot observe a list that Add is changing. If endKey is
 			// absent, the whole list is returned; otherwise the slice runs from the start up to
 			// and including the first matching key.
-			int endindexof = keyList.IndexOf(endKey);
-			if (endindexof == -1)
+			lockObject.AcquireReaderLock(waitTimeSpan);
+			try
 			{
-				return dataList.GetRange(0, dataList.Count);
+				int endindexof = keyList.IndexOf(endKey);
+				if (endindexof == -1)
+				{
+					return dataList.GetRange(0, dataList.Count);
+				}
+				else
+				{
+					return dataList.GetRange(0, endindexof + 1);
+				}
 			}
-			else
+			finally
 			{
-				return dataList.GetRange(0, endindexof + 1);
+				lockObject.ReleaseReaderLock();
 			}
 		}
 
@@ -111,27 +119,35 @@ namespace Pridedor.Liger.Utils
 		{
 			int startindex = 0;
 			int endindex = 0;
-			startindex = keyList.IndexOf(startKey);
-
-			// An unknown start key falls back to a slice from the beginning up to endKey.
-			if (startindex == -1)
+			lockObject.AcquireReaderLock(waitTimeSpan);
+			try
 			{
-				return GetRange(endKey);
+				startindex = keyList.IndexOf(startKey);
+
+				// An unknown start key falls back to a slice from the beginning up to endKey.
+				if (startindex == -1)
+				{
+					return GetRange(endKey);
+				}
+
+				// The end key is searched only from the start index onward, so an earlier duplicate of
+				// endKey is ignored. With keys A,B,C,D and range B..C, startindex=1 and endindex=2,
+				// giving 2 items.
+				endindex = keyList.IndexOf(endKey, startindex);
+
+				if (endindex != -1)
+				{
+					return dataList.GetRange(startindex, endindex - startindex + 1);
+				}
+				else
+				{
+					// A missing end key makes the slice run from the start key to the end of the list.
+					return dataList.GetRange(startindex, dataList.Count - startindex);
+				}
 			}
-
-			// The end key is searched only from the start index onward, so an earlier duplicate of
-			// endKey is ignored. With keys A,B,C,D and range B..C, startindex=1 and endindex=2,
-			// giving 2 items.
-			endindex = keyList.IndexOf(endKey, startindex);
-
-			if (endindex != -1)
+			finally
 			{
-				return dataList.GetRange(startindex, endindex - startindex + 1);
-			}
-			else
-			{
-				// A missing end key makes the slice run from the start key to the end of the list.
-				return dataList.GetRange(startindex, dataList.Count - startindex);
+				lockObject.ReleaseReaderLock();
 			}
 		}
 		#endregion
