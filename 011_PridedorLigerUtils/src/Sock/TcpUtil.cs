@@ -113,7 +113,10 @@ namespace Pridedor.Liger.Utils.Sock
                     {
                         hex.Append(hexadecimal[i] + "" + hexadecimal[i + 1] + "-");
                     }
-                    target = hex.ToString().Substring(0, hex.Length-1);
+                    if (hex.Length > 0)
+                    {
+                        target = hex.ToString().Substring(0, hex.Length-1);
+                    }
                 }
                 
 
