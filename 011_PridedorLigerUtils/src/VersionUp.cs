@@ -54,6 +54,8 @@ namespace Pridedor.Liger.Utils
                 proc.StartInfo.CreateNoWindow = true;           // コンソール・ウィンドウを開かない
 
                 proc.Start();                                  // プロセス開始
+                proc.StandardInput.Close();
+                proc.StandardOutput.ReadToEnd();
                 // Blocks the calling thread until xcopy exits.
                 proc.WaitForExit();                              // プロセス終了まで待機
             }
