@@ -85,15 +85,18 @@ namespace ZentaTix.Windows.Framework.Utility
 		public static string GetRightHTML(string disorderedHTML)
 		{						
 			// Returns the input unchanged when HaveHTMLTagText is false; otherwise the loop runs
-			// until that check fails, each pass stripping tags and then restoring &lt;, &gt; and
-			// &amp;, so entity-encoded markup turns into real tags for the next pass.
+			// until that check fails or a pass no longer changes the text, each pass stripping tags
+			// and then restoring &lt;, &gt; and &amp;, so entity-encoded markup turns into real tags
+			// for the next pass.
 			if (HaveHTMLTagText(disorderedHTML))
 			{
 				string RightHTML = disorderedHTML;
 				while (HaveHTMLTagText(RightHTML))
 				{
+					string previousHTML = RightHTML;
 					RightHTML = GetValueText(RightHTML);
 					RightHTML = RemoveHTMLTagText(RightHTML);
+					if (RightHTML == previousHTML) { break; }
 				}
 
 				return RightHTML;
@@ -144,9 +147,10 @@ namespace ZentaTix.Windows.Framework.Utility
 			{
 				foreach (Match matchTmp in Regex.Matches(tmpString, "<font(.|\\r\\n)+?size=(\\d+)>", RegexOptions.IgnoreCase))
 				{
-					// Replaces every occurrence of the size digits in the whole text, not only
-					// inside the matched tag.
-					tmpString = tmpString.Replace(matchTmp.Groups[2].Value, "$FONTSIZE$");					
+					// Replaces the size digits only inside the matched tag.
+					int sizeStart = matchTmp.Groups[2].Index - matchTmp.Index;
+					string newTag = matchTmp.Value.Substring(0, sizeStart) + "$FONTSIZE$" + matchTmp.Value.Substring(sizeStart + matchTmp.Groups[2].Length);
+					tmpString = tmpString.Replace(matchTmp.Value, newTag);					
 				}
 			}
 
