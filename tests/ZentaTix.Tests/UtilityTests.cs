@@ -70,8 +70,8 @@ namespace ZentaTix.Tests
             fields.Rows.Add(12, "D", "not in", "3");
 
             Assert.Equal(
-                "Select Issue.IssueID From Issue Left Join IssueCustomerFieldExt On Issue.ProjectID = IssueCustomerFieldExt.ProjectID AND Issue.IssueID = IssueCustomerFieldExt.IssueID Where Issue.ProjectID = 7 AND "
-                + "  (Issue.IssueID like N'%O''Brien%')  AND  (TaskID in(1,2))  OR  (Issue.Priority not in (3))  AND (1=1) ",
+                "Select Issue.IssueID From Issue Left Join IssueCustomerFieldExt On Issue.ProjectID = IssueCustomerFieldExt.ProjectID AND Issue.IssueID = IssueCustomerFieldExt.IssueID Where Issue.ProjectID = 7 AND ("
+                + "  (Issue.IssueID like N'%O''Brien%')  AND  (TaskID in(1,2))  OR  (Issue.Priority not in (3))  AND (1=1) )",
                 QueryHelper.GetQueryString(ds));
         }
 
@@ -80,7 +80,7 @@ namespace ZentaTix.Tests
         {
             DataSet ds = Rule("A");
             ds.Tables["EmailRuleConditionFields"].Rows.Add(2509, "A", "in (0)) or (1=1", "1");
-            Assert.EndsWith("Where Issue.ProjectID = 7 AND  (1=1) ", QueryHelper.GetQueryString(ds));
+            Assert.EndsWith("Where Issue.ProjectID = 7 AND ( (1=1) )", QueryHelper.GetQueryString(ds));
 
             ds.Tables.Remove("GUIFields");
             Assert.Equal("", QueryHelper.GetQueryString(ds));

@@ -77,7 +77,7 @@ namespace ZentaTix.Windows.Framework.Utility
             // The left join lets custom field columns from IssueCustomerFieldExt be used in
             // conditions even when an issue has no row there.
             if(logicExpression.Trim() != string.Empty)
-                logicExpression = "Select Issue.IssueID From Issue Left Join IssueCustomerFieldExt On Issue.ProjectID = IssueCustomerFieldExt.ProjectID AND Issue.IssueID = IssueCustomerFieldExt.IssueID Where Issue.ProjectID = " + projectID +" AND " + logicExpression;
+                logicExpression = "Select Issue.IssueID From Issue Left Join IssueCustomerFieldExt On Issue.ProjectID = IssueCustomerFieldExt.ProjectID AND Issue.IssueID = IssueCustomerFieldExt.IssueID Where Issue.ProjectID = " + projectID +" AND (" + logicExpression + ")";
             //逻辑表达式得到解析
             return logicExpression;
         }
@@ -348,15 +348,19 @@ namespace ZentaTix.Windows.Framework.Utility
                 case "datediff":
                     if (!IsDayCount(fieldValue)) return string.Empty;
                     v = fieldValue.Split(new string[]{"and"},StringSplitOptions.RemoveEmptyEntries);
+                    if (v.Length == 0) return string.Empty;
                     if (v.Length == 2)
                     {
                         // For "7and3", this keeps rows whose date is within 7 days of three days
-                        // ago. DateTime.Now is inserted using the current culture's text format.
-                        strReturnValue = " (ABS(DATEDIFF(day," + columnName + ",'" + DateTime.Now.AddDays(-int.Parse(v[1])) + "'))<" + v[0] + ")";
+                        // ago. The date is inserted in an ISO 8601 format that reads the same
+                        // under any culture.
+                        int offset;
+                        if (!int.TryParse(v[1], out offset)) return string.Empty;
+                        strReturnValue = " (ABS(DATEDIFF(day," + columnName + ",'" + DateTime.Now.AddDays(-offset).ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'))<" + v[0] + ")";
                     }
                     else
                     {
-                        strReturnValue = " (ABS(DATEDIFF(day," + columnName + ",'" + DateTime.Now + "'))<" + v[0] + ")";
+                        strReturnValue = " (ABS(DATEDIFF(day," + columnName + ",'" + DateTime.Now.ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'))<" + v[0] + ")";
                     }
                     break;
                 case "between":
@@ -408,7 +412,7 @@ namespace ZentaTix.Windows.Framework.Utility
                     }
                     if (strJuge[0].Equals("none") && strJuge.Length == 2)
                     {
-                        typeStr = " ((IssueTitle not like N'%" + strJuge[1] + "%') or (IssueDescription not like N'%" + strJuge[1] + "%')) ";
+                        typeStr = " ((IssueTitle not like N'%" + strJuge[1] + "%') and (IssueDescription not like N'%" + strJuge[1] + "%')) ";
                     }
                     if (strJuge[0].Equals("exac") && strJuge.Length == 2)
                     {
@@ -590,6 +594,7 @@ namespace ZentaTix.Windows.Framework.Utility
             string changeBy = dr["ChangeBy"].ToString();
             int fieldType = 0;
             if(!(dr["DateType"]==System.DBNull.Value)) fieldType = (int) dr["DateType"];
+            if (fieldType == 1 && dr["DateValue"].ToString().Split(new string[]{"and"},StringSplitOptions.RemoveEmptyEntries).Length == 0) fieldType = 0;
             string [] TempStrings;
 
             // Changes To is a value list of TransitionIDs.
@@ -644,11 +649,13 @@ namespace ZentaTix.Windows.Framework.Utility
                 {
                     if (TempValues.Length == 2)
                     {
-                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.AddDays(-int.Parse(TempValues[1])) +"'))<" + TempValues[0] + ")";
+                        int offset;
+                        if (!int.TryParse(TempValues[1], out offset)) return string.Empty;
+                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.AddDays(-offset).ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) +"'))<" + TempValues[0] + ")";
                     }
                     else
                     {
-                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now +"'))<" + TempValues[0] + ")";
+                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) +"'))<" + TempValues[0] + ")";
                     }
                 }
                 else
@@ -673,7 +680,8 @@ namespace ZentaTix.Windows.Framework.Utility
             }
             if(!(dr["WorkFlowID"]==System.DBNull.Value))
             {
-                strRetValue =" ((WorkFlowID=" + dr["WorkFlowID"].ToString() + ") AND " + strRetValue + ") ";
+                if(strRetValue == string.Empty) strRetValue = " (WorkFlowID=" + dr["WorkFlowID"].ToString() + ") ";
+                else strRetValue =" ((WorkFlowID=" + dr["WorkFlowID"].ToString() + ") AND " + strRetValue + ") ";
             }
             return strRetValue;
         }
@@ -685,6 +693,7 @@ namespace ZentaTix.Windows.Framework.Utility
             string changeBy = dr["ChangeBy"].ToString();
             int fieldType = 0;
             if(!(dr["DateType"]==System.DBNull.Value)) fieldType = (int) dr["DateType"];
+            if (fieldType == 1 && dr["DateValue"].ToString().Split(new string[]{"and"},StringSplitOptions.RemoveEmptyEntries).Length == 0) fieldType = 0;
             string [] TempStrings;
             string tempSAll = "";
             string tempS = "";
@@ -762,11 +771,13 @@ namespace ZentaTix.Windows.Framework.Utility
                 {
                     if (TempValues.Length == 2)
                     {
-                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.AddDays(-int.Parse(TempValues[1])) +"'))<" + TempValues[0] + ")";
+                        int offset;
+                        if (!int.TryParse(TempValues[1], out offset)) return string.Empty;
+                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.AddDays(-offset).ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) +"'))<" + TempValues[0] + ")";
                     }
                     else
                     {
-                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now +"'))<" + TempValues[0] + ")";
+                        curStr = " (ABS(DATEDIFF(day,DateChanged,'" + DateTime.Now.ToString("yyyy-MM-dd'T'HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) +"'))<" + TempValues[0] + ")";
                     }
                 }
                 else
@@ -789,7 +800,8 @@ namespace ZentaTix.Windows.Framework.Utility
             }
             if(!(dr["WorkFlowID"]==System.DBNull.Value))
             {
-                strRetValue =" ((WorkFlowID=" + dr["WorkFlowID"].ToString() + ") AND " + strRetValue + ") ";
+                if(strRetValue == string.Empty) strRetValue = " (WorkFlowID=" + dr["WorkFlowID"].ToString() + ") ";
+                else strRetValue =" ((WorkFlowID=" + dr["WorkFlowID"].ToString() + ") AND " + strRetValue + ") ";
             }
             return strRetValue;
         }
