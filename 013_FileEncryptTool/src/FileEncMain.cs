@@ -302,7 +302,8 @@ namespace FileEncryptTool
                 if (Path.GetExtension(sz) != ".zip")
                 {
                     reBool = GetZipFile(sz, sz + ".zip");
-                    File.Delete(sz);
+                    if (reBool)
+                        File.Delete(sz);
                 }
 
                 if (progressBar1.Value < progressBar1.Maximum)
@@ -323,7 +324,8 @@ namespace FileEncryptTool
                 if (Path.GetExtension(sz) != ".zip")
                 {
                     reBool = GetZipFile(sz, sz + ".zip");
-                    File.Delete(sz);
+                    if (reBool)
+                        File.Delete(sz);
                 }
 
 
