@@ -249,10 +249,10 @@ namespace LoginSSHelper.Forms
                     }
                 }
 
-                this.cbxCounterPartyCode.DataSource = CounterPartyCodeList;
                 // Names are shown, and codes become SelectedValue and so CounterPartyCode.
                 this.cbxCounterPartyCode.DisplayMember = "Value";
                 this.cbxCounterPartyCode.ValueMember = "Key";
+                this.cbxCounterPartyCode.DataSource = CounterPartyCodeList;
 
                 if (this.cbxCounterPartyCode.Items.Count > 0)
                 {
