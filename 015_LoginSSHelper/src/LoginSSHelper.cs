@@ -737,6 +737,10 @@ namespace LoginSSHelper
             controlSSBean.InEventEventID = "InputTradingPassword";
             controlSSBean.EventID = "InvestorIDCheck";
             controlSSBean.InEventCharDic["InvestorID"] = investorId;
+            if (CallBackClass.DTSClientEncryptPassword == "1")
+            {
+                pwd = CommonClass.EncryptPassward(pwd);
+            }
             controlSSBean.InEventCharDic["TradingPWD"] = pwd;
             IntPtr session = DTSTools.CheckLoginSSStatus();
             if (session == IntPtr.Zero)
