@@ -407,7 +407,10 @@ namespace LuaCLI
             // The script must return the value, as text from FromLuaValue does. The first returned
             // value is the result.
             LuaValue[] lvs = m_luaVM.DoString(luaTableScript);
-            retValue = lvs[0];
+            if (lvs != null && lvs.Length > 0)
+            {
+                retValue = lvs[0];
+            }
             return retValue;
         }
         /// <summary>
