@@ -350,16 +350,19 @@ namespace LuaEditor.Dialogs
                 if (g55Message.MessageType == "G56")
                 {
                     //这里返回的是CDouble++的代码
-                    cdoubleplusCode = g55Message.Details;
+                    string details = g55Message.Details;
 
-                    CodeSciControl.Text = cdoubleplusCode;
-
-                    // The reply arrives on a messaging thread, so the form is re-enabled on the UI
-                    // thread. This is skipped if the dialog has no handle yet or has already been
-                    // disposed.
+                    // The reply arrives on a messaging thread, so the code is stored and the form
+                    // is re-enabled on the UI thread. This is skipped if the dialog has no handle
+                    // yet or has already been disposed.
                     if (this.IsHandleCreated && !this.IsDisposed)
                     {
-                        this.BeginInvoke(new dealProcessBar(closeWaittingProcessBar));
+                        this.BeginInvoke(new dealProcessBar(delegate
+                        {
+                            cdoubleplusCode = details;
+                            CodeSciControl.Text = cdoubleplusCode;
+                            closeWaittingProcessBar();
+                        }));
                     }
                 }
             }
