@@ -199,7 +199,7 @@ namespace LuaEditor.Dialogs
 
             // Quotes are doubled so a name containing an apostrophe still forms a valid DataTable
             // filter expression; only the first match supplies the category.
-            DataRow[] result = m_FunctionsDT.Select(string.Format("FUNCTION_NAME = '{0}'", FunctionName.Trim().Replace("'", "''")));
+            DataRow[] result = (comboBoxFunctions.DataSource as DataTable ?? m_FunctionsDT).Select(string.Format("FUNCTION_NAME = '{0}'", FunctionName.Trim().Replace("'", "''")));
             if (result != null && result.Length > 0)
             {
                 Category = result[0]["CATEGORY"].ToString(); 
