@@ -190,9 +190,9 @@ namespace DebugMonitor.DMGui
             {
                 fileName = chooser.FileName.ToString();
             }
-            // An existing file is deleted first, so the Append mode below starts from an empty
-            // file instead of adding to old text.
-            if (File.Exists(fileName))
+            // An existing file that is not read-only is deleted first, so the Append mode below
+            // starts from an empty file instead of adding to old text.
+            if (File.Exists(fileName) && (File.GetAttributes(fileName) & FileAttributes.ReadOnly) == 0)
             {
                 File.Delete(fileName);
             }
@@ -210,6 +210,7 @@ namespace DebugMonitor.DMGui
                         MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         file.Attributes = System.IO.FileAttributes.Normal;
+                        File.Delete(fileName);
                         FileStream outStream = new FileStream(fileName, FileMode.Append);
                         StreamWriter sWriter = new StreamWriter(outStream);
 
