@@ -131,7 +131,7 @@ namespace GlacialComponents.Controls.ListView
 				if(m_Control != value)
 				{
 					m_Control = value;
-					m_Control.Visible = false;
+					if(m_Control != null) m_Control.Visible = false;
 				}
 			}
 		}
