@@ -10,7 +10,7 @@ namespace GlacialComponents.Controls.ListView
         /// <returns></returns>
         public static bool IsNumber(string inputStr)
         {
-            Regex rg = new Regex(@"^[+|-]{0,1}(\d*)\.{0,1}\d{0,}$");
+            Regex rg = new Regex(@"^[+-]{0,1}(\d+\.{0,1}\d*|\.\d+)$");
             return rg.IsMatch(inputStr);
         }
 
