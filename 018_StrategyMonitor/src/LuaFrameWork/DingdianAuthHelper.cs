@@ -645,11 +645,11 @@ namespace LuaFrameWork
             log.Info("UI_FUNC_SYNC_DYNAMICCODE begin");
             AuthResult result = new AuthResult();
 
-            // The connect-failure path in this method sets ResultCode to 0 instead of -1, so
-            // callers cannot tell it apart from success by the code alone.
+            // The connect-failure path in this method sets ResultCode to -1, like the other
+            // methods.
             if (!ConnectServer())
             {
-                result.ResultCode = 0;
+                result.ResultCode = -1;
                 result.ResultMessage = "连接服务器失败!";
                 return result;
             }
@@ -752,7 +752,7 @@ namespace LuaFrameWork
             AuthResult result = new AuthResult();
             if (!ConnectServer())
             {
-                result.ResultCode = 0;
+                result.ResultCode = -1;
                 result.ResultMessage = "连接服务器失败!";
                 return result;
             }
@@ -824,6 +824,7 @@ namespace LuaFrameWork
                     sResult = EncapsulationDll.Fix_GetItem(sess, EncapsulationDll.UI_FID_APPID, ref outStr, 255, 0);
                     log.InfoFormat("UI_FUNC_USER_QUERY UI_FID_APPID:{0} RESULT:{1}", outStr, sResult);
                     sb.AppendLine(string.Format("应用系统ID:{0}", outStr));
+                    result.DataList = data;
 
                 }
                 result.Data = sb.ToString();
