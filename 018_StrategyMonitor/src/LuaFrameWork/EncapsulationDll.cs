@@ -444,9 +444,9 @@ namespace LuaFrameWork
         );
 
         /// <summary>
-        /// This overload and the two below bind the same decorated export. The native symbol stays
-        /// the same whichever one is called. The managed overload chosen only decides whether a
-        /// string pointer, an int or a double is pushed as the third argument.
+        /// This overload and the int overload below bind the same decorated export. The native
+        /// symbol stays the same whichever of them is called. The managed overload chosen only
+        /// decides whether a string pointer or an int is pushed as the third argument.
         /// </summary>
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "?Fix_SetItem@@YAHJJJ@Z")]
         public static extern int Fix_SetItem(
@@ -483,10 +483,9 @@ namespace LuaFrameWork
             int val);
 
         /// <summary>
-        /// Selected for double values. It uses the same entry point as the string and int
-        /// overloads.
+        /// Selected for double values. It binds the Fix_SetDouble export, which takes a double.
         /// </summary>
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "?Fix_SetItem@@YAHJJJ@Z")]
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_SetDouble")]
         public static extern int Fix_SetItem(
             IntPtr sess,
             int id,
@@ -525,24 +524,46 @@ namespace LuaFrameWork
         /// The outstr buffer is a .NET string, and .NET strings are immutable. Rely on the returned
         /// string, not on the argument.
         /// </summary>
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern String Fix_GetErrMsg(
-            IntPtr sess, String outstr, int outlen);
+        public static String Fix_GetErrMsg(
+            IntPtr sess, String outstr, int outlen)
+        {
+            System.Text.StringBuilder sb = new StringBuilder(outlen);
+            Fix_GetErrMsg_raw(sess, sb, outlen);
+            return sb.ToString();
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetErrMsg")]
+        private static extern IntPtr Fix_GetErrMsg_raw(
+            IntPtr sess, System.Text.StringBuilder outstr, int outlen);
 
         /// <summary>
         /// Returns the row count of the reply. Valid row indexes for the getters are presumably 0
         /// through count minus 1.
         /// </summary>
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern long Fix_GetCount(
+        public static long Fix_GetCount(
+            IntPtr sess)
+        {
+            return Fix_GetCount_raw(sess);
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetCount")]
+        private static extern int Fix_GetCount_raw(
             IntPtr sess);
 
         /// <summary>
-        /// This is the raw export. The wrapper below gives it a StringBuilder sized to outlen so
+        /// This calls the raw export. The wrapper below gives it a StringBuilder sized to outlen so
         /// the native side has writable memory of that size.
         /// </summary>
+        public static String Fix_GetItem_old(
+            IntPtr sess, int id, System.Text.StringBuilder outstr, int outlen, int row)
+        {
+            // The returned pointer may be the native copy of outstr, which the marshaller frees on
+            // return, so the text is read from outstr.
+            return Fix_GetItem_raw(sess, id, outstr, outlen, row) == IntPtr.Zero ? null : outstr.ToString();
+        }
+
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetItem")]
-        public static extern String Fix_GetItem_old(
+        private static extern IntPtr Fix_GetItem_raw(
             IntPtr sess, int id, System.Text.StringBuilder outstr, int outlen, int row);
         /// <summary>
         /// Copies the native text into outstr. For example, with outlen 256 the builder has
@@ -566,13 +587,25 @@ namespace LuaFrameWork
         public static extern int Fix_GetLong(
             IntPtr sess, int id, int row);
 
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern double Fix_GetDouble(
-            IntPtr sess, long id, long row);
+        public static double Fix_GetDouble(
+            IntPtr sess, long id, long row)
+        {
+            return Fix_GetDouble_raw(sess, (int)id, (int)row);
+        }
 
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern int Fix_HaveItem(
-            IntPtr sess, long id, long row);
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetDouble")]
+        private static extern double Fix_GetDouble_raw(
+            IntPtr sess, int id, int row);
+
+        public static int Fix_HaveItem(
+            IntPtr sess, long id, long row)
+        {
+            return Fix_HaveItem_raw(sess, (int)id, (int)row);
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_HaveItem")]
+        private static extern int Fix_HaveItem_raw(
+            IntPtr sess, int id, int row);
 
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
         public static extern int Fix_UploadFile(
@@ -586,9 +619,16 @@ namespace LuaFrameWork
         /// Returns a service handle to be given back to Fix_UnRegisterSvc along with the same
         /// connection.
         /// </summary>
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern IntPtr Fix_RegisterSvc(
+        public static IntPtr Fix_RegisterSvc(
             IntPtr conn, long func, String name, String pFunc,
+                [In]String pszCondition)
+        {
+            return Fix_RegisterSvc_raw(conn, (int)func, name, pFunc, pszCondition);
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_RegisterSvc")]
+        private static extern IntPtr Fix_RegisterSvc_raw(
+            IntPtr conn, int func, String name, String pFunc,
                 [In]String pszCondition);
 
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
@@ -620,9 +660,17 @@ namespace LuaFrameWork
             String pData);
 
         // 获得令牌
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern String Fix_GetToken(
-            IntPtr sess, String outstr, int outlen);
+        public static String Fix_GetToken(
+            IntPtr sess, String outstr, int outlen)
+        {
+            System.Text.StringBuilder sb = new StringBuilder(outlen);
+            Fix_GetToken_raw(sess, sb, outlen);
+            return sb.ToString();
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetToken")]
+        private static extern IntPtr Fix_GetToken_raw(
+            IntPtr sess, System.Text.StringBuilder outstr, int outlen);
 
         // 增加令牌
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
@@ -646,9 +694,15 @@ namespace LuaFrameWork
         public static extern int Fix_WriteLog(int bWrite);
 
 
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern String Fix_GetStringItem(
-            IntPtr sess, long id, long row);
+        public static String Fix_GetStringItem(
+            IntPtr sess, long id, long row)
+        {
+            return Marshal.PtrToStringAnsi(Fix_GetStringItem_raw(sess, (int)id, (int)row));
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetStringItem")]
+        private static extern IntPtr Fix_GetStringItem_raw(
+            IntPtr sess, int id, int row);
 
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
         public static extern void Fix_RegGlobalPublishFunc(
@@ -707,8 +761,14 @@ namespace LuaFrameWork
         public static extern int Fix_IsConnect(
             IntPtr conn);
 
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern string Fix_GetSessDataString(
+        public static string Fix_GetSessDataString(
+            IntPtr hSess)
+        {
+            return Marshal.PtrToStringAnsi(Fix_GetSessDataString_raw(hSess));
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_GetSessDataString")]
+        private static extern IntPtr Fix_GetSessDataString_raw(
             IntPtr hSess);
 
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
