@@ -62,7 +62,7 @@ namespace LuaFrameWork.LocalLuaVM
         private Dictionary<int, IEventListener> outEventListenerList = new Dictionary<int, IEventListener>();
         //requestID           监听器
         private ILog m_StrategyLog = null;
-        private bool loopFlag = true;
+        private volatile bool loopFlag = true;
         private string m_luaScript = string.Empty;
         private bool m_IsDisposed = false;
         private volatile bool m_IsInitialDoLuaFile = true; //首次执行Lua脚本
@@ -138,6 +138,7 @@ namespace LuaFrameWork.LocalLuaVM
             { return; }
             try
             {
+                loopFlag = false;
                 //先取消所有请求。以免丢包
                 this.CancelAllReq();
                 this.RemoveRequestListener();
