@@ -423,35 +423,43 @@ namespace LuaFrameWork
             {
                 SSMessageContainer ssMsg = new SSMessageContainer(eventData);
                 ssMsg.EventID = eventID;
-                // Unlike SubSendDataToListener, this path reads the listener map without the lock
-                // and without copying it.
-                if (m_LuaDataListenerDic.ContainsKey(eventID))
+                // Like SubSendDataToListener, listeners are copied under the lock and called
+                // after it is released.
+                List<IEventListener> listeners = new List<IEventListener>();
+                lock (m_LuaDataListenerDic)
                 {
-                    Dictionary<int, LuaListenerData> dic = m_LuaDataListenerDic[eventID];
-                    foreach (LuaListenerData listenerDataObject in dic.Values)
+                    if (m_LuaDataListenerDic.ContainsKey(eventID))
                     {
-                        foreach (IEventListener listener in listenerDataObject.ListenerList)
+                        foreach (LuaListenerData listenerDataObject in m_LuaDataListenerDic[eventID].Values)
                         {
-                            ProcCmd(ssMsg, listener);
-                            listener.OnSSEventMessage(ssMsg);
+                            listeners.AddRange(listenerDataObject.ListenerList);
                         }
                     }
+                }
+                foreach (IEventListener listener in listeners)
+                {
+                    ProcCmd(ssMsg, listener);
+                    listener.OnSSEventMessage(ssMsg);
                 }
             }
             else if (eventDataType.ToLower() == "luaTableScript".ToLower())
             {
-                if (m_LuaDataListenerDic.ContainsKey(eventID))
+                List<IEventListener> listeners = new List<IEventListener>();
+                lock (m_LuaDataListenerDic)
                 {
-                    Dictionary<int, LuaListenerData> dic = m_LuaDataListenerDic[eventID];
-                    foreach (LuaListenerData listenerDataObject in dic.Values)
+                    if (m_LuaDataListenerDic.ContainsKey(eventID))
                     {
-                        foreach (IEventListener listener in listenerDataObject.ListenerList)
+                        foreach (LuaListenerData listenerDataObject in m_LuaDataListenerDic[eventID].Values)
                         {
-                            if (listener is OutEventListener)
-                            {
-                                (listener as OutEventListener).OnReceiveObjectData(eventData);
-                            }
+                            listeners.AddRange(listenerDataObject.ListenerList);
                         }
+                    }
+                }
+                foreach (IEventListener listener in listeners)
+                {
+                    if (listener is OutEventListener)
+                    {
+                        (listener as OutEventListener).OnReceiveObjectData(eventData);
                     }
                 }
             }
