@@ -55,7 +55,7 @@ namespace LuaFrameWork.Messages
         public bool IsContainsCacheInfo(String strategyID)
         {
             bool b = false;
-            lock (m_StrategyVersionInfo)
+            lock (m_lockObj)
             {
                 b = m_StrategyVersionInfo.ContainsKey(strategyID);
             }
@@ -172,10 +172,13 @@ namespace LuaFrameWork.Messages
             string filePath = m_cachedsvnpath + strategyID + ".xml";
             String xmlStr = "";
 
-            // Entry and file are removed without taking m_lockObj.
-            if (m_StrategyVersionInfo.ContainsKey(strategyID))
+            // The entry is removed under m_lockObj, like the write in the G04 handler.
+            lock (m_lockObj)
             {
-                m_StrategyVersionInfo.Remove(strategyID);
+                if (m_StrategyVersionInfo.ContainsKey(strategyID))
+                {
+                    m_StrategyVersionInfo.Remove(strategyID);
+                }
             }
             if (File.Exists(filePath))
             {
@@ -204,16 +207,19 @@ namespace LuaFrameWork.Messages
                 }
             }
 
-            // The file can exist while still being written by the handler; the read gets whatever
-            // is present then.
-            if (bRet && File.Exists(filePath))
+            // The file can exist while still being written by the handler; the read waits on the
+            // lock the handler holds while writing.
+            lock (m_lockObj)
             {
-                using (StreamReader sr = new StreamReader(filePath))
+                if (bRet && File.Exists(filePath))
                 {
-                    m_StrategyVersionInfo[strategyID] = sr.ReadToEnd();
-                    xmlStr = m_StrategyVersionInfo[strategyID];
+                    using (StreamReader sr = new StreamReader(filePath))
+                    {
+                        m_StrategyVersionInfo[strategyID] = sr.ReadToEnd();
+                        xmlStr = m_StrategyVersionInfo[strategyID];
+                    }
+                    
                 }
-                
             }
 
             return xmlStr;
@@ -389,8 +395,11 @@ namespace LuaFrameWork.Messages
                         mergeXmlDocStr = MergeG04Message(callBackValue.CodeID, xmlDoc);
                     }
                     log.InfoFormat("After MergeG04Message StrategyID:'{0}'", callBackValue.CodeID);
-                    // Written without m_lockObj, unlike the reads in GetRevisionTree.
-                    m_StrategyVersionInfo[callBackValue.CodeID] = mergeXmlDocStr;
+                    // Written under m_lockObj, like the reads in GetRevisionTree.
+                    lock (m_lockObj)
+                    {
+                        m_StrategyVersionInfo[callBackValue.CodeID] = mergeXmlDocStr;
+                    }
                     // 通知相关对象
                     lock (CallBackClass.SCSListenerDic)
                     {
