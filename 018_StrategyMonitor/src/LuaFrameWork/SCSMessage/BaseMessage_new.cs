@@ -26,13 +26,13 @@ namespace LuaFrameWork.SCSMessage
         private static Object lock4RequestID = new Object();
 
         /// <summary>
-        /// Unlike the SCS counter, this one is incremented without a lock, so concurrent callers
-        /// can get the same ID.
+        /// Like the SCS counter, this one is incremented under lock4RequestID, so concurrent
+        /// callers get distinct IDs.
         /// </summary>
         private static int m_ssRequestID = 1000000;          //SS请求ID
 
         /// <summary>
-        /// Incremented without a lock in GetClientMessage. It starts at 0, so the first ID handed
+        /// Incremented under lock4RequestID in GetClientMessage. It starts at 0, so the first ID handed
         /// out is "0".
         /// </summary>
         private static int messageID;
@@ -203,7 +203,11 @@ namespace LuaFrameWork.SCSMessage
         /// <returns></returns>
         public static string GetClientMessage()
         {
-            int intClientMessageID = messageID++;
+            int intClientMessageID;
+            lock (lock4RequestID)
+            {
+                intClientMessageID = messageID++;
+            }
             return intClientMessageID.ToString();
         }
 
@@ -237,8 +241,11 @@ namespace LuaFrameWork.SCSMessage
         }
         public static int GetSSRequestID()
         {
-            m_ssRequestID++;
-            return m_ssRequestID;
+            lock (lock4RequestID)
+            {
+                m_ssRequestID++;
+                return m_ssRequestID;
+            }
         }
 
         //得到得回复消息
