@@ -107,7 +107,7 @@ namespace LuaFrameWork.SCSMessage
          lock (CallBackClass.G19MsgList)
          {
            // The flag is read under the same lock used to register the entry.
-           if (CallBackClass.G19MsgList[psv].IsCallBacked)
+           if (CallBackClass.G19MsgList.ContainsKey(psv) && CallBackClass.G19MsgList[psv].IsCallBacked)
            {
              SCSBaseMessage retval = CallBackClass.G19MsgList[psv];
              CallBackClass.G19MsgList.Remove(psv);
