@@ -93,7 +93,7 @@ namespace LuaFrameWork.SCSMessage
             {
                 case "1":    //新增策略
                     MethodFormCppDll.setCharField(this.ResultHandle, "StrategyServerID", this.CodeID, this.CodeID.Length);
-                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, StrategyName.Length);
+                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, Encoding.UTF8.GetByteCount(StrategyName));
                     // The length is fixed at 1, so only the first character of SubmitType goes
                     // out.
                     MethodFormCppDll.setCharField(this.ResultHandle, "SubmitType", this.SubmitType, 1);
@@ -120,7 +120,7 @@ namespace LuaFrameWork.SCSMessage
                     // Delete sends the ID under the key "StrategyID", while create and modify send
                     // it under "StrategyServerID".
                     MethodFormCppDll.setCharField(this.ResultHandle, "StrategyID", this.CodeID, this.CodeID.Length);
-                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, StrategyName.Length);
+                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, Encoding.UTF8.GetByteCount(StrategyName));
                     MethodFormCppDll.setCharField(this.ResultHandle, "SubmitType", this.SubmitType, 1);
                     MethodFormCppDll.setCharField(this.ResultHandle, "VersionID", this.VersionID, this.VersionID.Length);
                     // Delete sends an empty description and no category, main description or
@@ -132,7 +132,7 @@ namespace LuaFrameWork.SCSMessage
                     break;
                 case "3":   //修改策略
                     MethodFormCppDll.setCharField(this.ResultHandle, "StrategyServerID", this.CodeID, this.CodeID.Length);
-                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, StrategyName.Length);
+                    MethodFormCppDll.setCharField(this.ResultHandle, "StrategyName", StrategyName, Encoding.UTF8.GetByteCount(StrategyName));
                     MethodFormCppDll.setCharField(this.ResultHandle, "SubmitType", this.SubmitType, 1);
                     MethodFormCppDll.setCharField(this.ResultHandle, "VersionID", this.VersionID, this.VersionID.Length);
                     MethodFormCppDll.setCharField(this.ResultHandle, "Description", this.Description, Encoding.UTF8.GetByteCount(this.Description));
