@@ -77,7 +77,7 @@ namespace LuaFrameWork.SCSMessage
                 ReserveString = "";
                 MethodFormCppDll.setCharField(ResultHandle, "ReserveString", ReserveString, ReserveString.Length);
                 MethodFormCppDll.setCharField(ResultHandle, "UserID", UserID, UserID.Length);
-                MethodFormCppDll.setCharField(ResultHandle, "Details", Details, Details.Length);
+                MethodFormCppDll.setCharField(ResultHandle, "Details", Details, Encoding.UTF8.GetByteCount(Details));
                 MethodFormCppDll.setCharField(ResultHandle, "PublishType", PublishType, Encoding.UTF8.GetByteCount(PublishType));
 
                 ResponseMessgageID = "G32";
