@@ -188,6 +188,7 @@ namespace LuaFrameWork.SCSMessage
             catch (Exception err)
             {
                 log.Error(err);
+                throw;
             }
         }
 
