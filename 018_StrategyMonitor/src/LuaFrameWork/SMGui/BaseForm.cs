@@ -712,9 +712,9 @@ namespace LuaFrameWork.SMGui
                                             IntPtr ssSession = ssInfo.SsSession;
                                             // Reloads the event type before the request is sent,
                                             // and in that order.
-                                            MethodFormCppDll.reloadEventType(CallBackClass.ClientSession, strategyID, evnetTemp.EventID, versionID);
+                                            MethodFormCppDll.reloadEventType(CallBackClass.ClientSession, psvKey.strategyID, evnetTemp.EventID, psvKey.versionID);
                                            
-                                            MethodFormCppDll.sendRequest(evnetTemp.EventID, strategyID, versionID, evnetTemp.Condition, ssSession, evnetTemp.RequestID);
+                                            MethodFormCppDll.sendRequest(evnetTemp.EventID, psvKey.strategyID, psvKey.versionID, evnetTemp.Condition, ssSession, evnetTemp.RequestID);
                                             evnetTemp.IsSendRequest = true;
                                             log.Debug("BaseForm requestID:"+evnetTemp.RequestID+"eventID:" +evnetTemp.EventID+" ssSession: " + ssSession);
                                         }
@@ -861,6 +861,7 @@ namespace LuaFrameWork.SMGui
             systemDataHanlder.ClientMode = parameters.ClientMode;
             systemDataHanlder.IsDzhSm = parameters.IsDzhSm;
             systemDataHanlder.StrategyVisible = parameters.StrategyVisible;
+            systemDataHanlder.IsNewsSm = parameters.IsNewsSm ? "1" : "0";
 
             return systemDataHanlder;
         }
