@@ -417,9 +417,9 @@ namespace LuaFrameWork.SMGui.Common
                         }
                         break;
                     case "CTRLENABLE":
-                        // This entry is pruned when it is true.
+                        // This entry is pruned when it is false, the field's default.
                         CtrlEnable = DTSTools.ConvertToInt(attValue, 0) == 1 ? true : false;
-                        if (BaseForm.OptimizeFlag && ctrlEnable && !removeNodes.Contains(node))
+                        if (BaseForm.OptimizeFlag && !ctrlEnable && !removeNodes.Contains(node))
                         {
                             removeNodes.Add(node);
                         }
