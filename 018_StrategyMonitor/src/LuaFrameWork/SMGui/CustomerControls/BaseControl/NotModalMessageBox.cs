@@ -25,6 +25,8 @@ namespace LuaFrameWork.SMGui.CustomerControls.BaseControl
         static extern bool MessageBeep(uint type);
         [DllImport("Shell32.dll")]
         public static extern int ExtractIconEx(string libName, int iconIndex, IntPtr[] largeIcon, IntPtr[] smallIcon, int nIcons);
+        [DllImport("user32.dll")]
+        static extern bool DestroyIcon(IntPtr hIcon);
         
         /// <summary>
         /// These sizes are static and shared. The Paint handler draws the title and border from
@@ -146,6 +148,11 @@ namespace LuaFrameWork.SMGui.CustomerControls.BaseControl
                     // extraction fails, icon is null and the picture box stays empty.
                     Image image = new Bitmap(icon.ToBitmap(), 38, 38);
                     picMessage.Image = image;
+                }
+                for (int i = 0; i < largeIcon.Length; i++)
+                {
+                    if (largeIcon[i] != IntPtr.Zero) DestroyIcon(largeIcon[i]);
+                    if (smallIcon[i] != IntPtr.Zero) DestroyIcon(smallIcon[i]);
                 }
             }
             
