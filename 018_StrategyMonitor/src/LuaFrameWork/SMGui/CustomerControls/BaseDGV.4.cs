@@ -338,13 +338,14 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         {
                             bool isChange = false;
                             bool isDTNotInDic = false;
-                            // m_glitterFieldList is filled only on the first pass that finds it
-                            // null; later updates reuse that first set of changed glitter fields.
+                            // m_glitterFieldList is refilled on every pass with the changed
+                            // glitter fields of this update.
                             if (m_glitterFieldList == null)
                             {
                                 m_glitterFieldList = new List<string>();
-                                isDTNotInDic = true;
                             }
+                            m_glitterFieldList.Clear();
+                            isDTNotInDic = true;
                             foreach (string headName in this.tableInformation.HeadName.Keys)
                             {
                                 // A field counts as changed when exactly one side is null or the
@@ -478,8 +479,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
 
                 #endregion
 
-                // With disableMode on, the row is looked up again after the update. row is
-                // dereferenced whether or not the lookup found it.
+                // With disableMode on, the row is looked up again after the update; a row not
+                // found on the grid is skipped.
                 if (tableInformation.disableMode)
                 {
                     DataGridViewRow row = this.GetDGVRowByPrimaryKey(sb.ToString(), false);
@@ -491,7 +492,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
 
                     // A row matching DisableFilter stays enabled; every other row is disabled.
                     bool disable = !disableFilterFlag;
-                    ProcessDisableRow(row.Cells, disable);
+                    if (row != null)
+                        ProcessDisableRow(row.Cells, disable);
                 }
             }
             else
@@ -856,7 +858,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             if (DeatilRow.Cells[headName] is CustomerGlitterCell)
                             {
                                 //判断是否是由升变降
-                                if (DeatilRow.Cells[headName].Value != null && dr[headName] != null && DeatilRow.Cells[headName].Value != dr[headName] && this.tableInformation.GlitterCell.ContainsKey(headName))
+                                if (DeatilRow.Cells[headName].Value != null && dr[headName] != null && DeatilRow.Cells[headName].Value.ToString() != dr[headName].ToString() && this.tableInformation.GlitterCell.ContainsKey(headName))
                                 {
                                     CustomerGlitterCell glitterCell = DeatilRow.Cells[headName] as CustomerGlitterCell;
                                     ProcessUpDownColor(DeatilRow.Cells[headName].Value.ToString(), dr[headName].ToString(), glitterCell, headName, null);
@@ -1130,7 +1132,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             }
 
                             bool disable = !disableFilterFlag;
-                            ProcessDisableRow(row.Cells, disable);
+                            if (row != null)
+                                ProcessDisableRow(row.Cells, disable);
                         }
                     }
                 }
