@@ -313,10 +313,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             {
                                 neededUpdateRowDT.Rows.Remove(drNeededUpdateRowDT);
                             }
+                            lock (neededUpdateGFRowDic)
                             if (neededUpdateGFRowDic.ContainsKey(sb.ToString()))
                             {
                                 neededUpdateGFRowDic.Remove(sb.ToString());
                             }
+                            lock (neededUpdateSFRowDic)
                             if (neededUpdateSFRowDic.ContainsKey(sb.ToString()))
                             {
                                 neededUpdateSFRowDic.Remove(sb.ToString());
@@ -815,10 +817,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                                         }
                                                     }
 
+                                                    lock (neededUpdateGFRowDic)
                                                     if (neededUpdateGFRowDic.ContainsKey(sbDsPK.ToString()))
                                                     {
                                                         neededUpdateGFRowDic.Remove(sbDsPK.ToString());
                                                     }
+                                                    lock (neededUpdateSFRowDic)
                                                     if (neededUpdateSFRowDic.ContainsKey(sbDsPK.ToString()))
                                                     {
                                                         neededUpdateSFRowDic.Remove(sbDsPK.ToString());
@@ -838,10 +842,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             // above still points at them.
                             this.Rows.Remove(DeatilRow);
 
+                            lock (neededUpdateGFRowDic)
                             if (neededUpdateGFRowDic.ContainsKey(PrimaryKey))
                             {
                                 neededUpdateGFRowDic.Remove(PrimaryKey);
                             }
+                            lock (neededUpdateSFRowDic)
                             if (neededUpdateSFRowDic.ContainsKey(PrimaryKey))
                             {
                                 neededUpdateSFRowDic.Remove(PrimaryKey);
@@ -1047,10 +1053,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             }
                         }
 
+                        lock (neededUpdateGFRowDic)
                         if (neededUpdateGFRowDic.ContainsKey(sbPrimaryKey.ToString()))
                         {
                             neededUpdateGFRowDic.Remove(sbPrimaryKey.ToString());
                         }
+                        lock (neededUpdateSFRowDic)
                         if (neededUpdateSFRowDic.ContainsKey(sbPrimaryKey.ToString()))
                         {
                             neededUpdateSFRowDic.Remove(sbPrimaryKey.ToString());

@@ -75,6 +75,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             
             // Each filter is checked on its own. A row can hold several filter names at once, and
             // each name is added or removed independently.
+            lock (neededUpdateGFRowDic)
             foreach (GlitterCellFilter gcf in TableInformation.GlitterCellFilter.Values)
             {
                 bool flag = getFilterFlag(gcf.GlitterFilter, dr); 
@@ -176,6 +177,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
 
             // The sound thread plays one loop per filter name across all rows. This method only
             // records which rows currently match which filter.
+            lock (neededUpdateSFRowDic)
             foreach (SoundCellFilter scf in TableInformation.SoundCellFilter.Values)
             {
                 bool flag = getFilterFlag(scf.SoundFilter, dr);
@@ -287,8 +289,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         flashCount--;
                         Thread.Sleep(200);
                     }
-                    // copyDic is cleared here, after the last BeginInvoke has been queued.
-                    copyDic.Clear();
+                    // The reference to copyDic is dropped here; queued paints keep the snapshot intact.
+                    copyDic = null;
                     Thread.Sleep(30);
                 }
             }
@@ -550,6 +552,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             Dictionary<string, List<string>> copyDic = new Dictionary<string, List<string>>();
             if (originalDic != null && originalDic.Count > 0)
             {
+                lock (originalDic)
                 foreach (string original in originalDic.Keys)
                 {
                     if (originalDic[original] != null)
@@ -751,6 +754,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
             }
         }
 
+        private readonly List<string> activeBeepFilterNames = new List<string>();
+
         /// <summary>
         /// Starts or stops the looping alert of one sound filter. isStart true begins the loop and
         /// false ends it. Players are keyed by filter name in spDic.
@@ -760,12 +765,16 @@ namespace LuaFrameWork.SMGui.CustomerControls
             if (BaseForm.GetSystemDataHandler(m_guid) != null && scf.AudioFile != null)
             {
                 // The file name "beep" (any case) means a speaker loop on its own background
-                // thread, not a file. The stop path only clears isBeep, which every running Beep
-                // loop polls.
+                // thread, not a file. The stop path clears isBeep, which every running Beep
+                // loop polls, once no beep filter is still playing.
                 if (scf.AudioFile.ToLower() == "beep")
                 {
                     if (isStart)
                     {
+                        if (!activeBeepFilterNames.Contains(scf.Name))
+                        {
+                            activeBeepFilterNames.Add(scf.Name);
+                        }
                         isBeep = true;
                         Thread thread = new Thread(Beep);
                         thread.IsBackground = true;
@@ -774,7 +783,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     }
                     else
                     {
-                        isBeep = false;
+                        activeBeepFilterNames.Remove(scf.Name);
+                        isBeep = activeBeepFilterNames.Count > 0;
                     }
                     return;
                 }
