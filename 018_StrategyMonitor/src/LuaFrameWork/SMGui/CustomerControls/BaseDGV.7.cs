@@ -308,8 +308,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
                             }
                         }
                     }
-                    this.ResumeLayout();
                 }
+                this.ResumeLayout();
             }
         }
         #endregion
@@ -354,7 +354,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         string rowFilter = GetRowFilter();
                         // The row filter is added after the key conditions. If it is empty, the
                         // trailing "and " is trimmed just below.
-                        whereClause.Append(rowFilter);
+                        whereClause.Append(string.IsNullOrEmpty(rowFilter) ? rowFilter : "(" + rowFilter + ")");
                         if (whereClause.Length > 0)
                         {
                             lock (detailDT)
@@ -446,11 +446,11 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 {
                     if (checkFilterList[i].RowFilter != string.Empty)
                     {
-                        advancedConditionFilter.Append(checkFilterList[i].RowFilter);
-                        if (i != checkFilterList.Count - 1)
+                        if (advancedConditionFilter.Length > 0)
                         {
                             advancedConditionFilter.Append(" OR ");
                         }
+                        advancedConditionFilter.Append(checkFilterList[i].RowFilter);
                     }
                 }
 
@@ -459,11 +459,11 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 {
                     if (inputFilterList[i].RowFilter != string.Empty)
                     {
-                        simpleConditionFilter.Append(inputFilterList[i].RowFilter);
-                        if (i != inputFilterList.Count - 1)
+                        if (simpleConditionFilter.Length > 0)
                         {
                             simpleConditionFilter.Append(" AND ");
                         }
+                        simpleConditionFilter.Append(inputFilterList[i].RowFilter);
                     }
                 }
                 if (checkFilterList.Count > 0 && inputFilterList.Count > 0)
@@ -764,11 +764,16 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         lock (detailDT)
                         {
                             // detailDT is rebuilt in the new order, so expanded groups list their
-                            // detail rows in that order when they are added back. ToTable returns
-                            // a new table, so the primary key and case sensitivity must be set on
-                            // it again.
+                            // detail rows in that order when they are added back. The sorted rows
+                            // are copied back into the same table, and the primary key and case
+                            // sensitivity are set on it again.
                             detailDT.DefaultView.Sort = sortString;
-                            detailDT = detailDT.DefaultView.ToTable();
+                            DataTable sortedDT = detailDT.DefaultView.ToTable();
+                            detailDT.Clear();
+                            foreach (DataRow sortedRow in sortedDT.Rows)
+                            {
+                                detailDT.ImportRow(sortedRow);
+                            }
                             SetDataTablePrimaryKey(detailDT, detailPrimaryKeyList);
                             detailDT.CaseSensitive = true;
                             AddDetailRows();
