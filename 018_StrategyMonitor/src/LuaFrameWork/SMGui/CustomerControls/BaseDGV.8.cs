@@ -360,6 +360,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     e.Handled = true;
                     return;
                 }
+                base.OnCellPainting(e);
             }
         }
 
@@ -414,6 +415,10 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 {
                     base.OnCellPainting(e);
                 }
+            }
+            else
+            {
+                base.OnCellPainting(e);
             }
         }
 
@@ -941,8 +946,11 @@ namespace LuaFrameWork.SMGui.CustomerControls
             // happens for them.
             if (rowIndex < 0) return;
             base.OnRowsAdded(e);
+            int rowCount = e.RowCount;
+            for (int i = 0; i < rowCount; i++, rowIndex++)
             try
             {
+                e = new DataGridViewRowsAddedEventArgs(rowIndex, 1);
 
                 // 该行的主键组合字符串
                 string stockKey = GetPrimaryKeyByDGVRow(Rows[e.RowIndex]);
