@@ -432,7 +432,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                     ComputeField cf = computeFieldDic[computeFieldName];
                                     if (cf.Expression != null)
                                     {
-                                        Regex re = new Regex("{\\S+}");
+                                        Regex re = new Regex("{\\S+?}");
                                         string calStr = cf.Expression;
                                         MatchCollection mc = re.Matches(cf.Expression);
                                         foreach (Match m in mc)
