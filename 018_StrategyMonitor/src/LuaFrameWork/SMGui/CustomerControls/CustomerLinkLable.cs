@@ -879,6 +879,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                     }
                                     for (int j = 0; j < myTable.Rows.Count; j++)
                                     {
+                                        strTableParam = theField.Param;
                                         //根据字典中的参数定义拼串
                                         if (theField.Function != null)
                                         {
@@ -1031,14 +1032,14 @@ namespace LuaFrameWork.SMGui.CustomerControls
             {
                 if (BaseForm.GetDialogWorkSpace(guid) != null && BaseForm.GetDialogWorkSpace(guid).StandardTraderEntryPnlBSDict != null && BaseForm.GetDialogWorkSpace(guid).StandardTraderEntryPnlBSDict.Count > 0)
                 {
-                    // An empty row stands in when nothing is selected. Reading IssueCode from it
-                    // then throws.
+                    // An empty row stands in when nothing is selected. IssueCode is then read as
+                    // empty.
                     DataGridViewRow dataGridViewRow = new DataGridViewRow();
                     if (dataGridView.SelectedRows.Count > 0)
                     {
                         dataGridViewRow = dataGridView.SelectedRows[0];
                     }
-                    string issueCode = dataGridViewRow.Cells["IssueCode"].Value.ToString();
+                    string issueCode = dataGridView.SelectedRows.Count > 0 ? dataGridViewRow.Cells["IssueCode"].Value.ToString() : string.Empty;
                     string strName = actionReceiver.ReceiverEntryID;
                     // The panel is looked up by ReceiverEntryID, or by the action name when that
                     // ID is blank.
@@ -1067,7 +1068,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     {
                         dataGridViewRow = dataGridView.SelectedRows[0];
                     }
-                    string issueCode = dataGridViewRow.Cells["IssueCode"].Value.ToString();
+                    string issueCode = dataGridView.SelectedRows.Count > 0 ? dataGridViewRow.Cells["IssueCode"].Value.ToString() : string.Empty;
                     string strName = actionReceiver.ReceiverEntryID;
                     if (strName == null || strName.Trim().Length<1)
                     {
