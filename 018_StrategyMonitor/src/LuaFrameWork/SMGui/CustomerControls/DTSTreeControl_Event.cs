@@ -1639,7 +1639,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
         {
             try
             {
-                // thisLock serialises tree updates from pool threads; node collections are also
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new UpdateTreeDelegate(UpdateTree), ssMsgContainer);
+                    return;
+                }
+                // thisLock serialises tree updates; node collections are also
                 // locked on their SyncRoot inside UpdateNode.
                 lock (this.thisLock)
                 {
@@ -2748,8 +2753,8 @@ namespace LuaFrameWork.SMGui.CustomerControls
         private void dlg_Disposed(object sender, EventArgs e)
         {
             EventDialog dlg = sender as EventDialog;
-            // Removes by ReceiverObject ("InEvent.x") while the list stores the event id, so the
-            // entry is removed only if those two strings are equal.
+            // EventPanel keeps only the part after "InEvent.", so ReceiverObject is the event id
+            // that the list stores.
             visiableEventDialogList.Remove(dlg.ReceiverObject);
         }
 
