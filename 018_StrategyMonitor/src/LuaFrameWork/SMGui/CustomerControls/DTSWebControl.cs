@@ -304,7 +304,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             js.AppendLine();
             js.Append("RemoveDataSourceRowByWSID = function(targetScope, key, value,uniqueKeyCode) { return ctrl.CallFunction_Five('RemoveDataSourceRowByWSID',targetScope, key, value,uniqueKeyCode); }");
             js.AppendLine();
-            js.Append("RemoveSelectedRows = function(targetScope,uniqueKeyCode) { return ctrl.CallFunction_Three('RemoveSelectedRows',targetScope,uniqueKeyCode); }");
+            js.Append("RemoveSelectedRowsByWSID = function(targetScope,uniqueKeyCode) { return ctrl.CallFunction_Three('RemoveSelectedRowsByWSID',targetScope,uniqueKeyCode); }");
             js.AppendLine();
             js.Append("InsertRowToTableByWSID = function(targetScope, lt,uniqueKeyCode) { return ctrl.CallFunction_Four('InsertRowToTableByWSID',targetScope, lt,uniqueKeyCode); }");
             js.AppendLine();
