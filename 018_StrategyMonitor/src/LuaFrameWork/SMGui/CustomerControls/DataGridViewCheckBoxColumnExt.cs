@@ -18,7 +18,15 @@ namespace LuaFrameWork.SMGui.CustomerControls
         public bool Enabled
         {
             get { return enabledValue; }
-            set { enabledValue = value; }
+            set
+            {
+                if (value && !enabledValue && paintedReadOnly)
+                {
+                    this.ReadOnly = false;
+                    paintedReadOnly = false;
+                }
+                enabledValue = value;
+            }
         }
 
         public override object Clone()
@@ -27,10 +35,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
             // enabled.
             DataGridViewCheckBoxCellExt cell = (DataGridViewCheckBoxCellExt)base.Clone();
             cell.Enabled = this.Enabled;
+            cell.paintedReadOnly = this.paintedReadOnly;
             return cell;
         }
 
         private bool enabledValue = true;
+        private bool paintedReadOnly = false;
         #endregion
         public DataGridViewCheckBoxCellExt() : base()
         {
@@ -84,8 +94,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
             {
                 CheckBoxRenderer.DrawCheckBox(graphics, startPoint, System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedDisabled);
             }
-            // Painting a disabled cell makes it read-only. Setting Enabled back to true does not
-            // clear this.
+            // Painting a disabled cell makes it read-only. Setting Enabled back to true clears
+            // this.
+            if (!this.ReadOnly) paintedReadOnly = true;
             this.ReadOnly = true;
         }
     }
