@@ -1701,6 +1701,10 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
         void tsmiDelete_Click(object sender, EventArgs e)
         {
             FATabStripItem tab = this.fts.SelectedItem;
+            if (fts.Items.Count == 0)
+            {
+                tab = null;
+            }
             if (tab != null)
             {
                 if (tab.Tag != null)
