@@ -1220,7 +1220,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
             ofd.CheckFileExists = false;
             ofd.RestoreDirectory = true;
 
-            if (ofd.ShowDialog() == DialogResult.OK)
+            if (ofd.ShowDialog() == DialogResult.OK && System.IO.File.Exists(ofd.FileName))
             {
                 System.IO.FileStream fs = new System.IO.FileStream(ofd.FileName, System.IO.FileMode.Open);
                 System.IO.StreamReader m_sr = new System.IO.StreamReader(fs, System.Text.Encoding.UTF8);
@@ -1300,7 +1300,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
                 while (index != -1)
                 {
                     int newIndex = str.IndexOf("\r\n", index) + 2;
-                    if (newIndex >= str.Length)
+                    if (newIndex == 1 || newIndex >= str.Length)
                         break;
                     string temp = str.Substring(0, newIndex);
                     int startNum = System.Text.RegularExpressions.Regex.Matches(temp, "{").Count;
