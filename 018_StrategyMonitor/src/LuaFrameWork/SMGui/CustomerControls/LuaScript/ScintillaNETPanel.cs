@@ -91,6 +91,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.LuaScript
                         int currentIndent = ScintillaControl.NativeInterface.GetLineIndentation(i);
                         ScintillaControl.NativeInterface.SetLineIndentation(i, currentIndent - 4);
                     }
+                    e.Handled = true;
                 }
                 else
                 {
