@@ -118,7 +118,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
                 // The filter is appended verbatim and must be a complete SQL condition.
                 query += " where " + filter;
             }
-            SQLiteDataReader reader = SQLiteHandler.ExecuteReader(string.Format(query ,QuoteIdentifier(tableName)), null);
+            using (SQLiteDataReader reader = SQLiteHandler.ExecuteReader(string.Format(query ,QuoteIdentifier(tableName)), null))
             while (reader.Read())
             {
                 string resultStr = reader[0].ToString();
@@ -140,7 +140,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
             startDate = null;
             endDate = null;
             string query = "select TableName,StartDate,EndDate from {0} where TableName='{1}'";
-            SQLiteDataReader reader = SQLiteHandler.ExecuteReader(string.Format(query, TABLE_SMDATARANGE_NAME, EscapeSql(primaryKey)), null);
+            using (SQLiteDataReader reader = SQLiteHandler.ExecuteReader(string.Format(query, TABLE_SMDATARANGE_NAME, EscapeSql(primaryKey)), null))
             while (reader.Read())
             {
                 startDate = Convert.ToString(reader[1]);
