@@ -184,10 +184,12 @@ namespace LuaFrameWork.SMGui
                 GetSystemDataHandler(this.Guid).EventDialogCallBackInfo = new Dictionary<string, SystemDataHanlder.EventDialogInfo>();
                 
                 //清除wndPanel中的控件
-                foreach (Control control in this.wndPanel.Controls)
+                Control[] wndControls = new Control[this.wndPanel.Controls.Count];
+                this.wndPanel.Controls.CopyTo(wndControls, 0);
+                foreach (Control control in wndControls)
                 {
-                    // Disposing each child does not remove it from the collection, so the explicit
-                    // Clear below is still needed.
+                    // Disposing a child removes it from the collection, so a copy is walked; the
+                    // explicit Clear below empties whatever is left.
                     control.Dispose();
                 }
                 this.wndPanel.Controls.Clear();
