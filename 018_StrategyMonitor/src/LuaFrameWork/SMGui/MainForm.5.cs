@@ -715,7 +715,7 @@ namespace LuaFrameWork.SMGui {
 			    }
 			    loadLuaVersionMsg.SendMsg();
 			}
-			else
+			else if (!loadGUIPropertyVersionResponse.ResponseType.Equals("1"))
 			{
 				if (systemDataHandler.ClientMode != ClientMode.BackgroundRunL2C)
 				{
