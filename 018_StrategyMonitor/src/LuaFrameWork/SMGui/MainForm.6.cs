@@ -916,7 +916,8 @@ namespace LuaFrameWork.SMGui
                         // count, e.g. 20 bytes gives 10 chars. This trims any data past the
                         // declared length.
                         int iLength = cps.cbData / 2;
-                        scriptInfo = Marshal.PtrToStringUni(cps.lpData).Substring(0, iLength);
+                        string rawInfo = Marshal.PtrToStringUni(cps.lpData);
+                        scriptInfo = rawInfo.Substring(0, Math.Min(iLength, rawInfo.Length));
                     }
                 }
             }
