@@ -74,7 +74,7 @@ namespace LuaFrameWork.SMGui.Utils
                 if (VersionID == null || versionID == string.Empty) { return string.Empty; }
             }
             if (p_versionID == "$VersionID") { p_versionID = p_versionID.Replace("$VersionID", versionID); }
-            else if (commonParamDic.ContainsKey(p_versionID)) { p_versionID = p_versionID.Replace(p_versionID, commonParamDic[p_versionID]); }
+            else if (p_versionID != null && commonParamDic.ContainsKey(p_versionID)) { p_versionID = p_versionID.Replace(p_versionID, commonParamDic[p_versionID]); }
             //如果更改了策略版本ID，添加策略运行状态后缀
             if (!string.IsNullOrEmpty(p_versionID) && p_versionID.IndexOf("_") < 0 && versionID != null)
             {
