@@ -84,11 +84,11 @@ namespace LuaFrameWork.SMGui.Utils
            
             sbData.AppendFormat("<DTSMainHandle>{0}</DTSMainHandle>", m_ControlBarFormHandle);
             sbData.AppendFormat("<SMFormHandle>{0}</SMFormHandle><StrategyGUID>{1}</StrategyGUID><CompanyCode>{2}</CompanyCode>", angelScriptMainFormEditorHandle, sgrStrategyGUID, m_companyCode);
-            sbData.Append("<DTSSystem>{2}</DTSSystem>");
+            sbData.AppendFormat("<DTSSystem>{0}</DTSSystem>", CallBackClass.VELRITORConfigDirectory);
             sbData.AppendFormat("<ClientMode>{0}</ClientMode>", clientMode);
             sbData.AppendFormat("<StrategyVersion>{0}</StrategyVersion>", sgrStrategyVersion);
             sbData.Append("</DTSMessageData>");
-            string strSend = string.Format(sbData.ToString(), "StartOrStopBgSS", m_ControlBarFormHandle, CallBackClass.VELRITORConfigDirectory);
+            string strSend = sbData.ToString();
 
             log.InfoFormat("Send message to dzh StrategyStudioHandle :{0} strSend :{1}",CallBackClass.StrategyStudioMainFormHandle,strSend);
             LuaFrameWork.SystemFile.MethodFormCppDll.SendMessageToOtherProcess(CallBackClass.StrategyStudioMainFormHandle, strSend);
