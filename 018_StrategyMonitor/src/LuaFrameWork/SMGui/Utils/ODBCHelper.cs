@@ -195,8 +195,7 @@ namespace LuaFrameWork.SMGui.Utils
         }
         /// <summary>
         /// Loads through the data service into memory, then queues every row and the end marker. On
-        /// failure only Message is set and ErrorCode keeps its value, so a consumer sees just the
-        /// end marker.
+        /// failure Message is set and ErrorCode becomes "0" before the end marker is queued.
         /// </summary>
         public void ExecuteDataSet()
         {
@@ -237,6 +236,7 @@ namespace LuaFrameWork.SMGui.Utils
                     , sql, this.eventName);
                 message = string.Format("getdata faild ! sql:{0},evnetName:{1}"
                     , sql, this.eventName);
+                ErrorCode = "0";
 
             }
             EndMark();
@@ -373,9 +373,12 @@ namespace LuaFrameWork.SMGui.Utils
         public void EndMark()
         {
             // Queues the end marker: a row with index -1 and no columns. Readers dequeue until
-            // they see it, so every read path must end with exactly one call. This enqueue takes
-            // no lock on queueReaderRow, unlike the row enqueues.
-            queueReaderRow.Enqueue(new ReaderRow(-1, new Dictionary<int, string>()));
+            // they see it, so every read path must end with exactly one call. This enqueue locks
+            // on queueReaderRow, like the row enqueues.
+            lock (queueReaderRow)
+            {
+                queueReaderRow.Enqueue(new ReaderRow(-1, new Dictionary<int, string>()));
+            }
         }
 
         public void ExecuteDataSet_ExternalDataBase_ByOracle()
