@@ -116,12 +116,12 @@ namespace LuaFrameWork.SMGui.Utils
                     // True when the form was created on the dedicated thread.
                     if (progressBarForm.InvokeRequired)
                     {
-                        // The close is marshalled through the main form only when that form is
-                        // usable. Otherwise nothing is done and the dialog stays open.
+                        // The close is marshalled to the dialog's own thread only when the main
+                        // form is usable. Otherwise nothing is done and the dialog stays open.
                         if(BaseForm.GetSystemDataHandler(m_guid).MainFormInstance !=null && !BaseForm.GetSystemDataHandler(m_guid).MainFormInstance.IsDisposed && BaseForm.GetSystemDataHandler(m_guid).MainFormInstance.IsHandleCreated)
                         {
                             MainForm mainform = BaseForm.GetSystemDataHandler(m_guid).MainFormInstance;
-                            mainform.Invoke(new VoidHander(() =>
+                            progressBarForm.Invoke(new VoidHander(() =>
                             {
                                 progressBarForm.Close();
                             }));
