@@ -53,8 +53,7 @@ namespace LuaFrameWork.SollaZo.CustomerControls.PA_Controls
         }
         private void PaitBorder()
         {
-            // The device context and Graphics are made on the first paint and kept for later
-            // paints.
+            // The device context and Graphics are made for each paint and released after it.
             if (hDC == IntPtr.Zero)
                 hDC = GetDC(this.Handle);
             if (gdc == null)
@@ -67,6 +66,10 @@ namespace LuaFrameWork.SollaZo.CustomerControls.PA_Controls
                     gdc.DrawPath(pen,path);
                 }
             }
+            gdc.Dispose();
+            gdc = null;
+            ReleaseDC(this.Handle, hDC);
+            hDC = IntPtr.Zero;
         }
 
         private GraphicsPath GetCheckBoxRectangle()
