@@ -80,6 +80,7 @@ namespace LuaFrameWork.SollaZo.CustomerControls
         {
             // This removes the designer labels added by InitializeComponent.
             base.Controls.Clear();
+            this.currentheight = 2;
             int num = 0;
             foreach (TipField field in this.tipInfo.Fields)
             {
