@@ -75,6 +75,9 @@ namespace LuaFrameWork.SMGui
         [DllImport("Shell32.dll")]
         public static extern int ExtractIconEx(string libName, int iconIndex,
         IntPtr[] largeIcon, IntPtr[] smallIcon, int nIcons);
+
+        [DllImport("user32.dll")]
+        static extern bool DestroyIcon(IntPtr hIcon);
         #endregion
 
         /// <summary>
@@ -90,6 +93,7 @@ namespace LuaFrameWork.SMGui
         /// </summary>
         private static void BuildMessageBox(string title, bool showPIcon)
         {
+            DTSReturnButton = DialogResult.None;
             newMessageBox = new DTSMessageBox();
             newMessageBox.Text = title;
             newMessageBox.Size = new Size(300, 200);
@@ -125,6 +129,11 @@ namespace LuaFrameWork.SMGui
             frmMessage.Padding = new Padding(0, 12, 0, 0);
             frmMessage.Font = newMessageBox.Font;
 
+            if (largeIcon != null)
+            {
+                foreach (IntPtr h in largeIcon) if (h != IntPtr.Zero) DestroyIcon(h);
+                foreach (IntPtr h in smallIcon) if (h != IntPtr.Zero) DestroyIcon(h);
+            }
             largeIcon = new IntPtr[250];
             smallIcon = new IntPtr[250];
             // Loads up to 250 icons from shell32.dll starting at index 0. IconStatements relies on
@@ -159,6 +168,7 @@ namespace LuaFrameWork.SMGui
             else
             {
                 tlpLabel.ColumnCount = 1;
+                pIcon = null;
                 tlpLabel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
                 tlpLabel.Controls.Add(pIcon);
             }
@@ -234,8 +244,11 @@ namespace LuaFrameWork.SMGui
             IconStatements(mIcon, MessageBoxEvent.Default);
 
             // Scales the icon to 38×38 px so it fits the 50 px icon column.
-            Image img = new Bitmap(frmIcon.ToBitmap(), 38, 38);
-            pIcon.Image = img;
+            if (frmIcon != null)
+            {
+                Image img = new Bitmap(frmIcon.ToBitmap(), 38, 38);
+                pIcon.Image = img;
+            }
             newMessageBox.ShowDialog();
             return DTSReturnButton;
         }
@@ -254,8 +267,11 @@ namespace LuaFrameWork.SMGui
 
             IconStatements(mIcon, messageBoxEvent);
 
-            Image img = new Bitmap(frmIcon.ToBitmap(), 38, 38);
-            pIcon.Image = img;
+            if (frmIcon != null)
+            {
+                Image img = new Bitmap(frmIcon.ToBitmap(), 38, 38);
+                pIcon.Image = img;
+            }
             newMessageBox.ShowDialog();
             return DTSReturnButton;
         }
@@ -435,6 +451,7 @@ namespace LuaFrameWork.SMGui
             // PlaySound must run before the icon checks below, since its result decides whether
             // the system beep is skipped.
             bool playMsg = PlaySound(messageBoxEvent);
+            frmIcon = null;
 
             if (mIcon == MessageBoxIcon.Error)
             {
