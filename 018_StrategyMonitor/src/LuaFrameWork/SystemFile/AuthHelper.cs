@@ -73,15 +73,15 @@ namespace LuaFrameWork.SystemFile
             {
                 m_AuthHelper = new AuthHelper();
                 AuthHelperConfig.InitData();
-                m_AuthHelper.InitLib();
+                m_AuthHelper.m_LinkServerFinished = m_AuthHelper.InitLib();
             }
 
             return m_AuthHelper;
         }
 
         /// <summary>
-        /// The flag it reads is never set to true anywhere in this class, so callers fail here
-        /// until something else sets it.
+        /// The flag it reads is set when the native library initializes successfully in
+        /// GetInstance, so callers fail here if that initialization failed.
         /// </summary>
         private bool CheckLinkServerSuccess()
         {
