@@ -1176,7 +1176,7 @@ namespace LuaFrameWork.SystemFile
         public static String ConverntToUnicodeString(byte[] utf8Bytes)
         {
             Encoding utf8 = Encoding.UTF8;
-            Encoding unicode = Encoding.Default;
+            Encoding unicode = Encoding.Unicode;
 
             byte[] unicodeBytes = Encoding.Convert(utf8, unicode, utf8Bytes);
 
