@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using System.Text;
 using TestMonitor.Utils;
 using LuaFrameWork;
 using System;
@@ -49,8 +50,16 @@ namespace LuaFrameWork.SystemFile
         void getDoubleField(int type, string cName, ref double value);
 
         [DllImport("DllDemo.dll", EntryPoint = "getCharField", CharSet = CharSet.Ansi)]
-        public static extern
-        void getCharField(int type, string cName, ref string cValue, int length);
+        private static extern
+        void getCharFieldNative(int type, string cName, StringBuilder cValue, int length);
+
+        public static
+        void getCharField(int type, string cName, ref string cValue, int length)
+        {
+            StringBuilder buffer = new StringBuilder(length + 1);
+            getCharFieldNative(type, cName, buffer, length);
+            cValue = buffer.ToString();
+        }
 
         [DllImport("DllDemo.dll", EntryPoint = "CC", CharSet = CharSet.Ansi)]
         public static extern
