@@ -616,13 +616,16 @@ namespace SMLibrary.SMGui.CustomerControls
                                 {
                                     plotChart.Name = myPlotChart.Name;
                                 }
-                                // Unlike the other content types, plot charts are not filtered by
-                                // TabPageIndex; the loop goes over every tab page.
+                                // Like the other content types, the plot chart goes only to the
+                                // tab page whose Index equals the Lay's TabPageIndex.
                                 if (subObj.CustomTabControl != null && tabcontrol != null)
                                 {
                                     foreach (DTSTabPage tabPage in tabcontrol.TabPages)
                                     {
-                                        tabPage.Controls.Add(plotChart);
+                                        if (tabPage.Index == layInfo.TabPageIndex)
+                                        {
+                                            tabPage.Controls.Add(plotChart);
+                                        }
                                     }
                                 }
                                 else
@@ -1407,7 +1410,7 @@ namespace SMLibrary.SMGui.CustomerControls
         /// </summary>
         public void item_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            ToolStripItem item = sender as ToolStripItem;
             string lua = item.Tag.ToString();
 
             try
