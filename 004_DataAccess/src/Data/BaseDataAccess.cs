@@ -48,9 +48,17 @@ namespace DataAccess.Data
             return QueryCommonTableSyncDBLib(client, sql, eventName, dt, 0);
         }
 
-        /// <summary>The monitor's name of the query above (ODBCHelper).</summary>
+        /// <summary>The monitor's name of the query above (ODBCHelper); a table without columns
+        /// gets one per column the select lists.</summary>
         public bool ExecuteDataSet(IntPtr client, string sql, string eventName, DataTable dt)
         {
+            if (dt.Columns.Count == 0)
+            {
+                foreach (DataColumn column in GetDataTable.FromSelect(TableName(), sql).Columns)
+                {
+                    dt.Columns.Add(column.ColumnName, column.DataType);
+                }
+            }
             return QueryCommonTableSyncDBLib(client, sql, eventName, dt);
         }
 

@@ -277,7 +277,7 @@ namespace SMLibrary.SMGui.Utils
             // Every table value is converted to a string, so native functions always receive
             // string arguments. The values go into paraList in the order the table enumerates its
             // keys.
-            foreach (string str in tempLt.Keys)   //LuaTable的key值也是按数值从小到大排列的，当然前提是初始化该table时是从1开始的
+            foreach (object str in tempLt.Keys)   //LuaTable的key值也是按数值从小到大排列的，当然前提是初始化该table时是从1开始的
             {
                 paraList.Add(tempLt[str].ToString());
             }
@@ -426,7 +426,7 @@ namespace SMLibrary.SMGui.Utils
                 helper.Sql = sql;
                 helper.EventName = eventName;
 
-                Thread objThread = new Thread(new ParameterizedThreadStart(this.DoReadDataFromODBCDBThread));
+                Thread objThread = new Thread(new ParameterizedThreadStart(this.DoReadDataFromDTSDBThread));
                 objThread.IsBackground = true;
                 objThread.Start(helper);
 
