@@ -40,8 +40,7 @@ namespace SMLibrary.SMGui.Utils
                     strValue = lt[strKey].ToString();
 
                     // Keys are matched case-insensitively and unknown keys are skipped. The size
-                    // entry writes w and h into the Position node made by the location entry, so
-                    // the output depends on the order the table yields its keys.
+                    // and location entries share one Position node, made by whichever comes first.
                     if (strKey.ToLower() == "title")
                     {
                         XmlElement eleTitle = doc.CreateElement("Title");
@@ -89,10 +88,10 @@ namespace SMLibrary.SMGui.Utils
                     }
                     else if (strKey.ToLower() == "location")
                     {
-                        XmlElement elePosition = doc.CreateElement("Position");
-                        nodePosition = nodeDTSMsgData.AppendChild(elePosition); 
-                        // Location is "x,y". For example, "100,200" gives x=100 and y=200 under a
-                        // new Position node.
+                        if (nodePosition == null)
+                            nodePosition = nodeDTSMsgData.AppendChild(doc.CreateElement("Position"));
+                        // Location is "x,y". For example, "100,200" gives x=100 and y=200 under the
+                        // Position node.
                         string[] keyArray = strValue.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
                         XmlElement elePositionX = doc.CreateElement("x");
@@ -106,7 +105,9 @@ namespace SMLibrary.SMGui.Utils
                     else if (strKey.ToLower() == "size")
                     {
                         // Size is "w,h". For example, "300,400" adds w=300 and h=400 under the
-                        // Position node made by location, not a node of its own.
+                        // Position node shared with location, not a node of its own.
+                        if (nodePosition == null)
+                            nodePosition = nodeDTSMsgData.AppendChild(doc.CreateElement("Position"));
                         string[] keyArray = strValue.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
                         XmlElement eleW = doc.CreateElement("w");
@@ -341,9 +342,10 @@ namespace SMLibrary.SMGui.Utils
                     {
                         txt = sr.ReadToEnd();
                     }
+                    File.Delete(strtempFile);
                 }
-                // The full script text is written to the log.
-                log.InfoFormat("file:{0}, content :{1}", strtempFile, txt);
+                // Only the length of the script text is written to the log.
+                log.InfoFormat("file:{0}, content length :{1}", strtempFile, txt.Length);
                 return txt;
             }
             return "";
