@@ -95,6 +95,10 @@ namespace SMLibrary.SMGui.Utils
             {
                 innerCode = string.Empty;
                 indexCode = string.Empty;
+                obj = string.Empty;
+                time1 = string.Empty;
+                time2 = string.Empty;
+                parameter = string.Empty;
                 if (string.IsNullOrEmpty(value))
                     continue;
 
@@ -136,7 +140,8 @@ namespace SMLibrary.SMGui.Utils
                             if (wheres.Length >= 2)
                             {
                                 time1 = wheres[1].Replace(">=", "");
-                                time2 = wheres[2].Replace("<=", "");
+                                if (wheres.Length >= 3)
+                                    time2 = wheres[2].Replace("<=", "");
                             }
                             break;
                         case "parameter":
