@@ -84,7 +84,7 @@ namespace SMLibrary.SMGui.Utils
                                     }
                                     if (baseMsg.MessageType == "T04")
                                     {
-                                        LuaFrameWork.SSMessage.T03 notify = new LuaFrameWork.SSMessage.T03();//调用接口时决策会话中断后的通知事件
+                                        LuaFrameWork.SSMessage.T03 notify = msg as LuaFrameWork.SSMessage.T03;//调用接口时决策会话中断后的通知事件
                                         Dictionary<string, string> msgResult = new Dictionary<string, string>();
 
                                         SMExceptionLog.LogAccordingByConfig(string.Format("OnTMessageReceived MessageType :{0}", "T04"));
@@ -138,7 +138,7 @@ namespace SMLibrary.SMGui.Utils
                                     }
                                     if (baseMsg.MessageType == "T10")
                                     {
-                                        LuaFrameWork.SSMessage.T09 notify = new LuaFrameWork.SSMessage.T09();
+                                        LuaFrameWork.SSMessage.T09 notify = msg as LuaFrameWork.SSMessage.T09;
                                         Dictionary<string, string> msgResult = new Dictionary<string, string>();
 
                                         SMExceptionLog.LogAccordingByConfig(string.Format("OnTMessageReceived MessageType :{0}", "T10"));
@@ -467,9 +467,18 @@ namespace SMLibrary.SMGui.Utils
 
                     string msg = ssMsgContainer.FieldInfoDic["Data"].FieldValue.ToString();
                     object[] results = null;
-                    lock (BaseForm.GetSystemDataHandler(guid_Event).Lock4LuaTools)
+                    try
                     {
-                        results = luavm.DoString(msg);
+                        lock (BaseForm.GetSystemDataHandler(guid_Event).Lock4LuaTools)
+                        {
+                            results = luavm.DoString(msg);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex);
+                        SMExceptionLog.RecordDTSClientExceptionLog(GetType().Name, ex);
+                        return;
                     }
                     if (results == null)
                     { log.ErrorFormat("无法反序列化LuaTable,{0}", msg); return; }
