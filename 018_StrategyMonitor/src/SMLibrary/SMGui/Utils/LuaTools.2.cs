@@ -1060,6 +1060,10 @@ namespace SMLibrary.SMGui.Utils
             foreach (DataGridViewRow row in dataGridView.Rows)
             {
                 // Cells holding neither trueValue nor falseValue are left unchanged.
+                if (row.Cells[key].Value == null)
+                {
+                    continue;
+                }
                 if (row.Cells[key].Value.ToString() == trueValue)
                 {
                     row.Cells[key].Value = falseValue;
