@@ -97,7 +97,14 @@ namespace SMLibrary.SMGui.Utils
                 {
                     // Each active strategy instance has its own dispatcher, so the event stays
                     // within this workspace.
-                    BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.SendInEvent(eventID, lt);
+                    if (BaseForm.GetDialogWorkSpace(guid) != null)
+                    {
+                        BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.SendInEvent(eventID, lt);
+                    }
+                    else
+                    {
+                        log.InfoFormat("dialog workspace is null,event {0} not sent", eventID);
+                    }
                 }
                 else
                 {
