@@ -43,6 +43,7 @@ namespace SMLibrary.SMGui.Utils
             // indexed with [0] below.
             if (!setTargetControls(targetScope, 1))
                 return false;
+            List<Control> targetControls = targetControlsDic[targetScope];
             if (!setTargetControls(tableScope, 1))
                 return false;
 
@@ -53,25 +54,26 @@ namespace SMLibrary.SMGui.Utils
                 if (tableCdgv.Columns.Contains(valueMember) && tableCdgv.Columns.Contains(displayMember))
                 {
                     #region 如果dataTable对象为空时创建并初始化
+                    dataTable = null;
                     if (dataTable == null)
                     {
                         dataTable = new DataTable();
                         foreach (DataGridViewColumn column in tableCdgv.Columns)
                         {
-                            if (column.Visible)
+                            if (column.Visible || column.Name == valueMember)
                                 dataTable.Columns.Add(column.Name);
                         }
                         // The value column becomes the primary key, so the copy below can skip
-                        // duplicate keys with Rows.Contains. A grid column that is hidden is never
-                        // added, and then this key column is null.
+                        // duplicate keys with Rows.Contains. The value column is added even when
+                        // it is hidden in the grid.
                         dataTable.PrimaryKey = new DataColumn[] { dataTable.Columns[valueMember] };
                     }
                     #endregion
 
                     #region 添加后动态填充数据
                     // Rows are refilled on every call. The column layout and primary key are built
-                    // only on the first call, so a later call with another grid or another
-                    // valueMember reuses the first call's schema.
+                    // on every call, so each call uses the schema of its own grid and
+                    // valueMember.
                     dataTable.Clear();
                     foreach (DataGridViewRow row in tableCdgv.Rows)
                     {
@@ -83,9 +85,9 @@ namespace SMLibrary.SMGui.Utils
                             DataRow dataRow = dataTable.NewRow();
                             foreach (DataGridViewCell cell in row.Cells)
                             {
-                                // Only visible cells whose column exists in the table are copied.
-                                // Any other cell is dropped.
-                                if (cell.Visible && dataTable.Columns.Contains(cell.OwningColumn.Name))
+                                // Only visible cells and the value cell whose column exists in the
+                                // table are copied. Any other cell is dropped.
+                                if ((cell.Visible || cell.OwningColumn.Name == valueMember) && dataTable.Columns.Contains(cell.OwningColumn.Name))
                                     dataRow[cell.OwningColumn.Name] = cell.Value;
                             }
                             dataTable.Rows.Add(dataRow);
@@ -94,7 +96,7 @@ namespace SMLibrary.SMGui.Utils
                     #endregion
 
                     #region 设置
-                    targetControl = targetControlsDic[targetScope][0];
+                    targetControl = targetControls[0];
 
                     #region 设置Control中数据源的DataSource属性
                     if ((propertyInfo = GetPropertyInfo(ref targetControl, "DataSource")) != null)
@@ -535,7 +537,7 @@ namespace SMLibrary.SMGui.Utils
                         return string.Empty;
                     }
 
-                    return propertyInfo.GetValue(cdgv.CurrentCell, null).ToString();
+                    return Convert.ToString(propertyInfo.GetValue(cdgv.CurrentCell, null));
                 }
             }
             else if (position.ToUpper() == "CURRENTROW")
@@ -590,7 +592,7 @@ namespace SMLibrary.SMGui.Utils
                             return string.Empty;
                         }
 
-                        return propertyInfo.GetValue(cell, null).ToString();
+                        return Convert.ToString(propertyInfo.GetValue(cell, null));
                     }
                 }
             }
@@ -898,8 +900,8 @@ namespace SMLibrary.SMGui.Utils
                         {
                             if (sb.Length > 0)
                                 sb.Append(";");
-                            // A null cell value makes ToString throw here.
-                            sb.AppendFormat("{0}={1}", cloumn.Name, cit.Rows[i].Cells[cloumn.Name].Value.ToString());
+                            // A null cell value is written as an empty string.
+                            sb.AppendFormat("{0}={1}", cloumn.Name, Convert.ToString(cit.Rows[i].Cells[cloumn.Name].Value));
                         }
                         rows[count] = sb.ToString();
                         sb.Remove(0, sb.Length);
@@ -1184,11 +1186,10 @@ namespace SMLibrary.SMGui.Utils
                 }
 
                 // Several matching forms give several controls. Callers use only [0]. If nothing
-                // matched, the list is empty but true is still returned, so indexing [0] will
-                // throw.
+                // matched, the list is empty and false is returned.
                 targetControlsDic.Add(targetScope, controlsLuaDeal);
 
-                return true;
+                return controlsLuaDeal.Count > 0;
 
             }
         }
