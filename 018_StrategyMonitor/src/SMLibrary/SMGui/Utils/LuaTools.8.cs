@@ -261,8 +261,12 @@ namespace SMLibrary.SMGui.Utils
             {
                 return false;
             }
-            // tableScope must already be present in the workspace dictionary. Only targetScope was
-            // resolved just above, so an unresolved tableScope throws.
+            List<Control> targetControls = this.allTargetControlsDic[uniqueKeyCode][targetScope];
+            // tableScope is resolved here as well, so it is present in the workspace dictionary.
+            if (!this.setTargetControls(tableScope, uniqueKeyCode))
+            {
+                return false;
+            }
             if (!(this.allTargetControlsDic[uniqueKeyCode][tableScope][0] is StrategyMonitor.SMGui.CustomerControls.CustomerDataGridView))
             {
                 return false;
@@ -317,7 +321,7 @@ namespace SMLibrary.SMGui.Utils
             }
             #endregion
 
-            this.targetControl = this.allTargetControlsDic[uniqueKeyCode][targetScope][0];
+            this.targetControl = targetControls[0];
             if ((this.propertyInfo = this.GetPropertyInfo(ref this.targetControl, "DataSource")) != null)
             {
                 this.propertyInfo.GetValue(this.targetControl, null);
@@ -536,9 +540,9 @@ namespace SMLibrary.SMGui.Utils
                     {
                         return string.Empty;
                     }
-                    // A property whose value is null throws on ToString. A row or cell Value that
-                    // is unset is one example.
-                    return this.propertyInfo.GetValue(rowInfo, null).ToString();
+                    // A property whose value is null gives an empty string. A row or cell Value
+                    // that is unset is one example.
+                    return Convert.ToString(this.propertyInfo.GetValue(rowInfo, null));
                 }
                 else if (propertyArray.Length == 2 && dgv.Columns.Contains(propertyArray[0]))
                 {
@@ -547,7 +551,7 @@ namespace SMLibrary.SMGui.Utils
                     {
                         return string.Empty;
                     }
-                    return this.propertyInfo.GetValue(cellInfo, null).ToString();
+                    return Convert.ToString(this.propertyInfo.GetValue(cellInfo, null));
                 }
             }
             return string.Empty;
@@ -671,7 +675,7 @@ namespace SMLibrary.SMGui.Utils
                     {
                         return string.Empty;
                     }
-                    return this.propertyInfo.GetValue(dgv.CurrentCell, null).ToString();
+                    return Convert.ToString(this.propertyInfo.GetValue(dgv.CurrentCell, null));
                 }
             }
             else if (position.ToUpper() == "CURRENTROW")
@@ -687,7 +691,7 @@ namespace SMLibrary.SMGui.Utils
                         {
                             return string.Empty;
                         }
-                        return this.propertyInfo.GetValue(dgv.CurrentRow, null).ToString();
+                        return Convert.ToString(this.propertyInfo.GetValue(dgv.CurrentRow, null));
                     }
                     else if (propertyArray.Length == 2 && dgv.Columns.Contains(propertyArray[0]))
                     {
@@ -696,7 +700,7 @@ namespace SMLibrary.SMGui.Utils
                         {
                             return string.Empty;
                         }
-                        return this.propertyInfo.GetValue(cell, null).ToString();
+                        return Convert.ToString(this.propertyInfo.GetValue(cell, null));
                     }
                 }
             }
