@@ -636,7 +636,7 @@ namespace SMLibrary.SMGui.Utils
                 }
             }
 
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -1130,8 +1130,7 @@ namespace SMLibrary.SMGui.Utils
             try
             {
                 // Each value must be a table with AccountName, AccountType and SubAccountName.
-                // When an entry fails, the error is logged, the loop stops, and the rows built so
-                // far are still sent.
+                // When an entry fails, the error is logged, the loop stops, and nothing is sent.
                 foreach (var value in lt.Values)
                 {
                     GDTSStrategyAccountInfo gsai = new GDTSStrategyAccountInfo();
@@ -1150,6 +1149,7 @@ namespace SMLibrary.SMGui.Utils
             catch (Exception e)
             {
                 log.Info(e);
+                return false;
             }
 
             var webserv = LuaFrameWork.SMGui.Utils.WebServices4SM.Instance;
