@@ -594,7 +594,7 @@ namespace SMLibrary.SMGui.Utils
                 // does not apply and Sleep(0) only yields between rounds.
                 int.TryParse(objArr[0].ToString(), out interval);
 
-                while (m_threadIDRunFlagDic[Thread.CurrentThread.ManagedThreadId] == true)
+                while (this.loopFlag && m_threadIDRunFlagDic[Thread.CurrentThread.ManagedThreadId] == true)
                 {
                     // The sleep comes before the first call, so the first call happens one
                     // interval after registration. The run flag is read only at the top of the
