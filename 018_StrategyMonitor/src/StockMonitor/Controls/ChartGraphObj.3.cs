@@ -141,7 +141,7 @@ namespace StockMonitor.Controls
             switch (currentDataType)
             {
                 case 5:
-                    base.SetCalenderFormat(id, "yyyy-MM-dd hh:mm", 20);
+                    base.SetCalenderFormat(id, "yyyy-MM-dd HH:mm", 20);
                     break;
                 case 4:
                     base.SetCalenderFormat(id, "yyyy-MM-dd", 20);
@@ -156,7 +156,7 @@ namespace StockMonitor.Controls
                     base.SetCalenderFormat(id, "yyyy", 20);
                     break;
                 default:
-                    base.SetCalenderFormat(id, "yyyy-MM-dd hh:mm:ss", 20);
+                    base.SetCalenderFormat(id, "yyyy-MM-dd HH:mm:ss", 20);
                     break;
             }
             #endregion
@@ -359,7 +359,7 @@ namespace StockMonitor.Controls
                             {
                                 if (item != stock)
                                 {
-                                    ChartPanel cp = base.GetAllChartPanel()[stock.PanelID];
+                                    ChartPanel cp = base.GetAllChartPanel()[item.PanelID];
                                     foreach (BaseSeries series in cp.SeriesDic.Values)
                                     {
                                         if (series is CandleSeries)
@@ -443,7 +443,7 @@ namespace StockMonitor.Controls
                         stock.PriceSignal = lay.LayID + "-" + index + "-" + "PRICESIGNAL";
                         base.AddMark(panelId, stock.PriceSignal, "PRICESIGNAL", shape.Tick == 0 ? tick : shape.Tick, shape.Digit, lay.LayID + "-" + index + "-" + "PRICESIGNAL-" + "markDescField", lay.LayID + "-" + index + "-" + "PRICESIGNAL-" + "markTypeField", lay.LayID + "-" + index + "-" + "PRICESIGNAL-" + "markDisplayField"
                             );
-                        base.SetMark(stock.KlineSignal, MarkType.blueBox, shape.DrawShapeElement[0].LineColor);
+                        base.SetMark(stock.PriceSignal, MarkType.blueBox, shape.DrawShapeElement[0].LineColor);
                         // ShapeStyle 0 draws up triangles and 1 draws down triangles. Any other
                         // value sets no triangle.
                         if (shape.ShapeStyle == 0)
