@@ -117,10 +117,10 @@ namespace StockMonitor.Controls
 				sec = 59;
 				min = 59;
 				hour = 23;
-				// Day is worked out from endDate's own month before month is forced to 12, so the
-				// result takes that month's length rather than 31.
-				day = DateTime.DaysInMonth(year, month);
+				// Month is forced to 12 before day is worked out, so the result is the last day
+				// of December.
 				month = 12;
+				day = DateTime.DaysInMonth(year, month);
 			}
 			DateTime dt = new DateTime(year, month, day, hour, min, sec);
 			return dt;
@@ -981,9 +981,9 @@ namespace StockMonitor.Controls
 							SSMessageContainer ssServerMsg = null;
 							if (objResult is LuaTable)
 							{
-								// Each result is read from objs[0], so with several results the
-								// first one is queued once for each.
-								LuaTable lt = objs[0] as LuaTable;
+								// Each result is read on its own, so with several results each
+								// one is queued once.
+								LuaTable lt = objResult as LuaTable;
 								if (lt != null)
 								{
 									ssServerMsg = new SSMessageContainer();
@@ -1000,7 +1000,7 @@ namespace StockMonitor.Controls
 							}
 							else if (objResult is Dictionary<string, string>)
 							{
-								Dictionary<string, string> dicSerMsg = objs[0] as Dictionary<string, string>;
+								Dictionary<string, string> dicSerMsg = objResult as Dictionary<string, string>;
 								if (dicSerMsg != null)
 								{
 									ssServerMsg = new SSMessageContainer();
