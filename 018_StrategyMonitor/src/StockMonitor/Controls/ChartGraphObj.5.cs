@@ -114,6 +114,8 @@ namespace StockMonitor.Controls {
 
 		void OnSSEventMessage4PureLua(SSMessageContainer ssMsgContainer) {
 			int count = 0;
+			var allFields = ssMsgContainer.FieldInfoDic;
+			string originalText = ssMsgContainer.ToString();
 			foreach (Stock stock in dicStock.Values) {
 				// Only stocks bound to this message's event take part.
 				if (stock.CurEventID != ssMsgContainer.EventID) {
@@ -126,21 +128,21 @@ namespace StockMonitor.Controls {
 					return;
 				}
 				// Keep only the fields named by the layer's conditions. This replaces the
-				// dictionary on the incoming container itself.
+				// dictionary on the container handed to this stock.
 				var dicFieldNameSS = new Dictionary<string, SSMessageContainer.FieldInfo>();
 				foreach (Condition cd in stock.Lay.Condition) {
-					if (ssMsgContainer.FieldInfoDic.ContainsKey(cd.Name)) {
-						dicFieldNameSS[cd.Name] = ssMsgContainer.FieldInfoDic[cd.Name];
+					if (allFields.ContainsKey(cd.Name)) {
+						dicFieldNameSS[cd.Name] = allFields[cd.Name];
 					}
 				}
-				ssMsgContainer.FieldInfoDic = dicFieldNameSS;
 				SSMessageContainer ssTemp = ssMsgContainer;
 				// The first stock uses the incoming container. Each later stock gets a copy
 				// rebuilt from its text, so setting RequestID below does not overwrite the one
 				// already handed on.
 				if (count > 0) {
-					ssTemp = new SSMessageContainer(ssMsgContainer.ToString());
+					ssTemp = new SSMessageContainer(originalText);
 				}
+				ssTemp.FieldInfoDic = dicFieldNameSS;
 				count++;
 				// The message is stamped with the stock's most recent request ID, the last entry
 				// in its list, so the RequestID check in IsSSEventProcessByLuaVM matches.
@@ -190,7 +192,7 @@ namespace StockMonitor.Controls {
 							newSS.RequestID = requestId;
 							newSS.FieldInfoDic = new Dictionary<string, SSMessageContainer.FieldInfo>();
 							if (ret is LuaInterface.LuaTable) {
-								LuaInterface.LuaTable executerRet = rets[0] as LuaInterface.LuaTable;
+								LuaInterface.LuaTable executerRet = ret as LuaInterface.LuaTable;
 								if (executerRet != null) {
 									foreach (string fieldName in executerRet.Keys) {
 										SSMessageContainer.FieldInfo fieldInfo = new SSMessageContainer.FieldInfo();
@@ -200,7 +202,7 @@ namespace StockMonitor.Controls {
 									}
 								}
 							} else if (ret is Dictionary<string, string>) {
-								Dictionary<string, string> executerRet = rets[0] as Dictionary<string, string>;
+								Dictionary<string, string> executerRet = ret as Dictionary<string, string>;
 								if (executerRet != null) {
 									newSS = new SSMessageContainer();
 									newSS.RequestID = requestId;
@@ -266,7 +268,7 @@ namespace StockMonitor.Controls {
 			// value shows full time to the second.
 			switch (currentDataType) {
 				case 5:
-				this.SetCalenderFormat(stock.PanelID, "yyyy-MM-dd hh:mm", 20);
+				this.SetCalenderFormat(stock.PanelID, "yyyy-MM-dd HH:mm", 20);
 				break;
 				case 4:
 				this.SetCalenderFormat(stock.PanelID, "yyyy-MM-dd", 20);
@@ -281,7 +283,7 @@ namespace StockMonitor.Controls {
 				this.SetCalenderFormat(stock.PanelID, "yyyy", 20);
 				break;
 				default:
-				this.SetCalenderFormat(stock.PanelID, "yyyy-MM-dd hh:mm:ss", 20);
+				this.SetCalenderFormat(stock.PanelID, "yyyy-MM-dd HH:mm:ss", 20);
 				break;
 			}
 		}
