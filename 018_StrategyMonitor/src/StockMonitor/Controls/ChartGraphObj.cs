@@ -61,10 +61,10 @@ namespace StockMonitor.Controls
                         CallBackClass.ControlSS(SSEnum.Query, portfolioID, strategyID, versionID, guid);
                     }
                 }
-                // The wait has no upper bound: it polls every 200 ms until a session handle
-                // arrives and stops early only when the system data handler for this guid is gone.
-                // The thread that calls this method blocks for the whole wait.
-                while (intPtr == IntPtr.Zero)
+                // The wait is bounded to 7 tries about 200 ms apart; it stops early when the system
+                // data handler for this guid is gone. The thread that calls this method blocks for
+                // the whole wait.
+                for (int i = 0; intPtr == IntPtr.Zero && i < 7; i++)
                 {
                     Thread.Sleep(200);
                     if (BaseForm.GetSystemDataHandler(guid) != null)
@@ -238,9 +238,9 @@ namespace StockMonitor.Controls
                 if (intPtr == IntPtr.Zero)
                 {
                     
-                    // Unbounded busy poll at 10 ms steps; it returns only when a handle arrives or
-                    // the data handler for this guid disappears.
-                    while (intPtr == IntPtr.Zero)
+                    // Bounded to 7 tries about 100 ms apart; it returns if the data handler for
+                    // this guid disappears.
+                    for (int i = 0; intPtr == IntPtr.Zero && i < 7; i++)
                     {
                         if (BaseForm.GetSystemDataHandler(guid) != null)
                         {
@@ -253,7 +253,7 @@ namespace StockMonitor.Controls
                         }
                         if (intPtr == IntPtr.Zero)
                         {
-                            Thread.Sleep(10);
+                            Thread.Sleep(100);
                         }
                     }
                 }
