@@ -348,9 +348,9 @@ namespace StrategyMonitor.SMGui.Common
                         CtrlEnable = DTSTools.ConvertToInt(nodeText, 0) == 1 ? true : false;  
                         if (BaseForm.OptimizeFlag)
                         {
-                            // Pruned when true, even though the field defaults to false; a later
-                            // reader of the pruned XML will see CtrlEnable as false.
-                            if (CtrlEnable)
+                            // CtrlEnable defaults to false, so only a false value is redundant and
+                            // gets pruned.
+                            if (!CtrlEnable)
                             {
                                 if (!deletenodelist.Contains(node))
                                     deletenodelist.Add(node);
