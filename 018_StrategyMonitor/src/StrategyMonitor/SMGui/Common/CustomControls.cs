@@ -653,20 +653,17 @@ namespace StrategyMonitor.SMGui.Common
                         }
                         break;
                     case "ISREADONLY":
-                        // Records that read-only was set explicitly, even when the value is 0.
+                        // Records that read-only was set explicitly, even when the value is 0, so
+                        // the node is kept whatever its value.
                         isDefineReadOnly = true;
                         isReadOnly = DTSTools.ConvertToInt(c, 0) == 1;
-                        if (BaseForm.OptimizeFlag && !isReadOnly && !m.Contains(b))
-                        {
-                            m.Add(b);
-                        }
                         break;
                     case "CHECKBOXPROPERTY":
                         CheckBoxProperty = new CheckBoxProperty(b, objectGuid);
                         break;
                     case "ISCOMBOX":
                         isComBox = DTSTools.ConvertToInt(c, 0) == 1;
-                        if (BaseForm.OptimizeFlag && IsComBox && !m.Contains(b))
+                        if (BaseForm.OptimizeFlag && !IsComBox && !m.Contains(b))
                         {
                             m.Add(b);
                         }
@@ -698,7 +695,7 @@ namespace StrategyMonitor.SMGui.Common
                         break;
                     case "ISIMAGE":
                         isImage = DTSTools.ConvertToInt(c, 0) == 1;
-                        if (BaseForm.OptimizeFlag && isImage && !m.Contains(b))
+                        if (BaseForm.OptimizeFlag && !isImage && !m.Contains(b))
                         {
                             m.Add(b);
                         }
