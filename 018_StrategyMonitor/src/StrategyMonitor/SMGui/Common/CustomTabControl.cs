@@ -128,10 +128,9 @@ namespace StrategyMonitor.SMGui.Common
         [Browsable(true)]
         public Color FgColor
         {
-            // FgColor is stored on TitleFont, not in fgColor, so it throws while no TitleFont has
-            // been read or assigned.
-            get { return titleFont.Color; }
-            set { titleFont.Color = value; }
+            // FgColor is stored on TitleFont when one exists, otherwise in fgColor.
+            get { return titleFont != null ? titleFont.Color : fgColor; }
+            set { if (titleFont != null) titleFont.Color = value; else fgColor = value; }
         }
 
         /// <summary>
@@ -215,16 +214,9 @@ namespace StrategyMonitor.SMGui.Common
             }
             set
             {
-                // The setter only ever turns Bold and Italic on; a font without them leaves
-                // earlier flags set.
-                if (value.Bold == true)
-                {
-                    titleFont.Bold = true;
-                }
-                if (value.Italic == true)
-                {
-                    titleFont.Italic = true;
-                }
+                // The setter copies Bold and Italic from the assigned font.
+                titleFont.Bold = value.Bold;
+                titleFont.Italic = value.Italic;
                 titleFont.FontFamilyName = value.FontFamily.Name;
                 titleFont.Size = value.Size;
             }
@@ -423,6 +415,9 @@ namespace StrategyMonitor.SMGui.Common
                         break;
                     case "CONTROLEVENTPOSITION":
                         ControlEventPosition = new Position(childNode, objectGuid);
+                        break;
+                    case "POSITION":
+                        Position = new Position(childNode, objectGuid);
                         break;
                     // A Class element that is already present means the styling was already moved,
                     // so ConstructClass is skipped.
