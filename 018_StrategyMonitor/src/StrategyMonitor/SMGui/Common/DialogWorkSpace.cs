@@ -458,18 +458,20 @@ namespace StrategyMonitor.SMGui.Common
                 XmlElement element = objectXmlNode.OwnerDocument.CreateElement("floatWndList");
 
                 objectXmlNode.AppendChild(element);
-                if (subID == null || subID.Length == 0)
-                {
-                    subID = getRandomWndID();
-                }
-
-                XmlElement floatWndElement = objectXmlNode.OwnerDocument.CreateElement("floatWnd");
-                XmlAttribute attr = objectXmlNode.OwnerDocument.CreateAttribute("wndId");
-                attr.Value = subID;
-                floatWndElement.Attributes.Append(attr);
-
-                element.AppendChild(floatWndElement);
+                node = element;
             }
+
+            if (subID == null || subID.Length == 0)
+            {
+                subID = getRandomWndID();
+            }
+
+            XmlElement floatWndElement = objectXmlNode.OwnerDocument.CreateElement("floatWnd");
+            XmlAttribute attr = objectXmlNode.OwnerDocument.CreateAttribute("wndId");
+            attr.Value = subID;
+            floatWndElement.Attributes.Append(attr);
+
+            node.AppendChild(floatWndElement);
 
             objectXmlNode.OwnerDocument.Save("c://111.xml");
         }
@@ -593,7 +595,7 @@ namespace StrategyMonitor.SMGui.Common
                     {
                         //如果有作用域部分,替换掉Onclick.Eval的第一个参数
                         string targetScope = DTSTools.GetControlScope(control);
-                        luaTools.Execute(fixNamePart, new string[] { targetScope });
+                        lt.Execute(fixNamePart, new string[] { targetScope });
                     }
                     else
                     {
