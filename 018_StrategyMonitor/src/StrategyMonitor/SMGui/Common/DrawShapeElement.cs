@@ -250,10 +250,9 @@ namespace StrategyMonitor.SMGui.Common
 
                         StringBuilder sb = new StringBuilder();
                         sb.Append("<LINECOLOR>" + ColorHandler.WriteColor(this.lineColor) + "</LINECOLOR>\n");
-                        // The bool is written as "True" or "False". When read back, LINETYPE text
-                        // is converted to an integer and only 1 means true, so this value does not
-                        // give true on a reread.
-                        sb.Append("<LINETYPE>" + this.lineType + "</LINETYPE>\n");
+                        // The bool is written as 1 or 0. When read back, LINETYPE text is converted
+                        // to an integer and only 1 means true.
+                        sb.Append("<LINETYPE>" + (this.lineType ? 1 : 0) + "</LINETYPE>\n");
                         sb.Append("<LINEWIDTH>" + this.lineWidth + "</LINEWIDTH>\n");
                         BaseForm.GetXmlHandler(objectGuid).InsteadStyleNode(sb, objectGuid, styleNode, "DrawShapeElement");
                     }
