@@ -1454,8 +1454,8 @@ namespace StrategyMonitor.SMGui.Common
                             }
 
                             // Under optimisation the CTRLENABLE node is dropped when the value is
-                            // false. Only an enabled value of 1 keeps it.
-                            if (LuaFrameWork.SMGui.BaseForm.OptimizeFlag && !this.ctrlEnable && !removeNodeList.Contains(node))
+                            // true, the field default. Only a disabled value keeps it.
+                            if (LuaFrameWork.SMGui.BaseForm.OptimizeFlag && this.ctrlEnable && !removeNodeList.Contains(node))
                             {
                                 removeNodeList.Add(node);
                             }
@@ -1513,9 +1513,9 @@ namespace StrategyMonitor.SMGui.Common
                             // text, allows null.
                             this.allowNull = (nodeInnerTextTemp.Equals("0") ? false : true);
 
-                            // Under optimisation the node is dropped when AllowNull is false, and
-                            // kept when it is true.
-                            if (LuaFrameWork.SMGui.BaseForm.OptimizeFlag && !this.AllowNull && !removeNodeList.Contains(node))
+                            // Under optimisation the node is dropped when AllowNull is true, and
+                            // kept when it is false.
+                            if (LuaFrameWork.SMGui.BaseForm.OptimizeFlag && this.AllowNull && !removeNodeList.Contains(node))
                             {
                                 removeNodeList.Add(node);
                             }
