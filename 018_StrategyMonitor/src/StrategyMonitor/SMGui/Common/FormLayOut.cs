@@ -226,6 +226,7 @@ namespace StrategyMonitor.SMGui.Common
                             BaseForm.GetSystemDataHandler(objectGuid).XmlHandler.AppendXmlNode("INPOPUPFORM", item.InPopupForm == true ? "1" : "0", fieldMapsNode);
                             if (item.Position != null)
                             {
+                                item.Position.ObjectXmlNode = BaseForm.GetSystemDataHandler(objectGuid).XmlHandler.AppendXmlNode("POSITION", fieldMapsNode);
                                 item.Position.WriteXmlNode();
                             }
                             BaseForm.GetSystemDataHandler(objectGuid).XmlHandler.AppendXmlNode("FORMID", item.FormId, fieldMapsNode);
