@@ -121,9 +121,13 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         float.TryParse(val, out f);
                         sweepAngle = f;
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
-                        // Children this class does not list, such as PENCOLOR and POSITION already
-                        // read by the base, are removed from the XML.
+                        // Children that neither this class nor the base lists are removed from
+                        // the XML.
                         if (child.NodeType != XmlNodeType.Comment)
                         {
                             if (!ls.Contains(child))
