@@ -72,17 +72,24 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
         public Font DrawTxtfontProperty
         {
             // Needs DrawTxtfont to be set already, for example from a DRAWTXTFONT tag. Bold and
-            // Italic are only ever switched on here, so a plain font leaves the current flags
-            // unchanged.
+            // Italic follow the chosen font, so a plain font clears the current flags.
             set 
             {
                 if (value.Bold)
                 {
                     drawTxtfont.Bold = true;
                 }
+                else
+                {
+                    drawTxtfont.Bold = false;
+                }
                 if (value.Italic)
                 {
                     drawTxtfont.Italic = true;
+                }
+                else
+                {
+                    drawTxtfont.Italic = false;
                 }
                 drawTxtfont.FontFamilyName = value.FontFamily.Name;
                 drawTxtfont.Size = value.Size;
