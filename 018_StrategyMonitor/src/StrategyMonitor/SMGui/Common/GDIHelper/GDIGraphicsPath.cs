@@ -100,7 +100,7 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                     {
                         foreach (DrawPie pie in pieList)
                         {
-                            graphicsPath.AddLine(pie.Position.Upleft.X, pie.Position.Upleft.Y, pie.Position.Size.W, pie.Position.Size.H);
+                            graphicsPath.AddPie(pie.Position.Upleft.X, pie.Position.Upleft.Y, pie.Position.Size.W, pie.Position.Size.H, pie.StartAngle, pie.SweepAngle);
                         }
                     }
                     if (polygonList.Count > 0)
