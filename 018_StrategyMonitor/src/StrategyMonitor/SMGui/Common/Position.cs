@@ -201,9 +201,18 @@ namespace StrategyMonitor.SMGui.Common
             // Without a node there is nothing to write into, so the call does nothing.
             if (objectXmlNode != null)
             {
-                // RemoveAll clears every child and attribute first; after that only UPLEFT and
-                // SIZE are written back.
+                // RemoveAll clears every child and attribute first; after that the attributes,
+                // UPLEFT, SIZE and the layout values are written back.
+                XmlAttribute[] savedAttributes = objectXmlNode.Attributes != null ? objectXmlNode.Attributes.Cast<XmlAttribute>().ToArray() : new XmlAttribute[0];
                 objectXmlNode.RemoveAll();
+                foreach (XmlAttribute attribute in savedAttributes)
+                {
+                    objectXmlNode.Attributes.Append(attribute);
+                }
+                BaseForm.GetXmlHandler(objectGuid).AppendXmlNode("AUTO", objectXmlNode).InnerText = this.auto.ToString().ToLower();
+                BaseForm.GetXmlHandler(objectGuid).AppendXmlNode("LOCATIONPERCENT", objectXmlNode).InnerText = this.locationPercent.ToString();
+                BaseForm.GetXmlHandler(objectGuid).AppendXmlNode("SIZE4CONTROLEVENT", objectXmlNode).InnerText = this.size4ControlEvent.ToString();
+                BaseForm.GetXmlHandler(objectGuid).AppendXmlNode("ISSIZEALWAYSRELATIVE", objectXmlNode).InnerText = this.isSizeAlwaysRelative.ToString().ToLower();
                 if (this.upleft != null)
                 {
                     // A new child element is appended under this node before Upleft writes into
