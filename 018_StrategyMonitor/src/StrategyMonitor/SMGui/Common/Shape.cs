@@ -181,12 +181,12 @@ namespace StrategyMonitor.SMGui.Common
             //字段进行结构替换
             //KLine折线图的样式是KSHAPE2，不能通过shapeType直接修改shapeStyle
             XmlNode xmlNode = objectXmlNode.SelectSingleNode("*[translate(name(), 'ABCDEFGHIJKLMNOPQRSTUVWXYZ', 'abcdefghijklmnopqrstuvwxyz') ='shapetype']");
-            string shapeType = ((XmlElement)xmlNode).InnerText;
+            string shapeType = xmlNode == null ? null : ((XmlElement)xmlNode).InnerText;
             // The key is the upper-case node name followed by the shapeType text, for example
             // "SHAPE" and "2" give "SHAPE2". Only shapes with a standard style under that key have
             // their draw elements replaced.
             string formatKey = objectXmlNode.Name.ToUpper() + shapeType;
-            if (BaseForm.GetXmlHandler(objectGuid).DicStdStyleCSS.ContainsKey(formatKey))
+            if (shapeType != null && BaseForm.GetXmlHandler(objectGuid).DicStdStyleCSS.ContainsKey(formatKey))
             {
                 // The index moves forward only when nothing is removed, because removing a child
                 // shifts the next one into slot i.
