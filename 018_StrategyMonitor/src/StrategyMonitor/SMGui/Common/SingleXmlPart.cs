@@ -475,10 +475,12 @@ namespace StrategyMonitor.SMGui.Common
                 string itemName, itemDisplayName, itemValue, itemType;
                 foreach (XmlNode node in configItemsNode.ChildNodes)
                 {
+                    if (node.NodeType != XmlNodeType.Element)
+                        continue;
                     configItemBean = new ConfigItemBean();
                     itemName = node.Name;
-                    // Every child must carry Name, Value and Type attributes; a missing one, or a
-                    // comment or text child, throws.
+                    // Every element child must carry Name, Value and Type attributes; a missing
+                    // one throws.
                     itemDisplayName = node.Attributes["Name"].Value;//显示名称
                     itemValue = node.Attributes["Value"].Value;     //默认值
                     itemType = node.Attributes["Type"].Value;       //配置项类型
