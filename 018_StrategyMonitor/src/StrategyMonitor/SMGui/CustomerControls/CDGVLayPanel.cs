@@ -375,7 +375,14 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 // handle exists or after the panel is disposed.
                 if (this.IsHandleCreated && !this.IsDisposed)
                 {
-                    this.BeginInvoke(new RefreshEnabledOfButtonInMenuDelegate(RefreshEnabledOfButtonInMenu));
+                    try
+                    {
+                        this.BeginInvoke(new RefreshEnabledOfButtonInMenuDelegate(RefreshEnabledOfButtonInMenu));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The handle was destroyed after the check; skip this round.
+                    }
                 }
                 Thread.Sleep(100);
             }
@@ -824,7 +831,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         tsi.Visible = false;
                     }
                 }
-                this.cdgv.rightMenu.Show(this, new System.Drawing.Point(Control.MousePosition.X, Control.MousePosition.Y));
+                this.cdgv.rightMenu.Show(this, this.PointToClient(Control.MousePosition));
             }
         }
 
