@@ -712,10 +712,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
 
             CustomStockChart chart = null;
-            foreach (Control control in this.Controls)
+            Control[] popControls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(popControls, 0);
+            foreach (Control control in popControls)
             {
                 form.Controls.Add(control);
-                control.Dock = DockStyle.Fill;
+                // A graph's tool bar stays docked at the top, above its graph.
+                if (!(control is ToolStrip))
+                {
+                    control.Dock = DockStyle.Fill;
+                }
                 if (control is CustomStockChart && (control as CustomStockChart).GetTimerEnabled())
                 {
                     chart = control as CustomStockChart;
@@ -776,7 +782,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
             this.Visible = true;
 
             CustomStockChart chart = null;
-            foreach (Control control in popupForm.Controls)
+            Control[] formControls = new Control[popupForm.Controls.Count];
+            popupForm.Controls.CopyTo(formControls, 0);
+            foreach (Control control in formControls)
             {
                 this.Controls.Add(control);
                 if (control is CustomStockChart && (control as CustomStockChart).GetTimerEnabled())
