@@ -77,8 +77,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 Thread.Sleep(200);
                                 if (BaseForm.GetSystemDataHandler(guid) != null)
                                 {
-                                    SSInfo ssInfo = CallBackClass.SsStatusDic[psv];
-                                    ssSession = ssInfo.SsSession;
+                                    lock (CallBackClass.SsStatusDic)
+                                    {
+                                        SSInfo ssInfo = CallBackClass.SsStatusDic[psv];
+                                        ssSession = ssInfo.SsSession;
+                                    }
                                 }
                                 else
                                 {
