@@ -60,10 +60,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             double Spread = (HighValue - LowValue) / 10.0;
                             // A flat range has no span, so the padding comes from the value
                             // itself. For example, 50 and 50 give a spread of 5 and a scale of 55
-                            // to 45. For a negative flat value the spread is negative.
+                            // to 45. For a negative flat value the spread uses its magnitude.
                             if (HighValue == LowValue)
                             {
-                                Spread = HighValue / 10.0;
+                                Spread = Math.Abs(HighValue) / 10.0;
                             }
                             // A zero high falls back to a fixed top of 100 so the panel never gets
                             // a zero-height range.
@@ -245,11 +245,13 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // whole column widths. For example, 300 padding pixels at 30 per column gives 10
             // records. If 4 records are hidden, all 4 are shown and 180 pixels of padding remain.
             // If 20 are hidden, the first record moves back 10 and the padding becomes 0.
-            if (axStockChartX.RightDrawingSpacePixels > 0 && axStockChartX.FirstVisibleRecord > 1)
+            if (axStockChartX.RightDrawingSpacePixels > 0 && axStockChartX.FirstVisibleRecord > 1
+                && axStockChartX.RecordCount > axStockChartX.FirstVisibleRecord
+                && getWorkSpace() - axStockChartX.RightDrawingSpacePixels >= axStockChartX.RecordCount - axStockChartX.FirstVisibleRecord)
             {
                 int emptyRecord = axStockChartX.FirstVisibleRecord - 1;
-                // This divides by zero when the first visible record equals the record count, or
-                // when the columns are narrower than one pixel.
+                // The condition above skips this when the first visible record equals the record
+                // count, or when the columns are narrower than one pixel.
                 int colWidthPixels = (getWorkSpace() - axStockChartX.RightDrawingSpacePixels) / (axStockChartX.RecordCount - axStockChartX.FirstVisibleRecord);
                 int changeLength = axStockChartX.RightDrawingSpacePixels / colWidthPixels;
                 if (changeLength >= emptyRecord)
