@@ -309,10 +309,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     axStockChartX.ClearValues(indicatorInfo.Name + " %MA");
                     break;
 
-                // Single-series types such as ATR, CCI, MA and MI are removed outright here rather
-                // than cleared, so they no longer exist on the chart afterwards.
+                // Single-series types such as ATR, CCI, MA and MI have only the one series to
+                // clear, which stays on the chart afterwards.
                 default:
-                    axStockChartX.RemoveSeries(indicatorInfo.Name);
+                    axStockChartX.ClearValues(indicatorInfo.Name);
                     break;
             }  
         }
