@@ -163,11 +163,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
 		/// <param name="text"></param>
 		protected void FormatingWrite(string text)
 		{
-			// Formatting applies only when both the format and the text are non-empty.
-			// decimal.Parse accepts group separators, so already formatted text such as "1,234.50"
+			// Formatting applies only when both the format and the text are non-empty and the text parses as a number.
+			// decimal.TryParse accepts group separators, so already formatted text such as "1,234.50"
 			// can be parsed and formatted again on leave.
-			if(displayFormat != null && 0 < displayFormat.Length && text != null && 0 < text.Length)
-				base.Text = string.Format(displayFormat, decimal.Parse(text));
+			decimal value;
+			if(displayFormat != null && 0 < displayFormat.Length && text != null && 0 < text.Length && decimal.TryParse(text, out value))
+				base.Text = string.Format(displayFormat, value);
 			else
 				base.Text = text;
 		}
