@@ -871,7 +871,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         }
                         else
                         {
-                            BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.RegistEventListener(eventID, conditionString, guid, ref webRequestID, this);
+                            BaseForm.GetDialogWorkSpace(guid).LuaDataDispatcher.RegistEventListener(eventID, conditionString, guid, ref accountRequestID, this);
                         }
                     }
                     catch (Exception error)
