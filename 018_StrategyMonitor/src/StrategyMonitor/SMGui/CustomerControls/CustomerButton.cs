@@ -422,9 +422,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 }
                 else
                 {
-                    // When no gradient fore colour is set, the configured font colour is used.
-                    // This reads buttonEvnt.Font, which the font block above allows to be null.
-                    this.ForeColor = buttonEvnt.Font.Color;
+                    // When no gradient fore colour is set, the configured font colour is used,
+                    // or the current fore colour when no font is configured.
+                    this.ForeColor = buttonEvnt.Font != null ? buttonEvnt.Font.Color : this.ForeColor;
                 }
 
                 if (buttonEvnt.GradientColor.MouseMoveBorderColor == Color.Empty)//没特别设置,缺省处理
@@ -466,7 +466,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 }
                 else
                 {
-                    this.MouseMoveForeColor = buttonEvnt.Font.Color;
+                    this.MouseMoveForeColor = buttonEvnt.Font != null ? buttonEvnt.Font.Color : this.ForeColor;
                 }
 
 			    if(buttonEvnt.GradientColor.MousePressBorderColor ==Color.Empty)//没特别设置,缺省处理
@@ -508,7 +508,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 }
                 else
                 {
-                    this.mousePressForeColor = buttonEvnt.Font.Color;
+                    this.mousePressForeColor = buttonEvnt.Font != null ? buttonEvnt.Font.Color : this.ForeColor;
                 }
 
 			    if(buttonEvnt.GradientColor.DisableBackColor==Color.Empty)//没特别设置,缺省处理
@@ -527,7 +527,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 }
                 else
                 {
-                    this.DisableForeColor = buttonEvnt.Font.Color;
+                    this.DisableForeColor = buttonEvnt.Font != null ? buttonEvnt.Font.Color : this.ForeColor;
                 }
 			}
 			
@@ -652,9 +652,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
 									break;
 								case "STOPSTRATEGY":
                                     LuaFrameWork.CallBackClass.ControlSS(SSEnum.Stop, portfolioID, strategyID, versionID_publishType, guid);
-                                    // The stop path passes the bare versionID, so the publish type
-                                    // defaults to "1" inside DealSSManagementInEvent.
-                                    DealSSManagementInEvent(BaseForm.GetSystemDataHandler(guid), portfolioID, strategyID, versionID, 2);
+                                    // The stop path passes "version_publishType", which
+                                    // DealSSManagementInEvent splits back apart.
+                                    DealSSManagementInEvent(BaseForm.GetSystemDataHandler(guid), portfolioID, strategyID, versionID_publishType, 2);
 									break;
 								case "OPENMONITOR":
                                     BaseForm.GetInstance().ShowMainForm(s, null);
@@ -1190,8 +1190,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
 					}
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				log.Error(ex);
 			}
 			finally
 			{
@@ -1304,27 +1305,27 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                         }
                                         for (int j = 0; j < dt.Rows.Count; j++)
                                         {
-                                            // The conversion is applied again on every row, so
-                                            // with several rows a reversing function such as
-                                            // GetReverseBS alternates the value from row to row.
+                                            // The conversion is applied to the configured value
+                                            // on each row, so every row gets the same result.
+                                            string rowValue = fieldValue;
                                             if (field.Function != null)
                                             {
                                                 switch (field.Function)
                                                 {
                                                     case "GetReverseBS":
-                                                        fieldValue = DTSTools.GetReverseBS(fieldValue);
+                                                        rowValue = DTSTools.GetReverseBS(rowValue);
                                                         break;
                                                     case "GetSameSidePriceTypeByBS":
-                                                        fieldValue = DTSTools.GetSameSidePriceTypeByBS(fieldValue);
+                                                        rowValue = DTSTools.GetSameSidePriceTypeByBS(rowValue);
 
                                                         break;
                                                     case "GetReverseSidePriceTypeByBS":
-                                                        fieldValue = DTSTools.GetReverseSidePriceTypeByBS(fieldValue);
+                                                        rowValue = DTSTools.GetReverseSidePriceTypeByBS(rowValue);
                                                         break;
 
                                                 }
                                             }
-                                            dt.Rows[j][fieldKey] = fieldValue;
+                                            dt.Rows[j][fieldKey] = rowValue;
                                         }
                                     }
                                 }
