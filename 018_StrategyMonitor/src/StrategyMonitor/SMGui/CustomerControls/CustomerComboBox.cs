@@ -106,7 +106,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
 				this.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
 				this.AutoCompleteSource = AutoCompleteSource.CustomSource;
 				if(this.DataSource is DataTable)
+				{
+					foreach (DataRow dr in (this.DataSource as DataTable).Rows)
+						this.AutoCompleteCustomSource.Add(dr["value"].ToString());
 					(this.DataSource as DataTable).RowChanged += new DataRowChangeEventHandler(CustomerComboBox_RowChanged);
+				}
 			}
 		}
 
