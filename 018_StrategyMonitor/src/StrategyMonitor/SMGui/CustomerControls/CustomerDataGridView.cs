@@ -259,7 +259,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 // With no selected row, an empty detached row stands in for the
                                 // selection.
                                 if (SelectedRows.Count > 0) dr = SelectedRows[0];
-                                String issueCode = dr.Cells["IssueCode"].Value.ToString();
+                                String issueCode = SelectedRows.Count > 0 ? dr.Cells["IssueCode"].Value.ToString() : string.Empty;
 
                                 // When no entry ID is configured, the receiver object name itself
                                 // is the dictionary key of the panel.
@@ -390,6 +390,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // been fully read.
             lock (lockImport)
             {
+                try
+                {
                 using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read))
                 {
                     using (StreamReader reader = new StreamReader(fileStream, System.Text.Encoding.Default))
@@ -440,10 +442,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                         index_new = nameList.IndexOf(hn.Field);
                                     }
 
-                                    if (index_new != -1)
+                                    if (index_new != -1 && index_new < fields.Length)
                                     {
-                                        // A data line with fewer fields than the header throws
-                                        // here once the index passes its end.
+                                        // A data line with fewer fields than the header leaves
+                                        // the missing fields without a value.
                                         ssMsgCon.FieldInfoDic[hn.Field].FieldValue = fields[index_new];
                                     }
                                 }
@@ -461,6 +463,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             index++;
                         }
                     }
+                }
+                }
+                catch (IOException ex)
+                {
+                    log.Error(ex);
                 }
             }
         }

@@ -1090,7 +1090,9 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                     tableIssueCodeFieldName = tableIssueCodeFieldName.Substring(dotIndex + 1);
                 }
             }
-            if (currentSelectedRow.DataGridView.Columns.Contains(tableIssueCodeFieldName) && currentSelectedRow.Cells[tableIssueCodeFieldName] != null
+            // The empty row that stands in when no row is selected belongs to no grid and has no
+            // cells, so the fields mapped from the table are left empty.
+            if (currentSelectedRow.DataGridView != null && currentSelectedRow.DataGridView.Columns.Contains(tableIssueCodeFieldName) && currentSelectedRow.Cells[tableIssueCodeFieldName] != null
                         && currentSelectedRow.Cells[tableIssueCodeFieldName].Value != null)
             {
                 issueCode = currentSelectedRow.Cells[tableIssueCodeFieldName].Value.ToString();
@@ -1112,7 +1114,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                     if (dotIndex != -1)
                     {
                         string tableFieldName = fieldMap.Param.Substring(dotIndex + 1);
-                        eventFieldValue = (currentSelectedRow.Cells[tableFieldName] != null && currentSelectedRow.Cells[tableFieldName].Value != null) ? currentSelectedRow.Cells[tableFieldName].Value.ToString() : string.Empty;
+                        eventFieldValue = (currentSelectedRow.DataGridView != null && currentSelectedRow.Cells[tableFieldName] != null && currentSelectedRow.Cells[tableFieldName].Value != null) ? currentSelectedRow.Cells[tableFieldName].Value.ToString() : string.Empty;
                     }
 
                     if (fieldMap.Function != null)
