@@ -88,6 +88,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             InitializeComponent();
 
             this.SuspendLayout();
+            this.ResumeLayout(false);
 
             #endregion
         }
