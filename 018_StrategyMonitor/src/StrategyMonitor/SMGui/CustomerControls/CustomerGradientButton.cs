@@ -441,7 +441,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     CallBackClass.ControlSS(SSEnum.Stop, portfolioID, strategyID, realVersionID, guid);
 
                                     //调用InEvent调整策略状态
-                                    this.DealSSManagementInEvent(BaseForm.GetSystemDataHandler(guid), portfolioID, strategyID, versionID, (int)SSEnum.Stop);
+                                    this.DealSSManagementInEvent(BaseForm.GetSystemDataHandler(guid), portfolioID, strategyID, realVersionID, (int)SSEnum.Stop);
                                     break;
                                 case "OPENMONITOR":
                                     BaseForm.GetInstance().ShowMainForm(parameters, null);
@@ -831,7 +831,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         tableFieldValueList = getFieldValue(tableFieldValueList);
 
                         CDGVLayPanel cdgvLP = this.GetCDGVLayPanel(controlEventButton.ActionReceiver.ReceiverScope);
-                        if (tableFieldValueList != null && tableFieldValueList.Count > 0)
+                        if (cdgvLP != null && tableFieldValueList != null && tableFieldValueList.Count > 0)
                         {
                             cdgvLP.Cdgv.refreshTable(controlEventButton.ActionReceiver.ReceiverScope, tableFieldValueList[0]);
                         }
@@ -852,7 +852,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             foreach (object com in eventFieldComponent)
                             {
                                 TableFilterTextBox tfTextBox = com as TableFilterTextBox;
-                                if (tfTextBox != null)
+                                if (tfTextBox != null && cdgvLP != null)
                                 {
                                     cdgvLP.AddFilterData(tfTextBox.GetFilter, tfTextBox);
                                 }
@@ -1095,7 +1095,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 if (pointIndex != -1)
                                 {
                                     string columnID = fmf.Param.Substring(pointIndex + 1);
-                                    if (layPanel.GetCDGVColumns() != null && layPanel.GetCDGVColumns().Contains(columnID) && layPanel.GetCDGVSelectRows() != null && layPanel.GetCDGVSelectRows().Count > 0)
+                                    if (layPanel != null && layPanel.GetCDGVColumns() != null && layPanel.GetCDGVColumns().Contains(columnID) && layPanel.GetCDGVSelectRows() != null && layPanel.GetCDGVSelectRows().Count > 0)
                                     {
                                         DataGridViewSelectedRowCollection Rows = layPanel.GetCDGVSelectRows();
                                         if (Rows.Count > 0)
@@ -1158,7 +1158,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
                                 for (int j = 0; j < dataTable.Rows.Count; j++)
                                 {
-                                    if (fmf.Function != null)
+                                    if (fmf.Function != null && j == 0)
                                     {
                                         switch (fmf.Function)
                                         {
