@@ -262,6 +262,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         if (statisticsCDGV != null && statisticsCDGV.Columns.Contains(field))
                         {
                             statisticsCDGV.Columns[field].Visible = false;
+                            statisticsCDGV.HideList.Add(field);
                         }
                     }
                     foreach (Object each in show.Items)
@@ -277,6 +278,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         if (statisticsCDGV != null && statisticsCDGV.Columns.Contains(key))
                         {
                             statisticsCDGV.Columns[key].Visible = true;
+                            statisticsCDGV.ShowList.Add(key);
                         }
                     }
                     // Display order follows the order of the shown list. In group-row mode,
@@ -353,38 +355,17 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 hide.Items.Clear();
                 show.Items.Clear();
-                cdgv.ShowList.Clear();
-                cdgv.HideList.Clear();
-                if (statisticsCDGV != null)
-                {
-                    statisticsCDGV.ShowList.Clear();
-                    statisticsCDGV.HideList.Clear();
-                }
                 foreach (HeadName headName in this.tableInformation.HeadName.Values)
                 {
                     if (headName.ColumnWidth <= 0)
                     {
-                        cdgv.HideList.Add(headName.Field);
-
-                        //把统计窗口的属性也做改变，预留
-                        if (statisticsCDGV != null)
-                        {
-                            statisticsCDGV.HideList.Add(headName.Field);
-                        }
+                        hide.Items.Add(cdgv.Columns[headName.Field]);
                     }
                     if (headName.ColumnWidth > 0)
                     {
-                        cdgv.ShowList.Add(headName.Field);
-
-                        //把统计窗口的属性也做改变，预留
-                        if (statisticsCDGV != null)
-                        {
-                            statisticsCDGV.ShowList.Add(headName.Field);
-                        }
+                        show.Items.Add(cdgv.Columns[headName.Field]);
                     }
                 }
-                // initList reads the rebuilt cdgv lists back into the now empty list boxes.
-                this.initList();
             }
         }
 
