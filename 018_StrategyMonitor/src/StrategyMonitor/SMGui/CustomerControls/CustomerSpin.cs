@@ -153,11 +153,10 @@ namespace StrategyMonitor.SMGui.CustomerControls {
 					return;
 				}
 				int msgReqID = ssMsgContainer.RequestID;
-				// && binds tighter than ||, so a RequestID of 0 passes without the dictionary
-				// check; the indexer below then throws if key 0 is absent, and the catch only logs
-				// it.
-				if (msgReqID == requestID && CallBackClass.EventFieldInfoDic.ContainsKey(msgReqID) || msgReqID == 0 ) {
-					StrategyMonitor.Server.SSEventFieldInfo eventInfo = CallBackClass.EventFieldInfoDic[msgReqID];
+				// A message for this control's own ID or a broadcast ID of 0 is read with this
+				// control's registry entry.
+				if ((msgReqID == requestID || msgReqID == 0) && CallBackClass.EventFieldInfoDic.ContainsKey(requestID)) {
+					StrategyMonitor.Server.SSEventFieldInfo eventInfo = CallBackClass.EventFieldInfoDic[requestID];
 					List<string> nameList = eventInfo.FieldNameList;
 					if (nameList != null && nameList.Count > 0) {
 						Dictionary<string, StrategyMonitor.Server.SSMessageContainer.FieldInfo> dic = ssMsgContainer.FieldInfoDic;
