@@ -129,8 +129,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         Thread.Sleep(200);
                         if (LuaFrameWork.SMGui.BaseForm.GetSystemDataHandler(guid) != null)
                         {
-                            SSInfo ssInfoTmp = CallBackClass.SsStatusDic[psv];
-                            ssSession = ssInfoTmp.SsSession;
+                            lock (CallBackClass.SsStatusDic)
+                            {
+                                SSInfo ssInfoTmp = CallBackClass.SsStatusDic[psv];
+                                ssSession = ssInfoTmp.SsSession;
+                            }
                         }
                         else
                         {
