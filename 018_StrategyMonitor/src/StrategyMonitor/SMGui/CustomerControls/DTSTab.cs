@@ -227,7 +227,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // Adding a control to popupForm re-parents it, so it leaves the page. If several panel
             // types are present, the one checked last for the last matching control decides the
             // size.
-            foreach (Control ctrl in tmpTabControl.TabPages[this.pageIndex].Controls)
+            Control[] pageCtrls = new Control[tmpTabControl.TabPages[this.pageIndex].Controls.Count];
+            tmpTabControl.TabPages[this.pageIndex].Controls.CopyTo(pageCtrls, 0);
+            foreach (Control ctrl in pageCtrls)
             {
                 this.popupForm.Controls.Add(ctrl);
                 ctrl.BringToFront();
