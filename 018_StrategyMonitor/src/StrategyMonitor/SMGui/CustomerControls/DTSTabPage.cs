@@ -73,6 +73,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // border does not flicker when the page is resized.
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
             InitializeComponent();
 
             // Subscribed in the constructor, so every child added after construction is recorded
