@@ -912,10 +912,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             numericUpDown.BringToFront();
                             if (spinProperty != null && spinProperty.AllowNegative)
                             {
-                                // This decimal constructor reads the sign from the high bit of the
-                                // last int, so these bits make -1. With AllowNegative the spinner
-                                // goes down to -1; otherwise the floor is 0.
-                                numericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, -2147483648 });
+                                // With AllowNegative the spinner goes down to decimal.MinValue,
+                                // matching the maximum below; otherwise the floor is 0.
+                                numericUpDown.Minimum = decimal.MinValue;
                             }
                             else
                             {
@@ -1216,6 +1215,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 case ToolString.DataType.LIST2_TYPE:
                                 case ToolString.DataType.LIST3_TYPE:
                                     value = ((ComboBox)field.FieldComponent).SelectedValue != null ? ((ComboBox)field.FieldComponent).SelectedValue.ToString() : string.Empty;
+                                    dicFieldNameValue[field.FieldName] = value;
+                                    break;
+                                case ToolString.DataType.INT2_TYPE:
+                                    value = ((CheckBox)field.FieldComponent).Checked ? "1" : "0";
                                     dicFieldNameValue[field.FieldName] = value;
                                     break;
                                 case ToolString.DataType.SPIN_TYPE:
