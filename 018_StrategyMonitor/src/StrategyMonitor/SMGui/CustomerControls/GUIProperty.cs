@@ -615,14 +615,14 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             string eventID = this.outEventInfo.EventID;
 
-            // Each usable condition contributes "Name#Value"; conditions with a null or empty name
+            // Each usable condition contributes "Name#Value;"; conditions with a null or empty name
             // or value are left out of the filter.
             StringBuilder filterStr = new StringBuilder();
             foreach (Condition cond in this.outEventInfo.Condition)
             {
                 if (cond.Name != null && cond.Name.Length > 0 && cond.Value != null && cond.Value.Length > 0)
                 {
-                    filterStr.Append(cond.Name + "#" + cond.Value);
+                    filterStr.Append(cond.Name + "#" + cond.Value + ";");
                 }
             }
             string filterString = string.Empty;
