@@ -381,8 +381,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
             inEventInfoConfig();
             setSelectedIssue(dataGridView, actionReceiver);
 
-            // actionReceiver is used here without the null check above, so a null receiver fails
-            // at this point.
+            // The layout settings are applied only when an action receiver was given.
+            if (actionReceiver != null)
             foreach (StrategyMonitor.SMGui.Common.LayoutSettingField f in actionReceiver.LayoutSetting.Values)
             {
                 string field = f.Field;
@@ -413,7 +413,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
         /// </summary>
         private void setSelectedIssue(DataGridView dataGridView, ActionReceiver actionReceiver)
         {
-            if (dataGridView != null && dataGridView.Rows.Count > 0)
+            if (dataGridView != null && dataGridView.Rows.Count > 0 && actionReceiver != null)
             {
 
                 List<IssueMarketInfoBean> list = new List<IssueMarketInfoBean>();
@@ -1453,9 +1453,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
         /// <returns></returns>
         private bool checkOKConfirm()
         {
-            // specialInEvent is only set when the in event is configured; when it is null this
-            // line throws before anything is sent.
-            if (specialInEvent.IsOKConfirm)
+            // specialInEvent is only set when the in event is configured; when it is null no
+            // confirmation is asked.
+            if (specialInEvent != null && specialInEvent.IsOKConfirm)
             {
                 string msg = specialInEvent.ConfirmText;
                 System.Windows.Forms.DialogResult res = BaseMessageBox.Show(this.ParentForm, msg, "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
