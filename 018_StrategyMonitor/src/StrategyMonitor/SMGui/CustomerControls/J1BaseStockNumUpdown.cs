@@ -445,7 +445,7 @@ namespace StrategyMonitor.SMGui.CustomerControls {
 
             // Bounds apply only when zeroFlg is set and the value is non-zero. A Maximum or
             // Minimum of 0 counts as no bound. Empty text becomes "0", which is then padded.
-            if (zeroFlg && !textBox1.Text.Equals("") && Convert.ToDouble(textBox1.Text) != 0)  // 是否允许０以下的值
+            if (zeroFlg && !textBox1.Text.Equals("") && !target.Equals("-") && Convert.ToDouble(textBox1.Text) != 0)  // 是否允许０以下的值
             {
                 if (maximum != 0 && Convert.ToDouble(textBox1.Text) > maximum) {
                     target = maximum.ToString();
