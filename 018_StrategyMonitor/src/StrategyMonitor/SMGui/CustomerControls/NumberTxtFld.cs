@@ -329,6 +329,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     destinationText = sb2.ToString();
                 }
             }
+            if (sb.Length == 0)
+            {
+                return;
+            }
             // This cuts the separator-free text to the MaxLength count of characters.
             if (destinationText.Length > theMaxLength)
             {
