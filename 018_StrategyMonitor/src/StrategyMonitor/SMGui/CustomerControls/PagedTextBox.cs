@@ -201,10 +201,15 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         {
                             Dictionary<string, SSMessageContainer.FieldInfo> fieldInfoDic = ssMsgContainer.FieldInfoDic;
 
-                            // Every non-null field calls SetText, so with several fields the last
-                            // one enumerated wins and the page resets to 1 each time.
+                            // When the reference field is present only its value is shown;
+                            // otherwise every non-null field calls SetText.
+                            string refField = this.referenceEvent != null ? this.referenceEvent.Field : null;
                             foreach (string key in fieldInfoDic.Keys)
                             {
+                                if (!string.IsNullOrEmpty(refField) && fieldInfoDic.ContainsKey(refField) && key != refField)
+                                {
+                                    continue;
+                                }
                                 SSMessageContainer.FieldInfo fieldInfo = fieldInfoDic[key];
                                 if (fieldInfo.FieldValue != null)
                                 {
