@@ -360,6 +360,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Title : ChartNamedElement
     {
+        public Title()
+        {
+        }
+
+        public Title(string text)
+        {
+            Text = text;
+        }
+
         public string Text { get; set; } = string.Empty;
 
         public bool Visible { get; set; } = true;

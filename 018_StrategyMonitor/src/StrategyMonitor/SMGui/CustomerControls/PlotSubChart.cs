@@ -382,6 +382,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             List<double[]> XList = new List<double[]>();
                             List<double[]> YList = new List<double[]>();
                             Dictionary<string, string> optionpar = new Dictionary<string, string>();
+                            isStrVal = false;
+                            isTimeVal = false;
 
                             if (options != null)
                             {
@@ -497,9 +499,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     // are stored as the X reset bounds.
                                     CtMin = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
                                     CtMax = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
-                                    // isTimeVal and isStrVal are fields and are only ever set to
-                                    // true here. Once set, they also decide the branch and the
-                                    // count checks for every later PlotXYChart call on this panel.
+                                    // isTimeVal and isStrVal are fields, cleared for each area
+                                    // plotted and set to true here. Once set, they decide the
+                                    // branch and the count checks for this area's plot.
                                     isTimeVal = true;
                                 }
                                 else if (double.TryParse(xMembers[1].ToString(), out ykey))
@@ -1234,7 +1236,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     }
                                     else
                                     {
-                                        this.chart.Titles.Add(title[0]);
+                                        this.chart.Titles.Add(new System.Windows.Forms.DataVisualization.Charting.Title(title[0]));
                                         for (int t = 0; t < this.chart.Titles.Count; t++)
                                         {
                                             if (this.chart.Titles[t].Text == title[0])
@@ -1584,10 +1586,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
             }
 
 
-            double Xstart = Convert.ToDouble(XstartValue.Text.ToString());
-            double Xend = Convert.ToDouble(XendValue.Text.ToString());
-            double Ystart = Convert.ToDouble(YstartValue.Text.ToString());
-            double Yend = Convert.ToDouble(YendValue.Text.ToString());
+            double Xstart, Xend, Ystart, Yend;
+            if (!double.TryParse(XstartValue.Text.ToString(), out Xstart) || !double.TryParse(XendValue.Text.ToString(), out Xend) || !double.TryParse(YstartValue.Text.ToString(), out Ystart) || !double.TryParse(YendValue.Text.ToString(), out Yend))
+            {
+                BaseMessageBox.Show("请输入完整的X,Y范围！");
+                return;
+            }
             // Equal or reversed bounds are rejected here, so the start value is always below the
             // end value when the cursor selection and axes are set.
             if(Xstart>=Xend||Ystart>=Yend)
