@@ -147,7 +147,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 this.currentIssueCode = value;
                 // Both branches resubscribe for the new code. The else branch first calls
                 // RemoveEventFieldInfo before OnCurrentIssueCodeChange runs.
-                if (requestID != int.MinValue)
+                if (requestID == int.MinValue)
                 {
                     this.OnCurrentIssueCodeChange();
                 }
