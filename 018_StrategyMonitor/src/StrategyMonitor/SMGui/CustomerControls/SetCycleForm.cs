@@ -29,11 +29,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
         private void btnSubmit_Click(object sender, EventArgs e)
         {
-            // Convert.ToInt32 throws on empty or non-numeric text, and SelectedValue is null when
-            // the combo box has no rows.
-            if (this.CustomStockChart.MainEventId != this.cboCycle.SelectedValue.ToString() || this.CustomStockChart.Interval != Convert.ToInt32(this.txtInterval.Text))
+            // Empty or non-numeric interval text keeps the form open, and SelectedValue is null
+            // when the combo box has no rows.
+            int interval;
+            if (!int.TryParse(this.txtInterval.Text, out interval))
             {
-                this.CustomStockChart.Interval = Convert.ToInt32(this.txtInterval.Text);
+                return;
+            }
+            if (this.CustomStockChart.MainEventId != this.cboCycle.SelectedValue.ToString() || this.CustomStockChart.Interval != interval)
+            {
+                this.CustomStockChart.Interval = interval;
                 this.CustomStockChart.MainEventId = this.cboCycle.SelectedValue.ToString();
                 // The chart is told asynchronously to reload with the new cycle; 5125 is a custom
                 // window message the chart must handle. Nothing is posted when neither value
