@@ -46,7 +46,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 			if (BaseForm.GetSingleXmlPart(guid) != null)
 			{
 				// outEvents stays null when no xml part exists for the guid, and the register
-				// methods then throw on ContainsKey.
+				// methods then send no request.
 				outEvents = BaseForm.GetSingleXmlPart(guid).OutEventList;
 			}
 		}
@@ -133,7 +133,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 				{
 					return;
 				}
-				if (!outEvents.ContainsKey("UnderlyingIssueEvent"))
+				if (outEvents == null || !outEvents.ContainsKey("UnderlyingIssueEvent"))
 				{
 					return;
 				}
@@ -182,7 +182,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 				{
 					return;
 				}
-				if (!outEvents.ContainsKey("IssueMasterFutureEvent"))
+				if (outEvents == null || !outEvents.ContainsKey("IssueMasterFutureEvent"))
 				{
 					return;
 				}
