@@ -372,10 +372,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 if (Regex.IsMatch(c.ToString(), permitExpression))
                 {
                     StringBuilder x = new StringBuilder();
-                    x.Append(Text.Substring(0, SelectionStart));
+                    x.Append(base.Text.Substring(0, SelectionStart));
                     x.Append(newText);
                     x.Append(c);
-                    x.Append(Text.Substring(SelectionStart + SelectionLength));
+                    x.Append(base.Text.Substring(SelectionStart + SelectionLength));
                     if (Regex.IsMatch(x.Replace(",", "").ToString(), permitExpression))
                         newText.Append(c);
                 }
