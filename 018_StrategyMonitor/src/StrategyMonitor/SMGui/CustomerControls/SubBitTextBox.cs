@@ -422,6 +422,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         return;
                 }
             }
+            this.SelectedText = permittedString.ToString();
             setRegion();
             // Moves by the full clipboard length, skipped characters included.
             SelectionStart = currentStart + s.Length;
