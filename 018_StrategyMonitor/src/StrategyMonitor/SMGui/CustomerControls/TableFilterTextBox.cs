@@ -317,16 +317,23 @@ namespace StrategyMonitor.SMGui.CustomerControls
         /// </summary>
         public void LocationMonitor()
         {
-            // This loop never ends; it lives only as a background thread, so it stops when the
-            // process exits. It posts a repositioning to the UI thread about every 10 ms while a
-            // handle exists.
-            while (true)
+            // This loop ends once the control is disposed; as a background thread it also stops
+            // when the process exits. It posts a repositioning to the UI thread about every 10 ms
+            // while a handle exists.
+            while (!this.IsDisposed)
             {
                 if (this.IsHandleCreated)
                 {
                     // BeginInvoke is needed because the popup is a UI control and this runs off
                     // the UI thread.
-                    this.BeginInvoke(new ResetLocationDelegate(ResetLocation));
+                    try
+                    {
+                        this.BeginInvoke(new ResetLocationDelegate(ResetLocation));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The handle was destroyed after the check; try again on the next pass.
+                    }
                 }
                 Thread.Sleep(10);
             }
