@@ -559,6 +559,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     PlotChart plotChart;
                     PlotSubChart plotSubChart;
                     CustomStockChart mainStockChart = null;
+                    bool layGroupChartsBuilt = false;
                     List<Lay> layList = new List<Lay>();
                     foreach (Lay lay in sub.Lay)
                     {
@@ -587,12 +588,14 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 }
                                 if (sub.CustomTabControl != null && dtsTabCtrl != null)
                                 {
-                                    // The plot chart is added to every tab page in turn, not only
-                                    // to the lay's TabPageIndex. A control has one parent, so it
-                                    // ends up on the last page only.
+                                    // The plot chart is added only to the page whose Index equals
+                                    // the lay's TabPageIndex.
                                     foreach (DTSTabPage tabPag in dtsTabCtrl.TabPages)
                                     {
-                                        tabPag.Controls.Add(plotChart);
+                                        if (tabPag.Index == lay.TabPageIndex)
+                                        {
+                                            tabPag.Controls.Add(plotChart);
+                                        }
                                     }
                                 }
                                 else
@@ -621,7 +624,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 {
                                     foreach (DTSTabPage tabPag in dtsTabCtrl.TabPages)
                                     {
-                                        tabPag.Controls.Add(plotSubChart);
+                                        if (tabPag.Index == lay.TabPageIndex)
+                                        {
+                                            tabPag.Controls.Add(plotSubChart);
+                                        }
                                     }
                                 }
                                 else
@@ -663,13 +669,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         else if ("1" == lay.GraphOrTable)
                         {
                             // With LayGroups, one CustomStockChart is built per group from the
-                            // group's ";"-separated lay ids. The break then leaves the whole lay
-                            // loop, so lays after the first code "1" lay are not processed,
-                            // including tables and charts.
+                            // group's ";"-separated lay ids. The group charts are built once, at
+                            // the first code "1" lay, and later lays are still processed.
                             if (sub.LayGroup != null && sub.LayGroup.Count > 0)
                             {
                                 foreach (LayGroup sg in sub.LayGroup)
                                 {
+                                    if (layGroupChartsBuilt)
+                                    {
+                                        break;
+                                    }
                                     CustomStockChart subStockChart = new CustomStockChart(guid);
                                     
                                     subStockChart.Size = new System.Drawing.Size(subPanel.Width - 2, subPanel.Height - 2);
@@ -718,7 +727,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     subStockChart.cmsChart.Items.Add(toolStripSeparator);
 
                                 }
-                                break;
+                                layGroupChartsBuilt = true;
                             }
                             else
                             {
