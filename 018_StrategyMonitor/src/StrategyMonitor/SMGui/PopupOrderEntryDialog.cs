@@ -304,7 +304,8 @@ namespace StrategyMonitor.SMGui
             // Shifts the stored position by the origin of the screen that holds the main form, so
             // on a multi-monitor setup the dialog opens on the main window's screen. If the system
             // data handler is missing, this line throws.
-            this.Location = new System.Drawing.Point(this.Location.X + Screen.GetBounds(BaseForm.GetSystemDataHandler(guid).MainFormInstance).X, this.Location.Y + Screen.GetBounds(BaseForm.GetSystemDataHandler(guid).MainFormInstance).Y);
+            if (!Visible)
+                this.Location = new System.Drawing.Point(this.Location.X + Screen.GetBounds(BaseForm.GetSystemDataHandler(guid).MainFormInstance).X, this.Location.Y + Screen.GetBounds(BaseForm.GetSystemDataHandler(guid).MainFormInstance).Y);
             if (!Visible)
             {
                 if (topMost == 0 || topMost == 3)
