@@ -125,7 +125,10 @@ namespace StrategyMonitor.SMGui
             // Runs on a thread-pool thread, not the UI thread. The timer is disposed first so the
             // one-shot callback ends before the form closes.
             m_timer.Dispose();
-            Close();
+            if (IsHandleCreated)
+            {
+                BeginInvoke(new MethodInvoker(Close));
+            }
         }
     }
 }
