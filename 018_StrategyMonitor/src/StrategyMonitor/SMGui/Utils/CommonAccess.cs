@@ -136,6 +136,13 @@ namespace StrategyMonitor.SMGui.Utils
                             DTSTools.GetDataFromXML(xd, CallBackClass.GetDBDirectory() + @"\DB\" + fileName + ".xml");
                             XmlNodeList nodeList;
                             XmlNode rootNode = xd.DocumentElement;
+                            if (fileName == "DTSETFComponentTableAll")
+                            {
+                                //只保留最新交易日的成分股记录
+                                nodeList = xd.SelectNodes(string.Format("descendant::Record[F4!='{0}']", dtTemp.Rows[0]["TradingDay"].ToString()));
+                                for (int i = nodeList.Count - 1; i >= 0; i--)
+                                    nodeList[i].ParentNode.RemoveChild(nodeList[i]);
+                            }
 							foreach (DataRow dr in dtTemp.Rows)
                             {
                                 XmlElement element = xd.CreateElement("Record");
