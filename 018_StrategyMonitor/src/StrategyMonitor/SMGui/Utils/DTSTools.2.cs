@@ -25,7 +25,7 @@ namespace StrategyMonitor.SMGui.Utils
         public static Dictionary<int, SSMessageContainer> GetMsgFromLuaTable(string eventID, LuaValue obj)
         {
             Dictionary<int, SSMessageContainer> _msgDic = new Dictionary<int, SSMessageContainer>();
-            LuaValueType LVType = obj.ValueType;
+            LuaValueType LVType = obj != null ? obj.ValueType : LuaValueType.Boolean;
             DataTable _msgTable = new DataTable();
             if (obj != null)
             {
@@ -266,7 +266,7 @@ namespace StrategyMonitor.SMGui.Utils
                                                     if (intRowPy == 0)
                                                     {
                                                         LuaValue luavalueCol = colItem.Value.tableValue[0];
-                                                        if (luavalueCol.ValueType == LuaValueType.String)
+                                                        if (luavalueCol != null && luavalueCol.ValueType != LuaValueType.String)
                                                         {
                                                             //21年8月31日修改
                                                             _msgTable.Columns.Add(colItem.Key.ToString(), typeof(System.Double));
@@ -317,7 +317,14 @@ namespace StrategyMonitor.SMGui.Utils
                                                             else
                                                             {
                                                                 _msgTable.Rows[intRow]["key"] = rowItem.Key.ToString();
-                                                                _msgTable.Rows[intRow][colItem.Key.ToString()] = cellItem.Value;
+                                                                if (_msgTable.Columns[colItem.Key.ToString()].DataType == typeof(System.Double))
+                                                                {
+                                                                    _msgTable.Rows[intRow][colItem.Key.ToString()] = cellItem.Value.numValue;
+                                                                }
+                                                                else
+                                                                {
+                                                                    _msgTable.Rows[intRow][colItem.Key.ToString()] = cellItem.Value;
+                                                                }
                                                             }
                                                             intRow++;
                                                         }
@@ -390,7 +397,7 @@ namespace StrategyMonitor.SMGui.Utils
             }
             // A number or string is returned as a single row with a single column named after the
             // event ID.
-            if (obj.ValueType == LuaValueType.Number || obj.ValueType == LuaValueType.String)//非表直接返回内容
+            if (obj != null && (obj.ValueType == LuaValueType.Number || obj.ValueType == LuaValueType.String))//非表直接返回内容
             {
                 DataColumn _dataColumn = new DataColumn();
                 _dataColumn.ColumnName = eventID;
@@ -662,6 +669,10 @@ namespace StrategyMonitor.SMGui.Utils
             {
                 foreach (SSMessageContainer.FieldInfo fieldInfo in ssMsgContainer.FieldInfoDic.Values)
                 {
+                    if (fieldInfo.FieldValue is DBNull)
+                    {
+                        continue;
+                    }
                     LuaValue ltKey = new LuaValue();
                     ltKey.ValueType = LuaValueType.String;
                     ltKey.strValue = fieldInfo.FieldName;
