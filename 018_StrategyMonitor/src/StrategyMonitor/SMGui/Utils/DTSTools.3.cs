@@ -902,12 +902,15 @@ namespace StrategyMonitor.SMGui.Utils
             }
         }
 
+        private static string m_WebDisconMessageText = null;
+
         /// <summary>
         /// 显示WebServie切断提示框
         /// </summary>
         public static void ShowWebDisconMessage()
         {
             string strMsg = "登录环境连接不上，请联系券商。";
+            if (m_WebDisconMessageText != null) strMsg = m_WebDisconMessageText;
 
             //每次只读一次配置文件
             try
@@ -929,6 +932,7 @@ namespace StrategyMonitor.SMGui.Utils
                         if (node != null && !string.IsNullOrEmpty(node.InnerText))
                         {
                             strMsg = node.InnerText;
+                            m_WebDisconMessageText = strMsg;
                         }
                         m_IsReadWebDisconMessage = true;
                     }
