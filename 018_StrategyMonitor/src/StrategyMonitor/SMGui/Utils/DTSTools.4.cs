@@ -87,7 +87,7 @@ namespace StrategyMonitor.SMGui.Utils
                 // The version comes from the database row for the current owner, portfolio and
                 // strategy. CanOpenDuplicateSM needs it to match an L2C monitor that is already
                 // open.
-                smParams["VersionID"] = psvInfo["SVNVersion"];
+                smParams["VersionID"] = psvInfo.ContainsKey("SVNVersion") ? psvInfo["SVNVersion"] : string.Empty;
             }
             else if (smType.ToUpper() == "VMSERVER")
             {
@@ -580,7 +580,7 @@ namespace StrategyMonitor.SMGui.Utils
                 Dictionary<string,string> psvInfo = GetPSVInfoFromDB(portfolioID,strategyID);
                 // This reads the version from the database, so an L2C monitor whose stored version
                 // has changed since it opened no longer matches.
-                versionID = psvInfo["SVNVersion"];
+                versionID = psvInfo.ContainsKey("SVNVersion") ? psvInfo["SVNVersion"] : string.Empty;
             }
             else if (smType.ToUpper() == "VMSERVER")
             {
