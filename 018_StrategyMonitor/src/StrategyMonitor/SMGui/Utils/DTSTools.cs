@@ -344,8 +344,7 @@ namespace StrategyMonitor.SMGui.Utils
             // Throws if cdgvLayPanel itself is null; only a null grid returns quietly.
             if (cdgvLayPanel.Cdgv == null)
                 return;
-            // This first Excel instance is never used or quit; the export below starts a second
-            // one.
+            // This Excel instance is the one the export below uses and quits.
             Microsoft.Office.Interop.Excel.Application excelApplication = new Microsoft.Office.Interop.Excel.ApplicationClass();
             if (excelApplication == null)
             {
@@ -356,7 +355,7 @@ namespace StrategyMonitor.SMGui.Utils
             try
             {
 
-                if (cdgvLayPanel.Cdgv.Columns.Count == 0) return;
+                if (cdgvLayPanel.Cdgv.Columns.Count == 0) { excelApplication.Quit(); return; }
                 // Visible columns of the main grid become table columns keyed by column name, with
                 // the header text as caption.
                 DataTable dt = new DataTable();
@@ -443,7 +442,7 @@ namespace StrategyMonitor.SMGui.Utils
                 GC.Collect();//强行销毁
 
                 Microsoft.Office.Interop.Excel._Worksheet ws = null;
-                Microsoft.Office.Interop.Excel.Application excelAPP = new Microsoft.Office.Interop.Excel.ApplicationClass();
+                Microsoft.Office.Interop.Excel.Application excelAPP = excelApplication;
                 Microsoft.Office.Interop.Excel.Workbook wBook;
                 wBook = excelAPP.Workbooks.Add(true);
 
