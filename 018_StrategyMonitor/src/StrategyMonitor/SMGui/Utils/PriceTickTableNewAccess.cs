@@ -291,9 +291,10 @@ namespace StrategyMonitor.SMGui.Utils
                             }
                             catch (Exception ex)
                             {
-                                // The error is logged and not thrown. isCanSaveTimeStamp stays
-                                // true, so the timestamp can still move forward past rows that
+                                // The error is logged and not thrown. isCanSaveTimeStamp is
+                                // cleared, so the timestamp does not move forward past rows that
                                 // were not merged.
+                                isCanSaveTimeStamp = false;
                                 log.Error("PriceTickTableNew 增量操作异常。 " + timeStamp, ex);
                             }
                         }
