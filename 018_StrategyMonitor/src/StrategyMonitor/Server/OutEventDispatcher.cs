@@ -240,26 +240,34 @@ namespace StrategyMonitor.Server
 				{
 					// A listener subscribed under several PSVs for the same event receives the
 					// broadcast once; the dictionary only marks which listeners have already been
-					// called.
+					// taken.
 					Dictionary<IEventListener, int> mapDic = new Dictionary<IEventListener, int>();
-					foreach(RegistSSInfo pvInfo in requestEventInfoDic.Keys)
+					List<IEventListener> broadcastList = new List<IEventListener>();
+					lock(requestEventInfoDic)
 					{
-						if(pvInfo.eventID == ssMsgContainer.EventID)
+						foreach(RegistSSInfo pvInfo in requestEventInfoDic.Keys)
 						{
-							List<SSEventFieldInfo> SsEventFieldInfoList = requestEventInfoDic[pvInfo];
-							foreach(SSEventFieldInfo SsEventFieldInfo in SsEventFieldInfoList)
+							if(pvInfo.eventID == ssMsgContainer.EventID)
 							{
-								List<IEventListener> listenerList = SsEventFieldInfo.FormEventListenerList;
-								foreach(IEventListener listener in listenerList)
+								List<SSEventFieldInfo> SsEventFieldInfoList = requestEventInfoDic[pvInfo];
+								foreach(SSEventFieldInfo SsEventFieldInfo in SsEventFieldInfoList)
 								{
-									if(!mapDic.ContainsKey(listener))
+									List<IEventListener> listenerList = SsEventFieldInfo.FormEventListenerList;
+									foreach(IEventListener listener in listenerList)
 									{
-										listener.OnSSEventMessage(ssMsgContainer);
-										mapDic[listener] = 1;
+										if(!mapDic.ContainsKey(listener))
+										{
+											broadcastList.Add(listener);
+											mapDic[listener] = 1;
+										}
 									}
 								}
 							}
 						}
+					}
+					foreach(IEventListener listener in broadcastList)
+					{
+						listener.OnSSEventMessage(ssMsgContainer);
 					}
 				}
 			}
@@ -636,7 +644,10 @@ namespace StrategyMonitor.Server
 								SSEventFieldInfo  tmpFieldInfo = constructSSEventFieldInfo(condition, eventID, versionID, strategyID, guid, ref requestID, fieldNameList, listener, inEventBean, portfolioID);
 								foreach(IEventListener ssListner in ssEventFieldInfo.FormEventListenerList)
 								{
-									tmpFieldInfo.FormEventListenerList.Add(ssListner);
+									if(!tmpFieldInfo.FormEventListenerList.Contains(ssListner))
+									{
+										tmpFieldInfo.FormEventListenerList.Add(ssListner);
+									}
 								}
 								tempList.Add(tmpFieldInfo);
 	
