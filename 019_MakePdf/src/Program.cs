@@ -388,8 +388,12 @@ namespace MakePdf
             WriteLog("个股报告" + strID + "导出开始", false);
             //准备输出目标
             Document doc = new Document(iTextSharp.text.PageSize.A4, 40, 20, 50, 30);
+            FileStream fs = null;
+            try
+            {
             string strFileName = strID + ".pdf";
-            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(Path.Combine(strOutputPath, strFileName), FileMode.Create));
+            fs = new FileStream(Path.Combine(strOutputPath, strFileName), FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(doc, fs);
             doc.Open();
             PdfContentByte cb = writer.DirectContent;
 
@@ -560,6 +564,19 @@ namespace MakePdf
             doc.Close();
             writer = null;
             WriteLog("个股报告" + strID + "导出结束", false);
+            }
+            catch (Exception e)
+            {
+                WriteLog(e.Message + " 个股报告" + strID + "导出异常终了", true);
+                try
+                {
+                    if (doc.IsOpen()) doc.Close();
+                }
+                catch
+                {
+                }
+                if (fs != null) fs.Close();
+            }
         }
         public static void CreateCoverPage(Document document, PdfWriter writer,bool bMainOrStock,string strStockName = "")
         {
@@ -892,7 +909,15 @@ namespace MakePdf
                 tb.TotalWidth = nTotalWidth;
                 if (width.Length > 0)
                 {
-                    tb.SetWidths(width);
+                    try
+                    {
+                        tb.SetWidths(width);
+                    }
+                    catch (Exception e)
+                    {
+                        WriteLog(file + " " + e.Message, true);
+                        return;
+                    }
                 }
                 // A single block is written whole at yPos, with no page break.
                 if (nMergeRow == 1)
