@@ -135,12 +135,11 @@ namespace FunTextService
             {
                 lastNode = null;
 
-                // When FindNode reports a match nothing is added. Otherwise AppendNode adds every
-                // segment of the category below lastNode, or at the tree root when lastNode is
-                // null.
+                // When FindNode reports a match nothing is added. Otherwise AppendNode walks the
+                // category from the tree root, reusing existing segment nodes and adding the rest.
                 if (!FindNode(item.Value, item.Key, out lastNode))
                 {
-                    AppendNode(lastNode, item.Value, item.Key);
+                    AppendNode(null, item.Value, item.Key);
                 }
             }
         }
@@ -170,7 +169,7 @@ namespace FunTextService
         private void AppendNode(TreeNode currentLevel,string category,string inkey)
         {
 
-            // Builds one node per '_' segment. The Tag holds the path up to that node. Example:
+            // Finds or builds one node per '_' segment. The Tag holds the path up to that node. Example:
             // "A_B" yields node "A" with Tag "A" and child "B" with Tag "A_B".
             string[] cats = category.Split('_');
             string tag = "";
@@ -185,10 +184,18 @@ namespace FunTextService
 
                 tag += cat;
 
+                TreeNode existing = FindChildByTag(currentLevel, tag);
+                if (existing != null)
+                {
+                    currentLevel = existing;
+                    i++;
+                    continue;
+                }
+
                 TreeNode nod = new TreeNode(cat);
           
                 nod.Tag = tag;
-                // Every segment node of the path gets the dictionary key as its tooltip.
+                // Every segment node added here gets the dictionary key as its tooltip.
                 // treeCategory shows node tooltips.
                 nod.ToolTipText = inkey; 
 
@@ -205,6 +212,19 @@ namespace FunTextService
 
                 i++;
             }
+        }
+
+        private TreeNode FindChildByTag(TreeNode parent, string tag)
+        {
+            TreeNodeCollection nodes = parent != null ? parent.Nodes : treeCategory.Nodes;
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag != null && tag.Equals(node.Tag.ToString()))
+                {
+                    return node;
+                }
+            }
+            return null;
         }
 
         private bool FindNode(string category, string inkey, out TreeNode lastNode)
@@ -240,9 +260,8 @@ namespace FunTextService
             {
                 lastNode = node;
 
-                // Compares the whole category with this node's own text, which is a single
-                // segment.
-                if (category.Equals(node.Text))
+                // Compares the whole category with this node's full path Tag.
+                if (category.Equals(node.Tag.ToString()))
                 {                  
                     return true;
                 }
@@ -336,7 +355,7 @@ namespace FunTextService
         private void textBoxSample_DoubleClick(object sender, EventArgs e)
         {
             this.radioButton2.Checked = true;
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = DialogResult.No;
         }
 
         private void treeCategory_AfterSelect(object sender, TreeViewEventArgs e)
