@@ -84,7 +84,10 @@ namespace ProxySetting
                 // callback.
                 if (TimeoutObject.WaitOne(_timeout * 1000, false))
                 {
-                    proxy(s);
+                    if (s.Connected)
+                        proxy(s);
+                    else
+                        this.labInfo.BeginInvoke(new MyDelegate(LabelValue), this.labInfo, "测试结果：失败！\n失败原因：连接代理服务器失败。");
                 }
                 else
                 {
@@ -103,6 +106,14 @@ namespace ProxySetting
 
         private void ConnCallBackMethod(IAsyncResult asyncresult)
         {
+            Socket sock = (Socket)asyncresult.AsyncState;
+            try
+            {
+                sock.EndConnect(asyncresult);
+            }
+            catch
+            {
+            }
             TimeoutObject.Set();          
         }
 
