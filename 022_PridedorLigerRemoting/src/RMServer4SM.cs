@@ -67,6 +67,11 @@ namespace Pridedor.Liger.Remoting
                         log.Error(exc);
                     }
                 }
+                RemotingServer4SM m_server;
+                if (m_SM_ServerDic.TryGetValue(p_guid, out m_server) && m_server != null)
+                {
+                    RemotingServices.Disconnect(m_server);
+                }
             }
         }
     }
