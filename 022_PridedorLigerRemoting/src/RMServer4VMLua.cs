@@ -73,6 +73,10 @@ namespace Pridedor.Liger.Remoting
             }
             try
             {
+                if (m_VMLua_ServerDic.ContainsKey(p_guid) && m_VMLua_ServerDic[p_guid] != null)
+                {
+                    RemotingServices.Disconnect(m_VMLua_ServerDic[p_guid]);
+                }
                 ChannelServices.UnregisterChannel(m_Channel4VMLuaServerDic[p_guid]);                
             }
             catch (Exception exc)
