@@ -16,6 +16,10 @@ namespace Pridedor.Liger.Remoting
         private readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private List<Delegate> m_CorruptDelegate = new List<Delegate>();
         public event BroadCastEventHandler BroadCastEvent;
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
         public void BroadCastInfo(MessageType messageType, object value)
         {
             if (this.BroadCastEvent != null)
