@@ -48,6 +48,7 @@ namespace SMTcpServer.Server
         /// </summary>
         private ManualResetEvent allDone = new ManualResetEvent(false);
         private Dictionary<string, ClientSession> clientSessionDic;
+        private readonly object sessionLock = new object();
 
         public ServerState ServerState
         {
@@ -146,16 +147,24 @@ namespace SMTcpServer.Server
                 //create a new client
                 Socket clientSocket = listener.EndAccept(ar);
                 allDone.Set();
-                if (!this.clientSessionDic.ContainsKey(clientSocket.RemoteEndPoint.ToString()))
+                bool isNew;
+                ClientSession clientSession;
+                lock (this.sessionLock)
                 {
-                    ClientSession clientSession = new ClientSession(clientSocket, this.timeout);
-                    clientSession.ClientShutDown += new EventHandler(clientSession_ClientShutDown);
-                    this.clientSessionDic.Add(clientSocket.RemoteEndPoint.ToString(), clientSession);
+                    isNew = !this.clientSessionDic.TryGetValue(clientSocket.RemoteEndPoint.ToString(), out clientSession);
+                    if (isNew)
+                    {
+                        clientSession = new ClientSession(clientSocket, this.timeout);
+                        clientSession.ClientShutDown += new EventHandler(clientSession_ClientShutDown);
+                        this.clientSessionDic.Add(clientSocket.RemoteEndPoint.ToString(), clientSession);
+                    }
+                }
+                if (isNew)
+                {
                     clientSession.Init();
                 }
                 else
                 {
-                    ClientSession clientSession = this.clientSessionDic[clientSocket.RemoteEndPoint.ToString()];
                     clientSession.ShutDown();
                     clientSession.ClientSocket = clientSocket;
                     clientSession.Init();
@@ -176,9 +185,12 @@ namespace SMTcpServer.Server
         void clientSession_ClientShutDown(object sender, EventArgs e)
         {
             ClientSession clientSession = (ClientSession)sender;
-            if (this.clientSessionDic.ContainsKey(clientSession.IpPortString))
+            lock (this.sessionLock)
             {
-                this.clientSessionDic.Remove(clientSession.IpPortString);
+                if (this.clientSessionDic.ContainsKey(clientSession.IpPortString))
+                {
+                    this.clientSessionDic.Remove(clientSession.IpPortString);
+                }
             }
         }
 
@@ -207,8 +219,12 @@ namespace SMTcpServer.Server
                 listener.Close(100);
             }
 
-            ClientSession[] clientSessions = new ClientSession[this.clientSessionDic.Count];
-            this.clientSessionDic.Values.CopyTo(clientSessions, 0);
+            ClientSession[] clientSessions;
+            lock (this.sessionLock)
+            {
+                clientSessions = new ClientSession[this.clientSessionDic.Count];
+                this.clientSessionDic.Values.CopyTo(clientSessions, 0);
+            }
             foreach (var clientSession in clientSessions)
             {
                 clientSession.ShutDown();
