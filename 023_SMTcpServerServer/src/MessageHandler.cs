@@ -205,11 +205,12 @@ namespace SMTcpServer.Server
                     }
                 }
 
-                msgInfo = clientSession.TempMessageDic[0];
+                string combinedBody = clientSession.TempMessageDic[0].MessageBody;
                 for (uint i = 1; i < head.Parameter1; i++)
                 {
-                    msgInfo.MessageBody += clientSession.TempMessageDic[i].MessageBody;
+                    combinedBody += clientSession.TempMessageDic[i].MessageBody;
                 }
+                msgInfo.MessageBody = combinedBody;
                 clientSession.TempMessageDic.Clear();
 
                 return true;
@@ -377,11 +378,12 @@ namespace SMTcpServer.Server
         private void DealOutEvent(ClientSession clientSession, MessageInfo msgInfo)
         {
             string msgBody = msgInfo.MessageBody;
-            if (msgBody.LastIndexOf('\n') == msgBody.Length-1)
+            if (msgBody.Length > 0 && msgBody.LastIndexOf('\n') == msgBody.Length-1)
             {
                 msgBody = msgBody.Remove(msgBody.Length - 1);
             }
-            string psveString = msgBody.Substring(0, msgBody.IndexOf("\n"));
+            int newLineIndex = msgBody.IndexOf("\n");
+            string psveString = newLineIndex < 0 ? msgBody : msgBody.Substring(0, newLineIndex);
             SubscriptionInfo subscriptionInfo = getPSVE(psveString);
 
             if (subscriptionInfo == null)
@@ -390,7 +392,7 @@ namespace SMTcpServer.Server
                 return;
             }
 
-            string msgEvent = msgBody.Substring(msgBody.IndexOf("\n"));
+            string msgEvent = newLineIndex < 0 ? string.Empty : msgBody.Substring(newLineIndex);
             string[] fields = msgEvent.Split('|');
             for (int i = 0; i < fields.Length; i++)
             {
@@ -418,7 +420,7 @@ namespace SMTcpServer.Server
         private void DealInEvent(ClientSession clientSession, MessageInfo msgInfo)
         {
             string msgBody = msgInfo.MessageBody;
-            if (msgBody.LastIndexOf('\n') == msgBody.Length - 1)
+            if (msgBody.Length > 0 && msgBody.LastIndexOf('\n') == msgBody.Length - 1)
             {
                 msgBody = msgBody.Remove(msgBody.Length - 1);
             }
@@ -473,7 +475,7 @@ namespace SMTcpServer.Server
 
             foreach (ITcpMessageListener connector in listenerList)
             {
-                answered = connector.OnInEvent(subscriptionInfo);
+                answered |= connector.OnInEvent(subscriptionInfo);
             }
 
             if (answered)
