@@ -185,5 +185,40 @@ namespace ZentaTix.Tests
             Assert.NotEqual(Color.Red.ToArgb(), plainContent.ToArgb());
             Assert.Equal(Color.Red.ToArgb(), content.ToArgb());
         }
+
+        [Fact]
+        public void ListViewChecksFollowTheirRowsWhateverTheOrder()
+        {
+            var table = new DataTable("Orders");
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Sel", typeof(int));
+            table.Rows.Add("a", 1);
+            table.Rows.Add("b", 0);
+            table.Rows.Add("c", 0);
+
+            var list = new ClickableListView { Dock = DockStyle.Fill, CheckBoxes = true, CheckBoxColumn = "Sel" };
+            list.HeaderColumn.Add("Name", "Name");
+            list.HeaderColumn.Add("Sel", "Sel");
+            var form = new Form();
+            form.Controls.Add(list);
+            string[] checkedOnLoad = null;
+            RunForm(form, () =>
+            {
+                // A view sorted otherwise than the table: its checks still go to their rows' items.
+                list.DataSource = new DataView(table, "", "Name DESC", DataViewRowState.CurrentRows);
+                checkedOnLoad = list.Items.Cast<ListViewItem>().Where(i => i.Checked).Select(i => i.Text).ToArray();
+
+                // Sorted by a header click, the user's checks are written back to their own rows.
+                list.DataSource = table.DefaultView;
+                list.ClickHeader(0);
+                list.ClickHeader(0);
+                foreach (ListViewItem item in list.Items) item.Checked = item.Text == "c";
+                DataView unused = list.DataSource;
+                return true;
+            });
+
+            Assert.Equal(new[] { "a" }, checkedOnLoad);
+            Assert.Equal(new[] { 0, 0, 1 }, table.Rows.Cast<DataRow>().Select(r => (int)r["Sel"]).ToArray());
+        }
     }
 }
