@@ -81,5 +81,18 @@ namespace Tools.Tests
             string output = Run(Input("成功率,u1,S1,0,20240101\n"));
             Assert.Empty(Directory.GetFiles(output));
         }
+
+        [Fact]
+        public void ATradeListOfOtherColumnsDropsOnlyThatTableNotTheReports()
+        {
+            string input = Input("成功率,u1,S1;S2,0,20240101,20240630\n");
+            // 14 columns where the success-rate mode's widths are 13.
+            File.WriteAllText(Path.Combine(input, "600000", "EveryTrade.csv"),
+                string.Join(",", Enumerable.Range(0, 14)) + "\n" + string.Join(",", Enumerable.Range(0, 14)) + "\n", Gb);
+            string output = Run(input);
+
+            Assert.Equal(5, SimpleBookmark.GetBookmark(new PdfReader(Path.Combine(output, "BackTest.pdf"))).Count);
+            Assert.Equal(3, SimpleBookmark.GetBookmark(new PdfReader(Path.Combine(output, "600000.pdf"))).Count);
+        }
     }
 }
