@@ -131,5 +131,17 @@ namespace Tools.Tests
                 proxy.Stop();
             }
         }
+
+        [Fact]
+        public void ProxyTestTellsAProxyThatRefusesTheConnection()
+        {
+            // A port of this machine where nothing listens, so the connection is refused at once.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            Assert.Contains("连接代理服务器失败", TestProxy(port, "secret"));
+        }
     }
 }
