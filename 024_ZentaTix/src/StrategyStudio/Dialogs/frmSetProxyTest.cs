@@ -73,11 +73,14 @@ namespace StrategyStudio.Dialogs
                 //连接到代理服务器
                 s.BeginConnect(ip, _proxyport, new AsyncCallback(ConnCallBackMethod), s);
                 // The connect callback fires on failure as well as success, so true only means the
-                // attempt finished within 6 seconds; a refused connection shows up later as a send
-                // failure in HandShakeWithHTTP.
+                // attempt finished within 6 seconds; a refused connection leaves the socket
+                // unconnected.
                 if (TimeoutObject.WaitOne(6000, false))
                 {
-                    proxy(s);
+                    if (s.Connected)
+                        proxy(s);
+                    else
+                        labInfo.BeginInvoke(new MyDelegate(LabelValue), new object[] { labInfo, "测试结果：失败！\n失败原因：连接代理服务器失败。" });
                 }
                 else
                 {
@@ -94,7 +97,15 @@ namespace StrategyStudio.Dialogs
 
         private void ConnCallBackMethod(IAsyncResult asyncresult)
         {
-            // Only signals the waiting thread.
+            // Ends the connect, then signals the waiting thread.
+            Socket sock = (Socket)asyncresult.AsyncState;
+            try
+            {
+                sock.EndConnect(asyncresult);
+            }
+            catch
+            {
+            }
             TimeoutObject.Set();
         }
 
