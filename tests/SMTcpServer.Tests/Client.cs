@@ -23,14 +23,15 @@ namespace SMTcpServer.Tests
             stream.ReadTimeout = 5000;
         }
 
-        public void Send(uint command, ulong queryNumber, string body)
+        public void Send(uint command, ulong queryNumber, string body, uint fragments = 1, uint fragment = 0)
         {
             byte[] content = Encoding.ASCII.GetBytes(body);
             var head = new byte[60];
             head[0] = 0xDE;
             BitConverter.GetBytes(1001u).CopyTo(head, 4);
             BitConverter.GetBytes(command).CopyTo(head, 8);
-            BitConverter.GetBytes(1u).CopyTo(head, 16);
+            BitConverter.GetBytes(fragments).CopyTo(head, 16);
+            BitConverter.GetBytes(fragment).CopyTo(head, 20);
             BitConverter.GetBytes(queryNumber).CopyTo(head, 24);
             BitConverter.GetBytes((uint)content.Length).CopyTo(head, 32);
             stream.Write(head, 0, head.Length);

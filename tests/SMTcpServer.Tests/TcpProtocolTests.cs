@@ -148,5 +148,49 @@ namespace SMTcpServer.Tests
             }
             return value();
         }
+
+        /// <summary>An in-event sent in two fragments is read as the whole message its fragments make.</summary>
+        [Fact]
+        public void AnInEventSentInFragmentsIsReadWhole()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(102, 5, "P1.S1.V1.Order\nCode|6", 2, 0);
+                client.Send(102, 5, "00000|1", 2, 1);
+                Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+                Assert.Equal("600000", listener.InEvent.FieldInformationDic["Code"].FieldValue);
+            }
+        }
+
+        /// <summary>With two monitors listening, an in-event that one of them answers is OK, whichever listens last.</summary>
+        [Fact]
+        public void AnInEventAnsweredByOneOfTwoMonitorsIsOk()
+        {
+            var closedMonitor = new ClosedMonitor();
+            MessageHandler.GetInstance().AddListener(closedMonitor);
+            try
+            {
+                using (var client = new Client(port))
+                {
+                    client.Send(102, 1, "P1.S1.V1.Order\nCode|600000|1");
+                    Assert.Equal(Tuple.Create(202u, 102u, "OK"), client.Receive());
+                }
+            }
+            finally
+            {
+                MessageHandler.GetInstance().RemoveListener(closedMonitor);
+            }
+        }
+
+        /// <summary>A subscription that names no fields reaches the monitor.</summary>
+        [Fact]
+        public void AnOutEventWithoutFieldsIsSubscribed()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(101, 8, "P1.S1.V1.Signal");
+                Assert.Equal("Signal", WaitFor(() => listener.OutEvent).EventID);
+            }
+        }
     }
 }
