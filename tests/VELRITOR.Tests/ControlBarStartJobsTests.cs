@@ -106,5 +106,21 @@ namespace VELRITOR.Tests
                 Assert.Equal(LuaFrameWork.CommonClass.EncryptPassward("demo456") + "|1", start.Sql("select u.Password, s.PasswordState from UserTable u join UserStateTable s on s.UserID = u.UserID where u.UserID = 'demo'"));
             }
         }
+
+        /// <summary>For a QUALANOR environment the start confirms the investor accounts in LoginSSHelper's grid: INV001's trading
+        /// password, typed in its cell, is confirmed (sent encoded, as the server's DTSClientEncryptPassword 1 asks).</summary>
+        [Fact]
+        public void AQualanorStartConfirmsTheInvestorAccountTypedInItsGrid()
+        {
+            using (new LauncherStart(" -LoginAccountsType 1 -companyCode QUALANOR", null, "insert or replace into GlobalVariableTable values ('IsCheckInvestorPassword', '1', datetime('now'), datetime('now'))"))
+            {
+                Shown dialog = Wait("^资金账号认证$"), ok = In(dialog, "^确定$");
+                Click(ok, 75, -215);   // INV001's 交易密码 cell
+                Type("c001", "Return");
+                Click(ok);
+                Assert.NotNull(Wait("^最后一次登录时间$", 30));   // the start goes on
+                Assert.Null(Wait("^资金账号认证$", 0));
+            }
+        }
     }
 }
