@@ -12,9 +12,9 @@ namespace GlacialComponents.Controls.ListView
         /// <returns></returns>
         public static bool IsNumber(string inputStr)
         {
-            // Sign, integer digits, point and fraction are all optional. "-3.5", ".5" and "7."
-            // match, and so does an empty string. Null input throws.
-            Regex regex = new Regex(@"^[+|-]{0,1}(\d*)\.{0,1}\d{0,}$");
+            // Sign, point and fraction are optional, but a digit is needed. "-3.5", ".5" and "7."
+            // match; an empty string does not. Null input throws.
+            Regex regex = new Regex(@"^[+-]{0,1}(\d+\.{0,1}\d*|\.\d+)$");
             return regex.IsMatch(inputStr);
         }
 
