@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -76,6 +77,60 @@ namespace VELRITOR.Tests
             }
             finally
             {
+                dm.Close();
+                CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+            }
+        }
+
+        [Fact]
+        public void SavingTheRunLogOverAReadOnlyFileAsksFirstAndThenWritesTheLog()
+        {
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            CallBackClass.SCSGUIEDIT_CALP_SUBJECT = "SCSGUIEDIT";
+            CallBackClass.SCSMONITOR_CALP_SUBJECT = "SCSMONITOR";
+            session.Bar.GetType().GetMethod("OpenDM", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(session.Bar, new object[] { "1,P1,S1001,S1001,0,1,demo,0,10,10,800,600" });
+            DebugMonitorFrm dm = Application.OpenForms.OfType<DebugMonitorFrm>().Single();
+            string file = Path.Combine(Path.GetTempPath(), "DebugMonitorTests_runlog.txt");
+            try
+            {
+                Tools.Tests.Dialogs.Pump(() => Text(dm, 0) != "");
+                File.WriteAllText(file, "old text\n");
+                File.SetAttributes(file, FileAttributes.ReadOnly);
+
+                // 保存: the file dialog takes the file's name; the questions that follow are answered yes
+                var questions = new System.Collections.Generic.List<string>();
+                var handled = new System.Collections.Generic.HashSet<Form>();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                Tools.Tests.Dialogs.While(() => dm.Controls.OfType<ToolStrip>().Single().Items[1].PerformClick(), f =>
+                {
+                    if (!handled.Add(f)) return false;
+                    ComboBox name = all(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name != null)
+                    {
+                        name.Text = file;
+                        Button save = all(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
+                        f.BeginInvoke((Action)save.PerformClick);   // after this handler, so the question it asks is handled too
+                    }
+                    else
+                    {
+                        questions.Add(Tools.Tests.Dialogs.Text(f));
+                        ((Button)f.AcceptButton).PerformClick();
+                    }
+                    return false;
+                });
+
+                Assert.Contains(questions, q => q.Contains("只读"));
+                Assert.Contains("P1.S1001.1 running", File.ReadAllText(file));
+                Assert.DoesNotContain("old text", File.ReadAllText(file));
+            }
+            finally
+            {
+                if (File.Exists(file))
+                {
+                    File.SetAttributes(file, FileAttributes.Normal);
+                    File.Delete(file);
+                }
                 dm.Close();
                 CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
             }
