@@ -261,6 +261,19 @@ namespace Monitor.Tests
             Assert.Equal(new[] { 10.4, 10.8, 10.1, 10.2 }, new[] { "2-Open", "2-High", "2-Low", "2-Close" }.Select(f => Convert.ToDouble(chart.GetValue(f, 1))).ToArray());
             Assert.Equal(10.3, Convert.ToDouble(chart.GetValue("2-Close", 2)));
         }
+
+        [Fact]
+        public void TheKLineChartsTimeTipShowsAMidnightBarAtHourZero()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            CustomPanel chartPanel = (CustomPanel)BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Chart"];
+            StockMonitor.Controls.ChartGraphObj chart = chartPanel.Controls.OfType<StockMonitor.Controls.ChartGraphObj>().Single();
+            WaitFor(() => chart.DataSource != null && chart.DataSource.Rows.Count == 3);
+
+            // the crosshair's tip shows a bar's time key in its panel's calendar format
+            string format = chart.GetAllChartPanel().Values.First().CalenderScale.CalenderFormat;
+            Assert.Equal("2024-01-02 00:00:00", DonetStock.CommonMethod.GetCalenderFormatTimeKey("20240102000000", format));
+        }
     }
 
     /// <summary>The control bar's Lua editor (017), opened without a monitor.</summary>
