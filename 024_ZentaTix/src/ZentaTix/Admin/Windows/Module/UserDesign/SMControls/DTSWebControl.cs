@@ -322,7 +322,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             scriptText.AppendLine();
             scriptText.Append("RemoveDataSourceRowByWSID = function(targetScope, key, value,uniqueKeyCode) { return ctrl.CallFunction_Five('RemoveDataSourceRowByWSID',targetScope, key, value,uniqueKeyCode); }");
             scriptText.AppendLine();
-            scriptText.Append("RemoveSelectedRows = function(targetScope,uniqueKeyCode) { return ctrl.CallFunction_Three('RemoveSelectedRows',targetScope,uniqueKeyCode); }");
+            scriptText.Append("RemoveSelectedRowsByWSID = function(targetScope,uniqueKeyCode) { return ctrl.CallFunction_Three('RemoveSelectedRowsByWSID',targetScope,uniqueKeyCode); }");
             scriptText.AppendLine();
             scriptText.Append("InsertRowToTableByWSID = function(targetScope, lt,uniqueKeyCode) { return ctrl.CallFunction_Four('InsertRowToTableByWSID',targetScope, lt,uniqueKeyCode); }");
             scriptText.AppendLine();
