@@ -2799,11 +2799,10 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             // The filter shows "<type> Files(*.<type>)" first, then all files.
             ofd.Filter = type + " Files(*." + type + ")|*." + type + "|All Files(*.*)|*.*";
             ofd.FilterIndex = 1;
-            // A missing file name is not rejected here, so opening it can throw
-            // FileNotFoundException.
+            // A missing file name is not rejected by the dialog; it is skipped below.
             ofd.CheckFileExists = false;
             ofd.RestoreDirectory = true;
-            if (ofd.ShowDialog() == DialogResult.OK)
+            if (ofd.ShowDialog() == DialogResult.OK && System.IO.File.Exists(ofd.FileName))
             {
                 System.IO.FileStream fs = new System.IO.FileStream(ofd.FileName, System.IO.FileMode.Open);
                 System.IO.StreamReader sr = new System.IO.StreamReader(fs, System.Text.Encoding.UTF8);
