@@ -234,5 +234,31 @@ end
         {
             MonitorTests.WaitFor(() => Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.EventDialog>().Any());
         }
+
+        [Fact]
+        public void ALinkOnTwoChosenRowsSendsEachRowTheReversedSideOfItsField()
+        {
+            string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ><InEventDlgSize><Width>300</Width><Height>150</Height></InEventDlgSize>"
+                + Condition("Side", 6, 100, 10, "方向", Side) + Condition("Qty", 7, 100, 40, "数量")
+                + "<OkButton><DisplayName>确定</DisplayName><Position><Upleft><X>60</X><Y>80</Y></Upleft><Size><H>25</H><W>70</W></Size></Position><Visible>1</Visible></OkButton></Event></InEventList>";
+            string link = "<LinkLabel><Name>Link</Name><Position><Upleft><X>100</X><Y>100</Y></Upleft><Size><H>25</H><W>100</W></Size></Position><CtrlEnable>1</CtrlEnable><Visible>1</Visible><DisplayName>反向</DisplayName><DealMultiLine>1</DealMultiLine>"
+                + "<ActionReceiver><ReceiverObject>InEvent.Pan8Dlg</ReceiverObject><ValueSourceFields><ReceiverScope>Rows.2</ReceiverScope>"
+                + "<FieldMap><Field>Qty</Field><Param>Table.Qty</Param><Field>Side</Field><Param>1</Param><Function>GetReverseBS</Function></FieldMap></ValueSourceFields></ActionReceiver></LinkLabel>";
+            Monitor(Panel(link, dialog), Strategy, monitor =>
+            {
+                MonitorTests.WaitFor(() => Shown(monitor, "RowTable").Length == 3);
+                DataGridView rows = Find<DataGridView>(monitor, "RowTable");
+                rows.Rows[0].Selected = true;
+                rows.Rows[1].Selected = true;
+                ClickOn(Find<LinkLabel>(monitor, "Link"));
+                EventDialogWait();
+                Form shown = Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.EventDialog>().Single();
+                ClickOn(Find<Panel>(shown, "mainPanel").Controls.OfType<Button>().Single(b => b.Text == "确定"));
+                MonitorTests.WaitFor(() => Shown(monitor, "GotTable").Length == 2);
+                // Side 1 (buy) reversed is 3 for each of the two rows.
+                Assert.Equal(new[] { "3/25", "3/5" }, Shown(monitor, "GotTable").OrderBy(r => r).ToArray());
+                shown.Close();
+            });
+        }
     }
 }
