@@ -119,7 +119,10 @@ namespace FarsiLibrary.Win
             }
         }
 
-        /// <summary>Removes the page; when it was selected, its neighbour becomes selected.</summary>
+        /// <summary>
+        /// Removes the page; when it was selected, its neighbour becomes selected. As in the
+        /// library, the last page removed stays SelectedItem, though Items is then empty.
+        /// </summary>
         public void RemoveTab(FATabStripItem item)
         {
             int index = m_Items.IndexOf(item);
@@ -129,10 +132,10 @@ namespace FarsiLibrary.Win
             }
             m_Items.Remove(item);
             Controls.Remove(item);
-            if (m_Selected == item)
+            if (m_Selected == item && m_Items.Count > 0)
             {
                 m_Selected = null;
-                SelectedItem = m_Items.Count == 0 ? null : m_Items[Math.Min(index, m_Items.Count - 1)];
+                SelectedItem = m_Items[Math.Min(index, m_Items.Count - 1)];
             }
             Invalidate();
         }
