@@ -274,6 +274,53 @@ namespace Monitor.Tests
             string format = chart.GetAllChartPanel().Values.First().CalenderScale.CalenderFormat;
             Assert.Equal("2024-01-02 00:00:00", DonetStock.CommonMethod.GetCalenderFormatTimeKey("20240102000000", format));
         }
+
+        [Fact]
+        public void DeletingAScriptFromItsNodeAfterTheLastTabIsClosedLeavesTheClosedTabsScript()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            LuaManager.GetInstance().WriteLua(monitor.Guid, "Keep.lua", "x = 1\n", LuaType.Private);
+            LuaManager.GetInstance().WriteLua(monitor.Guid, "Other.lua", "y = 2\n", LuaType.Private);
+            MenuItem("functionMenu", "tsmiScript").PerformClick();
+            CodeEdit edit = Application.OpenForms.OfType<CodeEdit>().Single();
+            Timer answer = new Timer { Interval = 100 };
+            try
+            {
+                ToolStripItem close = edit.Controls.OfType<MenuStrip>().SelectMany(m => m.Items.Cast<ToolStripMenuItem>()).SelectMany(i => i.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Name == "tsmiClose");
+                // Tabs remembered from earlier openings are closed first.
+                while (edit.GetSelectTab != null)
+                {
+                    close.PerformClick();
+                }
+                LuaTag tag = new LuaTag();
+                tag.Path = "Keep";
+                tag.LuaType = LuaType.Private;
+                tag.CodePanel = new ScintillaNETPanel();
+                edit.DropDownNewTab(tag, false);
+                close.PerformClick();
+                Assert.Null(edit.GetSelectTab);
+
+                // A confirmation, if one is asked, is answered yes.
+                answer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                answer.Start();
+                TreeView tree = edit.Controls.Find("tvLua", true).OfType<TreeView>().Single();
+                TreeNode other = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Other");
+                other.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "删除(&D)").PerformClick();
+                Assert.Equal("x = 1\n", LuaManager.GetInstance().ReadLua(monitor.Guid, "Keep.lua", LuaType.Private));
+            }
+            finally
+            {
+                answer.Stop();
+                edit.Close();
+            }
+        }
     }
 
     /// <summary>The control bar's Lua editor (017), opened without a monitor.</summary>
