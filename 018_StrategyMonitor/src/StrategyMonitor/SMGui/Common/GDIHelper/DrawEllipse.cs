@@ -99,6 +99,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         gDIBrush.Position = this.Position;
                         break;
 
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         // Comments are kept; any other unknown element is dropped from the layout.
                         if (child.NodeType != XmlNodeType.Comment && !arrayService.Contains(child))

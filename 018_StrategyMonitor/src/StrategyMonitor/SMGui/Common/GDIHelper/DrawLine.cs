@@ -24,9 +24,8 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
 		}
 
 		/// <summary>
-		/// The base reads the same node first. This class's read then removes every child except X2
-		/// and Y2. Swapping the two calls would strip the base's children before the base could
-		/// read them.
+		/// The base reads the same node first. This class's read then removes every child except X2,
+		/// Y2 and the base's PENCOLOR and POSITION.
 		/// </summary>
 		public DrawLine(XmlNode node, string objectGuid)
 		{
@@ -103,9 +102,12 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
 						y2 = temp;
 						break;
 
+					case "PENCOLOR":
+					case "POSITION":
+						// Already read by the base; kept in the XML.
+						break;
 					default:
-						// Every other non-comment child is removed from the node, including the
-						// ones the base has just read.
+						// Every other non-comment child is removed from the node.
 						if (node.NodeType != XmlNodeType.Comment)
 						{
 							if (!optimisedDeleteNode.Contains(node))

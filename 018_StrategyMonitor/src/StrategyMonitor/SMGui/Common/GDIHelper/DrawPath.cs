@@ -131,10 +131,13 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                     case "GRAPHICSPATH":
                         graphicsPath = new GDIGraphicsPath(child, objectGuid);
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
-                        // PENCOLOR and POSITION are not listed here, so this pass removes them
-                        // from the XML after the base read has consumed them. The same applies to
-                        // any other non-comment child it does not recognise.
+                        // Any other non-comment child it does not recognise is removed from the
+                        // XML.
                         if (child.NodeType != XmlNodeType.Comment)
                         {
                             if (!ls.Contains(child))

@@ -96,6 +96,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         gDIBrush = new GDIBrush(child, objectGuid);
                         gDIBrush.Position = this.Position;
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         if (child.NodeType != XmlNodeType.Comment && !ls.Contains(child))
                         {

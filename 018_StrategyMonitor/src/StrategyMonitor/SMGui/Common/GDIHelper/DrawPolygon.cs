@@ -141,6 +141,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         // changes to Position do not reach the brush.
                         this.gDIBrush.Position = this.Position;
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         // Comments are kept. Any other tag not listed here is removed from the
                         // node.

@@ -136,6 +136,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                     // Every child this class does not know is queued, including those the base
                     // already parsed. The base fields read earlier keep their values, but those
                     // child nodes are removed from the XML.
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         {
                             if (node.NodeType != XmlNodeType.Comment)

@@ -191,6 +191,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         // Each read creates a new SolidBrush from the parsed colour.
                         this.textColor = new SolidBrush(ColorHandler.GetColor(nodeValue));
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         // Comments survive, and any other unlisted child is removed from the
                         // document.

@@ -327,6 +327,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                             this.imagePath = nodeValue;
                         }
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         if (node.NodeType != XmlNodeType.Comment)
                         {

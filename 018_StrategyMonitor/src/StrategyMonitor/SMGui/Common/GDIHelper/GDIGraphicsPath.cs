@@ -186,6 +186,10 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                         break;
                     // Unknown children are removed whether or not optimisation is on. Comments are
                     // kept.
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
                         if (node.NodeType != XmlNodeType.Comment && !removeNodeList.Contains(node))
                         {

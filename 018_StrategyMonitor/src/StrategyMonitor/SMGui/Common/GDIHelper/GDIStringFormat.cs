@@ -130,9 +130,11 @@ namespace StrategyMonitor.SMGui.Common.GDIHelper
                     case "ALIGNMENT":
                         alignment = (StringAlignment)Enum.Parse(typeof(StringAlignment), val);
                         break;
+                    case "PENCOLOR":
+                    case "POSITION":
+                        // Already read by the base; kept in the XML.
+                        break;
                     default:
-                        // PENCOLOR and POSITION are removed here after the base read, because this
-                        // switch does not list them.
                         if (child.NodeType != XmlNodeType.Comment)
                         {
                             if (!ls.Contains(child))
