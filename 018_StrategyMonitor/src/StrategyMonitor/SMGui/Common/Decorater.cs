@@ -408,18 +408,10 @@ namespace StrategyMonitor.SMGui.Common
             }
             set
             {
-                // The setter can only switch Bold and Italic on. A font without them leaves the
-                // existing flags as they are. drawTxtfont must already exist, so this needs a
-                // DRAWTXTFONT node to have been read.
-                if (value.Bold)
-                {
-                    drawTxtfont.Bold = true;
-                }
-
-                if (value.Italic)
-                {
-                    drawTxtfont.Italic = true;
-                }
+                // drawTxtfont must already exist, so this needs a DRAWTXTFONT node to have been
+                // read.
+                drawTxtfont.Bold = value.Bold;
+                drawTxtfont.Italic = value.Italic;
 
                 drawTxtfont.FontFamilyName = value.FontFamily.Name;
                 drawTxtfont.Size = value.Size;

@@ -220,17 +220,8 @@ namespace StrategyMonitor.SMGui.Common
             }
             set
             {
-                // Bold and italic are only ever switched on here, never off. Setting a regular
-                // Font leaves an earlier bold or italic in place. The same applies to the other
-                // font property setters.
-                if (value.Bold)
-                {
-                    headingFont.Bold = true;
-                }
-                if (value.Italic)
-                {
-                    headingFont.Italic = true;
-                }
+                headingFont.Bold = value.Bold;
+                headingFont.Italic = value.Italic;
                 this.headingFont.FontFamilyName = value.FontFamily.Name;
                 this.headingFont.Size = value.Size;
             }
@@ -265,14 +256,8 @@ namespace StrategyMonitor.SMGui.Common
             }
             set
             {
-                if (value.Bold)
-                {
-                    rowFont.Bold = true;
-                }
-                if (value.Italic)
-                {
-                    rowFont.Italic = true;
-                }
+                rowFont.Bold = value.Bold;
+                rowFont.Italic = value.Italic;
                 this.rowFont.FontFamilyName = value.FontFamily.Name;
                 this.rowFont.Size = value.Size;
             }
@@ -478,14 +463,8 @@ namespace StrategyMonitor.SMGui.Common
             }
             set
             {
-                if (value.Bold)
-                {
-                    selectedRowFont.Bold = true;
-                }
-                if (value.Italic)
-                {
-                    selectedRowFont.Italic = true;
-                }
+                selectedRowFont.Bold = value.Bold;
+                selectedRowFont.Italic = value.Italic;
                 this.selectedRowFont.FontFamilyName = value.FontFamily.Name;
                 this.selectedRowFont.Size = value.Size;
             }
