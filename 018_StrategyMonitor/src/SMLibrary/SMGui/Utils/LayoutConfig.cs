@@ -106,6 +106,16 @@ namespace StrategyMonitor.SMGui.Utils
                         Append(mapNode, "SUBID", map.SubId);
                         Append(mapNode, "VALUE", map.Value);
                         Append(mapNode, "INPOPUPFORM", map.InPopupForm ? "1" : "0");
+                        if (map.Position != null && map.Position.Upleft != null && map.Position.Size != null)
+                        {
+                            XmlElement positionNode = Append(mapNode, "POSITION", null);
+                            XmlElement upleftNode = Append(positionNode, "UPLEFT", null);
+                            Append(upleftNode, "X", map.Position.Upleft.X.ToString());
+                            Append(upleftNode, "Y", map.Position.Upleft.Y.ToString());
+                            XmlElement sizeNode = Append(positionNode, "SIZE", null);
+                            Append(sizeNode, "W", map.Position.Size.W.ToString());
+                            Append(sizeNode, "H", map.Position.Size.H.ToString());
+                        }
                         Append(mapNode, "FORMID", map.FormId);
                     }
                 }
