@@ -65,6 +65,36 @@ namespace Monitor.Tests
                 Close(monitor);
             }
         }
+
+        [Fact]
+        public void APoppedOutPanelOpensAgainWhereItsWindowWasAsTheMonitorClosed()
+        {
+            MainForm monitor = Open();
+            MonitorTests.WaitFor(() => Quotes(monitor) != null && Quotes(monitor).Height > 0);
+            Form popped = ((CustomPanel)Quotes(monitor)).Popup();
+            popped.Location = new System.Drawing.Point(140, 90);
+            popped.Size = new System.Drawing.Size(420, 260);
+            Close(monitor);
+            System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+            saved.Load(LayoutConfig.ConfigFile);   // as the next start reads it
+            Position place = new FormLayOut(saved.SelectSingleNode("SMLAYOUT/FORMSIZE"), string.Empty).FindFieldMap("Quotes", "Main").Position;
+
+            monitor = Open();
+            try
+            {
+                MonitorTests.WaitFor(() => BaseForm.GetDialogWorkSpace(monitor.Guid) != null && BaseForm.GetDialogWorkSpace(monitor.Guid).PopupSubFormList.Count == 1);
+                popped = BaseForm.GetDialogWorkSpace(monitor.Guid).PopupSubFormList.Single();
+                Assert.Equal(new System.Drawing.Point(140, 90), popped.Location);
+                Assert.Equal(new System.Drawing.Size(420, 260), popped.Size);
+            }
+            finally
+            {
+                BaseForm.GetDialogWorkSpace(monitor.Guid).PopupSubFormList.ToList().ForEach(f => f.Close());   // docked again, as the other tests find it
+                Close(monitor);
+            }
+            Assert.NotNull(place);
+            Assert.Equal(new[] { 140, 90, 420, 260 }, new[] { place.Upleft.X, place.Upleft.Y, place.Size.W, place.Size.H });
+        }
     }
 
     /// <summary>
