@@ -260,5 +260,39 @@ end
                 shown.Close();
             });
         }
+
+        [Fact]
+        public void TheLayoutsConfigItemsWithACommentAmongThemShowInTheSettingsDialog()
+        {
+            string layout = Layout.Replace("<ControlEventList>", "<ConfigItems><!-- order sizes --><Lots Name=\"手数\" Value=\"1\" Type=\"int\" /><Limit Name=\"上限\" Value=\"10\" Type=\"int\" /></ConfigItems><ControlEventList>");
+            string error = null;
+            Timer answer = new Timer { Interval = 100 };   // a load error shows in a message box
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    error = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                Monitor(layout, "", monitor =>
+                {
+                    MonitorTests.WaitFor(() => error != null || monitor.Controls.Find("Price", true).Any());   // the layout loaded
+                    Assert.Null(error);
+                    MonitorTests.Reachable(monitor, "functionMenu", "valuesSettingMenuItem").PerformClick();
+                    Form options = Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry.OptionSettingFrm>().Single();
+                    Assert.Equal(new[] { "手数", "上限" }, new[] { Find<Label>(options, "Lotslbl").Text, Find<Label>(options, "Limitlbl").Text });
+                    options.Close();
+                });
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        }
     }
 }
