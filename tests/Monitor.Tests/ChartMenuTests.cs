@@ -140,6 +140,43 @@ namespace Monitor.Tests
                 Assert.True(c("lstPreparative").Right < c("btnToRight").Left && c("btnToRight").Right < c("clbBeReady").Left);
             }
         }
+
+        [Fact]
+        public void AChartShapeThatLeavesItsTypeAtTheDefaultLineLoadsWithTheChart()
+        {
+            File.WriteAllText(Path.Combine(folder, "Lines.xml"), File.ReadAllText(Path.Combine(folder, "Bars.xml")).Replace("</Shape>",
+                "</Shape><Shape><DrawPointIndex><Value>4</Value></DrawPointIndex><DrawShapeElement><Name>Close</Name><LineColor>RGB(255,255,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement></Shape>"));
+            string error = null;
+            Timer answer = new Timer { Interval = 100 };   // a load error shows in a message box
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    error = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }
+            };
+            answer.Start();
+            StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Lines", StrategyUserVersion = "1.0.0801",
+                XmlFileName = Path.Combine(folder, "Lines.xml"), LuaFileName = Path.Combine(folder, "Bars.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal, Width = 1000, Height = 700 };
+            MainForm lines = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);
+            try
+            {
+                MonitorTests.WaitFor(() => error != null || BaseForm.GetDialogWorkSpace(lines.Guid) != null && BaseForm.GetDialogWorkSpace(lines.Guid).AllFormSubInfoDic.ContainsKey("Main"));
+                Assert.Null(error);
+                ChartGraphObj shown = BaseForm.GetDialogWorkSpace(lines.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Chart"].Controls.OfType<ChartGraphObj>().Single();
+                MonitorTests.WaitFor(() => shown.DataSource != null && shown.DataSource.Rows.Count == 40);
+                Assert.Equal(40, shown.DataSource.Rows.Count);
+            }
+            finally
+            {
+                answer.Stop();
+                lines.Close();
+                ((Button)Application.OpenForms.OfType<CustomerMessageBox>().Last().AcceptButton).PerformClick();
+                MonitorTests.WaitFor(() => lines.IsDisposed);
+            }
+        }
     }
 
     /// <summary>S1001's monitor with its shipped layout (the stand-in's data): its StockChartX chart's right-click menu.</summary>
