@@ -286,7 +286,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 DataGridViewRow dr = new DataGridViewRow();
                                 if (SelectedRows.Count > 0) dr = SelectedRows[0];
-                                String issueCode = dr.Cells["IssueCode"].Value.ToString();
+                                String issueCode = SelectedRows.Count > 0 ? dr.Cells["IssueCode"].Value.ToString() : string.Empty;
 
                                 string receiverObjectID = s.ActionReceiver.ReceiverEntryID;
                                 if (receiverObjectID == null || receiverObjectID.Trim().Length < 1)
@@ -309,7 +309,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 DataGridViewRow dr = new DataGridViewRow();
                                 if (SelectedRows.Count > 0) dr = SelectedRows[0];
-                                String issueCode = dr.Cells["IssueCode"].Value.ToString();
+                                String issueCode = SelectedRows.Count > 0 ? dr.Cells["IssueCode"].Value.ToString() : string.Empty;
 
                                 string receiverObjectID = s.ActionReceiver.ReceiverEntryID;
                                 if (receiverObjectID == null || receiverObjectID.Trim().Length < 1)
@@ -332,7 +332,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 DataGridViewRow dr = new DataGridViewRow();
                                 if (SelectedRows.Count > 0) dr = SelectedRows[0];
-                                String issueCode = dr.Cells["IssueCode"].Value.ToString();
+                                String issueCode = SelectedRows.Count > 0 ? dr.Cells["IssueCode"].Value.ToString() : string.Empty;
                                 LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).ObvitiaTraderEntryPanel.setDatasValue(dr, s.ActionReceiver);
                                 LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).ObvitiaTraderEntryPanel.ShowPanel();
                             }
@@ -343,7 +343,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 DataGridViewRow dr = new DataGridViewRow();
                                 if (SelectedRows.Count > 0) dr = SelectedRows[0];
-                                String issueCode = dr.Cells["IssueCode"].Value.ToString();
+                                String issueCode = SelectedRows.Count > 0 ? dr.Cells["IssueCode"].Value.ToString() : string.Empty;
                                 LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).CmbTraderEntryPanel.setDatasValue(dr, s.ActionReceiver);
                                 LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).CmbTraderEntryPanel.ShowPanel();
                             }
