@@ -177,6 +177,29 @@ namespace Monitor.Tests
                 MonitorTests.WaitFor(() => lines.IsDisposed);
             }
         }
+
+        [Fact]
+        public void APoppedOutChartKeepsItsToolBarAboveItAndBothGoBackAsItsWindowCloses()
+        {
+            CustomPanel panel = (CustomPanel)chart.Parent;
+            ToolStrip bar = panel.Controls.OfType<ToolStrip>().Single();
+            Form popped = panel.Popup();
+            try
+            {
+                Application.DoEvents();
+                Assert.Same(popped, chart.Parent);
+                Assert.Same(popped, bar.Parent);
+                Assert.True(bar.Bottom <= chart.Top, "the tool bar isn't above the chart");
+            }
+            finally
+            {
+                popped.Close();   // as its user closes it; the monitor keeps the panel in its place
+                Application.DoEvents();
+            }
+            Assert.Same(panel, chart.Parent);
+            Assert.Same(panel, bar.Parent);
+            Assert.True(bar.Bottom <= chart.Top, "the tool bar isn't above the chart");
+        }
     }
 
     /// <summary>S1001's monitor with its shipped layout (the stand-in's data): its StockChartX chart's right-click menu.</summary>

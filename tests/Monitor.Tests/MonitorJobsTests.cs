@@ -251,5 +251,20 @@ namespace Monitor.Tests
             Assert.Equal("600036", trader.Controls.Find("issueCodeField", true).Single().Text);
             Assert.Equal(300, ((NumericUpDown)trader.Controls.Find("quantityField", true).Single()).Value);
         }
+
+        [Fact]
+        public void TheTablesTraderEntryItemWithNoRowChosenFillsThePanelFromTheItemsOwnValues()
+        {
+            StandardTraderEntryPanel trader = BaseForm.GetDialogWorkSpace(monitor.Guid).StandardTraderEntryPnlDict.Values.Single();
+            System.Xml.XmlDocument action = new System.Xml.XmlDocument();
+            action.LoadXml("<Action><ActionName>Order</ActionName><RightMenuItem><MenuItemText>Order</MenuItemText></RightMenuItem><ActionReceiver><ReceiverObject>StandardTraderEntry</ReceiverObject>"
+                + "<FieldMap><Field>IssueCode</Field><Param>Table.Code</Param><Field>Quantity</Field><Param>300</Param></FieldMap></ActionReceiver></Action>");
+            quotes.ClearSelection();
+
+            ((CustomerDataGridView)quotes).RightMenu_Click(new ToolStripMenuItem("Order") { Tag = new CommonAction(action.DocumentElement, monitor.Guid) }, EventArgs.Empty);
+
+            Assert.Equal("", trader.Controls.Find("issueCodeField", true).Single().Text);
+            Assert.Equal(300, ((NumericUpDown)trader.Controls.Find("quantityField", true).Single()).Value);
+        }
     }
 }
