@@ -749,8 +749,11 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             Thread.Sleep(200);
                             if (BaseForm.GetSystemDataHandler(guid) != null)
                             {
-                                SSInfo sSInfo = CallBackClass.SsStatusDic[pSV];
-                                session = sSInfo.SsSession;
+                                lock (CallBackClass.SsStatusDic)
+                                {
+                                    SSInfo sSInfo = CallBackClass.SsStatusDic[pSV];
+                                    session = sSInfo.SsSession;
+                                }
                             }
                             else
                             {
