@@ -552,7 +552,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                     {
                         if (item.Key.ToString() == "main")
                         {
-                            this.chart.Titles.Add(item.Value.ToString());
+                            this.chart.Titles.Add(new Title(item.Value.ToString()));
                         }
                         else if (item.Key.ToString() == "xlab")
                         {
@@ -942,13 +942,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 double x1, x2, y1, y2;//x1为xstart,x2为Xend,y1为Ystart,y2为yend
 
-                x1 = Convert.ToDouble(this.Xstart.Text.ToString());
-                x2 = Convert.ToDouble(this.Xend.Text.ToString());
-                y1 = Convert.ToDouble(this.Ystart.Text.ToString());
-                y2 = Convert.ToDouble(this.Yend.Text.ToString());
-                // Rejects a reversed or zero-width range. Because of this check the swap branches
-                // below are never taken.
-                if (x1 >= x2 || y1 >= y2)
+                // Rejects text that is no number (a lone '-') and a reversed or zero-width range.
+                // Because of this check the swap branches below are never taken.
+                if (!double.TryParse(this.Xstart.Text.ToString(), out x1) || !double.TryParse(this.Xend.Text.ToString(), out x2) || !double.TryParse(this.Ystart.Text.ToString(), out y1) || !double.TryParse(this.Yend.Text.ToString(), out y2) || x1 >= x2 || y1 >= y2)
                 {
                     LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show("请输入完整的X,Y范围！");
                     return;
@@ -1576,7 +1572,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                         if (item.Key.ToString() == "main")
                         {
                             String[] loResMain = item.Value.ToString().Split(new String[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                            this.chart.Titles.Add(loResMain[0].ToString());
+                            this.chart.Titles.Add(new Title(loResMain[0].ToString()));
                         }
                         else if (item.Key.ToString() == "xlab")
                         {
