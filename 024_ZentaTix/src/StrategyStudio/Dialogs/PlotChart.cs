@@ -135,7 +135,7 @@ namespace StrategyStudio.Dialogs {
                     Analyticparameters(parameters, ops);
                     foreach (KeyValuePair<string, string> pair in ops) {
                         if (pair.Key.ToString() == "main") {
-                            chart1.Titles.Add(pair.Value.ToString());
+                            chart1.Titles.Add(new Title(pair.Value.ToString()));
                         }
                         else if (pair.Key.ToString() == "xlab") {
                             chart1.ChartAreas[0].AxisX.Title = pair.Value.ToString();
@@ -552,7 +552,7 @@ namespace StrategyStudio.Dialogs {
                             // A title, xlab or ylab containing a comma keeps only the text before
                             // the first comma.
                             string[] main = pair.Value.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                            chart1.Titles.Add(main[0].ToString());
+                            chart1.Titles.Add(new Title(main[0].ToString()));
                         }
                         else if (pair.Key.ToString() == "xlab") {
                             string[] xlab = pair.Value.ToString().Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
@@ -929,11 +929,9 @@ namespace StrategyStudio.Dialogs {
                 return;
             }
             else {
-                double XsetMinimum = Convert.ToDouble(XstartValue.Text.ToString());
-                double XsetMaximum = Convert.ToDouble(XendValue.Text.ToString());
-                double YsetMinimum = Convert.ToDouble(YstartValue.Text.ToString());
-                double YsetMaximum = Convert.ToDouble(YendValue.Text.ToString());
-                if (XsetMinimum >= XsetMaximum || YsetMinimum >= YsetMaximum) {
+                double XsetMinimum, XsetMaximum, YsetMinimum, YsetMaximum;
+                if (!double.TryParse(XstartValue.Text.ToString(), out XsetMinimum) || !double.TryParse(XendValue.Text.ToString(), out XsetMaximum) || !double.TryParse(YstartValue.Text.ToString(), out YsetMinimum) || !double.TryParse(YendValue.Text.ToString(), out YsetMaximum)
+                    || XsetMinimum >= XsetMaximum || YsetMinimum >= YsetMaximum) {
                     MessageBox.Show("请输入完整的X,Y范围！");
                     return;
                 }
