@@ -371,6 +371,8 @@ namespace StrategyStudio.Dialogs
                         List<double[]> dimablevaluesfory = new List<double[]>();
 
                         Dictionary<string, string> options = new Dictionary<string, string>();
+                        IsStringValue = false;
+                        IsTimeValue = false;
                         if (table != null)
                         {
                             Analyticparameters(table, options);
@@ -479,9 +481,9 @@ namespace StrategyStudio.Dialogs
                                 // view, whatever area i is, and GetXYRange is skipped.
                                 yMin = chart1.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
                                 yMax = chart1.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
-                                // IsTimeValue and IsStringValue are fields and are only ever set
-                                // to true here. Once set, they decide the binding and the count
-                                // checks for every later call on this control.
+                                // IsTimeValue and IsStringValue are fields, cleared for each area
+                                // plotted and set to true here. Once set, they decide the binding
+                                // and the count checks for this area's plot.
                                 IsTimeValue = true;
                                 
                             }
@@ -1176,7 +1178,7 @@ namespace StrategyStudio.Dialogs
                                 }
                                 else
                                 {
-                                    this.chart1.Titles.Add(parameters[0]);
+                                    this.chart1.Titles.Add(new Title(parameters[0]));
 
                                     for (int j = 0; j < this.chart1.Titles.Count; j++)
                                     {
@@ -1484,14 +1486,12 @@ namespace StrategyStudio.Dialogs
                 return;
             }
 
-            double XStart = Convert.ToDouble(this.XstartValue.Text.ToString());
-            double XEnd = Convert.ToDouble(this.XendValue.Text.ToString());
-            double YStart = Convert.ToDouble(this.YstartValue.Text.ToString());
-            double Yend = Convert.ToDouble(this.YendValue.Text.ToString());
+            double XStart, XEnd, YStart, Yend;
 
-            // Start must be strictly below end on both axes, so the first branches below are the
-            // ones taken.
-            if (XStart >= XEnd || YStart >= Yend)
+            // Text that is no number (a lone '-') is refused. Start must be strictly below end on
+            // both axes, so the first branches below are the ones taken.
+            if (!double.TryParse(this.XstartValue.Text.ToString(), out XStart) || !double.TryParse(this.XendValue.Text.ToString(), out XEnd) || !double.TryParse(this.YstartValue.Text.ToString(), out YStart) || !double.TryParse(this.YendValue.Text.ToString(), out Yend)
+                || XStart >= XEnd || YStart >= Yend)
             {
                 MessageBox.Show("请输入完整的X,Y范围！");
                 return;
