@@ -121,13 +121,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class TitleCollection : ChartNamedElementCollection<Title>
     {
         internal TitleCollection() : base("Title") { }
-
-        public Title Add(string text)
-        {
-            Title title = new Title { Text = text };
-            Add(title);
-            return title;
-        }
     }
 
     /// <summary>Place of an element in percent of the chart; Auto lets the chart lay it out.</summary>
