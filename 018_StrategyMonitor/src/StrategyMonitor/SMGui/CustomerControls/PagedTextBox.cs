@@ -267,13 +267,13 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 string eventName = outEventInfo.EventID;
                 StringBuilder builder = new StringBuilder();
                 // Only conditions with both a name and a value go into the filter string, as
-                // "name#value" pieces appended back to back.
+                // "name#value;" pieces appended back to back.
                 foreach (Condition condition in outEventInfo.Condition)
                 {
                     if (condition.Name != null && condition.Name.Length > 0
                         && condition.Value != null && condition.Value.Length > 0)
                     {
-                        builder.Append(condition.Name + "#" + condition.Value);
+                        builder.Append(condition.Name + "#" + condition.Value + ";");
                     }
                 }
 
@@ -281,7 +281,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
                 if (builder.ToString().Length > 0)
                 {
                     conditionList = builder.ToString();
-                    // The last character of the joined condition string is removed before it is
+                    // The trailing ";" of the joined condition string is removed before it is
                     // sent.
                     conditionList = conditionList.Substring(0, conditionList.Length - 1);
                 }
