@@ -648,8 +648,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
         }
 
         /// <summary>
-        /// This sends one event per InEventInfo. The fields become a name-to-text map, and a
-        /// CheckBox or an unknown type is sent as an empty string.
+        /// This sends one event per InEventInfo. The fields become a name-to-text map, a CheckBox
+        /// as "1" or "0", and an unknown type is sent as an empty string.
         /// </summary>
         public void DealInEvent()
         {
@@ -678,6 +678,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     // SelectedValue.
                                     value = (field.FieldComponent as CustomerComboBox).getValueDependText();
                                     break;  
+                                case (int)FormControlType.CheckBox:
+                                    value = (field.FieldComponent as CheckBox).Checked ? "1" : "0";
+                                    break;
                                 case (int)FormControlType.UpAndDownControl:
                                     value = (field.FieldComponent as NumericUpDown).Value.ToString();
                                     break;
