@@ -250,6 +250,7 @@ namespace LuaFrameWork.SMGui
                 }
 
                 CustomStockChart mainStockChart = null;
+                bool groupChartsBuilt = false;
                 List<Lay> graphLays = new List<Lay>();
                 foreach (Lay lay in sub.Lay)
                 {
@@ -263,15 +264,7 @@ namespace LuaFrameWork.SMGui
                         Control plot = isSub ? (Control)new PlotSubChart(lay.PlotChart.Name, lay.PlotChart.ObjectGuid) : new PlotChart(lay.PlotChart.Name, lay.PlotChart.ObjectGuid);
                         plot.Dock = DockStyle.Fill;
                         plot.Name = lay.PlotChart.Name;
-                        if (sub.CustomTabControl != null && tabControl != null)
-                        {
-                            foreach (DTSTabPage page in tabControl.TabPages)
-                                page.Controls.Add(plot);
-                        }
-                        else
-                        {
-                            subPanel.Controls.Add(plot);
-                        }
+                        AddLayControl(plot, sub, tabControl, subPanel, lay);
                     }
 
                     if (lay.GraphOrTable == "0")
@@ -288,6 +281,8 @@ namespace LuaFrameWork.SMGui
                         {
                             foreach (LayGroup group in sub.LayGroup)
                             {
+                                if (groupChartsBuilt)
+                                    break;
                                 CustomStockChart groupChart = NewStockChart(sub, subPanel, group.GroupID, group.DisplayBar);
                                 foreach (string id in group.Value.Split(';'))
                                 {
@@ -304,7 +299,8 @@ namespace LuaFrameWork.SMGui
                                 groupChart.BringToFront();
                                 groupChart.cmsChart.Items.Add(new ToolStripSeparator());
                             }
-                            break;
+                            groupChartsBuilt = true;
+                            continue;
                         }
                         if (mainStockChart == null)
                             mainStockChart = NewStockChart(sub, subPanel, 0, false);
