@@ -256,5 +256,20 @@ namespace StrategyStudio.Tests
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
         }
+
+        [Fact]
+        public void ASubPlotOfNumbersAfterOneOfNamesIsDrawnWithItsTitle()
+        {
+            LuaEditorControl editor = Open("Plot2.lua", "days = {1, 2, 3}\nnames = {'a', 'b', 'c'}\ncloses = {10, 12, 11}\n_SubPlot(2, 1)\n"
+                + "_PlotSubChart(names, closes, nil, 1, 1)\n_PlotSubChart(days, closes, {main = 'closes'}, 2, 1)\n");
+            User(At(editor.ScintillaControl, new Point(200, 200)) + " click 1 key F5");
+            Func<Chart> chart = () => All(main).OfType<PlotSubChart>().SelectMany(All).OfType<Chart>().FirstOrDefault();
+            Loop(() => chart() != null && chart().Series.Count(s => s.Points.Count == 3) == 2);
+            Chart drawn = chart();
+            User("key F6");
+            Assert.Empty(shown);
+            Assert.Equal(new[] { 1.0, 2, 3 }, drawn.Series.Last(s => s.Points.Count == 3).Points.Select(p => p.XValue));
+            Assert.Contains(drawn.Titles.Cast<Title>(), t => t.Text == "closes" && t.DockedToChartArea == drawn.ChartAreas[1].Name);
+        }
     }
 }
