@@ -294,5 +294,24 @@ end
                 answer.Stop();
             }
         }
+
+        [Fact]
+        public void TheInEventDialogSendsItsTickedCheckBox()
+        {
+            string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ><InEventDlgSize><Width>300</Width><Height>150</Height></InEventDlgSize>"
+                + Condition("Side", 4, 100, 10, "卖出") + Condition("Qty", 7, 100, 40, "数量")
+                + "<OkButton><DisplayName>确定</DisplayName><Position><Upleft><X>60</X><Y>80</Y></Upleft><Size><H>25</H><W>70</W></Size></Position><Visible>1</Visible></OkButton></Event></InEventList>";
+            Monitor(Panel(Button("Order", 100, "InEvent.Pan8Dlg", "", ""), dialog), Strategy, monitor =>
+            {
+                ClickOn(Find<Button>(monitor, "Order"));
+                EventDialogWait();
+                Form shown = Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.EventDialog>().Single();
+                ClickOn(Find<CheckBox>(shown, "Side"));
+                ClickOn(Find<Panel>(shown, "mainPanel").Controls.OfType<Button>().Single(b => b.Text == "确定"));
+                MonitorTests.WaitFor(() => Shown(monitor, "GotTable").Length == 1);
+                Assert.Equal(new[] { "1/0" }, Shown(monitor, "GotTable"));
+                shown.Close();
+            });
+        }
     }
 }
