@@ -60,6 +60,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
             this.InitializeComponent();
             // Every child added through Controls is also appended to ControlList, in insertion
             // order.
