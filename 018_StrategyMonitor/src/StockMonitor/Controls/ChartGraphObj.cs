@@ -69,8 +69,11 @@ namespace StockMonitor.Controls
                     Thread.Sleep(200);
                     if (BaseForm.GetSystemDataHandler(guid) != null)
                     {
-                        SSInfo info = CallBackClass.SsStatusDic[psv];
-                        intPtr = info.SsSession;
+                        lock (CallBackClass.SsStatusDic)
+                        {
+                            SSInfo info = CallBackClass.SsStatusDic[psv];
+                            intPtr = info.SsSession;
+                        }
                     }
                     else
                     {
@@ -244,8 +247,11 @@ namespace StockMonitor.Controls
                     {
                         if (BaseForm.GetSystemDataHandler(guid) != null)
                         {
-                            SSInfo info = CallBackClass.SsStatusDic[psv];
-                            intPtr = info.SsSession;
+                            lock (CallBackClass.SsStatusDic)
+                            {
+                                SSInfo info = CallBackClass.SsStatusDic[psv];
+                                intPtr = info.SsSession;
+                            }
                         }
                         else
                         {
