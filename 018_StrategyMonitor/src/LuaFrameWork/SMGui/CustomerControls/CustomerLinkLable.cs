@@ -1181,13 +1181,13 @@ namespace LuaFrameWork.SMGui.CustomerControls
 
                 StringBuilder sb = new StringBuilder();
                 // A condition is added only when both its name and its value are non-empty. Each
-                // one contributes "Name#Value".
+                // one contributes "Name#Value;".
                 foreach (Condition strCondition in outEventInfo.Condition)
                 {
                     if ((strCondition.Name != null) && (strCondition.Name.Length > 0)
                         && (strCondition.Value != null) && (strCondition.Value.Length > 0))
                     {
-                        sb.Append(strCondition.Name + "#" + strCondition.Value);
+                        sb.Append(strCondition.Name + "#" + strCondition.Value + ";");
                     }
                 }
                 // This stays empty when no condition qualified.
