@@ -1138,7 +1138,8 @@ namespace ObdaNor.BRIVIFENGui
                     // example, cbData = 40 gives 20 characters, and the string is cut to that
                     // length.
                     int count = cds.cbData / 2;
-                    param = Marshal.PtrToStringUni(cds.lpData).Substring(0, count);
+                    param = Marshal.PtrToStringUni(cds.lpData);
+                    param = param.Substring(0, Math.Min(count, param.Length));
                     log.InfoFormat("param:{0}", param);
                 }
                 nEvent = (int)cds.dwData;

@@ -876,7 +876,8 @@ namespace VELRITOR.Dialogs
                     // string. Substring trims anything read past that length, so the sender's
                     // buffer is not required to end in a null.
                     int tmpLen = MyCDS.cbData / 2;
-                    param = Marshal.PtrToStringUni(MyCDS.lpData).Substring(0, tmpLen);
+                    param = Marshal.PtrToStringUni(MyCDS.lpData);
+                    param = param.Substring(0, Math.Min(tmpLen, param.Length));
                 }
                 message = (int)MyCDS.dwData;
             }

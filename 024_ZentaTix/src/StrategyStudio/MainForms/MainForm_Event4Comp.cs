@@ -45,15 +45,15 @@ namespace StrategyStudio.MainForms
 
         /// <summary>
         /// Reads a UTF-16 payload; cbData is in bytes, so half of it is the character count.
-        /// Marshal reads up to the first null, so Substring throws if the text is shorter than
-        /// cbData/2.
+        /// Marshal reads up to the first null, so a text shorter than cbData/2 is taken whole.
         /// </summary>
         void ProcessPublishEvent4SM(ref MethodFormCppDll.COPYDATASTRUCT mystr)
         {
             if (mystr.cbData > 0)
             {
                 int strLen = mystr.cbData;
-                String sMessage = Marshal.PtrToStringUni(mystr.lpData).Substring(0, strLen / 2);
+                String sMessage = Marshal.PtrToStringUni(mystr.lpData);
+                sMessage = sMessage.Substring(0, Math.Min(strLen / 2, sMessage.Length));
                 if (app != null)
                 {
                     app.SMMsgHandler.ProcessSMMessage(sMessage);
