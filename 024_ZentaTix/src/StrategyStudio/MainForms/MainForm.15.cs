@@ -36,8 +36,10 @@ namespace StrategyStudio.MainForms
             CommonFunction.BeginUpdateControl(this);
             pnlSolution.SuspendLayout();
             // The old buttons are disposed before Clear, because Clear alone removes controls
-            // without disposing them.
-            foreach (Control c in pnlSolution.Controls) c.Dispose();
+            // without disposing them; disposing one removes it, so a copy is walked.
+            Control[] oldControls = new Control[pnlSolution.Controls.Count];
+            pnlSolution.Controls.CopyTo(oldControls, 0);
+            foreach (Control c in oldControls) c.Dispose();
             pnlSolution.Controls.Clear();
 
             // The overflow menu list is rebuilt from scratch for each environment, so stale
