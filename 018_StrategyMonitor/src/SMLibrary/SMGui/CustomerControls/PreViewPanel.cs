@@ -651,7 +651,10 @@ namespace SMLibrary.SMGui.CustomerControls
                                 {
                                     foreach (DTSTabPage tabPage in tabcontrol.TabPages)
                                     {
-                                        tabPage.Controls.Add(plotSubChart);
+                                        if (tabPage.Index == layInfo.TabPageIndex)
+                                        {
+                                            tabPage.Controls.Add(plotSubChart);
+                                        }
                                     }
                                 }
                                 else
