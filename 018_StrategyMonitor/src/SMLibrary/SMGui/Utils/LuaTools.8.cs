@@ -279,14 +279,15 @@ namespace SMLibrary.SMGui.Utils
                 return false;
             }
 
-            // The table is built once and kept in a field. Its columns come from the first grid
-            // seen, and later calls only clear and refill its rows.
+            // The table is built on every call, so its columns come from this call's grid. The
+            // value column is added even when it is hidden in the grid.
+            this.dataTable = null;
             if (this.dataTable == null)
             {
                 this.dataTable = new System.Data.DataTable();
                 foreach (DataGridViewColumn dgvcol in dgv.Columns)
                 {
-                    if (dgvcol.Visible)
+                    if (dgvcol.Visible || dgvcol.Name == valueMember)
                     {
                         this.dataTable.Columns.Add(dgvcol.Name);
                     }
@@ -299,7 +300,6 @@ namespace SMLibrary.SMGui.Utils
             }
 
             #region datatable添加数据
-            // Clear removes rows but keeps columns, so the cached schema survives between calls.
             this.dataTable.Clear();
             foreach (DataGridViewRow rowInfo in dgv.Rows)
             {
@@ -309,9 +309,9 @@ namespace SMLibrary.SMGui.Utils
 
                     foreach (DataGridViewCell cellInfo in rowInfo.Cells)
                     {
-                        // Cells of columns that are hidden, or that were not captured when the
-                        // table was built, are left empty in the new row.
-                        if (cellInfo.Visible && this.dataTable.Columns.Contains(cellInfo.OwningColumn.Name))
+                        // Cells of columns that are hidden, other than the value column, are left
+                        // empty in the new row.
+                        if ((cellInfo.Visible || cellInfo.OwningColumn.Name == valueMember) && this.dataTable.Columns.Contains(cellInfo.OwningColumn.Name))
                         {
                             newRow[cellInfo.OwningColumn.Name] = cellInfo.Value;
                         }
