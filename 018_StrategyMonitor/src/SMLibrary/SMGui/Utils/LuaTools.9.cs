@@ -247,7 +247,7 @@ namespace SMLibrary.SMGui.Utils
 
             List<Control> targetControls = new List<Control>();
             // One window ID can map to several Lua forms. Each form that holds the named control
-            // adds one entry, so the list may be empty and still count as success.
+            // adds one entry; an empty list counts as failure.
             foreach (Control luaForm in luaForms)
             {
                 targetControl = getTargetControl(luaForm, conName);
@@ -258,7 +258,7 @@ namespace SMLibrary.SMGui.Utils
             }
             allTargetControlsDic[uniqueKeyCode].Add(targetScope, targetControls);
 
-            return true;
+            return targetControls.Count > 0;
         }
 
         #endregion
