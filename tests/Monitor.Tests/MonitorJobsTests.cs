@@ -156,6 +156,15 @@ namespace Monitor.Tests
             MonitorTests.WaitFor(() => !alert.isBeep);
             Assert.False(alert.isBeep);   // and the start chime plays again
         }
+
+        [Fact]
+        public void ReadDataFromDTSDBHandsTheRowsOfItsQueryToTheScriptsCallback()
+        {
+            LuaInterface.Lua lua = BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools.GetLuaVM();
+            lua.DoString("rows = {} function OnRows(r) if r.RowIndex ~= '-1' then rows[#rows + 1] = r.Data[0] end end");
+            lua.DoString("ReadDataFromDTSDB(\"select PortfolioID from DTSPortfolioTable where PortfolioID = 'P1'\", '_Query', 'OnRows')");
+            Assert.Equal("P1", lua.DoString("return table.concat(rows, ',')")[0]);
+        }
     }
 
     /// <summary>
