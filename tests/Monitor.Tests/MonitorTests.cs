@@ -321,6 +321,36 @@ namespace Monitor.Tests
                 edit.Close();
             }
         }
+
+        private static LuaCLI.LuaValue Column(params LuaCLI.LuaValue[] cells)
+        {
+            LuaCLI.LuaTable column = new LuaCLI.LuaTable();
+            for (int i = 0; i < cells.Length; i++)
+                column[new LuaCLI.LuaValue(i + 1.0)] = cells[i];
+            return new LuaCLI.LuaValue(column);
+        }
+
+        [Fact]
+        public void ATableOfRowsTheStrategySendsWithTextAndNumberColumnsFillsTheLayoutsTable()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            // What the monitor gets of _SendToUI("Quotes", {rows = {r1 = {Code = {"600519"}, Name = {"GZMT"}, Price = {1500}}}}).
+            LuaCLI.LuaTable row = new LuaCLI.LuaTable(), rows = new LuaCLI.LuaTable(), data = new LuaCLI.LuaTable();
+            row["Code"] = Column(new LuaCLI.LuaValue("600519"));
+            row["Name"] = Column(new LuaCLI.LuaValue("GZMT"));
+            row["Price"] = Column(new LuaCLI.LuaValue(1500.0));
+            rows["r1"] = new LuaCLI.LuaValue(row);
+            data["rows"] = new LuaCLI.LuaValue(rows);
+            using (Timer box = new Timer { Interval = 2000, Enabled = true })
+            {
+                box.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());   // an error box, that the test fails and doesn't hang
+                monitor.ThePureCLILuaVM.ISendToUI("Quotes", new LuaCLI.LuaValue(data));   // as the VM process hands it over
+                WaitFor(() => QuoteTable().Rows.Count == 3);
+            }
+
+            Assert.Equal(new[] { "600000", "600036", "600519" }, Codes());
+            Assert.Equal("GZMT", QuoteTable().Rows[2].Cells["Name"].Value);
+        }
     }
 
     /// <summary>The control bar's Lua editor (017), opened without a monitor.</summary>
