@@ -172,6 +172,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 ControlSSInstance.GetInstance().SendSynRequestMethod(eventID,strategyID, 
                                     versionID, condition, ssSession, requestID);
                             }
+                            // The workspace may have closed while the request was sent; as in the wait
+                            // above, the registration then stops.
+                            if (BaseForm.GetSystemDataHandler(guid) == null)
+                            {
+                                return;
+                            }
 
 
                             lock (CallBackClass.SsStatusDic)
