@@ -147,17 +147,7 @@ namespace Monitor.Tests
             File.WriteAllText(Path.Combine(folder, "Lines.xml"), File.ReadAllText(Path.Combine(folder, "Bars.xml")).Replace("</Shape>",
                 "</Shape><Shape><DrawPointIndex><Value>4</Value></DrawPointIndex><DrawShapeElement><Name>Close</Name><LineColor>RGB(255,255,0)</LineColor><LineWidth>1</LineWidth></DrawShapeElement></Shape>"));
             string error = null;
-            Timer answer = new Timer { Interval = 100 };   // a load error shows in a message box
-            answer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    error = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }
-            };
-            answer.Start();
+            Timer answer = MonitorTests.CloseMessageBoxes(text => error = text);   // a load error shows in a message box
             StrategyRunParam rp = new StrategyRunParam { ClientMode = ClientMode.LocalHostSM, StrategyGUID = Guid.NewGuid().ToString("N"), StrategyName = "Lines", StrategyUserVersion = "1.0.0801",
                 XmlFileName = Path.Combine(folder, "Lines.xml"), LuaFileName = Path.Combine(folder, "Bars.lua"), StrategyRunMode = StrategyRunMode.PureLuaLocal, Width = 1000, Height = 700 };
             MainForm lines = StrategyMonitorHandler.GetInstance().RunStrategyMonitor(rp, null);

@@ -266,17 +266,7 @@ end
         {
             string layout = Layout.Replace("<ControlEventList>", "<ConfigItems><!-- order sizes --><Lots Name=\"手数\" Value=\"1\" Type=\"int\" /><Limit Name=\"上限\" Value=\"10\" Type=\"int\" /></ConfigItems><ControlEventList>");
             string error = null;
-            Timer answer = new Timer { Interval = 100 };   // a load error shows in a message box
-            answer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    error = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }
-            };
-            answer.Start();
+            Timer answer = MonitorTests.CloseMessageBoxes(text => error = text);   // a load error shows in a message box
             try
             {
                 Monitor(layout, "", monitor =>

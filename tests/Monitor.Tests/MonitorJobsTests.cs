@@ -77,7 +77,7 @@ namespace Monitor.Tests
             Close(monitor);
             System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
             saved.Load(LayoutConfig.ConfigFile);   // as the next start reads it
-            Position place = new FormLayOut(saved.SelectSingleNode("SMLAYOUT/FORMSIZE"), string.Empty).FindFieldMap("Quotes", "Main").Position;
+            Position place = new FormLayOut(saved.SelectSingleNode("SMLAYOUT/FORMSIZE[KEY='#']"), string.Empty).FindFieldMap("Quotes", "Main").Position;   // a local monitor's key
 
             monitor = Open();
             try

@@ -31,6 +31,24 @@ namespace Monitor.Tests
     /// </summary>
     public sealed partial class MonitorTests : IDisposable
     {
+        /// <summary>Closes each message box that shows while the timer runs and hands its text on (Mono's message box
+        /// keeps it in this field).</summary>
+        public static Timer CloseMessageBoxes(Action<string> shown)
+        {
+            Timer answer = new Timer { Interval = 100 };
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    shown((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
         private readonly MainForm monitor;
 
         public MonitorTests()
