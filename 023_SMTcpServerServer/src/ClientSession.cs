@@ -82,7 +82,7 @@ namespace SMTcpServer.Server
         /// </summary>
         private StringBuilder stringBuilder = new StringBuilder();
         /// <summary>
-        /// Reassigned on every send to the shared buffer from Tools.MessageHeadToBytes.
+        /// Holds the header bytes of the last send, a new array from Tools.MessageHeadToBytes.
         /// </summary>
         private byte[] tempMsgHeadBytes = new byte[MessageHeadLength];
         /// <summary>

@@ -132,8 +132,9 @@ namespace SMTcpServer.Server
             try
             {
                 memoryStream.Write(bytes, 0, bytes.Length);
-                // Deserialize reads from the current position, which Write has left at the end of
-                // the stream.
+                // Deserialize reads from the current position, so it is moved back to the start
+                // of the stream.
+                memoryStream.Position = 0;
                 return binaryFormatter.Deserialize(memoryStream);
             }
             finally
@@ -142,12 +143,6 @@ namespace SMTcpServer.Server
                 memoryStream.Close();
             }
         }
-
-        /// <summary>
-        /// This single buffer is returned by MessageHeadToBytes on every call, so each result is
-        /// overwritten by the next call and must be copied before another header is encoded.
-        /// </summary>
-        private static byte[] msgBytes = new byte[DataTCPUtil.HeadBufferSize];
 
         /// <summary>
         /// 获取报文头
@@ -208,6 +203,7 @@ namespace SMTcpServer.Server
             }
             try
             {
+                byte[] msgBytes = new byte[DataTCPUtil.HeadBufferSize];
                 msgBytes[0] = messageHead.ProtocolMark;
                 msgBytes[1] = messageHead.Encrypt;
                 msgBytes[2] = messageHead.EncryptType;
