@@ -32,6 +32,10 @@ namespace DesignView.Commands
 
         private string currentPanelName;        //current panel's name
 
+        private string currentPanelRowHeight;   //current panel's row height before a sibling split
+
+        private string currentPanelColWidth;    //current panel's column width before a sibling split
+
         public CustomPanel CurrentPanel;     //current panel
 
         public DockStyle AddControlStyle;    //if style is "DockStyle.Left" or "DockStyle.Top", new panel will be added to left or top of the "CurrentActivePanel"  //DockStyle.Left or DockStyle.Top
@@ -81,6 +85,8 @@ namespace DesignView.Commands
                     wnd.WndID = getSuitableID();
                     wnd.ColIndex = CurrentPanel.SplitterInfo.ColIndex;
                     wnd.ColWidth = CurrentPanel.SplitterInfo.ColWidth;
+                    currentPanelRowHeight = CurrentPanel.SplitterInfo.RowHeight;
+                    currentPanelColWidth = CurrentPanel.SplitterInfo.ColWidth;
                     // The row share is a percent of the parent height, rounded up. For example,
                     // Point.Y 101 in a parent 400 high gives ceil(25.25) = 26.
                     double tempResult = Math.Ceiling(Point.Y * 100.0 / parentPanel.Height);
@@ -171,10 +177,12 @@ namespace DesignView.Commands
 
                     wnd.RowIndex = CurrentPanel.SplitterInfo.RowIndex;
                     wnd.RowHeight = CurrentPanel.SplitterInfo.RowHeight;
-                    // Unlike the row case, this share is taken from CurrentPanel's width, not the
-                    // parent's. For example, Point.X 150 in a panel 400 wide gives ceil(37.5) =
+                    currentPanelRowHeight = CurrentPanel.SplitterInfo.RowHeight;
+                    currentPanelColWidth = CurrentPanel.SplitterInfo.ColWidth;
+                    // As in the row case, this share is taken from the parent's width. For
+                    // example, Point.X 150 in a parent 400 wide gives ceil(37.5) =
                     // 38.
-                    double tempResult = Math.Ceiling(Point.X * 100.0 / CurrentPanel.Width);
+                    double tempResult = Math.Ceiling(Point.X * 100.0 / parentPanel.Width);
                     int colWidth = (int)tempResult;
                     int colIndex = CurrentPanel.SplitterInfo.ColIndex;
                     if (AddControlStyle == DockStyle.Left) //left panel
@@ -371,6 +379,8 @@ namespace DesignView.Commands
             if (newPanel2 == null)
             {
                 CurrentPanel.Size = currentPanelSize;
+                CurrentPanel.SplitterInfo.RowHeight = currentPanelRowHeight;
+                CurrentPanel.SplitterInfo.ColWidth = currentPanelColWidth;
                 if (fillStyle)
                     CurrentPanel.Dock = DockStyle.Fill;
             }
@@ -387,6 +397,7 @@ namespace DesignView.Commands
 
                 CurrentPanel.SplitterInfo.WndID = currentPanelName;
                 CurrentPanel.SplitterInfo.ParentSplitterWndFrames = null;
+                CurrentPanel.SplitterInfo.SplitterWndFrames = null;
             }
             // Clearing this lets a later Redo receive ids again without skipping the ones reserved
             // by this run.
