@@ -30,6 +30,10 @@ namespace DesignView.Commands {
 
         private WorkSpaceManager workSpaceManager;
 
+        private string oldSize;
+
+        private string splitSize;
+
         public XmlNode XmlNode {
             get {
                 return xmlNode;
@@ -134,7 +138,8 @@ namespace DesignView.Commands {
         }
 
         public void Undo() {
-            // Undo reverses a sibling split by removing the node and decrementing the count. A
+            // Undo reverses a sibling split by removing the node, decrementing the count and
+            // restoring the shifted indexes and the original size. A
             // nested split only removes the new frame node, because no count was changed on
             // parentXmlNode.
             parentXmlNode.RemoveChild(newXmlNode);
@@ -142,11 +147,13 @@ namespace DesignView.Commands {
                 if (addControlStyle == DockStyle.Top || addControlStyle == DockStyle.Bottom) {
                     int i = int.Parse(parentXmlNode.Attributes["rowCount"].Value) - 1;
                     parentXmlNode.Attributes["rowCount"].Value = i.ToString();
+                    shiftSiblings("rowIndex", "rowHeight", int.Parse(newXmlNode.Attributes["rowIndex"].Value) + 1, -1, oldSize);
                 }
             } else {
                 if (addControlStyle == DockStyle.Left || addControlStyle == DockStyle.Right) {
                     int i = int.Parse(parentXmlNode.Attributes["colCount"].Value) - 1;
                     parentXmlNode.Attributes["colCount"].Value = i.ToString();
+                    shiftSiblings("colIndex", "colWidth", int.Parse(newXmlNode.Attributes["colIndex"].Value) + 1, -1, oldSize);
                 }
             }
         }
@@ -157,11 +164,13 @@ namespace DesignView.Commands {
                 if (addControlStyle == DockStyle.Top || addControlStyle == DockStyle.Bottom) {
                     int i = int.Parse(parentXmlNode.Attributes["rowCount"].Value) + 1;
                     parentXmlNode.Attributes["rowCount"].Value = i.ToString();
+                    shiftSiblings("rowIndex", "rowHeight", int.Parse(newXmlNode.Attributes["rowIndex"].Value), 1, splitSize);
                 }
             } else {
                 if (addControlStyle == DockStyle.Left || addControlStyle == DockStyle.Right) {
                     int i = int.Parse(parentXmlNode.Attributes["colCount"].Value) + 1;
                     parentXmlNode.Attributes["colCount"].Value = i.ToString();
+                    shiftSiblings("colIndex", "colWidth", int.Parse(newXmlNode.Attributes["colIndex"].Value), 1, splitSize);
                 }
             }
         }
@@ -174,10 +183,11 @@ namespace DesignView.Commands {
                 // Y=101 in a height of 400 gives 25.25, which becomes 26.
                 double d = Math.Ceiling((double)point.Y * 100 / (double)(parentPanel.Parent.Height));
                 int per = (int)d;
+                oldSize = xmlNode.Attributes["rowHeight"].Value;
                 foreach (XmlNode tmpNode in parentXmlNode.ChildNodes) {
-                    // Later siblings are shifted by one to make room. This is an ordinal string
-                    // comparison, so "10" sorts before "9".
-                    if (tmpNode.Attributes["rowIndex"].Value.CompareTo(XmlNode.Attributes["rowIndex"].Value) > 0) {
+                    // Later siblings are shifted by one to make room. The indexes are compared
+                    // as integers.
+                    if (int.Parse(tmpNode.Attributes["rowIndex"].Value) > int.Parse(XmlNode.Attributes["rowIndex"].Value)) {
                         tmpNode.Attributes["rowIndex"].Value = getNewString(tmpNode.Attributes["rowIndex"].Value, 1);
                     }
                 }
@@ -198,12 +208,14 @@ namespace DesignView.Commands {
                     xmlNode.Attributes["rowHeight"].Value = Tools.ChangeIntToPercent(per);
                 }
                 parentXmlNode.Attributes["rowCount"].Value = getNewString(parentXmlNode.Attributes["rowCount"].Value, 1);
+                splitSize = xmlNode.Attributes["rowHeight"].Value;
 
             } else {
                 double d = Math.Ceiling((double)point.X * 100 / (double)(parentPanel.Parent.Width));
                 int per = (int)d;
+                oldSize = xmlNode.Attributes["colWidth"].Value;
                 foreach (XmlNode tmpNode in parentXmlNode.ChildNodes) {
-                    if (tmpNode.Attributes["colIndex"].Value.CompareTo(XmlNode.Attributes["colIndex"].Value) > 0) {
+                    if (int.Parse(tmpNode.Attributes["colIndex"].Value) > int.Parse(XmlNode.Attributes["colIndex"].Value)) {
                         tmpNode.Attributes["colIndex"].Value = getNewString(tmpNode.Attributes["colIndex"].Value, 1);
                     }
                 }
@@ -219,6 +231,7 @@ namespace DesignView.Commands {
                     xmlNode.Attributes["colWidth"].Value = Tools.ChangeIntToPercent(per);
                 }
                 parentXmlNode.Attributes["colCount"].Value = getNewString(parentXmlNode.Attributes["colCount"].Value, 1);
+                splitSize = xmlNode.Attributes["colWidth"].Value;
             }
             // The clone is appended at the end of the children. Its rowIndex/colIndex attribute,
             // not its document order, gives its position.
@@ -229,6 +242,15 @@ namespace DesignView.Commands {
             // Throws FormatException if the attribute is not an integer string.
             int i = int.Parse(str) + count;
             return i.ToString();
+        }
+
+        private void shiftSiblings(string indexAttr, string sizeAttr, int from, int count, string size) {
+            foreach (XmlNode tmpNode in parentXmlNode.ChildNodes) {
+                if (tmpNode != newXmlNode && int.Parse(tmpNode.Attributes[indexAttr].Value) >= from) {
+                    tmpNode.Attributes[indexAttr].Value = getNewString(tmpNode.Attributes[indexAttr].Value, count);
+                }
+            }
+            xmlNode.Attributes[sizeAttr].Value = size;
         }
 
         private void setSubXmlNodeAttributes(CustomPanel parentPanel, Point point) {
