@@ -129,6 +129,9 @@ namespace DesignView.Commands
       // 생성된 서브 패널들 디자인화면, XML에서 삭제
       foreach (string panelName in newSubNames)
       {
+        if (!workSpaceManager.FormSubInfo.SubPanelDic.ContainsKey(panelName))
+          continue;
+
         // 서브패널이 1개 생성됐었다면 부모 패널의 길이 조정
         if (newSubNames.Count == 1)
         {
@@ -159,8 +162,7 @@ namespace DesignView.Commands
       // 생성된 서브 패널들 디자인화면, XML에 추가
       foreach (string panelName in newSubNames)
       {
-        // Names missing from SubPanelDic skip the view restore, but the XML update below still
-        // indexes the dictionary and would throw.
+        // Names missing from SubPanelDic skip the view restore and the XML update below.
         if (workSpaceManager.FormSubInfo.SubPanelDic.ContainsKey(panelName))
         {
           // 패널 보이게
@@ -214,7 +216,8 @@ namespace DesignView.Commands
         }
 
         // xml 정보에 추가
-        updatePanelXML(workSpaceManager.FormSubInfo.SubPanelDic[panelName]);
+        if (workSpaceManager.FormSubInfo.SubPanelDic.ContainsKey(panelName))
+          updatePanelXML(workSpaceManager.FormSubInfo.SubPanelDic[panelName]);
       }
 
       setSubDockStyle();
