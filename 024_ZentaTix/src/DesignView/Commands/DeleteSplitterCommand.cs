@@ -15,6 +15,7 @@ namespace DesignView.Commands
         private int targetControlIndex;
         private int integrateControlIndex;
         private int splittrControlIndex;
+        private bool integrateControlRemoved;
 
         public void Execute()
         {
@@ -28,7 +29,8 @@ namespace DesignView.Commands
                 this.targetControlIndex = this.parentControl.Controls.IndexOf(this.TargetControl);
                 this.parentControl.Controls.Remove(this.TargetControl);
 
-                if (this.TargetControl.IntegrateControl != null && this.parentControl.Controls.Contains (this.TargetControl.IntegrateControl))
+                this.integrateControlRemoved = this.TargetControl.IntegrateControl != null && this.parentControl.Controls.Contains (this.TargetControl.IntegrateControl);
+                if (this.integrateControlRemoved)
                 {
                     // This index is taken after the target has been removed, so it refers to the
                     // shortened collection.
@@ -74,7 +76,7 @@ namespace DesignView.Commands
             }
 
             // A disposed linked control cannot be re-added, so it is skipped.
-            if (this.TargetControl.IntegrateControl != null && this.TargetControl.IntegrateControl.IsDisposed != true)
+            if (this.integrateControlRemoved && this.TargetControl.IntegrateControl != null && this.TargetControl.IntegrateControl.IsDisposed != true)
             {
                 this.parentControl.Controls.Add(this.TargetControl.IntegrateControl);
                 this.parentControl.Controls.SetChildIndex(this.TargetControl.IntegrateControl, this.integrateControlIndex);
