@@ -11,6 +11,7 @@ namespace DesignView.Commands
     {
         XmlNode xmlNode;//要删除的XMLNode
         XmlNode parentNode;//父节点
+        XmlNode nextSibling;//删除前的下一个兄弟节点
         CustomPanel parentPanel;//父面板
 
         //父节点面板，对父节点面板执行删除操作。
@@ -51,15 +52,16 @@ namespace DesignView.Commands
                 int colCount = int.Parse(parentNode.Attributes["colCount"].Value) - 1;
                 parentNode.Attributes["colCount"].Value = colCount.ToString();
             }
+            nextSibling = xmlNode.NextSibling;
             parentNode.RemoveChild(xmlNode);//从父节点中删除子节点
         }
 
         //撤销
         public void Undo()
         {
-            // AppendChild puts the node back as the last child of the parent, not at its former
-            // position.
-            parentNode.AppendChild(xmlNode);//添加子节点
+            // InsertBefore puts the node back at its former position; with no next sibling it is
+            // added as the last child.
+            parentNode.InsertBefore(xmlNode, nextSibling);//添加子节点
             //修改面板设计所需的XML数据中,面板属性"行数"与"列数"
             int rowCount;
             if (orientation == Orientation.Horizontal)
