@@ -58,9 +58,9 @@ namespace DesignView.Commands
                     break;
                 }
             }
-            // Percentages are integer division of the sub-panel size by the target's size, e.g.
+            // Percentages are integer division of each sub-panel's size by the parent's size, e.g.
             // width 250 in 1000 gives "25%".
-            updatePanelXML(targetObject);
+            updatePanelXML(parentPanel);
             setSubDockStyle();
         }
 
@@ -112,7 +112,7 @@ namespace DesignView.Commands
                     }
                 }
             }
-            updatePanelXML(targetObject);
+            updatePanelXML(parentPanel);
         }
 
         private void setSubDockStyle()
