@@ -820,7 +820,7 @@ namespace DesignView.CustomControls
         /// Rebuilds the per-file layer under the "Ast树" root so that only a node for luaShortFile
         /// can remain, with its children cleared. When the root has no file nodes yet, an empty
         /// node for the file is added and nothing else runs. When nodes exist, a non-matching node
-        /// is removed, a matching node is emptied, and no new node is added.
+        /// is removed, a matching node is emptied, and an empty node for the file is added if none matched.
         /// </summary>
         public void ResetTreeView(string luaShortFile)
         {
@@ -830,15 +830,13 @@ namespace DesignView.CustomControls
                 return;
             }
             // 0 until the first node is removed, then 1. Once it is 1 every later pass compares
-            // the node at i - 1 but removes the node at i, because the removal shifted later nodes
+            // and removes the node at i - 1, because the removal shifted later nodes
             // down by one index.
             int luaCanAddFlag = 0;
 
-            // Count is read again on each pass, so removals inside the loop shorten it. With nodes
-            // [A, B, C] and luaShortFile "B", A is removed at i = 0, leaving [B, C]. At i = 1 the
-            // node at i - 1 is B, which matches and is cleared. The loop then ends with C never
-            // compared.
-            for (int i = 0; i < this.astTreeView.Nodes[0].Nodes.Count; i++)
+            // Count is read again on each pass, so removals inside the loop shorten it. The bound
+            // adds luaCanAddFlag so that the last node, shifted down by one, is still compared.
+            for (int i = 0; i < this.astTreeView.Nodes[0].Nodes.Count + luaCanAddFlag; i++)
             {
                 TreeNode rootNode;
 
@@ -864,8 +862,9 @@ namespace DesignView.CustomControls
                     //不一样 删除该LUA草稿 直接全部清除 重新新建
                     if (rootNode.Text != luaShortFile)
                     {
-                        astTreeView.Nodes[0].Nodes[i].Remove();
+                        astTreeView.Nodes[0].Nodes[i - 1].Remove();
                         luaCanAddFlag = 1;
+                        i--;
                     }
                     else
                     {
@@ -873,6 +872,10 @@ namespace DesignView.CustomControls
                     }
                 }
                
+            }
+            if (this.astTreeView.Nodes[0].Nodes.Count == 0)
+            {
+                astTreeView.Nodes[0].Nodes.Add(CreateEmptyTree(luaShortFile));
             }
          }
 
