@@ -398,7 +398,7 @@ namespace DesignView.CustomControls
         {
             if (e.Button == MouseButtons.Left && this.SelectedItem != null)
             {
-                this.OnWordAdd(new AddWordEventArgs(this.SelectedItem.ToString()));
+                this.OnWordAdd(new AddWordEventArgs(this.SelectedItem is MyItem ? ((MyItem)this.SelectedItem).Text : this.SelectedItem.ToString()));
             }
         }
 
