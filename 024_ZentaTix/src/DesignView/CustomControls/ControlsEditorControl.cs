@@ -35,6 +35,8 @@ namespace DesignView.CustomControls
                 }
 
                 controlDeletedCommandFactory = null;
+                if (controlEvent != null && controlEvent.InEventDlgSize != null)
+                    controlEvent.InEventDlgSize.SizeChanged -= InEventDlgSize_SizeChanged;
                 controlEvent = null;
                 addControlType = null;
                 parentSub = null;
@@ -1052,8 +1054,13 @@ namespace DesignView.CustomControls
             designBoard.SetFocusedControl(null);
 
             designBoard.Invalidate();
-            // These handlers are attached on every call, so loading data twice into the same
-            // instance subscribes them twice and each board event then runs the command twice.
+            // Any earlier subscription is removed first, so loading data again into the same
+            // instance keeps a single handler for each board event.
+            designBoard.PropertyChanged -= designBoard_PropertyChanged;
+            designBoard.ControlAdded -= designBoard_ControlAdded;
+            designBoard.ControlDeleted -= designBoard_ControlDeleted;
+            designBoard.ControlPropertyChanged -= designBoard_ControlPropertyChanged;
+            designBoard.LuaChanged -= designBoard_luaChanged;
             designBoard.PropertyChanged += designBoard_PropertyChanged;
             designBoard.ControlAdded += designBoard_ControlAdded;
 
