@@ -911,10 +911,10 @@ namespace DesignView.CustomControls
                             }
                         }
                         // The toolbar is reloaded and the XML tree refreshed before the sub's own
-                        // toolbar control is updated from the first page's stocks.
+                        // toolbar control is updated from the current page's stocks.
                         this.LoadToolStrip(this.subInfo);
                         ReCreateXml();
-                        this.subInfo.GraphToolStripControl.LoadMenuItem(this.isShowMenu, this.isHideDropMenu, (pList[0] as ChartGraphObj).DicStock);
+                        this.subInfo.GraphToolStripControl.LoadMenuItem(this.isShowMenu, this.isHideDropMenu, chartGraph.DicStock);
                     }
                 }
             }
@@ -1251,9 +1251,9 @@ namespace DesignView.CustomControls
                     if (chartGraph.DicStock.ContainsKey(this.lastClickPanelID))
                     {
                         ChartGraphObj.Stock stock = chartGraph.DicStock[this.lastClickPanelID];
-                        if (stock.Lay.Graph.CoordinateRightY == null)//右Y轴
+                        if (stock.Lay.Graph.CoordinateLeftY == null)//左Y轴
                         {
-                            stock.Lay.Graph.CoordinateRightY = new CoordinateY();
+                            stock.Lay.Graph.CoordinateLeftY = new CoordinateY();
                         }
                         CoordinateYDialog dialog = new CoordinateYDialog(stock.Lay, stock.Lay.Graph.CoordinateLeftY);
                         dialog.ParentControl = this;
@@ -1307,8 +1307,8 @@ namespace DesignView.CustomControls
                 {
                     Control control = pList[curLayGroup];
                     LayGroup layGroup = subInfo.LayGroup[this.curLayGroup];
-                    // A group with no XML node (added but never given a lay) only has its page
-                    // removed here.
+                    // A group with no XML node (added but never given a lay) has no XML or lays
+                    // to remove here.
                     if (layGroup.ObjectXmlNode != null)
                     {
                         layGroup.ObjectXmlNode.ParentNode.RemoveChild(layGroup.ObjectXmlNode);
@@ -1318,8 +1318,8 @@ namespace DesignView.CustomControls
                             subInfo.ObjectXmlNode.RemoveChild(lay.ObjectXmlNode);
                             subInfo.Lay.Remove(lay);
                         }
-                        subInfo.LayGroup.Remove(layGroup);
                     }
+                    subInfo.LayGroup.Remove(layGroup);
                     pList.Remove(control);
                     // The previous page becomes current, clamped to 0 when the first page was
                     // removed. ResetLocation then closes the gap left in the layout.
@@ -1388,6 +1388,23 @@ namespace DesignView.CustomControls
             }
             return list;
         }
+
+        private List<Lay> GetLayListOfPage(int groupID)
+        {
+            if (subInfo.LayGroup.Count > 0)
+            {
+                return GetLayListOfGroup(groupID);
+            }
+            List<Lay> list = new List<Lay>();
+            foreach (Lay lay in subInfo.Lay)
+            {
+                if (lay.GraphOrTable == "1" || lay.GraphOrTable == "7")
+                {
+                    list.Add(lay);
+                }
+            }
+            return list;
+        }
         /// <summary>
         /// 移除lay
         /// </summary>
@@ -1409,29 +1426,32 @@ namespace DesignView.CustomControls
                         // Rewrites the value without the removed ID and keeps the trailing ';'.
                         // For example, "3;5;" without 5 becomes "3;", and removing the last ID
                         // leaves "".
-                        List<string> layIDs = new List<string>(this.subInfo.LayGroup[this.curLayGroup].Value.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries));
-                        layIDs.RemoveAll(id => id == curLay.LayID.ToString());
-                        this.subInfo.LayGroup[this.curLayGroup].Value = layIDs.Count > 0 ? string.Join(";", layIDs.ToArray()) + ";" : "";
-                        this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
-                        // An emptied group loses its XML node under the LayGroup element. The
-                        // value must be saved before this, or it would be read back as non-empty.
-                        if (this.subInfo.LayGroup[this.curLayGroup].Value.Length == 0)
+                        if (this.subInfo.LayGroup.Count > this.curLayGroup)
                         {
-                            foreach (XmlNode node in this.subInfo.ObjectXmlNode.ChildNodes)
+                            List<string> layIDs = new List<string>(this.subInfo.LayGroup[this.curLayGroup].Value.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries));
+                            layIDs.RemoveAll(id => id == curLay.LayID.ToString());
+                            this.subInfo.LayGroup[this.curLayGroup].Value = layIDs.Count > 0 ? string.Join(";", layIDs.ToArray()) + ";" : "";
+                            this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
+                            // An emptied group loses its XML node under the LayGroup element. The
+                            // value must be saved before this, or it would be read back as non-empty.
+                            if (this.subInfo.LayGroup[this.curLayGroup].Value.Length == 0)
                             {
-                                if (node.Name.ToUpper() == "LAYGROUP")
+                                foreach (XmlNode node in this.subInfo.ObjectXmlNode.ChildNodes)
                                 {
-                                    node.RemoveChild(this.subInfo.LayGroup[this.curLayGroup].ObjectXmlNode);
+                                    if (node.Name.ToUpper() == "LAYGROUP")
+                                    {
+                                        node.RemoveChild(this.subInfo.LayGroup[this.curLayGroup].ObjectXmlNode);
+                                    }
                                 }
                             }
                         }
                         this.subInfo.Lay.Remove(curLay);
                         if(curLay.ObjectXmlNode!=null)
                         this.subInfo.ObjectXmlNode.RemoveChild(curLay.ObjectXmlNode);
-                        // The page is rebuilt from the remaining lays of the group. It is not
+                        // The page is rebuilt from the remaining lays of the page. It is not
                         // patched panel by panel.
                         chartGraph.RemoveAllChartPanel();
-                        List<Lay> ldl = this.GetLayListOfGroup(this.curLayGroup);
+                        List<Lay> ldl = this.GetLayListOfPage(this.curLayGroup);
                         foreach (Lay lay in ldl)
                         {
                             chartGraph.AddChartPanelByLay(lay);
@@ -1463,7 +1483,10 @@ namespace DesignView.CustomControls
                                 panel.Location = new Point(this.curLayGroup * this.panel3.Width, 0);
                                 panel.MouseDown += new MouseEventHandler(chartGraph_MouseDown);
                                 panel.MouseUp += new MouseEventHandler(chartGraph_MouseUp);
-                                this.subInfo.LayGroup[this.curLayGroup].ObjectXmlNode.RemoveAll();
+                                if (this.subInfo.LayGroup.Count > this.curLayGroup)
+                                {
+                                    this.subInfo.LayGroup[this.curLayGroup].ObjectXmlNode.RemoveAll();
+                                }
                      }
                 }
             }
@@ -1516,9 +1539,13 @@ namespace DesignView.CustomControls
                                     "上按下 鼠标右键菜单项 '切换到当前WorkSpace'后再对本图像进行编辑。", "提示");
                     return;
                 }
+                if (sender == null || (sender is string && !File.Exists(Application.StartupPath + "\\" + sender.ToString().Split(':')[3].ToString().Replace(@"\\", @"\"))))
+                {
+                    return;
+                }
                 // An empty value marks a group that has no XML node yet. A "group" node with empty
                 // value and align attributes is created under LayGroup and attached.
-                if (this.subInfo.LayGroup[this.curLayGroup].Value == string.Empty)
+                if (this.subInfo.LayGroup.Count > this.curLayGroup && this.subInfo.LayGroup[this.curLayGroup].Value == string.Empty)
                 {
                     XmlNode xmlnode = XmlHandler.GetInstance4XML().GetXmlNode(this.subInfo.ObjectXmlNode, "LayGroup");
                     XmlNode xmlNode = XmlHandler.GetInstance4XML().AppendXmlNode("group", xmlnode);
@@ -1599,11 +1626,14 @@ namespace DesignView.CustomControls
                 if (!(control is ChartGraphObj))
                 {
                     //将Panel转成ChartGraphObj
-                    LayGroup layGroup = this.subInfo.LayGroup[this.curLayGroup];
-                    // The ID is appended with a trailing ';', keeping the "id;id;" form the
-                    // parsers above expect.
-                    layGroup.Value += lay.LayID + ";";
-                    this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
+                    if (this.subInfo.LayGroup.Count > this.curLayGroup)
+                    {
+                        LayGroup layGroup = this.subInfo.LayGroup[this.curLayGroup];
+                        // The ID is appended with a trailing ';', keeping the "id;id;" form the
+                        // parsers above expect.
+                        layGroup.Value += lay.LayID + ";";
+                        this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
+                    }
                     this.containerPanel.Controls.Remove(control);
                     pList.Remove(control);
                     control = new ChartGraphObj();
@@ -1638,13 +1668,16 @@ namespace DesignView.CustomControls
                 }
                 else
                 {
-                    LayGroup layGroup = this.subInfo.LayGroup[this.curLayGroup];
-                    layGroup.Value += lay.LayID + ";";
-                    this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
+                    if (this.subInfo.LayGroup.Count > this.curLayGroup)
+                    {
+                        LayGroup layGroup = this.subInfo.LayGroup[this.curLayGroup];
+                        layGroup.Value += lay.LayID + ";";
+                        this.subInfo.LayGroup[this.curLayGroup].SaveValueToXml();
+                    }
                     ChartGraphObj chartGraph = control as ChartGraphObj;
                     chartGraph.ContextMenuStrip = mainContextMenuStrip;
                     chartGraph.RemoveAllChartPanel();
-                    List<Lay> ldl = this.GetLayListOfGroup(this.curLayGroup);
+                    List<Lay> ldl = this.GetLayListOfPage(this.curLayGroup);
                     foreach (Lay l in ldl)
                     {
                         chartGraph.AddChartPanelByLay(l);
