@@ -650,7 +650,7 @@ namespace DesignView.CustomControls
                 }
                 TreeNode curCalledNode = funcCallNode.Nodes.Add(str);
                 FunctionDef calledFunDef = null;
-                if (LuaAnalysis.GetInstance().FunctionDefDic.ContainsKey(str))
+                if (LuaAnalysis.GetInstance().FunctionDefDic.ContainsKey(str) && !IsInCallChain(viewNode, str))
                 {
                     calledFunDef = LuaAnalysis.GetInstance().FunctionDefDic[str];
                     AddCallFunNameList(curCalledNode, calledFunDef.CallFuncNames);
@@ -660,6 +660,18 @@ namespace DesignView.CustomControls
                     }
                 }
             }
+        }
+
+        private bool IsInCallChain(TreeNode node, string funName)
+        {
+            for (TreeNode t = node; t != null; t = t.Parent)
+            {
+                if (t.Text == funName)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         private void AddUsedEventNameList(TreeNode viewNode, Dictionary<string, byte> usedEventObject)
@@ -720,6 +732,14 @@ namespace DesignView.CustomControls
                 }
                 
             }
+            foreach (TreeNode fileNode in luaStructureTreeView.Nodes[0].Nodes)
+            {
+                if (fileNode.Text == luaShortFile)
+                {
+                    return;
+                }
+            }
+            luaStructureTreeView.Nodes[0].Nodes.Add(CreateEmptyTree(luaShortFile));
         }
 
         /// <summary>
