@@ -247,9 +247,9 @@ namespace DesignView.CustomControls
             CustomPanel cpl = wsi.SubPanelDic[sub.SplitterWndID];
             // The old controls are disposed before the pane is reloaded, so LoadSub adds its
             // controls to an empty pane.
-            foreach (Control cr in cpl.Controls)
+            for (int i = cpl.Controls.Count - 1; i >= 0; i--)
             {
-                cr.Dispose();
+                cpl.Controls[i].Dispose();
             }
             cpl.Controls.Clear();
             //根据子窗体信息重新加载各个控件
