@@ -296,7 +296,10 @@ namespace DesignView.CustomControls
                                             {
                                                 //传入代码以及日期 时间运行QAS测试
                                                 where_s = strarr_where[1].Replace(">=", "");
-                                                where_e = strarr_where[2].Replace("<=", "");
+                                                if (strarr_where.Length >= 3)
+                                                {
+                                                    where_e = strarr_where[2].Replace("<=", "");
+                                                }
                                             }
                                             break;
                                         case "parameter":
