@@ -380,7 +380,7 @@ namespace DesignView.CustomControls
         /// <param name="e">事件参数。</param>
         private void addUserLuaFile_Click(object sender, EventArgs e)
         {
-            if (NavigationTree.SelectedNode == null)
+            if (NavigationTree.SelectedNode == null || NavigationTree.SelectedNode.Tag == null)
             {
                 return;
             }
@@ -856,9 +856,9 @@ namespace DesignView.CustomControls
                                     }
                                     else if (childNode.Name == "FileNodeHide")
                                     {
-                                        if (fileNodeHide.Contains(childNode.InnerText))
+                                        if (fileNodeHide.Contains(childNode.InnerText.ToLower()))
                                         {
-                                            if (!allCheckHidTypeList.Contains(childNode.InnerText))
+                                            if (!allCheckHidTypeList.Contains(childNode.InnerText.ToLower()))
                                             {
                                                 allCheckHidTypeList.Add(childNode.InnerText.ToLower());
                                             }
