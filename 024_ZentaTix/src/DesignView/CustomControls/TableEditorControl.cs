@@ -421,16 +421,16 @@ namespace DesignView.CustomControls
                             if (parentSplitterWndID == _splitterWndID && parentSubID == _subID && subLayName == layName && _layID == thisLayID)
                             {
                                 //修改当前选择的XML文件
-                                XmlNode selectLayNode = docXML.SelectSingleNode("allWorkSpace/workSpace/sub/lay/table");
+                                XmlNode matchedLay = docXML.SelectNodes("allWorkSpace/workSpace/sub/lay")[i];
+                                XmlNode selectLayNode = matchedLay.SelectSingleNode("table");
                                 if (selectLayNode != null)
                                 {
                                     //----------重新修改docXML
-                                    docXML.SelectSingleNode("allWorkSpace/workSpace/sub").RemoveChild(docXML.SelectSingleNode("allWorkSpace/workSpace/sub/lay"));//移除节点
                                     XmlElement newNodeLay = docXML.CreateElement("lay");
                                     // The fragment is set as text, so its markup is escaped; the
                                     // Replace calls below turn &lt; and &gt; back into tags.
                                     newNodeLay.InnerText = docLay.SelectSingleNode("./lay").InnerXml.ToString();//添加内容
-                                    docXML.SelectSingleNode("allWorkSpace/workSpace/sub").AppendChild(newNodeLay);
+                                    matchedLay.ParentNode.ReplaceChild(newNodeLay, matchedLay);//移除节点
 
                                     MainForm.Instance.xmlEditorControl.CurrentXMLText = docXML.InnerXml.Replace("&lt;", "<").Replace("&gt;", ">");
                                 }
