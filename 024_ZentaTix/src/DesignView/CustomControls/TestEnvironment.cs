@@ -324,22 +324,22 @@ namespace DesignView.CustomControls
                 es.CompanyCode = envrionmentInfo.CompanyCode;
                 es.LoginAccountsType = envrionmentInfo.LoginAccountsType;
                 categoryNode.Tag = es;
-                AddChildNodeToParentNode(parentNode, categoryNode);
                 InitCategoryTree(envrionmentInfo, dt, categoryNode, es.IsL2C, webProxy);
+                AddChildNodeToParentNode(parentNode, categoryNode);
             }
             SetTreeNodeImage(parentNode, envrionmentInfo, dt, webProxy);
             log.InfoFormat(string.Format("连接环境{0}--{1}成功，加载分类及图标结束。", envrionmentInfo.DTSHostName, envrionmentInfo.WebServicesURL));
         }
         /// <summary>
-        /// Queued with BeginInvoke, so the worker thread goes on building grandchildren while the
-        /// UI thread attaches this node.
+        /// Uses a synchronous Invoke, so the fully built node is attached before the worker thread
+        /// goes on to the icon walk.
         /// </summary>
         private void AddChildNodeToParentNode(Node parentNode, Node childNode)
         {
             if (IsDisposed || Disposing) return;
             if (InvokeRequired)
             {
-                this.BeginInvoke(new AddChildNode(AddChildNodeToParentNode), parentNode, childNode);
+                this.Invoke(new AddChildNode(AddChildNodeToParentNode), parentNode, childNode);
                 return;
             }
             parentNode.Nodes.Add(childNode);
