@@ -270,7 +270,6 @@ namespace DesignView.CustomControls
             // The value is written in the same "family;size" form that GetFontFromAppConfig reads
             // back.
             fontNameToWrite = fontNameToWrite + ";" + font4Save.Size.ToString();
-            System.Configuration.ConfigurationManager.AppSettings["XMLEditorFont"] = fontNameToWrite;
 
             Configuration cfa = System.Configuration.ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             // The key is removed before it is added, because Add would throw on an existing key.
