@@ -1354,17 +1354,16 @@ namespace DesignView.CustomControls
             Lay lay = (Lay)currentNode.Parent.Tag;
 
             string customTreeName = customTree.Name == null ? String.Empty : customTree.Name;
-            if (MainForm.Instance.TreeEditorControlDic.ContainsKey(customTree.ObjectXmlNode) &&
-                MainForm.Instance.TreeEditorControlDic[customTree.ObjectXmlNode].TabPage != null)
+            if (MainForm.Instance.TreeEditorControlDic.ContainsKey(lay.ObjectXmlNode) &&
+                MainForm.Instance.TreeEditorControlDic[lay.ObjectXmlNode].TabPage != null)
             {
-                MainForm.Instance.TreeEditorControlDic[customTree.ObjectXmlNode].TabPage.Selected = true;
+                MainForm.Instance.TreeEditorControlDic[lay.ObjectXmlNode].TabPage.Selected = true;
                 return;
             }
 
             TreeEditorControl treeEditorControl = new TreeEditorControl();
-            // Unlike the check above, which is keyed by the tree's XmlNode, this entry is stored
-            // under the lay's XmlNode. The existing-editor check therefore does not find this
-            // entry.
+            // Keyed by the lay's XmlNode, like the check above and the design view's
+            // MainForm.LoadTreeEditorForm, so either finds an editor the other opened.
             MainForm.Instance.TreeEditorControlDic[lay.ObjectXmlNode] = treeEditorControl;
             treeEditorControl.Name = customTreeName;
             treeEditorControl.TabText = treeEditorControl.TabText + "-" + customTreeName;
