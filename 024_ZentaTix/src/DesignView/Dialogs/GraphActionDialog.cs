@@ -176,9 +176,9 @@ namespace DesignView.Dialogs
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            // The combo text is used untrimmed here, while btnModify trims it. An item picked as
-            // "Name - description" is stored with that full text unless the user edits it down.
-            string action = cboAction.Text;
+            // Only the text before the first '-' is used, so an item picked as
+            // "Name - description" is stored under its name.
+            string action = cboAction.Text.Split('-')[0].Trim();
             string menuItem = txtMenuItem.Text;
             string rs = txtRS.Text;
 
@@ -496,10 +496,9 @@ namespace DesignView.Dialogs
             XmlHandler.GetInstance4XML().SetXmlNodeValue(ce.InEventDlgSize.ObjectXmlNode, "Height", "100");
 
             ce.OkButton = new CommonProperty();
-            // The chained assignment also repoints InEventDlgSize.ObjectXmlNode, at OkButton here
-            // and at CancelButton below. The size values were already written, so the XML output
-            // is unchanged.
-            ce.OkButton.ObjectXmlNode = ce.InEventDlgSize.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(evenNode, "OkButton");
+            // OkButton and CancelButton each get their own child node, and InEventDlgSize keeps
+            // its own node.
+            ce.OkButton.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(evenNode, "OkButton");
             ce.OkButton.DisplayName = "确定";
             XmlHandler.GetInstance4XML().SetXmlNodeValue(ce.OkButton.ObjectXmlNode, "DisplayName", "确定");
             ce.OkButton.Visible = true;
@@ -509,7 +508,7 @@ namespace DesignView.Dialogs
             ce.OkButton.Position.WriteXmlNode();
 
             ce.CancelButton = new CommonProperty();
-            ce.CancelButton.ObjectXmlNode = ce.InEventDlgSize.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(evenNode, "CancelButton");
+            ce.CancelButton.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(evenNode, "CancelButton");
             ce.CancelButton.DisplayName = "取消";
             XmlHandler.GetInstance4XML().SetXmlNodeValue(ce.CancelButton.ObjectXmlNode, "DisplayName", "取消");
             ce.CancelButton.Visible = true;
@@ -533,9 +532,8 @@ namespace DesignView.Dialogs
             ec.Position.WriteXmlNode();
 
             ec.Label = new CommonProperty();
-            // The chained assignment also repoints ec.Position.ObjectXmlNode at the Label node.
-            // Position was written before this, so the XML output is unchanged.
-            ec.Label.ObjectXmlNode = ec.Position.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(ec.ObjectXmlNode, "Label");
+            // The Label gets its own child node; ec.Position keeps its Position node.
+            ec.Label.ObjectXmlNode = XmlHandler.GetInstance4XML().GetXmlNode(ec.ObjectXmlNode, "Label");
             ec.Label.DisplayName = "K线周期";
             XmlHandler.GetInstance4XML().SetXmlNodeValue(ec.Label.ObjectXmlNode, "DisplayName", "K线周期");
             ec.Label.Visible = true;
