@@ -50,6 +50,8 @@ namespace DesignView.Dialogs
 
         private List<string> displayStyleList = new List<string>();
 
+        private Dictionary<string, Image> imageCache = new Dictionary<string, Image>();
+
         public GraphToolBarSetting()
         {
             InitializeComponent();
@@ -63,6 +65,16 @@ namespace DesignView.Dialogs
             // The tables must exist before the Load handler fills them, so they are built here in
             // the constructor.
             initDTs();
+            this.Disposed += GraphToolBarSetting_Disposed;
+        }
+
+        private void GraphToolBarSetting_Disposed(object sender, EventArgs e)
+        {
+            foreach (Image cachedImage in imageCache.Values)
+            {
+                cachedImage.Dispose();
+            }
+            imageCache.Clear();
         }
 
         /// <summary>
@@ -458,14 +470,26 @@ namespace DesignView.Dialogs
         }
 
         /// <summary>
-        /// Returns null for a missing or empty name, and the grid then shows no picture. The file
-        /// is opened each time a cell is formatted.
+        /// Returns null for a missing or empty name, and the grid then shows no picture. Each file
+        /// is loaded once and the copy is kept until the dialog is disposed.
         /// </summary>
         public Image GetImage(string path)
         {
-            if (File.Exists(System.Windows.Forms.Application.StartupPath + @"\Images\" + path))
+            string fullPath = System.Windows.Forms.Application.StartupPath + @"\Images\" + path;
+            Image cached;
+            if (imageCache.TryGetValue(fullPath, out cached))
             {
-                Image image = Image.FromFile(System.Windows.Forms.Application.StartupPath + @"\Images\" + path);
+                return cached;
+            }
+            if (File.Exists(fullPath))
+            {
+                Image image;
+                using (FileStream stream = File.OpenRead(fullPath))
+                using (Image loaded = Image.FromStream(stream))
+                {
+                    image = new Bitmap(loaded);
+                }
+                imageCache[fullPath] = image;
                 return image;
             }
             return null;
