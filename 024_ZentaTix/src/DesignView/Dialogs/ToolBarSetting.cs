@@ -37,6 +37,11 @@ namespace DesignView.Dialogs
         private List<string> displayStyleList = new List<string>();
 
         /// <summary>
+        /// 已加载的Icon缓存
+        /// </summary>
+        private Dictionary<string, Image> imageCache = new Dictionary<string, Image>();
+
+        /// <summary>
         /// 保存oldShowMenu
         /// </summary>
         private bool oldShowMenu;
@@ -70,6 +75,7 @@ namespace DesignView.Dialogs
             ShowIcon = true;
             this.Icon = StrategyStudio.Properties.Resources.BRIVIFEN_Icon_New;
             layInformation = layInfo;
+            this.Disposed += (s, args) => { foreach (Image img in imageCache.Values) { img.Dispose(); } imageCache.Clear(); };
             // EditOnEnter lets a combo or text cell start editing on its first click instead of
             // needing a second click or F2.
             existList.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -660,11 +666,21 @@ namespace DesignView.Dialogs
         {
             // The path is the Images folder plus the stored name. A missing file, including an
             // empty name, yields null, so the cell shows no picture.
+            Image cached;
+            if (path != null && imageCache.TryGetValue(path, out cached))
+            {
+                return cached;
+            }
             if (!System.IO.File.Exists(Application.StartupPath + @"\Images\" + path))
             {
                 return null;
             }
-            Image image = Image.FromFile(Application.StartupPath + @"\Images\" + path);
+            Image image;
+            using (Image loaded = Image.FromFile(Application.StartupPath + @"\Images\" + path))
+            {
+                image = new Bitmap(loaded);
+            }
+            imageCache[path] = image;
             return image;
         }
 
