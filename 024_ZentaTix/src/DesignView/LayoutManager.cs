@@ -861,9 +861,9 @@ namespace DesignView
                         subInfo.LayGroup.Add(lg);
                     }
                     XmlNode old = XmlHandler.GetInstance4XML().GetXmlNode(subInfo.ObjectXmlNode, "LayGroup");
-                    // The new element is named "layGroup" while the lookup uses "LayGroup"; XML
-                    // names are case-sensitive, so both spellings are kept exactly as they stand.
-                    XmlNode newNode = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("layGroup");
+                    // The new element is named "LayGroup" to match the lookup; XML
+                    // names are case-sensitive, so both spellings must stay the same.
+                    XmlNode newNode = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("LayGroup");
                     foreach (LayGroup item in subInfo.LayGroup)
                     {
                         item.WriteXmlNode();
