@@ -52,7 +52,7 @@ namespace DesignView
                 {
                     // Only a process with the same name and the same full executable path counts,
                     // so a same-named program in another folder does not block start-up.
-                    if (p.Id != Process.GetCurrentProcess().Id && p.MainModule.FileName == Application.ExecutablePath)
+                    if (p.Id != Process.GetCurrentProcess().Id && GetMainModulePath(p) == Application.ExecutablePath)
                     {
                         CommonFunction.BringFormTop(p.MainWindowHandle);
                         // The running instance gets this command line and its own process id, and
@@ -181,6 +181,18 @@ namespace DesignView
                 // without a UI.
                 Process.Start(args1, "-u dts123456");
                 log.InfoFormat("免认证登录，程序启动{0}进行升级。", args1);
+            }
+        }
+
+        private static string GetMainModulePath(Process p)
+        {
+            try
+            {
+                return p.MainModule.FileName;
+            }
+            catch (Exception)
+            {
+                return null;
             }
         }
 
