@@ -60,7 +60,7 @@ namespace GlacialComponents.Controls.ListView
 
 		public Rectangle ToRectangle() 
 		{
-			return new Rectangle(Left, Top, Right, Bottom - 1);
+			return new Rectangle(Left, Top, Right - Left, Bottom - Top);
 		}
 
 	}
