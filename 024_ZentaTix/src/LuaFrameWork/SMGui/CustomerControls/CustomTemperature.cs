@@ -286,9 +286,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
         {
             get
             {
-                // A new Graphics is created on every read and is not disposed; the paint handler
-                // and GetYPixValue read this property many times per paint.
-                Graphics g = this.CreateGraphics();
+                // A new Graphics is created on every read and disposed after measuring; the paint
+                // handler and GetYPixValue read this property many times per paint.
+                using (Graphics g = this.CreateGraphics())
 
                 // An empty or null title takes no height, so the bar starts at the top margin.
                 if (title != null && title.Length > 0)
@@ -416,6 +416,11 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 TemperatureInfo ti = tiList[i];
 
                 double upValue = ti.UpValue;
+                //当超过当前值2的时候只显示到当前值2
+                if (ti.UpValue > curValueTwo)
+                {
+                    upValue = curValueTwo;
+                }
 
                 float y = (float)GetYPixValue(upValue);
                 float curBarWidth = this.barWidth;
