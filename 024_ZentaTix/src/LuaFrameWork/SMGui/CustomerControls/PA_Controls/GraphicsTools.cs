@@ -72,8 +72,8 @@ namespace LuaFrameWork.SMGui.CustomerControls.PA_Controls
             int height = rectangle.Height;
             int diameter = radius << 1;
 
-            gp.AddLine(left + radius, top, left + width - radius, top);
-            gp.AddLine(left + width, top + radius, left + width, top + height - radius);
+            gp.AddLine(left, top, left + width, top);
+            gp.AddLine(left + width, top, left + width, top + height - radius);
 
             gp.AddArc(left + width - diameter, top + height - diameter, diameter, diameter, 0, 90);
             gp.AddLine(left + width - radius, top + height, left + radius, top + height);
