@@ -544,6 +544,10 @@ namespace LuaMaker.Dialogs
                 {
                     System.IO.Directory.CreateDirectory(this.pathCombobox.Text);
                 }
+                else
+                {
+                    return;
+                }
             }
             // A missing ".gds" is appended. For example, "demo" becomes "demo.gds", and prjName is
             // then "demo".
@@ -551,7 +555,7 @@ namespace LuaMaker.Dialogs
             string prjName = Path.GetFileName(nameTxt.Text).Replace(Path.GetExtension(nameTxt.Text), "");
 
             // This always creates a project subfolder and allows overwriting an existing project.
-            CreateProject(this.pathCombobox.Text, prjName, true, true, "0", this.txtMark.Text);
+            CreateProject(Path.Combine(this.pathCombobox.Text, prjName + ".gds"), prjName, true, true, "0", this.txtMark.Text);
         }
 
         /// <summary>
@@ -706,13 +710,17 @@ namespace LuaMaker.Dialogs
                 {
                     System.IO.Directory.CreateDirectory(this.pathCombobox.Text);
                 }
+                else
+                {
+                    return;
+                }
             }
 
             this.nameTxt.Text = Path.GetExtension(nameTxt.Text) == ".gds" ? nameTxt.Text : nameTxt.Text + ".gds";
-            // The folder path is joined by plain concatenation, so pathCombobox.Text must end with
-            // a separator. For example, "D:\Work\" with "demo.gds" gives "D:\Work\demo\".
-            string newFilePath = this.pathCombobox.Text
-                + Path.GetFileNameWithoutExtension(nameTxt.Text) + "\\";
+            // The folder path is joined with Path.Combine, so pathCombobox.Text may end with or
+            // without a separator. For example, "D:\Work" with "demo.gds" gives "D:\Work\demo\".
+            string newFilePath = Path.Combine(this.pathCombobox.Text,
+                Path.GetFileNameWithoutExtension(nameTxt.Text)) + "\\";
 
             // A folder that already holds a .gds file is refused. Any other existing folder is
             // reused, and its same-named files are overwritten by the copy below.
