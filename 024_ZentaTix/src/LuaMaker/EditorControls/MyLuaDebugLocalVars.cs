@@ -203,6 +203,10 @@ namespace LuaMaker.EditorControls
                     e.Cancel = true;
                 }
             }
+            else
+            {
+                e.Cancel = true;
+            }
 		}
 
 		private void tlvLocalVars_AfterLabelEdit( object sender , System.Windows.Forms.TreeListViewLabelEditEventArgs e )
