@@ -79,6 +79,22 @@ namespace LuaTemplate
                 { "Description", type.Description }, { "ImagePath", type.ImagePath ?? string.Empty }
             });
         }
+
+        /// <summary>
+        /// Removes the group of this name and its templates.
+        /// </summary>
+        public void Delete(string name)
+        {
+            XmlHandler_TemplateProjcet.GetInstance().Delete(name);
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load(XmlHandler_TemplateProjcet.TemplateFile);
+            foreach (XmlElement e in doc.SelectNodes("Template/TemplateProjectType"))
+            {
+                if (e.GetAttribute("Name") == name) e.ParentNode.RemoveChild(e);
+            }
+            doc.Save(XmlHandler_TemplateProjcet.TemplateFile);
+        }
     }
 
     /// <summary>

@@ -212,7 +212,7 @@ namespace LuaMaker.LuaTemplate
                 if (tp.Tag != null)
                 {
                     string tempype = tp.Tag as string;
-                    XmlHandler_TemplateProjcet.GetInstance().Delete(tempype);
+                    XmlHandler_TemplateProjectType.GetInstance().Delete(tempype);
                     this.tcTemplate.TabPages.Remove(tp);
                 }
             }
