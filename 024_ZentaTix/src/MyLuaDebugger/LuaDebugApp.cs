@@ -653,6 +653,8 @@ namespace MyLuaDebugger
         /// </summary>
         private void CallAddContent(object obj_chart)
         {
+            if (GetCurrentLuaEditorControl() == null)
+                return;
             GetCurrentLuaEditorControl().ReMoveAllContentFromLuaEditorBottom();
 
             if (obj_chart.GetType().Name == "PlotChart")
@@ -2244,6 +2246,8 @@ namespace MyLuaDebugger
         {
             if (dt.Rows.Count == 0)
             {
+                if (dt.Columns.Count == 0)
+                    dt.Columns.Add();
                 dt.Rows.Add(dt.NewRow());
                 dt.Rows[0][0] = "没有符合条件的记录";
             }
