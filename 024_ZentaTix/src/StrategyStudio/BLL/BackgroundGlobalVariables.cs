@@ -117,9 +117,9 @@ namespace StrategyStudio.BLL
                 string encryptValue = dt.Rows[0]["UserType"].ToString();
                 lock (EnvironmentManager.DTSUserType)
                 {
-                    if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSUserID))
+                    if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSSystemID))
                     {
-                        EnvironmentManager.DTSUserType[environment.DTSUserID] = encryptValue;
+                        EnvironmentManager.DTSUserType[environment.DTSSystemID] = encryptValue;
                     }
                     else
                     {
@@ -132,9 +132,9 @@ namespace StrategyStudio.BLL
                 log.ErrorFormat("获取环境{0}对应的后台全局配置表数据失败，具体信息如下：{1}", environment, ex.Message);
                 lock (EnvironmentManager.DTSUserType)
                 {
-                    if (!EnvironmentManager.DTSUserType.ContainsKey(environment.DTSUserID))
+                    if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSSystemID))
                     {
-                        EnvironmentManager.DTSUserType[environment.DTSUserID] = string.Empty;
+                        EnvironmentManager.DTSUserType[environment.DTSSystemID] = string.Empty;
                     }
                     else
                     {
