@@ -48,12 +48,7 @@ namespace StrategyStudio.BLL
         /// <param name="imagePath">策略图片路径</param>
         public void WriteGdsFile(string author, string xmlFileName, string[] luaFileNames, string strategyKind, string description, string imagePath)
         {
-            // The file is deleted before the lock is taken, so an existing descriptor is gone even
-            // if the lock then times out.
-            if (File.Exists(gdsFileName))
-            {
-                File.Delete(gdsFileName);
-            }
+            // An existing file is deleted under the lock, just before the new descriptor is saved.
             try
             {
                 // A timeout raises ApplicationException before the inner try is entered, so the
@@ -132,6 +127,10 @@ namespace StrategyStudio.BLL
                     node.InnerText = "用户" + author + "创建策略" + name;
                     CreateChildNode(doc, version, "TestReport");
                     CreateChildNode(doc, version, "ScreenShotPath");
+                    if (File.Exists(gdsFileName))
+                    {
+                        File.Delete(gdsFileName);
+                    }
                     doc.Save(gdsFileName);
 
                 }
@@ -1119,7 +1118,7 @@ namespace StrategyStudio.BLL
                         {
                             // The GUID must already be read, because the platform info is looked
                             // up by it.
-                            types = CommonFunction.GetStrategyPlatformInfo(gdsFileName + DesignView.Util.Strings.platformConfig, node.StrategyGuid);
+                            types = CommonFunction.GetStrategyPlatformInfo(platformFilepath, node.StrategyGuid);
                             platformInfoExist = true;
                         }
 
