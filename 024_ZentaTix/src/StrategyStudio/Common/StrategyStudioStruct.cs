@@ -348,12 +348,12 @@ namespace StrategyStudio.Common
         /// </summary>
         int IComparable.CompareTo(object obj)
         {
-            int compareResult = -1;
+            int compareResult = 0;
             SolutionInfo tempA = (SolutionInfo)obj;
-            // An argument with an empty SolutionID always sorts before this one.
+            // An argument with an empty SolutionID sorts before this one, unless this one's is empty too.
             if (string.IsNullOrEmpty(tempA.SolutionID))
             {
-                compareResult = 1;
+                compareResult = string.IsNullOrEmpty(this.SolutionID) ? 0 : 1;
             }
             else
             {
