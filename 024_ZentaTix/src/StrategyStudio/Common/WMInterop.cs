@@ -8,7 +8,7 @@ namespace StrategyStudio.Common
 	[StructLayout(LayoutKind.Sequential)]
 	public struct COPYDATASTRUCT
 	{
-		public UInt32 dwData;
+		public IntPtr dwData;
 		public int cbData;
 		public IntPtr lpData;
 	}
@@ -19,7 +19,7 @@ namespace StrategyStudio.Common
 	/// </summary>
 	public struct COPYDATASTRUCT2
 	{
-		public UInt32 dwData;
+		public IntPtr dwData;
 		public int cbData;
 		public IntPtr lpData;
 	}
