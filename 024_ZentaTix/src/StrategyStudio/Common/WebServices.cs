@@ -305,7 +305,7 @@ namespace StrategyStudio.Common
                 // No proxy is applied to clients added here. A proxy is set later through
                 // SetProxy.
                 objWebServices.MySoapHeaderValue = GetWebServicesHeader(WebServiceURL);
-                lock (webServiceList)
+                lock (WebServicesList)
                 {
                     if (WebServicesList.ContainsKey(WebServiceURL))
                     {
@@ -495,11 +495,11 @@ namespace StrategyStudio.Common
         /// <returns></returns>
         public bool SetProxy(string webServicesURL, string dTSSystemID, string proxyIP, int proxyPort, string userName, string password)
         {
-            // For a URL not yet registered, this only registers a client and returns. The given
-            // proxy address and credentials are not applied on that path.
+            // A URL not yet registered is registered first, and the given proxy address and
+            // credentials are then applied to it.
             if (!WebServicesList.ContainsKey(webServicesURL))
             {
-                return AddServicesInstance(webServicesURL, dTSSystemID);
+                AddServicesInstance(webServicesURL, dTSSystemID);
             }
             try
             {
