@@ -111,11 +111,17 @@ namespace StrategyStudio.Common
                 s1.Password = Password.Trim();
             }
 
-            bool res1 = ZipFileDictory(FolderToZip, s1, "");
-
-            // Finish writes the central directory, and the archive cannot be read without it.
-            s1.Finish();
-            s1.Close();
+            bool res1;
+            try
+            {
+                res1 = ZipFileDictory(FolderToZip, s1, "");
+            }
+            finally
+            {
+                // Finish writes the central directory, and the archive cannot be read without it.
+                s1.Finish();
+                s1.Close();
+            }
 
             return res1;
 
