@@ -547,9 +547,8 @@ namespace StrategyStudio.CustomControls
                 return;
             }
             log.InfoFormat(string.Format("环境{0}已选中，但soluton发生了改变，刷新当前solution。", envrionmentInfo.WebServicesURL));
-            // Locks on the list itself, not on solutionLock, so it does not block against the
-            // writers in GetSolutionList.
-            lock (solutions)
+            // Locks on solutionLock, the same lock the writers in GetSolutionList use.
+            lock (this.solutionLock)
             {
                 OnSelected(new SolutionEventArgs(envrionmentInfo.DTSSystemID, solutions, isSubAdmin));
             }
@@ -770,7 +769,7 @@ namespace StrategyStudio.CustomControls
                 if (this.isLoggedIn && !this.isSelected)
                 {
                     log.InfoFormat(string.Format("环境{0}已选中，刷新当前显示solution。", envrionmentInfo.WebServicesURL));
-                    lock (solutions)
+                    lock (this.solutionLock)
                     {
                         OnSelected(new SolutionEventArgs(envrionmentInfo.DTSSystemID, solutions, isSubAdmin));
                     }
@@ -918,7 +917,12 @@ namespace StrategyStudio.CustomControls
 
             listViewAccount.Items.Clear();
             log.InfoFormat(string.Format("清空环境{0}:{1}下的资金账号列表。", envrionmentInfo.DTSHostName, envrionmentInfo.WebServicesURL));
+            bool wasVisible = listViewAccount.Visible;
             listViewAccount.Visible = false;
+            if (!wasVisible)
+            {
+                return;
+            }
             // The height is read after the list is hidden, and the same amount is given to the
             // parent as a negative size so it can shrink.
             int removeHeight = listViewAccount.Height;
