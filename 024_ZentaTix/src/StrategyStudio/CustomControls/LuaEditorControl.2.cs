@@ -411,8 +411,7 @@ namespace StrategyStudio.CustomControls
     private void m_dockingManager_ContentHidden(Content c, EventArgs cea)
     {
       InitAddAutocomplementList(m_scintillaControl);
-      // InitAddAutocomplementList subscribes OnWordAdded again on every call, so each hide adds
-      // one more handler.
+      // InitAddAutocomplementList keeps a single OnWordAdded handler however often it is called.
       m_scintillaControl.Controls.Add(autoComplementList);
       setFxToolButtonEnabled(true);
 
@@ -560,6 +559,7 @@ namespace StrategyStudio.CustomControls
     {
       autoComplementList.InitKeyWords();
 
+      autoComplementList.OnWordAdded -= new AutoComplementList.AddWord(autoComplementList_OnWordAdded);
       autoComplementList.OnWordAdded += new AutoComplementList.AddWord(autoComplementList_OnWordAdded);
     }
     #region 获取lua编辑器基本参数信息,在config泣配置文件中，分别设置
