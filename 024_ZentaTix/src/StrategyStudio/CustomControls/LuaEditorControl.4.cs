@@ -189,10 +189,9 @@ namespace StrategyStudio.CustomControls
         /// </summary>
         private void SaveIsDisplayLineNumber4AppConfig()
         {
-            // The value is taken from Margin0, while display settings load line numbers into
-            // Margin1.
+            // The value is taken from Margin1, where display settings load line numbers.
             string strIsDisplayLineNumber = "0";
-            if (this.m_scintillaControl.Margins.Margin0.Width > 0)
+            if (this.m_scintillaControl.Margins.Margin1.Width > 0)
                 strIsDisplayLineNumber = "1";
 
             Tools.SetSysConfigItemValue("System/LuaEditorConfig", "IsDisplayLineNumber", strIsDisplayLineNumber);
@@ -204,8 +203,8 @@ namespace StrategyStudio.CustomControls
         private void SaveIsDisplayFolder4AppConfig()
         {
             string strIsDisplayFolder = "0";
-            // The value is taken from Margin0, while display settings load folding into Margin2.
-            if (this.m_scintillaControl.Margins.Margin0.Width > 0)
+            // The value is taken from Margin2, where display settings load folding.
+            if (this.m_scintillaControl.Margins.Margin2.Width > 0)
                 strIsDisplayFolder = "1";
 
             Tools.SetSysConfigItemValue("System/LuaEditorConfig", "IsDisplayFolder", strIsDisplayFolder);
