@@ -243,12 +243,13 @@ namespace StrategyStudio.CustomControls
             }
             if (isParse)
             {
-                GetCurrentScintillaControl().DocumentHandler.Current.SetCurrentStepLine(outLine - 1);
-                GetCurrentScintillaControl().Lines[outLine - 1].Select();
+                int docLine = outLine - 1 + (MainForm.Instance.StartLine > 0 ? MainForm.Instance.StartLine : 0);
+                GetCurrentScintillaControl().DocumentHandler.Current.SetCurrentStepLine(docLine);
+                GetCurrentScintillaControl().Lines[docLine].Select();
 
                 // The reason is taken from the third field only. Any further colons in the reason
                 // cut it short.
-                MessageBox.Show("第 " + outLine + " 行执行异常！\n错误原因：" + ex1.Message.ToString().Split(new char[] { ':' })[2], "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("第 " + (docLine + 1) + " 行执行异常！\n错误原因：" + ex1.Message.ToString().Split(new char[] { ':' })[2], "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
             {
@@ -267,8 +268,9 @@ namespace StrategyStudio.CustomControls
                 return;
             }
             // Replaces the lock object instead of waiting on it. A runlua thread still holding the
-            // old object does not block the new one. RealDisposeLua, however, locks whichever
-            // object is current at that moment.
+            // old object does not block the new one. The old object is kept so RealDisposeLua can
+            // lock it before disposing the state that ran under it.
+            object oldLuaLock = MainForm.m_obj4LuaLock;
             MainForm.m_obj4LuaLock = new object();
             m_scintillaControl.DocumentHandler.Current.SetCurrentStepLine(0);
             run.Enabled = true;
@@ -376,6 +378,7 @@ namespace StrategyStudio.CustomControls
                 if (MainForm.Instance.TheLua != null && !MainForm.Instance.TheLua.IsDisposed)
                 {
                     MainForm.Instance.App.SMMsgHandler.Dispose();
+                    m_LuaLockMap[MainForm.Instance.TheLua] = oldLuaLock;
                     m_ToDisposedLuaQueue.Enqueue(MainForm.Instance.TheLua);
                     MainForm.Instance.TheLua = null;
                 }
@@ -397,14 +400,16 @@ namespace StrategyStudio.CustomControls
         }
 
 
+        private Dictionary<Lua, object> m_LuaLockMap = new Dictionary<Lua, object>();
+
         public Queue<Lua> ToDisposedLuaQueue
         {
             get { return m_ToDisposedLuaQueue; }
         }
 
         /// <summary>
-        /// Disposes at most one queued Lua state per call, under the current lua lock. A null entry
-        /// is dequeued and dropped.
+        /// Disposes at most one queued Lua state per call, under the lua lock it ran with. A null
+        /// entry is dequeued and dropped.
         /// </summary>
         public void RealDisposeLua()
         {
@@ -419,7 +424,13 @@ namespace StrategyStudio.CustomControls
                     if (theLu == null)
                         return;
 
-                    lock (MainForm.m_obj4LuaLock)
+                    object luaLock;
+                    if (m_LuaLockMap.TryGetValue(theLu, out luaLock))
+                        m_LuaLockMap.Remove(theLu);
+                    else
+                        luaLock = MainForm.m_obj4LuaLock;
+
+                    lock (luaLock)
                     {
                         log.Info("MainForm.Instance.TheLua.Dispose()");
                         theLu.Dispose();
