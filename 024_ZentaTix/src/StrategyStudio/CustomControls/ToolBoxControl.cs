@@ -254,9 +254,8 @@ namespace StrategyStudio.CustomControls
                     CreateMainTreeNode(oldNewTextLine, oldNewpartentNode + tag + ":", tagImage, null);
                 }
             }
-            // oldNewpartentNode and tagImage keep the values set by the last entry of the first
-            // pass, so every entry in this pass takes its child prefix from that last category,
-            // not from its own.
+            // tagImage keeps the value set by the last entry of the first pass; each entry's
+            // child prefix is taken from the kind of the root it is attached to.
             for (int j = 0; j < templateNode.ChildNodes.Count; j++)
             {
                 string oldtemplateType = string.Empty;
@@ -302,6 +301,7 @@ namespace StrategyStudio.CustomControls
                         // subtypes to the two-part forms the drag handler and editors expect, e.g.
                         // "TableTemp" becomes "TableTemp:Table".
                         oldChlidTag = ControlTree.Nodes[i2].Tag.ToString().Split(':')[1];
+                        oldNewpartentNode = ControlTree.Nodes[i2].Tag.ToString().Split(':')[0] + ":";
                         string childTag = string.Empty;
                         if (oldNewpartentNode == "LuaRootNode:")
                         {
