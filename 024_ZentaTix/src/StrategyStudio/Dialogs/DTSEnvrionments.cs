@@ -253,7 +253,7 @@ namespace StrategyStudio.Dialogs
                 MessageBox.Show("请选择数据。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 return;
             }
-            string value = this.cbbEnvironment.SelectedValue == null ? string.Empty : this.cbbEnvironment.SelectedValue.ToString();
+            string value = this.cbbEnvironment.SelectedValue == null || this.cbbEnvironment.GetItemText(this.cbbEnvironment.SelectedItem).Trim() != text ? string.Empty : this.cbbEnvironment.SelectedValue.ToString();
             // A row counts as existing when its value column matches the selected value, or its
             // display column matches the typed text when no ValueMember is set.
             bool isNew = true;
