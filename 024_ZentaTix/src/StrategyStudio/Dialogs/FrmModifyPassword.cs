@@ -318,6 +318,7 @@ namespace StrategyStudio.Dialogs
                 {
                     DTSEnvironmentInfo info = EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(this.webServicesURL);
                     string str4 = StudioIPCExecutor.GetInstance().RequestSMCommand(info.DTSSystemID, "IsUSBKeyCertify", new string[0]);
+                    int keyid = 0;
                     if (str4 == "0")
                     {
                         DataSet uSBKeyInfo = this.GetUSBKeyInfo();
@@ -325,17 +326,9 @@ namespace StrategyStudio.Dialogs
                         {
                             string usbPID = uSBKeyInfo.Tables[0].Rows[0]["USBPID"].ToString();
                             string usbSopin = uSBKeyInfo.Tables[0].Rows[0]["USBSOPIN"].ToString();
-                            int keyid = int.Parse(uSBKeyInfo.Tables[0].Rows[0]["USBKeyID"].ToString());
+                            keyid = int.Parse(uSBKeyInfo.Tables[0].Rows[0]["USBKeyID"].ToString());
                             log.InfoFormat("usbPID:{0} usbKeyID:{1}", usbPID, keyid);
-                            if (this.LoginUsbKey(usbPID, usbSopin))
-                            {
-                                if (!this.SetPwdToUsbKey(keyid, str2))
-                                {
-                                    MessageBox.Show("写入密码到U盾失败！请联系管理员");
-                                    return;
-                                }
-                            }
-                            else
+                            if (!this.LoginUsbKey(usbPID, usbSopin))
                             {
                                 return;
                             }
@@ -348,6 +341,12 @@ namespace StrategyStudio.Dialogs
                     }
                     if (WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), str, str2))
                     {
+                        if ((str4 == "0") && !this.SetPwdToUsbKey(keyid, str2))
+                        {
+                            WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), str2, str);
+                            MessageBox.Show("写入密码到U盾失败！请联系管理员");
+                            return;
+                        }
                         this.newPassword = str2;
                         MessageBox.Show("修改密码成功。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         if (GlobalVariables.LogInType == LogType.DTS)
