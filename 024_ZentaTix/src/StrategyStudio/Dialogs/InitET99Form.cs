@@ -273,6 +273,12 @@ namespace StrategyStudio.Dialogs
             }
             //保存账号密钥
             string upwd = GetDTSUserIDPwd(dtsUserID);
+            if (upwd == null)
+            {
+                log.InfoFormat("获取dtsUserID密码失败，SN：{0}, dtsUserID:{1}", sn, dtsUserID);
+                MessageBox.Show("获取DTS账号的密码失败，请重新绑定U盾！", "U盾绑定提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             byte[] bytesdtsUserIDPwd = System.Text.ASCIIEncoding.ASCII.GetBytes(upwd);
 
             byte[] bytesRandom = new byte[51];
@@ -495,6 +501,7 @@ namespace StrategyStudio.Dialogs
             catch (Exception ex)
             {
                 log.Error(ex);
+                result = null;
             }
             return result;
         }
