@@ -846,8 +846,8 @@ namespace StrategyStudio.Dialogs
                     // for display.
                     using (MemoryStream stream = new MemoryStream((byte[])e.Value))
                     {
-                        Image img = Image.FromStream(stream);
-                        Bitmap smallImg = new Bitmap(img, new Size(208, 96));
+                        using (Image img = Image.FromStream(stream))
+                        using (Bitmap smallImg = new Bitmap(img, new Size(208, 96)))
                         using (MemoryStream memoryStream = new MemoryStream())
                         {
                             smallImg.Save(memoryStream, ImageFormat.Jpeg);
