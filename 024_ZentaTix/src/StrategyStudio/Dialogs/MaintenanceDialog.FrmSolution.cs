@@ -117,7 +117,7 @@ namespace StrategyStudio.Dialogs
             }
             // A double-click on the upload-template column is left to that column and does not
             // open the editor.
-            if (dataGridViewSolution.Columns[e.ColumnIndex].Name == "StandardUploadTemplateFileColumn")
+            if (e.ColumnIndex >= 0 && dataGridViewSolution.Columns[e.ColumnIndex].Name == "StandardUploadTemplateFileColumn")
             {
                 return;
             }
