@@ -724,7 +724,7 @@ namespace StrategyStudio.Dialogs
             {              
                 // A right click on the template upload column never opens the menu, so that column
                 // can handle its own clicks.
-                if (e.RowIndex >= 0 && this.dataGridViewSolution.Columns[e.ColumnIndex].Name != "StandardUploadTemplateFileColumn")
+                if (e.RowIndex >= 0 && (e.ColumnIndex < 0 || this.dataGridViewSolution.Columns[e.ColumnIndex].Name != "StandardUploadTemplateFileColumn"))
                 {
                     if (!this.dataGridViewSolution.Rows[e.RowIndex].Selected)
                     {
