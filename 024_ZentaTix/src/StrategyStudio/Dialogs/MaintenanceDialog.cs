@@ -116,7 +116,9 @@ namespace StrategyStudio.Dialogs
             {
                 if (!string.IsNullOrEmpty(m_gdtsWebUrl))
                 {
-                    int idx = m_gdtsWebUrl.IndexOf('/', 7, m_gdtsWebUrl.Length - 7);
+                    int schemeIdx = m_gdtsWebUrl.IndexOf("://", StringComparison.Ordinal);
+                    int start = schemeIdx < 0 ? 7 : schemeIdx + 3;
+                    int idx = m_gdtsWebUrl.IndexOf('/', start, m_gdtsWebUrl.Length - start);
                     m_gdtsWebUrl = m_gdtsWebUrl.Substring(0, idx) + "/home/images/";
                 }
             }
