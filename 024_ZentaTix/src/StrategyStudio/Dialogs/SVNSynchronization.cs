@@ -644,7 +644,7 @@ namespace StrategyStudio.Dialogs
                             // "...\Alpha.gds" yields "Alpha", which names both the temporary
                             // folder and the project subfolder.
                             string localGDSFilePath = Path.GetFileNameWithoutExtension(tag.GDSFileName);
-                            string localGDSFile = localProjectFolder + "\\" + localGDSFilePath;
+                            string localGDSFile = localProjectFolder + "\\" + localGDSFilePath + "\\" + Path.GetFileName(tag.GDSFileName);
                             SetInfoValue("共有" + count.ToString() + "个策略需要下载,正在下载第" + currentIndex.ToString() + "个策略。正在获取策略" + tag.StrategyName + "的信息。");
 
                             // Joined without a separator, so SubmitStategyTempPath must end with
@@ -762,8 +762,6 @@ namespace StrategyStudio.Dialogs
                                 }
 
                                 #region 刷新策略列表
-                                actualCount++;
-                                SetControlApp(c, true);
                                 if (gDSFile == null)
                                 {
                                     gDSFile = new GDSFile(localGDSFile);
@@ -783,6 +781,8 @@ namespace StrategyStudio.Dialogs
                                     StrategyOperateEventArgs arg = new StrategyOperateEventArgs(strategyInfoNode, StrategyOperateEnum.RefreshList);
                                     NavigationControl.OnRunStrategy(arg);
                                 }
+                                actualCount++;
+                                SetControlApp(c, true);
                                 #endregion
 
                             }
