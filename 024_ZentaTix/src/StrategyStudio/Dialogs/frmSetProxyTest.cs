@@ -176,8 +176,8 @@ namespace StrategyStudio.Dialogs
             string result = Encoding.UTF8.GetString(bytes);
             result = result.ToLower();
 
-            // Matches the lowercased reason phrase, e.g. "HTTP/1.0 200 Connection established".
-            if (result.IndexOf("connection established") > 0)
+            // Matches a 200 status code or the lowercased reason phrase, e.g. "HTTP/1.0 200 Connection established".
+            if (result.IndexOf("connection established") > 0 || (result.StartsWith("http/", StringComparison.Ordinal) && result.IndexOf(' ') > 0 && result.Substring(result.IndexOf(' ') + 1).StartsWith("200", StringComparison.Ordinal)))
             {
                 labInfo.BeginInvoke(new MyDelegate(LabelValue), new object[] { labInfo, "测试结果：成功！HTTP代理服务器可用。\n" });
             }
