@@ -241,14 +241,13 @@ namespace StrategyStudio.LuaMaker
 
         System.Threading.ManualResetEvent m_event4AsyncReq = new System.Threading.ManualResetEvent(true);//多线程请求异步接口
         /// <summary>
-        /// Each call disposes the worker queue and starts a new one before the request is sent, so
-        /// callbacks still waiting in the old queue are not delivered to listeners.
+        /// Each call reuses the worker queue, creating it only if it does not exist yet, so
+        /// callbacks still waiting in the queue are delivered to listeners.
         /// </summary>
         public int AsyncReqData(string requestString)
         {
-            if (m_ThreadQueue4LuaVM != null)
+            if (m_ThreadQueue4LuaVM == null)
             {
-                m_ThreadQueue4LuaVM.Dispose();
                 m_ThreadQueue4LuaVM = new ThreadQueue<DZHDataCallBack>(this.OnDataGot);
             }
 
