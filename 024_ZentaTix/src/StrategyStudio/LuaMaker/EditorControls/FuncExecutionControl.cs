@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Reflection;
 namespace StrategyStudio.LuaMaker.EditorControls
@@ -160,7 +161,7 @@ namespace StrategyStudio.LuaMaker.EditorControls
         }
 
         /// <summary>
-        /// With "replace all" off, only the last line that contains "name=" is rewritten. The whole
+        /// With "replace all" off, only the last line that contains "name=" as a whole name is rewritten. The whole
         /// line is replaced, and nothing changes if no line matches. With it on, the script is
         /// rebuilt: the sample's require( lines, one assignment per map entry, the call stored in
         /// lt, then _SendToUI.
@@ -180,7 +181,7 @@ namespace StrategyStudio.LuaMaker.EditorControls
                 for (int i = txtLuaScript.Lines.Count - 1; i >= 0; i--)
                 {
                     lineText = txtLuaScript.Lines[i].Text;
-                    if (lineText.Contains(string.Format("{0}=", tableParaName)))
+                    if (Regex.IsMatch(lineText, @"(?<!\w)" + Regex.Escape(tableParaName) + "="))
                     {
                         string valueposs = ProcessParaValueString(type, value, isContainsTableColName, isNumber);
                         valueposs = string.Format("{0}={1}", tableParaName, valueposs);
