@@ -708,7 +708,7 @@ namespace StrategyStudio.LuaMaker.EditorControls.Internal
                 luaDataGrid.Columns[luaDataGrid.Columns.Count - 1].HeaderText = dt.Columns[beginIndex].Caption;
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    luaDataGrid.Rows.Add((i + 1).ToString(), dt.Rows[i][beginIndex]);
+                    luaDataGrid.Rows.Add(dt.Rows[i][beginIndex]);
                 }
                 beginIndex++;
             }
@@ -1194,6 +1194,7 @@ namespace StrategyStudio.LuaMaker.EditorControls.Internal
             this.luaDataGrid.Rows.Clear();
             //填充数据，对齐时忽略掉不一致的数据
             int rowIndex = 0;
+            IList<string> alignedDays = new List<string>();
             // Output row order follows the enumeration order of alignedData, not a sort by date.
             foreach (string day in alignedData.Keys)
             {
@@ -1214,7 +1215,13 @@ namespace StrategyStudio.LuaMaker.EditorControls.Internal
                         this.luaDataGrid[tmpColumnName, rowIndex].Value = row[col++];
                     }
                     rowIndex++;
+                    alignedDays.Add(day);
                 }
+            }
+            // Each trading-day list now follows the aligned row order.
+            foreach (string tr in new List<string>(tradingDays.Keys))
+            {
+                tradingDays[tr] = new List<string>(alignedDays);
             }
         }
         #endregion
