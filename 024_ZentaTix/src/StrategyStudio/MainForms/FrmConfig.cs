@@ -165,6 +165,10 @@ namespace StrategyStudio.MainForms {
         }
 
         private void btnCancle_Click(object sender, EventArgs e) {
+            if (connectServerThread != null && connectServerThread.IsAlive) {
+                connectServerThread.Abort();
+            }
+            connectServerThread = null;
             this.Close();
         }
 
