@@ -214,6 +214,14 @@ namespace StrategyStudio.MainForms
                 DataRow[] arrayRows = table.Select("DTSSystemID='" + (DTSSystemID ?? string.Empty).Replace("'", "''") + "'");
                 foreach (DataRow logEnv in arrayRows)
                 {
+                    // For a login type other than DZH, the row is changed to no-login,
+                    // production mode and the DZH user before the environment is built from it.
+                    if (GlobalVariables.LogInType != Common.LogType.DZH)
+                    {
+                        logEnv["needLogin"] = "0";
+                        logEnv["TestOrProduction"] = "1";
+                        logEnv["DTSUserID"] = LogInfo.DZHUserID;
+                    }
                     var tmpEnv = CommonFunction.GetEnvironmentInfomation(logEnv);                  
                     // Every matching environment is registered and its globals are set up before
                     // the loop below runs, because that loop reads the environments back from
@@ -297,11 +305,6 @@ namespace StrategyStudio.MainForms
                     }
                     else
                     {
-                        // For a login type other than DZH, the row is changed to no-login,
-                        // production mode and the DZH user before the environment is looked up.
-                        logEnv["needLogin"] = "0";
-                        logEnv["TestOrProduction"] = "1";
-                        logEnv["DTSUserID"] = LogInfo.DZHUserID;
                         var tmpEnv = EnvironmentManager.GetEnvironmentInfomation(logEnv["DTSSystemID"].ToString());
                         if (tmpEnv.IsAdmin)
                         {
