@@ -433,9 +433,8 @@ namespace StrategyStudio.MainForms
                         returnStr.Append(",");
                         returnStr.Append(GetXmlNodeInnerText(luaTabNode, "PID"));
                     }
-                    // The user ID is appended with no comma before it, so in the tab branch it
-                    // runs straight on after PID, and in the X/Y/W/H branch straight on after H.
-                    returnStr.Append(userID);//User ID
+                    // The user ID is already the sixth field, so a tab entry ends with PID as its
+                    // eleventh field, where the Lua editor's start reads the portfolio.
                     returnStr.Append(";");
                 }
             }
