@@ -339,6 +339,11 @@ namespace StrategyStudio.MainForms
                         {
                             picSplit.Dispose();
                             isMenuItem = true;
+                            SolutionInfo addModel = new SolutionInfo();
+                            addModel.SolutionID = addModel.RoleSolutionID = "picAdd";
+                            addModel.DisplayName = "新增模块";
+                            addModel.CanDisplay = addModel.CanOpen = "1";
+                            this.solutionControl.MenuShownSolutions.Add(addModel);
                             return;
                         }
                     }
@@ -366,6 +371,11 @@ namespace StrategyStudio.MainForms
                         picSplit.Dispose();
                         picAdd.Dispose();
                         isMenuItem = true;
+                        SolutionInfo addModel = new SolutionInfo();
+                        addModel.SolutionID = addModel.RoleSolutionID = "picAdd";
+                        addModel.DisplayName = "新增模块";
+                        addModel.CanDisplay = addModel.CanOpen = "1";
+                        this.solutionControl.MenuShownSolutions.Add(addModel);
                         return;
                     }
                     else
