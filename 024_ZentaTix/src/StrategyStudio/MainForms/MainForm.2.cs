@@ -793,7 +793,7 @@ namespace StrategyStudio.MainForms
 
 			#region 第四步:关闭打开的所有窗体
 			LoadXml(xmlEditorControl, false);
-			for (int i = 0; i < MainForm.Instance.tabControl.TabPages.Count; i++)
+			for (int i = MainForm.Instance.tabControl.TabPages.Count - 1; i >= 0; i--)
 			{
 				// Editor, home page, category detail and web tabs stay open. Every other tab is
 				// built from the old XML and is closed.
