@@ -554,11 +554,10 @@ namespace StrategyStudio.MainForms
             }
             else
             {
-                // The selected node is cast and used without a null check. This branch assumes the
-                // structure tree has a selection whenever it has nodes.
+                // With no selection the placement message below is shown.
                 CustomTreeNode customTreeNode = (CustomTreeNode)xmlStuctureTreeControl.XmlStructureTreeView.SelectedNode;
-                CustomTreeNode node = customTreeNode.XmlTreeViewNode4Structure;
-                if (node.Text == "SplitterWndFrames")
+                CustomTreeNode node = customTreeNode == null ? null : customTreeNode.XmlTreeViewNode4Structure;
+                if (node != null && node.Text == "SplitterWndFrames")
                 {
                     LoadSplitterWndFramesMdiForm(node, xmlStuctureTreeControl.xmlEditorControl);
 
