@@ -126,10 +126,11 @@ namespace StrategyStudio.MainForms
                     break;
                 case LuaFileOperateEnum.Delete:
                     // FindLuaEditorControl selects the matching tab, and CloseMenu_Click closes
-                    // the selected tab. If no tab matches, whatever tab is already selected is
-                    // closed.
-                    FindLuaEditorControl(e.FileFullName);
-                    CloseMenu_Click(null, null);
+                    // the selected tab. If no tab matches, nothing is closed.
+                    if (FindLuaEditorControl(e.FileFullName) != null)
+                    {
+                        CloseMenu_Click(null, null);
+                    }
                     navigationControl.StrategyEnvironment.UpdateStrategyNodes();
 
                     break;
@@ -223,8 +224,7 @@ namespace StrategyStudio.MainForms
                     break;
                 case LuaFileOperateEnum.Close:
                     // Close first selects the matching editor tab and closes it only when one is
-                    // found. This avoids closing an unrelated selected tab, unlike the Delete
-                    // branch above.
+                    // found. This avoids closing an unrelated selected tab.
                     switch (e.NodeType.ToLower())
                     {
                         case "luafile"://仅仅关闭Lua
