@@ -106,10 +106,9 @@ namespace StrategyStudio.MainForms {
                 for (int i = 0; i < MainForm.Instance.dockingManager.Contents.Count; i++) {
                     Content win = MainForm.Instance.dockingManager.Contents[i];
                     if (win.Control is FindInFileControl || win.Control is FuncAllRefControl || win.Control is MyLuaDebugCallBack || win.Control is MyLuaDebugLocalVars || win.Control is MyLuaTable) {
-                        // SelectedTab.Control is cast to LuaEditorControl with "as". If the
-                        // selected tab is not a Lua editor, reading GUID on the null result
-                        // throws.
-                        if (!(((this.tabControl.SelectedTab.Control as CustomControls.LuaEditorControl).GUID == Instance.GUID) && (MainForm.Instance.GUID != ""))) {
+                        // SelectedTab.Control is cast to LuaEditorControl with "as". A selected
+                        // tab that is not a Lua editor counts as not being debugged.
+                        if (!((this.tabControl.SelectedTab.Control is CustomControls.LuaEditorControl) && ((this.tabControl.SelectedTab.Control as CustomControls.LuaEditorControl).GUID == Instance.GUID) && (MainForm.Instance.GUID != ""))) {
                             if (!(win.Control is FindInFileControl)) {
                                 MainForm.Instance.dockingManager.HideContent(win);
                             }
@@ -507,6 +506,15 @@ namespace StrategyStudio.MainForms {
             // control sits in another window. closeButton_Click turns it back on.
             page.AutoResize = false;
             ManagerEventKeyUp(maxEditorForm, true);
+            maxEditorForm.FormClosing += delegate(object s, FormClosingEventArgs fe) {
+                ManagerEventKeyUp(maxEditorForm, false);
+                ManagerEventKeyUp(toolStripContainer.TopToolStripPanel, false);
+                ManagerEventKeyUp(page.Control, false);
+                SetParent(toolStripContainer.TopToolStripPanel.Handle, toolStripContainer.Handle);
+                SetParent(page.Control.Handle, tabControl.Handle);
+                page.Control.Size = tabControl.Size;
+                page.AutoResize = true;
+            };
             maxEditorForm.Show();
             maxEditorForm.Top = 0;
             maxEditorForm.Left = 0;
@@ -565,7 +573,7 @@ namespace StrategyStudio.MainForms {
 
                 //首页菜单
                 //设置右键菜单
-                if (selectedTab.Control is CustomControls.homepage) {
+                if (selectedTab == null || selectedTab.Control is CustomControls.homepage) {
                     tabControlCMS.Visible = false;
                     return;
                 } else if (selectedTab.Control is WebShownControl || selectedTab.Control is CustomControls.StrategyCategoryDetail) {
