@@ -301,7 +301,7 @@ namespace StrategyStudio.MainForms
                             int loginIndexEnd = needloginIndex + "-needlogin ".Length + 1;
                             // The replacement is skipped when the flag sits at the very end, where
                             // the following character may be missing.
-                            if (loginIndexEnd + 1 > argument.Length)
+                            if (loginIndexEnd > argument.Length)
                             {
                                 break;
                             }
