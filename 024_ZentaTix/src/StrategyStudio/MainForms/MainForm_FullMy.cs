@@ -312,7 +312,7 @@ namespace StrategyStudio.MainForms
                     break;
                 case DesignView.Util.Strings.Win32_WM_NCHITTEST:
                     base.DefWndProc(ref m);
-                    Point pt = new Point((int)m.LParam & 0xFFFF, ((int)m.LParam) >> 16 & 0xFFFF);
+                    Point pt = new Point(unchecked((short)m.LParam.ToInt64()), unchecked((short)(m.LParam.ToInt64() >> 16)));
                     pt = this.PointToClient(pt);
                     if (this.WindowState != FormWindowState.Maximized)
                     {
