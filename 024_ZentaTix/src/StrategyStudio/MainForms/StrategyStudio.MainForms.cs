@@ -655,14 +655,15 @@ namespace StrategyStudio.MainForms
             }
             try
             {
-                // A load error is only shown, so CurrentFilePath below is still set to the file
-                // that failed to load.
+                // A load error is shown and the method returns, so CurrentFilePath below is not set
+                // to the file that failed to load.
                 LoadXml(xmlEditorControl, isloadfile);
             }
             catch (Exception ex)
             {
                 log.Error(ex);
                 ShowBalloonTip("打开XML出错", ex.Message + "\r\n" + ex.StackTrace);
+                return;
             }
 
 
