@@ -339,9 +339,8 @@ namespace UserDesign.SMGui.Common
                                 case "FIELD":
                                     // A new FIELD closes the previous one by adding it to the
                                     // list. FUNCTION also adds the current field, so a field that
-                                    // has a FUNCTION and is then followed by another FIELD, or
-                                    // reaches the end of the element, is added a second time.
-                                    if (layoutSettingTemp != null)
+                                    // is already in the list is not added again here.
+                                    if (layoutSettingTemp != null && !this.layoutSetting.Contains(layoutSettingTemp))
                                     {
                                         this.layoutSetting.Add(layoutSettingTemp);
                                     }
@@ -364,7 +363,7 @@ namespace UserDesign.SMGui.Common
                             }
                         }
                         // Adds the last field that was open when the element ended.
-                        if (layoutSettingTemp != null)
+                        if (layoutSettingTemp != null && !this.layoutSetting.Contains(layoutSettingTemp))
                         {
                             this.layoutSetting.Add(layoutSettingTemp);
                         }
@@ -415,9 +414,8 @@ namespace UserDesign.SMGui.Common
         }
 
         /// <summary>
-        /// Rewrites only the fieldMap and layoutSetting child lists, plus three scalar values. The
-        /// other properties, such as ReceiverEntryID, ReceiverInEvent, ReportID and Class, are not
-        /// written back. The list nodes are emptied first so each item writes itself fresh. This
+        /// Rewrites the fieldMap and layoutSetting child lists, plus the scalar values. The list
+        /// nodes are emptied first so each item writes itself fresh. This
         /// relies on each item holding its own node beneath these containers.
         /// </summary>
         public override void WriteXmlNode()
@@ -443,6 +441,10 @@ namespace UserDesign.SMGui.Common
             XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReceiverObject", this.ReceiverObject);
             XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReceiverOutEvent", this.receiverOutEvent);
             XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReceiverScope", this.ReceiverScope);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReceiverEntryID", this.ReceiverEntryID);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReceiverInEvent", this.ReceiverInEvent);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "ReportID", this.ReportID.ToString());
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(an, "Class", this.Class_class);
         }
 
         public override string ToString()
