@@ -91,6 +91,7 @@ namespace UserDesign.SMGui.Common
             // Properties are unlocked first because a style applied further down locks the ones it
             // supplies again.
             SetPropertiesReadOnly(false);
+            bool styleFound = false;
             string xmlNodeName;
             string xmlNodeContent;
             foreach (XmlNode xmlNode in ObjectXmlNode.ChildNodes)
@@ -135,12 +136,16 @@ namespace UserDesign.SMGui.Common
                             if (res != null)
                             {
                                 this.StyleObjectXmlNode = res;
-                                this.ReadStyleXmlNode();
+                                styleFound = true;
                             }
                         }
                         break;
 
                 }
+            }
+            if (styleFound)
+            {
+                this.ReadStyleXmlNode();
             }
         }
 
