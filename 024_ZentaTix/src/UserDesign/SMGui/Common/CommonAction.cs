@@ -561,7 +561,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode treeNodeRightMenuItem = new CustomTreeNode("RightMenuItem");
                         if (this.objectTreeNode.Nodes.Find("RightMenuItem", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("RightMenuItem", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(treeNodeRightMenuItem);
                         this.RightMenuItem = new RightMenuItem(item, treeNodeRightMenuItem);
@@ -571,7 +571,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode treeNodeActionReceiver = new CustomTreeNode("ActionReceiver");
                         if (this.objectTreeNode.Nodes.Find("ActionReceiver", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ActionReceiver", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(treeNodeActionReceiver);
                         this.ActionReceiver = new ActionReceiver(item, treeNodeActionReceiver);
