@@ -208,6 +208,7 @@ namespace UserDesign.SMGui.Common
             // style file supplies, so style values override the layout values and can't be edited
             // in the grid.
             this.SetPropertiesReadOnly(false);
+            bool applyStyle = false;
 
             foreach (XmlNode xmlChildNode in objectXmlNode.ChildNodes)
             {
@@ -287,15 +288,14 @@ namespace UserDesign.SMGui.Common
                             break;
                         this.Class_class = nodeText;
                         this.objectTreeNode.Nodes.Add("Class");
-                        // The style named by CLASS is read right away, so style values replace any
-                        // layout values read before the CLASS element. Layout elements that come
-                        // after CLASS overwrite the value but stay read-only.
+                        // The style named by CLASS is read after all layout elements, so style
+                        // values replace the layout values wherever the CLASS element appears.
                         XmlNode styleXmlNode = Tools.AppendStyleToXml(nodeText);
                         // If no style matches the class name, the layout values are kept and
                         // nothing is locked.
                         if (styleXmlNode == null) break;
                         this.StyleObjectXmlNode = styleXmlNode;
-                        this.ReadStyleXmlNode();
+                        applyStyle = true;
 
                         break;
 
@@ -308,6 +308,10 @@ namespace UserDesign.SMGui.Common
                         break;
                 }//end of switch
             }//end of foreach
+            if (applyStyle)
+            {
+                this.ReadStyleXmlNode();
+            }
         }
 
         /// <summary>
