@@ -327,9 +327,8 @@ namespace UserDesign.SMGui.Common
             this.objectTreeNode = new CustomTreeNode();
             this.objectTreeNode.XmlObject = this;
 
-            // A fixed seed gives the same sequence in every run, so each new form gets the same
-            // default ID, and FormIDs can collide until they are renamed.
-            Random random = new Random(1000);
+            // Each new form gets its own seed, so default IDs differ between forms.
+            Random random = new Random(Guid.NewGuid().GetHashCode());
             this.FormID = "form_" + random.Next(); ;
         }
 
@@ -765,9 +764,11 @@ namespace UserDesign.SMGui.Common
                 {
                     treeNode1.TreeView.Refresh();
                 }
-                // Unlike the object node, the structure node is not checked for being attached to
-                // a TreeView.
-                treeNode1_Structure.TreeView.Refresh();
+                // The structure node is refreshed only while it is attached to a TreeView.
+                if (treeNode1_Structure.TreeView != null)
+                {
+                    treeNode1_Structure.TreeView.Refresh();
+                }
                 Tools.TraverseAndSetKeyName(treeNode1);
                 Tools.TraverseAndSetKeyName(treeNode1_Structure);
             }
