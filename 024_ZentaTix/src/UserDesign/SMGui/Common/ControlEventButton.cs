@@ -524,7 +524,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode actionReceiverNode = new CustomTreeNode("ActionReceiver");
                             if (objectTreeNode.Nodes.Find("ActionReceiver", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("ActionReceiver");
                             }
                             // A new subtree is built from the style element and appended at the
                             // end. The value object is replaced, not merged.
@@ -538,7 +538,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode inEventNode = new CustomTreeNode("InEvent");
                             if (objectTreeNode.Nodes.Find("InEvent", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("InEvent");
                             }
                             this.objectTreeNode.Nodes.Add(inEventNode);
                             this.InEvent = new InEventInfo(node, inEventNode);
@@ -550,7 +550,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode outEventNode = new CustomTreeNode("OutEvent");
                             if (objectTreeNode.Nodes.Find("OutEvent", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("OutEvent");
                             }
                             this.objectTreeNode.Nodes.Add(outEventNode);
                             this.OutEvent = new IOEvent(node, outEventNode, null);
@@ -562,7 +562,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode positionNode = new CustomTreeNode("Position");
                             if (objectTreeNode.Nodes.Find("Position", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("Position");
                             }
                             this.objectTreeNode.Nodes.Add(positionNode);
                             this.Position = new Position(node, positionNode);
@@ -595,7 +595,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode fontTreeNode = new CustomTreeNode("Font");
                             if (objectTreeNode.Nodes.Find("Font", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("Font");
                             }
                             this.objectTreeNode.Nodes.Add(fontTreeNode);
                             this.Font = new CustomFont(node, fontTreeNode);
