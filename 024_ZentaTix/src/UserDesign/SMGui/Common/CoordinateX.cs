@@ -331,11 +331,10 @@ namespace UserDesign.SMGui.Common
                     //字体
                     case "FONT":
                         CustomTreeNode fontNode = new CustomTreeNode("Font");
-                        // Removes the first child rather than the one named Font, so a replaced
-                        // Font entry only lands in the right place when it sits first in the tree.
+                        // Removes the existing child named Font before adding the replacement.
                         if (this.objectTreeNode.Nodes.Find("Font", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Font", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(fontNode);
                         // A new CustomFont replaces the one built from the object's own XML
@@ -357,11 +356,10 @@ namespace UserDesign.SMGui.Common
                     //准星提示
                     case "RETICLETIP":
                         CustomTreeNode reticleTipNode = new CustomTreeNode("ReticleTip");
-                        // Same first-child removal as for Font, with the same dependence on tree
-                        // order.
+                        // Same removal by name as for Font.
                         if (this.objectTreeNode.Nodes.Find("ReticleTip", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ReticleTip", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(reticleTipNode);
                         this.reticleTip = new ReticleTip(node, reticleTipNode);
@@ -395,6 +393,7 @@ namespace UserDesign.SMGui.Common
             DTSTools.SetAttributeReadOnly(this, "PixSpace", isReadOnly);
             DTSTools.SetAttributeReadOnly(this, "ReticleTip", isReadOnly);
             DTSTools.SetAttributeReadOnly(this, "BottomMargin", isReadOnly);
+            DTSTools.SetAttributeReadOnly(this, "Visible", isReadOnly);
         }
         #endregion
     }
