@@ -752,7 +752,7 @@ namespace UserDesign.SMGui.Common
                             break;
                         case "KEYACTION":
                             customTreeNode4 = new CustomTreeNode("KeyAction");
-                            objectTreeNode.Nodes.Add("KeyAction");
+                            objectTreeNode.Nodes.Add(customTreeNode4);
                             key = new KeyAction(SingleNode, customTreeNode4);
                             this.KeyAction.Add(key);
                             break;
@@ -955,16 +955,19 @@ namespace UserDesign.SMGui.Common
 
             // The size object writes its own node first. Its node is then attached to this Event
             // element only when it has no parent or a different parent. This keeps a reread size
-            // node from being appended twice. This line expects InEventDlgSize to be set, which
-            // happens only when the XML had an InEventDlgSize or EventControlSize tag.
-            this.inEventDlgSize.WriteXmlNode();
-            if (this.inEventDlgSize.ObjectXmlNode.ParentNode == null
-                || !this.inEventDlgSize.ObjectXmlNode.ParentNode.Equals(this.an))
+            // node from being appended twice. This step is skipped when InEventDlgSize is not set,
+            // which happens when the XML had no InEventDlgSize or EventControlSize tag.
+            if (this.inEventDlgSize != null)
             {
-                this.an.AppendChild(this.inEventDlgSize.ObjectXmlNode);
-                // The tree node is added together with the XML node, so the tree and the XML stay
-                // paired for a newly attached size.
-                this.objectTreeNode.Nodes.Add(this.inEventDlgSize.ObjectTreeNode);
+                this.inEventDlgSize.WriteXmlNode();
+                if (this.inEventDlgSize.ObjectXmlNode.ParentNode == null
+                    || !this.inEventDlgSize.ObjectXmlNode.ParentNode.Equals(this.an))
+                {
+                    this.an.AppendChild(this.inEventDlgSize.ObjectXmlNode);
+                    // The tree node is added together with the XML node, so the tree and the XML
+                    // stay paired for a newly attached size.
+                    this.objectTreeNode.Nodes.Add(this.inEventDlgSize.ObjectTreeNode);
+                }
             }
         }
 
@@ -1103,11 +1106,11 @@ namespace UserDesign.SMGui.Common
                         break;
                     case "INEVENTDLGSIZE":
                         itemNode = new CustomTreeNode("InEventDlgSize");
-                        // For object-valued tags the existing tree node is replaced: the first
+                        // For object-valued tags the existing tree node is replaced: the matching
                         // child node is removed before the new one is added.
                         if (objectTreeNode.Nodes.Find("InEventDlgSize", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("InEventDlgSize", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(itemNode);
                         this.InEventDlgSize = new InEventDlgSize(SingleNode, itemNode);
@@ -1117,7 +1120,7 @@ namespace UserDesign.SMGui.Common
                         itemNode = new CustomTreeNode("EventControlSize");
                         if (objectTreeNode.Nodes.Find("EventControlSize", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("EventControlSize", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(itemNode);
                         this.InEventDlgSize = new InEventDlgSize(SingleNode, itemNode);
@@ -1160,7 +1163,7 @@ namespace UserDesign.SMGui.Common
                         customTreeNode = new CustomTreeNode("OkButton");
                         if (objectTreeNode.Nodes.Find("OkButton", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("OkButton", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(customTreeNode);
                         this.OkButton = new CommonProperty(SingleNode, customTreeNode);
@@ -1171,7 +1174,7 @@ namespace UserDesign.SMGui.Common
                         customTreeNode2 = new CustomTreeNode("CancelButton");
                         if (objectTreeNode.Nodes.Find("CancelButton", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("CancelButton", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(customTreeNode2);
                         this.CancelButton = new CommonProperty(SingleNode, customTreeNode2);
@@ -1209,7 +1212,7 @@ namespace UserDesign.SMGui.Common
                         customTreeNode3 = new CustomTreeNode("OutEvent");
                         if (objectTreeNode.Nodes.Find("OutEvent", false).Length > 0)
                         {
-                            this.ObjectTreeNode.Nodes.RemoveAt(0);
+                            this.ObjectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("OutEvent", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(customTreeNode3);
                         this.outEventInfo = new InEventInfo(SingleNode, customTreeNode3);
@@ -1253,7 +1256,7 @@ namespace UserDesign.SMGui.Common
                         break;
                     case "KEYACTION":
                         customTreeNode4 = new CustomTreeNode("KeyAction");
-                        objectTreeNode.Nodes.Add("KeyAction");
+                        objectTreeNode.Nodes.Add(customTreeNode4);
                         key = new KeyAction(SingleNode, customTreeNode4);
                         this.KeyAction.Add(key);
                         DTSTools.SetAttributeReadOnly(this, "KeyAction", true);
@@ -1278,7 +1281,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode soundTreeNode = new CustomTreeNode("SoundProperty");
                         if (objectTreeNode.Nodes.Find("SoundProperty", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("SoundProperty", false)[0]);
                         }
                         this.soundProperty = new SoundProperty(SingleNode, soundTreeNode);
                         objectTreeNode.Nodes.Add(soundTreeNode);
