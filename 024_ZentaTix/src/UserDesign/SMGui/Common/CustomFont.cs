@@ -309,7 +309,7 @@ namespace UserDesign.SMGui.Common
                 XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Color", ColorHandler.WriteColor(this.Color));
                 XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Type", this.FontFamilyName);
                 XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Size", ((this.Size * 4 / 3).ToString()));
-                XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Bold", (this.Bold ? "1" : "0"));
+                XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Bord", (this.Bold ? "1" : "0"));
                 XmlHandler.GetInstance4XML().SetXmlNodeValue(an, "Italic", (this.Italic ? "1" : "0"));
              }
           }
