@@ -647,9 +647,8 @@ namespace UserDesign.SMGui.Common
             {
                 return;
             }
-            // Unlike SoundCell and KeyAction, this locks every property before reading, so the
-            // grid shows the axis read-only even when no style is applied.
-            SetPropertiesReadOnly(true);
+            // Unlocks the properties first, so only values coming from a style end up read-only.
+            SetPropertiesReadOnly(false);
             string nodename;
             string value;
             foreach (System.Xml.XmlNode itnavi in an.ChildNodes)
@@ -786,9 +785,8 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode gridNode = new CustomTreeNode("Grid");
                         if (objectTreeNode.Nodes.Find("Grid", false).Length > 0)
                         {
-                            // This removes the first tree child, whatever it is. It relies on that
-                            // child being the old node of the same kind.
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            // This removes the old tree child of the same kind.
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("Grid", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(gridNode);
                         this.Grid = new Grid(itnavi, gridNode);
@@ -806,7 +804,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode fontNode = new CustomTreeNode("Font");
                         if (objectTreeNode.Nodes.Find("Font", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("Font", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(fontNode);
                         Font = new CustomFont(itnavi, fontNode);
@@ -866,7 +864,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode reticletipNode = new CustomTreeNode("ReticleTip");
                         if (objectTreeNode.Nodes.Find("ReticleTip", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("ReticleTip", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(reticletipNode);
                         ReticleTip = new ReticleTip(itnavi, reticletipNode);
