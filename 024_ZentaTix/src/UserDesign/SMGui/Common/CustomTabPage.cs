@@ -457,9 +457,10 @@ namespace UserDesign.SMGui.Common
             if (this.an != null)
             {
                 // RemoveAll drops every child element and attribute of the node, so afterwards it
-                // holds only the six elements appended below.
+                // holds only the elements appended below.
                 this.an.RemoveAll();
 
+                XmlHandler.GetInstance4XML().AppendXmlNode("NAME", this.name, this.an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("TITLE", this.Title, this.an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("INDEX", this.Index.ToString(), this.an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("VKKEY", this.VkKey, this.an);
@@ -467,6 +468,10 @@ namespace UserDesign.SMGui.Common
                 XmlHandler.GetInstance4XML().AppendXmlNode("TOPMOST", (this.TopMost) ? "1" : "0", this.an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("VISIBLESETTING", (this.visibleSetting) ? "1" : "0", this.an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("EXECUTELUA", this.executeLua, this.an);
+                if (!string.IsNullOrEmpty(this.class_class))
+                {
+                    XmlHandler.GetInstance4XML().AppendXmlNode("CLASS", this.class_class, this.an);
+                }
             }
         }
 
