@@ -64,6 +64,7 @@ namespace UserDesign.SMGui.Common
         private string src = string.Empty;
         private string sizeMode = string.Empty;
         private string passwordChar = string.Empty;
+        private bool readingClassStyle;
 
         public EventCondition()
         {
@@ -994,7 +995,9 @@ namespace UserDesign.SMGui.Common
                         if (styleNode != null)
                         {
                             this.StyleObjectXmlNode = styleNode;
+                            this.readingClassStyle = true;
                             this.ReadStyleXmlNode();
+                            this.readingClassStyle = false;
                         }
                         break;
                     case "TEMPERATUREPROPERTY":
@@ -1095,7 +1098,7 @@ namespace UserDesign.SMGui.Common
                         // Find with false searches only the direct children of objectTreeNode.
                         if (this.objectTreeNode.Nodes.Find("Label", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Label", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(labelTreeNode);
                         this.Label = new CommonProperty(node, labelTreeNode);
@@ -1160,7 +1163,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode spinPropertyTreeNode = new CustomTreeNode("SpinProperty");
                         if (this.objectTreeNode.Nodes.Find("SpinProperty", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("SpinProperty", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(spinPropertyTreeNode);
                         this.SpinProperty = new SpinProperty(node, spinPropertyTreeNode);
@@ -1169,7 +1172,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode checkBoxPropertyTreeNode = new CustomTreeNode("CheckBoxProperty");
                         if (this.objectTreeNode.Nodes.Find("CheckBoxProperty", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("CheckBoxProperty", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(checkBoxPropertyTreeNode);
                         this.CheckBoxProperty = new CheckBoxProperty(node, checkBoxPropertyTreeNode);
@@ -1185,7 +1188,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode comboxItemColorTreeNode = new CustomTreeNode("ComboxItemColor");
                         if (this.objectTreeNode.Nodes.Find("ComboxItemColorList", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ComboxItemColorList", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(comboxItemColorTreeNode);
                         this.ComboxItemColorList.Add(new ComboxItemColor(node, comboxItemColorTreeNode));
@@ -1201,7 +1204,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode positionTreeNode = new CustomTreeNode("Position");
                         if (this.objectTreeNode.Nodes.Find("Position", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Position", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(positionTreeNode);
                         this.Position = new Position(node, positionTreeNode);
@@ -1278,7 +1281,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode tabPageTreeNode = new CustomTreeNode("TabPage");
                         if (this.objectTreeNode.Nodes.Find("TabPage", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("TabPage", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(tabPageTreeNode);
                         this.TabPageInfo.Add(new CustomTabPageInfo(node, tabPageTreeNode));
@@ -1287,7 +1290,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode referenceInEventTreeNode = new CustomTreeNode("ReferenceInEvent");
                         if (this.objectTreeNode.Nodes.Find("ReferenceInEvent", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ReferenceInEvent", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(referenceInEventTreeNode);
                         this.ReferenceInEvent = new InEventInfo(node, referenceInEventTreeNode);
@@ -1296,7 +1299,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode referenceEventTreeNode = new CustomTreeNode("ReferenceEvent");
                         if (this.objectTreeNode.Nodes.Find("ReferenceEvent", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ReferenceEvent", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(referenceEventTreeNode);
                         this.ReferenceEvent = new ReferenceEvent(node, referenceEventTreeNode);
@@ -1313,7 +1316,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode fontTreeNode = new CustomTreeNode("Font");
                         if (this.objectTreeNode.Nodes.Find("Font", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Font", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(fontTreeNode);
                         this.Font = new CustomFont(node, fontTreeNode);
@@ -1423,7 +1426,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode RadioButtonPropertyTreeNode = new CustomTreeNode("RadioButtonProperty");
                         if (this.objectTreeNode.Nodes.Find("RadioButtonProperty", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("RadioButtonProperty", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(RadioButtonPropertyTreeNode);
                         this.RadioButtonProperty = new RadioButtonProperty(node, RadioButtonPropertyTreeNode);
@@ -1462,10 +1465,11 @@ namespace UserDesign.SMGui.Common
                 }
             }
 
-            // Runs again after the style merge, so a DisplayType or Name supplied only by the
-            // style can still register the drop-down. Registration remains first-come per Name
-            // within the workspace.
-            if (DisplayType == 21)
+            // When called outside a CLASS read, this runs after the style merge, so a DisplayType
+            // or Name supplied only by the style can still register the drop-down; during a CLASS
+            // read, ReadSubXmlNode registers once all children are read. Registration remains
+            // first-come per Name within the workspace.
+            if (DisplayType == 21 && !this.readingClassStyle)
             {
                 if (!XmlHandler.GetInstance4XML().ComboBoxCondition[XmlHandler.GetInstance4XML().CurrentWorkSpaceID].ContainsKey(this.Name))
                 {
