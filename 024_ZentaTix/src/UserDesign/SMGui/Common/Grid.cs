@@ -266,7 +266,7 @@ namespace UserDesign.SMGui.Common
         }
 
         /// <summary>
-        /// Writes six values into ObjectXmlNode. Names such as Linecolor differ in case from the
+        /// Writes seven values into ObjectXmlNode. Names such as Linecolor differ in case from the
         /// reader's, and still read back because the reader upper-cases names. Display is written
         /// as 1 or 0 to fit the reader's test for 1.
         /// </summary>
@@ -301,6 +301,11 @@ namespace UserDesign.SMGui.Common
             SetXmlNodeValue(this.ObjectXmlNode,
                 "Interval",
                 this.interval.ToString());
+
+            XmlHandler.GetInstance4XML().
+            SetXmlNodeValue(this.ObjectXmlNode,
+                "GridNumber",
+                this.gridNumber.ToString());
         }
 
 
