@@ -180,6 +180,13 @@ namespace UserDesign.SMGui.Common
 			MethodInterval = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("DateType");
 			MethodInterval.InnerText = dateType.ToString();
 			this.an.AppendChild(MethodInterval);
+
+			if (!string.IsNullOrEmpty(class_class))
+			{
+				MethodInterval = XmlHandler.GetInstance4XML().XmlDoc.CreateElement("Class");
+				MethodInterval.InnerText = class_class;
+				this.an.AppendChild(MethodInterval);
+			}
 		}
 
 		/// <summary>
