@@ -211,7 +211,7 @@ namespace UserDesign.SMGui.Common
 
         /// <summary>
         /// Rebuilds the POSITION element from the current values. An existing element is emptied,
-        /// which drops every child, CLASS included, and only UPLEFT and SIZE are written back.
+        /// and UPLEFT, SIZE and, when a style is set, CLASS are written back.
         /// </summary>
         public override void WriteXmlNode()
         {
@@ -236,6 +236,10 @@ namespace UserDesign.SMGui.Common
             {
                 size.ObjectXmlNode = XmlHandler.GetInstance4XML().AppendXmlNode("SIZE", this.an);
                 size.WriteXmlNode();
+            }
+            if (!string.IsNullOrEmpty(class_class))
+            {
+                XmlHandler.GetInstance4XML().AppendXmlNode("CLASS", this.an).InnerText = class_class;
             }
         }
 
@@ -267,8 +271,9 @@ namespace UserDesign.SMGui.Common
                 {
                     case ("UPLEFT"):
                         CustomTreeNode treeNodeUpleft = new CustomTreeNode("Upleft");
-                        // As in ReportControl, when an Upleft or Size node exists, the first child
-                        // node is removed, which is only the matching node when it comes first.
+                        // As in ReportControl, when an Upleft node exists, the first child node is
+                        // removed, which is only the matching node when it comes first; an existing
+                        // Size node is removed by its key.
                         if (objectTreeNode.Nodes.Find("Upleft", false).Length > 0)
                         {
                             objectTreeNode.Nodes.RemoveAt(0);
@@ -283,7 +288,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode treeNodeSize = new CustomTreeNode("Size");
                         if (objectTreeNode.Nodes.Find("Size", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("Size");
                         }
                         objectTreeNode.Nodes.Add(treeNodeSize);
                         this.size = new CustomSize(childNode, treeNodeSize);
