@@ -298,12 +298,11 @@ namespace UserDesign.SMGui.Common
                         break;
                     case ("INEVENT"):
                         CustomTreeNode inEventTn = new CustomTreeNode("InEvent");
-                        // When an InEvent node already exists, the node at index 0 is removed, not
-                        // the one found; that is only the InEvent node when it is first among the
-                        // children.
+                        // When an InEvent node already exists, the node found is removed, wherever
+                        // it stands among the children.
                         if (objectTreeNode.Nodes.Find("InEvent", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("InEvent", false)[0]);
                         }
                         // The new InEvent node is added at the end of the list, after any existing
                         // siblings.
@@ -353,7 +352,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode outEventTn = new CustomTreeNode("OutEvent");
                         if (objectTreeNode.Nodes.Find("OutEvent", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("OutEvent", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(outEventTn);
                         // The new OutEvent object is created before the read-only flag is set; the
