@@ -408,7 +408,7 @@ namespace UserDesign.SMGui.Common
                         // always appended at the end of the parent's children.
                         if (this.objectTreeNode.Nodes.Find("FieldMap", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.RemoveByKey("FieldMap");
                         }
                         this.objectTreeNode.Nodes.Add(childTreeNode);
                         ReportField objr = null;
