@@ -623,7 +623,7 @@ namespace UserDesign.SMGui.Common
                         // the new child is added.
                         if (this.objectTreeNode.Nodes.Find("FieldGroup", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("FieldGroup", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(fieldGroupChild);
                         this.FieldGroup.Add(new ReportFieldGroup(childNode, fieldGroupChild));
@@ -634,7 +634,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode reportTableFieldChild = new CustomTreeNode("ReportTableField");
                         if (this.objectTreeNode.Nodes.Find("ReportTableField", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ReportTableField", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(reportTableFieldChild);
                         this.ReportTableField.Add(new ReportTableField(childNode, reportTableFieldChild));
@@ -644,7 +644,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode menuBarChild = new CustomTreeNode("MenuBar");
                         if (this.objectTreeNode.Nodes.Find("MenuBar", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("MenuBar", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(menuBarChild);
                         this.MenuBar = new ReportControl(childNode, menuBarChild);
@@ -654,7 +654,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode okButtonChild = new CustomTreeNode("OkButton");
                         if (this.objectTreeNode.Nodes.Find("OkButton", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("OkButton", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(okButtonChild);
                         this.OkButton = new ReportControl(childNode, okButtonChild);
@@ -664,7 +664,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode resultBrowserChild = new CustomTreeNode("ResultBrowser");
                         if (this.objectTreeNode.Nodes.Find("ResultBrowser", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ResultBrowser", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(resultBrowserChild);
                         this.ResultBrowser = new ReportControl(childNode, resultBrowserChild);
@@ -682,7 +682,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode positionChild = new CustomTreeNode("Position");
                         if (this.objectTreeNode.Nodes.Find("Position", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Position", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(positionChild);
                         this.Position = new Position(childNode, positionChild);
@@ -692,7 +692,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode reportFontChild = new CustomTreeNode("ReportFont");
                         if (this.objectTreeNode.Nodes.Find("ReportFont", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("ReportFont", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(reportFontChild);
                         this.ReportFont = new CustomFont(childNode, reportFontChild);
