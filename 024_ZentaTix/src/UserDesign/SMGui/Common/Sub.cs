@@ -540,10 +540,10 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode tnPostion = new CustomTreeNode("Position");
                             if (this.objectTreeNode.Nodes.Find("Position", false).Length > 0)
                             {
-                                // Removes the first child of the property node, not the matching
-                                // "Position" node. The replacement node is then appended at the
-                                // end, so the tree order changes after a style is applied.
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                // Removes the existing "Position" node. The replacement node is
+                                // then appended at the end, so the tree order changes after a
+                                // style is applied.
+                                this.objectTreeNode.Nodes.RemoveByKey("Position");
                             }
                             this.objectTreeNode.Nodes.Add(tnPostion);
 
@@ -564,10 +564,10 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode tnTabControl = new CustomTreeNode("TabControl");
                             if (this.objectTreeNode.Nodes.Find("TabControl", false).Length > 0)
                             {
-                                // Like the Position case, this drops index 0 whatever node sits
-                                // there. The new TabControl node is then added at the end of the
+                                // Like the Position case, this drops the existing TabControl
+                                // node. The new TabControl node is then added at the end of the
                                 // list.
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("TabControl");
                             }
                             this.objectTreeNode.Nodes.Add(tnTabControl);
 
@@ -575,9 +575,9 @@ namespace UserDesign.SMGui.Common
                             tsTabControl.XmlTreeViewNode4Structure = tnTabControl;
                             if (this.objectTreeNode_Structure.Nodes.Find("TabControl", false).Length > 0)
                             {
-                                // In the structure tree the removal is also by index 0, while the
-                                // check looks for a node named "TabControl".
-                                this.objectTreeNode_Structure.Nodes.RemoveAt(0);
+                                // In the structure tree the existing node named "TabControl" is
+                                // removed as well.
+                                this.objectTreeNode_Structure.Nodes.RemoveByKey("TabControl");
                             }
                             this.objectTreeNode_Structure.Nodes.Add(tsTabControl);
 
@@ -618,9 +618,9 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode tnLayGroup = new CustomTreeNode("LayGroup");
                             if (this.objectTreeNode.Nodes.Find("LayGroup", false).Length > 0)
                             {
-                                // Removes the first child by position, then appends a new LayGroup
+                                // Removes the existing LayGroup node, then appends a new LayGroup
                                 // node at the end.
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("LayGroup");
                             }
                             this.objectTreeNode.Nodes.Add(tnLayGroup);
 
@@ -651,9 +651,9 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode tnSubAction = new CustomTreeNode("SubAction");
                             if (this.objectTreeNode.Nodes.Find("SubAction", false).Length > 0)
                             {
-                                // Removes the first child by index and appends a fresh SubAction
+                                // Removes the existing SubAction node and appends a fresh SubAction
                                 // node, as the other style cases do.
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("SubAction");
                             }
                             this.objectTreeNode.Nodes.Add(tnSubAction);
 
