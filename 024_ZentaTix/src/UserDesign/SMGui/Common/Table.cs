@@ -906,7 +906,7 @@ namespace UserDesign.SMGui.Common
                             // two font subtrees.
                             if (this.objectTreeNode.Nodes.Find("HeadingFont", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("HeadingFont");
                             }
                             this.objectTreeNode.Nodes.Add(subNode);
                             this.HeadingFont = new CustomFont(node, subNode);
@@ -930,7 +930,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode subNode = new CustomTreeNode("RowFont");
                             if (this.objectTreeNode.Nodes.Find("RowFont", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("RowFont");
                             }
                             this.objectTreeNode.Nodes.Add(subNode);
                             this.RowFont = new CustomFont(node, subNode);
@@ -974,7 +974,7 @@ namespace UserDesign.SMGui.Common
                             CustomTreeNode subNode = new CustomTreeNode("HeadName");
                             if (this.objectTreeNode.Nodes.Find("HeadName", false).Length > 0)
                             {
-                                this.objectTreeNode.Nodes.RemoveAt(0);
+                                this.objectTreeNode.Nodes.RemoveByKey("HeadName");
                             }
                             this.objectTreeNode.Nodes.Add(subNode);
                             HeadName column = new HeadName(node, subNode);
@@ -1295,6 +1295,10 @@ namespace UserDesign.SMGui.Common
         public void OnPaint(PaintEventArgs e)
         {
             SizeF size;
+            if (this.headingFont_Font == null)
+            {
+                this.headingFont_Font = Control.DefaultFont;
+            }
             foreach (HeadName headName in HeadNameList)
             {
                 // Columns are laid out left to right, so the first header that starts at or past
