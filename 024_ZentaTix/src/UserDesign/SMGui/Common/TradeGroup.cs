@@ -167,7 +167,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode childTreeNode = new CustomTreeNode("ReferenceEvent");
                         if (objectTreeNode.Nodes.Find("ReferenceEvent", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("ReferenceEvent", false)[0]);
                         }
                         objectTreeNode.Nodes.Add(childTreeNode);
                         this.ReferenceEvent = new ReferenceEvent(objectSubNode, childTreeNode);
@@ -179,7 +179,7 @@ namespace UserDesign.SMGui.Common
                         CustomTreeNode childTreeNode2 = new CustomTreeNode("ReferenceInEvent");
                         if (objectTreeNode.Nodes.Find("ReferenceInEvent", false).Length > 0)
                         {
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.Remove(objectTreeNode.Nodes.Find("ReferenceInEvent", false)[0]);
                         }
                         ObjectTreeNode.Nodes.Add(childTreeNode2);
                         this.ReferenceInEvent = new InEventInfo(objectSubNode, childTreeNode2);
