@@ -184,11 +184,22 @@ namespace UserDesign.SMGui.Common
         {
             if (an != null)
             {
-                // RemoveAll drops every child, so only X and Y are written back and the class name
-                // is not.
+                // RemoveAll drops every child, so X, Y and the class name are written back.
+                string classNodeName = "CLASS";
+                foreach (XmlNode node in an.ChildNodes)
+                {
+                    if (node.Name.ToUpper() == "CLASS")
+                    {
+                        classNodeName = node.Name;
+                    }
+                }
                 an.RemoveAll();
                 XmlHandler.GetInstance4XML().AppendXmlNode("X", X.ToString(), an);
                 XmlHandler.GetInstance4XML().AppendXmlNode("Y", Y.ToString(), an);
+                if (!string.IsNullOrEmpty(Class_class))
+                {
+                    XmlHandler.GetInstance4XML().AppendXmlNode(classNodeName, Class_class, an);
+                }
             }
         }
 
