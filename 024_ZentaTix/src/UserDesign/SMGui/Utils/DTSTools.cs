@@ -46,6 +46,11 @@ namespace UserDesign.SMGui.Utils
                                      BindingFlags.Instance |
                                      BindingFlags.CreateInstance)
                                      ?? descriptor.GetField("<IsReadOnly>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's name
+                if (ReferenceEquals(attrs[descriptor], ReadOnlyAttribute.Default))
+                {
+                    log.Warn("Property " + propertyName + " has no ReadOnlyAttribute of its own");
+                    return;
+                }
                 field.SetValue(attrs[descriptor], readOnly);
             }
             catch (Exception e)
@@ -100,7 +105,7 @@ namespace UserDesign.SMGui.Utils
                                  BindingFlags.Instance |
                                  BindingFlags.CreateInstance)
                                  ?? descriptor.GetField("<Browsable>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance); // Mono's name
-            if (field != null)
+            if (field != null && !ReferenceEquals(attrs[descriptor], BrowsableAttribute.Default))
                 field.SetValue(attrs[descriptor], browsable);
         }
 
