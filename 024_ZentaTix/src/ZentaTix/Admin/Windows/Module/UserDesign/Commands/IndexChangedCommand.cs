@@ -67,17 +67,18 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Commands {
             // from the list after the move.
             if (temp is global::UserDesign.SMGui.Common.CustomTabPage)
                 return;
-            XmlNode oldNode = (Collection[oldIndex] as global::UserDesign.SMGui.Common.IXmlObject).ObjectXmlNode;
+            XmlNode oldNode = (temp as global::UserDesign.SMGui.Common.IXmlObject).ObjectXmlNode;
             XmlNode parentNode = oldNode.ParentNode;
-            XmlNode newNode = (Collection[newIndex] as global::UserDesign.SMGui.Common.IXmlObject).ObjectXmlNode;
+            XmlNode newNode = oldIndex < newIndex
+                ? (Collection[newIndex - 1] as global::UserDesign.SMGui.Common.IXmlObject).ObjectXmlNode
+                : (newIndex + 1 < Collection.Count ? (Collection[newIndex + 1] as global::UserDesign.SMGui.Common.IXmlObject).ObjectXmlNode : null);
             if (parentNode != null) parentNode.RemoveChild(oldNode);
             if (newIndex < 0) return;
-            // A null NextSibling makes InsertAfter put the node first and InsertBefore put it
-            // last.
+            // A null neighbour makes InsertBefore put the node last.
             if (oldIndex < newIndex && parentNode != null) {
-                parentNode.InsertAfter(oldNode, newNode.NextSibling);
+                parentNode.InsertAfter(oldNode, newNode);
             } else if (parentNode != null) {
-                parentNode.InsertBefore(oldNode, newNode.NextSibling);
+                parentNode.InsertBefore(oldNode, newNode);
             }
         }
     }
