@@ -528,7 +528,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 subNode = xmlHandler.GetCustomFontNode("Font", this.Font, this.ForeColor);
                 this.an.ReplaceChild(subNode, oldSubNode);
             }
-            if ((classXmlNode == null) || (!xmlHandler.HasXmlNode(classXmlNode, "Font")))
+            if ((classXmlNode == null) || (!xmlHandler.HasXmlNode(classXmlNode, "CtrlEnable")))
             {
                 subNode = xmlHandler.GetXmlNode(this.an, "CtrlEnable");
                 subNode.InnerText = this.CtrlEnable ? "1" : "0";
@@ -599,10 +599,19 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                 DTSTools.SetAttributeReadOnly(this, "ShapeImage", false);
                                 break;
                             case "SRC":
-                                // Src is reapplied from the old class's text and stays locked.
-                                // Unlike the other properties in this pass, it is not unlocked.
-                                this.Src = text;
-                                DTSTools.SetAttributeReadOnly(this, "Src", true);
+                                // Src is restored from the button's own image path and unlocked.
+                                subNode = xmlHandler.GetXmlNode(this.an, "ShapeImage");
+                                if (!string.IsNullOrEmpty(subNode.InnerText.Trim()))
+                                {
+                                    this.Src = subNode.InnerText.Trim();
+                                }
+                                else
+                                {
+                                    this.src = string.Empty;
+                                    this.image = null;
+                                    this.shapeImage = null;
+                                }
+                                DTSTools.SetAttributeReadOnly(this, "Src", false);
                                 break;
                             case "ACTIONRECEIVER":
                                 CustomTreeNode actionReceiverOfClass = new CustomTreeNode("ActionReceiver");
@@ -632,8 +641,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                     this.inEvent.StrategyID = inEvent.StrategyID;
                                     this.inEvent.VersionID = inEvent.VersionID;
                                     this.inEvent.EventID = inEvent.EventID;
-                                    // FieldMap entries are appended, so restoring adds to entries
-                                    // already present rather than replacing them.
+                                    // FieldMap entries replace the entries already present.
+                                    this.inEvent.FieldMap.Clear();
                                     this.inEvent.FieldMap.AddRange(inEvent.FieldMap.ToArray());
                                 }
                                 DTSTools.SetAttributeReadOnly(this, "InEvent", false);
@@ -642,8 +651,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                 CustomTreeNode outEventOfClass = new CustomTreeNode("OutEvent");
                                 subNode = xmlHandler.GetXmlNode(this.an, "OutEvent");
                                 IOEvent outEvent = new IOEvent(subNode, outEventOfClass, null);
-                                // OutEvent is rebuilt from scratch, so its FieldMap is replaced,
-                                // unlike InEvent's.
+                                // OutEvent is rebuilt from scratch, so its FieldMap is replaced.
                                 this.btnOutEvent = new BtnOutEvent();
                                 if (outEvent != null)
                                 {
@@ -768,6 +776,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                     this.inEvent.StrategyID = inEvent.StrategyID;
                                     this.inEvent.VersionID = inEvent.VersionID;
                                     this.inEvent.EventID = inEvent.EventID;
+                                    this.inEvent.FieldMap.Clear();
                                     this.inEvent.FieldMap.AddRange(inEvent.FieldMap.ToArray());
                                 }
                                 DTSTools.SetAttributeReadOnly(this, "InEvent", true);
