@@ -179,7 +179,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                
                 if (eventCondition.ComboxItemColorList != null)
                 {
-                    this.comboxItemColorList.AddRange(eventCondition.ComboxItemColorList.ToArray());
+                    this.comboxItemColorList = new List<ComboxItemColor>(eventCondition.ComboxItemColorList);
                 }
             }
             //数据追加
@@ -202,7 +202,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 // initializer stays in place.
                 if (eventCondition.ReferenceInEvent != null)
                 {
-                    this.referenceInEvent = eventCondition.ReferenceInEvent;
+                    this.referenceInEvent = new InEventInfo();
                     this.referenceInEvent.PortfolioID = eventCondition.ReferenceInEvent.PortfolioID;
                     this.referenceInEvent.StrategyID = eventCondition.ReferenceInEvent.StrategyID;
                     this.referenceInEvent.VersionID = eventCondition.ReferenceInEvent.VersionID;
@@ -680,6 +680,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 if (an == null)
                 {
                     an = xmlHandle.XmlDoc.CreateElement("Condition");
+                    objectTreeNode = new CustomTreeNode("Condition");
+                    objectTreeNode.XmlNode = an;
                 }
                 foreach (XmlNode childXmlNode in oldXmlNode.ChildNodes)
                 {
