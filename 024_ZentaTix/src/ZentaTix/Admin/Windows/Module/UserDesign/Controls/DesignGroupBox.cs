@@ -362,6 +362,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 if (this.ObjectXmlNode == null)
                 {
                     this.ObjectXmlNode = xmlHandler.XmlDoc.CreateElement("Condition");
+                    this.objectTreeNode = new CustomTreeNode("Condition");
+                    this.objectTreeNode.XmlNode = this.ObjectXmlNode;
                 }
 
                 foreach (XmlNode innerContainer in oldXmlNode.ChildNodes)
