@@ -216,6 +216,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             if (this.an == null)
             {
                 this.an = xmlHanler.XmlDoc.CreateElement("Condition");
+            }
+            if (this.objectTreeNode == null)
+            {
                 this.objectTreeNode = new CustomTreeNode("Condition");
                 this.objectTreeNode.XmlNode = this.an;
             }
