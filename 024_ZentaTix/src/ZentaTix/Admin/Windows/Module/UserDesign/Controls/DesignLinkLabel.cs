@@ -532,7 +532,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 				}
 				Font font = new Font(this.Font, fontstyle);
 
-				TextRenderer.DrawText(g, Text, font, bounds, ForeColor = Color.Blue, tff);
+				TextRenderer.DrawText(g, Text, font, bounds, Color.Blue, tff);
 
 				font.Dispose();
 			}
@@ -745,15 +745,16 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
         {
             XmlHandler xmlHander = XmlHandler.GetInstance4XML();
             //如果要切换的样式中包括节点，则改变对应的属性
+            // A node is created when none exists, because several entries below look up child
+            // nodes of this.an.
+            if (this.an == null)
+            {
+                this.an = xmlHander.XmlDoc.CreateElement("LinkLabel");
+                this.objectTreeNode = new CustomTreeNode("LinkLabel");
+                this.objectTreeNode.XmlNode = this.an;
+            }
             if (oldXmlNode != null)
             {
-                // A node is created when none exists, because several entries below look up child
-                // nodes of this.an.
-                if (this.an == null)
-                {
-                    this.an = xmlHander.XmlDoc.CreateElement("Condition");
-                }
-
                 foreach (XmlNode node in oldXmlNode.ChildNodes)
                 {
                     if (node != null)
@@ -794,9 +795,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 
             switch (nodeName)
             {
-                // This entry sets Name, not LinkLabelID, although it unlocks LinkLabelID.
+                // This entry sets LinkLabelID and unlocks it.
                 case "LINKLABELID":
-                    this.Name = val;
+                    this.LinkLabelID = val;
                     DTSTools.SetAttributeReadOnly(this, "LinkLabelID", false);
                     break;
                 case "ACTIONRECEIVER":
@@ -826,7 +827,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                         CustomTreeNode tnInEvent = new CustomTreeNode("InEvent");
                         childNode = xmlHander.GetXmlNode(this.an, "InEvent");
                         // The in-event is read from the control's own node. Its field-map entries
-                        // are appended to the existing map, not swapped in.
+                        // replace the existing map.
                         global::UserDesign.SMGui.Common.InEventInfo serverEvent = new InEventInfo(childNode, tnInEvent);
                         if (serverEvent != null)
                         {
@@ -834,6 +835,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             this.inEvent.StrategyID = serverEvent.StrategyID;
                             this.inEvent.VersionID = serverEvent.VersionID;
                             this.inEvent.EventID = serverEvent.EventID;
+                            this.inEvent.FieldMap.Clear();
                             this.inEvent.FieldMap.AddRange(serverEvent.FieldMap.ToArray());
                         }
                         DTSTools.SetAttributeReadOnly(this, "InEvent", false);
