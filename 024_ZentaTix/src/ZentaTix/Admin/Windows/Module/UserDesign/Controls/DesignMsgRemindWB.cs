@@ -290,8 +290,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                 break;
                             case "NAME":
                                 XmlNode name = xml.GetXmlNode(ObjectXmlNode, "Name");
-                                Name = name.InnerText;
-                                DTSTools.SetAttributeReadOnly(this, "Name", false);
+                                Text = name.InnerText;
+                                DTSTools.SetAttributeReadOnly(this, "Text", false);
                                 break;
                             case "PANELNAME":
                                 XmlNode panelName = xml.GetXmlNode(ObjectXmlNode, "PanelName");
@@ -375,8 +375,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                 DTSTools.SetAttributeReadOnly(this, "Location", true);
                                 break;
                             case "NAME":
-                                Name = value;
-                                DTSTools.SetAttributeReadOnly(this, "Name", true);
+                                Text = value;
+                                DTSTools.SetAttributeReadOnly(this, "Text", true);
                                 break;
                             case "PANELNAME":
                                 this.panelName = value;
