@@ -487,6 +487,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 objectTreeNode = new CustomTreeNode("Condition");
                 objectTreeNode.XmlNode = an;
             }            
+            if (objectTreeNode == null)
+            {
+                objectTreeNode = new CustomTreeNode("Condition");
+                objectTreeNode.XmlNode = an;
+            }
             // Tree children are cleared before rewriting so repeated saves do not pile up
             // duplicates.
             objectTreeNode.Nodes.Clear();
@@ -661,8 +666,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             this.tempertureProperty.MaxValue = tempProperty.MaxValue;
                             this.tempertureProperty.ScaleWidth = tempProperty.ScaleWidth;
                             this.tempertureProperty.ShowScale = tempProperty.ShowScale;
-                            // Bands are appended, not replaced, so applying the old and then the
-                            // new class accumulates bands from both.
+                            // Bands are replaced, so the last applied class supplies the bands.
+                            this.tempertureProperty.TiList.Clear();
                             this.tempertureProperty.TiList.AddRange(tempProperty.TiList);
                             this.tempertureProperty.Title = tempProperty.Title;
                             this.tempertureProperty.BarWidth = tempProperty.BarWidth;
