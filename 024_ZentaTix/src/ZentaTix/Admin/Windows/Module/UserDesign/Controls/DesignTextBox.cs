@@ -147,6 +147,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                 if (this.an == null)
                 {
                     this.an = nodeHandle.XmlDoc.CreateElement("Condition");
+                    this.objectTreeNode = new CustomTreeNode("Condition");
+                    this.objectTreeNode.XmlNode = this.an;
                 }
                 foreach (XmlNode itemNode in oldXmlNode.ChildNodes)
                 {
