@@ -47,7 +47,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                         SelectItemCollection items = null;
 
                         // On OK the items are copied into a fresh collection; on cancel the
-                        // dialog's DataSource, read back from the grid, is still returned.
+                        // original value is returned.
                         if (dlg.ShowDialog() == DialogResult.OK)
                         { 
                             items = new SelectItemCollection();
@@ -58,7 +58,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                             }
                         }
                         else
-                        { items = dlg.DataSource; }
+                        { return value; }
                         dlg.Dispose();
                         return items;
                     }
