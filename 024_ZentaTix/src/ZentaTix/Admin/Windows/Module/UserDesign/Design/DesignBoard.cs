@@ -759,8 +759,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
 
         /// <summary>
         /// Adds a control to the board and makes it the only selected and focused control.
-        /// newControl marks a control just created from the toolbox; that path also reads
-        /// addControlType, so addControlType must be set then.
+        /// newControl marks a control just created from the toolbox or dropped on the board; it
+        /// gets a new name and, where it has one, its linked label.
         /// </summary>
         public void AddControl(DesignControl control, bool newControl)
         {
@@ -793,19 +793,19 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
             // A control with a linked label gets a label centred on the control's vertical middle
             // at the control's old X. The control is then moved right by the label's width plus 5
             // pixels so the two do not overlap.
-            if (newControl && addControlType.HasRelationControl)
+            if (newControl && control.HasRelationControl)
             {
                 DesignLabelRelation lable = new DesignLabelRelation();
-                lable.Text = addControlType.Name;//文本默认和控件名一样
-                lable.Location = new Point(addControlType.Location.X, addControlType.Location.Y + addControlType.Size.Height / 2 - lable.Size.Height / 2);
-                addControlType.RelationControl = lable;
+                lable.Text = control.Name;//文本默认和控件名一样
+                lable.Location = new Point(control.Location.X, control.Location.Y + control.Size.Height / 2 - lable.Size.Height / 2);
+                control.RelationControl = lable;
                 lable.Name = "Lable" + GetLableDefaultIndex().ToString();
                 //复选框比较特殊checkbox 本身带有文本
-                if (!(addControlType is DesignCheckBox))
+                if (!(control is DesignCheckBox))
                 {
                     allControls.Add(lable);
                 }
-                addControlType.Location = new Point(addControlType.Location.X + lable.Size.Width + 5, addControlType.Location.Y);
+                control.Location = new Point(control.Location.X + lable.Size.Width + 5, control.Location.Y);
                 lable = null;
             }
 
@@ -821,9 +821,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                 // one collection, so both can be registered together.
                 DesignControlCollection dconlecol = new DesignControlCollection();
                 dconlecol.Add(control);
-                if (newControl && addControlType.HasRelationControl && !(addControlType is DesignCheckBox))
+                if (newControl && control.HasRelationControl && !(control is DesignCheckBox))
                 {
-                    dconlecol.Add(addControlType.RelationControl);
+                    dconlecol.Add(control.RelationControl);
                 }
                 ControlAdded(dconlecol);
             }
@@ -1256,6 +1256,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                 Point newPoint = controlOriginalBound.Location;
                 newPoint.X += ((resizeMode & ClickPosition.Left) == ClickPosition.Left) ? (controlOriginalBound.Size.Width - selectedControl.Control.Size.Width) : 0;
                 newPoint.Y += ((resizeMode & ClickPosition.Top) == ClickPosition.Top) ? (controlOriginalBound.Size.Height - selectedControl.Control.Size.Height) : 0;
+                if (selectedControl.Control.Parent != null)
+                {
+                    Rectangle parentBounds = selectedControl.Control.Parent.Bounds;
+                    newPoint.Offset(-parentBounds.X, -parentBounds.Y);
+                }
 
                 selectedControl.Control.Location = newPoint;
             }
@@ -1842,6 +1847,17 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
             }
         }
 
+        private static List<DesignControl> CloneControls(List<DesignControl> controls)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Serialize(stream, controls);
+                stream.Position = 0;
+                return formatter.Deserialize(stream) as List<DesignControl>;
+            }
+        }
+
         private void contextMenu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             #region --复制
@@ -1947,6 +1963,10 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                     if (dataObj.GetDataPresent(myFormat.Name))
                     {
                         List<DesignControl> lstControl = dataObj.GetData(myFormat.Name) as List<DesignControl>;
+                        if (lstControl != null)
+                        {
+                            lstControl = CloneControls(lstControl);
+                        }
                         if (lstControl != null && lstControl.Count > 0)
                         { 
                             foreach (DesignControl control in lstControl)
