@@ -224,6 +224,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Design
                 // The size is always normalised before the comparison, so setting an undersized
                 // value equal to the current one can still raise BoundsChanged.
                 value.Size = this.FormatSize(value.Size);
+                if (parent != null && parent.ControlState != ControlStates.Delete)
+                {
+                    Point parentLocation = parent.Bounds.Location;
+                    value.Offset(-parentLocation.X, -parentLocation.Y);
+                }
                 if (this.controlBounds != value)
                 {
                     this.controlBounds = value;
