@@ -29,8 +29,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign
             }
             else
             {
-                // Painting requires visual styles; without them every paint call throws.
-                throw new Exception(Strings.Exception);
+                // Without visual styles, draw a plain text-box background.
+                g.FillRectangle(SystemBrushes.Window, bounds);
+                ControlPaint.DrawBorder3D(g, bounds, Border3DStyle.Sunken);
             }
 
         }
