@@ -224,14 +224,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                     if (row.Index == -1)
                     { return; }
 
-                    // Cells[1] is the second grid column in design order, which is the IsValid
-                    // check box, not ItemValue.
-                    if (row.Cells[1].Value == null)
+                    // The ItemValue column is looked up by name, not by its position in design
+                    // order.
+                    if (row.Cells["ColumnItemValue"].Value == null)
                     {
                         return;
                     }
 
-                    string str = row.Cells[1].Value.ToString();
+                    string str = row.Cells["ColumnItemValue"].Value.ToString();
 
                     if (int.TryParse(str, out itemValue))
                     {
@@ -377,7 +377,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
        }
 
         /// <summary>
-        /// Blocks leaving a row while Cells[1] is empty, unless a delete just happened.
+        /// Blocks leaving a row while the ItemValue cell is empty, unless a delete just happened.
         /// </summary>
         private void dgvItems_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
         {
@@ -389,7 +389,12 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
 
             try
             {
-                if (this.dgvItems.Rows[e.RowIndex].Cells[1].EditedFormattedValue == null)
+                // The empty row for new entries is left without a check until the user edits it.
+                if (this.dgvItems.Rows[e.RowIndex].IsNewRow)
+                {
+                    return;
+                }
+                if (this.dgvItems.Rows[e.RowIndex].Cells["ColumnItemValue"].EditedFormattedValue == null)
                 {
                     this.dgvItems.Rows[e.RowIndex].ErrorText =StrategyStudio.Properties.Resources.itemValueEmpty;
                     MessageBox.Show(this, StrategyStudio.Properties.Resources.itemValueEmpty, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -397,7 +402,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                     return;
                 }
 
-                string str = this.dgvItems.Rows[e.RowIndex].Cells[1].EditedFormattedValue.ToString();
+                string str = this.dgvItems.Rows[e.RowIndex].Cells["ColumnItemValue"].EditedFormattedValue.ToString();
                 if (string.IsNullOrEmpty(str))
                 {
                     this.dgvItems.Rows[e.RowIndex].ErrorText = StrategyStudio.Properties.Resources.itemValueEmpty;
