@@ -3754,7 +3754,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                 }
                 if (this.IsHandleCreated && oldline >= 0)
                 {                   
-                    this.BeginInvoke(new AutoChkIsComputeChangeDelegate(AutoChkIsComputeChange));
+                    try
+                    {
+                        this.BeginInvoke(new AutoChkIsComputeChangeDelegate(AutoChkIsComputeChange));
+                    }
+                    catch
+                    {
+
+                    }
                 }
                 if (m_hasModify4GetFunction && this.IsHandleCreated && string.IsNullOrEmpty(CurPosFuncName))
                 {
