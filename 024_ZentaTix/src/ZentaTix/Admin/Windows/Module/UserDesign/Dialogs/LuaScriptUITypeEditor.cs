@@ -43,13 +43,15 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                 //
 
                 WorkSpacePart workSpacePart = null;
-                // workSpacePart stays null when the instance is not an IXmlObject, and the reads
-                // of LuaScript below then throw.
+                // workSpacePart stays null when the instance is not an IXmlObject; the value is
+                // then returned unchanged, as the script below comes from the work space.
                 if (context.Instance is IXmlObject)
                 {
                     IXmlObject xmlObject = context.Instance as IXmlObject;
                     workSpacePart = XmlHandler.GetInstance4XML().GetWorkSpacePartFromTreeNode(xmlObject.ObjectTreeNode);
                 }
+                if (workSpacePart == null)
+                    return value;
                 LuaMainForm collectionForm = new LuaMainForm(ProgramLanguage.Lua);
 
                 List<string> strArr = new List<string>();
