@@ -150,7 +150,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
         {
             BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
             // The buffer covers DisplayRectangle; items laid out beyond it are clipped.
-            BufferedGraphics bufferedGraphics = currentContext.Allocate(this.CreateGraphics(), DisplayRectangle);
+            Graphics targetGraphics = this.CreateGraphics();
+            BufferedGraphics bufferedGraphics = currentContext.Allocate(targetGraphics, DisplayRectangle);
             Graphics g = bufferedGraphics.Graphics;
             g.Clear(this.BackColor);
 
@@ -183,6 +184,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             // for each draw.
             bufferedGraphics.Render();
             bufferedGraphics.Dispose();
+            targetGraphics.Dispose();
         }
 
         /// <summary>
