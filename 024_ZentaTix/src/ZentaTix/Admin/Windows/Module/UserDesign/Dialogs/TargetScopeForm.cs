@@ -113,7 +113,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                     // "InEventList".
                     childNode.Nodes.Clear();
                     string inEventID = childNode.KeyValue4Display;
-                    if (XmlHandler.GetInstance4XML().InEventList.ContainsKey(workspaceID))
+                    if (XmlHandler.GetInstance4XML().InEventList.ContainsKey(workspaceID) &&
+                        XmlHandler.GetInstance4XML().InEventList[workspaceID].ContainsKey(inEventID))
                     {
                         CustomEvent customEvent = XmlHandler.GetInstance4XML().InEventList[workspaceID][inEventID];
                         AddInEventDialogControlName(childNode, customEvent);
@@ -577,6 +578,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                             customTreeNode.Text.StartsWith("HTMLEditor") ||
                             customTreeNode.Text.StartsWith("MsgRemindWB") ||
                             customTreeNode.Text.StartsWith("Image") ||
+                            customTreeNode.Text.StartsWith("Label") ||
                             customTreeNode.Text.StartsWith("OKButton") ||
                             customTreeNode.Text.StartsWith("CancelButton")) &&
                             customTreeNode.Parent != null && customTreeNode.Parent.Text.StartsWith("Event"))
