@@ -129,6 +129,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             if (layInfo.ShowMenu)
             {
                 GetTableToolStrip();
+                menu.Visible = true;
                 if (!layInfo.HideDropDownMenu)
                 {
                     #region 文件
@@ -225,8 +226,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             }
             else
             {
-                // Only ToolStripMenuItem entries are cleared here; drop-down buttons such as
-                // tsddCustom are not, so their old entries stay.
+                // ToolStripMenuItem entries are cleared here; tsddCustom is kept across reloads,
+                // so its old entries are cleared as well.
+                tsddCustom.DropDownItems.Clear();
                 foreach (ToolStripItem tsdd in menu.Items)
                 {
                     if (tsdd is ToolStripMenuItem)
@@ -275,6 +277,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 
             if (commonActionDict.Count > 0)
             {
+                tsddCustom.Visible = true;
                 int groupCount = 0;
                 // Groups come out in dictionary enumeration order, not sorted by GroupID.
                 foreach (int i in commonActionDict.Keys)
