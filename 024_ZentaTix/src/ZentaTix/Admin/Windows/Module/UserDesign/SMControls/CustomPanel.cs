@@ -21,9 +21,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             if (disposing)
             {
                 ContextMenuStrip = null;
-                // Disposing a child removes it from this.Controls while the loop enumerates it, so
-                // some children may be skipped; the Clear below drops whatever is left undisposed.
-                foreach (Control ctl in this.Controls)
+                // Disposing a child removes it from this.Controls, so the loop enumerates a copy
+                // and every child is disposed before the Clear below.
+                Control[] children = new Control[this.Controls.Count];
+                this.Controls.CopyTo(children, 0);
+                foreach (Control ctl in children)
                 {
                     if (ctl != null && !ctl.IsDisposed)
                     {
@@ -63,7 +65,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             // The handler is kept in a field so the same delegate instance can be removed from
             // splitterInfo in Dispose and the finalizer.
             splitterInfoPropertyChangedHandler = new PropertyChangedEventHandler(splitterInfo_PropertyChanged);
-            splitterInfo = new SplitterWnd();
+            SplitterInfo = new SplitterWnd();
             subPanels = new Dictionary<string, CustomPanel>();
         }
         /// <summary>
@@ -193,13 +195,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         }
 
         /// <summary>
-        /// Each Add moves the control out of this panel's Controls into the target, so iterating
-        /// this.Controls while it shrinks can skip every other control; this panel ends up without
-        /// the moved controls.
+        /// Each Add moves the control out of this panel's Controls into the target, so a copy of
+        /// this.Controls is iterated; this panel ends up without the moved controls.
         /// </summary>
         public void CloneControls(CustomPanel targetPanel)
         {
-            foreach (Control ctl in this.Controls)
+            Control[] ctls = new Control[this.Controls.Count];
+            this.Controls.CopyTo(ctls, 0);
+            foreach (Control ctl in ctls)
             {
                 targetPanel.Controls.Add(ctl);
             }
