@@ -298,6 +298,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 						if (button.ShapeImage != null)
 						{
 							cb.Image = button.ShapeImage;
+							this.Controls.Add(cb);
 						}
 						else
 						{
@@ -2902,9 +2903,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
 				this.ContextMenuStrip = null;
 				// Disposes children added directly to this control. Controls inside containers are
 				// disposed through their containers.
-				foreach (Control c in this.Controls)
+				for (int i = this.Controls.Count - 1; i >= 0; i--)
 				{
-					c.Dispose();
+					this.Controls[i].Dispose();
 				}
 				this.Controls.Clear();
 				this.parentSub = null;
