@@ -82,9 +82,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         {
                             continue;
                         }
-                        using (Stream fileStream = File.Open(path, FileMode.Open))
+                        // The image reads from a copy of the bytes in memory, as GDI+ keeps
+                        // reading its source stream for the image's lifetime.
+                        using (Stream fileStream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
-                            image = Image.FromStream(fileStream);
+                            MemoryStream memoryStream = new MemoryStream();
+                            fileStream.CopyTo(memoryStream);
+                            image = Image.FromStream(memoryStream);
                         }
                     }
                     else
@@ -93,9 +97,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         // if no file exists there is the path treated as a URL.
                         string file = Application.StartupPath + "\\" + path;
                         if (File.Exists(file))
-                            using (Stream fileStream = File.Open(file, FileMode.Open))
+                            using (Stream fileStream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                             {
-                                image = Image.FromStream(fileStream);
+                                MemoryStream memoryStream = new MemoryStream();
+                                fileStream.CopyTo(memoryStream);
+                                image = Image.FromStream(memoryStream);
                             }
                         else
                         {
@@ -109,7 +115,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                                 if (reg.IsMatch(path))
                                     using (Stream stream = WebRequest.Create(path).GetResponse().GetResponseStream())
                                     {
-                                        image = Image.FromStream(stream);
+                                        MemoryStream memoryStream = new MemoryStream();
+                                        stream.CopyTo(memoryStream);
+                                        image = Image.FromStream(memoryStream);
                                         break;
                                     }
 
