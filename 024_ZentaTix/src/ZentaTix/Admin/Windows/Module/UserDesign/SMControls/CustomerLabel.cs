@@ -15,7 +15,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         public bool SubBit
         {
             get { return subBit; }
-            set { subBit = value; }
+            set { subBit = value; dealWithSubBit(); }
         }
 
         /// <summary>
