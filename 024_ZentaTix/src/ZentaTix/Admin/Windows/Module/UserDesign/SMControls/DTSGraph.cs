@@ -42,6 +42,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             System.Timers.Timer t = new System.Timers.Timer(50);
             t.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
             t.AutoReset = true;
+            components.Add(t);
             t.Enabled = true;
         }
 
@@ -314,7 +315,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 int x, y;
                 Point location;
                 IntPtr l = m.LParam;
-                x = (l.ToInt32() & 0xffff);
+                x = (short)(l.ToInt32() & 0xffff);
                 y = (m.LParam.ToInt32() >> 16);
                 if (this.Parent != null)
                 {
@@ -659,9 +660,9 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 //color
             reticleLine_Pen = new Pen(new SolidBrush(lay.Graph.ReticleColor), 1);
             xtip_Brush = new SolidBrush(lay.Graph.CoordinateX.ReticleTip.TipColor);
-            // The x tip text takes the left axis font colour, so CoordinateLeftY is read even when
-            // the left scale is hidden.
-            xtipFont_Brush = new SolidBrush(lay.Graph.CoordinateLeftY.Font.Color);//x和左Y一致
+            // The x tip text takes the left axis font colour when a left axis is defined, even when
+            // the left scale is hidden. Otherwise it takes the x tip font colour.
+            xtipFont_Brush = new SolidBrush(lay.Graph.CoordinateLeftY != null ? lay.Graph.CoordinateLeftY.Font.Color : lay.Graph.CoordinateX.ReticleTip.TipFont.Color);//x和左Y一致
 
             if (ShowLeftScale)
             {
