@@ -21,8 +21,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
         }
         protected override void Paint(System.Drawing.Graphics g, System.Drawing.Rectangle bounds)
         {
-            // ProgressBarRenderer needs visual styles, so without them painting throws instead of
-            // drawing.
+            // ProgressBarRenderer needs visual styles; without them a plain bar is drawn.
             if (System.Windows.Forms.VisualStyles.VisualStyleRenderer.IsSupported)
             {
                 // A hidden element still passes the style check but draws nothing.
@@ -40,9 +39,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                     System.Windows.Forms.ProgressBarRenderer.DrawHorizontalChunks(g, rect);
                 }
             }
-            else
+            else if (m_IsVisible)
             {
-                throw new Exception(StrategyStudio.UserDesign.Language.Strings.Exception);
+                System.Drawing.Rectangle rect = bounds;
+                System.Windows.Forms.ControlPaint.DrawBorder3D(g, rect, System.Windows.Forms.Border3DStyle.Sunken);
+                rect.Inflate(-4, -3);
+                rect.Width /= 2;
+                g.FillRectangle(System.Drawing.SystemBrushes.Highlight, rect);
             }
 
         }
