@@ -193,7 +193,11 @@ namespace StrategyStudio.MainForms
         /// <param name="cmdname"></param>
         private void cmd(string cmdname)
         {
-            // SelectedTab is not null-checked here, so a menu command with no open tab throws.
+            // A menu command with no open tab does nothing.
+            if (MainForm.Instance.tabControl.SelectedTab == null)
+            {
+                return;
+            }
             object objType = MainForm.Instance.tabControl.SelectedTab.Control;
 
             //如果检测工作区是 lua 代码区，则 ---》
@@ -300,8 +304,8 @@ namespace StrategyStudio.MainForms
 
             SetMenuItemVisible("FileSet", this.subFileSetMenuItem.Checked ? "1" : "0");
             SetFileSetToolBarVisible(this.subFileSetMenuItem.Checked);
-            // As in cmd, a null SelectedTab throws here.
-            object objType = MainForm.Instance.tabControl.SelectedTab.Control;
+            // With no open tab there is no editor toolbar to update.
+            object objType = MainForm.Instance.tabControl.SelectedTab != null ? MainForm.Instance.tabControl.SelectedTab.Control : null;
 
             if (objType is LuaEditorControl)
             {
@@ -326,7 +330,7 @@ namespace StrategyStudio.MainForms
             this.subEditSetMenuItem.Checked = !this.subEditSetMenuItem.Checked;
 
             SetMenuItemVisible("EditSet", this.subEditSetMenuItem.Checked ? "1" : "0");
-            object objType = MainForm.Instance.tabControl.SelectedTab.Control;
+            object objType = MainForm.Instance.tabControl.SelectedTab != null ? MainForm.Instance.tabControl.SelectedTab.Control : null;
 
             if (objType is LuaEditorControl)
             {
@@ -367,7 +371,7 @@ namespace StrategyStudio.MainForms
             SetMenuItemVisible("DebugSet", this.subDebugSetMenuItem.Checked ? "1" : "0");
 
             // Only the Lua editor has a debug toolbar, so the XML editor is not touched.
-            object objType = MainForm.Instance.tabControl.SelectedTab.Control;
+            object objType = MainForm.Instance.tabControl.SelectedTab != null ? MainForm.Instance.tabControl.SelectedTab.Control : null;
 
             if (objType is LuaEditorControl)
             {
