@@ -258,5 +258,18 @@ namespace StrategyStudio.Tests
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
+
+        [Fact]
+        public void ALayoutsLuaEditorStartsTheProgramWithItsPortfolioAsTheEleventhField()
+        {
+            MainForm main = StudioEditorTests.Start();
+            using (main)
+            {
+                // A saved layout with one Lua editor tab: the program's OpenLuaEditor reads the portfolio from field 11 of 11.
+                string layout = "<Layout><Form name=\"Lua\"><X>1</X><Y>2</Y><W>300</W><H>200</H><Tab><SID>S1</SID><VID>1.0</VID><PID>P7</PID></Tab></Form></Layout>";
+                string param = (string)typeof(MainForm).GetMethod("ProcessUnLogInStratParams", Hidden).Invoke(main, new object[] { "u9", layout });
+                Assert.Contains(" -OpenLuaEditor \"4,S1,,1.0,1,u9,1,2,300,200,P7\"", param);
+            }
+        }
     }
 }
