@@ -192,5 +192,14 @@ namespace SMTcpServer.Tests
                 Assert.Equal("Signal", WaitFor(() => listener.OutEvent).EventID);
             }
         }
+
+        /// <summary>An encoded header keeps its bytes when the next header is encoded.</summary>
+        [Fact]
+        public void AnEncodedHeaderKeepsItsBytesAfterTheNextOne()
+        {
+            byte[] first = Tools.MessageHeadToBytes(new MessageHead { CommandCode = 201 });
+            Tools.MessageHeadToBytes(new MessageHead { CommandCode = 202 });
+            Assert.Equal(201u, Tools.GetMessageHead(first).CommandCode);
+        }
     }
 }
