@@ -707,8 +707,8 @@ namespace StrategyStudio.Dialogs
         /// <param name="e"></param>
         private void dataGridViewSolution_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // RowIndex below 0 is the header row; clicks there are ignored.
-            if (e.RowIndex >= 0 && dataGridViewSolution.Columns[e.ColumnIndex].Name == "StandardUploadTemplateFileColumn")
+            // RowIndex or ColumnIndex below 0 is a header; clicks there are ignored.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && dataGridViewSolution.Columns[e.ColumnIndex].Name == "StandardUploadTemplateFileColumn")
             {
                 DataGridViewDisableButtonCell cell = dataGridViewSolution.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewDisableButtonCell;
                 // A disabled button cell does nothing when clicked.
