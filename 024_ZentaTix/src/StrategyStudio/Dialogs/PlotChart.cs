@@ -104,7 +104,7 @@ namespace StrategyStudio.Dialogs {
             double btValue = 0.0;
             // The value stored under key 1 decides whether the data counts as numeric. If it does
             // not parse, nothing is bound and IsSucceed stays false.
-            if (double.TryParse(xMembers[1].ToString(), out btValue)) {
+            if (double.TryParse(Convert.ToString(xMembers[1]), out btValue)) {
                 double YMax = Convert.ToDouble(xMembers[1].ToString());
                 double YMin = Convert.ToDouble(xMembers[1].ToString());
                 foreach (object value in xMembers.Values) {
