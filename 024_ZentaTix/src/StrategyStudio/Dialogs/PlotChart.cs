@@ -966,6 +966,9 @@ namespace StrategyStudio.Dialogs {
         /// current colour is used.
         /// </summary>
         private void btnColorChanged_Click(object sender, EventArgs e) {
+            if (SeriesItemcomboBox.SelectedItem == null) {
+                return;
+            }
             string SelectSeries = SeriesItemcomboBox.SelectedItem.ToString();
             colorDialog.ShowDialog();
             loResultColor = colorDialog.Color;
