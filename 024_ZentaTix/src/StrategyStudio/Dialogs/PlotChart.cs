@@ -997,6 +997,9 @@ namespace StrategyStudio.Dialogs {
         /// selected, so the order of the box changes.
         /// </summary>
         private void btnChangeLineName_Click(object sender, EventArgs e) {
+            if (SeriesItemcomboBox.SelectedItem == null) {
+                return;
+            }
             ChangeLineName myChangeLineName = new ChangeLineName();
             myChangeLineName.txtOldName.Text = SeriesItemcomboBox.SelectedItem.ToString();
             if (myChangeLineName.ShowDialog() == DialogResult.OK) {
