@@ -477,10 +477,15 @@ namespace StrategyStudio.Dialogs
                                     datetimeValues.Add(dt);
                                 }
                                 datetimeValuesforx.Add(datetimeValues.ToArray());
-                                // For dates and labels the X range is read from area 0's current
-                                // view, whatever area i is, and GetXYRange is skipped.
-                                yMin = chart1.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                                yMax = chart1.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                                // For dates the X range spans this area's earliest and latest
+                                // values, and GetXYRange is skipped.
+                                yMin = datetimeValues[0].ToOADate();
+                                yMax = yMin;
+                                foreach (DateTime d in datetimeValues)
+                                {
+                                    if (d.ToOADate() < yMin) yMin = d.ToOADate();
+                                    if (d.ToOADate() > yMax) yMax = d.ToOADate();
+                                }
                                 // IsTimeValue and IsStringValue are fields, cleared for each area
                                 // plotted and set to true here. Once set, they decide the binding
                                 // and the count checks for this area's plot.
@@ -527,8 +532,10 @@ namespace StrategyStudio.Dialogs
                                     stringValues.Add(dt);
                                 }
                                 valuesforx.Add(stringValues.ToArray());
-                                yMin = chart1.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                                yMax = chart1.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                                // Labels leave the X range to the chart (NaN), as their points
+                                // are placed by position.
+                                yMin = double.NaN;
+                                yMax = double.NaN;
                                 IsStringValue = true;
                             }
 
