@@ -189,7 +189,7 @@ namespace ProxySetting
             recvstr = recvstr.ToLower();
             // Lowercasing makes the match case-insensitive; a reply starts with its status line,
             // so a match is never at index 0.
-            if (recvstr.IndexOf("connection established") > 0)
+            if (recvstr.IndexOf("connection established") > 0 || (recvstr.StartsWith("http/", StringComparison.Ordinal) && recvstr.IndexOf(' ') > 0 && recvstr.Substring(recvstr.IndexOf(' ') + 1).StartsWith("200", StringComparison.Ordinal)))
             {
                 this.labInfo.BeginInvoke(new MyDelegate(LabelValue), this.labInfo, "测试结果：成功！HTTP代理服务器可用。\n");
             }
