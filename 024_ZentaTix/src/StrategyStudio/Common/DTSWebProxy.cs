@@ -48,7 +48,7 @@ namespace StrategyStudio.Common
                     stream.Write(request, 0, request.Length);
                     byte[] buffer = new byte[256];
                     string reply = Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length)).ToLower();
-                    if (reply.IndexOf("connection established") > 0)
+                    if (reply.IndexOf("connection established") > 0 || (reply.StartsWith("http/", StringComparison.Ordinal) && reply.IndexOf(' ') > 0 && reply.Substring(reply.IndexOf(' ') + 1).StartsWith("200", StringComparison.Ordinal)))
                     {
                         return true;
                     }
