@@ -512,7 +512,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             loMinValue = ScopeValue[0];
             loMaxValue = ScopeValue[1];
             double loResMax = 0;
-            if (double.TryParse(xMembers[1].ToString(), out loResMax))
+            if (double.TryParse(Convert.ToString(xMembers[1]), out loResMax))
             {
                 double ymaxValue = Convert.ToDouble(xMembers[1].ToString());
                 double yminValue = Convert.ToDouble(xMembers[1].ToString());
