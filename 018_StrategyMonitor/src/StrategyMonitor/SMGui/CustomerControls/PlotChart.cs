@@ -980,8 +980,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
         //用于右侧属性栏进行颜色选择
         private void btnColorChanged_Click(object sender, EventArgs e)
         {
-            // Throws when no series is selected. The colour is applied even if the dialog is
+            // Does nothing when no series is selected. The colour is applied even if the dialog is
             // cancelled, in which case the previous dialog colour is used.
+            if (this.cbxSer.SelectedItem == null)
+            {
+                return;
+            }
             String SelectSeries = this.cbxSer.SelectedItem.ToString();
             colorDialog.ShowDialog();
             loResCol = colorDialog.Color;
@@ -1006,6 +1010,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
         //右边工具栏修改图例的名称
         private void btnChangeLineName_Click(object sender, EventArgs e)
         {
+            if (cbxSer.SelectedItem == null)
+            {
+                return;
+            }
             ChangeLineName newFrm = new ChangeLineName();
             newFrm.txtOldName.Text = cbxSer.SelectedItem.ToString();
             if (newFrm.ShowDialog() == DialogResult.OK)
