@@ -494,11 +494,16 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
                                     }
                                     dateList.Add(Data.ToArray());
-                                    // Date and text X values take their range from the first
-                                    // area's current view rather than from the data. These values
-                                    // are stored as the X reset bounds.
-                                    CtMin = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                                    CtMax = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                                    // Date X values take their range from this area's earliest
+                                    // and latest values. These values are stored as the X reset
+                                    // bounds.
+                                    CtMin = Data[0].ToOADate();
+                                    CtMax = CtMin;
+                                    foreach (DateTime d in Data)
+                                    {
+                                        if (d.ToOADate() < CtMin) CtMin = d.ToOADate();
+                                        if (d.ToOADate() > CtMax) CtMax = d.ToOADate();
+                                    }
                                     // isTimeVal and isStrVal are fields, cleared for each area
                                     // plotted and set to true here. Once set, they decide the
                                     // branch and the count checks for this area's plot.
@@ -542,8 +547,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
                                     }
                                     strList.Add(Data.ToArray());
-                                    CtMin = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMinimum;
-                                    CtMax = this.chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum;
+                                    // Text X values leave the X range to the chart (NaN), as their
+                                    // points are placed by position.
+                                    CtMin = double.NaN;
+                                    CtMax = double.NaN;
                                     isStrVal = true;
                                 }
                             }
