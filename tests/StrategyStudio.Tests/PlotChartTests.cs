@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using LuaInterface;
@@ -31,6 +32,27 @@ namespace StrategyStudio.Tests
                         // The first series' colour from the options shows on the drawn chart.
                         Assert.Contains(Enumerable.Range(0, bitmap.Width * bitmap.Height), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.Red.ToArgb());
                     }
+                }
+            }
+        }
+
+        [Fact]
+        public void DatesSubPlottedUnderNumbersLieInsideTheirOwnAreasXAxis()
+        {
+            using (Lua lua = new Lua())
+            {
+                object[] tables = lua.DoString("return {1, 2, 3}, {'20240102000000', '20240103000000', '20240104000000'}, {10, 12, 11}");
+                using (PlotSubChart plot = new PlotSubChart(2, 1))
+                {
+                    // What _PlotSubChart(x, y, nil, row, 1) queues on the main form, for rows 1 and 2.
+                    MethodInfo plotXY = typeof(PlotSubChart).GetMethod("PlotXYChart", BindingFlags.Instance | BindingFlags.NonPublic);
+                    plotXY.Invoke(plot, new object[] { tables[0], tables[2], null, 1, 1 });
+                    plotXY.Invoke(plot, new object[] { tables[1], tables[2], null, 2, 1 });
+                    Chart chart = (Chart)plot.Controls.Find("chart1", true)[0];
+                    Axis x = chart.ChartAreas[1].AxisX;
+                    Series dates = chart.Series.Single(s => s.ChartArea == chart.ChartAreas[1].Name);
+                    Assert.Equal(3, dates.Points.Count);
+                    Assert.All(dates.Points, p => Assert.InRange(p.XValue, x.Minimum, x.Maximum));
                 }
             }
         }
