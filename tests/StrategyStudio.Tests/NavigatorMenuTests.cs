@@ -129,5 +129,28 @@ namespace StrategyStudio.Tests
             doc.Load(navigator);
             return doc.SelectSingleNode("//Category[@name='" + category + "']/gDTSFile")?.InnerText.Replace('\\', Path.DirectorySeparatorChar);
         }
+
+        [Fact]
+        public void ACategoryNameTypedOverTheSelectedOneIsMadeAndPicked()
+        {
+            // The category picker as the navigator's download opens it (MainForm.3.cs), with its first category selected.
+            System.Data.DataTable categories = new System.Data.DataTable();
+            categories.Columns.Add("Name");
+            categories.Rows.Add("策略收藏夹");
+            using (StrategyStudio.Dialogs.DTSEnvrionments picker = new StrategyStudio.Dialogs.DTSEnvrionments())
+            {
+                picker.SelectedType = StrategyStudio.Dialogs.DTSEnvrionments.SelectType.LocalStrategyCategory;
+                picker.DisplayMember = picker.ValueMember = "name";
+                picker.PrimaryKey = "name";
+                picker.DataSource = categories;
+                picker.Show();
+                ComboBox box = (ComboBox)picker.Controls.Find("cbbEnvironment", true)[0];
+                box.SelectedIndex = 0;
+                box.Text = "键入的类别";
+                ((Button)picker.Controls.Find("btnOK", true)[0]).PerformClick();
+                Assert.Equal("键入的类别", picker.Environment["Name"]);
+                Assert.NotNull(new System.Xml.XmlDocument { InnerXml = File.ReadAllText(navigator) }.SelectSingleNode("//Category[@name='键入的类别']"));
+            }
+        }
     }
 }
