@@ -466,6 +466,26 @@ namespace StrategyStudio.Tests
             Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignTextBox));
             Assert.Equal(3, board.DesignControls.Cast<DesignControl>().Count(c => c is DesignLabelRelation));
         }
+
+        [Fact]
+        public void XmlEditorsFontIsSavedInTheProgramsConfig()
+        {
+            // The program's config is the test runner's here; it is put back as it was.
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            byte[] before = File.ReadAllBytes(config);
+            try
+            {
+                XmlEditorControl xml = Editor<XmlEditorControl>();
+                // The set-font button; its font dialog closed (cancelled) keeps the font shown.
+                Tools.Tests.Dialogs.While(() => typeof(XmlEditorControl).GetMethod("tsbSetFont_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(xml, new object[] { null, EventArgs.Empty }), f => true);
+                Assert.Contains("XMLEditorFont", File.ReadAllText(config));
+            }
+            finally
+            {
+                File.WriteAllBytes(config, before);
+            }
+        }
     }
 
     /// <summary>
