@@ -86,9 +86,9 @@ namespace StrategyStudio.BLL
                     log.ErrorFormat("获取环境{0}下用户类型失败，WebServices返回false.", environment);
                     lock (EnvironmentManager.DTSUserType)
                     {
-                        if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSUserID))
+                        if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSSystemID))
                         {
-                            EnvironmentManager.DTSUserType[environment.DTSUserID] = string.Empty;
+                            EnvironmentManager.DTSUserType[environment.DTSSystemID] = string.Empty;
                         }
                         else
                         {
@@ -103,9 +103,9 @@ namespace StrategyStudio.BLL
                     log.ErrorFormat("未获取环境{0}下用户类型.", environment);
                     lock (EnvironmentManager.DTSUserType)
                     {
-                        if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSUserID))
+                        if (EnvironmentManager.DTSUserType.ContainsKey(environment.DTSSystemID))
                         {
-                            EnvironmentManager.DTSUserType[environment.DTSUserID] = string.Empty;
+                            EnvironmentManager.DTSUserType[environment.DTSSystemID] = string.Empty;
                         }
                         else
                         {
