@@ -61,10 +61,6 @@ namespace LuaFrameWork.SMGui.Utils
         public void WriteGdsFile(string author, string xmlFileName, string[] luaFileNames, string strategyKind,
             string description, string imagePath)
         {
-            if (File.Exists(gdsFileName))
-            {
-                File.Delete(gdsFileName);
-            }
             try
             {
                 readWriteLock.AcquireWriterLock(timeOut);
@@ -136,6 +132,10 @@ namespace LuaFrameWork.SMGui.Utils
                     StrategyNameNode.InnerText = "用户" + author + "创建策略" + strategyName;
                     CreateChildNode(xmlDoc, versionNode, "TestReport");
                     CreateChildNode(xmlDoc, versionNode, "ScreenShotPath");
+                    if (File.Exists(gdsFileName))
+                    {
+                        File.Delete(gdsFileName);
+                    }
                     xmlDoc.Save(gdsFileName);
                 }
 
