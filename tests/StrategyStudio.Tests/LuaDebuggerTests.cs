@@ -115,5 +115,22 @@ namespace StrategyStudio.Tests
         {
             return app.Commands.Any(c => c.Exec(command));
         }
+
+        [Fact]
+        public void AnErrorInARunSelectionIsShownAtItsLineOfTheEditor()
+        {
+            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+            {
+                LuaEditorControl editor = studio.Open("Part.lua", "a = 1\nb = 2\nc = 3\nerror('boom')\n");
+                ScintillaNet.Scintilla scintilla = editor.ScintillaControl;
+                // The last two lines selected and run: F5 runs only the selection, whose second line fails.
+                scintilla.Selection.End = scintilla.Text.Length;
+                scintilla.Selection.Start = scintilla.Lines[2].StartPosition;
+                editor.run_Click(null, EventArgs.Empty);
+                studio.User("sleep 2");
+                Assert.Contains("第 4 行执行异常", string.Join(" | ", studio.shown));
+                Assert.Equal(3, scintilla.Selection.Range.StartingLine.Number);
+            }
+        }
     }
 }
