@@ -374,11 +374,10 @@ namespace UserDesign.SMGui.Common
                     case "POSITION":
 
                         CustomTreeNode positionCustomTreeNode = new CustomTreeNode("Position");
-                        // When a Position entry exists, the tree child at index 0 is removed, not
-                        // the one returned by Find, so this assumes Position is the first child.
+                        // When a Position entry exists, the one returned by Find is removed.
                         if (this.objectTreeNode.Nodes.Find("Position", false).Length > 0)
                         {
-                            this.objectTreeNode.Nodes.RemoveAt(0);
+                            this.objectTreeNode.Nodes.Remove(this.objectTreeNode.Nodes.Find("Position", false)[0]);
                         }
                         this.objectTreeNode.Nodes.Add(positionCustomTreeNode);
 
