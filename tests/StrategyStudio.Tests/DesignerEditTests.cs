@@ -486,6 +486,28 @@ namespace StrategyStudio.Tests
                 File.WriteAllBytes(config, before);
             }
         }
+
+        [Fact]
+        public void BoldFontIsReadBackBold()
+        {
+            XmlNode node = XmlHandler.GetInstance4XML().GetCustomFontNode("Font", new Font(FontFamily.GenericSansSerif, 9, FontStyle.Bold), Color.Black);
+            Assert.True(new CustomFont(node, new CustomTreeNode("Font")).Bold);
+        }
+
+        [Fact]
+        public void StyleLockOnAConditionsLabelLeavesOtherPropertiesEditable()
+        {
+            EventCondition condition = new EventCondition();
+            try
+            {
+                global::UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(condition, "Label", true);
+                Assert.False(System.ComponentModel.TypeDescriptor.GetProperties(typeof(ControlEventButton))["ShapeImage"].IsReadOnly);
+            }
+            finally
+            {
+                global::UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(condition, "Label", false);
+            }
+        }
     }
 
     /// <summary>
