@@ -245,7 +245,7 @@ namespace DesignView.Dialogs
                 return;
             }
 
-            string action = cboAction.Text.Trim();
+            string action = cboAction.Text.Split('-')[0].Trim();
             string menuItem = txtMenuItem.Text;
             string rs = txtRS.Text;
 
