@@ -508,6 +508,50 @@ namespace StrategyStudio.Tests
                 global::UserDesign.SMGui.Utils.DTSTools.SetAttributeReadOnly(condition, "Label", false);
             }
         }
+
+        [Fact]
+        public void SubNamedLikeAnExistingOneKeepsItsDialogOpenForANewName()
+        {
+            TreeView tree = MainForm.xmlStuctureTreeControl.XmlStructureTreeView;
+            List<string> names = new List<string>();
+            Tools.Tests.Dialogs.While(() => Menu(tree, n => ((CustomTreeNode)n).XmlTreeViewNode4Structure.XmlObject is WorkSpacePart, "添加Sub"), f =>
+            {
+                PropertyGrid grid = All(f).OfType<PropertyGrid>().SingleOrDefault();
+                if (grid == null) return true;
+                // First the name of the sub the layout already has (its message box closed), then a new one.
+                Sub sub = (Sub)grid.SelectedObject;
+                names.Add(sub.SubID = sub.SplitterWndID = names.Count == 0 ? "Codes" : "Extra2");
+                Tools.Tests.Dialogs.CloseAll(() => All(f).OfType<Button>().Single(b => b.Name == "btnOK").PerformClick());
+                return false;
+            });
+            Assert.Equal(new[] { "Codes", "Extra2" }, names);
+            Assert.NotNull(Doc.SelectSingleNode("//sub[SubID='Extra2']"));
+        }
+
+        [Fact]
+        public void ChangeIntervalPickedFromTheActionListOpensItsIntervalMap()
+        {
+            Menu(Structure, Of(n => n.Text == "Graph"), "编辑图形");
+            GraphEditorControl editor = Editor<GraphEditorControl>();
+            ChartGraphObj chart = All(editor).OfType<ChartGraphObj>().Single();
+            DesignView.Dialogs.GraphActionDialog dialog = new DesignView.Dialogs.GraphActionDialog { Cec = editor, CurLay = chart.DicStock.Values.First().Lay };
+            dialog.InitInterface();
+            List<string> opened = new List<string>();
+            Tools.Tests.Dialogs.While(() => dialog.ShowDialog(), f =>
+            {
+                if (f != dialog) return true;
+                // The list's item "ChangeInterval -  修改分析周期(系统保留)" picked, then 添加.
+                ComboBox action = All(f).OfType<ComboBox>().Single(c => c.Name == "cboAction");
+                action.SelectedItem = action.Items.Cast<string>().Single(i => i.StartsWith("ChangeInterval"));
+                Tools.Tests.Dialogs.While(() => All(f).OfType<Button>().Single(b => b.Name == "btnAdd").PerformClick(), g =>
+                {
+                    opened.Add(g.GetType().Name);
+                    return true;
+                });
+                return true;
+            });
+            Assert.Equal(new[] { "ChangeIntervalDialog" }, opened);
+        }
     }
 
     /// <summary>
