@@ -552,6 +552,24 @@ namespace StrategyStudio.Tests
             });
             Assert.Equal(new[] { "ChangeIntervalDialog" }, opened);
         }
+
+        [Fact]
+        public void SplitterPaneSplitAgainOnTheRightSharesItsWidth()
+        {
+            Menu(Structure, Of(n => n.Text == "SplitterWndFrames"), "编辑界面分割");
+            SplitterEditorControl editor = Editor<SplitterEditorControl>();
+            // Quotes split in the middle, then its left half (which keeps the name) split in its middle again.
+            for (int i = 0; i < 2; i++)
+            {
+                Click(Item(editor, "addRightToolStripButton"));
+                CustomPanel pane = All(editor).OfType<CustomPanel>().First(p => p.Name == "Quotes" && p.Visible && p.Controls.Count == 0);
+                X(At(pane, new Point(pane.Width / 2, 10)) + " click 1");
+            }
+            Click(Item(editor, "saveToolStripButton"));
+            // Its three panes' shares of the frame: a quarter, a quarter and the half on the right.
+            Assert.Equal(new[] { 25, 25, 50 }, Doc.SelectNodes("//splitterWnd[@wndID='Quotes']/../splitterWnd").Cast<XmlNode>()
+                .Select(n => int.Parse(n.Attributes["colWidth"].Value.TrimEnd('%'))).OrderBy(w => w).ToArray());
+        }
     }
 
     /// <summary>
