@@ -331,8 +331,8 @@ namespace DesignView.CustomControls
                     childNode.Attributes["wndID"].Value = parentPanel.Controls[i].Name;
                     if (parentPanel.SubDockStyle == DockStyle.Top)//如果是横向
                     {
-                        // Row index counts from the far end: with controlCount 3, the pane at
-                        // index 4 gets row 1, index 2 gets row 2 and index 0 gets row 3.
+                        // Row index counts from the far end, from 0 as in the other writers of rows: with
+                        // controlCount 3, the pane at index 4 gets row 0, index 2 gets row 1 and index 0 gets row 2.
                         childNode.Attributes["rowIndex"].Value = string.Format("{0}", controlCount - i / 2 - 1);
                         // Share of the parent's height, rounded up to a whole percent; a 250-pixel
                         // pane in a 744-pixel parent gives 33.6, so 34. The rounded shares of one
