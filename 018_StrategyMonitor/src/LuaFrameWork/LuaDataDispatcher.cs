@@ -419,23 +419,23 @@ namespace LuaFrameWork
                 log.InfoFormat("EventID:{0},eventDataType,{1}eventData:{2}", eventID, eventDataType, eventData);
             }
 
+            // Like SubSendDataToListener, listeners are copied under the lock and called after it
+            // is released.
+            List<IEventListener> listeners = new List<IEventListener>();
+            lock (m_LuaDataListenerDic)
+            {
+                if (m_LuaDataListenerDic.ContainsKey(eventID))
+                {
+                    foreach (LuaListenerData listenerDataObject in m_LuaDataListenerDic[eventID].Values)
+                    {
+                        listeners.AddRange(listenerDataObject.ListenerList);
+                    }
+                }
+            }
             if (eventDataType.ToLower() == "RowOfLuaTable".ToLower())
             {
                 SSMessageContainer ssMsg = new SSMessageContainer(eventData);
                 ssMsg.EventID = eventID;
-                // Like SubSendDataToListener, listeners are copied under the lock and called
-                // after it is released.
-                List<IEventListener> listeners = new List<IEventListener>();
-                lock (m_LuaDataListenerDic)
-                {
-                    if (m_LuaDataListenerDic.ContainsKey(eventID))
-                    {
-                        foreach (LuaListenerData listenerDataObject in m_LuaDataListenerDic[eventID].Values)
-                        {
-                            listeners.AddRange(listenerDataObject.ListenerList);
-                        }
-                    }
-                }
                 foreach (IEventListener listener in listeners)
                 {
                     ProcCmd(ssMsg, listener);
@@ -444,17 +444,6 @@ namespace LuaFrameWork
             }
             else if (eventDataType.ToLower() == "luaTableScript".ToLower())
             {
-                List<IEventListener> listeners = new List<IEventListener>();
-                lock (m_LuaDataListenerDic)
-                {
-                    if (m_LuaDataListenerDic.ContainsKey(eventID))
-                    {
-                        foreach (LuaListenerData listenerDataObject in m_LuaDataListenerDic[eventID].Values)
-                        {
-                            listeners.AddRange(listenerDataObject.ListenerList);
-                        }
-                    }
-                }
                 foreach (IEventListener listener in listeners)
                 {
                     if (listener is OutEventListener)
