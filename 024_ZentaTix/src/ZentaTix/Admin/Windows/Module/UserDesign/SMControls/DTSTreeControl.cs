@@ -419,7 +419,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     }
                     oper.Append(chars[i]);
                 }
-                // Unlike GetRowFilterResult, the right side is trimmed here, so the string branch
+                // As in GetRowFilterResult, the right side is trimmed here, so the string branch
                 // can match an unquoted field name that had spaces around it.
                 oprandTwo = actionFilter.Substring(i).Trim();
             }
@@ -524,8 +524,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                 Dictionary<string, string> newRowDic = new Dictionary<string, string>();
                 foreach (global::StrategyMonitor.Server.SSMessageContainer.FieldInfo field in ssMsgContainer.FieldInfoDic.Values)
                 {
-                    // FieldValue.ToString() throws here if any field value is null.
-                    newRowDic[field.FieldName] = field.FieldValue.ToString();
+                    // A null field value is stored as an empty string.
+                    newRowDic[field.FieldName] = field.FieldValue == null ? string.Empty : field.FieldValue.ToString();
                 }
             }
             // The tree is updated through a second BeginInvoke, so UpdateTree runs in a later
@@ -643,13 +643,12 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     }
                     else
                     {
-                        // The first '|' replaces the running result instead of OR-ing into it, so
-                        // every condition before it (even one joined by '&') only affects the
-                        // outcome through that first term. Example: "a>1&b>2|c>3" gives
-                        // (b>2)||(c>3); a>1 is overwritten.
+                        // The first '|' joins its term into the running result with '&&' instead
+                        // of OR-ing it, so conditions before it joined by '&' are kept.
+                        // Example: "a>1&b>2|c>3" gives (a>1&&b>2)||(c>3).
                         if (normalizeFilter.IndexOf("|") == i)
                         {
-                            result = GetRowFilterResult(s.ToString(), dr);
+                            result = result && GetRowFilterResult(s.ToString(), dr);
                         }
                         else
                         {
@@ -718,7 +717,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                     }
                     oper.Append(chars[i]);
                 }
-                oprandTwo = rowFilter.Substring(i);
+                oprandTwo = rowFilter.Substring(i).Trim();
             }
             //去掉算符中间的空格  第一个操作数
             string strOprandOne = oprandOne.ToString().Trim();
@@ -923,8 +922,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                                     node.Image = null;
                                 }
                                 // Only last-level nodes get Msg. Parent nodes keep it null, and
-                                // the right-click filter, DealGraphParmar and the script accessors
-                                // read nodeInfo.Msg without checking it.
+                                // DealGraphParmar reads nodeInfo.Msg without checking it.
                                 ni.Msg = ssMsgContainer;//最后一级保存树节点的字段信息
                             }
                             this.UpdateNode(node, level + 1, ssMsgContainer);
@@ -1013,7 +1011,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         // Icon and colour can only be changed when the message already has a
                         // non-null value for the configured field; the value stored in the message
                         // is updated so that a later read sees it.
-                        if (tree.Icon != null && tree.Icon.Length > 0 && msg.FieldInfoDic.ContainsKey(tree.Icon) && msg.FieldInfoDic[tree.Icon].FieldValue != null)
+                        if (tree.Icon != null && tree.Icon.Length > 0 && msg != null && msg.FieldInfoDic.ContainsKey(tree.Icon) && msg.FieldInfoDic[tree.Icon].FieldValue != null)
                         {
                             //记录下当前值
                             msg.FieldInfoDic[tree.Icon].FieldValue = value;
@@ -1022,7 +1020,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         break;
                     case "FORECOLOR":
                         {
-                            if (tree.ForeColor != null && tree.ForeColor.Length > 0 && msg.FieldInfoDic.ContainsKey(tree.ForeColor) && msg.FieldInfoDic[tree.ForeColor].FieldValue != null)
+                            if (tree.ForeColor != null && tree.ForeColor.Length > 0 && msg != null && msg.FieldInfoDic.ContainsKey(tree.ForeColor) && msg.FieldInfoDic[tree.ForeColor].FieldValue != null)
                             {
 
                                 msg.FieldInfoDic[tree.ForeColor].FieldValue = value;
@@ -1048,7 +1046,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         switch (propertyName.ToUpper())
                         {
                             case "VALUE":
-                                if (msg.FieldInfoDic.ContainsKey(fieldName) && msg.FieldInfoDic[fieldName].FieldValue != null)
+                                if (msg != null && msg.FieldInfoDic.ContainsKey(fieldName) && msg.FieldInfoDic[fieldName].FieldValue != null)
                                 {
                                     msg.FieldInfoDic[fieldName].FieldValue = value;
                                 }
@@ -1084,14 +1082,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         result = node.Text;
                         break;
                     case "ICON":
-                        if (tree.Icon != null && tree.Icon.Length > 0 && msg.FieldInfoDic.ContainsKey(tree.Icon) && msg.FieldInfoDic[tree.Icon].FieldValue != null)
+                        if (tree.Icon != null && tree.Icon.Length > 0 && msg != null && msg.FieldInfoDic.ContainsKey(tree.Icon) && msg.FieldInfoDic[tree.Icon].FieldValue != null)
                         {
                             result = msg.FieldInfoDic[tree.Icon].FieldValue.ToString();
                         }
                         break;
                     case "FORECOLOR":
                         {
-                            if (tree.ForeColor != null && tree.ForeColor.Length > 0 && msg.FieldInfoDic.ContainsKey(tree.ForeColor) && msg.FieldInfoDic[tree.ForeColor].FieldValue != null)
+                            if (tree.ForeColor != null && tree.ForeColor.Length > 0 && msg != null && msg.FieldInfoDic.ContainsKey(tree.ForeColor) && msg.FieldInfoDic[tree.ForeColor].FieldValue != null)
                             {
                                 result = msg.FieldInfoDic[tree.ForeColor].FieldValue.ToString();
                                 result = result.Replace('.', ',');
@@ -1113,7 +1111,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                         switch (propertyName.ToUpper())
                         {
                             case "VALUE":
-                                if (msg.FieldInfoDic.ContainsKey(fieldName) && msg.FieldInfoDic[fieldName].FieldValue != null)
+                                if (msg != null && msg.FieldInfoDic.ContainsKey(fieldName) && msg.FieldInfoDic[fieldName].FieldValue != null)
                                 {
                                     result = msg.FieldInfoDic[fieldName].FieldValue.ToString();
                                 }
@@ -1153,7 +1151,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                                 if (filter != null && filter.Length > 0)
                                 {
                                     NodeInfo ni = node.Tag as NodeInfo;
-                                    item.Visible = this.GetActionFilterResult(filter, ni.Msg.FieldInfoDic);
+                                    item.Visible = this.GetActionFilterResult(filter, ni.Msg != null ? ni.Msg.FieldInfoDic : new Dictionary<string, global::StrategyMonitor.Server.SSMessageContainer.FieldInfo>());
                                 }
                             }
                         }
