@@ -35,6 +35,20 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
             ///先主动释放控件的引用
             if (disposing && !IsDisposed)
             {
+                if (layInformation != null)
+                {
+                    layInformation.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(LayInformation_PropertyChanged);
+                    if (layInformation.Table != null && layInformation.Table.TableActionList != null)
+                    {
+                        foreach (CommonAction one in layInformation.Table.TableActionList)
+                        {
+                            if (one.RightMenuItem != null)
+                            {
+                                one.RightMenuItem.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(RightMenuItem_PropertyChanged);
+                            }
+                        }
+                    }
+                }
                 tsddFile = null;
                 tsddView = null;
                 tsddCustom = null;
@@ -422,8 +436,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                                 {
                                     // DisplayStyle is compared case-insensitively here, but the
                                     // initial build matches only the exact "IMAGE". A null
-                                    // DisplayStyle throws at ToUpper.
-                                    if (one.RightMenuItem.DisplayStyle.ToUpper() == "IMAGE")
+                                    // DisplayStyle is treated as not "IMAGE".
+                                    if (one.RightMenuItem.DisplayStyle != null && one.RightMenuItem.DisplayStyle.ToUpper() == "IMAGE")
                                     {
                                         allToolStripDic[one.ActionName].DisplayStyle = ToolStripItemDisplayStyle.Image;
                                     }
