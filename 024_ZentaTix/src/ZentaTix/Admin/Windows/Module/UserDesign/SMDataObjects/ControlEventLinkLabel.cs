@@ -671,7 +671,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
                         // style node is attached to it.
                         CustomTreeNode customTreeNode = new CustomTreeNode("ActionReceiver");
                         if (objectTreeNode.Nodes.Find("ActionReceiver", false).Length > 0)
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("ActionReceiver");
                         objectTreeNode.Nodes.Add(customTreeNode);
                         this.ActionReceiver = new ActionReceiver(node, customTreeNode);
                         DTSTools.SetAttributeReadOnly(this, "ActionReceiver", true);
@@ -679,7 +679,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
                     case "INEVENT":
                         CustomTreeNode customTreeNode2 = new CustomTreeNode("InEvent");
                         if (objectTreeNode.Nodes.Find("InEvent", false).Length > 0)
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("InEvent");
                         objectTreeNode.Nodes.Add(customTreeNode2);
                         this.InEvent = new InEventInfo(node, customTreeNode2);
                         DTSTools.SetAttributeReadOnly(this, "InEvent", true);
@@ -687,7 +687,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
                     case "OUTEVENT":
                         CustomTreeNode customTreeNode3 = new CustomTreeNode("OutEvent");
                         if (objectTreeNode.Nodes.Find("OutEvent", false).Length > 0)
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("OutEvent");
                         objectTreeNode.Nodes.Add(customTreeNode3);
                         this.OutEvent = new IOEvent(node, customTreeNode3, null);
                         DTSTools.SetAttributeReadOnly(this, "OutEvent", true);
@@ -695,7 +695,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
                     case "POSITION":
                         CustomTreeNode customTreeNode4 = new CustomTreeNode("Position");
                         if (objectTreeNode.Nodes.Find("Position", false).Length > 0)
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("Position");
                         objectTreeNode.Nodes.Add(customTreeNode4);
                         this.Position = new Position(node, customTreeNode4);
                         DTSTools.SetAttributeReadOnly(this, "Position", true);
@@ -715,7 +715,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
                     case "FONT":
                         CustomTreeNode customTreeNode5 = new CustomTreeNode("Font");
                         if (objectTreeNode.Nodes.Find("Font", false).Length > 0)
-                            objectTreeNode.Nodes.RemoveAt(0);
+                            objectTreeNode.Nodes.RemoveByKey("Font");
                         objectTreeNode.Nodes.Add(customTreeNode5);
                         this.Font = new CustomFont(node, customTreeNode5);
                         DTSTools.SetAttributeReadOnly(this, "Font", true);
