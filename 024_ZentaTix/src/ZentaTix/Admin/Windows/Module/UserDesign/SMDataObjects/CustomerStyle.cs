@@ -113,8 +113,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
         }
 
         /// <summary>
-        /// Assumes an is set and holds name and content children. Each call appends another CDATA
-        /// section to the content node, without clearing what is already there.
+        /// Assumes an is set and holds name and content children. Each call replaces the children
+        /// of the content node with a single CDATA section.
         /// </summary>
         public override void WriteXmlNode()
         {
@@ -124,6 +124,10 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects
             node.InnerText = this.Name;
 
             node = xmlHandler.GetXmlNode(an, "content");
+            while (node.HasChildNodes)
+            {
+                node.RemoveChild(node.FirstChild);
+            }
             XmlCDataSection dataSection = an.OwnerDocument.CreateCDataSection(content);
             node.AppendChild(dataSection);
         }
