@@ -916,7 +916,10 @@ namespace LuaFrameWork.LocalLuaVM
             Thread thread = new Thread(pts);
             thread.IsBackground = true;
             // The run flag is set before Start so that Loop finds its entry on its first check.
-            this.m_threadIDRunFlagDic[thread.ManagedThreadId] = true;
+            lock (this.m_threadIDRunFlagDic)
+            {
+                this.m_threadIDRunFlagDic[thread.ManagedThreadId] = true;
+            }
             thread.Start(new object[] { interval, methodNames });
 
             if (this.threadDic.ContainsKey(name))
@@ -953,7 +956,10 @@ namespace LuaFrameWork.LocalLuaVM
                             {
                                 if (thread.IsAlive)
                                 {
-                                    this.m_threadIDRunFlagDic[thread.ManagedThreadId] = false;
+                                    lock (this.m_threadIDRunFlagDic)
+                                    {
+                                        this.m_threadIDRunFlagDic[thread.ManagedThreadId] = false;
+                                    }
                                 }
                             }
                         }
@@ -1072,6 +1078,14 @@ namespace LuaFrameWork.LocalLuaVM
             this.Execute(o[0].ToString(), o[1] as string[]);
         }
 
+        private bool IsTimerThreadRunning(int threadID)
+        {
+            lock (this.m_threadIDRunFlagDic)
+            {
+                return this.m_threadIDRunFlagDic[threadID];
+            }
+        }
+
         /// <summary>
         /// Timer thread body. The argument is { interval string, method name array }. The thread
         /// sleeps for the interval in milliseconds and then queues every method onto the UI thread.
@@ -1088,7 +1102,7 @@ namespace LuaFrameWork.LocalLuaVM
                 // The loop is controlled by this thread's entry in m_threadIDRunFlagDic.
                 // StopTimerByName sets that entry to false, and the loop ends after the current
                 // sleep.
-                while (this.m_threadIDRunFlagDic[System.Threading.Thread.CurrentThread.ManagedThreadId])
+                while (IsTimerThreadRunning(System.Threading.Thread.CurrentThread.ManagedThreadId))
                 {
                     System.Threading.Thread.Sleep(interval);
                     string[] services = o[1] as string[];
