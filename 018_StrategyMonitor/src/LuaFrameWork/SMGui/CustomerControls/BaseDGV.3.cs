@@ -1110,10 +1110,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     if (c == '&')
                     {
                         returnFlag = returnFlag && GetRowFilterResult(sb.ToString(), dr);
-                        // The first '|' replaces the result with the segment before it instead of
-                        // combining it, because returnFlag still holds its initial true there and
-                        // true || x would always be true. For "A|B" this gives A here, then A || B
-                        // at the end.
+                        // The first '|' joins the segment before it with '&&', as that segment
+                        // ends the '&' chain and returnFlag starts true (true || x would always
+                        // be true). For "A&B|C" this gives A && B there, then (A && B) || C.
                         sb = new StringBuilder();
                         andFlag = true;
                         continue;
@@ -1122,7 +1121,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                     {
                         if (leftStr.IndexOf("|") == i)
                         {
-                            returnFlag = GetRowFilterResult(sb.ToString(), dr);
+                            returnFlag = returnFlag && GetRowFilterResult(sb.ToString(), dr);
                         }
                         else
                         {

@@ -1744,13 +1744,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 }
                 else//遇到"|"
                 {
-                    // The first '|' in the string discards everything accumulated so far and
-                    // restarts from the left operand alone, so "a&b|c" evaluates as (b)|c, not
-                    // (a&b)|c. Evaluation is strictly left to right with no precedence and no
-                    // parentheses.
+                    // The first '|' in the string joins its left operand into what was
+                    // accumulated with '&&', so "a&b|c" evaluates as (a&b)|c. Evaluation is
+                    // strictly left to right with no precedence and no parentheses.
                     if (filtString.IndexOf("|") == i)
                     {
-                        flagAll = GetRowFilterResult(sb.ToString(), dr);
+                        flagAll = flagAll && GetRowFilterResult(sb.ToString(), dr);
                     }
                     else
                     {
@@ -1828,7 +1827,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         break;
                     }
                 }
-                field2 = rowFilter.Substring(i);
+                field2 = rowFilter.Substring(i).Trim();
             }
 
             string field1 = sbField1.ToString().Trim();
