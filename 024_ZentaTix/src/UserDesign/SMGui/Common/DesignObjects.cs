@@ -290,7 +290,7 @@ namespace UserDesign.SMGui.Common
           case "FIELDMAP":
             CustomTreeNode relationTreeNode = new CustomTreeNode("FieldMap");
             if (objectTreeNode.Nodes.Find("FieldMap", false).Length>0)
-              objectTreeNode.Nodes.RemoveAt(0);
+              objectTreeNode.Nodes.RemoveByKey("FieldMap");
             objectTreeNode.Nodes.Add(relationTreeNode);
 
             FieldMap = XmlHandler.GetInstance4XML().GetFieldMap(subNode, fieldMap, relationTreeNode);
@@ -300,7 +300,7 @@ namespace UserDesign.SMGui.Common
           case "KEYFIELDINDEX":
             KeyFieldIndex = nodeValue;
             if (objectTreeNode.Nodes.Find("KeyFieldIndex", false).Length>0)
-              objectTreeNode.Nodes.RemoveAt(0);
+              objectTreeNode.Nodes.RemoveByKey("KeyFieldIndex");
             objectTreeNode.Nodes.Add("KeyFieldIndex");
 
             Utils.DTSTools.SetAttributeReadOnly(this, "KeyFieldIndex", true);
