@@ -509,7 +509,10 @@ namespace SMLibrary.SMGui.Utils
             // The run flag is keyed by ManagedThreadId, which is set when the Thread is
             // constructed. It must be stored before Start so the first loop check finds it instead
             // of throwing KeyNotFoundException.
-            m_threadIDRunFlagDic[t.ManagedThreadId] = true;
+            lock (m_threadIDRunFlagDic)
+            {
+                m_threadIDRunFlagDic[t.ManagedThreadId] = true;
+            }
             t.Start(new object[] { interval, functionsStrArr });
 
             // A repeated name adds another thread under the same key; stopping that name stops all
@@ -549,7 +552,10 @@ namespace SMLibrary.SMGui.Utils
                         {
                             // This only clears the flag. The thread ends after its current sleep
                             // and any round already queued on the UI thread still runs.
-                            this.m_threadIDRunFlagDic[t.ManagedThreadId] = false;
+                            lock (this.m_threadIDRunFlagDic)
+                            {
+                                this.m_threadIDRunFlagDic[t.ManagedThreadId] = false;
+                            }
                         }
                     }
                 }
@@ -571,11 +577,22 @@ namespace SMLibrary.SMGui.Utils
                         {
                             if (t != null && t.IsAlive)
                             {
-                                this.m_threadIDRunFlagDic[t.ManagedThreadId] = false;
+                                lock (this.m_threadIDRunFlagDic)
+                                {
+                                    this.m_threadIDRunFlagDic[t.ManagedThreadId] = false;
+                                }
                             }
                         }
                     }
                 }
+            }
+        }
+
+        private bool IsTimerThreadRunning(int threadID)
+        {
+            lock (m_threadIDRunFlagDic)
+            {
+                return m_threadIDRunFlagDic[threadID];
             }
         }
 
@@ -594,7 +611,7 @@ namespace SMLibrary.SMGui.Utils
                 // does not apply and Sleep(0) only yields between rounds.
                 int.TryParse(objArr[0].ToString(), out interval);
 
-                while (this.loopFlag && m_threadIDRunFlagDic[Thread.CurrentThread.ManagedThreadId] == true)
+                while (this.loopFlag && IsTimerThreadRunning(Thread.CurrentThread.ManagedThreadId))
                 {
                     // The sleep comes before the first call, so the first call happens one
                     // interval after registration. The run flag is read only at the top of the
