@@ -1244,7 +1244,15 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
         private void CustomerAccountQuery_Load(object sender, EventArgs e)
         {
-
+            // The accounts are asked for in the constructor, so their replies may come before the
+            // handle exists; those were only stored, and are listed now.
+            lock (lockThis)
+            {
+                if (accountMsg.Count > 0)
+                {
+                    SetAccountCode();
+                }
+            }
         }
 
         /// <summary>
