@@ -121,12 +121,12 @@ end
 ');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('CrossOver', 'True when the first value is above the second', 'Signals', 'demo', '0');
 INSERT OR IGNORE INTO StandInFunctionTable VALUES ('Spread', 'Price difference of two quotes', 'Prices', 'admin', '1');
--- issue 19: the admin demo reads and writes his own account's strategies (the strategy assignment
+-- The admin demo reads and writes his own account's strategies (the strategy assignment
 -- wizard lists the users the admin may read).
 INSERT INTO UserAccessTable (UserID, AccessUserID, ReadRight, WriteRight, ReserveString, CreateTime, TimeStamp, CreateUser)
   SELECT 'demo', 'demo', '1', '1', '', '2024-01-02 09:00:00', '2024-01-02 09:00:00', 'admin'
   WHERE NOT EXISTS (SELECT 1 FROM UserAccessTable WHERE UserID = 'demo' AND AccessUserID = 'demo');
--- issue 18: the index future the stand-in quotes, as the reference data names it.
+-- The index future the stand-in quotes, as the reference data names it.
 INSERT OR IGNORE INTO IssueMasterTable (IssueCode, IssueShortName, IssueShortLocalName, ProductCode, Currency, PriorMarket, UnderlyingAssetCode, Tick, ContractSize, TimeStamp)
   VALUES ('IF2401', 'IF2401', '沪深300指数期货2401', '31', 'CNY', 'CF', 'IF', 0.2, 300, '2024-01-02 09:00:00');
 INSERT OR IGNORE INTO MarketCodeTable VALUES ('CF', 'CFFEX', '中金所', 'CFFEX', '中金', 'China Financial Futures Exchange', '中国金融期货交易所', '2024-01-02 09:00:00');
@@ -216,7 +216,7 @@ RegistOutEvent("$PortfolioID", "$StrategyID", "$VersionID", "PositionEvent", "",
   </workSpace>
 </allWorkSpace>
 ');
--- issue 25: LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
+-- LoginSS's kick-out, log-out and the monitor's log-in check. The server's settings turn on the
 -- kick-out of a user's earlier log-ins and the strategy monitor's check with LoginSS; the log-in strategy
 -- lists the out-event UserKickOut and the in-event UserLogout that the control bar looks for before it
 -- registers for the one and sends the other.
@@ -226,11 +226,11 @@ INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserKickOut', 'OUT', 0, 'A l
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserKickOut');
 INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'UserLogout', 'IN', 0, 'The user logs out'
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'UserLogout');
--- issue 34: LoginSS takes the refresh of a user's cash data (RefreshUserCashData), which a password change sends once
+-- LoginSS takes the refresh of a user's cash data (RefreshUserCashData), which a password change sends once
 -- LoginSS lists it.
 INSERT INTO DTSEventTable SELECT 'LoginSS', '1_1', 'RefreshUserCashData', 'IN', 0, 'Refreshes the user''s cash data'
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventTable WHERE StrategyID = 'LoginSS' AND EventID = 'RefreshUserCashData');
--- issue 17b: a trader panel in S1001's monitor. The available fund of the demo user's account, from which the strategy
+-- A trader panel in S1001's monitor. The available fund of the demo user's account, from which the strategy
 -- server works out the panel's buyable lots, and S1001's order in-event (PlaceOrder), as the panel's buy or sell fills it.
 INSERT INTO FundStatusTable (AccountCode, UserID, OvernightDate, AvailableFund) SELECT 'A001', 'demo', '20240131', 1000000
   WHERE NOT EXISTS (SELECT 1 FROM FundStatusTable WHERE AccountCode = 'A001');
@@ -243,14 +243,14 @@ INSERT INTO DTSEventFieldTable SELECT * FROM (
   UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Quantity', 'int', 4, '0', '0', 'Lots'
   UNION ALL SELECT 'S1001', '1', 'PlaceOrder', 'Price', 'double', 8, '0', '0', 'Limit price')
   WHERE NOT EXISTS (SELECT 1 FROM DTSEventFieldTable WHERE StrategyID = 'S1001' AND EventID = 'PlaceOrder');
--- issue 14c: a home-page template image the Studio's maintenance dialog fetches for its module icons (a 2x2 PNG)
+-- A home-page template image the Studio's maintenance dialog fetches for its module icons (a 2x2 PNG)
 INSERT OR IGNORE INTO gdts_homepageimage VALUES ('module.png', X'89504E470D0A1A0A0000000D4948445200000002000000020802000000FDD49A730000001049444154789C6350687800440C100A00270E06017E6F21960000000049454E44AE426082');
--- issue 14: S1002's published strategy has a version history; its server-run monitor, with no layout submitted for
+-- S1002's published strategy has a version history; its server-run monitor, with no layout submitted for
 -- P1.S1002.1 (G37 answers "No layout"), loads lua/sysss/UIXmlFiles/vmlua/<StrategyGUID>_<its user version>.xml.
 INSERT INTO gdts_strategyversionhistory (StrategyGUID, StrategyVersion, StrategyZIPFileName, Description, CreateTime)
   SELECT '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c', '1', '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c.zip', 'First release', '2024-01-02 09:00:00'
   WHERE NOT EXISTS (SELECT 1 FROM gdts_strategyversionhistory WHERE StrategyGUID = '7c1e5a3b9d2f4e6a8b0c1d2e3f4a5b6c');
--- issue 62: S1001's account statement. Its query (QueryStatement: DateTime yyyyMMdd or yyyyMM, AccountCode, DateType 1 day or
+-- S1001's account statement. Its query (QueryStatement: DateTime yyyyMMdd or yyyyMM, AccountCode, DateType 1 day or
 -- 2 month) and the out-event that lists its users' accounts for the statement's 资产账号 (StatementAccount); a second account
 -- of the demo user and a day before the last of the first account, each with its fund.
 INSERT INTO DTSEventTable SELECT 'S1001', '1', 'QueryStatement', 'IN', 0, 'The account statement of a day or month'

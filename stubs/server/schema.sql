@@ -131,11 +131,11 @@ CREATE TABLE IF NOT EXISTS StandInInEventTable (PortfolioID TEXT, StrategyID TEX
 CREATE TABLE IF NOT EXISTS StandInCodeTable (CodeType TEXT, CodeID TEXT, VersionID INTEGER, UserID TEXT, CommitTime TEXT, Message TEXT,
   Code TEXT, PRIMARY KEY (CodeType, CodeID, VersionID));
 CREATE TABLE IF NOT EXISTS StandInFunctionTable (FunctionName TEXT PRIMARY KEY, Description TEXT, Category TEXT, UserID TEXT, PublicType TEXT);
--- issue 19: the monitor control's licence seats in use (the licence manager lists and frees them;
+-- The monitor control's licence seats in use (the licence manager lists and frees them;
 -- no licence is kept here: DTSLicenseDataTable stays empty, so no key is known).
 CREATE TABLE IF NOT EXISTS DTSVerifyLicenseTable (LicenseKey TEXT, LoginUserID TEXT, LoginTime TEXT, LastHeartBeatTime TEXT, CPUID TEXT, SessionID TEXT);
 CREATE TABLE IF NOT EXISTS DTSLicenseDataTable (LicenseOrgID TEXT, LicenseKey TEXT, CreateTime TEXT, EffectiveDays INTEGER);
--- issue 18: the reference data the control bar caches at log-in (DB\*.xml, refreshed by TimeStamp).
+-- The reference data the control bar caches at log-in (DB\*.xml, refreshed by TimeStamp).
 CREATE TABLE IF NOT EXISTS IssueMasterTable (IssueCode TEXT PRIMARY KEY, IssueShortName TEXT, IssueShortLocalName TEXT, IssueLongName TEXT,
   IssueLongLocalName TEXT, ProductCode TEXT, Currency TEXT, MarketSectorCode TEXT, PriorMarket TEXT, UnderlyingAssetCode TEXT, PutCall TEXT,
   ContractMonth TEXT, OtherContractMonth TEXT, StrikePrice REAL, ExpirationDate TEXT, FaceValue REAL, EstimateFaceValue REAL,
@@ -150,5 +150,5 @@ CREATE TABLE IF NOT EXISTS ProductMasterTable (ProductCode TEXT, MarketCode TEXT
 CREATE TABLE IF NOT EXISTS IndexHeaderTable (IndexCode TEXT PRIMARY KEY, IndexShortLocalName TEXT, TimeStamp TEXT);
 CREATE TABLE IF NOT EXISTS PriceTickTable (ProductCode TEXT, MarketCode TEXT, UnderlyingAssetCode TEXT, LowerRange REAL, UpperRange REAL,
   Tick REAL, ReserveString TEXT, TimeStamp TEXT);
--- issue 14: the USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
+-- The USB keys bound to users (InitET99Form.cs, LoginDialog_Web.cs, FrmModifyPassword.cs); ships empty, no key is bound:
 CREATE TABLE IF NOT EXISTS dtsuseridusbinfo (DTSUserID TEXT, USBPID TEXT, USBKeyID INTEGER, USBSN TEXT, USBSOPIN TEXT, USBUserPIN TEXT);

@@ -62,7 +62,7 @@ namespace VELRITOR.Tests
         [Fact]
         public void AUserSettingTypedInTheGridIsSavedOnTheServer()
         {
-            using (LauncherStart start = new LauncherStart("", null, "insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'issue 34')"))
+            using (LauncherStart start = new LauncherStart("", null, "insert into gdts_usersettings values ('demo', 'T34', 'ControlBarStyle', '1', 'control bar style')"))
             {
                 Click(Started(), 158, 35);   // 系统
                 Type("", "Down Down Down Down Return");   // 用户设置
