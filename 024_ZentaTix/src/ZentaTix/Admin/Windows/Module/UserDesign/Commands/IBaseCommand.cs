@@ -1,18 +1,23 @@
-using System;
-using System.Windows.Forms;
-using system = System;
-
 namespace ZentaTix.Admin.Windows.Module.UserDesign.Commands
 {
     /// <summary>
-    /// 命令基类
+    /// 命令接口
     /// </summary>
     public interface IBaseCommand
     {
         /// <summary>
-        /// Matches the EventHandler signature, so a command can be hooked straight to a control
-        /// event.
+        /// 执行命令
         /// </summary>
-        void Execute(system.Object sender, system.EventArgs e);
+        void Execute();
+
+        /// <summary>
+        /// 撤销命令
+        /// </summary>
+        void Undo();
+
+        /// <summary>
+        /// 重做命令
+        /// </summary>
+        void Redo();
     }
 }
