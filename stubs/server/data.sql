@@ -142,7 +142,7 @@ INSERT OR IGNORE INTO MarketCodeTable VALUES ('SH', 'SSE', '上证', 'SSE', '上
 INSERT INTO ProductMasterTable SELECT '10', 'SH', '', -2, '2024-01-03 09:00:00' WHERE NOT EXISTS (SELECT 1 FROM ProductMasterTable WHERE ProductCode = '10');
 -- S1001's monitor layout (G37/G19, Server/ChartAnswers.cs), its lays taking the out-events of the monitor's own strategy
 -- ($PortfolioID/$StrategyID/$VersionID, as the designer sets a lay): the StockChartX chart of its bars (lay type 1), the position
--- table of its PositionEvent out-events (a HeadName without ColumnWidth is a hidden column, BaseDGV.2.cs:329), the standard
+-- table of its PositionEvent out-events (a HeadName without ColumnWidth is a hidden column, BaseDGV.InitComponents.cs:329), the standard
 -- trader panel (its buy or sell goes to S1001 as its PlaceOrder in-event), the account statement (report 1: S1001 answers
 -- QueryStatement with Statement and lists its users' accounts as StatementAccount, Server/TraderAnswers.cs) and the password change (功能 → 修改密码: ModifyPassWordMenu).
 INSERT OR IGNORE INTO StandInCodeTable VALUES ('3', 'P1.S1001.1', 1, 'demo', '2024-01-02 09:00:00', 'Moving average cross', '<?xml version="1.0" encoding="utf-8"?>

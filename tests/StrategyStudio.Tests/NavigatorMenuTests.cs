@@ -133,7 +133,7 @@ namespace StrategyStudio.Tests
         [Fact]
         public void ACategoryNameTypedOverTheSelectedOneIsMadeAndPicked()
         {
-            // The category picker as the navigator's download opens it (MainForm.3.cs), with its first category selected.
+            // The category picker as the navigator's download opens it (MainForm.XmlAndMenuHandlers.cs), with its first category selected.
             System.Data.DataTable categories = new System.Data.DataTable();
             categories.Columns.Add("Name");
             categories.Rows.Add("策略收藏夹");

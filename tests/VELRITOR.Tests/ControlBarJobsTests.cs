@@ -142,7 +142,7 @@ namespace VELRITOR.Tests
         {
             IntPtr kept = CallBackClass.MainControlFormHanlde;
             CallBackClass.MainControlFormHanlde = session.Bar.Handle;   // as the bar's Load sets it
-            Set("m_isLoginSuccess", true);   // as the bar's Login(false, true) returns it (MainControlBarForm.7.cs:589)
+            Set("m_isLoginSuccess", true);   // as the bar's Login(false, true) returns it (MainControlBarForm.LoadAndLogin.cs:594)
             try
             {
                 Call("UpdateDBData");   // the reference data the bar's Load has loaded once connected

@@ -181,7 +181,7 @@ namespace WebService.Tests
             remove("toolStripButtonDeleteStandardModule", "dataGridViewModule", name + "M");
             remove("toolStripButtonDeleteSolution", "dataGridViewSolution", name + "S");
             // Left undisposed: Mono's grids change their selection while the dialog is disposed, after the role tree has
-            // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.2.cs:474).
+            // gone, and the refreshes read the tree's null SelectedNode (MaintenanceDialog.FrmSolution.cs:565, MaintenanceDialog.ModuleUsersAndStrategies.cs:474).
             dialog.Hide();
         }
 
