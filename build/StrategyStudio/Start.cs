@@ -1,4 +1,4 @@
-// StrategyStudio.exe's entry: the IDE's Main is DesignView.Program (024_ZentaTix/src/DesignView/Program.cs),
+// StrategyStudio.exe's entry: the IDE's Main is DesignView.Program (src/LuaFrameWork/DesignView/Program.cs),
 // built into the core beside the MainForm that sets its exit flag; this exe only starts it.
 using System;
 
