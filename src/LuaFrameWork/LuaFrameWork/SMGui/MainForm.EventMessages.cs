@@ -171,12 +171,12 @@ namespace LuaFrameWork.SMGui
                         // error.
                         if (base.IsHandleCreated && !base.IsDisposed && ParObject is object[] && ParObject != null)
                         {
-                            object[] array = (object[])ParObject;
-                            if (array.Length == 3 && array[0] is XmlHandler && array[2] is bool)
+                            object[] initArgs = (object[])ParObject;
+                            if (initArgs.Length == 3 && initArgs[0] is XmlHandler && initArgs[2] is bool)
                             {
-                                XmlHandler xmlHandler = array[0] as XmlHandler;
-                                object enPluginMap = array[1];
-                                bool isInit = (bool)array[2];
+                                XmlHandler xmlHandler = initArgs[0] as XmlHandler;
+                                object enPluginMap = initArgs[1];
+                                bool isInit = (bool)initArgs[2];
                                 // Form setup is marshalled to the UI thread with BeginInvoke
                                 // because this method runs off it and blocks.
                                 BeginInvoke(new SubInitFormDel(subInitForm), xmlHandler, enPluginMap, isInit);
@@ -305,14 +305,14 @@ namespace LuaFrameWork.SMGui
                             // The modal filter has the form "field=value". The field name is added
                             // to the requested fields so that dealWithModal can compare it in the
                             // reply. A filter without "=" adds nothing.
-                            string text = systemDataHandler.XmlHandler.GetModalReportConfig().Filter;
-                            if (text.IndexOf("=") != -1)
+                            string modalFilter = systemDataHandler.XmlHandler.GetModalReportConfig().Filter;
+                            if (modalFilter.IndexOf("=") != -1)
                             {
-                                string[] array = text.Split(new string[1]
+                                string[] filterParts = modalFilter.Split(new string[1]
                                 {
                                     "="
                                 }, StringSplitOptions.None);
-                                sSEventFieldInfo.FieldNameList.Add(array[0]);
+                                sSEventFieldInfo.FieldNameList.Add(filterParts[0]);
                             }
                             lock (CallBackClass.EventFieldInfoDic)
                             {
@@ -409,12 +409,12 @@ namespace LuaFrameWork.SMGui
                         if (base.IsHandleCreated && !base.IsDisposed)
                         {
                             // InitForm receives {true, 0} as its parameter array.
-                            object obj = new object[2]
+                            object initFormArgs = new object[2]
                             {
                                 true,
                                 0
                             };
-                            BeginInvoke(new LoadMainFormDelegate(InitForm), obj);
+                            BeginInvoke(new LoadMainFormDelegate(InitForm), initFormArgs);
                         }
                     }
                     catch (Exception ex)
@@ -491,13 +491,13 @@ namespace LuaFrameWork.SMGui
             string popupDialogCondition = apd.PopupDialogCondition;
             if (GetActionFilterResult(popupDialogCondition, ssMsgContainer.FieldInfoDic))
             {
-                int num = apd.ActionReceiver.ReceiverObject.IndexOf(".");
+                int dotIndex = apd.ActionReceiver.ReceiverObject.IndexOf(".");
                 // The dialog name is the text after the first ".". For example, "Form.Dlg" gives
                 // "Dlg". With no "." (IndexOf gives -1), the whole string is used.
-                string text = apd.ActionReceiver.ReceiverObject.Substring(num + 1, apd.ActionReceiver.ReceiverObject.Length - num - 1);
-                if (GetDialogWorkSpace(Guid).ShowOneEventDialogs.ContainsKey(text))
+                string dialogName = apd.ActionReceiver.ReceiverObject.Substring(dotIndex + 1, apd.ActionReceiver.ReceiverObject.Length - dotIndex - 1);
+                if (GetDialogWorkSpace(Guid).ShowOneEventDialogs.ContainsKey(dialogName))
                 {
-                    EventDialog eventDialog = (EventDialog)GetDialogWorkSpace(Guid).ShowOneEventDialogs[text];
+                    EventDialog eventDialog = (EventDialog)GetDialogWorkSpace(Guid).ShowOneEventDialogs[dialogName];
                     eventDialog.Close();
                 }
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
@@ -508,11 +508,11 @@ namespace LuaFrameWork.SMGui
                     // keyed by the map's field name.
                     if (value.Param.StartsWith("Me."))
                     {
-                        string text2 = value.Param.Substring(3);
-                        if (ssMsgContainer.FieldInfoDic.ContainsKey(text2))
+                        string fieldName = value.Param.Substring(3);
+                        if (ssMsgContainer.FieldInfoDic.ContainsKey(fieldName))
                         {
-                            SSMessageContainer.FieldInfo fieldInfo = ssMsgContainer.FieldInfoDic[text2];
-                            dictionary[text2] = fieldInfo.FieldValue.ToString();
+                            SSMessageContainer.FieldInfo fieldInfo = ssMsgContainer.FieldInfoDic[fieldName];
+                            dictionary[fieldName] = fieldInfo.FieldValue.ToString();
                         }
                     }
                     else
@@ -554,13 +554,12 @@ namespace LuaFrameWork.SMGui
                 // A ReplyStatus of "0" accepts the login. "1" disables the form and closes it. Any
                 // other value changes neither flag, but still wakes the waiting thread.
                 SSMessageContainer.FieldInfo fieldInfo = ssMsgContainer.FieldInfoDic["ReplyStatus"];
-                string text = fieldInfo.FieldValue.ToString();
-                string text2 = text;
-                if (text2 == "0")
+                string replyStatus = fieldInfo.FieldValue.ToString();
+                if (replyStatus == "0")
                 {
                     isValid = true;
                 }
-                else if (text2 == "1")
+                else if (replyStatus == "1")
                 {
                     MainFormCanBeUse(false);
                     isValid = false;
@@ -595,23 +594,22 @@ namespace LuaFrameWork.SMGui
                             // example, "a#1;b#2" stores a=1 and b=2. The split happens at the
                             // first "#", so "k#x#y" stores k="x#y". Pairs without "#" are skipped,
                             // and later keys overwrite earlier ones.
-                            string[] array = value.FieldValue.ToString().Split(new char[1]
+                            string[] pairs = value.FieldValue.ToString().Split(new char[1]
                             {
                                 ';'
                             }, StringSplitOptions.RemoveEmptyEntries);
-                            if (array != null && array.Length > 0)
+                            if (pairs != null && pairs.Length > 0)
                             {
-                                string[] array2 = array;
-                                foreach (string text3 in array2)
+                                foreach (string pair in pairs)
                                 {
-                                    if (text3 != null)
+                                    if (pair != null)
                                     {
-                                        int num = text3.IndexOf("#");
-                                        if (num != -1)
+                                        int hashIndex = pair.IndexOf("#");
+                                        if (hashIndex != -1)
                                         {
-                                            string key = text3.Substring(0, num);
-                                            string value2 = text3.Substring(num + 1);
-                                            systemDataHandler.CommonParamDic[key] = value2;
+                                            string key = pair.Substring(0, hashIndex);
+                                            string pairValue = pair.Substring(hashIndex + 1);
+                                            systemDataHandler.CommonParamDic[key] = pairValue;
                                         }
                                     }
                                 }
@@ -662,26 +660,26 @@ namespace LuaFrameWork.SMGui
             {
                 return true;
             }
-            StringBuilder stringBuilder = new StringBuilder();
-            StringBuilder stringBuilder2 = new StringBuilder();
-            string text = string.Empty;
-            char[] array = filterCondition.ToCharArray();
-            if (array != null && array.Length > 0)
+            StringBuilder fieldBuilder = new StringBuilder();
+            StringBuilder operatorBuilder = new StringBuilder();
+            string valueText = string.Empty;
+            char[] chars = filterCondition.ToCharArray();
+            if (chars != null && chars.Length > 0)
             {
                 int i;
                 // char.IsSymbol is true for "<", "=" and ">" but not for "!", which is why "!" is
                 // tested separately.
-                for (i = 0; i < array.Length && !char.IsSymbol(array[i]) && array[i] != '!'; i++)
+                for (i = 0; i < chars.Length && !char.IsSymbol(chars[i]) && chars[i] != '!'; i++)
                 {
-                    stringBuilder.Append(array[i]);
+                    fieldBuilder.Append(chars[i]);
                 }
-                for (; i < array.Length && (char.IsSymbol(array[i]) || array[i] == '!'); i++)
+                for (; i < chars.Length && (char.IsSymbol(chars[i]) || chars[i] == '!'); i++)
                 {
-                    stringBuilder2.Append(array[i]);
+                    operatorBuilder.Append(chars[i]);
                 }
-                text = filterCondition.Substring(i).Trim();
+                valueText = filterCondition.Substring(i).Trim();
             }
-            string key = stringBuilder.ToString().Trim();
+            string key = fieldBuilder.ToString().Trim();
             SSMessageContainer.FieldInfo fieldInfo = fieldInfoDic[key];
             switch (fieldInfo.FieldType)
             {
@@ -690,81 +688,81 @@ namespace LuaFrameWork.SMGui
                 // counts as 0. An unknown operator gives false.
                 case 0:
                     {
-                        int result2 = 0;
-                        int.TryParse(text, out result2);
-                        int num2 = (int)fieldInfo.FieldValue;
-                        string a = stringBuilder2.ToString();
-                        if (a == "<")
+                        int intOperand = 0;
+                        int.TryParse(valueText, out intOperand);
+                        int fieldInt = (int)fieldInfo.FieldValue;
+                        string op = operatorBuilder.ToString();
+                        if (op == "<")
                         {
-                            result = (num2 < result2);
+                            result = (fieldInt < intOperand);
                         }
-                        else if (a == ">")
+                        else if (op == ">")
                         {
-                            result = (num2 > result2);
+                            result = (fieldInt > intOperand);
                         }
-                        else if (a == "=" || a == "==")
+                        else if (op == "=" || op == "==")
                         {
-                            result = (num2 == result2);
+                            result = (fieldInt == intOperand);
                         }
-                        else if (a == ">=")
+                        else if (op == ">=")
                         {
-                            result = (num2 >= result2);
+                            result = (fieldInt >= intOperand);
                         }
-                        else if (a == "<=")
+                        else if (op == "<=")
                         {
-                            result = (num2 <= result2);
+                            result = (fieldInt <= intOperand);
                         }
-                        else if (a == "!=")
+                        else if (op == "!=")
                         {
-                            result = (num2 != result2);
+                            result = (fieldInt != intOperand);
                         }
                         break;
                     }
                 case 1:
                     {
-                        double result3 = 0.0;
-                        double.TryParse(text, out result3);
-                        double num3 = (double)fieldInfo.FieldValue;
-                        string a = stringBuilder2.ToString();
-                        if (a == "<")
+                        double doubleOperand = 0.0;
+                        double.TryParse(valueText, out doubleOperand);
+                        double fieldDouble = (double)fieldInfo.FieldValue;
+                        string op = operatorBuilder.ToString();
+                        if (op == "<")
                         {
-                            result = (num3 < result3);
+                            result = (fieldDouble < doubleOperand);
                         }
-                        else if (a == ">")
+                        else if (op == ">")
                         {
-                            result = (num3 > result3);
+                            result = (fieldDouble > doubleOperand);
                         }
-                        else if (a == "=" || a == "==")
+                        else if (op == "=" || op == "==")
                         {
-                            result = (num3 == result3);
+                            result = (fieldDouble == doubleOperand);
                         }
-                        else if (a == ">=")
+                        else if (op == ">=")
                         {
-                            result = (num3 >= result3);
+                            result = (fieldDouble >= doubleOperand);
                         }
-                        else if (a == "<=")
+                        else if (op == "<=")
                         {
-                            result = (num3 <= result3);
+                            result = (fieldDouble <= doubleOperand);
                         }
-                        else if (a == "!=")
+                        else if (op == "!=")
                         {
-                            result = (num3 != result3);
+                            result = (fieldDouble != doubleOperand);
                         }
                         break;
                     }
                 default:
                     {
-                        string text2 = fieldInfo.FieldValue.ToString();
-                        string a = stringBuilder2.ToString();
-                        if (!(a == "=") && !(a == "=="))
+                        string fieldText = fieldInfo.FieldValue.ToString();
+                        string op = operatorBuilder.ToString();
+                        if (!(op == "=") && !(op == "=="))
                         {
-                            if (a == "!=")
+                            if (op == "!=")
                             {
-                                result = (text2 != text);
+                                result = (fieldText != valueText);
                             }
                             return result;
                         }
-                        result = (text2 == text);
+                        result = (fieldText == valueText);
                         return result;
                     }
             }
@@ -781,17 +779,17 @@ namespace LuaFrameWork.SMGui
         {
             if (dealWith_ModalMsg)
             {
-                string text = systemDataHandler.XmlHandler.GetModalReportConfig().Filter;
-                if (text.IndexOf("=") != -1)
+                string modalFilter = systemDataHandler.XmlHandler.GetModalReportConfig().Filter;
+                if (modalFilter.IndexOf("=") != -1)
                 {
-                    string[] array = text.Split(new string[1]
+                    string[] filterParts = modalFilter.Split(new string[1]
                     {
                         "="
                     }, StringSplitOptions.None);
-                    if (ssMsgContainer.FieldInfoDic.ContainsKey(array[0]))
+                    if (ssMsgContainer.FieldInfoDic.ContainsKey(filterParts[0]))
                     {
-                        string value = ssMsgContainer.FieldInfoDic[array[0]].FieldValue.ToString();
-                        if (value != array[1])
+                        string value = ssMsgContainer.FieldInfoDic[filterParts[0]].FieldValue.ToString();
+                        if (value != filterParts[1])
                         {
                             if (accountQueryModal != null)
                             {
