@@ -82,7 +82,7 @@ namespace LuaFrameWork.SystemFile
         public bool InsertVELRITORProcessInfo(string Code, string isDzhRun, string startupParams, string startVELRITORType)
         {
             CheckSMProcessTable();
-            var flag =false;
+            var saved =false;
             var handle = CallBackClass.MainControlFormHanlde;
             var controlBarHandle = handle.ToString();
             // Takes the handler's own lock so the count and the insert-or-update can't interleave
@@ -113,7 +113,7 @@ namespace LuaFrameWork.SystemFile
                         m_CommonSQLiteHandler.ExecuteNonQuery(sql, null);
                     }
                     m_CommonSQLiteHandler.CommitTrans();
-                    flag = true;
+                    saved = true;
                 }
                 catch (Exception ex)
                 {
@@ -123,16 +123,16 @@ namespace LuaFrameWork.SystemFile
             }
             // If the transaction failed, the row is inserted once more outside any transaction.
             // This can add a duplicate for the same handle, and an exception here is not caught.
-            if (!flag)
+            if (!saved)
             {
                 var sql = string.Format(INSERT, EscapeSqlText(Code), controlBarHandle, EscapeSqlText(isDzhRun), EscapeSqlText(startupParams), Process.GetCurrentProcess().Id, CallBackClass.SystemID, CallBackClass.OwnerID, EscapeSqlText(startVELRITORType), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
                 lock (m_CommonSQLiteHandler.GetLock())
                 {
                     m_CommonSQLiteHandler.ExecuteNonQuery(sql, null);
                 }
-                flag = true;
+                saved = true;
             }
-            return flag;
+            return saved;
         }
         /// <summary>
         /// Returns null instead of throwing, so callers must check for null before reading rows.
@@ -312,10 +312,10 @@ namespace LuaFrameWork.SystemFile
             var commonSQLiteHandler = GetCommonSQLiteHandler(SQLiteDBType.SMHandle);
             int tableCount = 0;
             string sqlText = "SELECT COUNT(*) as TabCount FROM sqlite_master where type='table' and name='{0}'";
-            object obj = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMHandleTableName), null);
-            if (obj != null)
+            object scalar = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMHandleTableName), null);
+            if (scalar != null)
             {
-                int.TryParse(obj.ToString(), out tableCount);
+                int.TryParse(scalar.ToString(), out tableCount);
             }
             if (tableCount == 0)
             {
@@ -327,8 +327,8 @@ namespace LuaFrameWork.SystemFile
             {
                 string columnName = SMHanleSSInfo;
                 sqlText = "SELECT sql FROM sqlite_master where type='table' and name='{0}'";
-                obj = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMHandleTableName), null);
-                if (obj == null || !obj.ToString().ToLower().Contains(columnName.ToLower()))
+                scalar = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMHandleTableName), null);
+                if (scalar == null || !scalar.ToString().ToLower().Contains(columnName.ToLower()))
                 {
                     SMHandleTableAddColumn(SMHandleTableName,SMHanleSSInfo,"varchar(4000)");
                 }
@@ -450,9 +450,9 @@ namespace LuaFrameWork.SystemFile
                 sb.Append(BaseForm.GetSystemDataHandler(pGuid).StrategyName);
                 var variableValue = sb.ToString();
                 var count = 0;
-                var obj = commonSQLiteHandler.ExecuteScalar(strSqlText, null);
-                if (obj != null)
-                    int.TryParse(obj.ToString(), out count);
+                var scalar = commonSQLiteHandler.ExecuteScalar(strSqlText, null);
+                if (scalar != null)
+                    int.TryParse(scalar.ToString(), out count);
                 if (count > 0)
                 {
                     strSqlText = string.Format("update {0} set {1} = '{2}',{3}='{4}' where {5} = {6}",
@@ -491,10 +491,10 @@ namespace LuaFrameWork.SystemFile
             {
                 int tableCount = 0;
                 string sqlText = "SELECT COUNT(*) as TabCount FROM sqlite_master where type='table' and name='{0}'";
-                object obj = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMMsgTableName), null);
-                if (obj != null)
+                object scalar = commonSQLiteHandler.ExecuteScalar(string.Format(sqlText, SMMsgTableName), null);
+                if (scalar != null)
                 {
-                    int.TryParse(obj.ToString(), out tableCount);
+                    int.TryParse(scalar.ToString(), out tableCount);
                 }
                 if (tableCount == 0)
                 {
