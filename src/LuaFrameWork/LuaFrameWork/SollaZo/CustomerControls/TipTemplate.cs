@@ -81,12 +81,12 @@ namespace LuaFrameWork.SollaZo.CustomerControls
             // This removes the designer labels added by InitializeComponent.
             base.Controls.Clear();
             this.currentheight = 2;
-            int num = 0;
+            int fieldIndex = 0;
             foreach (TipField field in this.tipInfo.Fields)
             {
                 this.NewItem(field);
                 // The red separator goes only between sections, never after the last one.
-                if (num++ != (this.tipInfo.Fields.Count - 1))
+                if (fieldIndex++ != (this.tipInfo.Fields.Count - 1))
                 {
                     Label label = this.NewSplit(field);
                     label.Location = new Point(label.Location.X, this.currentheight);
