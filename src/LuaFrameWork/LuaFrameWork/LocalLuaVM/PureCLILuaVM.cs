@@ -1140,17 +1140,17 @@ using Newtonsoft.Json;
             string repositoryName = "SSRepository" + BaseForm.GetSystemDataHandler(guid).StrategyName;
             ILoggerRepository curRepository = null;
             ILoggerRepository[] allRepository = LogManager.GetAllRepositories();
-            bool flag = false;
+            bool repositoryExists = false;
             //应用程序logs文件夹
             foreach (ILoggerRepository repository in allRepository)
             {
                 if (repository.Name == repositoryName)
                 {
-                    flag = true;
+                    repositoryExists = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!repositoryExists)
             {
                 curRepository = LogManager.CreateRepository(repositoryName);
 
