@@ -78,11 +78,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
             lock (neededUpdateGFRowDic)
             foreach (GlitterCellFilter gcf in TableInformation.GlitterCellFilter.Values)
             {
-                bool flag = getFilterFlag(gcf.GlitterFilter, dr); 
-
                 // While the filter matches, its name is kept in the row's list once, never
                 // duplicated, so the flash pass applies it only once per cycle.
-                if (flag)
+                if (getFilterFlag(gcf.GlitterFilter, dr))
                 {
                     if (neededUpdateGFRowDic.ContainsKey(sb.ToString()))
                     {
@@ -180,9 +178,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             lock (neededUpdateSFRowDic)
             foreach (SoundCellFilter scf in TableInformation.SoundCellFilter.Values)
             {
-                bool flag = getFilterFlag(scf.SoundFilter, dr);
-
-                if (flag)
+                if (getFilterFlag(scf.SoundFilter, dr))
                 {
                     if (neededUpdateSFRowDic.ContainsKey(sb.ToString()))
                     {
