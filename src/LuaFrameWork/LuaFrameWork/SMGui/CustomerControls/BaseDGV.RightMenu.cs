@@ -734,12 +734,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 {
                     // If any head has Sort == 1, only those heads are sort keys. Otherwise the Key
                     // heads are used. NotSort heads go into neither list.
-                    bool flag = false;
+                    bool hasSortHead = false;
                     foreach (StrategyMonitor.SMGui.Common.HeadName headName in indexedHeads)
                     {
                         if (headName.Sort == 1)
                         {
-                            flag = true;
+                            hasSortHead = true;
                             break;
                         }
                     }
@@ -749,7 +749,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                         if (!headName.NotSort)
                         {
 
-                            if (flag)
+                            if (hasSortHead)
                             {
                                 if (headName.Sort == 1)
                                 {
