@@ -221,15 +221,15 @@ namespace LuaFrameWork.SMGui.CustomerControls
         {
             try
             {
-                // The flag only gates the InEvent sending in the final else branch. The table
+                // inputValid only gates the InEvent sending in the final else branch. The table
                 // actions ignore it.
-                bool flag = true;
+                bool inputValid = true;
                 //检查是否存在非法的输入
                 foreach (Control ctrl in this.Controls)
                 {
                     if (ctrl is RegTextBox && ((ctrl as RegTextBox).ValidInput == false))
                     {
-                        flag = false;
+                        inputValid = false;
                     }
                 }
                 // The validation script runs before any action. A non-empty first return value is
@@ -541,7 +541,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                 {
                                     foreach (Dictionary<string, string> dic in tableFieldValueList)
                                     {
-                                        if (flag == false)
+                                        if (inputValid == false)
                                         {
                                             break;
                                         }
@@ -574,7 +574,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                     // When no values were collected, the InEvent is still sent
                                     // once, with an empty dictionary.
                                     Dictionary<string, string> dicTable = new Dictionary<string, string>();
-                                    if (flag == false)
+                                    if (inputValid == false)
                                     {
                                         return;
                                     }
