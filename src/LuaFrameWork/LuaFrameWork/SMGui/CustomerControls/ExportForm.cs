@@ -215,12 +215,12 @@ namespace LuaFrameWork.SMGui.CustomerControls
             {
                 // Keeps the first shown column, since the show list must never be empty:
                 // everything moves to the hidden list, then that first column is moved back.
-                object obj = lbShowColumn.Items[0];
+                object firstColumn = lbShowColumn.Items[0];
                 this.lbHideColumn.Items.AddRange(lbShowColumn.Items);
                 this.lbShowColumn.Items.Clear();
 
-                lbShowColumn.Items.Add(obj);
-                lbHideColumn.Items.Remove(obj);
+                lbShowColumn.Items.Add(firstColumn);
+                lbHideColumn.Items.Remove(firstColumn);
             }
         }
 
