@@ -107,16 +107,16 @@ namespace LuaFrameWork.SMGui.CustomerControls
                 }
                 fields[child.Name] = child.InnerText;
             }
-            string text = element.Name;
+            string nodeText = element.Name;
             foreach (string name in NameFields)
             {
                 if (fields.ContainsKey(name) && fields[name] != string.Empty)
                 {
-                    text = fields[name];
+                    nodeText = fields[name];
                     break;
                 }
             }
-            TreeNode node = nodes.Add(text);
+            TreeNode node = nodes.Add(nodeText);
             if (isStrategy)
             {
                 node.Tag = fields;
