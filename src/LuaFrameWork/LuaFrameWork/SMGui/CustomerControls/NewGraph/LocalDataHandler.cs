@@ -157,7 +157,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
             // primaryKey is both the SMDataRange row key and the name of the cache table being
             // measured.
             string query = "select count(*) from {0} where TableName='{1}'";
-            object obj = SQLiteHandler.ExecuteScalar(string.Format(query,TABLE_SMDATARANGE_NAME, EscapeSql(primaryKey)), null);
+            object rangeRowCount = SQLiteHandler.ExecuteScalar(string.Format(query,TABLE_SMDATARANGE_NAME, EscapeSql(primaryKey)), null);
             // KeyField is varchar, so max and min compare as text. Keys must sort as text in the
             // same order as time, e.g. fixed-width digits.
             query = "select max(KeyField) from {0}";
@@ -168,7 +168,7 @@ namespace LuaFrameWork.SMGui.CustomerControls.NewGraph
             // The range is written only when both bounds came back non-null.
             if (endObj != null && startObj != null)
             {
-                if (obj != null && obj.ToString() != "0")
+                if (rangeRowCount != null && rangeRowCount.ToString() != "0")
                 {
                     query = "update {0} set StartDate='{1}',EndDate='{2}' where TableName='{3}'";
                     SQLiteHandler.ExecuteNonQuery(string.Format(query,TABLE_SMDATARANGE_NAME ,EscapeSql(startObj.ToString()), EscapeSql(endObj.ToString()), EscapeSql(primaryKey)), null);
