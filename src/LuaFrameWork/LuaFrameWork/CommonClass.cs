@@ -69,8 +69,8 @@ namespace LuaFrameWork
         /// </summary>
         public static string getMappingString(string rejectReason)
         {
-            string text = string.IsNullOrEmpty(rejectReason) ? null : Language.String.ResourceManager.GetString(rejectReason.Trim());
-            return text ?? rejectReason;
+            string mappedText = string.IsNullOrEmpty(rejectReason) ? null : Language.String.ResourceManager.GetString(rejectReason.Trim());
+            return mappedText ?? rejectReason;
         }
 
         /// <summary>
