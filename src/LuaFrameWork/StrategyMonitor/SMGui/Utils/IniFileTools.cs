@@ -53,9 +53,9 @@ namespace StrategyMonitor.SMGui.Utils
 				{
 					return configItemsList;
 				}
-				string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
+				string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
 				string lpApplicationName = BaseForm.GetSystemDataHandler(this.guid).PortfolioID + "_" + BaseForm.GetSystemDataHandler(this.guid).StrategyID;
-				if (File.Exists(text))
+				if (File.Exists(iniPath))
 				{
 					foreach (ConfigItemBean current in configItemsList)
 					{
@@ -66,7 +66,7 @@ namespace StrategyMonitor.SMGui.Utils
 							StringBuilder stringBuilder = new StringBuilder(256);
 							// A missing key yields the item's DefaultValue, so Value ends up
 							// either the stored text or the default, trimmed.
-							IniFileTools.GetPrivateProfileString(lpApplicationName, current.ItemName, current.DefaultValue, stringBuilder, stringBuilder.Capacity, text);
+							IniFileTools.GetPrivateProfileString(lpApplicationName, current.ItemName, current.DefaultValue, stringBuilder, stringBuilder.Capacity, iniPath);
 							current.Value = stringBuilder.ToString().Trim();
 						}
 					}
@@ -85,7 +85,7 @@ namespace StrategyMonitor.SMGui.Utils
 			outputValue = string.Empty;
 			if (BaseForm.GetSystemDataHandler(this.guid) != null)
 			{
-				string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
+				string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
 				string lpApplicationName = string.Empty;
 				if (BaseForm.GetSystemDataHandler(this.guid).ClientMode == ClientMode.BackgroundRunL2C)
 				{
@@ -107,12 +107,12 @@ namespace StrategyMonitor.SMGui.Utils
 						BaseForm.GetSystemDataHandler(this.guid).StrategyGUID
 					});
 				}
-				if (File.Exists(text))
+				if (File.Exists(iniPath))
 				{
 					StringBuilder stringBuilder = new StringBuilder(256);
 					// The result is true when the call returns a nonzero character count. A key
 					// that is missing or stored empty returns false, with outputValue left empty.
-					if (IniFileTools.GetPrivateProfileString(lpApplicationName, key, "", stringBuilder, stringBuilder.Capacity, text))
+					if (IniFileTools.GetPrivateProfileString(lpApplicationName, key, "", stringBuilder, stringBuilder.Capacity, iniPath))
 					{
 						outputValue = stringBuilder.ToString();
 						return true;
@@ -129,12 +129,12 @@ namespace StrategyMonitor.SMGui.Utils
 		public bool GetSingleValue(string key, string p, string s, out string outputValue)
 		{
 			outputValue = string.Empty;
-			string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
+			string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
 			string lpApplicationName = p + "_" + s;
-			if (File.Exists(text))
+			if (File.Exists(iniPath))
 			{
 				StringBuilder stringBuilder = new StringBuilder(256);
-				if (IniFileTools.GetPrivateProfileString(lpApplicationName, key, "", stringBuilder, stringBuilder.Capacity, text))
+				if (IniFileTools.GetPrivateProfileString(lpApplicationName, key, "", stringBuilder, stringBuilder.Capacity, iniPath))
 				{
 					outputValue = stringBuilder.ToString();
 					return true;
@@ -152,11 +152,11 @@ namespace StrategyMonitor.SMGui.Utils
 			outputValue = string.Empty;
 			if (BaseForm.GetSystemDataHandler(this.guid) != null)
 			{
-				string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
-				if (File.Exists(text))
+				string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
+				if (File.Exists(iniPath))
 				{
 					StringBuilder stringBuilder = new StringBuilder(256);
-					if (IniFileTools.GetPrivateProfileString(section, key, "", stringBuilder, stringBuilder.Capacity, text))
+					if (IniFileTools.GetPrivateProfileString(section, key, "", stringBuilder, stringBuilder.Capacity, iniPath))
 					{
 						outputValue = stringBuilder.ToString();
 						return true;
@@ -178,7 +178,7 @@ namespace StrategyMonitor.SMGui.Utils
 				{
 					return;
 				}
-				string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
+				string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
 				string lpApplicationName = string.Empty;
 				if (BaseForm.GetSystemDataHandler(this.guid).ClientMode == ClientMode.BackgroundRunL2C)
 				{
@@ -206,7 +206,7 @@ namespace StrategyMonitor.SMGui.Utils
 				{
 					if (current != null)
 					{
-						IniFileTools.WritePrivateProfileString(lpApplicationName, current.ItemName, current.Value, text);
+						IniFileTools.WritePrivateProfileString(lpApplicationName, current.ItemName, current.Value, iniPath);
 					}
 				}
 			}
@@ -223,12 +223,12 @@ namespace StrategyMonitor.SMGui.Utils
 				{
 					return;
 				}
-				string text = Application.StartupPath + "\\" + "SMConfigDD.ini";
+				string iniPath = Application.StartupPath + "\\" + "SMConfigDD.ini";
 				foreach (ConfigItemBean current in configItemsList)
 				{
 					if (current != null)
 					{
-						IniFileTools.WritePrivateProfileString(section, current.ItemName, current.Value, text);
+						IniFileTools.WritePrivateProfileString(section, current.ItemName, current.Value, iniPath);
 					}
 				}
 			}
