@@ -811,8 +811,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
         private void setValuetoEvent(int handle, string fieldName, string value)
         {
             int type = 0;
-            int num = 0;
-            MethodFormCppDll.getFieldAttr(handle, fieldName, ref type, ref num);
+            int length = 0;
+            MethodFormCppDll.getFieldAttr(handle, fieldName, ref type, ref length);
             switch (type)
             {
                 case (int)StrategyMonitor.SourceCode.DataType.INT:
