@@ -70,12 +70,12 @@ namespace StrategyMonitor.SMGui.CustomerControls
             this.chart.Legends[0].IsDockedInsideChartArea = false;
             this.chart.Legends[0].DockedToChartArea = this.chart.ChartAreas[0].Name;
 
-            int num = columns * rows;
-            if (num > 1)
+            int cellCount = columns * rows;
+            if (cellCount > 1)
             { 
                 // Area 1 already exists from the designer and is tagged "1,1,1", so creation
                 // starts at cell 2. After this loop there are rows * columns areas.
-                for (int i = 2; i < num + 1; i++)
+                for (int i = 2; i < cellCount + 1; i++)
                 {
                     int row;
                     int col;
