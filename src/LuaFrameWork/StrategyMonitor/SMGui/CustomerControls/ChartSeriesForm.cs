@@ -116,7 +116,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             Rectangle rectF;
             rectF = new Rectangle();
 
-            int num = 0;
+            int lineCount = 0;
             int height = 0;
 
             //窗口上方显示时间戳
@@ -124,10 +124,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // This is the number of wrapped lines the text needs at the current width, with
             // integer division plus one. Example: text 420 px wide in a 188 px panel gives
             // 420/188+1 = 3 lines, 60 px high.
-            num = (int)size.Width / this.Width + 1;
-            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+            lineCount = (int)size.Width / this.Width + 1;
+            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
             g.DrawString(timeKey, this.Font, new SolidBrush(Color.FromArgb(255, 0, 0)), rectF, sf);
-            height += (LINE_HEIGHT * num);
+            height += (LINE_HEIGHT * lineCount);
 
             // RightY is drawn once, under the first displayed layer only.
             bool isRightY = true;
@@ -153,19 +153,19 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             }
 
                             size = g.MeasureString(layName, this.Font);
-                            num = (int)size.Width / this.Width + 1;
-                            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+                            lineCount = (int)size.Width / this.Width + 1;
+                            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
                             g.DrawString(layName, this.Font, System.Drawing.Brushes.White, rectF, sf);
-                            height += (LINE_HEIGHT * num);
+                            height += (LINE_HEIGHT * lineCount);
                         }
                         //是否显示rightY值，默认显示
                         if (isRightY)
                         {
                             size = g.MeasureString("RightY：" + rightY.ToString("#0.00"), this.Font);
-                            num = (int)size.Width / this.Width + 1;
-                            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+                            lineCount = (int)size.Width / this.Width + 1;
+                            rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
                             g.DrawString("RightY：" + rightY.ToString("#0.00"), this.Font, System.Drawing.Brushes.Blue, rectF, sf);
-                            height += (LINE_HEIGHT * num);
+                            height += (LINE_HEIGHT * lineCount);
                             isRightY = false;
                         }
                         // 区域显示指标名称
@@ -193,18 +193,18 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     if (fieldInfoDic[fieldInfo.FieldName].FieldValue.ToString() == "")
                                     {
                                         size = g.MeasureString(fieldInfoDic[fieldInfo.FieldName].FieldName.ToString() + "：──", this.Font);
-                                        num = (int)size.Width / this.Width + 1;
-                                        rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+                                        lineCount = (int)size.Width / this.Width + 1;
+                                        rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
                                         g.DrawString(fieldInfoDic[fieldInfo.FieldName].FieldName.ToString() + "：──" , this.Font, System.Drawing.Brushes.Lime, rectF, sf);
                                     }
                                     else
                                     {
                                         size = g.MeasureString(fieldInfoDic[fieldInfo.FieldName].FieldName.ToString() + "：" + fieldInfoDic[fieldInfo.FieldName].FieldValue.ToString(), this.Font);
-                                        num = (int)size.Width / this.Width + 1;
-                                        rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+                                        lineCount = (int)size.Width / this.Width + 1;
+                                        rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
                                         g.DrawString(fieldInfoDic[fieldInfo.FieldName].FieldName.ToString() + "：" + fieldInfoDic[fieldInfo.FieldName].FieldValue.ToString(), this.Font, System.Drawing.Brushes.Lime, rectF, sf);
                                     }
-                                    height += (LINE_HEIGHT * num);
+                                    height += (LINE_HEIGHT * lineCount);
                                 }
                             }
                         }
@@ -215,10 +215,10 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                 if (condition.Name != symbol.TimeKeyField)  //时间字段不显示
                                 {
                                     size = g.MeasureString(condition.Name + "：──", this.Font);
-                                    num = (int)size.Width / this.Width + 1;
-                                    rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * num);
+                                    lineCount = (int)size.Width / this.Width + 1;
+                                    rectF = new Rectangle(0, height, this.Width, LINE_HEIGHT * lineCount);
                                     g.DrawString(condition.Name + "：──", this.Font, System.Drawing.Brushes.Lime, rectF, sf);
-                                    height += (LINE_HEIGHT * num);
+                                    height += (LINE_HEIGHT * lineCount);
                                 }
                             }
                         }
