@@ -490,7 +490,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             int y = 0;
 
             // Counts the buttons placed in the popup row. The page label is not counted.
-            int num = 0;            //记录popupPanle中显示了多少个元素（2个一行的除外）
+            int popupButtonCount = 0;            //记录popupPanle中显示了多少个元素（2个一行的除外）
 
             // The popup mirrors only the controls hidden by PagedTextBox_Resize, so each button
             // shows either in the bar or in the popup, never in both.
@@ -515,7 +515,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             if (!lblSave.Visible)
             {
-                num++;
+                popupButtonCount++;
                 this.labelSave.Visible = true;
                 // Inside this popup x holds the vertical offset and y the horizontal one, so
                 // Point(y, x) places the buttons left to right. The row drops below the page label
@@ -530,7 +530,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             if (!lblFirst.Visible)
             {
-                num++;
+                popupButtonCount++;
                 this.labelFirst.Visible = true;
                 this.labelFirst.Location = new Point(y, x);
                 y += 52;
@@ -542,7 +542,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             if (!lblPre.Visible)
             {
-                num++;
+                popupButtonCount++;
                 this.labelPre.Visible = true;
                 this.labelPre.Location = new Point(y, x);
                 y += 52;
@@ -554,7 +554,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             if (!lblNext.Visible)
             {
-                num++;
+                popupButtonCount++;
                 this.labelNext.Visible = true;
                 this.labelNext.Location = new Point(y, x);
                 y += 52;
@@ -566,7 +566,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
 
             if (!lblLast.Visible)
             {
-                num++;
+                popupButtonCount++;
                 this.labelLast.Visible = true;
                 this.labelLast.Location = new Point(y, x);
             }
@@ -578,18 +578,18 @@ namespace StrategyMonitor.SMGui.CustomerControls
             // Popup sizing: with no buttons it is one button wide; with one or two it matches the
             // page label; otherwise each button takes 52 px less the final 2 px gap. Example: 4
             // buttons give 206 px.
-            if (num == 0)
+            if (popupButtonCount == 0)
             {
                 this.popupPanel.Size = this.labelPre.Size;
                 this.tsddPopup.Region = new Region(new Rectangle(0, 0, popupPanel.Width - 2, popupPanel.Height + 1));
             }
-            else if (num <= 2)
+            else if (popupButtonCount <= 2)
             {
                 this.popupPanel.Size = new Size(labelPage.Width, 44);
             }
             else
             {
-                this.popupPanel.Size = new Size(num * 52 - 2, 44);
+                this.popupPanel.Size = new Size(popupButtonCount * 52 - 2, 44);
             }
             // The region trims the dropdown to the panel's size, clipping the ToolStripDropDown's
             // own border.
