@@ -1005,8 +1005,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                     configBtn.Name = action.ActionName;
                     tabIndex += 1;
                     configBtn.TabIndex = tabIndex;
-                    string text = action.RightMenuItem.MenuItemText;
-                    configBtn.Text = text;
+                    configBtn.Text = action.RightMenuItem.MenuItemText;
                     configBtn.Tag = action;
                     configBtn.UseVisualStyleBackColor = true;
                     configBtn.Click += new System.EventHandler(this.configButton_Click);
@@ -2128,7 +2127,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
         {
             // KeyValue 9 is the Tab key. Tabbing off the sell button moves focus to the centre
             // panel.
-            if (e.KeyValue == 9)
+            if (e.KeyValue == (int)Keys.Tab)
             {
                 this.centerPnl.Focus();
             }
