@@ -607,18 +607,18 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
             // Parent.Checked raises AfterCheck for the parent, so the rule carries up to the root.
             TreeNode nowNode = e.Node;
 
-            bool flag = false;
+            bool anyChildChecked = false;
             if (nowNode.Parent != null)
             {
                 foreach (TreeNode node in nowNode.Parent.Nodes)
                 {
                     if (node.Checked)
                     {
-                        flag = true;
+                        anyChildChecked = true;
                         break;
                     }
                 }
-                nowNode.Parent.Checked = flag;
+                nowNode.Parent.Checked = anyChildChecked;
             }
 
         }
