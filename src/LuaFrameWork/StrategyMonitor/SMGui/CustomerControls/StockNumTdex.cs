@@ -327,18 +327,18 @@ namespace StrategyMonitor.SMGui.CustomerControls
         {
             string str = AdjustText(Text);
             int pos = SelectionStart;
-            int num = 0;
+            int commaCount = 0;
             // Example: in "12,345" with the caret at 4 there is one comma before it, so the digit
             // position is 3.
             for (int i = 0; i < pos; i++)
             {
                 if (str[i] == ',')
                 {
-                    num++;
+                    commaCount++;
                 }
             }
 
-            return pos - num;
+            return pos - commaCount;
         }
         /// <summary>
         /// Verifies whether pasted string is valid and then paste it in the correct
