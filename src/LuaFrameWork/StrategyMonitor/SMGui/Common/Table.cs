@@ -951,35 +951,35 @@ namespace StrategyMonitor.SMGui.Common
                                 foreach (string str in strs)
                                 {
                                     TipType tipType1 = TipType.RC;
-                                    bool flag = false;
+                                    bool isKnownTipType = false;
                                     switch (str.ToLower())
                                     {
                                         case "row":
                                             tipType1 = TipType.Row;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                         case "column":
                                             tipType1 = TipType.Column;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                         case "value":
                                             tipType1 = TipType.Value;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                         case "rc":
                                             tipType1 = TipType.RC;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                         case "display":
                                             tipType1 = TipType.Display;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                         case "description":
                                             tipType1 = TipType.Description;
-                                            flag = true;
+                                            isKnownTipType = true;
                                             break;
                                     }
-                                    if (flag)
+                                    if (isKnownTipType)
                                     {
                                         this.TipTypeList.Add(tipType1);
                                     }
