@@ -74,41 +74,41 @@ namespace SMLibrary.SMGui.Utils
                         // Size is written as "width,height", for example "200, 30" gives Size(200,
                         // 30). Anything other than exactly two comma-separated parts returns
                         // false.
-                        string[] array = value.Split(new char[]
+                        string[] sizeParts = value.Split(new char[]
 				        {
 					        ','
 				        });
-                        if (array.Length != 2)
+                        if (sizeParts.Length != 2)
                         {
                             return false;
                         }
                         int width;
                         // A part that does not parse leaves 0, so "200,abc" becomes Size(200, 0)
                         // instead of failing.
-                        int.TryParse(array[0].Trim(), out width);
+                        int.TryParse(sizeParts[0].Trim(), out width);
                         int height;
-                        int.TryParse(array[1].Trim(), out height);
-                        System.Drawing.Size value2 = new System.Drawing.Size(width, height);
-                        this.propertyInfo.SetValue(t, value2, null);
+                        int.TryParse(sizeParts[1].Trim(), out height);
+                        System.Drawing.Size parsedSize = new System.Drawing.Size(width, height);
+                        this.propertyInfo.SetValue(t, parsedSize, null);
                     }
                     else if (this.propertyInfo.PropertyType == typeof(System.Drawing.Point))
                     {
                         // Point is written as "x,y" with the same rules as Size. An unparsable
                         // part becomes 0.
-                        string[] array2 = value.Split(new char[]
+                        string[] pointParts = value.Split(new char[]
 				        {
 					        ','
 				        });
-                        if (array2.Length != 2)
+                        if (pointParts.Length != 2)
                         {
                             return false;
                         }
                         int x;
-                        int.TryParse(array2[0].Trim(), out x);
+                        int.TryParse(pointParts[0].Trim(), out x);
                         int y;
-                        int.TryParse(array2[1].Trim(), out y);
-                        System.Drawing.Point value3 = new System.Drawing.Point(x, y);
-                        this.propertyInfo.SetValue(t, value3, null);
+                        int.TryParse(pointParts[1].Trim(), out y);
+                        System.Drawing.Point parsedPoint = new System.Drawing.Point(x, y);
+                        this.propertyInfo.SetValue(t, parsedPoint, null);
                     }
                     else if (this.propertyInfo.PropertyType == typeof(decimal))
                     {
@@ -359,10 +359,10 @@ namespace SMLibrary.SMGui.Utils
             this.targetControl = this.allTargetControlsDic[uniqueKeyCode][targetScope][0];
             if ((this.propertyInfo = this.GetPropertyInfo(ref this.targetControl, "DataSource")) != null)
             {
-                object obj = this.propertyInfo.GetValue(this.targetControl, null);
-                if (obj is System.Data.DataTable)
+                object dataSource = this.propertyInfo.GetValue(this.targetControl, null);
+                if (dataSource is System.Data.DataTable)
                 {
-                    System.Data.DataTable dt = obj as System.Data.DataTable;
+                    System.Data.DataTable dt = dataSource as System.Data.DataTable;
 
                     DataRow newDataRow = dt.NewRow();
                     string displayMember = this.targetControl.GetType().GetProperty("DisplayMember").GetValue(this.targetControl, null).ToString();
@@ -399,10 +399,10 @@ namespace SMLibrary.SMGui.Utils
             this.targetControl = this.allTargetControlsDic[uniqueKeyCode][targetScope][0];
             if ((this.propertyInfo = this.GetPropertyInfo(ref this.targetControl, "DataSource")) != null)
             {
-                object obj = this.propertyInfo.GetValue(this.targetControl, null);
-                if (obj is System.Data.DataTable)
+                object dataSource = this.propertyInfo.GetValue(this.targetControl, null);
+                if (dataSource is System.Data.DataTable)
                 {
-                    System.Data.DataTable dt = obj as System.Data.DataTable;
+                    System.Data.DataTable dt = dataSource as System.Data.DataTable;
 
                     string displayMember = this.targetControl.GetType().GetProperty("DisplayMember").GetValue(this.targetControl, null).ToString();
                     string valueMember = this.targetControl.GetType().GetProperty("ValueMember").GetValue(this.targetControl, null).ToString();
@@ -914,32 +914,32 @@ namespace SMLibrary.SMGui.Utils
                         }
                         else if (this.propertyInfo.PropertyType == typeof(System.Drawing.Size))
                         {
-                            string[] array = value.Split(new char[]
+                            string[] sizeParts = value.Split(new char[]
 				            {
 					            ','
 				            });
-                            if (array.Length == 2)
+                            if (sizeParts.Length == 2)
                             {
                                 int width;
-                                int.TryParse(array[0].Trim(), out width);
+                                int.TryParse(sizeParts[0].Trim(), out width);
                                 int height;
-                                int.TryParse(array[1].Trim(), out height);
-                                System.Drawing.Size value2 = new System.Drawing.Size(width, height);
-                                this.propertyInfo.SetValue(this.parentForm, value2, null);
+                                int.TryParse(sizeParts[1].Trim(), out height);
+                                System.Drawing.Size parsedSize = new System.Drawing.Size(width, height);
+                                this.propertyInfo.SetValue(this.parentForm, parsedSize, null);
                             }
                         }
                         else if (this.propertyInfo.PropertyType == typeof(System.Drawing.Point))
                         {
-                            string[] array2 = value.Split(new char[]
+                            string[] pointParts = value.Split(new char[]
 				            {
 					            ','
 				            });
-                            if (array2.Length == 2)
+                            if (pointParts.Length == 2)
                             {
                                 int x;
-                                int.TryParse(array2[0].Trim(), out x);
+                                int.TryParse(pointParts[0].Trim(), out x);
                                 int y;
-                                int.TryParse(array2[1].Trim(), out y);
+                                int.TryParse(pointParts[1].Trim(), out y);
                                 // Multiple monitor support
                                 if (x == -32000 || y == -32000)
                                 {
