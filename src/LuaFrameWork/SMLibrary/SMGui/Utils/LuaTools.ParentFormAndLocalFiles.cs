@@ -166,8 +166,8 @@ namespace SMLibrary.SMGui.Utils
                         int dotLocation = tempValue.ToString().IndexOf(".");
                         if (dotLocation != -1)
                         {
-                            int num = tempValue.ToString().Length - dotLocation - 1;
-                            decimalplace = (decimal)num;
+                            int digitsAfterDot = tempValue.ToString().Length - dotLocation - 1;
+                            decimalplace = (decimal)digitsAfterDot;
                         }
                     }
                 }
@@ -181,8 +181,8 @@ namespace SMLibrary.SMGui.Utils
                     int dotLocation = tempValue.ToString().IndexOf(".");
                     if (dotLocation != -1)
                     {
-                        int num = tempValue.ToString().Length - dotLocation - 1;
-                        decimalplace = (decimal)num;
+                        int digitsAfterDot = tempValue.ToString().Length - dotLocation - 1;
+                        decimalplace = (decimal)digitsAfterDot;
                     }
                 }
             }
