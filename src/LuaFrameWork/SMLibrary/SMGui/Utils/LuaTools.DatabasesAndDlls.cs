@@ -508,8 +508,7 @@ namespace SMLibrary.SMGui.Utils
             {
                 connection.Open();
                 OdbcCommand cmd = new OdbcCommand(sql, connection);
-                int num = cmd.ExecuteNonQuery();
-                return num.ToString();
+                return cmd.ExecuteNonQuery().ToString();
             }
             catch (System.Exception ex)
             {
