@@ -376,7 +376,7 @@ namespace SMLibrary.SMGui.Utils
                 {
                     while (m_SSObjectQueue.Count > 0)
                     {
-                        object obj = m_SSObjectQueue.Dequeue();
+                        object queuedScript = m_SSObjectQueue.Dequeue();
 
                         try
                         {
@@ -386,10 +386,10 @@ namespace SMLibrary.SMGui.Utils
                                 object[] results = null;
                                 lock (BaseForm.GetSystemDataHandler(guid_Event).Lock4LuaTools)
                                 {
-                                    results = luavm.DoString(obj.ToString());
+                                    results = luavm.DoString(queuedScript.ToString());
                                 }
                                 if (results == null || results.Length <= 0)
-                                { log.ErrorFormat("无法反序列化LuaTable,{0}", obj.ToString()); return; }
+                                { log.ErrorFormat("无法反序列化LuaTable,{0}", queuedScript.ToString()); return; }
                                 SMExceptionLog.LogAccordingByConfig(string.Format("LuaTools.Lua.GetFunction :{0}", callBackFunctionName));
                                 BaseForm.GetDialogWorkSpace(guid_Event).LuaTools.ExecuteFunction(callBackFunctionName, new object[] { results[0] });
                                 SMExceptionLog.LogAccordingByConfig(string.Format("LuaFunction :{0} complete", callBackFunctionName));
