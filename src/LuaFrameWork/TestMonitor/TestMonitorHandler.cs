@@ -132,56 +132,55 @@ namespace TestMonitor
         public TMSystemDataHandler GetSDHByParamters(string parameters)
         {
 
-            string s = parameters;
-            string[] array = s.Split(new char[] { ' ' });
+            string[] args = parameters.Split(new char[] { ' ' });
 
             TMSystemDataHandler sdh = new TMSystemDataHandler();
 
             // Split always returns at least one element, so this is always true, and even an empty
             // string gets a new guid.
-            if (array.Length > 0)
+            if (args.Length > 0)
             {
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < args.Length; i++)
                 {
-                    // A switch in last place makes array[i + 1] throw IndexOutOfRangeException. A
+                    // A switch in last place makes args[i + 1] throw IndexOutOfRangeException. A
                     // switch given twice keeps its last value.
-                    if (array[i].ToUpper().Trim() == "-P") //portfolioID
+                    if (args[i].ToUpper().Trim() == "-P") //portfolioID
                     {
-                        sdh.PortfolioID = array[i + 1].Trim();
+                        sdh.PortfolioID = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-S")  //strategyID
+                    if (args[i].ToUpper().Trim() == "-S")  //strategyID
                     {
-                        sdh.StrategyID = array[i + 1].Trim();
+                        sdh.StrategyID = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-V")  //version
+                    if (args[i].ToUpper().Trim() == "-V")  //version
                     {
-                        sdh.VersionID = array[i + 1].Trim();
+                        sdh.VersionID = args[i + 1].Trim();
                     }
                     // Unlike the other switches, only the first -U counts, and only while UserID
                     // still equals string.Empty.
-                    if (array[i].ToUpper().Trim() == "-U" && sdh.UserID == string.Empty)  //userID
+                    if (args[i].ToUpper().Trim() == "-U" && sdh.UserID == string.Empty)  //userID
                     {
-                        sdh.UserID = array[i + 1].Trim();
+                        sdh.UserID = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-I")  //hostIP
+                    if (args[i].ToUpper().Trim() == "-I")  //hostIP
                     {
-                        sdh.HostIP = array[i + 1].Trim();
+                        sdh.HostIP = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-T") //hostPort
+                    if (args[i].ToUpper().Trim() == "-T") //hostPort
                     {
-                        sdh.HostPort = array[i + 1].Trim();
+                        sdh.HostPort = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-B") //用户姓名
+                    if (args[i].ToUpper().Trim() == "-B") //用户姓名
                     {
-                        sdh.UserName = array[i + 1].Trim();
+                        sdh.UserName = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-N")//策略名
+                    if (args[i].ToUpper().Trim() == "-N")//策略名
                     {
-                        sdh.StrategyName = array[i + 1].Trim();
+                        sdh.StrategyName = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-A")//父窗口handler
+                    if (args[i].ToUpper().Trim() == "-A")//父窗口handler
                     {
-                        string indexStr = array[i + 1].Trim();
+                        string indexStr = args[i + 1].Trim();
                         // Convert.ToInt32 throws on a value that isn't a number or that overflows,
                         // so a bad -A value ends the whole parse. Example: "-A 65800" gives IntPtr
                         // 65800.
@@ -189,49 +188,49 @@ namespace TestMonitor
                         sdh.ParentHandler = ptr;
 
                     }
-                    if (array[i].ToUpper().Trim() == "-X")//窗体起始位置X
+                    if (args[i].ToUpper().Trim() == "-X")//窗体起始位置X
                     {
                         int locationX = 0;
                         // TryParse leaves 0 on bad input, so "-X abc" puts the window at X 0
                         // rather than failing.
-                        Int32.TryParse(array[i + 1].Trim(), out locationX);
+                        Int32.TryParse(args[i + 1].Trim(), out locationX);
                         sdh.LocationX = locationX;
                     }
-                    if (array[i].ToUpper().Trim() == "-Y")//窗体起始位置Y
+                    if (args[i].ToUpper().Trim() == "-Y")//窗体起始位置Y
                     {
 
                         int locationY = 0;
-                        Int32.TryParse(array[i + 1].Trim(), out locationY);
+                        Int32.TryParse(args[i + 1].Trim(), out locationY);
                         sdh.LocationY = locationY;
                     }
-                    if (array[i].ToUpper().Trim() == "-W")//窗体宽度
+                    if (args[i].ToUpper().Trim() == "-W")//窗体宽度
                     {
                         int width = 0;
-                        Int32.TryParse(array[i + 1].Trim(), out width);
+                        Int32.TryParse(args[i + 1].Trim(), out width);
                         sdh.Width = width;
                     }
-                    if (array[i].ToUpper().Trim() == "-H")//窗体高度
+                    if (args[i].ToUpper().Trim() == "-H")//窗体高度
                     {
                         int height = 0;
-                        Int32.TryParse(array[i + 1].Trim(), out height);
+                        Int32.TryParse(args[i + 1].Trim(), out height);
                         sdh.Height = height;
                     }
-                    if (array[i].ToUpper().Trim() == "-C") //编辑面板接收subject
+                    if (args[i].ToUpper().Trim() == "-C") //编辑面板接收subject
                     {
-                        sdh.ScsGuiEditSubject = array[i + 1].Trim();
+                        sdh.ScsGuiEditSubject = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-D") //编辑面板发送subject
+                    if (args[i].ToUpper().Trim() == "-D") //编辑面板发送subject
                     {
-                        sdh.ScsMonitorSubject = array[i + 1].Trim();
+                        sdh.ScsMonitorSubject = args[i + 1].Trim();
                     }
-                    if (array[i].ToUpper().Trim() == "-ENCRYPT")
+                    if (args[i].ToUpper().Trim() == "-ENCRYPT")
                     {
-                        sdh.IsEncrypt = array[i + 1].Trim();
+                        sdh.IsEncrypt = args[i + 1].Trim();
                     }
                     // Unlike the other switches, neither this token nor its value is trimmed.
-                    if (array[i].ToUpper() == "-SSL")
+                    if (args[i].ToUpper() == "-SSL")
                     {
-                        sdh.SslCalpSubject = array[i + 1];
+                        sdh.SslCalpSubject = args[i + 1];
                     }
                 }
                 // Each parse gets a new guid, so launching twice with the same arguments opens two
