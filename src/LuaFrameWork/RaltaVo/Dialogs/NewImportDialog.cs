@@ -357,17 +357,16 @@ namespace RaltaVo.Dialogs
                 dataTable = DataAccess.Data.GetDataTable.GetExportInventoryOrderTable();
             }
             DataRow dataRow = null;
-            string filePath = FilePath;
-            using (StreamReader streamReader = new StreamReader(filePath, Encoding.GetEncoding("GB2312")))
+            using (StreamReader streamReader = new StreamReader(FilePath, Encoding.GetEncoding("GB2312")))
             {
-                string text;
-                while ((text = streamReader.ReadLine()) != null)
+                string line;
+                while ((line = streamReader.ReadLine()) != null)
                 {
-                    string[] array = text.Split(new char[]
+                    string[] fields = line.Split(new char[]
                     {
                         ','
                     });
-                    length = array.Length;
+                    length = fields.Length;
                     if (length != dataTable.Columns.Count)
                     {
                         break;
@@ -375,7 +374,7 @@ namespace RaltaVo.Dialogs
                     dataRow = dataTable.NewRow();
                     for (int i = 0; i < length; i++)
                     {
-                        dataRow[i] = array[i];
+                        dataRow[i] = fields[i];
                     }
                     dataTable.Rows.Add(dataRow);
                 }
@@ -499,14 +498,14 @@ namespace RaltaVo.Dialogs
                     // Created inside the using block, so a file that cannot be opened leaves
                     // failList as it was before the call.
                     this.failList = new List<string>();
-                    string text;
+                    string line;
                     // j counts every line read, including rejected ones, so rejection labels give
                     // the 1-based line number in the file.
                     int j = 0;
-                    while ((text = streamReader.ReadLine()) != null)
+                    while ((line = streamReader.ReadLine()) != null)
                     {
-                        string[] array = text.Split(new char[] { ',' });
-                        length = array.Length;
+                        string[] fields = line.Split(new char[] { ',' });
+                        length = fields.Length;
                         j++;
                         // A line with fewer than two fields, such as a trailing blank line, ends
                         // the import. Any lines after it are ignored.
@@ -517,40 +516,40 @@ namespace RaltaVo.Dialogs
                         // The label is built before padding, so it shows the code as written in
                         // the file.
                         string str = j.ToString();
-                        if (!string.IsNullOrEmpty(array[1].Trim()))
+                        if (!string.IsNullOrEmpty(fields[1].Trim()))
                         {
-                            str += "(" + array[1] + ")";
+                            str += "(" + fields[1] + ")";
                         }
                         // Left-pads the issue code with zeros to six characters before lookup, so
                         // "1" becomes "000001". Spreadsheets drop these leading zeros.
-                        while (array[1].Length < 6)
+                        while (fields[1].Length < 6)
                         {
-                            array[1] = "0" + array[1];
+                            fields[1] = "0" + fields[1];
                         }
                         // The checks run in order: code exists, short name, product type, market
                         // code, market name. The first failure rejects the line with one message
                         // and skips the rest.
-                        if (!this.CheckIssueCodeIsExist(array[1].Trim()))
+                        if (!this.CheckIssueCodeIsExist(fields[1].Trim()))
                         {
                             failList.Add("行" + str + "：找不到相关的代码");
                         }
                         else
                         {
-                            string issueCode = this.GetIssueMasterTableDB(array[1].Trim());
+                            string issueCode = this.GetIssueMasterTableDB(fields[1].Trim());
                             if (string.IsNullOrEmpty(issueCode))
                             {
                                 failList.Add("行" + str + "：找不到相关的名称");
                             }
                             else
                             {
-                                string delegateType = this.GetDelegateType(array[1].Trim());//类型
+                                string delegateType = this.GetDelegateType(fields[1].Trim());//类型
                                 if (string.IsNullOrEmpty(delegateType))
                                 {
                                     failList.Add("行" + str + "：找不到相关的类型");
                                 }
                                 else
                                 {
-                                    string marketCode = this.GetMarketCode(array[1].Trim());
+                                    string marketCode = this.GetMarketCode(fields[1].Trim());
                                     if (string.IsNullOrEmpty(marketCode))
                                     {
                                         failList.Add("行" + str + "：找不到相关的市场");
@@ -572,7 +571,7 @@ namespace RaltaVo.Dialogs
                                             {
                                                 if (i == 0)
                                                 {
-                                                    dataRow["ContentNo"] = array[i].Trim();
+                                                    dataRow["ContentNo"] = fields[i].Trim();
                                                     // m_Dr must be non-null with a PortfolioID here.
                                                     // Otherwise the first accepted row throws and the
                                                     // catch ends the read.
@@ -580,7 +579,7 @@ namespace RaltaVo.Dialogs
                                                 }
                                                 else if (i == 1)
                                                 {
-                                                    dataRow["IssueCode"] = array[i].Trim();
+                                                    dataRow["IssueCode"] = fields[i].Trim();
                                                     dataRow["IssueShortLocalName"] = issueCode;
                                                     dataRow["Type"] = delegateType;
                                                     dataRow["MarketCode"] = marketCode;
@@ -588,14 +587,14 @@ namespace RaltaVo.Dialogs
                                                 }
                                                 else if (i == 5)
                                                 {
-                                                    while (!CheckNumber(array[1], ref array[i], ref deliverys, ref deliverysCheck)) ;
-                                                    dataRow["Quantity"] = array[i];
+                                                    while (!CheckNumber(fields[1], ref fields[i], ref deliverys, ref deliverysCheck)) ;
+                                                    dataRow["Quantity"] = fields[i];
                                                 }
                                                 else if (i == 6)
                                                 {
-                                                    if (array[i] == "买" || array[i] == "卖")
+                                                    if (fields[i] == "买" || fields[i] == "卖")
                                                     {
-                                                        dataRow["BuySell"] = array[i];
+                                                        dataRow["BuySell"] = fields[i];
                                                     }
                                                     else
                                                     {
@@ -605,7 +604,7 @@ namespace RaltaVo.Dialogs
                                                         if (!IsBuySell)
                                                         {
                                                             SelectBuySell importSelectBuySell = new SelectBuySell();
-                                                            importSelectBuySell.ErrorMessage = array[1].Trim() + "无法获取买卖，输入买卖";
+                                                            importSelectBuySell.ErrorMessage = fields[1].Trim() + "无法获取买卖，输入买卖";
                                                             while (importSelectBuySell.ShowDialog() != DialogResult.OK) ;
                                                             IsBuySell = importSelectBuySell.buySellCheckBox.Checked;
                                                             buySellValue = importSelectBuySell.BuySell;
@@ -618,9 +617,9 @@ namespace RaltaVo.Dialogs
                                                     // A blank price is stored blank. A non-numeric price
                                                     // makes double.Parse throw, and the catch ends the
                                                     // whole read.
-                                                    if (array[i] == string.Empty || array[i] == null)
+                                                    if (fields[i] == string.Empty || fields[i] == null)
                                                     {
-                                                        dataRow["Price"] = array[i];
+                                                        dataRow["Price"] = fields[i];
                                                     }
                                                     else
                                                     {
@@ -629,9 +628,9 @@ namespace RaltaVo.Dialogs
                                                         // so "30" is stored as "30.00". With no master data
                                                         // the value is 0 and the price is rounded to a whole
                                                         // number.
-                                                        int value2 = Math.Abs(this.GetRoundDegit(array[1]));
+                                                        int value2 = Math.Abs(this.GetRoundDegit(fields[1]));
                                                         string format = "F" + value2;
-                                                        dataRow["Price"] = double.Parse(array[i]).ToString(format);
+                                                        dataRow["Price"] = double.Parse(fields[i]).ToString(format);
                                                     }
                                                 }
                                                 else if (i == 8)
@@ -639,19 +638,19 @@ namespace RaltaVo.Dialogs
                                                     // A blank account passes CheckAccount and stays
                                                     // blank. Only a non-blank code missing from master
                                                     // data triggers the prompt.
-                                                    if (!CheckAccount(array[i].Trim()))
+                                                    if (!CheckAccount(fields[i].Trim()))
                                                     {
                                                         if (!isAccountNumber)
                                                         {
                                                             SelectAccountCode importSelectAccountCode = new SelectAccountCode();
-                                                            importSelectAccountCode.ErrorMessage = array[1].Trim() + "无法找到相关账号，请选择一个可用的。";
+                                                            importSelectAccountCode.ErrorMessage = fields[1].Trim() + "无法找到相关账号，请选择一个可用的。";
                                                             while (importSelectAccountCode.ShowDialog() != DialogResult.OK) ;
                                                             isAccountNumber = importSelectAccountCode.accountCodeCheckBox.Checked;
                                                             accountNumber = importSelectAccountCode.AccountCode;
                                                         }
-                                                        array[i] = accountNumber;
+                                                        fields[i] = accountNumber;
                                                     }
-                                                    dataRow["AccountCode"] = array[i];
+                                                    dataRow["AccountCode"] = fields[i];
                                                 }
                                             }
                                             dataTable.Rows.Add(dataRow);
@@ -693,81 +692,81 @@ namespace RaltaVo.Dialogs
                 using (StreamReader streamReader = new StreamReader(filePath, Encoding.Default))
                 {
                     this.m_TemplatefailList = new List<string>();
-                    string text;
-                    while ((text = streamReader.ReadLine()) != null)
+                    string line;
+                    while ((line = streamReader.ReadLine()) != null)
                     {
-                        string[] array = text.Split(new char[] { ',' });
-                        length = array.Length;
+                        string[] fields = line.Split(new char[] { ',' });
+                        length = fields.Length;
                         if (length < 2)  //多敲回车生成异常问题
                         {
                             break;
                         }
                         if (length < 9)
                         {
-                            Array.Resize(ref array, 9);
+                            Array.Resize(ref fields, 9);
                             for (int k = length; k < 9; k++)
                             {
-                                array[k] = string.Empty;
+                                fields[k] = string.Empty;
                             }
                         }
                         // The issue code is not zero-padded here, unlike the custom reader, so
                         // codes must appear in full. Rejection labels show the code instead of a
                         // line number.
-                        if (!CheckIssueCodeIsExist(array[1].Trim()))
+                        if (!CheckIssueCodeIsExist(fields[1].Trim()))
                         {
-                            m_TemplatefailList.Add("行" + array[1].Trim() + "：找不到相关的IssueCode");
+                            m_TemplatefailList.Add("行" + fields[1].Trim() + "：找不到相关的IssueCode");
                         }
                         else
                         {
-                            string issueCode = GetIssueMasterTableDB(array[1].Trim());//名称
+                            string issueCode = GetIssueMasterTableDB(fields[1].Trim());//名称
                             if (string.IsNullOrEmpty(issueCode))
                             {
-                                m_TemplatefailList.Add("行" + array[1].Trim() + "：找不到相关的名称");
+                                m_TemplatefailList.Add("行" + fields[1].Trim() + "：找不到相关的名称");
                             }
                             else
                             {
-                                string delegateType = GetDelegateType(array[1].Trim());//类型
+                                string delegateType = GetDelegateType(fields[1].Trim());//类型
                                 if (string.IsNullOrEmpty(delegateType))
                                 {
-                                    m_TemplatefailList.Add("行" + array[1].Trim() + "：找不到相关的类型");
+                                    m_TemplatefailList.Add("行" + fields[1].Trim() + "：找不到相关的类型");
                                 }
                                 else
                                 {
-                                    string marketCode = GetMarketCode(array[1].Trim());//市场
+                                    string marketCode = GetMarketCode(fields[1].Trim());//市场
                                     if (string.IsNullOrEmpty(marketCode))
                                     {
-                                        m_TemplatefailList.Add("行" + array[1].Trim() + "：找不到相关的市场");
+                                        m_TemplatefailList.Add("行" + fields[1].Trim() + "：找不到相关的市场");
                                     }
                                     else
                                     {
                                         string marketName = GetMarketName(marketCode);
                                         if (string.IsNullOrEmpty(marketName))
                                         {
-                                            m_TemplatefailList.Add("行" + array[1].Trim() + "：找不到相关的市场");
+                                            m_TemplatefailList.Add("行" + fields[1].Trim() + "：找不到相关的市场");
                                         }
                                         else
                                         {
                                             dataRow = dataTable.NewRow();
-                                            dataRow["InventoryOrderNo"] = array[0].Trim();
-                                            dataRow["IssueCode"] = array[1].Trim();
+                                            dataRow["InventoryOrderNo"] = fields[0].Trim();
+                                            dataRow["IssueCode"] = fields[1].Trim();
                                             dataRow["Name"] = issueCode;
                                             dataRow["MarketCode"] = marketCode;
                                             dataRow["MarketName"] = marketName;
                                             dataRow["Type"] = delegateType;
-                                            while (!CheckNumber(array[1].Trim(), ref array[5], ref deliverys, ref deliverysCheck)) ;
-                                            dataRow["Quantity"] = array[5];
+                                            while (!CheckNumber(fields[1].Trim(), ref fields[5], ref deliverys, ref deliverysCheck)) ;
+                                            dataRow["Quantity"] = fields[5];
                                             // "-1" is accepted as a side here but not in the
                                             // custom reader.
-                                            if (array[6].Trim() == "卖" || array[6].Trim() == "买" || array[6].Trim() == "-1")
+                                            if (fields[6].Trim() == "卖" || fields[6].Trim() == "买" || fields[6].Trim() == "-1")
                                             {
-                                                dataRow["BuySell"] = array[6].Trim();
+                                                dataRow["BuySell"] = fields[6].Trim();
                                             }
                                             else
                                             {
                                                 if (!IsBuySell)
                                                 {
                                                     SelectBuySell importSelectBuySell = new SelectBuySell();
-                                                    importSelectBuySell.ErrorMessage = array[6].Trim() + "无法获取买卖，输入买卖";
+                                                    importSelectBuySell.ErrorMessage = fields[6].Trim() + "无法获取买卖，输入买卖";
                                                     while (importSelectBuySell.ShowDialog() != DialogResult.OK) ;
                                                     IsBuySell = importSelectBuySell.buySellCheckBox.Checked;
                                                     buySellValue = importSelectBuySell.BuySell;
@@ -776,29 +775,29 @@ namespace RaltaVo.Dialogs
                                             }
                                             // The null test can never be true, since Trim never
                                             // returns null. Only the empty test matters.
-                                            if (array[7].Trim() == string.Empty || array[7].Trim() == null)
+                                            if (fields[7].Trim() == string.Empty || fields[7].Trim() == null)
                                             {
-                                                dataRow["Price"] = array[7].Trim();
+                                                dataRow["Price"] = fields[7].Trim();
                                             }
                                             else
                                             {
-                                                int value2 = Math.Abs(GetRoundDegit(array[1].Trim()));
+                                                int value2 = Math.Abs(GetRoundDegit(fields[1].Trim()));
                                                 string format = "F" + value2;
-                                                dataRow["Price"] = double.Parse(array[7].Trim()).ToString(format);
+                                                dataRow["Price"] = double.Parse(fields[7].Trim()).ToString(format);
                                             }
-                                            if (!CheckAccount(array[8].Trim()))
+                                            if (!CheckAccount(fields[8].Trim()))
                                             {
                                                 if (!isAccountNumber)
                                                 {
                                                     SelectAccountCode importSelectAccountCode = new SelectAccountCode();
-                                                    importSelectAccountCode.ErrorMessage = array[8].Trim() + "无法找到相关账号，请选择一个可用的。";
+                                                    importSelectAccountCode.ErrorMessage = fields[8].Trim() + "无法找到相关账号，请选择一个可用的。";
                                                     while (importSelectAccountCode.ShowDialog() != DialogResult.OK) ;
                                                     isAccountNumber = importSelectAccountCode.accountCodeCheckBox.Checked;
                                                     accountNumber = importSelectAccountCode.AccountCode;
                                                 }
-                                                array[8] = accountNumber;
+                                                fields[8] = accountNumber;
                                             }
-                                            dataRow["AccountCode"] = array[8].Trim();
+                                            dataRow["AccountCode"] = fields[8].Trim();
                                             dataTable.Rows.Add(dataRow);
                                         }
                                     }
@@ -825,12 +824,12 @@ namespace RaltaVo.Dialogs
         private string GetMarketCode(string IssueCode)
         {
             DataTable dtIssueMarket = GetDataTable.DtIssueMarket;
-            DataRow[] array = dtIssueMarket.Select("IssueCode = '" + IssueCode + "'");
-            if (array.Length < 1)
+            DataRow[] issueMarketRows = dtIssueMarket.Select("IssueCode = '" + IssueCode + "'");
+            if (issueMarketRows.Length < 1)
             {
                 return string.Empty;
             }
-            return array[0]["MarketCode"].ToString().Trim();
+            return issueMarketRows[0]["MarketCode"].ToString().Trim();
         }
 
         /// <summary>
@@ -861,13 +860,13 @@ namespace RaltaVo.Dialogs
         /// </summary>
         private int GetRoundDegit(string issueCode)
         {
-            DataRow[] array = GetDataTable.DtIssueCode.Select("IssueCode='" + issueCode + "'");
+            DataRow[] issueRows = GetDataTable.DtIssueCode.Select("IssueCode='" + issueCode + "'");
             int result = 0;
-            if (array.Length > 0)
+            if (issueRows.Length > 0)
             {
-                string filterExpression = string.Format("ProductCode='{0}' AND MarketCode='{1}' AND UnderlyingAssetCode='{2}'", array[0]["ProductCode"].ToString(), array[0]["PriorMarket"].ToString(), array[0]["UnderlyingAssetCode"].ToString());
-                DataRow[] array2 = GetDataTable.DtProductMaster.Select(filterExpression);
-                if (array2.Length > 0 && int.TryParse(array2[0]["PriceExponent"].ToString(), out result))
+                string filterExpression = string.Format("ProductCode='{0}' AND MarketCode='{1}' AND UnderlyingAssetCode='{2}'", issueRows[0]["ProductCode"].ToString(), issueRows[0]["PriorMarket"].ToString(), issueRows[0]["UnderlyingAssetCode"].ToString());
+                DataRow[] productRows = GetDataTable.DtProductMaster.Select(filterExpression);
+                if (productRows.Length > 0 && int.TryParse(productRows[0]["PriceExponent"].ToString(), out result))
                 {
                     return result;
                 }
@@ -882,14 +881,14 @@ namespace RaltaVo.Dialogs
         private string GetIssueMasterTableDB(string issueCode)
         {
             DataTable dtIssueCode = GetDataTable.DtIssueCode;
-            DataRow[] array = dtIssueCode.Select("IssueCode ='" + issueCode + "'");
-            if (array.Length > 0)
+            DataRow[] issueRows = dtIssueCode.Select("IssueCode ='" + issueCode + "'");
+            if (issueRows.Length > 0)
             {
-                if (array[0]["IssueShortLocalName"] == DBNull.Value)
+                if (issueRows[0]["IssueShortLocalName"] == DBNull.Value)
                 {
                     return string.Empty;
                 }
-                return array[0]["IssueShortLocalName"].ToString();
+                return issueRows[0]["IssueShortLocalName"].ToString();
             }
             return string.Empty;
         }
@@ -901,13 +900,12 @@ namespace RaltaVo.Dialogs
         private string GetDelegateType(string issueCode)
         {
             DataTable dtIssueCode = GetDataTable.DtIssueCode;
-            DataRow[] array = dtIssueCode.Select("IssueCode='" + issueCode + "'");
-            if (array.Length < 1)
+            DataRow[] issueRows = dtIssueCode.Select("IssueCode='" + issueCode + "'");
+            if (issueRows.Length < 1)
             {
                 return string.Empty;
             }
-            string empty = string.Empty;
-            switch (array[0]["ProductCode"].ToString().Trim())
+            switch (issueRows[0]["ProductCode"].ToString().Trim())
             {
                 case "02":
                     return "权证";
@@ -924,7 +922,7 @@ namespace RaltaVo.Dialogs
                 case "36":
                     return "套利";
                 default:
-                    return empty;
+                    return string.Empty;
             }
         }
 
@@ -934,12 +932,12 @@ namespace RaltaVo.Dialogs
         private string GetMarketName(string marketCode)
         {
             DataTable dtMarketCode = GetDataTable.DtMarketCode;
-            DataRow[] array = dtMarketCode.Select("MarketCode='" + marketCode + "'");
-            if (array.Length < 1)
+            DataRow[] marketRows = dtMarketCode.Select("MarketCode='" + marketCode + "'");
+            if (marketRows.Length < 1)
             {
                 return string.Empty;
             }
-            return array[0]["MarketShortLocalName"].ToString();
+            return marketRows[0]["MarketShortLocalName"].ToString();
         }
 
         private bool CheckIssueCodeIsExist(string issueCode)
@@ -955,39 +953,39 @@ namespace RaltaVo.Dialogs
         /// </summary>
         private bool CheckNumber(string issueCode, ref string value, ref string foreverQuantity, ref bool quantityCheck)
         {
-            double num = 0;
-            if (!double.TryParse(value, out num))
+            double parsedQuantity = 0;
+            if (!double.TryParse(value, out parsedQuantity))
             {
-                value = num.ToString();
+                value = parsedQuantity.ToString();
             }
             DataTable dtIssueMarket = GetDataTable.DtIssueMarket;
-            DataRow[] array = dtIssueMarket.Select("IssueCode='" + issueCode + "'");
-            double num2;
-            if (array.Length > 0 && double.TryParse(array[0]["EvenLot"].ToString(), out num2))
+            DataRow[] issueMarketRows = dtIssueMarket.Select("IssueCode='" + issueCode + "'");
+            double evenLot;
+            if (issueMarketRows.Length > 0 && double.TryParse(issueMarketRows[0]["EvenLot"].ToString(), out evenLot))
             {
-                double num3 = double.Parse(value) / num2;
-                int num4 = (int)num3;
+                double lotCount = double.Parse(value) / evenLot;
+                int wholeLotCount = (int)lotCount;
                 // The (int) cast truncates, so any fractional quotient counts as off-lot.
-                if ((double)num4 != num3)
+                if ((double)wholeLotCount != lotCount)
                 {
                     // With "apply to all" set, the remembered quantity replaces this one without a
                     // prompt, but only if it also fits this issue's lot size.
                     if (quantityCheck)
                     {
-                        if (!double.TryParse(foreverQuantity, out num))
+                        if (!double.TryParse(foreverQuantity, out parsedQuantity))
                         {
-                            foreverQuantity = num.ToString();
+                            foreverQuantity = parsedQuantity.ToString();
                         }
-                        num3 = double.Parse(foreverQuantity) / num2;
-                        num4 = (int)num3;
-                        if ((double)num4 == num3)
+                        lotCount = double.Parse(foreverQuantity) / evenLot;
+                        wholeLotCount = (int)lotCount;
+                        if ((double)wholeLotCount == lotCount)
                         {
                             value = foreverQuantity;
                             return true;
                         }
                     }
                     InputQuantity inputQuantity = new InputQuantity();
-                    inputQuantity.ErrorMessage = "请确保" + issueCode + "输入的数量必须是" + num2 + "的整数倍!";
+                    inputQuantity.ErrorMessage = "请确保" + issueCode + "输入的数量必须是" + evenLot + "的整数倍!";
                     inputQuantity.IssueCode = issueCode;
                     // The entered quantity is accepted without another lot check and becomes the
                     // remembered quantity for later lines.
@@ -1023,19 +1021,19 @@ namespace RaltaVo.Dialogs
         /// </summary>
         private void buttonDemo_Click(object sender, EventArgs e)
         {
-            string text = Application.StartupPath + "\\importDemo.csv";
-            if (File.Exists(text))
+            string demoFilePath = Application.StartupPath + "\\importDemo.csv";
+            if (File.Exists(demoFilePath))
             {
-                File.Delete(text);
+                File.Delete(demoFilePath);
             }
             // Written with Encoding.Default so the readers, which use the same encoding, can parse
             // the sample back.
-            using (StreamWriter streamWriter = new StreamWriter(text, false, Encoding.Default))
+            using (StreamWriter streamWriter = new StreamWriter(demoFilePath, false, Encoding.Default))
             {
                 streamWriter.Write("1,600000,浦发银行,上海证交所,股票,500,卖,30,1236-001");
             }
             System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo();
-            processStartInfo.Arguments = text;
+            processStartInfo.Arguments = demoFilePath;
             processStartInfo.FileName = "notepad.exe";
             processStartInfo.RedirectStandardOutput = true;
             processStartInfo.CreateNoWindow = true;
