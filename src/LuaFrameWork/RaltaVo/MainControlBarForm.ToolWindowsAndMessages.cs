@@ -591,22 +591,22 @@ namespace RaltaVo
         {
             switch (m.Msg)
             {
-                case 1026:
+                case MethodFormCppDll.MainFormConnectState:
                     SetConnectionStates();
                     break;
-                case 1027:
+                case MethodFormCppDll.MainFormlmStatus:
                     SetImStates();
                     break;
-                case 1028:
+                case MethodFormCppDll.MainFormQutoStatus:
                     SetQutoStates();
                     break;
                 case CommonClass.WM_COPYDATA:
                     ReceiveUpgradeFormMsg(m);
                     break;
-                case 1043:
+                case MethodFormCppDll.ServerTime:
                     SetServerTime(CallBackClass.ServerDateTime);
                     break;
-                case 142:
+                case MethodFormCppDll.WM_UNLOCKFORM:
                     // The unlocked flag is set before UnLockScrean runs, so code called from there
                     // already sees the screen as unlocked.
                     LuaFrameWork.CallBackClass.ScreenIsUnLocked = true;
@@ -621,7 +621,7 @@ namespace RaltaVo
                     LuaFrameWork.CallBackClass.HideFormTime = LuaFrameWork.CallBackClass.HideFormMaxTime;
                     m_screanIsLocked = false;
                     break; 
-                case 1285:
+                case MethodFormCppDll.CLOSECONTROLBAR:
                     this.Close();//被踢了
                     break;
                 case 1072:

@@ -737,11 +737,11 @@ namespace RaltaVo.Dialogs
         {
             switch (m.Msg)
             {
-                case 0x417:
+                case MethodFormCppDll.VITUALKEYCODE:
                     this.SendVirtualKey(m);
                     break;
 
-                case 0x408:
+                case MethodFormCppDll.IsInit:
                     if (base.IsHandleCreated && !IsDisposed)
                     {
                         BeginInvoke(new SetLabelTextHander(this.SetLabelText), new object[] { "正在连接SSL端口......" });
@@ -788,7 +788,7 @@ namespace RaltaVo.Dialogs
                     WriteLogs.Dt5 = DateTime.Now;
                     break;
 
-                case 0x422:
+                case MethodFormCppDll.SSLSESSION_ISINIT:
                     this.loadEventTypeFromDBSuccess = false;
                     if (base.IsHandleCreated && !IsDisposed)
                     {
@@ -806,7 +806,7 @@ namespace RaltaVo.Dialogs
                     this.log.Debug("ControlLoginSS end! ");
                     break;
 
-                case 0x423:
+                case MethodFormCppDll.LOGINSSISRUN:
                     this.m_LoginSSIsCallBack = true;
                     this.log.Info("MethodFormCppDll.LOGINSSISRUN");
                     if (this.m_isReconnect)
@@ -816,7 +816,7 @@ namespace RaltaVo.Dialogs
                     }
                     break;
 
-                case 0x501:
+                case MethodFormCppDll.LOGINRESULT:
                     this.log.Debug("ValidateUser end! ");
                     break;
             }

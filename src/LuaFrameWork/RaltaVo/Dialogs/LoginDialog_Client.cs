@@ -1600,7 +1600,7 @@ namespace RaltaVo.Dialogs
             switch (m.Msg)
             {
 
-                case 1032: //连接本地服务器成功
+                case MethodFormCppDll.IsInit: //连接本地服务器成功
                     if (this.IsHandleCreated && !this.IsDisposed)
                         this.BeginInvoke(new SetLabelTextHander(SetLabelText), "正在连接SSL端口......");
                     log.Debug("loadEventTypeFromDB\r\nClientSession=" + CallBackClass.ClientSession.ToString());
@@ -1644,11 +1644,11 @@ namespace RaltaVo.Dialogs
                     log.Debug("Connect SCS end! ");
                     WriteLogs.Dt5 = DateTime.Now;
                     break;
-                case 1047: //虚拟键盘输入
+                case MethodFormCppDll.VITUALKEYCODE: //虚拟键盘输入
                     SendVirtualKey(m);
                     break;
 
-                case 1058: //ssl登录成功
+                case MethodFormCppDll.SSLSESSION_ISINIT: //ssl登录成功
                     this.loadEventTypeFromDBSuccess = false;
                     if (this.IsHandleCreated && !this.IsDisposed)
                         this.BeginInvoke(new SetLabelTextHander(SetLabelText), "SSL端口连接成功");
@@ -1663,7 +1663,7 @@ namespace RaltaVo.Dialogs
                     }
                     log.Debug("ControlLoginSS end! ");
                     break;
-                case 1059: //登录SS查询完成
+                case MethodFormCppDll.LOGINSSISRUN: //登录SS查询完成
                     m_LoginSSIsCallBack = true;
                     if (!m_isReconnect)
                     {
@@ -1672,7 +1672,7 @@ namespace RaltaVo.Dialogs
                     this.SendLoginMessage();
                     log.Debug("SendLoginSSMsg end! ");
                     break;
-                case 1281:
+                case MethodFormCppDll.LOGINRESULT:
                     toolStripStatusLabelMsg.Visible = false;
                     break;
                 default:
