@@ -239,7 +239,7 @@ namespace RaltaVo.Common
             XmlNodeList isManager = xmlDoc.SelectNodes("SOHS/ISMANAGERMODE");
             if (isManager.Count > 0)
             {
-                CallBackClass.ISMANAGERMODE = (string)isManager[0].InnerText;
+                CallBackClass.ISMANAGERMODE = isManager[0].InnerText;
             }
 
             XmlNodeList subVersionNode = xmlDoc.SelectNodes("SOHS/SUBVERIONXMLNODE");
@@ -278,14 +278,14 @@ namespace RaltaVo.Common
             XmlNodeList verison = xmlDoc.SelectNodes("SOHS/Version");
             if (verison.Count > 0)
             {
-                m_currentVersion = (string)verison[0].InnerText;
+                m_currentVersion = verison[0].InnerText;
             }
 
             //USBKey Config
             XmlNodeList xmlUsbKey = xmlDoc.SelectNodes("SOHS/AUTHCONFIG/ISUSEDYNAMICCODE");
             if (xmlUsbKey.Count > 0)
             {
-                CallBackClass.IsUseDynamicCode = (string)xmlUsbKey[0].InnerXml;
+                CallBackClass.IsUseDynamicCode = xmlUsbKey[0].InnerXml;
             }
         }
 

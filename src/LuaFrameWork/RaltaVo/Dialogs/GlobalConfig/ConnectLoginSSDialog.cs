@@ -187,7 +187,7 @@ namespace RaltaVo.Dialogs.GlobalConfig
         {
             // The LoginSequence field is read before InsertLoginHistory, because the insert writes
             // it into ReserveString.
-            CallBackClass.LoginSequence = ((object)ssMsgContainer.FieldInfoDic["LoginSequence"].FieldValue).ToString();
+            CallBackClass.LoginSequence = ssMsgContainer.FieldInfoDic["LoginSequence"].FieldValue.ToString();
             InsertLoginHistory();
 
             // The flag is set before DialogResult, because setting DialogResult closes the form,
