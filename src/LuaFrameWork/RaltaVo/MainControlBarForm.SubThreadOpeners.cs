@@ -391,8 +391,7 @@ namespace RaltaVo
 
             // If CheckIsInScreen is true, the requested geometry is dropped and the window gets
             // the full primary working area.
-            bool flag = CheckIsInScreen(X, Y, W, H);
-            if (flag)
+            if (CheckIsInScreen(X, Y, W, H))
             {
                 X = 0;
                 Y = 0;
@@ -616,8 +615,7 @@ namespace RaltaVo
                 para.IsDzhSm = paraArray[18];
             }
             // The on-screen fallback resets the local variables and the geometry held in para.
-            bool flag = CheckIsInScreen(X, Y, W, H);
-            if (flag)
+            if (CheckIsInScreen(X, Y, W, H))
             {
                 X = 0;
                 Y = 0;

@@ -487,10 +487,9 @@ namespace RaltaVo.Dialogs.Fast
 			this.m_MarketCodeData.Rows.Clear();
 			// Clears the text filter, because the view and its filter are rebuilt below.
 			this.textBoxFilter.Text = "";
-			DataRow[] array = drs;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < drs.Length; i++)
 			{
-				DataRow dr = array[i];
+				DataRow dr = drs[i];
 				this.m_MarketCodeData.Rows.Add(dr.ItemArray);
 			}
 			if (this.m_SbResultIssueCodes.Length == 0)
