@@ -112,42 +112,42 @@ namespace TestMonitor
         #region Check the parameter before start the app.
         private static bool checkParameter()
         {
-            bool flag = true;
+            bool parametersValid = true;
 
             if (SystemConfig.GetInstance().PortfolioID == null || SystemConfig.GetInstance().PortfolioID.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().StrategyID == null || SystemConfig.GetInstance().StrategyID.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().VersionID == null || SystemConfig.GetInstance().VersionID.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().UserID == null || SystemConfig.GetInstance().UserID.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().HostIp == null || SystemConfig.GetInstance().HostIp.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().HostPort == null || SystemConfig.GetInstance().HostPort.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().ScsGuiEditSubject == null || SystemConfig.GetInstance().ScsGuiEditSubject.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
             else if (SystemConfig.GetInstance().ScsMonitorSubject == null || SystemConfig.GetInstance().ScsMonitorSubject.Trim().Length < 1)
             {
-                flag = false;
+                parametersValid = false;
             }
 
-            return flag;
+            return parametersValid;
         }
 
         #endregion

@@ -804,7 +804,7 @@ namespace ObdaNor
             this.RefreshMessageCallBack(this.m_updateFileList.Count.ToString(), "2");
             this.m_updateFileList.Add("DLAction.bat");
             this.log.Info("添加文件更新列表:DLAction.bat");
-            bool flag = true;
+            bool allDownloaded = true;
             string zipFileName = "", dirpath = "", filePath = "";
             if (Directory.Exists(this.m_localTempPath))
             {
@@ -839,24 +839,24 @@ namespace ObdaNor
                     if (!LogoTools.UnZipFiles(this.m_localTempPath + @"\" + zipFileName, filePath, null, true))
                     {
                         this.log.Info(string.Format("文件:{0}解压失败!", updateFile));
-                        flag = false;
+                        allDownloaded = false;
                         break;
                     }
                     else
                     {
                         this.log.Info(string.Format("文件:{0}解压成功!", updateFile));
                         successcount++;
-                        flag = true;
+                        allDownloaded = true;
                     }
                 }
                 else
                 {
                     this.log.Info(string.Format("文件:{0}下载失败!", updateFile));
-                    flag = false;
+                    allDownloaded = false;
                     break;
                 }
             }
-            if (flag)
+            if (allDownloaded)
             {
                 this.log.Info(string.Format("下载,解压文件成功{0}个,失败{1}个", successcount, failedcount));
                 return true;

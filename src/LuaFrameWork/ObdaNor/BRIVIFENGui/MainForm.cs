@@ -2239,20 +2239,20 @@ namespace ObdaNor.BRIVIFENGui
                 urlProtocol = "HTTP";
             }
 
-            string[] array1 = upgradePath.Split(';');
+            string[] upgradeEntries = upgradePath.Split(';');
 
-            foreach (string item1 in array1)
+            foreach (string item1 in upgradeEntries)
             {
                 bool isExist = false;
-                string[] array2 = item1.Split('|');
+                string[] entryParts = item1.Split('|');
 
                 DownloadInfoBean db = new DownloadInfoBean();
                 db.UrlProtocol = urlProtocol;
-                if (array2.Length == 3)
+                if (entryParts.Length == 3)
                 {
-                    db.NewVersionPath = array2[0];
-                    db.User = array2[1];
-                    db.Password = array2[2];
+                    db.NewVersionPath = entryParts[0];
+                    db.User = entryParts[1];
+                    db.Password = entryParts[2];
                 }
                 else
                 {

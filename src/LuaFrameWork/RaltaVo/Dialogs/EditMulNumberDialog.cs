@@ -315,7 +315,7 @@ namespace RaltaVo.Dialogs
         private bool checkQty(out string message)
         {
             DataTable dataTable = GetDataTable.DtIssueMarket;
-            bool flag = true;
+            bool allWholeLots = true;
             string falseMsg = "";
             Hashtable checkedEvenLot = new Hashtable();
             foreach (object issuceCode in issuceCodeList)
@@ -342,12 +342,12 @@ namespace RaltaVo.Dialogs
                         // Every failing lot size is added to the message, so the user sees all of
                         // them in one warning.
                         falseMsg = falseMsg + "\n请确保输入的数量必须是" + evenlot + "的整数倍!";
-                        flag = false;
+                        allWholeLots = false;
                     }
                 }
             }
             message = falseMsg;
-            return flag;
+            return allWholeLots;
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)

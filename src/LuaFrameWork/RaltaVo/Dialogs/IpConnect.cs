@@ -866,17 +866,17 @@ namespace RaltaVo.Dialogs
             bool isNeedSort = bool.Parse(obj.ToString());
             foreach (DataRow dr in m_TestRows)
             {
-                string[] array = dr["ipport"].ToString().Split(':');
+                string[] ipPortParts = dr["ipport"].ToString().Split(':');
                 // Only entries with exactly three ':'-separated parts, such as "host:7001:7002",
                 // are measured. Any other entry keeps its "..." state and a null stateInt.
-                if (array.Length == 3)
+                if (ipPortParts.Length == 3)
                 {
                     IPAddress ip = null;
                     try
                     {
                         // Only the first address returned by DNS is pinged. A resolve or ping
                         // failure is logged, and the row keeps its previous values.
-                        ip = Dns.GetHostEntry(array[0]).AddressList[0];
+                        ip = Dns.GetHostEntry(ipPortParts[0]).AddressList[0];
                         object state = CommonClass.StartPing(ip, dr["name"].ToString());
                         // The state column is a string, so sorting on it would be lexical: "100"
                         // comes before "30". stateInt holds the same value as an int so the sort

@@ -692,7 +692,7 @@ namespace VELRITOR.Common
 
                     // Last resort: every gDTSFile anywhere in the file with this path is removed,
                     // including duplicates in several categories.
-                    bool flag = false;
+                    bool foundMatch = false;
                     List<XmlNode> tmpNodeList = new List<XmlNode>();
                     gDTSNodeList2 = doc.GetElementsByTagName("gDTSFile");
                     foreach (XmlNode node in gDTSNodeList2)
@@ -700,14 +700,14 @@ namespace VELRITOR.Common
                         if (node.InnerText == strategyPath)
                         {
                             tmpNodeList.Add(node);
-                            if (!flag)
+                            if (!foundMatch)
                             {
-                                flag = true;
+                                foundMatch = true;
                             }
                         }
                     }
 
-                    if (flag)
+                    if (foundMatch)
                     {
                         foreach (XmlNode node in tmpNodeList)
                         {
@@ -825,7 +825,7 @@ namespace VELRITOR.Common
                     }
                     // Last resort: removes every matching entry across all categories, so a
                     // strategy listed twice disappears from both.
-                    bool flag = false;
+                    bool foundMatch = false;
                     List<XmlNode> tmpNodeList = new List<XmlNode>();
                     XmlNodeList nodeList = doc.GetElementsByTagName("gDTSFile");
                     foreach (XmlNode node in nodeList)
@@ -833,14 +833,14 @@ namespace VELRITOR.Common
                         if (node.InnerText == fileName)
                         {
                             tmpNodeList.Add(node);
-                            if (!flag)
+                            if (!foundMatch)
                             {
-                                flag = true;
+                                foundMatch = true;
                             }
                         }
                     }
 
-                    if (flag)
+                    if (foundMatch)
                     {
                         foreach (XmlNode node in tmpNodeList)
                         {
@@ -1602,7 +1602,7 @@ namespace VELRITOR.Common
                     XmlNodeList cateNodeList = doc.SelectNodes("InvestmentDatabase/Strategys/Strategy/UserModel/UserModelCategory/UserModelLuaFile");
                     // Every match in both lists is renamed before one save, so a module listed in
                     // several categories stays consistent.
-                    bool flag = false;
+                    bool renamedAny = false;
                     foreach (XmlNode tmpNode in tmpNodeList)
                     {
                         string[] tmpArray = tmpNode.InnerText.Split(new char[] { '$' });
@@ -1611,7 +1611,7 @@ namespace VELRITOR.Common
                             if (tmpArray[1] == luaFileName)
                             {
                                 tmpNode.InnerText = tmpArray[0] + "$" + newName;
-                                flag = true;
+                                renamedAny = true;
                             }
                         }
                         else
@@ -1619,7 +1619,7 @@ namespace VELRITOR.Common
                             if (tmpArray[0] == luaFileName)
                             {
                                 tmpNode.InnerText = newName;
-                                flag = true;
+                                renamedAny = true;
                             }
                         }
                     }
@@ -1632,7 +1632,7 @@ namespace VELRITOR.Common
                             if (tmpArray[1] == luaFileName)
                             {
                                 cateNode.InnerText = tmpArray[0] + "$" + newName;
-                                flag = true;
+                                renamedAny = true;
                             }
                         }
                         else
@@ -1640,15 +1640,15 @@ namespace VELRITOR.Common
                             if (tmpArray[0] == luaFileName)
                             {
                                 cateNode.InnerText = newName;
-                                flag = true;
+                                renamedAny = true;
                             }
                         }
                     }
-                    if (flag)
+                    if (renamedAny)
                     {
                         doc.Save(filePath);
                     }
-                    return flag;
+                    return renamedAny;
                 }
                 catch (Exception ex)
                 {

@@ -1106,12 +1106,12 @@ namespace RaltaVo.Dialogs.FunctionList
         {
             //更新用户权限表,初始化组权限
             string strFilter = "";
-            int num = 0;
+            int existingCount = 0;
             foreach (DataRow dr in m_dtFunctionList.Rows)
             {
                 strFilter = string.Format("FunctionID={0} and UserID='-1' and GroupID={1} ", dr["FunctionID"].ToString().Trim(), groupID);
-                num = m_dtPriviledge.Select(strFilter).Length;
-                if (num == 0)
+                existingCount = m_dtPriviledge.Select(strFilter).Length;
+                if (existingCount == 0)
                 {
                     DataRow newDR = m_dtPriviledge.NewRow();
                     newDR["FunctionID"] = dr["FunctionID"].ToString().Trim();
@@ -1219,9 +1219,9 @@ namespace RaltaVo.Dialogs.FunctionList
             {
                 strFilter = string.Format("GroupID='{0}'", comboBoxfGroup.SelectedValue.ToString());
                 //得到当前组中已经设置的功能权限
-                int num = m_dtPriviledge.Select(strFilter).Length;
+                int setCount = m_dtPriviledge.Select(strFilter).Length;
                 //判断当前组是否需要初始化其权限
-                if (m_dtFunctionList.Rows.Count != num)
+                if (m_dtFunctionList.Rows.Count != setCount)
                 {
                     InitGroupPriviledge(comboBoxfGroup.SelectedValue.ToString());
                 }
