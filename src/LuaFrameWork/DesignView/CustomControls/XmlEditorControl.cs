@@ -2251,20 +2251,20 @@ namespace DesignView.CustomControls
             }
             if (!string.IsNullOrEmpty(e.KeyCode.ToString().ToLower()))
             {
-                // Key values 190, 189, 57, 48 and 188 are treated as ".", "-" or "_", "(", ")" and
+                // The keys OemPeriod, OemMinus, D9, D0 and Oemcomma are treated as ".", "-" or "_", "(", ")" and
                 // ",". Letters come through charList.
-                if (charList.IndexOf(e.KeyCode.ToString().ToLower()) != -1 || e.KeyValue == (int)190 || e.KeyValue == (int)189 || e.KeyValue == (int)57 || e.KeyValue == 48 || e.KeyValue == (int)188)
+                if (charList.IndexOf(e.KeyCode.ToString().ToLower()) != -1 || e.KeyValue == (int)Keys.OemPeriod || e.KeyValue == (int)Keys.OemMinus || e.KeyValue == (int)Keys.D9 || e.KeyValue == (int)Keys.D0 || e.KeyValue == (int)Keys.Oemcomma)
                 {
 
                     //获取该控件的当前行列
                     int position = s.NativeInterface.GetCurrentPos();
 
                     string strChar = string.Empty;
-                    if (e.KeyValue == (int)190)//说明按下 . 键
+                    if (e.KeyValue == (int)Keys.OemPeriod)//说明按下 . 键
                     {
                         strChar = ".";
                     }
-                    else if (e.KeyValue == (int)189)//按下 - 或 _ 键
+                    else if (e.KeyValue == (int)Keys.OemMinus)//按下 - 或 _ 键
                     {
                         if (e.KeyData.ToString().Contains("Shift"))
                         {
@@ -2275,7 +2275,7 @@ namespace DesignView.CustomControls
                             strChar = "-";
                         }
                     }
-                    else if (e.KeyValue == (int)57)
+                    else if (e.KeyValue == (int)Keys.D9)
                     {
                         if (e.KeyData.ToString().Contains("Shift"))//说明按下 ( 键
                         {
@@ -2287,7 +2287,7 @@ namespace DesignView.CustomControls
                         }
                     }
                     //存在输入')'的时候会加载弹出对话框的情况出现
-                    else if (e.KeyValue == 48)
+                    else if (e.KeyValue == (int)Keys.D0)
                     { 
                         if (e.KeyData.ToString().Contains("Shift"))//说明按下 )键
                         {
@@ -2296,7 +2296,7 @@ namespace DesignView.CustomControls
                         }
                         return;
                     }
-                    else if (e.KeyValue == (int)188)
+                    else if (e.KeyValue == (int)Keys.Oemcomma)
                     {
                         if (e.KeyData.ToString() == "Oemcomma") //说明按下 , 键
                         {
