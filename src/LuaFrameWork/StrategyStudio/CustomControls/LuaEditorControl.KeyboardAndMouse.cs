@@ -59,10 +59,10 @@ namespace StrategyStudio.CustomControls
                 e.Handled = true;
                 return;
             }
-            // KeyValue 189 is the minus/underscore key. Ctrl+minus jumps to the previous location
+            // Keys.OemMinus is the minus/underscore key. Ctrl+minus jumps to the previous location
             // and Ctrl+Shift+minus to the next one. Shift is detected from the KeyData text rather
             // than from e.Shift.
-            if (e.Control && e.KeyValue==189)
+            if (e.Control && e.KeyValue==(int)Keys.OemMinus)
             {
                 if (!e.KeyData.ToString().Contains("Shift"))
                 {
@@ -154,17 +154,17 @@ namespace StrategyStudio.CustomControls
                         // Only letters listed in charList, digits and the punctuation keys handled
                         // below (. - _ ( ) , [ ]) lead to a tip or completion lookup. Any other
                         // key skips the lookup, and the list is hidden at the end.
-                        if (charList.IndexOf(e.KeyCode.ToString().ToLower()) != -1 || e.KeyValue == 190 || e.KeyValue == 189 || e.KeyValue==57 || e.KeyValue==48 || e.KeyValue==188 || e.KeyValue==219 || e.KeyValue==221 ||(e.KeyValue>=48 && e.KeyValue<=57))
+                        if (charList.IndexOf(e.KeyCode.ToString().ToLower()) != -1 || e.KeyValue == (int)Keys.OemPeriod || e.KeyValue == (int)Keys.OemMinus || e.KeyValue==(int)Keys.D9 || e.KeyValue==(int)Keys.D0 || e.KeyValue==(int)Keys.Oemcomma || e.KeyValue==(int)Keys.OemOpenBrackets || e.KeyValue==(int)Keys.OemCloseBrackets ||(e.KeyValue>=(int)Keys.D0 && e.KeyValue<=(int)Keys.D9))
                         {
                             int Index = scintilla.NativeInterface.GetCurrentPos();//光标位置
                             // The key has not been inserted yet when KeyDown fires, so the typed
                             // character is rebuilt from the key code and appended to the text by
                             // hand.
-                            if (e.KeyValue == 190)
+                            if (e.KeyValue == (int)Keys.OemPeriod)
                             {
                                 lastCharTyped = ".";
                             }
-                            else if (e.KeyValue == 189)
+                            else if (e.KeyValue == (int)Keys.OemMinus)
                             {
                                 if (e.KeyData.ToString().Contains("Shift"))
                                 {
@@ -175,7 +175,7 @@ namespace StrategyStudio.CustomControls
                                     lastCharTyped = "-";
                                 }
                             }
-                            else if (e.KeyValue == 57)
+                            else if (e.KeyValue == (int)Keys.D9)
                             {
                                 if (e.KeyData.ToString().Contains("Shift"))//shift
                                 {
@@ -190,9 +190,9 @@ namespace StrategyStudio.CustomControls
                                     return;
                                 }
                             }
-                            else if (e.KeyValue == 48)
+                            else if (e.KeyValue == (int)Keys.D0)
                             {
-                                // KeyValue 48 always returns. Shift+0 is ")", which ends the
+                                // Keys.D0 always returns. Shift+0 is ")", which ends the
                                 // argument list and closes the tip. A plain 0 does nothing here.
                                 if (e.KeyData.ToString().Contains("Shift"))//shift
                                 {
@@ -201,7 +201,7 @@ namespace StrategyStudio.CustomControls
                                 }
                                 return;
                             }
-                            else if (e.KeyValue == 188)
+                            else if (e.KeyValue == (int)Keys.Oemcomma)
                             {
                                 // The comma key counts only when KeyData is exactly Oemcomma,
                                 // meaning no modifiers. With Shift the key is ignored.
@@ -214,17 +214,17 @@ namespace StrategyStudio.CustomControls
                                     return;
                                 }
                             }
-                            else if (e.KeyValue >= 48 && e.KeyValue <= 57)
+                            else if (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9)
                             {
                                 // Digit key codes are named D0..D9, so trimming the leading 'D'
                                 // leaves the digit itself. For example, D7 becomes "7".
                                 lastCharTyped = e.KeyCode.ToString().TrimStart(new char[] { 'D' });
                             }
-                            else if (e.KeyValue == 219)
+                            else if (e.KeyValue == (int)Keys.OemOpenBrackets)
                             {
                                 lastCharTyped = "[";
                             }
-                            else if (e.KeyValue == 221)
+                            else if (e.KeyValue == (int)Keys.OemCloseBrackets)
                             {
                                 lastCharTyped = "]";
                             }
