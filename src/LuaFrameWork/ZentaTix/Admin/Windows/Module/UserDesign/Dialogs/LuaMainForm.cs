@@ -1365,11 +1365,11 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             }
             // Keys that are neither letters, underscore, digits nor one of the listed punctuation
             // key values close the list and stop here. The comment on the next line refers to
-            // value 48, which is mapped below to ")" with Shift held.
+            // Keys.D0, which is mapped below to ")" with Shift held.
             if (charList.IndexOf(e.KeyCode.ToString().ToLower()) == -1 &&
-               e.KeyValue != 190 && e.KeyValue != 189 && e.KeyValue != 57 &&
-               e.KeyValue != 48 && e.KeyValue != 188 && //跳出按键:数字0,左括号符
-               e.KeyValue != 219 && e.KeyValue != 221 && e.KeyValue != 222 && !(e.KeyValue >= 48 && e.KeyValue <= 57))//使能输入时,智能提示
+               e.KeyValue != (int)Keys.OemPeriod && e.KeyValue != (int)Keys.OemMinus && e.KeyValue != (int)Keys.D9 &&
+               e.KeyValue != (int)Keys.D0 && e.KeyValue != (int)Keys.Oemcomma && //跳出按键:数字0,左括号符
+               e.KeyValue != (int)Keys.OemOpenBrackets && e.KeyValue != (int)Keys.OemCloseBrackets && e.KeyValue != (int)Keys.OemQuotes && !(e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9))//使能输入时,智能提示
             {
                 autoComplementList.Disappear();
                 return;
@@ -1377,11 +1377,12 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
 
             int cp = scintilla.NativeInterface.GetCurrentPos();
 
-            // Translates the raw key value into the character it will type. The mapping (190 ".",
-            // 189 "-" or "_" with Shift, 57 "(" with Shift, 48 ")" with Shift, 188 ",", 219 "[",
-            // 221 "]", 222 a double quote) is taken from the branches below.
-            if (e.KeyValue == 190) keyValue = ".";
-            else if (e.KeyValue == 189)
+            // Translates the raw key value into the character it will type. The mapping (OemPeriod ".",
+            // OemMinus "-" or "_" with Shift, D9 "(" with Shift, D0 ")" with Shift, Oemcomma ",",
+            // OemOpenBrackets "[", OemCloseBrackets "]", OemQuotes a double quote) is taken from the
+            // branches below.
+            if (e.KeyValue == (int)Keys.OemPeriod) keyValue = ".";
+            else if (e.KeyValue == (int)Keys.OemMinus)
             {
                 if (e.KeyData.ToString().Contains("Shift"))
                 {
@@ -1390,7 +1391,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                 else
                     keyValue = "-";
             }
-            else if (e.KeyValue == 57)
+            else if (e.KeyValue == (int)Keys.D9)
             {
                 // Without Shift, this key is a plain digit. Digits close the tip and never open
                 // the completion list.
@@ -1404,7 +1405,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                     return;
                 }
             }
-            else if (e.KeyValue == 48)
+            else if (e.KeyValue == (int)Keys.D0)
             {
                 if (e.KeyData.ToString().Contains("Shift"))
                 {
@@ -1415,7 +1416,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                 // or without Shift.
                 return;
             }
-            else if (e.KeyValue == 188)
+            else if (e.KeyValue == (int)Keys.Oemcomma)
             {
                 // Only an unmodified comma counts. Any modifier makes KeyData differ from the bare
                 // name, so the key is ignored.
@@ -1428,16 +1429,16 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
                     return;
                 }
             }
-            else if (e.KeyValue >= 48 && e.KeyValue <= 57)
+            else if (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9)
             {
                 // Digit key names have the form "D0" to "D9", and trimming the "D" leaves the
                 // digit.
                 keyValue = e.KeyCode.ToString().TrimStart(new char[] { 'D' });
 
             }
-            else if (e.KeyValue == 219) keyValue = "[";//添加符号[的判断
-            else if (e.KeyValue == 221) keyValue = "]";//添加符号]的判断
-            else if (e.KeyValue == 222) keyValue = "\"";//添加符号"的判断
+            else if (e.KeyValue == (int)Keys.OemOpenBrackets) keyValue = "[";//添加符号[的判断
+            else if (e.KeyValue == (int)Keys.OemCloseBrackets) keyValue = "]";//添加符号]的判断
+            else if (e.KeyValue == (int)Keys.OemQuotes) keyValue = "\"";//添加符号"的判断
             else keyValue = e.KeyCode.ToString().ToLower();
             // The word left of the caret plus the character about to be typed. The KeyDown event
             // fires before Scintilla inserts the character.
