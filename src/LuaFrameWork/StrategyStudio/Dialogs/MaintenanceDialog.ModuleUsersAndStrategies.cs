@@ -622,11 +622,11 @@ namespace StrategyStudio.Dialogs
                         {
                             if (dataGridViewModuleStrategy.Columns[e.ColumnIndex].Name == @"ColumnStrategyCanDisplay")
                             {
-                                row["CanDisplay"] = (int)0;
+                                row["CanDisplay"] = 0;
                             }
                             else if (dataGridViewModuleStrategy.Columns[e.ColumnIndex].Name == @"ColumnStrategyCanOpen")
                             {
-                                row["CanOpen"] = (int)0;
+                                row["CanOpen"] = 0;
                             }
                         }
                         else

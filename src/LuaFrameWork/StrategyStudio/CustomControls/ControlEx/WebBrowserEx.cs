@@ -50,7 +50,7 @@ namespace StrategyStudio.CustomControls.ControlEx
             Struct_INTERNET_PROXY_INFO proxyInfo;
             // Option 38 is INTERNET_OPTION_PROXY. Passing IntPtr.Zero as the handle applies the
             // setting to the whole process in WinINet, and the bypass list is "local".
-            proxyInfo.dwAccessType = (int)3; // INTERNET_OPEN_TYPE_PROXY
+            proxyInfo.dwAccessType = 3; // INTERNET_OPEN_TYPE_PROXY
             proxyInfo.proxy = Marshal.StringToHGlobalAnsi(strProxy);
             proxyInfo.proxyBypass = Marshal.StringToHGlobalAnsi("local");
 
@@ -82,7 +82,7 @@ namespace StrategyStudio.CustomControls.ControlEx
         public void CancelProxy()
         {
             Struct_INTERNET_PROXY_INFO proxyInfo;
-            proxyInfo.dwAccessType = (int)1; // INTERNET_OPEN_TYPE_DIRECT
+            proxyInfo.dwAccessType = 1; // INTERNET_OPEN_TYPE_DIRECT
             proxyInfo.proxy = Marshal.StringToHGlobalAnsi("");
             proxyInfo.proxyBypass = Marshal.StringToHGlobalAnsi("local");
 
