@@ -561,7 +561,7 @@ namespace StrategyStudio.MainForms
                 // After switching, the menu item's label flips between the two modes according to
                 // which panel is now on top. The stored menu entry is updated so the next menu
                 // shows the same label.
-                item.Text = pnlStrategy.IsTopLevelShown ? (string)"交易模式" : "投研模式";
+                item.Text = pnlStrategy.IsTopLevelShown ? "交易模式" : "投研模式";
                 info.DisplayName = item.Text;
                 this.solutionControl.UpdateMenuShownSolutons(info.SolutionID, info);
                 return;
