@@ -96,8 +96,7 @@ namespace StrategyStudio.Common
                 StringReader strdr = new StringReader(pxml);
                 XmlReader xr = XmlReader.Create(strdr);
                 XmlSerializer xz = new XmlSerializer(type);
-                object rslt = xz.Deserialize(xr);
-                return rslt;
+                return xz.Deserialize(xr);
             }
             catch (Exception ex)
             {
