@@ -255,8 +255,8 @@ namespace DesignView.Commands
                 }
             }
             string parentName = name.Substring(0, name.LastIndexOf("_"));
-            int num = int.Parse(name.Substring(name.LastIndexOf("_") + 1)) + 1;
-            name = parentName + "_" + num.ToString("D2");
+            int nextSuffix = int.Parse(name.Substring(name.LastIndexOf("_") + 1)) + 1;
+            name = parentName + "_" + nextSuffix.ToString("D2");
 
             return name;
         }
