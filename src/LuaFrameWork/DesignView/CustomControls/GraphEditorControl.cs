@@ -1512,23 +1512,23 @@ namespace DesignView.CustomControls
             {
                 Lay lay = new Lay();
                 int layid = -1;
-                bool flag;
+                bool idInUse;
                 // Takes IDs until one is found that no existing lay uses. For example, if lays 0
                 // and 1 exist, the result is 2.
                 do
                 {
                     layid = this.GetNewLayID;
-                    flag = false;
+                    idInUse = false;
                     foreach (Lay l in subInfo.Lay)
                     {
                         if (layid == l.LayID)
                         {
-                            flag = true;
+                            idInUse = true;
                             break;
                         }
                     }
                 }
-                while (flag);
+                while (idInUse);
 
                 // Refuses to add a lay when the current page has no group and the sub belongs to
                 // another workspace.
