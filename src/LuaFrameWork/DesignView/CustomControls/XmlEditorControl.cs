@@ -1756,7 +1756,7 @@ namespace DesignView.CustomControls
         /// </summary>
         public void updatetoolStripButtonMenu()
         {
-            bool flag = false;
+            bool visible = false;
             undoToolStripButton.Enabled = tsmiUndo.Enabled = CanUndo();
             redoToolStripButton.Enabled = tsmiRedo.Enabled = CanRedo();
             saveToolStripButton.Enabled = tsmiSave.Enabled = IsModified;
@@ -1767,17 +1767,17 @@ namespace DesignView.CustomControls
 
             if (Tools.GetSysConfigItemValue("System/MenuItemVisible", "EditSet", "1") == "1")
             {
-                flag = true;
+                visible = true;
             }
             
-            SetEditSetToolBarVisible(flag);
+            SetEditSetToolBarVisible(visible);
 
-            flag = false;
+            visible = false;
             if (Tools.GetSysConfigItemValue("System/MenuItemVisible", "FileSet", "1") == "1")
             {
-                flag = true;
+                visible = true;
             }
-            SetFileSetToolBarVisible(flag);
+            SetFileSetToolBarVisible(visible);
 
             try
             {
