@@ -440,18 +440,18 @@ namespace DesignView.Dialogs
             }
 
             //判断是否存在ChangeInterval函数，如果存在则不做操作
-            bool flag = false;
+            bool changeIntervalExists = false;
             // The ChangeInterval event is created even when no ChangeInterval action is in the
             // list. The check only prevents a duplicate.
             if (XmlHandler.GetInstance4XML().GuiEventList.ContainsKey(XmlHandler.GetInstance4XML().CurrentWorkSpaceID))
             {
                 if (XmlHandler.GetInstance4XML().GuiEventList[XmlHandler.GetInstance4XML().CurrentWorkSpaceID].ContainsKey("ChangeInterval"))
                 {
-                    flag = true;
+                    changeIntervalExists = true;
                 }
             }
 
-            if (!flag)
+            if (!changeIntervalExists)
             {
                 //创建ChangeInterval函数对应节点
                 CreateGuiEvent();
