@@ -1901,10 +1901,10 @@ namespace MyLuaDebugger
                                 }
                                 firstky = 1;
                                 //过滤太多数据
-                                int num = 499;
+                                int fieldLimit = 499;
                                 // Stops after 500 fields. Later fields are not shown, and the
                                 // message tells the user the grid is partial.
-                                if (ffc > num)
+                                if (ffc > fieldLimit)
                                 {
                                     MessageBox.Show("该数据不适合在表格中显示！程序只显示部分数据！\n完整数据请到监视中查看！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     break;
