@@ -79,11 +79,11 @@ namespace StrategyStudio.Common
 
             // Counts sqlite_master entries of type table with this name: 1 if present, 0 otherwise
             // or when the result cannot be parsed.
-            object obj = m_CommonSQLiteHandler.ExecuteScalar(string.Format(tableSql, "VELRITORProcessInfo"), null);
+            object result = m_CommonSQLiteHandler.ExecuteScalar(string.Format(tableSql, "VELRITORProcessInfo"), null);
 
-            if (obj != null)
+            if (result != null)
             {
-                int.TryParse(obj.ToString(), out tableCount);
+                int.TryParse(result.ToString(), out tableCount);
             }
 
             return tableCount;
