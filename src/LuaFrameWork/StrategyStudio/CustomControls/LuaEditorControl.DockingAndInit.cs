@@ -82,7 +82,7 @@ namespace StrategyStudio.CustomControls
                     sourcetypelist.Add("");
                 }
 
-                for (int num = 0; num < sourcetypelist.Count; num++)
+                for (int prefixIndex = 0; prefixIndex < sourcetypelist.Count; prefixIndex++)
                 {
                     for (int kk = 0; kk < cat.OwnedFunctions.Count; kk++)
                     {
@@ -100,7 +100,7 @@ namespace StrategyStudio.CustomControls
                         sb.AppendLine("<body>");
                         sb.AppendLine(string.Format("\t<Category>{0}</Category>", ""));
                         sb.AppendLine(string.Format("\t<FuncName>{0}</FuncName>", cat.OwnedFunctions[kk].FuncName));
-                        sb.AppendLine(string.Format("\t<FuncMorphology>{0}</FuncMorphology>", sourcetypelist[num] + cat.OwnedFunctions[kk].FuncMorphology));
+                        sb.AppendLine(string.Format("\t<FuncMorphology>{0}</FuncMorphology>", sourcetypelist[prefixIndex] + cat.OwnedFunctions[kk].FuncMorphology));
                         sb.AppendLine(string.Format("\t<FuncDesc>{0}</FuncDesc>", cat.OwnedFunctions[kk].FuncDesc));
                         sb.AppendLine("\t<Params>");
                         {
@@ -138,11 +138,11 @@ namespace StrategyStudio.CustomControls
                         sb.AppendLine("\t</Sample>");
                         sb.AppendLine("</body>");
                         string funcName = cat.OwnedFunctions[kk].FuncName;
-                        if (Strings.Keywords.ContainsKey(sourcetypelist[num] + funcName))
+                        if (Strings.Keywords.ContainsKey(sourcetypelist[prefixIndex] + funcName))
                         {
                             // Built-in keywords keep their key. Their help text is replaced, and
                             // no LocalFunction/Function marker is appended.
-                            Strings.Keywords[sourcetypelist[num] + funcName] = sb.ToString();
+                            Strings.Keywords[sourcetypelist[prefixIndex] + funcName] = sb.ToString();
                         }
                         else
                         {
@@ -155,19 +155,19 @@ namespace StrategyStudio.CustomControls
                                 // Remove-then-Add replaces an existing entry. Dictionary.Add alone
                                 // would throw on a duplicate key and abort the rest through the
                                 // catch.
-                                if (Strings.DyncKeyWords.ContainsKey(sourcetypelist[num] + funcName))
+                                if (Strings.DyncKeyWords.ContainsKey(sourcetypelist[prefixIndex] + funcName))
                                 {
-                                    Strings.DyncKeyWords.Remove(sourcetypelist[num] + funcName);
+                                    Strings.DyncKeyWords.Remove(sourcetypelist[prefixIndex] + funcName);
                                 }
-                                Strings.DyncKeyWords.Add(sourcetypelist[num] + funcName, sb.ToString() + "<!--" + tp + "-->");
+                                Strings.DyncKeyWords.Add(sourcetypelist[prefixIndex] + funcName, sb.ToString() + "<!--" + tp + "-->");
                             }
                             else
                             {
-                                if (Strings.NewFuncKeyWords.ContainsKey(sourcetypelist[num] + funcName))
+                                if (Strings.NewFuncKeyWords.ContainsKey(sourcetypelist[prefixIndex] + funcName))
                                 {
-                                    Strings.NewFuncKeyWords.Remove(sourcetypelist[num] + funcName);
+                                    Strings.NewFuncKeyWords.Remove(sourcetypelist[prefixIndex] + funcName);
                                 }
-                                Strings.NewFuncKeyWords.Add(sourcetypelist[num] + funcName, sb.ToString() + "<!--" + tp + "-->");
+                                Strings.NewFuncKeyWords.Add(sourcetypelist[prefixIndex] + funcName, sb.ToString() + "<!--" + tp + "-->");
                             }
                         }
                     }
@@ -187,26 +187,26 @@ namespace StrategyStudio.CustomControls
                 // Every prefix gets its own copy of each variable.
                 if (isModule)
                 {
-                    for (int num = 0; num < sourcetypelist.Count; num++)
+                    for (int prefixIndex = 0; prefixIndex < sourcetypelist.Count; prefixIndex++)
                     {
                         var keys = cat.GlobalVarList.Keys;
                         foreach (string key in keys)
                         {
                             if (kvclass == null)
                             {
-                                if (Strings.DyncKeyWords.ContainsKey(sourcetypelist[num] + key))
+                                if (Strings.DyncKeyWords.ContainsKey(sourcetypelist[prefixIndex] + key))
                                 {
-                                    Strings.DyncKeyWords.Remove(sourcetypelist[num] + key);
+                                    Strings.DyncKeyWords.Remove(sourcetypelist[prefixIndex] + key);
                                 }
-                                Strings.DyncKeyWords.Add(sourcetypelist[num] + key, string.Format("{0}\n\n{1}<!--GlobalVar-->", cat.GlobalVarList[key].VarsDesc, cat.GlobalVarList[key].VarsDefault));
+                                Strings.DyncKeyWords.Add(sourcetypelist[prefixIndex] + key, string.Format("{0}\n\n{1}<!--GlobalVar-->", cat.GlobalVarList[key].VarsDesc, cat.GlobalVarList[key].VarsDefault));
                             }
                             else
                             {
-                                if (Strings.NewFuncKeyWords.ContainsKey(sourcetypelist[num] + key))
+                                if (Strings.NewFuncKeyWords.ContainsKey(sourcetypelist[prefixIndex] + key))
                                 {
-                                    Strings.NewFuncKeyWords.Remove(sourcetypelist[num] + key);
+                                    Strings.NewFuncKeyWords.Remove(sourcetypelist[prefixIndex] + key);
                                 }
-                                Strings.NewFuncKeyWords.Add(sourcetypelist[num] + key, string.Format("{0}\n\n{1}<!--GlobalVar-->", cat.GlobalVarList[key].VarsDesc, cat.GlobalVarList[key].VarsDefault));
+                                Strings.NewFuncKeyWords.Add(sourcetypelist[prefixIndex] + key, string.Format("{0}\n\n{1}<!--GlobalVar-->", cat.GlobalVarList[key].VarsDesc, cat.GlobalVarList[key].VarsDefault));
                             }
                         }
                     }
