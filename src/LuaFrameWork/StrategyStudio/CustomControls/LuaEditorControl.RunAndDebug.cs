@@ -549,11 +549,11 @@ namespace StrategyStudio.CustomControls
 
                             for (int j = 0; j < list.Count; j++)
                             {
-                                String str1 = Path.GetFileNameWithoutExtension((tp.Control as LuaEditorControl).m_LuaFileName);
+                                String fileName = Path.GetFileNameWithoutExtension((tp.Control as LuaEditorControl).m_LuaFileName);
                                 // Breakpoints of the debugged file itself are registered under the
                                 // chunk name, and those of other files under the short source of
                                 // the current stop. Removal must use the same key.
-                                if (str1 == Path.GetFileNameWithoutExtension(MainForm.Instance.DebugLuaFileName))
+                                if (fileName == Path.GetFileNameWithoutExtension(MainForm.Instance.DebugLuaFileName))
                                 {
                                     MainForm.Instance.App.ExecCommand("rb '[string \"chunk\"]' " + list[j].ToString());
                                 }
