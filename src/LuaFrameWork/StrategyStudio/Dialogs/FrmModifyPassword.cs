@@ -289,26 +289,26 @@ namespace StrategyStudio.Dialogs
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string str = this.txtOldPassword.Text.Trim();
-            string str2 = this.txtNewPassword.Text.Trim();
-            string str3 = this.txtSurePassword.Text.Trim();
-            if (string.IsNullOrEmpty(str))
+            string oldPwd = this.txtOldPassword.Text.Trim();
+            string newPwd = this.txtNewPassword.Text.Trim();
+            string confirmPwd = this.txtSurePassword.Text.Trim();
+            if (string.IsNullOrEmpty(oldPwd))
             {
                 MessageBox.Show("请填写原始密码！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            else if (string.IsNullOrEmpty(str2))
+            else if (string.IsNullOrEmpty(newPwd))
             {
                 MessageBox.Show("请填写新密码！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            else if (str == str2)
+            else if (oldPwd == newPwd)
             {
                 MessageBox.Show("新密码和原始密码不能相同！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            else if (string.IsNullOrEmpty(str3))
+            else if (string.IsNullOrEmpty(confirmPwd))
             {
                 MessageBox.Show("请输入确认密码！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            else if (str2 != str3)
+            else if (newPwd != confirmPwd)
             {
                 MessageBox.Show("输入的新密码和确认密码不一致。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
@@ -317,9 +317,9 @@ namespace StrategyStudio.Dialogs
                 try
                 {
                     DTSEnvironmentInfo info = EnvironmentManager.GetEnvironmentInfomationWithWebServicesURL(this.webServicesURL);
-                    string str4 = StudioIPCExecutor.GetInstance().RequestSMCommand(info.DTSSystemID, "IsUSBKeyCertify", new string[0]);
+                    string usbKeyCertify = StudioIPCExecutor.GetInstance().RequestSMCommand(info.DTSSystemID, "IsUSBKeyCertify", new string[0]);
                     int keyid = 0;
-                    if (str4 == "0")
+                    if (usbKeyCertify == "0")
                     {
                         DataSet uSBKeyInfo = this.GetUSBKeyInfo();
                         if ((uSBKeyInfo != null) && (uSBKeyInfo.Tables[0].Rows.Count > 0))
@@ -339,19 +339,19 @@ namespace StrategyStudio.Dialogs
                             return;
                         }
                     }
-                    if (WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), str, str2))
+                    if (WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), oldPwd, newPwd))
                     {
-                        if ((str4 == "0") && !this.SetPwdToUsbKey(keyid, str2))
+                        if ((usbKeyCertify == "0") && !this.SetPwdToUsbKey(keyid, newPwd))
                         {
-                            WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), str2, str);
+                            WebServices.Instance[this.webServicesURL].ChangePassword(this.txtUserName.Text.Trim(), newPwd, oldPwd);
                             MessageBox.Show("写入密码到U盾失败！请联系管理员");
                             return;
                         }
-                        this.newPassword = str2;
+                        this.newPassword = newPwd;
                         MessageBox.Show("修改密码成功。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         if (GlobalVariables.LogInType == LogType.DTS)
                         {
-                            LogInfo.Password = str2;
+                            LogInfo.Password = newPwd;
                         }
                         this.DialogResult = DialogResult.OK;
                         base.Close();
