@@ -462,7 +462,7 @@ namespace StrategyStudio.Dialogs
                         }
                         else if (xMembers[1] is string) //无xvalue值的多序列
                         {                          
-                            double num = 0;
+                            double firstXValue = 0;
                             DateTime t1 = DateTime.Now;
 
                             // Only element 1 is tested against the format "yyyyMMddHHmmss". If a
@@ -492,7 +492,7 @@ namespace StrategyStudio.Dialogs
                                 IsTimeValue = true;
                                 
                             }
-                            else if (double.TryParse(xMembers[1].ToString(), out num))
+                            else if (double.TryParse(xMembers[1].ToString(), out firstXValue))
                             {
                                 List<double> diableValues = new List<double>();
                                 yMax = Convert.ToDouble(xMembers[1].ToString());
