@@ -733,10 +733,10 @@ namespace StrategyStudio.MainForms
         private void currentFilesToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             String selitem = e.ClickedItem.Name.ToString();
-            object[] obj = new object[] { selitem };
+            object[] args = new object[] { selitem };
             // Opening is posted with BeginInvoke so it runs after the menu click has finished
             // rather than inside the drop-down event.
-            Instance.BeginInvoke(new openRecentOpenedFileDelegate(openRecentOpenedFile), obj);
+            Instance.BeginInvoke(new openRecentOpenedFileDelegate(openRecentOpenedFile), args);
         }
 
         #endregion
