@@ -105,10 +105,10 @@ namespace StrategyStudio.MainForms
             }
             else
             {
-                object obj = this.tabControl.SelectedTab.Control as LuaEditorControl;
-                if (obj != null)
+                object luaEditor = this.tabControl.SelectedTab.Control as LuaEditorControl;
+                if (luaEditor != null)
                 {
-                    return obj as LuaEditorControl;
+                    return luaEditor as LuaEditorControl;
                 }
                 else
                 {
