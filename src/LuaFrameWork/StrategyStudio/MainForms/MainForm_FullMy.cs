@@ -461,8 +461,8 @@ namespace StrategyStudio.MainForms
         private void ProcessCopyDataMessage(ref Message m)
         {
             #region
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string ansiText = string.Empty;
+            string unicodeText = string.Empty;
             int iDataType = -1;
             try
             {
@@ -483,12 +483,12 @@ namespace StrategyStudio.MainForms
 
                 if (copyDataMsg.cbData > 0)
                 {
-                    str2 = Marshal.PtrToStringUni(copyDataMsg.lpData).Substring(0, copyDataMsg.cbData / 2);
+                    unicodeText = Marshal.PtrToStringUni(copyDataMsg.lpData).Substring(0, copyDataMsg.cbData / 2);
 
-                    str = Marshal.PtrToStringAnsi(copyDataMsg.lpData);
-                    if (str.Contains("</DTSMessageData>"))
+                    ansiText = Marshal.PtrToStringAnsi(copyDataMsg.lpData);
+                    if (ansiText.Contains("</DTSMessageData>"))
                     {
-                        str = str.Substring(0, str.IndexOf("</DTSMessageData>") + 17);
+                        ansiText = ansiText.Substring(0, ansiText.IndexOf("</DTSMessageData>") + 17);
                     }
 
                 }
@@ -512,7 +512,7 @@ namespace StrategyStudio.MainForms
                 switch (iDataType)
                 {
                     case 1001:
-                        tmpArray = str2.Split(',');
+                        tmpArray = unicodeText.Split(',');
                         if (tmpArray[0].Length > 0)
                         {
                             int intPrt = -1;
@@ -539,8 +539,8 @@ namespace StrategyStudio.MainForms
                         break;
                     case 6666:
                         //搜索全部内容
-                        if (string.IsNullOrEmpty(str)) return;
-                        FindReplace_SearchAll(str);
+                        if (string.IsNullOrEmpty(ansiText)) return;
+                        FindReplace_SearchAll(ansiText);
                         break;
                     case 6667:
                         ////关闭查询结果界面
@@ -548,25 +548,25 @@ namespace StrategyStudio.MainForms
                         break;
 
                     case 6670:
-                        toolBoxControl.UpdateCommonFuncNode(str);
+                        toolBoxControl.UpdateCommonFuncNode(ansiText);
                         break;
 
                     default:
                         string strPath, strPathBack;
-                        switch (str)
+                        switch (ansiText)
                         {
                             case "SystemStrategy":
                                 strPath = Application.StartupPath + DesignView.Util.Strings.SysStrategyConfigPath;
-                                strPathBack = Application.StartupPath + DesignView.Util.Strings.TempFilePath + str + ".xml";
+                                strPathBack = Application.StartupPath + DesignView.Util.Strings.TempFilePath + ansiText + ".xml";
                                 File.Copy(strPath, strPathBack, true);
                                 break;
                             case "LocalStrategy":
                                 strPath = Application.StartupPath + DesignView.Util.Strings.StrategyConfigPath;
-                                strPathBack = Application.StartupPath + DesignView.Util.Strings.TempFilePath + str + ".xml";
+                                strPathBack = Application.StartupPath + DesignView.Util.Strings.TempFilePath + ansiText + ".xml";
                                 File.Copy(strPath, strPathBack, true);
                                 break;
                             default:
-                                StringReader stringReader = new StringReader(str);
+                                StringReader stringReader = new StringReader(ansiText);
                                 XmlDocument XDoc = new XmlDocument();
                                 XDoc.XmlResolver = null;
                                 XDoc.Load(stringReader);
