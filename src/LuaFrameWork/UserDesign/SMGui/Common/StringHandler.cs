@@ -131,10 +131,10 @@ namespace UserDesign.SMGui.Common
                 FontFamily fontFamily = font.FontFamily;
                 // The result must stay above zero, because the Font constructor throws
                 // ArgumentException for a non-positive size.
-                float num = font.Size - subSize;
+                float fontSize = font.Size - subSize;
                 if (width < 1024 && height < 768)
                 {
-                    num -= 2f;
+                    fontSize -= 2f;
                 }
                 bool bold = font.Bold;
                 bool italic = font.Italic;
@@ -144,18 +144,18 @@ namespace UserDesign.SMGui.Common
                 {
                     if (italic)
                     {
-                        return new System.Drawing.Font(fontFamily, num, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
+                        return new System.Drawing.Font(fontFamily, fontSize, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
                     }
                 }
                 if (bold)
                 {
-                    return new System.Drawing.Font(fontFamily, num, System.Drawing.FontStyle.Bold);
+                    return new System.Drawing.Font(fontFamily, fontSize, System.Drawing.FontStyle.Bold);
                 }
                 if (italic)
                 {
-                    return new System.Drawing.Font(fontFamily, num, System.Drawing.FontStyle.Italic);
+                    return new System.Drawing.Font(fontFamily, fontSize, System.Drawing.FontStyle.Italic);
                 }
-                return new System.Drawing.Font(fontFamily, num, System.Drawing.FontStyle.Regular);
+                return new System.Drawing.Font(fontFamily, fontSize, System.Drawing.FontStyle.Regular);
             }
             return font;
         }
