@@ -47,12 +47,12 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.CutomControl
             }
             if ((e.NewSelection != null) && (e.NewSelection.PropertyDescriptor != null))
             {
-                object obj1 = e.NewSelection.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                object newEditor = e.NewSelection.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
                 // Only ListCollectionEditor is hooked; for other editors the old reference stays,
                 // and unhooking it again does nothing.
-                if ((obj1 != null) && (obj1 is ListCollectionEditor))
+                if ((newEditor != null) && (newEditor is ListCollectionEditor))
                 {
-                    this.editor = obj1 as ListCollectionEditor;
+                    this.editor = newEditor as ListCollectionEditor;
                     this.editor.CollectionChanged += this.collectionChangedEventHandler;
                 }
             }
