@@ -21,8 +21,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Dialogs
             else if (currentValue is int)
             {
                 int currentValueInt = 0;
-                object obj =  (selectionControl.SelectedItem == null ? currentValue : selectionControl.Text);
-                if (int.TryParse(obj.ToString(), out currentValueInt))
+                object selectedValue =  (selectionControl.SelectedItem == null ? currentValue : selectionControl.Text);
+                if (int.TryParse(selectedValue.ToString(), out currentValueInt))
                 {
                     return currentValueInt ;
                 }
