@@ -146,18 +146,18 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
         {
             GraphicsPath graphicsPath = new GraphicsPath();
             Color color = bitmap.GetPixel(0, 0);
-            int num = 0;
+            int runStart = 0;
             for (int i = 0; i < bitmap.Height; i++)
             {
-                num = 0;
+                runStart = 0;
                 for (int j = 0; j < bitmap.Width; j++)
                 {
                     // Comparison is an exact ARGB match, so a pixel that differs only slightly
                     // from the background still counts as part of the shape.
                     if (bitmap.GetPixel(j, i) != color)
                     {
-                        num = j;
-                        int k = num;
+                        runStart = j;
+                        int k = runStart;
                         for (; k < bitmap.Width; k++)
                         {
                             if (bitmap.GetPixel(k, i) == color)
@@ -165,7 +165,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.SMControls
                                 break;
                             }
                         }
-                        graphicsPath.AddRectangle(new Rectangle(num, i, (k - num), 1));
+                        graphicsPath.AddRectangle(new Rectangle(runStart, i, (k - runStart), 1));
                         // Jumping to k skips the run just added; the loop's j++ then also steps
                         // past the background pixel at k.
                         j = k;
