@@ -65,13 +65,13 @@ namespace DonetStock
             }
             else
             {
-                // This placeholder time is only compared when flag is true, and it is overwritten
+                // This placeholder time is only compared when hadRows is true, and it is overwritten
                 // with the last row's time before that happens.
                 DateTime dt = DateTime.Now;
-                bool flag = false;
+                bool hadRows = false;
                 if (dataSource.Rows.Count > 0)
                 {
-                    flag = true;
+                    hadRows = true;
                     dt = CommonMethod.GetDateTimeByTimeKey(dataSource.Rows[dataSource.Rows.Count - 1][xScaleField].ToString());
                 }
 
@@ -80,7 +80,7 @@ namespace DonetStock
                 r[field] = value;
                 dataSource.Rows.Add(r);
 
-                if (flag)
+                if (hadRows)
                 {
                     // Rows are only re-sorted when the new key is earlier than the last row's key.
                     // Appending in time order therefore costs nothing extra.
@@ -787,7 +787,7 @@ namespace DonetStock
 
                 // An existing series with the same name is replaced, but its earlier YScaleField
                 // entries stay.
-                child.SeriesDic[candleName] = (BaseSeries)cs;
+                child.SeriesDic[candleName] = cs;
                 return cs;
             }
             return null;
@@ -947,7 +947,7 @@ namespace DonetStock
 
 
                 child.YScaleField.Add(m.Name);
-                child.SeriesDic[name] = (BaseSeries)m;
+                child.SeriesDic[name] = m;
                 return m;
             }
             return null;
@@ -992,7 +992,7 @@ namespace DonetStock
                 }
 
                 child.YScaleField.Add(m.Name);
-                child.SeriesDic[name] = (BaseSeries)m;
+                child.SeriesDic[name] = m;
                 return m;
             }
             return null;
@@ -1221,7 +1221,7 @@ namespace DonetStock
                 bar.Name = name;
                 bar.SeriesType = SeriesType.Bar;
                 bar.DisplayName = name;
-                child.SeriesDic[name] = (BaseSeries)bar;
+                child.SeriesDic[name] = bar;
 
                 if (!dataSource.Columns.Contains(name))
                 {
@@ -1252,7 +1252,7 @@ namespace DonetStock
                 line.SeriesType = SeriesType.Line;
                 child.YScaleField.Add(name);
                 line.DisplayName = name;
-                child.SeriesDic[name] = (BaseSeries)line;
+                child.SeriesDic[name] = line;
 
                 if (!dataSource.Columns.Contains(name))
                 {
