@@ -407,7 +407,7 @@ namespace DonetStock
         private void paintDragLine(Graphics g, ChartPanel cp)
         {
             int width = (int)this.GetNoChipTransverseWidth();
-            int height = (int)this.GetWorkSpaceY(cp.PanelID);
+            int height = this.GetWorkSpaceY(cp.PanelID);
             // A collapsed panel or a zero plot width skips drawing, because a Bitmap cannot have a
             // zero size.
             if (width > 0 && height > 0)
