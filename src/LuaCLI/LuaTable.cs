@@ -26,24 +26,21 @@ namespace LuaCLI
 
         public IDictionaryEnumerator GetEnumerator()
         {
-            IDictionaryEnumerator iter = data.GetEnumerator();
-            return iter;
+            return data.GetEnumerator();
         }
 
         public ICollection<LuaValue> Keys
         {
             get
             {
-                ICollection<LuaValue> keys = data.Keys;
-                return keys;
+                return data.Keys;
             }
         }
         public ICollection<LuaValue> Values
         {
             get
             {
-                ICollection<LuaValue> values = data.Values;
-                return values;
+                return data.Values;
             }
         }
 
@@ -58,7 +55,7 @@ namespace LuaCLI
                 LuaValue key = null;
                 foreach (LuaValue item in this.data.Keys)
                 {
-                    key = item as LuaValue;
+                    key = item;
                     if (key.ValueType == LuaValueType.TSTRING)
                     {
                         if (key.strValue.Equals(field))
@@ -78,7 +75,7 @@ namespace LuaCLI
                 fieldValue = null;
                 foreach (LuaValue item in data.Keys)
                 {
-                    tempValue = item as LuaValue;
+                    tempValue = item;
                     if (tempValue.ValueType == LuaValueType.TSTRING)
                     {
                         if (tempValue.strValue.Equals(field))
@@ -118,7 +115,7 @@ namespace LuaCLI
                     LuaValue item = null;
                     foreach (LuaValue key in data.Keys)
                     {
-                        item = key as LuaValue;
+                        item = key;
                         if (i == index)
                         {
                             val = data[item];
@@ -137,7 +134,7 @@ namespace LuaCLI
                     LuaValue item = null;
                     foreach (var key in data.Keys)
                     {
-                        item = key as LuaValue;
+                        item = key;
                         if (i == index)
                         {
                             data[item] = value;
@@ -157,8 +154,7 @@ namespace LuaCLI
             {
                 // A key must be the same LuaValue instance that was stored. An equal-looking value
                 // throws KeyNotFoundException, and a null key throws ArgumentNullException.
-                LuaValue value = data[field];
-                return value;
+                return data[field];
             }
             set
             {
@@ -168,8 +164,7 @@ namespace LuaCLI
 
         public override string ToString()
         {
-            string str = "LuaTable";
-            return str;
+            return "LuaTable";
         }
 
 
