@@ -41,7 +41,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SalesEventView.Access
                                     Where ProjectID=@projectID");
 
 			sqlParameters = new IDataParameter[1];
-			sqlParameters[0] = (IDataParameter)access.GetParameter("@projectID",DbType.Int32,projectID);
+			sqlParameters[0] = access.GetParameter("@projectID",DbType.Int32,projectID);
 		}
 
 
@@ -71,13 +71,13 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SalesEventView.Access
                                                         @createOption)");
 
 			sqlParameters = new IDataParameter[7];
-			sqlParameters[0] = (IDataParameter)access.GetParameter("@projectID",DbType.Int32,dr["ProjectID"]);
-			sqlParameters[1] = (IDataParameter)access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID"]);
-			sqlParameters[2] = (IDataParameter)access.GetParameter("@stateID",DbType.Int32,dr["StateID"]);
-			sqlParameters[3] = (IDataParameter)access.GetParameter("@ifAutoCreate",DbType.Int32,dr["IfAutoCreate"]);
-			sqlParameters[4] = (IDataParameter)access.GetParameter("@queryConditionID",DbType.Int32,dr["QueryConditionID"]);
-			sqlParameters[5] = (IDataParameter)access.GetParameter("@queryCondition",DbType.String,dr["QueryCondition"]);
-			sqlParameters[6] = (IDataParameter)access.GetParameter("@createOption",DbType.Int32,dr["CreateOption"]);
+			sqlParameters[0] = access.GetParameter("@projectID",DbType.Int32,dr["ProjectID"]);
+			sqlParameters[1] = access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID"]);
+			sqlParameters[2] = access.GetParameter("@stateID",DbType.Int32,dr["StateID"]);
+			sqlParameters[3] = access.GetParameter("@ifAutoCreate",DbType.Int32,dr["IfAutoCreate"]);
+			sqlParameters[4] = access.GetParameter("@queryConditionID",DbType.Int32,dr["QueryConditionID"]);
+			sqlParameters[5] = access.GetParameter("@queryCondition",DbType.String,dr["QueryCondition"]);
+			sqlParameters[6] = access.GetParameter("@createOption",DbType.Int32,dr["CreateOption"]);
 
 		}
 
@@ -99,13 +99,13 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SalesEventView.Access
 
 			// All seven values are bound even though three appear only in the WHERE clause.
 			sqlParameters = new IDataParameter[7];
-			sqlParameters[0] = (IDataParameter)access.GetParameter("@projectID",DbType.Int32,dr["ProjectID"]);
-			sqlParameters[1] = (IDataParameter)access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID"]);
-			sqlParameters[2] = (IDataParameter)access.GetParameter("@stateID",DbType.Int32,dr["StateID"]);
-			sqlParameters[3] = (IDataParameter)access.GetParameter("@ifAutoCreate",DbType.Int32,dr["IfAutoCreate"]);
-			sqlParameters[4] = (IDataParameter)access.GetParameter("@queryConditionID",DbType.Int32,dr["QueryConditionID"]);
-			sqlParameters[5] = (IDataParameter)access.GetParameter("@queryCondition",DbType.String,dr["QueryCondition"]);
-			sqlParameters[6] = (IDataParameter)access.GetParameter("@createOption",DbType.Int32,dr["CreateOption"]);
+			sqlParameters[0] = access.GetParameter("@projectID",DbType.Int32,dr["ProjectID"]);
+			sqlParameters[1] = access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID"]);
+			sqlParameters[2] = access.GetParameter("@stateID",DbType.Int32,dr["StateID"]);
+			sqlParameters[3] = access.GetParameter("@ifAutoCreate",DbType.Int32,dr["IfAutoCreate"]);
+			sqlParameters[4] = access.GetParameter("@queryConditionID",DbType.Int32,dr["QueryConditionID"]);
+			sqlParameters[5] = access.GetParameter("@queryCondition",DbType.String,dr["QueryCondition"]);
+			sqlParameters[6] = access.GetParameter("@createOption",DbType.Int32,dr["CreateOption"]);
 
 
 
@@ -124,9 +124,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.SalesEventView.Access
                                 Where ProjectID=@projectID AND EventTemplateID=@eventTemplateID AND StateID=@stateID");
 
 			sqlParameters = new IDataParameter[3];
-			sqlParameters[0] = (IDataParameter)access.GetParameter("@projectID",DbType.Int32,dr["ProjectID",DataRowVersion.Original]);
-			sqlParameters[1] = (IDataParameter)access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID",DataRowVersion.Original]);
-			sqlParameters[2] = (IDataParameter)access.GetParameter("@stateID",DbType.Int32,dr["StateID",DataRowVersion.Original]);
+			sqlParameters[0] = access.GetParameter("@projectID",DbType.Int32,dr["ProjectID",DataRowVersion.Original]);
+			sqlParameters[1] = access.GetParameter("@eventTemplateID",DbType.Int32,dr["EventTemplateID",DataRowVersion.Original]);
+			sqlParameters[2] = access.GetParameter("@stateID",DbType.Int32,dr["StateID",DataRowVersion.Original]);
 		}
 	}
 }
