@@ -94,17 +94,17 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Task
                         // fails.
                         int priorityID = IDGenerator.GetID("PriorityStatus");
                         dr[1] = priorityID;
-                        ((TaskPriorityAccess)access).InsertTaskPriority(db, dr);
+                        access.InsertTaskPriority(db, dr);
                         collection.Add(access);
                         break;
 
                     case DataRowState.Modified:
-                        ((TaskPriorityAccess)access).UpdateTaskPriority(db, dr);
+                        access.UpdateTaskPriority(db, dr);
                         collection.Add(access);
                         break;
 
                     case DataRowState.Deleted:
-                        ((TaskPriorityAccess)access).DeleteTaskPriority(db, dr);
+                        access.DeleteTaskPriority(db, dr);
                         collection.Add(access);
                         break;
 
