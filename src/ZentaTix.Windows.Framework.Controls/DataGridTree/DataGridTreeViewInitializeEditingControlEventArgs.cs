@@ -62,7 +62,7 @@ namespace ZentaTix.Windows.Framework.Controls.DataGridTree
             // Needs node, its DataGridTree and that tree's DataGridView to be non-null, or this
             // throws. The control is read once here, so later changes to the grid's editing
             // control are not reflected.
-            this.m_editingControl = (System.Windows.Forms.Control)node.DataGridTree.DataGridView.EditingControl;
+            this.m_editingControl = node.DataGridTree.DataGridView.EditingControl;
         }
 
 
