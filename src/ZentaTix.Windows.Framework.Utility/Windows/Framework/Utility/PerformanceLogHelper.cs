@@ -26,7 +26,7 @@ namespace ZentaTix.Windows.Framework.Utility
 			{
 				case ActionType.Begin:
 					//Begin.
-					_beginTime = (uint)(GetTickCount());
+					_beginTime = GetTickCount();
 					// Hashtable.Add throws if the same action name is begun twice before its End,
 					// so action names must be unique while open.
 					_actionHashtable.Add(actionName, _beginTime);
@@ -35,7 +35,7 @@ namespace ZentaTix.Windows.Framework.Utility
 
 				case ActionType.End:
 					//End.
-					_endTime = (uint)(GetTickCount());
+					_endTime = GetTickCount();
 					
 					// Each begin time is consumed by its End call; a second End for the same name
 					// logs -1.
