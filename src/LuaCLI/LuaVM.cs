@@ -1187,8 +1187,7 @@ namespace LuaCLI
         public bool raise_OnSendToUIWithCond(string eventID, string condition, LuaTable obj)
         {
             // With several handlers attached, the result comes from the last one.
-            bool result = this.mySendToUIWithCondCallBack(eventID, condition, obj);
-            return result;
+            return this.mySendToUIWithCondCallBack(eventID, condition, obj);
         }
         /// <summary>
         ///  触发raise_OnDealInEvent事件
@@ -1201,8 +1200,7 @@ namespace LuaCLI
         /// <returns></returns>
         public string raise_OnDealInEvent(string portfolioID, string strategyID, string versionID, string eventID, LuaTable fields)
         {
-            string result = this.myDealInEventCallBack(portfolioID, strategyID, versionID, eventID, fields);
-            return result;
+            return this.myDealInEventCallBack(portfolioID, strategyID, versionID, eventID, fields);
         }
         /// <summary>
         ///  触发raise_OnRegistOutEvent事件
@@ -1216,8 +1214,7 @@ namespace LuaCLI
         /// <returns></returns>
         public int raise_OnRegistOutEvent(string portfolioID, string strategyID, string versionID, string eventID, string condition, string cbFuncName)
         {
-            int result = this.myRegistOutEventCallBack(portfolioID, strategyID, versionID, eventID, condition, cbFuncName);
-            return result;
+            return this.myRegistOutEventCallBack(portfolioID, strategyID, versionID, eventID, condition, cbFuncName);
         }
         /// <summary>
         ///  触发OnSControlSS事件
@@ -1254,8 +1251,7 @@ namespace LuaCLI
         /// <returns></returns>
         public LuaTable raise_OnGetStrategyInfo()
         {
-            LuaTable result = this.myGetStrategyInfoCallBack();
-            return result;
+            return this.myGetStrategyInfoCallBack();
         }
         /// <summary>
         ///  触发OnQuerySMData事件
@@ -1265,8 +1261,7 @@ namespace LuaCLI
         /// <returns></returns>
         public string raise_OnQuerySMData(string tableName, string condition)
         {
-            string result = this.myQuerySMDataCallBack(tableName, condition);
-            return result;
+            return this.myQuerySMDataCallBack(tableName, condition);
         }
         #endregion
 
