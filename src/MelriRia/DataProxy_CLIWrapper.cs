@@ -208,8 +208,7 @@ namespace MelriRia
         /// <returns>为0 则发送成功,否则发送错误</returns>
         public int GroupReqEnd(int group_seq)
         {
-            int nRes = groupReqEnd(group_seq);
-            return nRes;
+            return groupReqEnd(group_seq);
         }
 
         /// <summary>
@@ -229,8 +228,7 @@ namespace MelriRia
         /// <returns>为0 则销毁成功,否则销毁失败</returns>
         public int GroupDestroy(int group_seq)
         {
-            int nRes = groupDestroy(group_seq);
-            return nRes;
+            return groupDestroy(group_seq);
         }
 
         /// <summary>
