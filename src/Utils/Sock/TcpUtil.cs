@@ -83,8 +83,7 @@ namespace Pridedor.Liger.Utils.Sock
         /// <returns></returns>
         static public string GetName()
         {
-            string hostName = Dns.GetHostName();
-            return hostName;
+            return Dns.GetHostName();
         }
 
 
