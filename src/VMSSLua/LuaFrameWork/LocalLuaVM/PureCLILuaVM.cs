@@ -851,8 +851,7 @@ namespace LuaFrameWork.LocalLuaVM
 
             try
             {
-                bool ret = RMClient4SM.GetInstance().SM_ServerDic[guid].SendToUI(eventID, obj);
-                return ret;
+                return RMClient4SM.GetInstance().SM_ServerDic[guid].SendToUI(eventID, obj);
             }
             catch (Exception e)
             {
@@ -896,8 +895,7 @@ namespace LuaFrameWork.LocalLuaVM
                 log.DebugFormat("SendToUIWithCond, eventID:{0} condition:{1}  obj:{2}", eventID, condition, obj.ToString());
             }
 
-                bool ret = RMClient4SM.GetInstance().SM_ServerDic[guid].SendToUIWithCond(eventID, condition, obj);
-                return ret;
+                return RMClient4SM.GetInstance().SM_ServerDic[guid].SendToUIWithCond(eventID, condition, obj);
         }
 
         /// <summary>
