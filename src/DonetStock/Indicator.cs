@@ -142,7 +142,7 @@ namespace DonetStock
         /// <returns>计算成功返回TRUE，否则返回FALSE</returns>
         public override bool Set(int r, string target)
         {
-            bool flag;
+            bool result;
             try
             {
                 DataRow Row = CgInstance.DataSource.Rows[r];
@@ -171,14 +171,14 @@ namespace DonetStock
                         return true;
                     }
                 }
-                flag = false;
+                result = false;
             }
             catch
             {
-                flag = false;
+                result = false;
             }
 
-            return flag;
+            return result;
         }
         /// <summary>
         /// 判断指标是否包含指定的绘图对象
@@ -311,7 +311,7 @@ namespace DonetStock
         /// <returns>计算成功返回TRUE，否则返回FALSE</returns>
         public override bool Set(int r, string target)
         {
-            bool flag;
+            bool result;
             try
             {
                 DataRow Row = CgInstance.DataSource.Rows[r];
@@ -334,14 +334,14 @@ namespace DonetStock
                         return true;
                     }
                 }
-                flag = false;
+                result = false;
             }
             catch
             {
-                flag = false;
+                result = false;
             }
 
-            return flag;
+            return result;
         }
         /// <summary>
         /// 判断指标是否包含指定的绘图对象
