@@ -1203,14 +1203,14 @@ namespace DonetStock
 
                 foreach (ChartPanel cp in dicChartPanel.Values)
                 {
-                    bool flag = true;
+                    bool hasNoSeries = true;
                     // Non-main panels with no series are removed. Their height share is spread
                     // over the panels that remain.
                     if (cp.SeriesDic.Count > 0)
                     {
-                        flag = false;
+                        hasNoSeries = false;
                     }
-                    if (flag)
+                    if (hasNoSeries)
                     {
                         if (cp.IsMain == false)
                         {
