@@ -442,11 +442,11 @@ namespace DonetStock
                             // The bottom panel is skipped, so only boundaries between panels can
                             // be dragged. This relies on the dictionary's enumeration order
                             // matching the top-to-bottom order of the panels.
-                            int num = 0;
+                            int visitedPanels = 0;
                             foreach (ChartPanel item in dicChartPanel.Values)
                             {
-                                num++;
-                                if (num == dicChartPanel.Count)//最后一个ChartPanel不允许调整大小.
+                                visitedPanels++;
+                                if (visitedPanels == dicChartPanel.Count)//最后一个ChartPanel不允许调整大小.
                                 {
                                     break;
                                 }
@@ -1066,11 +1066,11 @@ namespace DonetStock
                                 }
                                 if (!resizing && canResizeV)
                                 {
-                                    int num = 0;
+                                    int visitedPanels = 0;
                                     foreach (ChartPanel item in dicChartPanel.Values)
                                     {
-                                        num++;
-                                        if (num == dicChartPanel.Count)//最后一个ChartPanel不允许调整大小.
+                                        visitedPanels++;
+                                        if (visitedPanels == dicChartPanel.Count)//最后一个ChartPanel不允许调整大小.
                                         {
                                             break;
                                         }
