@@ -587,7 +587,7 @@ namespace SMTcpServer.Server
             byte[] msgBodyBytes = Tools.SendEncoding.GetBytes(msgBody);
             // Number of 10000-byte parts, rounded up. Example: 25000 bytes gives 3 parts of 10000,
             // 10000 and 5000.
-            int parameter1 = (int)Math.Ceiling((double)msgBodyBytes.Length / 10000);
+            int parameter1 = (int)Math.Ceiling((double)msgBodyBytes.Length / DataTCPUtil.MaxContentLength);
             //tsapi中是这样描述的：
             //If the packet is a big packet, the total number of packets in this resultset is stored in parameter1 and the offset of this packet in the resultset is stored in parameter2
             if (parameter1 > 1)
@@ -600,17 +600,17 @@ namespace SMTcpServer.Server
                     {
                         // The last part takes the remainder, so it may be shorter than 10000
                         // bytes.
-                        tempMsgBodyBytes = new byte[msgBodyBytes.Length - i * 10000];
-                        Array.Copy(msgBodyBytes, i * 10000, tempMsgBodyBytes, 0, tempMsgBodyBytes.Length);
+                        tempMsgBodyBytes = new byte[msgBodyBytes.Length - i * DataTCPUtil.MaxContentLength];
+                        Array.Copy(msgBodyBytes, i * DataTCPUtil.MaxContentLength, tempMsgBodyBytes, 0, tempMsgBodyBytes.Length);
                         sendSubMessage(msgInfoHead, tempMsgBodyBytes);
                     }
                     else
                     {
                         if (tempMsgMaxBodyBytes == null)
                         {
-                            tempMsgMaxBodyBytes = new byte[10000];
+                            tempMsgMaxBodyBytes = new byte[DataTCPUtil.MaxContentLength];
                         }
-                        Array.Copy(msgBodyBytes, i * 10000, tempMsgMaxBodyBytes, 0, 10000);
+                        Array.Copy(msgBodyBytes, i * DataTCPUtil.MaxContentLength, tempMsgMaxBodyBytes, 0, DataTCPUtil.MaxContentLength);
                         sendSubMessage(msgInfoHead, tempMsgMaxBodyBytes);
                     }
                 }
