@@ -121,8 +121,7 @@ namespace DonetStock
                             // and rows still get recomputed.
                             try
                             {
-                                bool bchanged = ind.Set(i, field);
-                                if (bchanged)
+                                if (ind.Set(i, field))
                                 {
                                     changed = true;
                                 }
