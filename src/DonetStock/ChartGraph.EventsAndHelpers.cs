@@ -884,8 +884,7 @@ namespace DonetStock
             }
             try
             {
-                int res = Convert.ToInt32(single);
-                return res;
+                return Convert.ToInt32(single);
             }
             catch (Exception)
             {
