@@ -207,8 +207,7 @@ namespace DonetStock
             double curValue = Convert.ToDouble(dataSource.Rows[r][target]);
             // With N = 3, M = 1, previous 9 and current 12: (12 * 1 + 2 * 9) / 3 = 10. A weight
             // larger than n gives a negative factor on the previous value.
-            double sma = (curValue * weight + (n - weight) * lastValue) / n;
-            return sma;
+            return (curValue * weight + (n - weight) * lastValue) / n;
         }
         /// <summary>
         /// 指数加权移动平均
