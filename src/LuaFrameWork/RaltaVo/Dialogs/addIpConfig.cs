@@ -346,7 +346,7 @@ namespace RaltaVo.Dialogs
         private string m_serverStr = " name='{0}' ipport='{1}' SCSGUIEDIT_CALP_SUBJECT='{2}' SCSMONITOR_CALP_SUBJECT='{3}' SCSSSL_CALP_SUBJECT='{4}' ";
         private string m_ftp = " FTP_User_temp='{0}' FTP_Password_temp='{1}' FTP_NewVersionPath='{2}' ";
         private string m_fttp = " NewVersionPath='{0}' ";
-        private string m_type = " FTP_User='{0}' FTP_Password='{1}' NewVersionPath='{2}' Update_Type='{3}'";
+        private string m_type = " FTP_User='{0}' FTP_Password='{1}' Update_Type='{2}'";
         private string m_HOSTtemp = "<HOST {0} {1} {2} {3}/>";
         public string HOST
         {
@@ -395,13 +395,13 @@ namespace RaltaVo.Dialogs
                 // branch means HTTP is selected.
                 if (checkBoxFTP.Checked)
                 {
-                    type = string.Format(m_type, textBoxFTPUser.Text, textBoxFTPPwd.Text, textBoxFTPNewVersionPath.Text, "FTP");
+                    type = string.Format(m_type, textBoxFTPUser.Text, textBoxFTPPwd.Text, "FTP");
                 }
                 else
                 {
                     // This literal has no leading space, unlike m_type. The spaces in m_HOSTtemp
                     // still separate it from the server attributes.
-                    type = string.Format("NewVersionPath='{0}' Update_Type='{1}'", textBoxHTTPNewVersionPath.Text, "HTTP");
+                    type = string.Format("Update_Type='{0}'", "HTTP");
                 }
                 m_HostName = textBoxServerName.Text;
                 m_Ipport = textBoxServerIP.Text;
