@@ -252,7 +252,7 @@ namespace RaltaVo.Dialogs.FunctionList
                             command = "1";
                             break;
                         case DataRowState.Modified:
-                            strSql = string.Format("update DTSFunctionListTable set FunctionName ='{1}',Remarks='{2}' where FunctionID={0}", dr["FunctionID"].ToString().Trim(), EscapeSql(dr["FunctionName"].ToString().Trim()), EscapeSql(dr["Remarks"].ToString().Trim()));
+                            strSql = string.Format("update DTSFunctionListTable set FunctionID={0},FunctionName ='{1}',Remarks='{2}' where FunctionID={3}", dr["FunctionID"].ToString().Trim(), EscapeSql(dr["FunctionName"].ToString().Trim()), EscapeSql(dr["Remarks"].ToString().Trim()), dr["FunctionID", DataRowVersion.Original].ToString().Trim());
                             command = "2";
                             break;
                         case DataRowState.Deleted:
