@@ -73,7 +73,7 @@ namespace VELRITOR.Tests
         public void AConnectionLineAddedInTheSettingsIsSavedAndReadBack()
         {
             string config = Path.Combine(Application.StartupPath, "ClientConfig.xml");
-            string kept = File.ReadAllText(config);
+            string kept = File.ReadAllText(config), host = null;
             try
             {
                 EditSettings(ip =>
@@ -87,6 +87,7 @@ namespace VELRITOR.Tests
                         add.checkBoxHttp.Checked = true;
                         add.textBoxHTTPNewVersionPath.Text = "http://127.0.0.2/update";
                         Session.Get<Button>(add, "buttonOK").PerformClick();
+                        host = add.HOST;
                         return false;
                     });
                     Session.Get<Button>(ip, "buttonSave").PerformClick();
@@ -95,6 +96,9 @@ namespace VELRITOR.Tests
                 EditSettings(ip => listed = Session.Get<DataGridView>(ip, "dataGridViewIpList").Rows.Cast<DataGridViewRow>()
                     .Select(r => r.Cells["Column2"].Value + "_" + r.Cells["Column1"].Value).ToArray());
                 Assert.Equal(new[] { "127.0.0.1:9300:9301_", "127.0.0.2:9400:9401_Backup" }, listed);
+                var shown = new System.Xml.XmlDocument();   // the HOST element the dialog shows, as the file holds it
+                shown.LoadXml(host);
+                Assert.Equal("http://127.0.0.2/update", shown.DocumentElement.GetAttribute("NewVersionPath"));
             }
             finally { File.WriteAllText(config, kept); }
         }
