@@ -612,8 +612,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting
                 return false;
 
 
-            if (ds.Tables.Contains("EmailNotificationActions"))
-                SaveEmailNotificationActionsTable(accessCollecion, db, ds.Tables["EmailNotificationActions"]);
+            if (ds.Tables.Contains("EmailNotificationTrigger"))
+                SaveEmailNotificationTriggerTable(accessCollecion, db, ds.Tables["EmailNotificationTrigger"]);
             else
                 return false;
 
@@ -622,12 +622,12 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting
             else
                 return false;
 
-            if (ds.Tables.Contains("EmailNotificationTrigger"))
-                SaveEmailNotificationTriggerTable(accessCollecion, db, ds.Tables["EmailNotificationTrigger"]);
-            else
+            if (SaveEmailRules(accessCollecion, db, ds) == false)
                 return false;
 
-            if (SaveEmailRules(accessCollecion, db, ds) == false)
+            if (ds.Tables.Contains("EmailNotificationActions"))
+                SaveEmailNotificationActionsTable(accessCollecion, db, ds.Tables["EmailNotificationActions"]);
+            else
                 return false;
 
 
@@ -643,7 +643,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting
         }
 
         /// <summary>
-        /// Unlike SaveNotification, the rules are queued before the escalation actions.
+        /// As in SaveNotification, the rules are queued before the actions, so that new actions
+        /// can take the new RuleID.
         /// </summary>
         public bool SaveEscalation(DataSet ds)
         {
@@ -1228,7 +1229,8 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting
         }
 
         /// <summary>
-        /// Added escalation actions get a new ActionID, recorded in htActionID.
+        /// Added escalation actions get a new ActionID, recorded in htActionID, and take the new
+        /// RuleID of a rule added in the same save.
         /// </summary>
         private void SaveEmailEscalationActionsTable(BaseAccessCollection collection, DBAccess db, DataTable dt)
         {
@@ -1241,6 +1243,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.EmailSetting
                         int actionID = IDGenerator.GetID("EmailEscalationActions");
                         htActionID[dr["ActionID"]] = actionID;
                         dr["ActionID"] = actionID;
+
+                        if (htRuleID.Contains(dr["RuleID"]))
+                            dr["RuleID"] = htRuleID[dr["RuleID"]];
 
 
                         routingAccess.AddRecord(db, dr);
