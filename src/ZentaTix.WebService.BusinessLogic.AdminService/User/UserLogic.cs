@@ -1487,22 +1487,21 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.User
         }
 
         /// <summary>
-        /// Department users are queued before departments here, the reverse of SaveUsers, so a user
-        /// row pointing at a department added in this same call only maps if deptHt already holds
-        /// it from an earlier save on this instance.
+        /// Departments are queued before department users here, as in SaveUsers, so a user row
+        /// pointing at a department added in this same call takes its new DepartmentID from deptHt.
         /// </summary>
         public bool SaveWebDepartment(DataSet ds)
         {
             BaseAccessCollection collection = new BaseAccessCollection();
             DBAccess db = DBAccess.CreateInstance();
 
-            if (ds.Tables.Contains("DepartmentHierarchyUsers"))
-                SaveWebDepartmentHierarchyUsersTable(collection, db, ds.Tables["DepartmentHierarchyUsers"]);
+            if (ds.Tables.Contains("DepartmentHierarchy"))
+                SaveDepartmentHierarchyTable(collection, db, ds.Tables["DepartmentHierarchy"]);
             else
                 return false;
 
-            if (ds.Tables.Contains("DepartmentHierarchy"))
-                SaveDepartmentHierarchyTable(collection, db, ds.Tables["DepartmentHierarchy"]);
+            if (ds.Tables.Contains("DepartmentHierarchyUsers"))
+                SaveWebDepartmentHierarchyUsersTable(collection, db, ds.Tables["DepartmentHierarchyUsers"]);
             else
                 return false;
             try
