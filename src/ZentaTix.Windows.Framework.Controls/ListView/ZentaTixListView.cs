@@ -250,10 +250,10 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
 
         private void Data2Listview(DataTable dt)
         {
-            // Every table column needs a list column, because the index i walks both in the same
-            // order.
-            Debug.Assert(dt.Columns.Count == this.Columns.Count,
-                string.Format("Columncount != listview columncount"));
+            // Only table columns in the header map have a list column, in the same order, so the
+            // index i walks the list columns over the mapped table columns alone.
+            Debug.Assert(dt.Columns.Count >= this.Columns.Count,
+                string.Format("Columncount < listview columncount"));
 
             ListViewItem li = null;
             Graphics grafics = this.CreateGraphics();
@@ -270,6 +270,9 @@ namespace ZentaTix.Windows.Framework.Controls.ListView
 
                 foreach (DataColumn dc in dt.Columns)
                 {
+                    if (!m_hColumn.Contains(dc.ColumnName))
+                        continue;
+
                     strVal = dr[dc].ToString().Trim();
                     itemValues.Add(strVal);
                     columnHeader = (Sorting.SortableListviewColumnHeader)Columns[i];
