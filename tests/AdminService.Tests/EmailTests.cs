@@ -30,6 +30,38 @@ namespace AdminService.Tests
             Assert.Equal(saved.Tables["EmailNotificationTrigger"].Rows[0]["TriggerID"], rule["TriggerID"]);
         }
 
+        [Fact]
+        public void ANewActionAndTransitionTakeTheIDsOfTheRuleFormatAndTriggerAddedWithThem()
+        {
+            EmailSettingLogic logic = new EmailSettingLogic();
+            DataSet rules = logic.LoadNotification(3);
+            AddRow(rules.Tables["EmailNotificationTrigger"], "ProjectID", 3, "TriggerID", -1, "TriggerType", 1);
+            AddRow(rules.Tables["EmailNotificationTriggerTransitions"], "ProjectID", 3, "TriggerID", -1, "WorkFlowID", 1, "TransitionID", 2);
+            AddRow(rules.Tables["EmailRules"], "ProjectID", 3, "RuleID", -1, "RuleTypeID", 1, "RuleOrderNo", 1, "RuleName", "On submit", "TriggerID", -1, "ConditionID", 0);
+            AddRow(rules.Tables["EmailFormats"], "ProjectID", 3, "EmailFormatID", -1, "EmailFormatName", "Plain", "EmailFormatType", 1);
+            AddRow(rules.Tables["EmailNotificationActions"], "ProjectID", 3, "ActionID", -1, "RuleID", -1, "IfByEmail", 1, "EmailFormatID", -1);
+            Assert.True(logic.SaveNotification(rules));
+
+            DataSet saved = new EmailSettingLogic().LoadNotification(3);
+            DataRow action = saved.Tables["EmailNotificationActions"].Rows[0];
+            Assert.Equal(saved.Tables["EmailRules"].Rows[0]["RuleID"], action["RuleID"]);
+            Assert.Equal(saved.Tables["EmailFormats"].Rows[0]["EmailFormatID"], action["EmailFormatID"]);
+            Assert.Equal(saved.Tables["EmailNotificationTrigger"].Rows[0]["TriggerID"], saved.Tables["EmailNotificationTriggerTransitions"].Rows[0]["TriggerID"]);
+        }
+
+        [Fact]
+        public void ANewEscalationActionTakesTheIDOfTheRuleAddedWithIt()
+        {
+            EmailSettingLogic logic = new EmailSettingLogic();
+            DataSet rules = logic.LoadEscalations(3);
+            AddRow(rules.Tables["EmailRules"], "ProjectID", 3, "RuleID", -1, "RuleTypeID", 2, "RuleOrderNo", 1, "RuleName", "Overdue", "TriggerID", 0, "ConditionID", 0);
+            AddRow(rules.Tables["EmailEscalationActions"], "ProjectID", 3, "ActionID", -1, "RuleID", -1, "StartAfterHours", 4);
+            Assert.True(logic.SaveEscalation(rules));
+
+            DataSet saved = new EmailSettingLogic().LoadEscalations(3);
+            Assert.Equal(saved.Tables["EmailRules"].Rows[0]["RuleID"], saved.Tables["EmailEscalationActions"].Rows[0]["RuleID"]);
+        }
+
         private static void Run(BaseAccess access)
         {
             BaseAccessCollection collection = new BaseAccessCollection();

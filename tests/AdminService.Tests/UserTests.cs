@@ -25,6 +25,22 @@ namespace AdminService.Tests
         }
 
         [Fact]
+        public void AUserPutInADepartmentAddedInTheSameSaveIsLinkedToIt()
+        {
+            Execute("insert into zentaTixUsers(UserID,FName,LName,LoginName,IsActivePerson) values(5,'Ann','Lee','ann',1)");
+            UserLogic logic = new UserLogic();
+
+            DataSet ds = logic.LoadWebProjectMember();
+            AddRow(ds.Tables["DepartmentHierarchy"], "DepartmentID", -1, "ParentID", 0, "DepartmentName", "Sales");
+            AddRow(ds.Tables["DepartmentHierarchyUsers"], "DepartmentID", -1, "UserID", 5, "UserOption", 0);
+            Assert.True(logic.SaveWebDepartment(ds));
+
+            DataTable departments = Query("select DepartmentID from DepartmentHierarchy");
+            DataTable members = Query("select DepartmentID from DepartmentHierarchyUsers where UserID=5");
+            Assert.Equal(departments.Rows[0][0], members.Rows[0][0]);
+        }
+
+        [Fact]
         public void GroupsAndRoleRightsAreSaved()
         {
             Execute("insert into zentaTixUsers(UserID,FName,LName,LoginName,IsActivePerson) values(5,'Ann','Lee','ann',1);" +

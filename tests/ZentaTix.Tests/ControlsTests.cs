@@ -96,6 +96,31 @@ namespace ZentaTix.Tests
             Assert.Equal(new[] { "Alpha", "beta", "gamma" }, seen[2]);
         }
 
+        [Fact]
+        public void ListViewShowsOnlyTheColumnsOfItsHeaderMap()
+        {
+            var table = new DataTable("Orders");
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            table.Columns.Add("Qty", typeof(int));
+            table.Rows.Add(7, "beta", 10);
+
+            var list = new ClickableListView { Dock = DockStyle.Fill };
+            list.HeaderColumn.Add("Name", "Name");
+            list.HeaderColumn.Add("Qty", "Quantity");
+            var form = new Form();
+            form.Controls.Add(list);
+            string[] seen = null;
+            RunForm(form, () =>
+            {
+                list.DataSource = table.DefaultView;
+                seen = list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+                return true;
+            });
+
+            Assert.Equal(new[] { "beta", "10" }, seen);
+        }
+
         private class Node : ITreeNode
         {
             private readonly string text;
