@@ -1075,7 +1075,7 @@ CREATE TABLE SalesOrderTemptUpgdVolPrice (
   ProductUpgradeID int,
   QuantityFrom int,
   QuantityTo int,
-  UnitPrice int
+  UnitPrice float
 );
 CREATE TABLE SalesPaymentMethod (
   ProjectID int,
