@@ -42,6 +42,20 @@ namespace AdminService.Tests
         }
 
         [Fact]
+        public void AVolumeUpgradePriceKeepsItsFraction()
+        {
+            DataSet ds = new DataSet();
+            DataTable prices = ds.Tables.Add("SalesOrderTemptUpgdVolPrice");
+            foreach (string name in new[] { "ProjectID", "PUpgradeVolumeSalesPriceID", "PriceScheduleID", "ProductUpgradeID", "QuantityFrom", "QuantityTo" })
+                prices.Columns.Add(name, typeof(int));
+            prices.Columns.Add("UnitPrice", typeof(double));
+            prices.Rows.Add(3, 1, 1, 7, 1, 10, 12.5);
+            ds.Tables.Add("SalesOrderTemptUpgdPrice");
+            new SalesLogic().SaveSalesProductUpgrade(ds);
+            Assert.Equal(12.5, Query("select UnitPrice from SalesOrderTemptUpgdVolPrice").Rows[0][0]);
+        }
+
+        [Fact]
         public void ARemovedProgressStatusIsDeleted()
         {
             Execute("insert into ProgressStatusTypes(ProjectID,ProgressStatusID,ProgressStatusName) values(3,1,'Open'),(3,2,'Won')");
