@@ -722,14 +722,14 @@ namespace SMTcpServer.Server
             // Joins wait at most 100 ms; ShutDown can run on the receive or send thread itself.
             if (receiveMsgThread != null && receiveMsgThread.IsAlive)
             {
-                receiveMsgThread.Join(100);
-                sendMsgThread = null;
-            }
-            if (sendMsgThread != null && sendMsgThread.IsAlive)
-            {
                 // Releases a receive loop still waiting on receiveDone so it can see running as
                 // false.
                 receiveState.receiveDone.Set();
+                receiveMsgThread.Join(100);
+                receiveMsgThread = null;
+            }
+            if (sendMsgThread != null && sendMsgThread.IsAlive)
+            {
                 sendMsgThread.Join(100);
                 sendMsgThread = null;
             }
