@@ -193,6 +193,22 @@ namespace SMTcpServer.Tests
             }
         }
 
+        /// <summary>A client that closes its connection ends its session's receive thread.</summary>
+        [Fact]
+        public void AClientClosingItsConnectionEndsItsSessionsReceiveThread()
+        {
+            System.Threading.Thread receiving;
+            using (var client = new Client(port))
+            {
+                client.Send(401, 9, "");
+                client.Receive();
+                ClientSession session = new List<ClientSession>(server.ClientSessionDic.Values)[0];
+                receiving = (System.Threading.Thread)typeof(ClientSession).GetField("receiveMsgThread",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session);
+            }
+            Assert.True(receiving.Join(5000));
+        }
+
         /// <summary>An encoded header keeps its bytes when the next header is encoded.</summary>
         [Fact]
         public void AnEncodedHeaderKeepsItsBytesAfterTheNextOne()
