@@ -85,7 +85,7 @@ namespace ObdaNor.BRIVIFENGui.Handler
 
                     for (int j = nodeCount * i; j < toIndex; j++)
                     {
-                        T hre = Activator.CreateInstance(typeof(T), new object[] { xnl[j] }) as T;
+                        T hre = Activator.CreateInstance(typeof(T), new object[] { xnl[j], j }) as T;
                         cate.Children.Add(hre);
                     }
 
