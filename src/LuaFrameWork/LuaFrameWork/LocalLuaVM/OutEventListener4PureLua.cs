@@ -96,6 +96,23 @@ namespace LuaFrameWork.LocalLuaVM
 
         private void DealWithSSEventMessage(SSMessageContainer ssMsgContainer)
         {
+            if (m_CLILuaVM == null)
+            {
+                //PureLuaVM的监听：将Message转化为它的LuaTable后执行CallBackFunction
+                lock (m_LuaVM.GetLockObj())
+                {
+                    LuaTable lt = DTSTools.GetLuaTableFromMsgDic(m_LuaVM.LuaVM, new Dictionary<string, string>());
+                    foreach (SSMessageContainer.FieldInfo fieldInfo in ssMsgContainer.FieldInfoDic.Values)
+                    {
+                        if (!(fieldInfo.FieldValue is DBNull))
+                        {
+                            lt[fieldInfo.FieldName] = fieldInfo.FieldValue;
+                        }
+                    }
+                    m_LuaVM.ExecuteFunction(m_CallBackFunction, lt);
+                }
+                return;
+            }
             //将传过来的Message转化为CLILuaValue类型
             LuaCLI.LuaValue luaValue = null;
             // The conversion runs under the VM's execute lock, but the callback call below is
