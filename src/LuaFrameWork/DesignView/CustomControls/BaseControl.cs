@@ -278,20 +278,13 @@ namespace DesignView.CustomControls
         }
 
         /// <summary>
-        /// Finalizer runs on the finalizer thread and only when Dispose was skipped or references
-        /// remain; it disposes the tool strip and menu item this page holds.
+        /// Finalizer runs on the finalizer thread and only when Dispose was skipped; it only drops
+        /// the references to the tool strip and menu item this page holds. It disposes neither:
+        /// window controls belong to the UI thread and may already be finalized here.
         /// </summary>
         ~BaseControl()
         {
-            if (mainToolStrip != null && (!mainToolStrip.IsDisposed))
-            {
-                mainToolStrip.Dispose();
-            }
             mainToolStrip = null;
-            if (toolStripMenuItem != null && (!toolStripMenuItem.IsDisposed))
-            {
-                toolStripMenuItem.Dispose();
-            }
             toolStripMenuItem = null;
             tabPage = null;
         }
