@@ -199,9 +199,12 @@ namespace DesignView.CustomControls
         /// <param name="e"></param>
         private void treeControl_Click(object sender, EventArgs e)
         {
-            // Uses the clicked node's text as the tree name, so a click with no node selected
-            // fails here.
-            tree.Name=treeControl.SelectedNode.Text;
+            // Uses the clicked node's text as the tree name; a click with no node selected
+            // keeps the name.
+            if (treeControl.SelectedNode != null)
+            {
+                tree.Name=treeControl.SelectedNode.Text;
+            }
             //当选中树模拟运行控件中的某个节点后，设置属性编辑器控件编辑对象为整颗树
             MainForm.propertyGridControl.LoadObject(tree, this);
         }
