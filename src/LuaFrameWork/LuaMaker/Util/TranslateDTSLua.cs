@@ -1400,8 +1400,8 @@ namespace LuaMaker.Util
 
         /// <summary>
         /// Line-based version: it rewrites "_GetCommonData(a=..., b=..., c=...)" to positional
-        /// arguments and moves the matching handler to the top. It loops only while a three-part
-        /// line is found.
+        /// arguments and moves the matching handler to the top. A call that is not a three-part
+        /// line is left as it is and the search goes on after it.
         /// </summary>
         private void TranslateGetCommonData()
         {
@@ -1409,6 +1409,7 @@ namespace LuaMaker.Util
             Range matchR = findNextR(false, "_GetCommonData(");
             while (matchR != null)
             {
+                Range current = matchR;
                 if (matchR.StartingLine.Number == matchR.EndingLine.Number)
                 {
                     string matchLine = matchR.StartingLine.Text;
@@ -1486,6 +1487,13 @@ namespace LuaMaker.Util
                             matchR = findNextR(false, "_GetCommonData(");
                         }
                     }
+                }
+                // A call that was not rewritten is stepped over.
+                if (ReferenceEquals(matchR, current))
+                {
+                    scintillaControl.Selection.Start = matchR.Start;
+                    scintillaControl.Selection.End = matchR.Start + 1;
+                    matchR = findNextR(false, "_GetCommonData(");
                 }
             }
         }
@@ -2011,8 +2019,8 @@ namespace LuaMaker.Util
 
         /// <summary>
         /// Rewrites obj.X._GetDynamicData(name=…, obj=…) as obj:X(name, obj with the named prefixes
-        /// removed. It then moves the _OnDynamicData handler for that name to the top. The loop
-        /// advances only while a two-part line is found.
+        /// removed. It then moves the _OnDynamicData handler for that name to the top. A call that
+        /// is not a two-part line is left as it is and the search goes on after it.
         /// </summary>
         private void TranslateGetDynamicData()
         {
@@ -2021,6 +2029,7 @@ namespace LuaMaker.Util
             Range matchR = findNextR(false, "_GetDynamicData");
             while (matchR != null)
             {
+                Range current = matchR;
                 if (matchR.StartingLine.Number == matchR.EndingLine.Number)
                 {
                     string matchLine = matchR.StartingLine.Text;
@@ -2083,6 +2092,13 @@ namespace LuaMaker.Util
                             }
                         }
                     }
+                }
+                // A call that was not rewritten is stepped over.
+                if (ReferenceEquals(matchR, current))
+                {
+                    scintillaControl.Selection.Start = matchR.Start;
+                    scintillaControl.Selection.End = matchR.Start + 1;
+                    matchR = findNextR(false, "_GetDynamicData");
                 }
             }
         }
