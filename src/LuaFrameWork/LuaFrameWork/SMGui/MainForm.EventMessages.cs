@@ -115,7 +115,12 @@ namespace LuaFrameWork.SMGui
                             }
                         }
                         // Sends the request only after the field info is registered, so that a
-                        // fast reply finds an entry for commonParamRequestID.
+                        // fast reply finds an entry for commonParamRequestID. Reset comes before
+                        // the send so a signal left over from an earlier request cannot release
+                        // the wait below at once, while the Set of a fast reply is kept. The
+                        // matching Set is in OnSSEventMessage when a reply with
+                        // commonParamRequestID arrives.
+                        waitCommonParam.Reset();
                         ControlSSInstance.GetInstance().SendSynRequestMethod(eventID, strategyID, versionID, "", ssHandler, commonParamRequestID, null);
                         lock (CallBackClass.SsStatusDic)
                         {
@@ -146,10 +151,6 @@ namespace LuaFrameWork.SMGui
                                 }
                             }
                         }
-                        // Reset must come before the wait so a signal left over from an earlier
-                        // request cannot release this wait at once. The matching Set is in
-                        // OnSSEventMessage when a reply with commonParamRequestID arrives.
-                        waitCommonParam.Reset();
                         // Blocks this thread for up to 60000 ms (60 s). This method must therefore
                         // not run on the UI thread, or the form freezes while waiting.
                         bool gotSignal = waitCommonParam.WaitOne(60000);
