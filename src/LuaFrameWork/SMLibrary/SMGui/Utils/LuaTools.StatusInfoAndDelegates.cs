@@ -112,10 +112,10 @@ namespace SMLibrary.SMGui.Utils
                     while (m_StatusInfoQueue.Count > 0)
                     {
                         StatusInfo statusInfo = m_StatusInfoQueue.Dequeue();
-                        // This sits outside the try, and it is called before the null check below.
-                        // A missing workspace throws here, ends the drain and leaves the rest of
-                        // the queue for the next post.
-                        BaseForm.GetDialogWorkSpace(guid_Status).LuaTools.GetLuaVM();
+                        // This sits outside the try, before the null check below, so it reads
+                        // the workspace and its tools only where they exist: a missing one skips
+                        // this item and the drain goes on.
+                        BaseForm.GetDialogWorkSpace(guid_Status)?.LuaTools?.GetLuaVM();
                         try
                         {
                             if (BaseForm.GetDialogWorkSpace(guid_Status) != null && BaseForm.GetDialogWorkSpace(guid_Status).LuaTools != null)
