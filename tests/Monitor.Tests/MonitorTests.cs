@@ -369,6 +369,22 @@ namespace Monitor.Tests
             Assert.Equal(new[] { "600000", "600036", "600519" }, Codes());
             Assert.Equal("GZMT", QuoteTable().Rows[2].Cells["Name"].Value);
         }
+
+        /// <summary>Strategy status notices queued for a layout script's listener whose workspace has gone (its
+        /// monitor's key is rebuilt when the script is applied again) are drained and skipped, none left behind.</summary>
+        [Fact]
+        public void StatusNoticesForAListenerWhoseWorkspaceHasGoneAreDrainedWithoutAnError()
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            SMLibrary.SMGui.Utils.LuaTools.SSStatusListener listener = new SMLibrary.SMGui.Utils.LuaTools.SSStatusListener("P1", "S1001", "OnStatus", monitor.Guid + "◎0");
+            listener.OnSSStatusCallBack("P1", "S1001", "1", 1, IntPtr.Zero);
+            listener.OnSSStatusCallBack("P1", "S1001", "1", 0, IntPtr.Zero);
+
+            Exception thrown = Record.Exception(() => typeof(SMLibrary.SMGui.Utils.LuaTools.SSStatusListener).GetMethod("DealWithSSStatusInfo", any).Invoke(listener, null));   // the drain it posts to its form
+
+            Assert.Null(thrown);
+            Assert.Equal(0, ((System.Collections.ICollection)typeof(SMLibrary.SMGui.Utils.LuaTools.SSStatusListener).GetField("m_StatusInfoQueue", any).GetValue(listener)).Count);
+        }
     }
 
     /// <summary>The control bar's Lua editor (017), opened without a monitor.</summary>
