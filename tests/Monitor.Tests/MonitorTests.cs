@@ -158,6 +158,21 @@ namespace Monitor.Tests
         }
 
         [Fact]
+        public void AnOutEventListenerOfAPureLuaVMCallsItsCallbackWithTheMessage()
+        {
+            WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
+            PureLuaVM vm = new PureLuaVM(monitor.Guid);
+            vm.LuaVM.DoString("function OnQuote(t) got = t.Code end");
+            OutEventListener4PureLua listener = new OutEventListener4PureLua("P1", "S1001", "1", "Quotes", "", "OnQuote", vm, monitor.Guid);
+            StrategyMonitor.Server.SSMessageContainer msg = new StrategyMonitor.Server.SSMessageContainer();
+            msg.FieldInfoDic["Code"] = new StrategyMonitor.Server.SSMessageContainer.FieldInfo { FieldName = "Code", FieldType = 0, FieldValue = "600000" };
+
+            listener.OnSSEventMessage(msg);
+
+            Assert.Equal("600000", vm.LuaVM["got"]);
+        }
+
+        [Fact]
         public void TheMonitorsTcpServerSendsASubscribedOutEventAndTakesAnInEvent()
         {
             WaitFor(() => QuoteTable() != null && QuoteTable().Rows.Count == 2);
