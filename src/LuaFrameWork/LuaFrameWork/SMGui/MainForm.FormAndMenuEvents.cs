@@ -167,12 +167,10 @@ namespace LuaFrameWork.SMGui
                 log.Debug("SM MainForm close");
                 CallBackClass.RemoveListener("G20", this);
                 CallBackClass.RemoveListener("G38", this);
-                if (threadServerTime != null && threadServerTime.IsAlive)
-                {
-                    // Clearing the flag lets the server-time thread leave its loop on its own; the
-                    // thread is not joined here.
-                    isUpdateServerTime = false;
-                }
+                // Clearing the flag lets the server-time thread leave its loop on its own, also
+                // one that the UI setup posted by Load starts after this; the thread is not
+                // joined here.
+                isUpdateServerTime = false;
                 SaveFormsLoc();
 
                 //以下这段代码为DTSClient关闭DTS.SM.exe,If Saving WS Layout option is On, 则SM关闭时只向DTSClient发dwData:10的消息
@@ -222,10 +220,7 @@ namespace LuaFrameWork.SMGui
             }
             else
             {
-                if (threadServerTime != null && threadServerTime.IsAlive)
-                {
-                    isUpdateServerTime = false;
-                }
+                isUpdateServerTime = false;
                 ExecuteLuaOnClosing();
                 SaveFormsLoc();
                 CallBackClass.RemoveListener("G20", this);
