@@ -162,11 +162,19 @@ namespace StrategyMonitor.SMGui.CustomerControls
                             {
                                 condition += ";" + timeKeyField + "#" + startTimeKey + ":" + endTimeKey;
                             }
-                            BaseForm.GetDialogWorkSpace(guid).OutEventDispatcher.AutoRegistL2CSysOutputEvent(portfolioID, strategyID, versionID, guid, false);//自动订阅布控系统函数输出
+                            // The workspace may have closed while the data type was asked for;
+                            // as in the wait above, the registration then stops.
+                            DialogWorkSpace workSpace = BaseForm.GetDialogWorkSpace(guid);
+                            SystemDataHanlder dataHandler = BaseForm.GetSystemDataHandler(guid);
+                            if (workSpace == null || dataHandler == null)
+                            {
+                                return;
+                            }
+                            workSpace.OutEventDispatcher.AutoRegistL2CSysOutputEvent(portfolioID, strategyID, versionID, guid, false);//自动订阅布控系统函数输出
                             // In BackgroundRunVM mode only "_LuaOutputEvent" is subscribed here.
                             // Other events in that mode rely on the automatic output registration
                             // above.
-                            if (BaseForm.GetSystemDataHandler(guid).ClientMode != ClientMode.BackgroundRunVM || eventID == "_LuaOutputEvent")
+                            if (dataHandler.ClientMode != ClientMode.BackgroundRunVM || eventID == "_LuaOutputEvent")
                             {
                                 //use strategy monitor api to subscribe event
                                 ControlSSInstance.GetInstance().SendSynRequestMethod(eventID,strategyID, 
