@@ -55,8 +55,6 @@ namespace Monitor.Tests
                 {
                     opened.MainFormInstance.isNeedShowDialog = false;
                     opened.MainFormInstance.Close();
-                    // Closed by CloseSM, its server-time loop may be left running; it swallows Mono's abort at exit, so it is ended here.
-                    typeof(MainForm).GetField("isUpdateServerTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(opened.MainFormInstance, false);
                 }
             }
         }
