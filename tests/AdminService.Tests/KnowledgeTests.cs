@@ -33,6 +33,22 @@ namespace AdminService.Tests
         }
 
         [Fact]
+        public void UpdatingAUsersRightLeavesTheRoleWithTheSameIDAlone()
+        {
+            Execute("insert into KnowledgeFolderPriviledges(ProjectID,FolderID,OwnerID,Ownertype,CanListKnowledgeItem) values(1,1,5,1,0),(1,1,5,2,0)");
+            KnowledgeFolderPriviledgesLogic right = new KnowledgeFolderPriviledgesLogic();
+            right.ProjectID = 1;
+            right.FolderID = 1;
+            right.OwnerID = 5;
+            right.OwnerType = 1;
+            right.CanListKnowledgeItem = 1;
+            new KnowledgeFolderPriviledgesDataLogic().UpdateFolderPriviledgesUser(right);
+
+            Assert.Equal(1, Query("select CanListKnowledgeItem from KnowledgeFolderPriviledges where Ownertype=1").Rows[0][0]);
+            Assert.Equal(0, Query("select CanListKnowledgeItem from KnowledgeFolderPriviledges where Ownertype=2").Rows[0][0]);
+        }
+
+        [Fact]
         public void PortalItemsAndPortalsDeletedOnTheKnowledgePortalAreRemoved()
         {
             Execute("insert into KBPortalItemsInCWP(ProjectID,KBItemTypeID,KBItemID,DisplayOrder,ItemDisplayName) values(1,2,3,1,'Printers');" +

@@ -144,9 +144,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge.Access
             sqlCommand.Append(" update KnowledgeFolderPriviledges set ");
             sqlCommand.Append(" ProjectID=@ProjectID,FolderID=@FolderID,WorkProjectID=@WorkProjectID,OwnerID=@OwnerID,OwnerType=@OwnerType,IsFolderOwner=@IsFolderOwner,CanAddSubFolder=@CanAddSubFolder,CanAddKnowledgeItem=@CanAddKnowledgeItem ,CanListKnowledgeItem = @CanListKnowledgeItem ");
             sqlCommand.Append(" ,CanDeleteKnowledgeItem=@CanDeleteKnowledgeItem,CanOpenKnowledgeItem=@CanOpenKnowledgeItem,CanCheckinCheckOutKnowledgeItem=@CanCheckinCheckOutKnowledgeItem,CanRename=@CanRename,CanDeleteFolder=@CanDeleteFolder");
-            // The filter has no OwnerType. If several rows share ProjectID, FolderID and OwnerID
-            // with different owner types, every one of them is overwritten with the same values.
-            sqlCommand.Append(" where ProjectID = @ProjectID and FolderID = @FolderID and OwnerID = @OwnerID");
+            // The filter names the row by its full key, so a user and a role that share the same ID
+            // keep separate rows.
+            sqlCommand.Append(" where ProjectID = @ProjectID and FolderID = @FolderID and OwnerID = @OwnerID and OwnerType = @OwnerType");
 
             sqlParameters = new IDataParameter[14];
             sqlParameters[0] = dbaccess.GetParameter("@ProjectID", DbType.Int32, DataLogic.ProjectID);
