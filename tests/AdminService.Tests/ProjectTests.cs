@@ -38,5 +38,15 @@ namespace AdminService.Tests
             DataSet tree = new ProjectLogic().LoadSettingTree(1);
             Assert.Equal("Main", tree.Tables["GUIPages"].Rows[0]["TabText"]);
         }
+
+        [Fact]
+        public void AnUnchangedNotifyIsSavedInPlace()
+        {
+            Execute("insert into TaskTopNotifyType(ProjectID,NotifyTypeID,NotifyTypeTitle) values(1,2,'News');" +
+                    "insert into TaskTopNotify(ProjectID,NotifyID,NotifyTypeID,Title) values(1,3,2,'Outage')");
+            DataRow row = NotifyLogic.GetNotify(1, 3).Tables[0].Rows[0];
+            Assert.Equal(3, NotifyLogic.UpdateNotify(row));
+            Assert.Equal(1, Query("select * from TaskTopNotify").Rows.Count);
+        }
     }
 }

@@ -103,9 +103,9 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Project
 
             //修改技术支持通知
             BaseAccess topicNotifyAccess = new TaskTopNotifyAccess();
-            // Only a Modified row is updated. Any other state, including Added and Unchanged, gets
-            // a new NotifyID and is inserted as a new notification.
-            if (dr.RowState == DataRowState.Modified)
+            // A Modified or Unchanged row is updated. Any other state, including Added, gets a new
+            // NotifyID and is inserted as a new notification.
+            if (dr.RowState == DataRowState.Modified || dr.RowState == DataRowState.Unchanged)
             {
                 //修改技术支持通知
                 ((TaskTopNotifyAccess)topicNotifyAccess).UpdateRecord(access, dr);
