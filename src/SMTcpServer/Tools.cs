@@ -216,9 +216,9 @@ namespace SMTcpServer.Server
                 Array.Copy(BitConverter.GetBytes(messageHead.QueryNumber), 0, msgBytes, 24, 8);
                 Array.Copy(BitConverter.GetBytes(messageHead.ContentLength), 0, msgBytes, 32, 4);
                 Array.Copy(BitConverter.GetBytes(messageHead.CheckSum), 0, msgBytes, 36, 4);
-                // Exactly 20 bytes are copied, so a reserve string whose encoded form is shorter
-                // than 20 bytes throws and the method returns null.
-                Array.Copy(SendEncoding.GetBytes(messageHead.ReserveString), 0, msgBytes, 40, 20);
+                // At most 20 bytes are copied; a shorter reserve string leaves the rest zero.
+                byte[] reserveBytes = SendEncoding.GetBytes(messageHead.ReserveString);
+                Array.Copy(reserveBytes, 0, msgBytes, 40, Math.Min(reserveBytes.Length, 20));
                 return msgBytes;
             }
             catch (Exception ex)
