@@ -479,6 +479,7 @@ namespace SMTcpServer.Server
             }
             catch (Exception ex)
             {
+                sendDone.Set();
                 ShutDown();
                 log.Error(ex.ToString());
                 Console.WriteLine(ex.ToString());

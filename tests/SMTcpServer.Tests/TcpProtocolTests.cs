@@ -209,6 +209,31 @@ namespace SMTcpServer.Tests
             Assert.True(receiving.Join(5000));
         }
 
+        /// <summary>A client that resets its connection while a reply is being sent ends its session's send thread.</summary>
+        [Fact]
+        public void AClientResettingItsConnectionDuringASendEndsItsSessionsSendThread()
+        {
+            System.Threading.Thread sending;
+            using (var client = new Client(port))
+            {
+                client.Send(101, 7, "P1.S1.V1.Signal\nPrice");
+                var reply = WaitFor(() => listener.OutEvent);
+                ClientSession session = new List<ClientSession>(server.ClientSessionDic.Values)[0];
+                sending = (System.Threading.Thread)typeof(ClientSession).GetField("sendMsgThread",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(session);
+                MessageHandler.GetInstance().ReplyOutEvent(reply.QueryID, new Dictionary<string, FieldInformation>
+                {
+                    { "Price", new FieldInformation { FieldName = "Price", FieldValue = new string('1', 50000000), FieldType = 2 } },
+                });
+                System.Threading.Thread.Sleep(500);
+                var tcp = (TcpClient)typeof(Client).GetField("tcp",
+                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(client);
+                tcp.LingerState = new LingerOption(true, 0);
+                tcp.Close();
+            }
+            Assert.True(sending.Join(5000));
+        }
+
         /// <summary>An encoded header keeps its bytes when the next header is encoded.</summary>
         [Fact]
         public void AnEncodedHeaderKeepsItsBytesAfterTheNextOne()
@@ -216,6 +241,14 @@ namespace SMTcpServer.Tests
             byte[] first = Tools.MessageHeadToBytes(new MessageHead { CommandCode = 201 });
             Tools.MessageHeadToBytes(new MessageHead { CommandCode = 202 });
             Assert.Equal(201u, Tools.GetMessageHead(first).CommandCode);
+        }
+
+        /// <summary>A header with an empty reserve string is encoded.</summary>
+        [Fact]
+        public void AHeaderWithAnEmptyReserveStringIsEncoded()
+        {
+            byte[] head = Tools.MessageHeadToBytes(new MessageHead { CommandCode = 201, ReserveString = new char[0] });
+            Assert.Equal(201u, Tools.GetMessageHead(head).CommandCode);
         }
     }
 }
