@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using Xunit;
 using ZentaTix.WebService.BusinessLogic.AdminService.CustomerWebProtal;
 using ZentaTix.WebService.BusinessLogic.AdminService.Knowledge;
@@ -46,6 +47,11 @@ namespace AdminService.Tests
 
             Assert.Equal(1, Query("select CanListKnowledgeItem from KnowledgeFolderPriviledges where Ownertype=1").Rows[0][0]);
             Assert.Equal(0, Query("select CanListKnowledgeItem from KnowledgeFolderPriviledges where Ownertype=2").Rows[0][0]);
+
+            right.OwnerID = 6;   // only the role 6 has a row: the user 6 gets one of his own
+            Execute("insert into KnowledgeFolderPriviledges(ProjectID,FolderID,OwnerID,Ownertype,CanListKnowledgeItem) values(1,1,6,2,0)");
+            new KnowledgeFolderPriviledgesDataLogic().UpdateFolderPriviledgesUser(right);
+            Assert.Equal("1,0", string.Join(",", Query("select CanListKnowledgeItem from KnowledgeFolderPriviledges where OwnerID=6 order by Ownertype").Rows.Cast<DataRow>().Select(r => r[0].ToString())));
         }
 
         [Fact]

@@ -58,10 +58,10 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
             return ds;
         }
         /// <summary>
-        /// Used by the writers below to decide between insert and update for this owner on this
-        /// folder.
+        /// Used by the writers below to decide between insert and update for this owner, of this
+        /// owner type, on this folder.
         /// </summary>
-        public DataSet GetOtherPriviledges(int projectid, int folderid,int ownerid)
+        public DataSet GetOtherPriviledges(int projectid, int folderid,int ownerid,int ownertype)
         {
             ProjectID = projectid;
             FolderID = folderid;
@@ -70,7 +70,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
             BaseAccessCollection accessCollection = new BaseAccessCollection();
             DBAccess access = DBAccess.CreateInstance();
             FolderAccess.KnowledgeFolderPriviledgesAccess folderAccess = new FolderAccess.KnowledgeFolderPriviledgesAccess();
-            folderAccess.GetOtherPriviledges(access, ProjectID, FolderID, ownerid);
+            folderAccess.GetAdminPriviledges(access, ProjectID, FolderID, ownerid, ownertype);
             accessCollection.Add(folderAccess);
             DataSet ds = accessCollection.ExecuteDataSet();
             return ds;
@@ -88,7 +88,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
             int rt=0;
             BaseAccessCollection accessCollection = new BaseAccessCollection();
             DBAccess access = DBAccess.CreateInstance();
-            DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID);
+            DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID, DataLogic.OwnerType);
             if (otherDs != null && otherDs.Tables.Contains("KnowledgeFolderPriviledges")) //有权限数据
             {
                     if (otherDs.Tables["KnowledgeFolderPriviledges"].Rows.Count==0)//没有记录，插入数据
@@ -142,7 +142,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
                         DataLogic.FolderID = kfl.FolderID;
                         // Existing rows are checked again per subfolder because each subfolder can
                         // already carry rights for this owner.
-                        DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID);
+                        DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID, DataLogic.OwnerType);
                         if (otherDs != null)
                         {// 有权限数据
 
@@ -188,7 +188,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
             int rt = 0;
             BaseAccessCollection accessCollection = new BaseAccessCollection();
             DBAccess access = DBAccess.CreateInstance();
-            DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID);
+            DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID, DataLogic.OwnerType);
            
             if (otherDs != null && otherDs.Tables.Contains("KnowledgeFolderPriviledges"))
             {
@@ -239,7 +239,7 @@ namespace ZentaTix.WebService.BusinessLogic.AdminService.Knowledge
                     foreach (KnowledgeFolderLogic kfl in FolderCollectionLogic.KnowledgeFolders)
                     {
                         DataLogic.FolderID = kfl.FolderID;
-                        DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID);
+                        DataSet otherDs = GetOtherPriviledges(DataLogic.ProjectID, DataLogic.FolderID, DataLogic.OwnerID, DataLogic.OwnerType);
                         if (otherDs != null)
                         {// 有权限数据
 
