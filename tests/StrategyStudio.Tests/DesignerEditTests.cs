@@ -509,6 +509,46 @@ namespace StrategyStudio.Tests
             }
         }
 
+        /// <summary>A style of the layout (as 添加样式 adds one) while the test runs.</summary>
+        private static void WithStyle(string name, string content, Action test)
+        {
+            Dictionary<string, ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.CustomerStyle> styles = XmlHandler.GetInstance4XML().StyleList;
+            styles[name] = new ZentaTix.Admin.Windows.Module.UserDesign.SMDataObjects.CustomerStyle { Name = name, Content = content };
+            try
+            {
+                test();
+            }
+            finally
+            {
+                styles.Remove(name);
+            }
+        }
+
+        [Fact]
+        public void GroupBoxTakenOffItsStyleBeforeASaveKeepsWhatItShows()
+        {
+            WithStyle("Framed", "<Name>Orders</Name><Visible>1</Visible><CtrlEnable>1</CtrlEnable>", () =>
+            {
+                // Fresh from the toolbox: its Class set to the style, then cleared.
+                DesignGroupBox box = new DesignGroupBox();
+                box.Class_class = "Framed";
+                box.Class_class = "";
+                Assert.Equal(new object[] { "Orders", true, true }, new object[] { box.Name, box.Visible, box.CtrlEnable });
+            });
+        }
+
+        [Fact]
+        public void TextBoxTakenOffItsStyleBeforeASaveStaysVisible()
+        {
+            WithStyle("Shown", "<Visible>1</Visible>", () =>
+            {
+                DesignTextBox box = new DesignTextBox();
+                box.Class_class = "Shown";
+                box.Class_class = "";
+                Assert.True(box.Visible);
+            });
+        }
+
         [Fact]
         public void SubNamedLikeAnExistingOneKeepsItsDialogOpenForANewName()
         {

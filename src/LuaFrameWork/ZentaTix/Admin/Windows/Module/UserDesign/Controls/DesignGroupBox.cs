@@ -347,7 +347,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
         public void ChangeStyleClass(XmlNode oldXmlNode, XmlNode newXmlNode)
         {
             // This runs in two passes, and the order matters. First, every property named by the
-            // old class is restored from the element's own XML and made editable again. Then every
+            // old class is restored from the element's own XML (one that XML lacks keeps the old
+            // class's value) and made editable again. Then every
             // property named by the new class is taken from the class and made read-only. A
             // property that both classes name ends up with the new class's value and stays locked.
             XmlHandler xmlHandler = XmlHandler.GetInstance4XML();
@@ -377,7 +378,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                     // case. "ONCLICK" and "EXECUTELUA" both map to ExecuteLua.
                     string nodeName = innerContainer.Name.ToUpper();
                     // The text is trimmed and one leading newline is removed. Only the second pass
-                    // uses this text. The first pass reads from the element's own node.
+                    // uses this text. The first pass reads from the element's own node, or from
+                    // this class node where the element's own node has no such child.
                     string innerTxt = innerContainer.InnerText.Trim();
                     if (innerTxt.StartsWith("\n"))
                     {
@@ -386,7 +388,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                     switch (nodeName)
                     {
                         case "CTRLENABLE":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "CtrlEnable");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "CtrlEnable") ?? innerContainer;
                             // CtrlEnable is true only when the text parses to exactly 1. Anything
                             // else, including text that cannot be parsed, gives the default 0 and
                             // therefore false.
@@ -394,19 +396,19 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             DTSTools.SetAttributeReadOnly(this, "CtrlEnable", false);
                             break;
                         case "DISPLAYTYPE":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "DisplayType");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "DisplayType") ?? innerContainer;
                             this.DisplayType = DTSTools.ConvertToInt(tmp.InnerText, 0);
                             DTSTools.SetAttributeReadOnly(this, "DisplayType", false);
                             break;
                         case "ONCLICK":
                         case "EXECUTELUA":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "ExecuteLua");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "ExecuteLua") ?? innerContainer;
                             this.executeLua = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "ExecuteLua", false);
                             break;
                         case "FONT":
                             customTreeNode = new CustomTreeNode("Font");
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "Font");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "Font") ?? innerContainer;
                             // The Font node supplies both Font and ForeColor, so those two
                             // properties are always locked or freed together.
                             customFont = new CustomFont(tmp, customTreeNode);
@@ -419,13 +421,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             DTSTools.SetAttributeReadOnly(this, "ForeColor", false);
                             break;
                         case "GROUPBOXNAME":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "GroupBoxName");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "GroupBoxName") ?? innerContainer;
                             this.GroupBoxName = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "GroupBoxName", false);
                             break;
                         case "POSITION":
                             customTreeNode = new CustomTreeNode("Position");
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "Position");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "Position") ?? innerContainer;
                             // Size and Location come from one Position node and are locked or
                             // freed as a pair, the same way the constructor copies the Position
                             // lock.
@@ -445,29 +447,29 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             DTSTools.SetAttributeReadOnly(this, "Location", false);
                             break;
                         case "NAME":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "Name");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "Name") ?? innerContainer;
                             // The NAME entry sets the control's Name property. The caption text is
                             // a separate property.
                             this.Name = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "Name", false);
                             break;
                         case "PANELNAME":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "PanelName");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "PanelName") ?? innerContainer;
                             this.panelName = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "PanelName", false);
                             break;
                         case "TABPAGEINDEX":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "TabPageIndex");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "TabPageIndex") ?? innerContainer;
                             this.TabPageIndex = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "TabPageIndex", false);
                             break;
                         case "VALUE":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "Value");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "Value") ?? innerContainer;
                             this.Value = tmp.InnerText;
                             DTSTools.SetAttributeReadOnly(this, "Value", false);
                             break;
                         case "VISIBLE":
-                            tmp = xmlHandler.GetXmlNode(ObjectXmlNode, "Visible");
+                            tmp = xmlHandler.SelectSingleXmlNode(ObjectXmlNode, "Visible") ?? innerContainer;
                             // Visible follows the same rule as CtrlEnable: only the value 1 means
                             // true.
                             this.Visible = DTSTools.ConvertToInt(tmp.InnerText, 0) == 1 ? true : false;

@@ -132,8 +132,8 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
 
         /// <summary>
         /// Switches style classes in two passes. The first pass goes over the elements of the old
-        /// style and reloads each one from this control's own Condition node, so those properties
-        /// become editable again. The second pass applies the values of the new style and locks
+        /// style and reloads each one from this control's own Condition node (a setting that node
+        /// lacks keeps the old style's value), so those properties become editable again. The second pass applies the values of the new style and locks
         /// most of them. The order matters: a setting found in both styles ends up with the new
         /// value and its lock.
         /// </summary>
@@ -143,7 +143,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             if (oldXmlNode != null)
             {
                 // A control made without a condition has no node, so an empty Condition element is
-                // created; GetXmlNode is then used for every setting the old style listed.
+                // created; every setting the old style listed is read from it where present.
                 if (this.an == null)
                 {
                     this.an = nodeHandle.XmlDoc.CreateElement("Condition");
@@ -161,13 +161,13 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                         switch (name)
                         {
                             case "CTRLENABLE":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "CtrlEnable");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "CtrlEnable") ?? itemNode;
                                 this.CtrlEnable = DTSTools.ConvertToInt(valueNode.InnerText, 0) == 1;
                                 DTSTools.SetAttributeReadOnly(this, "CtrlEnable", false);
                                 break;
 
                             case "DISPLAYTYPE":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "DisplayType");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "DisplayType") ?? itemNode;
                                 this.DisplayType = DTSTools.ConvertToInt(valueNode.InnerText, 0);
                                 DTSTools.SetAttributeReadOnly(this, "DisplayType", false);
                                 break;
@@ -176,7 +176,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             // The old name OnClick and the name ExecuteLua both set the same Lua
                             // setting.
                             case "EXECUTELUA":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "ExecuteLua");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "ExecuteLua") ?? itemNode;
                                 this.executeLua = valueNode.InnerText;
                                 DTSTools.SetAttributeReadOnly(this, "ExecuteLua", false);
                                 break;
@@ -184,7 +184,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             case "FONT":
                             {
                                 CustomTreeNode fontTreeNode = new CustomTreeNode("Font");
-                                valueNode = nodeHandle.GetXmlNode(this.an, "Font");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "Font") ?? itemNode;
                                 CustomFont customFont = new CustomFont(valueNode, fontTreeNode);
                                 if (customFont != null)
                                 {
@@ -197,7 +197,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             }
 
                             case "GROUPBOXNAME":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "GroupBoxName");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "GroupBoxName") ?? itemNode;
                                 this.GroupBoxName = valueNode.InnerText;
                                 DTSTools.SetAttributeReadOnly(this, "GroupBoxName", false);
                                 break;
@@ -205,7 +205,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             case "POSITION":
                             {
                                 CustomTreeNode positionTreeNode = new CustomTreeNode("Position");
-                                valueNode = nodeHandle.GetXmlNode(this.an, "Position");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "Position") ?? itemNode;
                                 Position position = new Position(valueNode, positionTreeNode);
                                 if (position != null)
                                 {
@@ -224,14 +224,14 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             }
 
                             case "TABPAGEINDEX":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "TabPageIndex");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "TabPageIndex") ?? itemNode;
                                 this.TabPageIndex = valueNode.InnerText;
                                 DTSTools.SetAttributeReadOnly(this, "TabPageIndex", false);
                                 break;
 
                             case "LABEL":
                             {
-                                valueNode = nodeHandle.GetXmlNode(this.an, "Label");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "Label") ?? itemNode;
                                 CustomTreeNode labelTreeNode = new CustomTreeNode("Label");
                                 CommonProperty property = new CommonProperty(valueNode, labelTreeNode);
                                 if (property != null)
@@ -243,7 +243,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                             }
 
                             case "TEXTALIGN":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "TextAlign");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "TextAlign") ?? itemNode;
                                 switch (valueNode.InnerText.ToLower())
                                 {
                                     case "left":
@@ -262,19 +262,19 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
                                 break;
 
                             case "VALUE":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "Value");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "Value") ?? itemNode;
                                 this.Value = valueNode.InnerText;
                                 DTSTools.SetAttributeReadOnly(this, "Value", false);
                                 break;
 
                             case "VISIBLE":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "Visible");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "Visible") ?? itemNode;
                                 this.Visible = DTSTools.ConvertToInt(valueNode.InnerText, 0) == 1;
                                 DTSTools.SetAttributeReadOnly(this, "Visible", false);
                                 break;
 
                             case "BACKCOLOR":
-                                valueNode = nodeHandle.GetXmlNode(this.an, "BackColor");
+                                valueNode = nodeHandle.SelectSingleXmlNode(this.an, "BackColor") ?? itemNode;
                                 this.BackColor = ColorHandler.GetColor(valueNode.InnerText);
                                 DTSTools.SetAttributeReadOnly(this, "BackColor", false);
                                 break;
