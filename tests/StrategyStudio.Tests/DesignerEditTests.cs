@@ -550,6 +550,17 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void ClassOfATextBoxAndAGroupBoxIsKeptWhenTheBoardSavesThem()
+        {
+            XmlNode text = Doc.CreateElement("Condition"), group = Doc.CreateElement("Condition");
+            text.InnerXml = "<Name>Code</Name><DisplayType>3</DisplayType><class>Plain</class>";
+            group.InnerXml = "<Name>Orders</Name><DisplayType>16</DisplayType><class>Plain</class>";
+            new DesignTextBox(new EventCondition(text, new CustomTreeNode("Condition"))).WriteXmlNode();
+            new DesignGroupBox(new EventCondition(group, new CustomTreeNode("Condition"))).WriteXmlNode();
+            Assert.Equal(new[] { "Plain", "Plain" }, new[] { text["class"].InnerText, group["class"].InnerText });
+        }
+
+        [Fact]
         public void SubNamedLikeAnExistingOneKeepsItsDialogOpenForANewName()
         {
             TreeView tree = MainForm.xmlStuctureTreeControl.XmlStructureTreeView;

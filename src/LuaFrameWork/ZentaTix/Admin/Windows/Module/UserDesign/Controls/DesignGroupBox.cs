@@ -60,6 +60,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
             this.InitBaseProperty(eventCondition);
 
             this.RealControlName = this.eventCondition.ControlName;
+            this.class_class = this.eventCondition.Class_class;
 
             this.DisplayType = this.eventCondition.DisplayType;
             // A single Position flag on the condition controls both Size and Location on this

@@ -64,6 +64,7 @@ namespace ZentaTix.Admin.Windows.Module.UserDesign.Controls
         {
             this.DisplayType = this.eventCondition.DisplayType;
             base.InitBaseProperty(this.eventCondition);
+            this.class_class = this.eventCondition.Class_class;
             bool isReadOnly = DTSTools.GetAttributeReadOnly(this.eventCondition, "Position");
             DTSTools.SetAttributeReadOnly(this, "Size", isReadOnly);
             DTSTools.SetAttributeReadOnly(this, "Location", isReadOnly);
