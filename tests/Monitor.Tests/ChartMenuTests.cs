@@ -190,6 +190,26 @@ namespace Monitor.Tests
             Assert.Same(panel, bar.Parent);
             Assert.True(bar.Bottom <= chart.Top, "the tool bar isn't above the chart");
         }
+
+        [Fact]
+        public void PlotGivenOnlyAnXTableDrawsItsValues()
+        {
+            string error = null;
+            Timer answer = MonitorTests.CloseMessageBoxes(text => error = text);   // a failure shows in a message box
+            PlotChart plot = new PlotChart("PlotChart", monitor.Guid);
+            try
+            {
+                var tools = BaseForm.GetDialogWorkSpace(monitor.Guid).LuaTools;
+                tools.Plot(plot, tools.GetLuaVM().DoString("return {3, 1, 2}")[0], null, null);
+                Assert.Null(error);
+                Assert.Single(((ComboBox)plot.Controls.Find("cbxSer", true).Single()).Items);   // the series drawn
+            }
+            finally
+            {
+                answer.Stop();
+                plot.Dispose();
+            }
+        }
     }
 
     /// <summary>S1001's monitor with its shipped layout (the stand-in's data): its StockChartX chart's right-click menu.</summary>

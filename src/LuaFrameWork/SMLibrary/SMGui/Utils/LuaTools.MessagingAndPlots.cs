@@ -298,7 +298,7 @@ namespace SMLibrary.SMGui.Utils
                 // arguments from scalars.
                 if (Optable == null)
                 {
-                    if (xMember != null && yMember.ToString() != "table")
+                    if (xMember != null && (yMember == null || yMember.ToString() != "table"))
                     {
                         PlotX(xMember, Optable);
                     }
@@ -318,7 +318,7 @@ namespace SMLibrary.SMGui.Utils
                 }
                 else
                 {
-                    if (xMember != null && yMember.ToString() != "table")
+                    if (xMember != null && (yMember == null || yMember.ToString() != "table"))
                     {
                         String Error = "";
                         if (string.IsNullOrEmpty(Error.Trim()))
@@ -469,7 +469,7 @@ namespace SMLibrary.SMGui.Utils
             if (Optable == null)
             {
 
-                if (xMember != null && yMember.ToString() != "table")
+                if (xMember != null && (yMember == null || yMember.ToString() != "table"))
                 {
                     PlotSubX(xMember, Optable, RowCount, ColomnCount);
                 }
@@ -490,7 +490,7 @@ namespace SMLibrary.SMGui.Utils
             }
             else
             {
-                if (xMember != null && yMember.ToString() != "table")
+                if (xMember != null && (yMember == null || yMember.ToString() != "table"))
                 {
                     // With options present, they are validated against the number of y series
                     // before drawing, and any error text is shown instead of plotting.
