@@ -236,6 +236,39 @@ end
         }
 
         [Fact]
+        public void ATablesPanelItemFillsAndShowsTheInEventPanelEachTimeItIsChosen()
+        {
+            string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ>" + Condition("Qty", 7, 100, 10, "数量") + "</Event></InEventList>";
+            // The top holds a tab control whose second page is the in-event's panel (lay 1); the table's menu item fills it from the chosen row.
+            string layout = Panel("", dialog)
+                .Replace("<lay><LayID>1</LayID><LayName>Pan</LayName><GraphOrTable>6</GraphOrTable><ControlEventObject>WS1.Pan8</ControlEventObject></lay>",
+                    "<TabControl><Name>Tabs</Name><TitleFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></TitleFont>"
+                    + "<TabPage><Name>Other</Name><Title>其他</Title><Index>0</Index></TabPage><TabPage><Name>Order</Name><Title>下单</Title><Index>1</Index></TabPage></TabControl>"
+                    + "<lay><LayID>1</LayID><LayName>Pan</LayName><GraphOrTable>2</GraphOrTable><EventID>InEvent.Pan8Dlg</EventID><TabPageIndex>1</TabPageIndex></lay>")
+                .Replace("<Table><Name>RowTable</Name>", "<Table><Name>RowTable</Name><TableAction><ActionName>Fill</ActionName><RightMenuItem><MenuItemText>填单</MenuItemText></RightMenuItem>"
+                    + "<ActionReceiver><ReceiverObject>Panel.Main#1</ReceiverObject><FieldMap><Field>Qty</Field><Param>Table.Qty</Param></FieldMap></ActionReceiver></TableAction>");
+            Monitor(layout, Strategy, monitor =>
+            {
+                MonitorTests.WaitFor(() => Shown(monitor, "RowTable").Length == 3);
+                StrategyMonitor.SMGui.CustomerControls.EventPanel panel = BaseForm.GetDialogWorkSpace(monitor.Guid).SubLayPanel["Main#1"];
+                // Its page and tab control, as the layout preview gives them to the panel.
+                panel.PanelDTSTabPage = (StrategyMonitor.SMGui.CustomerControls.DTSTabPage)panel.Parent;
+                panel.PanelDTSTabControl = (StrategyMonitor.SMGui.CustomerControls.DTSTabControl)panel.Parent.Parent;
+                DataGridView rows = Find<DataGridView>(monitor, "RowTable");
+                ToolStripItem fill = ((LuaFrameWork.SMGui.CustomerControls.BaseDGV)rows).rightMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "填单");
+                foreach (int row in new[] { 0, 1 })
+                {
+                    panel.PanelDTSTabControl.ShowTabPages(0);
+                    rows.ClearSelection();
+                    rows.Rows[row].Selected = true;
+                    fill.PerformClick();
+                    Assert.Equal(Convert.ToDecimal(rows.Rows[row].Cells["Qty"].Value), Find<NumericUpDown>(panel, "Qty").Value);
+                    Assert.Equal(1, panel.PanelDTSTabControl.SelectedIndex);
+                }
+            });
+        }
+
+        [Fact]
         public void ALinkOnTwoChosenRowsSendsEachRowTheReversedSideOfItsField()
         {
             string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ><InEventDlgSize><Width>300</Width><Height>150</Height></InEventDlgSize>"

@@ -99,7 +99,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                 EventDialog openedDialog = (EventDialog)BaseForm.GetDialogWorkSpace(m_guid).ShowOneEventDialogs[receiverObjEvent];
                                 openedDialog.Close();
                             }
-                            // visiableEventDialogList keeps one open dialog or panel per receiver
+                            // visiableEventDialogList keeps one open dialog per receiver
                             // name. A second click while it is open does nothing until
                             // dlg_Disposed removes the name.
                             if (!this.visiableEventDialogList.Contains(receiverObjEvent))
@@ -225,7 +225,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                     eventPanel.SetFieldValues(panelFields);
                                     eventPanel.ShowPanel();
                                 }
-
+                                // A panel has no Disposed to release its name, so it is released
+                                // once the panel is shown.
+                                this.visiableEventDialogList.Remove(receiverObjPanelName);
                             }
                         }
                         else if (receiverObj.StartsWith("Dialog"))
