@@ -141,7 +141,7 @@ namespace LuaFrameWork.SMGui.CustomerControls
             ec = eventCondition;
 
             // InitTemperature reads ec straight away, so this constructor needs a non-null
-            // condition with TemProperty and Font.
+            // condition with TemProperty.
             this.InitTemperature();
         }
 
@@ -155,11 +155,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
             this.title = ec.TemProperty.Title;
             this.tiList = ec.TemProperty.TiList;
 
-            // The colour is read before the null check on ec.Font, so a null Font throws here
-            // before the check is reached.
-            this.fColor = ec.Font.Color;
             if (ec.Font != null)
             {
+                this.fColor = ec.Font.Color;
                 FontStyle fs = FontStyle.Regular;
                 if (ec.Font.Italic)
                 {
