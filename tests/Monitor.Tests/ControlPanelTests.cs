@@ -251,9 +251,6 @@ end
             {
                 MonitorTests.WaitFor(() => Shown(monitor, "RowTable").Length == 3);
                 StrategyMonitor.SMGui.CustomerControls.EventPanel panel = BaseForm.GetDialogWorkSpace(monitor.Guid).SubLayPanel["Main#1"];
-                // Its page and tab control, as the layout preview gives them to the panel.
-                panel.PanelDTSTabPage = (StrategyMonitor.SMGui.CustomerControls.DTSTabPage)panel.Parent;
-                panel.PanelDTSTabControl = (StrategyMonitor.SMGui.CustomerControls.DTSTabControl)panel.Parent.Parent;
                 DataGridView rows = Find<DataGridView>(monitor, "RowTable");
                 ToolStripItem fill = ((LuaFrameWork.SMGui.CustomerControls.BaseDGV)rows).rightMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "填单");
                 foreach (int row in new[] { 0, 1 })

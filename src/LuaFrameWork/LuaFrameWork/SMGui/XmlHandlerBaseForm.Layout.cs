@@ -127,7 +127,15 @@ namespace LuaFrameWork.SMGui
                 foreach (DTSTabPage page in tabControl.TabPages)
                 {
                     if (page.Index == lay.TabPageIndex)
+                    {
                         page.Controls.Add(control);
+                        // An event panel brings its page forward when a table's menu item fills it.
+                        if (control is EventPanel)
+                        {
+                            ((EventPanel)control).PanelDTSTabControl = tabControl;
+                            ((EventPanel)control).PanelDTSTabPage = page;
+                        }
+                    }
                 }
             }
             else
