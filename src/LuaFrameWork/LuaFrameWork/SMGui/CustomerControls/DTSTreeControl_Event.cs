@@ -2637,6 +2637,9 @@ namespace LuaFrameWork.SMGui.CustomerControls
                                     evtPanel.SetFieldValues(FieldValDict);
                                     evtPanel.ShowPanel();
                                 }
+                                // A panel has no Disposed to release its name, so it is released
+                                // once the panel is shown.
+                                visiableEventDialogList.Remove(scope);
                             }
                         }
                         else if (receiverObject.StartsWith("Dialog"))
