@@ -164,6 +164,15 @@ namespace StrategyStudio.Tests
             StrategyStudio.Common.GlobalVariables.LogInType = was;
         }
 
+        [Fact]
+        public void ADisposedSolutionNavigationNoLongerHearsEnvironmentsActivated()
+        {
+            StrategyStudio.CustomControls.SolutionNavigation navigation = new StrategyStudio.CustomControls.SolutionNavigation();
+            navigation.Dispose();
+            Delegate heard = (Delegate)typeof(StrategyStudio.Common.GlobalEventManager).GetField("EnvironmentActived", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(heard == null ? new Delegate[0] : heard.GetInvocationList(), d => d.Target == navigation);
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Flatten(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Flatten(c)));

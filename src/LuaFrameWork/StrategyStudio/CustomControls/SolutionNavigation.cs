@@ -20,12 +20,11 @@ namespace StrategyStudio.CustomControls
 		{
 			if (disposing)
 			{
+				// GlobalEventManager holds this handler, so it must be detached here or the
+				// disposed control keeps receiving activation events.
+				GlobalEventManager.EnvironmentActived -= new GlobalEventManager.EnvironmentActivedHandler(GlobalEventManager_EnvironmentActived);
 				if (components != null)
 				{
-					// GlobalEventManager holds this handler, so it must be detached here or the
-					// disposed control keeps receiving activation events.
-					GlobalEventManager.EnvironmentActived -= new GlobalEventManager.EnvironmentActivedHandler(GlobalEventManager_EnvironmentActived);
-
 					components.Dispose();
 				}
 			}
