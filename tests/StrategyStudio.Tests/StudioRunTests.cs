@@ -173,6 +173,36 @@ namespace StrategyStudio.Tests
             Assert.DoesNotContain(heard == null ? new Delegate[0] : heard.GetInvocationList(), d => d.Target == navigation);
         }
 
+        [Fact]
+        public void AligningByTradingDaysAsksBeforeTheColumnsWithoutTradingDaysGoAndKeepsThemOnNo()
+        {
+            // The argument's table as its panel opens the dialog with it, then K-lines of two codes as 获取K线 merges them.
+            DataTable given = new DataTable();
+            given.Columns.Add("weight");
+            foreach (string w in new[] { "0.5", "0.3", "0.2" }) given.Rows.Add(w);
+            DataTable bars = new DataTable();
+            foreach (string c in new[] { "A", "A:time", "B", "B:time" }) bars.Columns.Add(c);
+            bars.Rows.Add("10", "20240102", "20", "20240102");
+            bars.Rows.Add("11", "20240103", "21", "20240104");
+            bars.Rows.Add("12", "20240104", "22", "20240105");
+            using (var dialog = new StrategyStudio.LuaMaker.EditorControls.Internal.LuaTableInputDialogs(given, null))
+            {
+                typeof(StrategyStudio.LuaMaker.EditorControls.Internal.LuaTableInputDialogs).GetMethod("dialogs_Complete", Hidden)
+                    .Invoke(dialog, new object[] { null, new StrategyStudio.LuaMaker.EditorControls.Internal.CompleteEventArgs(bars, false) });
+                DataGridView grid = (DataGridView)typeof(StrategyStudio.LuaMaker.EditorControls.Internal.LuaTableInputDialogs).GetField("luaDataGrid", Hidden).GetValue(dialog);
+                // 根据交易日对齐, and 否 to the question whether the columns without trading days go.
+                string asked = null;
+                Tools.Tests.Dialogs.While(() => typeof(StrategyStudio.LuaMaker.EditorControls.Internal.LuaTableInputDialogs).GetMethod("alignmentButton_Click", Hidden).Invoke(dialog, new object[] { null, EventArgs.Empty }), f =>
+                {
+                    asked = Tools.Tests.Dialogs.Text(f);
+                    Flatten(f).OfType<Button>().First(b => b.Text.Contains("No") || b.Text.Contains("否")).PerformClick();
+                    return false;
+                });
+                Assert.NotNull(asked);
+                Assert.Equal(new[] { "0.5", "0.3", "0.2" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)));
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> Flatten(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Flatten(c)));

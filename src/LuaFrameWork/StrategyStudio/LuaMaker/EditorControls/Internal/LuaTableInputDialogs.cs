@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -430,7 +431,7 @@ namespace StrategyStudio.LuaMaker.EditorControls.Internal
         /// </summary>
         private readonly Dictionary<string, string> columnNames = new Dictionary<string, string>();
         /// <summary>
-        /// 用户自己手工输入的数据列
+        /// 用户自己手工输入的数据列; alignment adds the other columns that have no trading days
         /// </summary>
         private readonly IList<string> userColumns = new List<string>();
         private readonly FuncExecutionControl parentForm;
@@ -1143,6 +1144,16 @@ namespace StrategyStudio.LuaMaker.EditorControls.Internal
         #region 处理选择的数据列
         private void alignmentButton_Click(object sender, EventArgs e)
         {
+            // Columns loaded with the dialog, merged from fundamentals or imported without a
+            // ":time" column have no trading days either, so they are asked about and removed
+            // like the manual ones instead of being emptied below.
+            foreach (DataGridViewColumn column in luaDataGrid.Columns)
+            {
+                if (!tradingDays.ContainsKey(columnNames.FirstOrDefault(n => n.Value == column.Name).Key + ":time") && !userColumns.Contains(column.Name))
+                {
+                    userColumns.Add(column.Name);
+                }
+            }
             //手工输入的数据
             if (userColumns.Count > 0)
             {
