@@ -137,6 +137,18 @@ namespace StrategyStudio.Tests
             Assert.EndsWith("_LuaDebugger()", scintilla.Text.TrimEnd());
         }
 
+        [Fact]
+        public void ATranslationAfterAnEditWaitsForItsOwnParseAndStopsAtTheSyntaxError()
+        {
+            LuaEditorControl editor = Open("Cross.lua");
+            global::LuaMaker.Util.TranslateDTSLua translate = new global::LuaMaker.Util.TranslateDTSLua(editor.ScintillaControl);
+            translate.TranslateLua();
+            // The script edited so that it no longer parses, then translated again.
+            editor.ScintillaControl.Text = "function Broken(n\n  return n\n";
+            Exception error = Record.Exception(() => translate.TranslateLua());
+            Assert.Equal("解析语法失败！！", error?.Message);
+        }
+
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));

@@ -94,6 +94,9 @@ namespace LuaMaker.Util
                 // The handler is added on every run that parses, so ParseCompleted can fire once
                 // for each earlier subscription.
                 LMDataObjects.LuaAnalysis.GetInstance().ParseCompleted += ParseCompleted;
+                // Reset first, so the wait below is for this parse and not released by an earlier
+                // run's Set.
+                parseLock.Reset();
                 string luaFileName = Path.GetFileName(((LuaEditorControl)MainForm.Instance.tabControl.SelectedTab.Control).LuaFileName);
                 MainForm.Instance.ParseLua(luaFileName, (LuaEditorControl)MainForm.Instance.tabControl.SelectedTab.Control);
                 // Blocks the calling thread until ParseCompleted sets the event. The icon update
