@@ -37,6 +37,24 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void AConstantSeriesIsPlottedBetweenFiniteBoundsAroundIt()
+        {
+            using (Lua lua = new Lua())
+            {
+                object[] tables = lua.DoString("return {1, 2, 3}, {5, 5, 5}");
+                PlotChart plot = null;
+                // A failure would show its message box: closed, and the axis says what was set.
+                Tools.Tests.Dialogs.CloseAll(() => plot = new PlotChart((LuaTable)tables[0], (LuaTable)tables[1], null));
+                using (plot)
+                {
+                    Axis y = ((Chart)plot.Controls.Find("chart1", true)[0]).ChartAreas[0].AxisY;
+                    Assert.False(double.IsNaN(y.Minimum) || double.IsInfinity(y.Minimum) || double.IsNaN(y.Maximum) || double.IsInfinity(y.Maximum), y.Minimum + ".." + y.Maximum);
+                    Assert.InRange(5.0, y.Minimum + 0.001, y.Maximum - 0.001);
+                }
+            }
+        }
+
+        [Fact]
         public void DatesSubPlottedUnderNumbersLieInsideTheirOwnAreasXAxis()
         {
             using (Lua lua = new Lua())

@@ -829,6 +829,9 @@ namespace StrategyStudio.Dialogs {
         private double[] GetXYRange(double[] ScopeRange) {
             double min1 = ScopeRange[0];
             double max1 = ScopeRange[1];
+            // A zero span (one point or a constant series) is widened by one each way, so Log10
+            // gets a positive span and the bounds stay finite and apart.
+            if (max1 == min1) { min1 -= 1; max1 += 1; }
             double max2Min = (max1 - min1);
             double log10Max = Math.Log10(max2Min);
             double raiseTimes = Math.Floor(log10Max);
