@@ -111,6 +111,25 @@ namespace StrategyStudio.Tests
             }
         }
 
+        [Fact]
+        public void ATableOfTablesIsShownWithARowPerInnerKeyWhateverTheInnerTablesLengthsAndOrder()
+        {
+            MainForm main = null;
+            Tools.Tests.Dialogs.CloseAll(() => main = new MainForm());
+            using (main)
+            using (Lua lua = new Lua())
+            {
+                // Inner tables of one and of two entries, sharing the key a, and an entry that is no table.
+                object table = lua.DoString("return {first = {a = 1}, second = {b = 2, a = 3}, n = 4}")[0];
+                typeof(MainForm).GetMethod("getLuaTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(main, new object[] { "t", table, "table", null });
+                System.Data.DataTable shown = (System.Data.DataTable)main.myLuaTable.dgvmyLuaTable.DataSource;
+                string[] cells = shown.Rows.Cast<System.Data.DataRow>().SelectMany(r => shown.Columns.Cast<System.Data.DataColumn>().Skip(1)
+                    .Where(c => r[c] != DBNull.Value).Select(c => r["Key"] + "." + c.ColumnName + "=" + r[c])).OrderBy(c => c, StringComparer.Ordinal).ToArray();
+                Assert.Equal(new[] { "a.first=1", "a.second=3", "b.second=2", "t.n=4" }, cells);
+            }
+        }
+
         private static bool Exec(LuaDebugApp app, string command)
         {
             return app.Commands.Any(c => c.Exec(command));

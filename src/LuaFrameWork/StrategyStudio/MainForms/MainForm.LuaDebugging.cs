@@ -859,9 +859,10 @@ namespace StrategyStudio.MainForms
 		}
 
 		/// <summary>
-		/// For a table, each outer key becomes a column and the inner keys become the rows. Rows
-		/// are only created while the first outer entry is filled, so the first inner table sets
-		/// the row count. A string or number gives a single row of Key, 值 and 类型.
+		/// For a table, each outer key becomes a column and the inner keys become the rows. A row
+		/// is added for each inner key the first time any inner table has it; entries that are no
+		/// table share the row named after the table. A string or number gives a single row of
+		/// Key, 值 and 类型.
 		/// </summary>
 		private void getLuaTable(string name, object value, string valueType, object parent)
 		{
@@ -870,7 +871,7 @@ namespace StrategyStudio.MainForms
 			DataColumn dcKeys = new DataColumn();
 			dcKeys.ColumnName = "Key";
 			dt.Columns.Add(dcKeys);
-			int rowInt = 0;
+			dt.PrimaryKey = new DataColumn[] { dcKeys };
 			if (valueType == "table")
 			{
 				//是luatable类型
@@ -881,21 +882,19 @@ namespace StrategyStudio.MainForms
 					dcName.ColumnName = entry.Key.ToString();
 					dt.Columns.Add(dcName);
 
-					int row = 0;
+					// An entry that is no table goes into the row named after the table itself.
+					if (!(entry.Value is LuaTable))
+					{
+						(dt.Rows.Find(name) ?? dt.Rows.Add(name))[entry.Key.ToString()] = entry.Value.ToString();
+						continue;
+					}
 					foreach (DictionaryEntry kv in (entry.Value as LuaTable))
 					{
 						//赋值
-						if (rowInt == 0)
-						{
-							dt.Rows.Add(dt.NewRow());
-							dt.Rows[row]["Key"] = kv.Key.ToString();
-						}
-						// The row must exist before a cell is assigned. Assigning to a missing row
-						// throws.
-						dt.Rows[row][entry.Key.ToString()] = kv.Value.ToString();//不能先赋值，要先加入行，否则无行，报错
-						row++;
+						// Each inner key has its own row, found by key or added when first seen, so
+						// inner tables of any length and order fill the right cells.
+						(dt.Rows.Find(kv.Key.ToString()) ?? dt.Rows.Add(kv.Key.ToString()))[entry.Key.ToString()] = kv.Value.ToString();
 					}
-					rowInt++;
 				}
 			}
 			else if (valueType=="string" || valueType=="number")
