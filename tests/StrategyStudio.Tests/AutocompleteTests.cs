@@ -28,5 +28,26 @@ namespace StrategyStudio.Tests
                 Assert.Equal("x = 1\ny = break\nz = 2\nfunction main()\nend\n", scintilla.Text);
             }
         }
+
+        [Fact]
+        public void ARebuildOfTheFunctionsWordsThatFailsLetsTheLaterRebuildsRun()
+        {
+            using (LuaEditorControl editor = new LuaEditorControl())
+            {
+                // A word the list cannot read makes the rebuild throw.
+                DesignView.Util.Strings.DyncKeyWords["unreadable"] = null;
+                try
+                {
+                    // The list was open when the caret changed line (ChkAutoComplementListIsShow), so the rebuild was held back.
+                    editor.DelayGetFunctionInFunc = true;
+                    editor.AutoCompAddNewAddDyncFuncKeyWords();
+                    Assert.False(editor.DelayGetFunctionInFunc);
+                }
+                finally
+                {
+                    DesignView.Util.Strings.DyncKeyWords.Remove("unreadable");
+                }
+            }
+        }
     }
 }

@@ -691,11 +691,12 @@ namespace StrategyStudio.CustomControls
         }
         public void AutoCompAddNewAddDyncFuncKeyWords()
         {
-
+            // Cleared before the rebuild, so a rebuild that throws does not hold the refreshes
+            // back for good.
+            DelayGetFunctionInFunc = false;
             try
             {
                 autoComplementList.AddDyncFuncKeyWords();
-                DelayGetFunctionInFunc = false;
             }
             catch
             {
