@@ -425,4 +425,44 @@ namespace Monitor.Tests
             }
         }
     }
+
+    /// <summary>The monitors' web-service clients (WebServices4SM), made with the timeout the Studio's global settings keep.</summary>
+    public sealed class WebServicesTimeOutTests
+    {
+        [Fact]
+        public void AWebServiceCallGivesUpAfterTheTimeoutKeptInTheRegistry()
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            Type type = typeof(LuaFrameWork.SMGui.Utils.WebServices4SM);
+            string[] fields = { "instance", "mainInterface", "timeOut" };
+            object[] kept = fields.Select(f => type.GetField(f, any).GetValue(null)).ToArray();
+            string path = LuaFrameWork.SMGui.Utils.WebServices4SM.almetroKeyPath;
+            string setting = DTSTools.ReadRegistryKey("CurrentUser", path, "WebServicesTimeOut");
+            TcpListener silent = new TcpListener(System.Net.IPAddress.Loopback, 0);   // takes the call and never answers it
+            silent.Start();
+            try
+            {
+                DTSTools.WriteRegistryKey("CurrentUser", path, "WebServicesTimeOut", "1000");   // in milliseconds as the Studio keeps it; the clients wait four times that
+                type.GetField("instance", any).SetValue(null, null);   // made afresh, as in a new monitor process
+                var client = LuaFrameWork.SMGui.Utils.WebServices4SM.Instance.GetNewWebServices("http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/WebServices4SLSM.asmx");
+                Exception thrown = null;
+                System.Threading.Thread call = new System.Threading.Thread(() => thrown = Record.Exception(() => { client.Execute("select 1"); })) { IsBackground = true };
+                call.Start();
+
+                Assert.True(call.Join(30000), "the call still waits after 30 s");
+                Assert.Equal(System.Net.WebExceptionStatus.Timeout, Assert.IsType<System.Net.WebException>(thrown).Status);
+            }
+            finally
+            {
+                silent.Stop();
+                for (int i = 0; i < fields.Length; i++)
+                    type.GetField(fields[i], any).SetValue(null, kept[i]);
+                if (setting.Length > 0)
+                    DTSTools.WriteRegistryKey("CurrentUser", path, "WebServicesTimeOut", setting);
+                else
+                    using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path, true))
+                        key.DeleteValue("WebServicesTimeOut", false);
+            }
+        }
+    }
 }

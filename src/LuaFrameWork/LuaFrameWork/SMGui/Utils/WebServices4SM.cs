@@ -86,7 +86,7 @@ namespace LuaFrameWork.SMGui.Utils
         private WebServices4SM()
         {
             string webservicsURL = string.Empty;
-            string TimeOutStr = DTSTools.ReadRegistryKey("CurrentUser", almetroKeyPath, "ProjectDirectory");
+            string TimeOutStr = DTSTools.ReadRegistryKey("CurrentUser", almetroKeyPath, "WebServicesTimeOut");
             if (!string.IsNullOrEmpty(TimeOutStr))
             {
                 // If TryParse fails it writes 0 to timeOut, so text that is not a number falls
