@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -125,6 +126,67 @@ function PlaceOrder(e) log(""PlaceOrder IssueCode="" .. tostring(e.IssueCode) ..
                 MonitorTests.WaitFor(() => Shown(monitor, "GotTable").Length == 1);
                 Assert.Equal("PlaceOrder IssueCode=IF2401 Price=3522.6 Quantity=5", Shown(monitor, "GotTable").Single());
             });
+        }
+
+        /// <summary>A trader-entry panel whose layout names no order in-event (StandardTraderEntryOrderEntry), only the account's.</summary>
+        private const string TraderLayout = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<allWorkSpace><workSpace><WORKSPACEID>WS1</WORKSPACEID>
+<splitterWndFrames rowCount=""1"" colCount=""1""><splitterWnd wndID=""Main"" rowIndex=""0"" colIndex=""0"" rowHeight=""100"" colWidth=""100"" /></splitterWndFrames>
+<sub><SplitterWndID>Main</SplitterWndID><SubID>Main</SubID><lay><LayID>1</LayID><LayName>Trader</LayName><DrawTxtFont><Color>RGB(0,0,0)</Color><Type>Arial</Type><Size>9</Size></DrawTxtFont><GraphOrTable>2</GraphOrTable><EventID>ObviTiaTraderEntry</EventID></lay></sub>
+<InEventList><InEvent><InEventID>StandardTraderEntryAccount</InEventID><EventID>AccountQuery</EventID></InEvent></InEventList>
+<OutEventList><Event><Name>StandardTraderEntryAccount</Name><EventID>StandardTraderEntryAccount</EventID></Event></OutEventList></workSpace></allWorkSpace>";
+
+        private const string AccountStrategy = "function StandardTraderEntryAccount() _SendToUI('StandardTraderEntryAccount', {IssueCode = {'600036'}, AvlibBuyCloseQty = {200}, AvlibSellCloseQty = {100}, AvlibOpenatQty = {500}, AvlibFund = {100000}}) end";
+
+        /// <summary>The issue code typed into the trader panel, then Return, as its user enters it.</summary>
+        private static void EnterIssueCode(LuaFrameWork.SMGui.MainForm monitor)
+        {
+            ClickOn(Find<TextBox>(monitor, "issueCodeField"));
+            X("type 600036");
+            X("key Return");   // on to the price, which leaves the code
+        }
+
+        [Fact]
+        public void TheTraderPanelShowsTheSellableQuantityTheLocalStrategysAccountSends()
+        {
+            Monitor(TraderLayout, AccountStrategy, monitor =>
+            {
+                EnterIssueCode(monitor);
+                TextBox sellable = Find<TextBox>(monitor, "availableCloseField");
+                MonitorTests.WaitFor(() => sellable.Text == "300");
+                Assert.Equal("300", sellable.Text);   // 200 to close the bought, 100 the sold
+                Assert.Equal("-", Find<Label>(monitor, "LastPriceLbl").Text);   // no quote came
+            });
+        }
+
+        [Fact]
+        public void ASaleFromTheTraderPanelWithNoOrderInEventAsksForConfirmation()
+        {
+            string shown = null;
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler failed = (s, e) => thrown = e.Exception;
+            Application.ThreadException += failed;
+            Timer answer = MonitorTests.CloseMessageBoxes(text => shown = text);   // the confirmation, answered no
+            try
+            {
+                Monitor(TraderLayout, AccountStrategy, monitor =>
+                {
+                    EnterIssueCode(monitor);
+                    TextBox sellable = Find<TextBox>(monitor, "availableCloseField");
+                    MonitorTests.WaitFor(() => sellable.Text == "300");
+                    Find<NumericUpDown>(monitor, "quantityField").Value = 100;
+                    Find<StrategyMonitor.SMGui.CustomerControls.CustomerNumericUpDown>(monitor, "priceField").Value = "35.2";
+                    ClickOn(Find<Button>(monitor, "sellBtn"));
+                    MonitorTests.WaitFor(() => shown != null || thrown != null);
+                });
+            }
+            finally
+            {
+                answer.Stop();
+                Application.ThreadException -= failed;
+            }
+            Assert.Null(thrown);
+            Assert.StartsWith("下单： 600036   卖  100股  价格：35.2", shown);
         }
     }
 }

@@ -1474,6 +1474,12 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
         private void SubUpdateDGV4PureLua(SSMessageContainer ssMsgContainer)
         {
             int pRequestID = ssMsgContainer.RequestID;
+            // A pure-Lua message carries request ID 0, so the account's is told from the market's
+            // by its event ID.
+            if (pRequestID == 0 && outEvents != null && outEvents.ContainsKey("StandardTraderEntryAccount") && outEvents["StandardTraderEntryAccount"].EventID == ssMsgContainer.EventID)
+            {
+                pRequestID = entryAccountRequestID;
+            }
             // 行情
             if (pRequestID == 0 || pRequestID == entryMarketRequestID)
             {
@@ -2020,8 +2026,12 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                 buySellString = "卖";
             }
             string confirmContent = "下单： " + issueCode + "   " + buySellString + "  " + quantity + "股  价格：" + price;
-            // The dialog appends the configured confirm text from the order in-event.
-            confirmContent += "\n\n" + specialInEvent.ConfirmText;
+            // The dialog appends the configured confirm text from the order in-event, when one is
+            // configured.
+            if (specialInEvent != null)
+            {
+                confirmContent += "\n\n" + specialInEvent.ConfirmText;
+            }
             DialogResult result = BaseMessageBox.Show(confirmContent, "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
