@@ -188,5 +188,36 @@ function PlaceOrder(e) log(""PlaceOrder IssueCode="" .. tostring(e.IssueCode) ..
             Assert.Null(thrown);
             Assert.StartsWith("下单： 600036   卖  100股  价格：35.2", shown);
         }
+
+        [Fact]
+        public void TheShortcutsDefaultButtonSavesTheLayoutsKeysOverTheOnesSavedBefore()
+        {
+            // The user once saved F6 for the layout's F5 key action (the local strategy's shortcuts are kept under "-").
+            LuaFrameWork.SMGui.Utils.VkKeyConfig config = LuaFrameWork.SMGui.Utils.VkKeyConfig.GetInstance();
+            LuaFrameWork.SMGui.Utils.VkKeyConfig.VkKeyInfo saved = new LuaFrameWork.SMGui.Utils.VkKeyConfig.VkKeyInfo { PrimaryKey = "-" };
+            saved.WorkSpaceKeyAction["WS1"] = new System.Collections.Generic.List<string> { "F6" };
+            config.DicVkKey["-"] = saved;
+            config.WriteXml();
+            try
+            {
+                Monitor(Layout.Replace("<ControlEventList>", "<KeyActions><KeyAction><Name>Order</Name><ActionName>Order</ActionName><VkKey>F5</VkKey></KeyAction></KeyActions><ControlEventList>"), "", monitor =>
+                {
+                    MonitorTests.WaitFor(() => LuaFrameWork.SMGui.BaseForm.GetSingleXmlPart(monitor.Guid + "◎WS1") != null);
+                    Assert.Equal("F6", LuaFrameWork.SMGui.BaseForm.GetSingleXmlPart(monitor.Guid + "◎WS1").KeyAction.Single().VkKey);
+                    MonitorTests.Reachable(monitor, "monitorMenu", "tsmiInterfaceSetting").PerformClick();
+                    Form options = Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry.OptionSettingFrm>().Single();
+                    Find<TabControl>(options, "tabControl1").SelectedTab = Find<TabPage>(options, "tabPage8");   // 快捷键
+                    ClickOn(Find<Button>(options, "btnVkKeyDefault"));
+                    options.Close();
+                });
+                config.LoadFromXml();
+                Assert.Equal(new[] { "F5" }, config.DicVkKey["-"].WorkSpaceKeyAction["WS1"]);
+            }
+            finally
+            {
+                config.DicVkKey.Remove("-");
+                config.WriteXml();
+            }
+        }
     }
 }

@@ -1215,7 +1215,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
             hasChangedSource.Clear();
             // curNode is cleared because its node is removed when the tree is rebuilt.
             curNode = null;
-            SaveVkKeyValue();
+            SaveVkKeyValue(true);
 
             this.tvVkKey.Nodes.Clear();
             this.cbVkKey1.Visible = false;
@@ -1227,13 +1227,14 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 
 
         /// <summary>
-        /// Writes all shortcuts for this strategy, but only when at least one was changed. The
-        /// entry for this guid is rebuilt from the whole model, not patched. Pending values are
-        /// applied onto the model objects, and the captions of live buttons are updated.
+        /// Writes all shortcuts for this strategy, but only when at least one was changed or
+        /// keysReset says they were all reset to the layout's. The entry for this guid is rebuilt
+        /// from the whole model, not patched. Pending values are applied onto the model objects,
+        /// and the captions of live buttons are updated.
         /// </summary>
-        public void SaveVkKeyValue()
+        public void SaveVkKeyValue(bool keysReset = false)
         {
-            if (hasChangedSource.Count > 0)
+            if (hasChangedSource.Count > 0 || keysReset)
             {
                 VkKeyConfig.VkKeyInfo vkKeyInfo = VkKeyConfig.GetInstance().GetVkKeyInfoByGuid(guid);
                 if (vkKeyInfo != null)
