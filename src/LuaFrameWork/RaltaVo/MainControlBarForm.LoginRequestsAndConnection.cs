@@ -570,15 +570,17 @@ namespace RaltaVo
         {
             try
             {
-                string str1 = "";
-                string strInstanceID = "";
-                string str3 = "";
-                string parameter = "";
+                // The argument is the monitor's command line ("-p P1 -s S1001 -v 1 -u demo ...").
+                string parameter = objparameter.ToString();
+                string str1 = GetValueFromParamters(parameter, "-p");
+                string strInstanceID = GetValueFromParamters(parameter, "-s");
+                string str3 = GetValueFromParamters(parameter, "-v");
+                string clientID = GetValueFromParamters(parameter, "-u");
                 // Command 0 is sent before command 1 with a 100 ms pause between them; the pause
                 // lets the first command take effect.
-                ControlSSInstance.GetInstance().ControlSSMethod(0, str1, strInstanceID, str3, parameter);
+                ControlSSInstance.GetInstance().ControlSSMethod(0, str1, strInstanceID, str3, clientID);
                 Thread.Sleep(100);
-                ControlSSInstance.GetInstance().ControlSSMethod(1, str1, strInstanceID, str3, parameter);
+                ControlSSInstance.GetInstance().ControlSSMethod(1, str1, strInstanceID, str3, clientID);
                 CallBackClass.PSV _PSV = new CallBackClass.PSV();
                 _PSV.portfolioID = str1;
                 _PSV.strategyID = strInstanceID;
