@@ -316,6 +316,17 @@ end
         }
 
         [Fact]
+        public void ALayoutsOnlyConfigItemShowsInTheSettingsDialog()
+        {
+            Monitor(Layout.Replace("<ControlEventList>", "<ConfigItems><Lots Name=\"手数\" Value=\"1\" Type=\"int\" /></ConfigItems><ControlEventList>"), "", monitor =>
+            {
+                MonitorTests.WaitFor(() => monitor.Controls.Find("Price", true).Any());   // the layout loaded
+                using (Form options = new StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry.OptionSettingFrm(monitor.Guid, true))
+                    Assert.Equal("手数", options.Controls.Find("Lotslbl", true).Single().Text);
+            });
+        }
+
+        [Fact]
         public void TheInEventDialogSendsItsTickedCheckBox()
         {
             string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ><InEventDlgSize><Width>300</Width><Height>150</Height></InEventDlgSize>"

@@ -180,7 +180,7 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
                     inEventList = BaseForm.GetSingleXmlPart(guid).InEventList;
 
                     //数量设置
-                    if (BaseForm.GetSingleXmlPart(guid).ConfigItemsList == null || BaseForm.GetSingleXmlPart(guid).ConfigItemsList.Count > 1)
+                    if (BaseForm.GetSingleXmlPart(guid).ConfigItemsList != null && BaseForm.GetSingleXmlPart(guid).ConfigItemsList.Count > 0)
                     {
                         createQuantityPanel();
                     }
