@@ -87,6 +87,14 @@ namespace Monitor.Tests
         }
 
         [Fact]
+        public void AFloatingWindowIsAddedToTheLayoutWhereItsDumpFileCannotBeWritten()
+        {
+            StrategyMonitor.SMGui.Common.DialogWorkSpace dws = BaseForm.GetDialogWorkSpace(monitor.Guid);
+            dws.WriteFloateWndNode("Sub_Float");   // the test's folder has no c: to write c://111.xml in
+            Assert.NotNull(dws.ObjectXmlNode.SelectSingleNode("//floatWndList/floatWnd[@wndId='Sub_Float']"));
+        }
+
+        [Fact]
         public void TheQuoteStateDialogShowsItsCloseButtonWholeUnderTheTableAndCloses()
         {
             DataAccess.Data.GetDataTable.GetMarketCodeTableData(true);   // the market table, as the bar's log-in saves it

@@ -473,7 +473,14 @@ namespace StrategyMonitor.SMGui.Common
 
             node.AppendChild(floatWndElement);
 
-            objectXmlNode.OwnerDocument.Save("c://111.xml");
+            // A copy of the document for reading by hand, used by nothing; where the drive root
+            // may not be written, the window's node stays added all the same.
+            try
+            {
+                objectXmlNode.OwnerDocument.Save("c://111.xml");
+            }
+            catch (System.IO.IOException) { }
+            catch (UnauthorizedAccessException) { }
         }
 
         private string getRandomWndID()
