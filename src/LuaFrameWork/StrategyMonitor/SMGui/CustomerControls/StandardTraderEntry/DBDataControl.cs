@@ -273,8 +273,12 @@ namespace StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry
 		private void SubUpdateDGV4PureLua(SSMessageContainer ssMsgContainer)
 		{
 			int reqestID = ssMsgContainer.RequestID;
-			// A request ID of 0 always goes to the underlying branch, so the futures branch is
-			// only reached by an exact ID match.
+			// A pure-Lua message carries request ID 0, so the futures' is told from the underlying
+			// issues' by its event ID; any other ID 0 goes to the underlying branch.
+			if (reqestID == 0 && outEvents != null && outEvents.ContainsKey("IssueMasterFutureEvent") && outEvents["IssueMasterFutureEvent"].EventID == ssMsgContainer.EventID)
+			{
+				reqestID = entryIssueMasterFutureRequestID;
+			}
 			if (reqestID == 0 || reqestID == entryUnderlyingIssueRequestID)
 			{
 				UpdateControlUnderlyingIssue4PureLua(entryUnderlyingIssueRequestID, ssMsgContainer);
