@@ -321,8 +321,10 @@ end
             Monitor(Layout.Replace("<ControlEventList>", "<ConfigItems><Lots Name=\"手数\" Value=\"1\" Type=\"int\" /></ConfigItems><ControlEventList>"), "", monitor =>
             {
                 MonitorTests.WaitFor(() => monitor.Controls.Find("Price", true).Any());   // the layout loaded
-                using (Form options = new StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry.OptionSettingFrm(monitor.Guid, true))
-                    Assert.Equal("手数", options.Controls.Find("Lotslbl", true).Single().Text);
+                MonitorTests.Reachable(monitor, "functionMenu", "valuesSettingMenuItem").PerformClick();
+                Form options = Application.OpenForms.OfType<StrategyMonitor.SMGui.CustomerControls.StandardTraderEntry.OptionSettingFrm>().Single();
+                Assert.Equal("手数", Find<Label>(options, "Lotslbl").Text);
+                options.Close();
             });
         }
 

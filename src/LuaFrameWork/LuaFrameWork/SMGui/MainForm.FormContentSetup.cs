@@ -677,9 +677,9 @@ namespace LuaFrameWork.SMGui {
         {
             //初始化参数设置是否可用
             valuesSettingMenuItem.Enabled = false;
-            // The menu is enabled when there is no list or more than one item. An empty or
-            // single-item list leaves it disabled.
-            if (GetSingleXmlPart(Guid).ConfigItemsList == null || GetSingleXmlPart(Guid).ConfigItemsList.Count > 1)
+            // The menu is enabled when there is no list or at least one item. An empty list
+            // leaves it disabled.
+            if (GetSingleXmlPart(Guid).ConfigItemsList == null || GetSingleXmlPart(Guid).ConfigItemsList.Count > 0)
             {
                 valuesSettingMenuItem.Enabled = true;
             }
