@@ -226,6 +226,39 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void ActionsFieldKeyAndScriptSetInTheActionListEditorAreSaved()
+        {
+            // The table with an action, in the table designer; its tab clicked shows the table in the property grid.
+            Doc.SelectSingleNode("//Table").AppendChild(Doc.CreateElement("TableAction")).InnerXml = "<ActionName>Buy</ActionName>";
+            Menu(Structure, Of(n => n.Text == "Table"), "编辑表格");
+            TableEditorControl editor = Editor<TableEditorControl>();
+            Tab(editor);
+            PropertyGrid grid = MainForm.propertyGridControl.propertyGrid;
+            Row(grid, "动作配置");
+            // The row's … button opens the action list: the action's Field, VkKey and ExecuteLua set in its grid, then 确定.
+            Control more = All(grid).First(c => c is Button && c.Visible);
+            DateTime end = DateTime.Now.AddSeconds(10);
+            Tools.Tests.Dialogs.While(() => X(At(more, new Point(more.Width / 2, more.Height / 2)) + " click 1"), f =>
+            {
+                CommonAction action = All(f).OfType<PropertyGrid>().Select(g => g.SelectedObject).OfType<CommonAction>().FirstOrDefault();
+                if (action != null && action.VkKey == null)
+                {
+                    System.ComponentModel.TypeDescriptor.GetProperties(action)["Field"].SetValue(action, "Code");
+                    System.ComponentModel.TypeDescriptor.GetProperties(action)["VkKey"].SetValue(action, "F5");
+                    System.ComponentModel.TypeDescriptor.GetProperties(action)["ExecuteLua"].SetValue(action, "Buy()");
+                    Button ok = All(f).OfType<Button>().Single(b => b.Text == "确定");
+                    XNoPump(At(ok, new Point(ok.Width / 2, ok.Height / 2)) + " click 1");
+                }
+                return DateTime.Now > end;
+            });
+            // The designer's 保存, then the layout's.
+            Click(Item(editor, "saveToolStripButton"));
+            SaveXml();
+            XmlNode saved = Saved().SelectSingleNode("//Table/TableAction");
+            Assert.Equal(new[] { "Code", "F5", "Buy()" }, new[] { "Field", "VkKey", "ExecuteLua" }.Select(n => saved[n] == null ? null : saved[n].InnerText));
+        }
+
+        [Fact]
         public void SplitterGetsAPaneOnTheRightAndIsSaved()
         {
             Menu(Structure, Of(n => n.Text == "SplitterWndFrames"), "编辑界面分割");

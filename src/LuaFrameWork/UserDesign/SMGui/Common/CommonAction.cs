@@ -459,14 +459,18 @@ namespace UserDesign.SMGui.Common
         }
 
         /// <summary>
-        /// Writes ActionType and ActionFilter into an, then lets the receiver and the menu item
-        /// write their own elements. Both stay null when the XML they were read from lacked those
-        /// elements, hence the checks.
+        /// Writes ActionType, ActionFilter, Field, VkKey, ExecuteLua and Class into an, then lets
+        /// the receiver and the menu item write their own elements. Both stay null when the XML
+        /// they were read from lacked those elements, hence the checks.
         /// </summary>
         public override void WriteXmlNode()
         {
             XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "ActionType", this.ActionType);
             XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "ActionFilter", this.actionFilter);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "Field", this.field);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "VkKey", this.vkKey);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "ExecuteLua", this.executeLua);
+            XmlHandler.GetInstance4XML().SetXmlNodeValueIgn(this.an, "Class", this.class_class);
 
             if (this.actionReceiver != null)
             {
