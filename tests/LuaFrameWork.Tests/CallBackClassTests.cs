@@ -30,6 +30,24 @@ namespace LuaFrameWork.Tests
         }
 
         [Fact]
+        public void AMessageToAStrategyServerThatNeverAnswersGivesUp()
+        {
+            lock (CallBackClass.SsStatusDic)
+            {
+                CallBackClass.SsStatusDic[Psv("P9", "S9", "1")] = new StrategyMonitor.SMGui.SSInfo();
+            }
+            SSMessage.SSBaseMessage msg = new SSMessage.SSBaseMessage { SSPortfolioID = "P9", SSStrategyID = "S9", SSVersionID = "1" };
+            bool sent = true, sentT = true;
+            System.Threading.Thread wait = new System.Threading.Thread(() => { sent = msg.InitMsg(); sentT = msg.InitMsg_T(); });
+            wait.IsBackground = true;
+            wait.Start();
+
+            Assert.True(wait.Join(10000));
+            Assert.False(sent);
+            Assert.False(sentT);
+        }
+
+        [Fact]
         public void AnOutEventKeepsItsRequestIDAndOthersGetNewOnes()
         {
             int first = CallBackClass.GetRequestID("InvestorIDCheck");

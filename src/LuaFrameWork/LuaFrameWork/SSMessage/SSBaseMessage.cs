@@ -128,8 +128,8 @@ namespace LuaFrameWork.SSMessage
 
         /// <summary>
         /// Resolves the native session for this portfolio/strategy/version, sends the request and
-        /// subscribes to the reply event. Returns false only when the status entry reports the
-        /// strategy server as stopped.
+        /// subscribes to the reply event. Returns false when the status entry reports the
+        /// strategy server as stopped or gives no session within the wait.
         /// </summary>
         public bool InitMsg()
         {
@@ -152,10 +152,9 @@ namespace LuaFrameWork.SSMessage
                 }
             }
 
-            // There is no timeout. The loop polls every 200 ms until a session handle appears, and
-            // it ends early only on SS_STOP. If neither ever happens, the calling thread blocks
-            // for good.
-            while (ssSession == IntPtr.Zero)
+            // The loop polls every 200 ms, 7 times at most, until a session handle appears; it
+            // ends early on SS_STOP, and a server that never answers counts as not started.
+            for (int i = 0; ssSession == IntPtr.Zero; i++)
             {
                 System.Threading.Thread.Sleep(200);
 
@@ -164,7 +163,7 @@ namespace LuaFrameWork.SSMessage
                 SSInfo si = CallBackClass.SsStatusDic[key];
                 ssSession = si.SsSession;
 
-                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP)
+                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP || (ssSession == IntPtr.Zero && i == 6))
                 {
                     log.InfoFormat("SS没有启动！");
                     return false;
@@ -216,14 +215,14 @@ namespace LuaFrameWork.SSMessage
                 }
             }
 
-            while (ssSession == IntPtr.Zero)
+            for (int i = 0; ssSession == IntPtr.Zero; i++)
             {
                 System.Threading.Thread.Sleep(200);
 
                 SSInfo si = CallBackClass.SsStatusDic[key];
                 ssSession = si.SsSession;
 
-                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP)
+                if (si.SsStatus == (int)MethodFormCppDll.SSStatus.SS_STOP || (ssSession == IntPtr.Zero && i == 6))
                 {
                     log.InfoFormat("SS没有启动！");
                     return false;
