@@ -712,13 +712,17 @@ namespace SMTcpServer.Server
 
         public void ShutDown()
         {
-            // A failed shutdown's catch calls it again: the session is already down.
-            if (!running) return;
+            // A failed shutdown's catch, the idle timer or the send thread may call it again, also
+            // while it runs: only the first call shuts the session down.
+            lock (sendLock)
+            {
+                if (!running) return;
+                running = false;
+            }
             if (ClientShutDown != null)
             {
                 OnShutDown(new EventArgs());
             }
-            running = false;
 
             // Joins wait at most 100 ms; ShutDown can run on the receive or send thread itself.
             if (receiveMsgThread != null && receiveMsgThread.IsAlive)

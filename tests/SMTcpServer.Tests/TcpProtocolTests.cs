@@ -209,6 +209,29 @@ namespace SMTcpServer.Tests
             Assert.True(receiving.Join(5000));
         }
 
+        /// <summary>A session shut down again while its shutdown runs (the idle timer with the
+        /// send thread) tells the server once and does not fail.</summary>
+        [Fact]
+        public void ASessionShutDownTwiceAtOnceEndsOnce()
+        {
+            using (var client = new Client(port))
+            {
+                client.Send(401, 9, "");
+                client.Receive();
+                ClientSession session = new List<ClientSession>(server.ClientSessionDic.Values)[0];
+                int raised = 0;
+                session.ClientShutDown += delegate
+                {
+                    if (++raised > 1) return;
+                    var again = new System.Threading.Thread(session.ShutDown);
+                    again.Start();
+                    again.Join(5000);
+                };
+                session.ShutDown();
+                Assert.Equal(1, raised);
+            }
+        }
+
         /// <summary>A client that resets its connection while a reply is being sent ends its session's send thread.</summary>
         [Fact]
         public void AClientResettingItsConnectionDuringASendEndsItsSessionsSendThread()
