@@ -457,8 +457,7 @@ namespace QuameZo.Utility.DataComponent
         }
 
         /// <summary>
-        /// Adding to the container is what makes Container non-null, and the paint handler needs
-        /// that before it draws anything.
+        /// Added to the container, the painter is disposed with it, which ends its drawing.
         /// </summary>
         public DataGridViewCellPainter(System.ComponentModel.IContainer container)
         {
@@ -473,11 +472,10 @@ namespace QuameZo.Utility.DataComponent
         #region 控件事件
         void TargetControl_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
-            // Component.Dispose and removal from a container both leave Container null. The first
-            // paint after that unhooks this handler and repaints, so the grid goes back to its own
-            // drawing. A painter made with the parameterless constructor also has no Container, so
-            // it never custom-draws.
-            if (Container == null)
+            // Dispose leaves components null. The first paint after that unhooks this handler and
+            // repaints, so the grid goes back to its own drawing. A painter made with either
+            // constructor custom-draws until then.
+            if (components == null)
             {
                 m_TargetControl.CellPainting -= new DataGridViewCellPaintingEventHandler(TargetControl_CellPainting);
                 m_TargetControl.Refresh();
@@ -622,6 +620,7 @@ namespace QuameZo.Utility.DataComponent
             if (disposing && components != null)
             {
                 components.Dispose();
+                components = null;
             }
             base.Dispose(disposing);
         }

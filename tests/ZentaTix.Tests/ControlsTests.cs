@@ -212,6 +212,30 @@ namespace ZentaTix.Tests
         }
 
         [Fact]
+        public void CellPainterMadeWithoutAContainerPaintsTheHeader()
+        {
+            var grid = new DataGridView { Dock = DockStyle.Fill };
+            grid.Columns.Add("Name", "Name");
+            var form = new Form();
+            form.Controls.Add(grid);
+            var painter = new DataGridViewCellPainter { BackColor = Color.Red };
+            Color header = Color.Empty;
+            RunForm(form, () =>
+            {
+                painter.TargetControl = grid;
+                Point inHeader = grid.GetCellDisplayRectangle(0, -1, false).Location + new Size(5, 5);
+                using (var bmp = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bmp, new Rectangle(Point.Empty, grid.Size));
+                    header = bmp.GetPixel(inHeader.X, inHeader.Y);
+                }
+                return true;
+            });
+
+            Assert.Equal(Color.Red.ToArgb(), header.ToArgb());
+        }
+
+        [Fact]
         public void ListViewChecksFollowTheirRowsWhateverTheOrder()
         {
             var table = new DataTable("Orders");
