@@ -239,9 +239,9 @@ namespace LuaFrameWork
             catch (Exception ex)
             {
                 log.Error(ex);
-                // On an exception this returns zero, but none of the callers check the return
-                // value. They go on to read UI_FID_CODE from a session that was never run.
-                return IntPtr.Zero;
+                // None of the callers check the return value, so the exception goes on to the
+                // caller's catch instead of leaving it to read UI_FID_CODE from an unrun session.
+                throw;
             }
         }
 
