@@ -1060,16 +1060,15 @@ namespace LuaFrameWork.SystemFile
             IntPtr ptr2 = Marshal.AllocHGlobal(Bytes.Length*2);//中文一半需要两个子节
             Marshal.Copy(Bytes, 0, ptr2, Bytes.Length);
 
-            // The struct and send function come from MethodFormCppDll. Only the message number is
-            // taken from this class.
-            MethodFormCppDll.COPYDATASTRUCT2 cds2;
+            // The struct and send function are this class's, whose dwData is pointer-sized.
+            COPYDATASTRUCT2 cds2;
             // dwData is a tag the receiving window uses to tell message kinds apart. Senders that
             // share this tag must send payloads the receiver reads the same way.
-            cds2.dwData = (uint)(0xF5A40000);
+            cds2.dwData = (IntPtr)unchecked((int)0xF5A40000);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
-            MethodFormCppDll.SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
+            SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
             Marshal.FreeHGlobal(ptr2);
         }
 
@@ -1079,14 +1078,14 @@ namespace LuaFrameWork.SystemFile
             IntPtr ptr2 = Marshal.AllocHGlobal(Bytes.Length * 2);//中文一半需要两个子节
             Marshal.Copy(Bytes, 0, ptr2, Bytes.Length);
 
-            MethodFormCppDll.COPYDATASTRUCT2 cds2;
+            COPYDATASTRUCT2 cds2;
             // A different tag from the one SendMessageToOtherProcess uses lets the receiver tell
             // these messages apart.
-            cds2.dwData = (uint)(51);//鼠标点击Debug时候的消息
+            cds2.dwData = (IntPtr)(51);//鼠标点击Debug时候的消息
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
-            MethodFormCppDll.SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
+            SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
             Marshal.FreeHGlobal(ptr2);
         }
 
@@ -1106,12 +1105,12 @@ namespace LuaFrameWork.SystemFile
             IntPtr ptr2 = Marshal.AllocHGlobal(Bytes.Length * 2);
             Marshal.Copy(Bytes, 0, ptr2, Bytes.Length);
 
-            MethodFormCppDll.COPYDATASTRUCT2 cds2;
-            cds2.dwData = (uint)(0xF5A40000);
+            COPYDATASTRUCT2 cds2;
+            cds2.dwData = (IntPtr)unchecked((int)0xF5A40000);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
-            MethodFormCppDll.SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
+            SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
             Marshal.FreeHGlobal(ptr2);
         }
 
@@ -1130,13 +1129,13 @@ namespace LuaFrameWork.SystemFile
             IntPtr ptr2 = Marshal.AllocHGlobal(Bytes.Length * 2);
             Marshal.Copy(Bytes, 0, ptr2, Bytes.Length);
 
-            MethodFormCppDll.COPYDATASTRUCT2 cds2;
+            COPYDATASTRUCT2 cds2;
             // The receiver uses tag 10 to recognise text for this window.
-            cds2.dwData = (uint)(10);
+            cds2.dwData = (IntPtr)(10);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to Studio,Studio handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
-            MethodFormCppDll.SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
+            SendMessage2(winHandle, MethodFormCppDll_OPENMAMA.WM_COPYDATA, 0, ref cds2);
             Marshal.FreeHGlobal(ptr2);
         }
         ///<summary>
@@ -1147,9 +1146,10 @@ namespace LuaFrameWork.SystemFile
         {
             
             /// <summary>
-            /// This is the tag the receiver reads to identify the payload.
+            /// This is the tag the receiver reads to identify the payload. Pointer-sized, as in the
+            /// Win32 COPYDATASTRUCT, so cbData and lpData sit where a 64-bit receiver reads them.
             /// </summary>
-            public uint dwData; //个数
+            public IntPtr dwData; //个数
             public int cbData;
             public IntPtr lpData;
         }
