@@ -1064,7 +1064,7 @@ namespace LuaFrameWork.SystemFile
             COPYDATASTRUCT2 cds2;
             // dwData is a tag the receiving window uses to tell message kinds apart. Senders that
             // share this tag must send payloads the receiver reads the same way.
-            cds2.dwData = (IntPtr)unchecked((int)0xF5A40000);
+            cds2.dwData = (UIntPtr)(0xF5A40000);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
@@ -1081,7 +1081,7 @@ namespace LuaFrameWork.SystemFile
             COPYDATASTRUCT2 cds2;
             // A different tag from the one SendMessageToOtherProcess uses lets the receiver tell
             // these messages apart.
-            cds2.dwData = (IntPtr)(51);//鼠标点击Debug时候的消息
+            cds2.dwData = (UIntPtr)(uint)(51);//鼠标点击Debug时候的消息
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
@@ -1106,7 +1106,7 @@ namespace LuaFrameWork.SystemFile
             Marshal.Copy(Bytes, 0, ptr2, Bytes.Length);
 
             COPYDATASTRUCT2 cds2;
-            cds2.dwData = (IntPtr)unchecked((int)0xF5A40000);
+            cds2.dwData = (UIntPtr)(0xF5A40000);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to DZH,DZH handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
@@ -1131,7 +1131,7 @@ namespace LuaFrameWork.SystemFile
 
             COPYDATASTRUCT2 cds2;
             // The receiver uses tag 10 to recognise text for this window.
-            cds2.dwData = (IntPtr)(10);
+            cds2.dwData = (UIntPtr)(uint)(10);
             cds2.cbData = Bytes.Length;
             cds2.lpData = ptr2;
             log.Debug("SendMessage to Studio,Studio handle:" + winHandle.ToString() + ",CopyDataStruct.lpData:" + ptr2.ToString());
@@ -1149,7 +1149,7 @@ namespace LuaFrameWork.SystemFile
             /// This is the tag the receiver reads to identify the payload. Pointer-sized, as in the
             /// Win32 COPYDATASTRUCT, so cbData and lpData sit where a 64-bit receiver reads them.
             /// </summary>
-            public IntPtr dwData; //个数
+            public UIntPtr dwData; //个数
             public int cbData;
             public IntPtr lpData;
         }
