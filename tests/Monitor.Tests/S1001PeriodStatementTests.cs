@@ -124,5 +124,30 @@ namespace Monitor.Tests
             Assert.Equal(new[] { "Statement", "Funds", "Available,", "Positions", "Issue,Lots" }, saved(new DateTime(2024, 1, 5), "A001", "日帐单"));
             Assert.Equal("Available,200000", saved(new DateTime(2024, 1, 5), "A002", "月帐单")[2]);
         }
+
+        [Fact]
+        public void AStatementReplyLackingAConfiguredFieldShowsTheErrorAndTheMonitorGoesOn()
+        {
+            CustomerAccountQuery statement = Find<CustomerAccountQuery>(BaseForm.GetDialogWorkSpace(monitor.Guid).AllFormSubInfoDic["Main"].SubPanelDic["Statement"]).Single();
+            MonitorTests.WaitFor(() => Find<ComboBox>(statement).Single().Items.Count == 2);
+            Find<Button>(statement).Single(b => b.Text == "查询").PerformClick();
+            Pump(3000);
+            var reply = (StrategyMonitor.Server.SSMessageContainer)typeof(CustomerAccountQuery).GetField("webMsg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(statement);
+            string error = null;
+            System.Windows.Forms.Timer answer = MonitorTests.CloseMessageBoxes(text => error = text);
+            try
+            {
+                statement.SendDataToDisplay(new StrategyMonitor.Server.SSMessageContainer { RequestID = reply.RequestID, EventID = reply.EventID,
+                    FieldInfoDic = { { "Other", new StrategyMonitor.Server.SSMessageContainer.FieldInfo() } } });
+                MonitorTests.WaitFor(() => error != null);
+                error = null;
+                statement.showHTML();   // as the UI thread runs it for the reply
+            }
+            finally
+            {
+                answer.Stop();
+            }
+            Assert.NotNull(error);
+        }
     }
 }

@@ -1097,9 +1097,8 @@ namespace StrategyMonitor.SMGui.CustomerControls
             }
             catch (Exception error)
             {
+                // The error is shown to the user; the previous report stays in the browser.
                 BaseMessageBox.Show(error.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                // The error is shown to the user and then rethrown to the caller.
-                throw error;
             }
         }
 
