@@ -29,6 +29,29 @@ namespace TestMonitor.Tests
         }
 
         [Fact]
+        public void AReplayedPriceTimePastTheEndDateShowsTheProgressAsFull()
+        {
+            TMSystemDataHandler sdh = TestMonitorHandler.GetInstance().GetSystemDataHandler(monitor.Form.Guid);
+            BTBean bean = sdh.BackTestBean;
+            string status = sdh.BackTestStatus;
+            bool local = sdh.IsLocalBackTest;
+            try
+            {
+                sdh.BackTestBean = new BTBean { StartDate = "20240102", EndDate = "20240131" };
+                sdh.IsLocalBackTest = true;
+                sdh.BackTestStatus = "00";
+                monitor.Form.OnEventMessage(new LuaFrameWork.SSMessage.T03 { MessageType = "T04", Status = "01", PriceDateTime = "20240201 100000" });
+                Assert.True(Monitor.Pump(() => monitor.Find<ProgressBar>("progressBar1").Value == 100));
+            }
+            finally
+            {
+                sdh.BackTestBean = bean;
+                sdh.BackTestStatus = status;
+                sdh.IsLocalBackTest = local;
+            }
+        }
+
+        [Fact]
         public void TheReportWritesTheBacktestsThreeDataFilesAndOpensTheReport()
         {
             monitor.RunBacktest();

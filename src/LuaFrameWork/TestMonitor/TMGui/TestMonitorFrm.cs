@@ -727,7 +727,8 @@ namespace TestMonitor.TMGui
 
             //计算进度值
             double dtmp = ((double)point / (double)intervalTtimeSec) * 100;
-            int iTmp = Convert.ToInt32(dtmp);
+            // A price time before StartDate or past EndDate is held at 0 or 100, the bar's range.
+            int iTmp = Convert.ToInt32(Math.Max(0, Math.Min(100, dtmp)));
             showProgressBar(iTmp);
         }
 
