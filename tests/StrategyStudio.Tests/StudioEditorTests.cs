@@ -149,6 +149,15 @@ namespace StrategyStudio.Tests
             Assert.Equal("解析语法失败！！", error?.Message);
         }
 
+        [Fact]
+        public void ARecordDeclaredAboveAPriceHandlerHasItsGettersTranslated()
+        {
+            File.WriteAllText(Path.Combine(folder, "Order.lua"), "function OnOrder(e)\n  DTSOrderDetailRecordAccess rec = e.OrderDetailRecord\n  local q = rec.getQty()\n  _End()\nend\n_OnEventPrice(\"A\", p)\n");
+            LuaEditorControl editor = Open("Order.lua");
+            new global::LuaMaker.Util.TranslateDTSLua(editor.ScintillaControl).TranslateLua();
+            Assert.Contains("local q = rec.Qty", editor.ScintillaControl.Text);
+        }
+
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));

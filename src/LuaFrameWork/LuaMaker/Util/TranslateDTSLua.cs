@@ -1745,6 +1745,7 @@ namespace LuaMaker.Util
         /// </summary>
         private void TranslateDTSOrderDetailRecordAccess()
         {
+            scintillaControl.Caret.Goto(0);
             //匹配所有核心关键词
             Range matchR = findNextR(false, "DTSOrderDetailRecordAccess");
             while (matchR != null)
