@@ -154,6 +154,7 @@ namespace StrategyStudio.Tests
         {
             File.WriteAllText(Path.Combine(folder, "Order.lua"), "function OnOrder(e)\n  DTSOrderDetailRecordAccess rec = e.OrderDetailRecord\n  local q = rec.getQty()\n  _End()\nend\n_OnEventPrice(\"A\", p)\n");
             LuaEditorControl editor = Open("Order.lua");
+            ((Crownwood.DotNetMagic.Docking.Content)main.luaStructureTreeControl.Tag).BringToFront();   // the structure tab shown, as the parse fills it
             new global::LuaMaker.Util.TranslateDTSLua(editor.ScintillaControl).TranslateLua();
             Assert.Contains("local q = rec.Qty", editor.ScintillaControl.Text);
         }
