@@ -122,6 +122,33 @@ namespace StrategyStudio.Tests
             }
         }
 
+        /// <summary>新建Lua文件 from the dialog in system strategy mode: the file goes to lua/system, whose names the dialog checked, and SystemStrategy.xml lists it.</summary>
+        [Fact]
+        public void ALuaFileMadeInSystemStrategyModeGoesToTheSystemFolderAndList()
+        {
+            string system = Application.StartupPath + "/Data/Navigator/SystemStrategy.xml", had = File.ReadAllText(system);
+            string made = Path.Combine(Application.StartupPath, "lua", "system", "SysMade.lua");
+            File.WriteAllText(system, "<InvestmentDatabase><Strategys type=\"SystemStrategy\"><Strategy name=\"系统策略\" Image=\"N_SystemStrategy.png\"><SystemModel name=\"系统函数\" Image=\"function.png\" /></Strategy></Strategys></InvestmentDatabase>");
+            try
+            {
+                using (NewProjectForm form = new NewProjectForm(NewTypeEnum.CreateFile, true) { ParentMainForm = MainForm.Instance, LuaType = "" })
+                    Ui.CloseAll(() =>
+                    {
+                        form.Show();
+                        form.Controls.Find("nameTxt", true)[0].Text = "SysMade";
+                        ((Button)form.Controls.Find("okBtn", true)[0]).PerformClick();
+                    });
+                Assert.True(File.Exists(made));
+                Assert.Contains("SysMade.lua", File.ReadAllText(system));
+            }
+            finally
+            {
+                File.WriteAllText(system, had);
+                File.Delete(made);
+                File.Delete(Path.Combine(Application.StartupPath, "lua", "user", "SysMade.lua"));
+            }
+        }
+
         /// <summary>The strategy file LocalStrategy.xml files under a category.</summary>
         private string Listed(string category)
         {

@@ -483,8 +483,8 @@ namespace LuaMaker.Dialogs
                 }
             }
 
-            // The target is always under Strings.UserModelLuaPath; pathCombobox is not used here.
-            LuaFile = Application.StartupPath + Strings.UserModelLuaPath + this.nameTxt.Text.Trim();
+            // The target is the folder that the constructor showed for the mode: system or user.
+            LuaFile = Application.StartupPath + (blSystemStrategy ? Strings.SystemModeLuaPath : Strings.UserModelLuaPath) + this.nameTxt.Text.Trim();
             string remark = this.txtMark.Text.Trim();
             TemplateProject tp = null;
 
@@ -520,9 +520,16 @@ namespace LuaMaker.Dialogs
             // The file is copied before it is registered in the configuration and opened in the
             // editor.
             File.Copy(LuaTemplate, LuaFile);
-            string configPath = Application.StartupPath + Strings.StrategyConfigPath;
+            string configPath = Application.StartupPath + (blSystemStrategy ? Strings.SysStrategyConfigPath : Strings.StrategyConfigPath);
             StrategyManager sgManager = new StrategyManager();
-            sgManager.AddUserModelLuaFile(configPath, theLuaType, Path.GetFileName(LuaFile), remark);
+            if (blSystemStrategy)
+            {
+                sgManager.AddSystemModelLuaFile(configPath, theLuaType, string.Empty, Path.GetFileName(LuaFile), remark);
+            }
+            else
+            {
+                sgManager.AddUserModelLuaFile(configPath, theLuaType, Path.GetFileName(LuaFile), remark);
+            }
 
             this.m_ParentMainForm.OpenNewLuaFile(LuaFile, false, "");
             this.DialogResult = DialogResult.OK;
