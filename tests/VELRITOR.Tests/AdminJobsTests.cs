@@ -248,6 +248,23 @@ namespace VELRITOR.Tests
             Assert.False(helper.GetCurrentUserPriviledge("520"));
         }
 
+        [Fact]
+        public void AFunctionSaveWhoseFirstStatementFailsIsReportedAsFailedAndStaysPending()
+        {
+            FunctionListManagerForm form = Open<FunctionListManagerForm>("ShowFeatureListManagerDialog");
+            DataTable functions = Session.Get<DataTable>(form, "m_dtFunctionList");
+            // 506 is renumbered to 601 before 601 moves on to 602, so 506's update meets 601 still stored.
+            functions.Select("FunctionID = 601")[0]["FunctionID"] = 602;
+            functions.Select("FunctionID = 506")[0]["FunctionID"] = 601;
+            List<string> told = Answering(() => Call(form, "buttonSave_Click"), DialogResult.OK);
+            bool pending = functions.GetChanges() != null;
+            functions.RejectChanges();
+            form.Close();
+            new CommonAccess().ModifyTableSyncDBLib(CallBackClass.ClientSession, "update DTSFunctionListTable set FunctionID = 601 where FunctionID = 602", "2");
+            Assert.Equal(new[] { "保存功能信息失败!" }, told);
+            Assert.True(pending);
+        }
+
         /// <summary>The feature-switch window on its 用户权限设置 page, showing the user's and his group's grants.</summary>
         private FunctionListManagerForm OpenPrivileges()
         {

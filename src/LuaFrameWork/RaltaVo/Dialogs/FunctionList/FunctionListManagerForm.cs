@@ -239,7 +239,7 @@ namespace RaltaVo.Dialogs.FunctionList
         {
             string strSql = "";
             string command = "";
-            bool bSucceed = false;
+            bool bSucceed = true;
             bool bDataChange = false;
             foreach (DataRow dr in m_dtFunctionList.Rows)
             {
@@ -265,9 +265,8 @@ namespace RaltaVo.Dialogs.FunctionList
                             break;
                     }
 
-                    // bSucceed is overwritten on each pass. The final message therefore reports
-                    // only the result of the last statement sent.
-                    bSucceed = m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
+                    // Any failed statement makes the whole save count as failed.
+                    bSucceed &= m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
                     bDataChange = true;
                 }
             }
@@ -276,9 +275,10 @@ namespace RaltaVo.Dialogs.FunctionList
             {
                 MessageBox.Show(string.Format("保存功能信息{0}!", (bSucceed ? "成功" : "失败")), CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            // This runs whether or not the statements succeeded. After it, every row reads as
-            // Unchanged, so a failed write is not retried or prompted for again at close.
-            m_dtFunctionList.AcceptChanges();
+            // Only a save in which every statement succeeded is accepted; otherwise the rows stay
+            // pending, so the failed writes can be saved again or are prompted for at close.
+            if (bSucceed)
+                m_dtFunctionList.AcceptChanges();
         }
         /// <summary>
         /// Before closing, asks separately about unsaved function changes and unsaved privilege
@@ -516,7 +516,7 @@ namespace RaltaVo.Dialogs.FunctionList
         {
             string strSql = "";
             string command = "";
-            bool bSucceed = false;
+            bool bSucceed = true;
             bool bDataChange = false;
 
             #region 先执行需要删除的权限
@@ -533,7 +533,7 @@ namespace RaltaVo.Dialogs.FunctionList
                         EscapeSql(dr["UserID", DataRowVersion.Original].ToString().Trim()),
                         EscapeSql(dr["GroupID", DataRowVersion.Original].ToString().Trim()));
                     command = "3";
-                    bSucceed = m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
+                    bSucceed &= m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
                 }
             }
             #endregion
@@ -569,7 +569,7 @@ namespace RaltaVo.Dialogs.FunctionList
                         default:
                             break;
                     }
-                    bSucceed = m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
+                    bSucceed &= m_dbAccess.ModifyTableSyncDBLib(CallBackClass.ClientSession, strSql, command);
                     bDataChange = true;
                 }
             }
@@ -578,9 +578,10 @@ namespace RaltaVo.Dialogs.FunctionList
             {
                 MessageBox.Show(string.Format("保存权限信息{0}!", (bSucceed ? "成功" : "失败")), CommonClass.DtsMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            // The changes are accepted even if a statement failed, so the grid no longer shows
-            // anything pending.
-            m_dtPriviledge.AcceptChanges();
+            // The changes are accepted only when every statement succeeded; otherwise they stay
+            // pending in the grid.
+            if (bSucceed)
+                m_dtPriviledge.AcceptChanges();
         }
         #endregion
 
