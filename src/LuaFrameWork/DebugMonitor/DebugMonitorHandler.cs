@@ -131,11 +131,12 @@ namespace DebugMonitor
                     }
                     if (parameterArry[i].ToUpper().Trim() == "-B")
                     {
-                        sysDataHandler.UserName = parameterArry[i + 1].Trim();
+                        // The senders put '◎' for each space in a name.
+                        sysDataHandler.UserName = parameterArry[i + 1].Trim().Replace("◎", " ");
                     }
                     if (parameterArry[i].ToUpper().Trim() == "-N")
                     {
-                        sysDataHandler.StrategyName = parameterArry[i + 1].Trim();
+                        sysDataHandler.StrategyName = parameterArry[i + 1].Trim().Replace("◎", " ");
                     }
                     if (parameterArry[i].ToUpper().Trim() == "-A")
                     {

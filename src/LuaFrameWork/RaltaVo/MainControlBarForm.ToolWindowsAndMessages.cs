@@ -565,14 +565,14 @@ namespace RaltaVo
                 }
             }
 
-            // The name and other values are joined with spaces and no quoting, so a value that
-            // contains spaces splits into several command-line arguments.
+            // The values are joined with spaces and no quoting, so spaces in the owner's name are
+            // replaced with '◎' to keep it one argument. The monitor swaps them back.
             string s_localIPString = @" -a "
                                 + LuaFrameWork.CallBackClass.MainControlFormHanlde.ToString()
                                 + @" -i " + LuaFrameWork.CallBackClass.HostIp
                                 + @" -t " + LuaFrameWork.CallBackClass.HostPort
                                 + @" -u " + userID
-                                + @" -b " + mOwnerName
+                                + @" -b " + mOwnerName.Replace(' ', '◎')
                                 + @" -c " + LuaFrameWork.CallBackClass.SCSGUIEDIT_CALP_SUBJECT
                                 + @" -d " + LuaFrameWork.CallBackClass.SCSMONITOR_CALP_SUBJECT
                                 + @" -ssl " + LuaFrameWork.CallBackClass.SCSSSL_CALP_SUBJECT

@@ -172,11 +172,11 @@ namespace TestMonitor
                     }
                     if (args[i].ToUpper().Trim() == "-B") //用户姓名
                     {
-                        sdh.UserName = args[i + 1].Trim();
+                        sdh.UserName = args[i + 1].Trim().Replace("◎", " ");   // senders put '◎' for a space
                     }
                     if (args[i].ToUpper().Trim() == "-N")//策略名
                     {
-                        sdh.StrategyName = args[i + 1].Trim();
+                        sdh.StrategyName = args[i + 1].Trim().Replace("◎", " ");
                     }
                     if (args[i].ToUpper().Trim() == "-A")//父窗口handler
                     {

@@ -264,11 +264,12 @@ namespace LuaFrameWork.SMGui
                     }
                     if (sysDataStrArray[i].ToUpper().Trim() == "-B")
                     {
-                        systemDataHanlder.UserName = sysDataStrArray[i + 1].Trim();
+                        // The senders put '◎' for each space in a name, as for -LoginRoute.
+                        systemDataHanlder.UserName = sysDataStrArray[i + 1].Trim().Replace("◎", " ");
                     }
                     if (sysDataStrArray[i].ToUpper().Trim() == "-N")
                     {
-                        systemDataHanlder.StrategyName = sysDataStrArray[i + 1].Trim();
+                        systemDataHanlder.StrategyName = sysDataStrArray[i + 1].Trim().Replace("◎", " ");
 
                     }
                     if (sysDataStrArray[i].ToUpper().Trim() == "-A")
