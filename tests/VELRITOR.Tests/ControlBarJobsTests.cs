@@ -196,6 +196,59 @@ namespace VELRITOR.Tests
                 CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
             }
         }
+
+        /// <summary>The same line when the owner's name holds a space: the test monitor gets the whole name.</summary>
+        [Fact]
+        public void TheTestMonitorOpenedFromTheBarGetsAnOwnersNameWithASpaceWhole()
+        {
+            string kept = CallBackClass.OwnerName;
+            CallBackClass.OwnerName = "Demo Trader";
+            CallBackClass.ControlSS(SSEnum.Start, "P1", "S1001", "1");
+            CallBackClass.SCSGUIEDIT_CALP_SUBJECT = "SCSGUIEDIT";
+            CallBackClass.SCSMONITOR_CALP_SUBJECT = "SCSMONITOR";
+            Call("OpenTM", "1,P1,S1001,S1001,0,1,demo,10,20,800,600");
+            TestMonitor.TMGui.TestMonitorFrm tm = Application.OpenForms.OfType<TestMonitor.TMGui.TestMonitorFrm>().Single();
+            try
+            {
+                Assert.Equal("Demo Trader", TestMonitor.TestMonitorHandler.GetInstance().GetSystemDataHandler(tm.Guid).UserName);
+            }
+            finally
+            {
+                tm.Close();
+                CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1");
+                CallBackClass.OwnerName = kept;
+            }
+        }
+
+        /// <summary>常用策略's monitor for a strategy and an owner whose names hold a space: the monitor gets both names whole.</summary>
+        [Fact]
+        public void TheOftenUsedStrategiesMonitorGetsNamesWithASpaceWhole()
+        {
+            string kept = CallBackClass.OwnerName;
+            CallBackClass.OwnerName = "Demo Trader";
+            RaltaVo.Dialogs.CommonStrategy.CommonStrategyForm form = new RaltaVo.Dialogs.CommonStrategy.CommonStrategyForm();
+            IntPtr handle = form.Handle;   // the form the monitor's open is posted to
+            LuaFrameWork.SMGui.MainForm monitor = null;
+            try
+            {
+                form.GetType().GetMethod("SubThreadStartSM", Session.Any).Invoke(form, new object[] { new[] { "P1", "P1", "S1001", "My Strategy", "1", "0" } });
+                Tools.Tests.Dialogs.Pump(() => (monitor = Application.OpenForms.OfType<LuaFrameWork.SMGui.MainForm>().FirstOrDefault()) != null);
+                var sdh = LuaFrameWork.SMGui.BaseForm.GetSystemDataHandler(monitor.Guid);
+                Assert.Equal("My Strategy/Demo Trader", sdh.StrategyName + "/" + sdh.UserName);
+            }
+            finally
+            {
+                if (monitor != null)
+                {
+                    monitor.Close();
+                    ((Button)Application.OpenForms.OfType<LuaFrameWork.SMGui.CustomerControls.BaseControl.CustomerMessageBox>().Last().AcceptButton).PerformClick();
+                    Tools.Tests.Dialogs.Pump(() => monitor.IsDisposed);
+                }
+                form.Dispose();
+                CallBackClass.ControlSS(SSEnum.Stop, "P1", "S1001", "1_0");
+                CallBackClass.OwnerName = kept;
+            }
+        }
         /// <summary>A local strategy's -OpenSM line, as the KV channel hands it to the bar (DTSSysKVMsgHandler.VMLocalStrategy):
         /// the bar runs it in its local Lua VM and its monitor draws the strategy's layout (the table the script fills).</summary>
         [Fact]

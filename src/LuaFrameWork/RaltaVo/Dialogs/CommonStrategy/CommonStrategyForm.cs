@@ -485,18 +485,18 @@ namespace RaltaVo.Dialogs.CommonStrategy
             //加载参数并启动策略监控
             string user = CallBackClass.OwnerID;
             string route = CommonClass.GetRouteInfo(CallBackClass.Login_ConnectionStr);
-            // Spaces in the route are replaced with '◎', because the parameter string is split on
-            // spaces. The monitor is expected to swap them back.
+            // Spaces in the route and in the strategy and owner names are replaced with '◎',
+            // because the parameter string is split on spaces. The monitor swaps them back.
             route = route.Replace(' ', '◎');
             string parameters = "-p " + portfolioID +
                              " -s " + strategyID +
                              " -v " + versionID + "_" + publishType +
                              " -u " + user +
-                             " -n " + strategyName +
+                             " -n " + strategyName.Replace(' ', '◎') +
                              " -a " + CallBackClass.MainControlFormHanlde.ToString() +
                              " -i " + CallBackClass.HostIp +
                              " -t " + CallBackClass.HostPort +
-                             " -b " + CallBackClass.OwnerName +
+                             " -b " + CallBackClass.OwnerName.Replace(' ', '◎') +
                              " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT +
                              " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT +
                              " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT +
@@ -661,11 +661,11 @@ namespace RaltaVo.Dialogs.CommonStrategy
                                 " -s " + strategyID +
                                 " -v " + versionID + "_" + publishType +
                                 " -u " + user +
-                                " -n " + strategyName +
+                                " -n " + strategyName.Replace(' ', '◎') +
                                 " -a " + CallBackClass.MainControlFormHanlde.ToString() +
                                 " -i " + CallBackClass.HostIp +
                                 " -t " + CallBackClass.HostPort +
-                                " -b " + CallBackClass.OwnerName +
+                                " -b " + CallBackClass.OwnerName.Replace(' ', '◎') +
                                 " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT +
                                 " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT +
                                 " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT +
@@ -701,7 +701,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
                              " -a " + CallBackClass.MainControlFormHanlde.ToString() +
                              " -i " + CallBackClass.HostIp +
                              " -t " + CallBackClass.HostPort +
-                             " -b " + CallBackClass.OwnerName +
+                             " -b " + CallBackClass.OwnerName.Replace(' ', '◎') +
                              " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT +
                              " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT +
                              " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT +
