@@ -500,19 +500,27 @@ namespace StrategyStudio.CustomControls
                 }
                 if (!string.IsNullOrEmpty(CurPosFuncName))
                 {
-                    if (this.IsHandleCreated && !string.IsNullOrEmpty(ScintillaControltext))
+                    // The editor can close between the handle check and the post; nothing is
+                    // posted then, and the next pass sees it disposed.
+                    try
                     {
-                        if (Oldlineinfunc >= 0)
+                        if (this.IsHandleCreated && !string.IsNullOrEmpty(ScintillaControltext))
                         {
-                            // BeginInvoke is used because the Scintilla control and the
-                            // autocomplete list may only be touched on the UI thread, and this
-                            // loop runs on a background thread.
-                            this.BeginInvoke(new AutoChkIsComputeChangeInFunctionDelegate(AutoChkIsComputeChangeInFunction));
+                            if (Oldlineinfunc >= 0)
+                            {
+                                // BeginInvoke is used because the Scintilla control and the
+                                // autocomplete list may only be touched on the UI thread, and this
+                                // loop runs on a background thread.
+                                this.BeginInvoke(new AutoChkIsComputeChangeInFunctionDelegate(AutoChkIsComputeChangeInFunction));
+                            }
+                            if (HasChangeLine4GetFunction)
+                            {
+                                this.BeginInvoke(new ChkAutoComplementListIsShowDelegate(ChkAutoComplementListIsShow));
+                            }
                         }
-                        if (HasChangeLine4GetFunction)
-                        {
-                            this.BeginInvoke(new ChkAutoComplementListIsShowDelegate(ChkAutoComplementListIsShow));
-                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
                     }
                     if (HasChangeLine4GetFunction)
                     {
@@ -683,11 +691,17 @@ namespace StrategyStudio.CustomControls
                 }
             }
             // The UI update is posted after the lock is released, so the UI thread never waits on
-            // the parse lock.
-            if (this.IsHandleCreated)
-                this.BeginInvoke(new AutoCompAddNewAddDyncFuncKeyWordsDelegate(AutoCompAddNewAddDyncFuncKeyWords));
-            if (this.IsHandleCreated)
-                this.BeginInvoke(new showprocessDelegate(showprocess), 100);
+            // the parse lock. If the editor has closed meanwhile, nothing is posted.
+            try
+            {
+                if (this.IsHandleCreated)
+                    this.BeginInvoke(new AutoCompAddNewAddDyncFuncKeyWordsDelegate(AutoCompAddNewAddDyncFuncKeyWords));
+                if (this.IsHandleCreated)
+                    this.BeginInvoke(new showprocessDelegate(showprocess), 100);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
         public void AutoCompAddNewAddDyncFuncKeyWords()
         {
