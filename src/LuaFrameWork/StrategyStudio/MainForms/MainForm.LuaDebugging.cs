@@ -408,6 +408,9 @@ namespace StrategyStudio.MainForms
 		internal void PrepareDebugLua(string runmode)
 		{
 			this.IsInit = "1";
+			// A stop leaves StartLine at -1; a run of the function-test pane sets no start line of
+			// its own, and its stack lines count from line 0.
+			this.StartLine = 0;
 			PrepareBottomControl();
 			Instance.setStrategyButtionDisabled(false);
 			LuaEditorControl luaController = (LuaEditorControl)tabControl.SelectedTab.Control;
@@ -579,11 +582,11 @@ namespace StrategyStudio.MainForms
 				}
 				if (scintilla != null)
 				{
-					scintilla.DocumentHandler.Current.SetCurrentStepLine(line + 1);
+					scintilla.DocumentHandler.Current.SetCurrentStepLine(line);
 
 					scintilla.Select();//让文本框得到Focus
 					scintilla.Focus();
-					scintilla.GoTo.Line(line + 1);//Scroll to show the line
+					scintilla.GoTo.Line(line);//Scroll to show the line
 				}
 				else
 				{
