@@ -166,5 +166,16 @@ namespace StrategyStudio.Tests
                 Assert.Equal(3, editor.ScintillaControl.Lines.Current.Number);
             }
         }
+
+        [Fact]
+        public void OpeningAScriptAgainLeavesItsFileAsItWas()
+        {
+            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+            {
+                LuaEditorControl editor = studio.Open("Kept.lua", "a = 1\n");
+                MainForm.Instance.OpenLuaFile(editor.LuaFileName, editor);
+                Assert.Equal("a = 1\n", File.ReadAllText(editor.LuaFileName));
+            }
+        }
     }
 }

@@ -457,11 +457,10 @@ namespace StrategyStudio.MainForms
 			Instance.m_luaEditorControl = luaEditor;
             reader.Close();
 
-            // After the text is read with the detected encoding, the file is written back in the
-            // system default encoding with a trailing newline. A file opened here is stored in
-            // that encoding afterwards.
+            // After the text is read with the detected encoding, the file is written back as read,
+            // in the system default encoding. A file opened here is stored in that encoding afterwards.
             StreamWriter writer = new StreamWriter(luaFile, false, System.Text.Encoding.Default);
-            writer.WriteLine(luaScript);
+            writer.Write(luaScript);
             writer.Close();
 			luaEditor.ResetCursorPosData();
 			luaEditor.m_scintillaControl.UndoRedo.EmptyUndoBuffer();//清空之前的Undobuffer
