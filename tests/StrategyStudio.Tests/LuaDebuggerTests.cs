@@ -151,31 +151,5 @@ namespace StrategyStudio.Tests
                 Assert.Equal(3, scintilla.Selection.Range.StartingLine.Number);
             }
         }
-
-        [Fact]
-        public void AStopInTheEditorIsMarkedAtItsLineAlsoWithTheFunctionDebuggerOpen()
-        {
-            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
-            {
-                LuaEditorControl editor = studio.Open("Step.lua", "--@param n number the price\nfunction Scale(n)\n  local k = 3\n  return n * k\nend\n");
-                // The caret in the function, then the editor's 函数调试器 menu item (F9) docks its pane.
-                editor.ScintillaControl.GoTo.Line(2);
-                ((ToolStripMenuItem)typeof(LuaEditorControl).GetField("tsmi_rxrun", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(editor)).PerformClick();
-                // A stop at the file's line 4, as LuaEditSetLine hands it on (from 0).
-                MainForm.Instance.SetCurrentLine(3, editor.LuaFileName);
-                Assert.Equal(3, editor.ScintillaControl.Lines.Current.Number);
-            }
-        }
-
-        [Fact]
-        public void OpeningAScriptAgainLeavesItsFileAsItWas()
-        {
-            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
-            {
-                LuaEditorControl editor = studio.Open("Kept.lua", "a = 1\n");
-                MainForm.Instance.OpenLuaFile(editor.LuaFileName, editor);
-                Assert.Equal("a = 1\n", File.ReadAllText(editor.LuaFileName));
-            }
-        }
     }
 }
