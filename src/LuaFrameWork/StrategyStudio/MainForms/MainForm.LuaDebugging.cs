@@ -408,6 +408,9 @@ namespace StrategyStudio.MainForms
 		internal void PrepareDebugLua(string runmode)
 		{
 			this.IsInit = "1";
+			// A stop leaves StartLine at -1; a run of the function-test pane sets no start line of
+			// its own, and its stack lines count from line 0.
+			this.StartLine = 0;
 			PrepareBottomControl();
 			Instance.setStrategyButtionDisabled(false);
 			LuaEditorControl luaController = (LuaEditorControl)tabControl.SelectedTab.Control;
@@ -454,11 +457,10 @@ namespace StrategyStudio.MainForms
 			Instance.m_luaEditorControl = luaEditor;
             reader.Close();
 
-            // After the text is read with the detected encoding, the file is written back in the
-            // system default encoding with a trailing newline. A file opened here is stored in
-            // that encoding afterwards.
+            // After the text is read with the detected encoding, the file is written back as read,
+            // in the system default encoding. A file opened here is stored in that encoding afterwards.
             StreamWriter writer = new StreamWriter(luaFile, false, System.Text.Encoding.Default);
-            writer.WriteLine(luaScript);
+            writer.Write(luaScript);
             writer.Close();
 			luaEditor.ResetCursorPosData();
 			luaEditor.m_scintillaControl.UndoRedo.EmptyUndoBuffer();//清空之前的Undobuffer
@@ -579,11 +581,11 @@ namespace StrategyStudio.MainForms
 				}
 				if (scintilla != null)
 				{
-					scintilla.DocumentHandler.Current.SetCurrentStepLine(line + 1);
+					scintilla.DocumentHandler.Current.SetCurrentStepLine(line);
 
 					scintilla.Select();//让文本框得到Focus
 					scintilla.Focus();
-					scintilla.GoTo.Line(line + 1);//Scroll to show the line
+					scintilla.GoTo.Line(line);//Scroll to show the line
 				}
 				else
 				{
