@@ -193,9 +193,9 @@ namespace RaltaVo
                             }
 
                             //格式  [-p 111] [-s 1677be818d1f4ec1a8739a2c951e73b5]  [-v xxx] [-u 11] [-a 12] [-x 1] [-y 2] [-w 3] [-h 4] [-i ip] [-t 8888]
-                            string mstr = "-p " + pid + " -s " + sid + " -v " + svn + " -u " + CallBackClass.OwnerID + " -n " + sname + " -a " + this.Handle.ToString()
+                            string mstr = "-p " + pid + " -s " + sid + " -v " + svn + " -u " + CallBackClass.OwnerID + " -n " + sname.Replace(' ', '◎') + " -a " + this.Handle.ToString()
                                 + " -x " + l + " -y " + t + " -w " + width + " -h " + height + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort
-                                + " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT
+                                + " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT
                                 + " -ut " + CallBackClass.OwnerType + " -m " + pcode + " -LoginSeq " + CallBackClass.LoginSequence;
                             log.InfoFormat("OpenSM Parameter:{0}", mstr);
 

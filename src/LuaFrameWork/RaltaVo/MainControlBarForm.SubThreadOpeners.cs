@@ -426,12 +426,13 @@ namespace RaltaVo
                 }
             }
 
-            // Values are joined with spaces and are not quoted. A name or code containing a space
-            // would be split when the arguments are parsed. ClientMode falls back to "3" only if
+            // Values are joined with spaces and are not quoted; the strategy name's spaces go as '◎',
+            // which the monitor swaps back, but a code containing a space would be split when the
+            // arguments are parsed. ClientMode falls back to "3" only if
             // the split gave no elements, which Split never does.
             strParam = strParam + " -p " + PortfolioID + " -s " + StrategyID
                 + " -strategyGUID " + VersionID + " -v " + StrategyVersion + " -strategyVersion " + StrategyUserVersion
-                + " -n " + StrategyName + " -m " + PortfolioCode + " -x " + X + " -y " + Y + " -w " + W + " -h " + H
+                + " -n " + StrategyName.Replace(' ', '◎') + " -m " + PortfolioCode + " -x " + X + " -y " + Y + " -w " + W + " -h " + H
                 + " ClientMode " + (paraArray.Length > 0 ? paraArray[0] : "3")
                 + " -IsDZHSM " + isDzhSm
                 +" -STRATEGYVISIBLE " + StrategyVisible;

@@ -413,8 +413,8 @@ namespace RaltaVo.Dialogs.CommonStrategy
             strRouteInfo = strRouteInfo.Replace(' ', '◎');
 
             string strMsg = "-p " + portfolioID + " -s " + strategyID + " -v " + versionID + "_" + publishType
-                    + " -u " + strCustomerID + " -n " + strategyName + " -a " + CallBackClass.MainControlFormHanlde.ToString() + " -i "
-                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
+                    + " -u " + strCustomerID + " -n " + strategyName.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde.ToString() + " -i "
+                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
                     + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT
                     + " -ut " + CallBackClass.OwnerType + " -m " + portfolioCode
                     + " -sslport " + CallBackClass.SSLPort
@@ -502,8 +502,8 @@ namespace RaltaVo.Dialogs.CommonStrategy
             //===============================================================================
 
             string strMsg = " -p " + portfolioID + " -s " + strategyID + " -v " + versionID + "_" + publishType
-                    + " -u " + strCustomerID + " -n " + strategyName + " -a " + CallBackClass.MainControlFormHanlde.ToString() + " -i "
-                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
+                    + " -u " + strCustomerID + " -n " + strategyName.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde.ToString() + " -i "
+                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
                     + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT + " -Encrypt 1 -IsCharge " + isCharge;//如为1则加密
 
             log.InfoFormat("open dm ,parameter:{0}", strMsg);
@@ -526,7 +526,7 @@ namespace RaltaVo.Dialogs.CommonStrategy
 
             string strMsg = "-p " + portfolioID + " -s " + strategyID + " -v " + versionID + "_" + publishType
                     + " -u " + strCustomerID + " -a " + CallBackClass.MainControlFormHanlde.ToString() + " -i "
-                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
+                    + CallBackClass.HostIp + " -t " + CallBackClass.HostPort + " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT
                     + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT
                     + " -ut " + CallBackClass.OwnerType + " -m " + portfolioCode + " -Encrypt 1 ";
 

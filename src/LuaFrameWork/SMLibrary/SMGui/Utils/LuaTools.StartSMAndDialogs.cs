@@ -157,8 +157,8 @@ namespace SMLibrary.SMGui.Utils
             // argument string is split on spaces by the launched process.
             routeInfo = routeInfo.Replace(' ', '◎');
 
-            String para = "-p " + portfolioID + " -s " + strategyID + " -v " + svnVersion + " -u " + userID + " -n " + tspName + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
-                          " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT + " -ut " + CallBackClass.OwnerType + " -m " + pname +
+            String para = "-p " + portfolioID + " -s " + strategyID + " -v " + svnVersion + " -u " + userID + " -n " + tspName.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
+                          " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT + " -ut " + CallBackClass.OwnerType + " -m " + pname +
                           " -sslport " + CallBackClass.SSLPort + " -LoginSeq " + CallBackClass.LoginSequence + " -LoginRoute " + routeInfo + " -LoginSSP " + CallBackClass.Loginss_PortfolioID + " -LoginSSS " + CallBackClass.Loginss_StrategyID + " -LoginSSV " + CallBackClass.Loginss_VersionID + " ClientMode " + clientMode
                           + " -strategyGUID " + strategyGUID + " -strategyVersion " + strategyVersion;
 
@@ -197,8 +197,8 @@ namespace SMLibrary.SMGui.Utils
             String routeInfo = CommonClass.GetRouteInfo(CallBackClass.Login_ConnectionStr);
             routeInfo = routeInfo.Replace(' ', '◎');
 
-            String para = "-p " + portfolioID + " -s " + strategyID + " -v " + svnVersion + " -u " + userID + " -n " + tspName + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
-                          " -b " + CallBackClass.OwnerName + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT + " -ut " + CallBackClass.OwnerType + " -m " + pname +
+            String para = "-p " + portfolioID + " -s " + strategyID + " -v " + svnVersion + " -u " + userID + " -n " + tspName.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
+                          " -b " + CallBackClass.OwnerName.Replace(' ', '◎') + " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT + " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT + " -ut " + CallBackClass.OwnerType + " -m " + pname +
                           " -sslport " + CallBackClass.SSLPort + " -LoginSeq " + CallBackClass.LoginSequence + " -LoginRoute " + routeInfo + " -LoginSSP " + CallBackClass.Loginss_PortfolioID + " -LoginSSS " + CallBackClass.Loginss_StrategyID + " -LoginSSV " + CallBackClass.Loginss_VersionID + " ClientMode " + clientMode
                           + " -strategyGUID " + strategyGUID + " -strategyVersion " + strategyVersion;
 

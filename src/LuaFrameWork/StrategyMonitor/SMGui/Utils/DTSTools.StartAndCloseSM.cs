@@ -443,11 +443,11 @@ namespace StrategyMonitor.SMGui.Utils
             // argument string is split on spaces. For example, "a b" becomes "a◎b".
             strRouteInfo = strRouteInfo.Replace(' ', '◎');
             // Arguments are space-separated flag/value pairs. An empty value leaves two separators
-            // in a row, and any space inside name, portfolioCode or another value splits it across
-            // tokens.
+            // in a row; spaces in the name and the owner's name go as '◎', which the monitor swaps
+            // back, but any space inside portfolioCode or another value splits it across tokens.
             string strParam = "-p " + portfolioID + " -s " + strategyID + " -v " + versionID + " -u " + userId +
-                                 " -n " + name + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
-                                 " -b " + CallBackClass.OwnerName +
+                                 " -n " + name.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
+                                 " -b " + CallBackClass.OwnerName.Replace(' ', '◎') +
                 " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT +
                 " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT +
                 " -ut " + CallBackClass.OwnerType +
@@ -498,8 +498,8 @@ namespace StrategyMonitor.SMGui.Utils
             // The argument layout matches StartSM; only the client mode and the visibility token
             // come from psvInfo.
             string strParam = "-p " + portfolioID + " -s " + strategyID + " -v " + versionID + " -u " + userId +
-                                 " -n " + name + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
-                                 " -b " + CallBackClass.OwnerName +
+                                 " -n " + name.Replace(' ', '◎') + " -a " + CallBackClass.MainControlFormHanlde + " -i " + CallBackClass.HostIp + " -t " + CallBackClass.HostPort +
+                                 " -b " + CallBackClass.OwnerName.Replace(' ', '◎') +
                 " -c " + CallBackClass.SCSGUIEDIT_CALP_SUBJECT + " -d " + CallBackClass.SCSMONITOR_CALP_SUBJECT +
                 " -ssl " + CallBackClass.SCSSSL_CALP_SUBJECT +
                 " -ut " + CallBackClass.OwnerType +
