@@ -1483,7 +1483,7 @@ namespace LuaFrameWork.SystemFile
             cds = new COPYDATASTRUCT2();
             // This tag lets the receiving window tell this message apart from other WM_COPYDATA
             // senders. The value must match what the receiver checks for.
-            cds.dwData = 0xF5A40000;
+            cds.dwData = (UIntPtr)0xF5A40000;
             cds.cbData = len;
             cds.lpData = ptrSend;
 
@@ -1512,7 +1512,7 @@ namespace LuaFrameWork.SystemFile
             cds = new COPYDATASTRUCT2();
             // This uses a different dwData tag from the other senders, so the receiver can route
             // the debug payload separately.
-            cds.dwData = 0x33;
+            cds.dwData = (UIntPtr)0x33u;
             cds.cbData = len;
             cds.lpData = ptrSend;
 
@@ -1538,7 +1538,7 @@ namespace LuaFrameWork.SystemFile
 
             COPYDATASTRUCT2 cds;
             cds = new COPYDATASTRUCT2();
-            cds.dwData = 0xF5A40000;
+            cds.dwData = (UIntPtr)0xF5A40000;
             cds.cbData = len;
             cds.lpData = ptrSend;
 
@@ -1569,7 +1569,7 @@ namespace LuaFrameWork.SystemFile
             cds = new COPYDATASTRUCT2();
             // The tag value for messages to the studio window must match what that window checks
             // in its WM_COPYDATA handler.
-            cds.dwData = 0xA;
+            cds.dwData = (UIntPtr)0xAu;
             cds.cbData = len;
             cds.lpData = ptrSend;
 
@@ -1651,13 +1651,13 @@ namespace LuaFrameWork.SystemFile
         }
 
         /// <summary>
-        /// This variant holds dwData as UInt32, so that tag values with the high bit set can be
-        /// written without a cast. Its layout only matches the native structure when the process is
-        /// 32-bit.
+        /// This variant holds dwData unsigned, so that tag values with the high bit set keep their
+        /// value; pointer-sized, its layout matches the native structure in a 32-bit and a 64-bit
+        /// process.
         /// </summary>
         public struct COPYDATASTRUCT2
         {
-            public UInt32 dwData;
+            public UIntPtr dwData;
             public int cbData;
             public IntPtr lpData;
         }

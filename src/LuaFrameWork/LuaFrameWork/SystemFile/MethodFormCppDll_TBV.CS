@@ -1102,7 +1102,7 @@ namespace LuaFrameWork.SystemFile
             MethodFormCppDll.COPYDATASTRUCT2 cd;
             cd = new MethodFormCppDll.COPYDATASTRUCT2();
 
-            cd.dwData = 0xF5A40000;
+            cd.dwData = (UIntPtr)0xF5A40000;
             cd.cbData = bBuf.Length;
             cd.lpData = buf;
 
@@ -1126,7 +1126,7 @@ namespace LuaFrameWork.SystemFile
             MethodFormCppDll.COPYDATASTRUCT2 cd;
             cd = new MethodFormCppDll.COPYDATASTRUCT2();
 
-            cd.dwData = 51;
+            cd.dwData = (UIntPtr)51u;
             cd.cbData = bBuf.Length;
             cd.lpData = buf;
 
@@ -1151,7 +1151,7 @@ namespace LuaFrameWork.SystemFile
             MethodFormCppDll.COPYDATASTRUCT2 cd;
             cd = new MethodFormCppDll.COPYDATASTRUCT2();
 
-            cd.dwData = 0xF5A40000;
+            cd.dwData = (UIntPtr)0xF5A40000;
             cd.cbData = bBuf.Length;
             cd.lpData = buf;
 
@@ -1177,7 +1177,7 @@ namespace LuaFrameWork.SystemFile
             MethodFormCppDll.COPYDATASTRUCT2 cd;
             cd = new MethodFormCppDll.COPYDATASTRUCT2();
 
-            cd.dwData = 10;
+            cd.dwData = (UIntPtr)10u;
             cd.cbData = bBuf.Length;
             cd.lpData = buf;
 

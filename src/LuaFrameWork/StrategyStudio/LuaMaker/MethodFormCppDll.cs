@@ -83,7 +83,7 @@ namespace StrategyStudio.LuaMaker
 
         public struct COPYDATASTRUCT2
         {
-            public uint dwData;
+            public UIntPtr dwData;
             public int cbData;
             public IntPtr lpData;
 		}
@@ -158,7 +158,7 @@ namespace StrategyStudio.LuaMaker
                 
                 // The receiver can use dwData to tell this message kind apart from the one
                 // SendMessageToStudio sends with 10.
-                cds.dwData=UInt32.Parse("4121165824");
+                cds.dwData=(UIntPtr)UInt32.Parse("4121165824");
                 cds.cbData = arrMsg.Length;
                 cds.lpData = p;
                 UIntPtr result;
@@ -202,7 +202,7 @@ namespace StrategyStudio.LuaMaker
                 Marshal.Copy(arrMsg, 0, p, arrMsg.Length);
                 COPYDATASTRUCT2 cds;
                 cds = new COPYDATASTRUCT2();
-                cds.dwData = (uint)dataType;
+                cds.dwData = (UIntPtr)(uint)dataType;
                 cds.cbData = arrMsg.Length;
                 cds.lpData = p;
             
