@@ -151,5 +151,37 @@ namespace StrategyStudio.Tests
                 Assert.Equal(3, scintilla.Selection.Range.StartingLine.Number);
             }
         }
+
+        [Fact]
+        public void AStopInTheEditorIsMarkedAtItsLineAlsoWithTheFunctionDebuggerOpen()
+        {
+            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+            {
+                LuaEditorControl editor = studio.Open("Step.lua", "--@param n number the price\nfunction Scale(n)\n  local k = 3\n  return n * k\nend\n");
+                // The caret in the function, then the editor's 函数调试器 menu item (F9) docks its pane.
+                editor.ScintillaControl.GoTo.Line(2);
+                ToolStripMenuItem f9 = (ToolStripMenuItem)typeof(LuaEditorControl).GetField("tsmi_rxrun", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(editor);
+                f9.PerformClick();
+                // A stop at the file's line 4, as LuaEditSetLine hands it on (from 0).
+                MainForm.Instance.SetCurrentLine(3, editor.LuaFileName);
+                int marked = editor.ScintillaControl.Lines.Current.Number;
+                // F9 again closes the pane; its script box, left over, would hand later pointer events to this editor once disposed.
+                Control pane = editor.m_dockingManager.Contents[0].Control;
+                f9.PerformClick();
+                pane.Dispose();
+                Assert.Equal(3, marked);
+            }
+        }
+
+        [Fact]
+        public void OpeningAScriptAgainLeavesItsFileAsItWas()
+        {
+            using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+            {
+                LuaEditorControl editor = studio.Open("Kept.lua", "a = 1\n");
+                MainForm.Instance.OpenLuaFile(editor.LuaFileName, editor);
+                Assert.Equal("a = 1\n", File.ReadAllText(editor.LuaFileName));
+            }
+        }
     }
 }
