@@ -531,7 +531,9 @@ namespace DesignView.CustomControls
                     MainForm.Instance.ShowBalloonTip(eel.ErrSign + "\n" + eel.Errmsg);
                     return;
                 }
-                this.BeginInvoke(new UpdateGUIVoidDelegate(UpdateTreeViewByParseResult), eel.ArgData.ToString());
+                // Posted through the main form, whose handle exists: this tab has none until it is first shown,
+                // and a throw here would reach the parse's other listeners as a failed parse.
+                MainForm.Instance.BeginInvoke(new UpdateGUIVoidDelegate(UpdateTreeViewByParseResult), eel.ArgData.ToString());
             }
 
         }
