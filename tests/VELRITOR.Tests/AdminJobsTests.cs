@@ -265,6 +265,27 @@ namespace VELRITOR.Tests
             Assert.True(pending);
         }
 
+        /// <summary>A function added and 506 deleted, both unsaved, then the group Traders chosen in the filter:
+        /// the group's grants are filled in from the functions still listed.</summary>
+        [Fact]
+        public void AGroupIsChosenAfterAnUnsavedFunctionDelete()
+        {
+            FunctionListManagerForm form = Open<FunctionListManagerForm>("ShowFeatureListManagerDialog");
+            DataTable functions = Session.Get<DataTable>(form, "m_dtFunctionList"), grants = Session.Get<DataTable>(form, "m_dtPriviledge");
+            DataRow spare = functions.NewRow();
+            spare["FunctionID"] = 507;
+            spare["FunctionName"] = "Spare";
+            functions.Rows.Add(spare);
+            functions.Select("FunctionID = 506")[0].Delete();
+            Exception thrown = Record.Exception(() => Session.Get<ComboBox>(form, "comboBoxfGroup").SelectedIndex = 0);
+            int filled = grants.Select("GroupID = '1' and FunctionID = 507").Length;
+            functions.RejectChanges();
+            grants.RejectChanges();
+            form.Close();
+            Assert.Null(thrown);
+            Assert.Equal(1, filled);
+        }
+
         /// <summary>The feature-switch window on its 用户权限设置 page, showing the user's and his group's grants.</summary>
         private FunctionListManagerForm OpenPrivileges()
         {

@@ -1108,7 +1108,8 @@ namespace RaltaVo.Dialogs.FunctionList
             //更新用户权限表,初始化组权限
             string strFilter = "";
             int existingCount = 0;
-            foreach (DataRow dr in m_dtFunctionList.Rows)
+            // Select() leaves out functions deleted but not yet saved; their values can no longer be read.
+            foreach (DataRow dr in m_dtFunctionList.Select())
             {
                 strFilter = string.Format("FunctionID={0} and UserID='-1' and GroupID={1} ", dr["FunctionID"].ToString().Trim(), groupID);
                 existingCount = m_dtPriviledge.Select(strFilter).Length;
