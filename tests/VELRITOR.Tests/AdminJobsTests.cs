@@ -286,6 +286,20 @@ namespace VELRITOR.Tests
             Assert.Equal(1, filled);
         }
 
+        /// <summary>A grant of demo's stored meanwhile is listed in his view once the privilege page's 刷新 reloads the grants.</summary>
+        [Fact]
+        public void ThePrivilegeRefreshListsAGrantStoredMeanwhile()
+        {
+            FunctionListManagerForm form = OpenPrivileges();
+            CommonAccess access = new CommonAccess();
+            access.ModifyTableSyncDBLib(CallBackClass.ClientSession, "insert into DTSFunctionPriviledgeTable(FunctionID,UserID,GroupID,PriviledgeValue,Remarks) values (506,'demo','-1',1,'stored meanwhile')", "1");
+            Call(form, "buttonPriviledgeRefresh_Click");
+            bool listed = Session.Get<DataGridView>(form, "dataGridViewPriviledge").Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells["ColumnURemarks"].Value) == "stored meanwhile");
+            form.Close();
+            access.ModifyTableSyncDBLib(CallBackClass.ClientSession, "delete from DTSFunctionPriviledgeTable where Remarks = 'stored meanwhile'", "3");
+            Assert.True(listed);
+        }
+
         /// <summary>The feature-switch window on its 用户权限设置 page, showing the user's and his group's grants.</summary>
         private FunctionListManagerForm OpenPrivileges()
         {

@@ -391,6 +391,8 @@ namespace RaltaVo.Dialogs.FunctionList
         private void buttonPriviledgeRefresh_Click(object sender, EventArgs e)
         {
             InitPriviledgeData();
+            // The reload makes a new table, so the grid is bound again to it for the current filter.
+            BindPriviledgeList();
         }
         private void buttonPriviledgeAdd_Click(object sender, EventArgs e)
         {
