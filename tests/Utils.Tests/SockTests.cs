@@ -80,5 +80,47 @@ namespace Utils.Tests
             Assert.Equal("QUOTE", listener.Received);
             client.disconnect();
         }
+
+        private class ThrowingListener : IUdpClientListener
+        {
+            public int Calls;
+            public readonly ManualResetEvent Second = new ManualResetEvent(false);
+
+            public void OnReceive(byte[] buffer, int size)
+            {
+                if (Interlocked.Increment(ref Calls) == 2)
+                {
+                    Second.Set();
+                }
+                throw new System.InvalidOperationException("listener fails");
+            }
+        }
+
+        [Fact]
+        public void UdpClientKeepsReceivingAfterItsListenerThrows()
+        {
+            IPAddress group = IPAddress.Parse("239.255.42.43");
+            int port;
+            using (var probe = new System.Net.Sockets.UdpClient(0))
+            {
+                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            }
+            var listener = new ThrowingListener();
+            var client = new Pridedor.Liger.Utils.Sock.UdpClient(listener, group.ToString(), port);
+            client.connect();
+            using (var sender = new System.Net.Sockets.UdpClient())
+            {
+                sender.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(group, IPAddress.Loopback));
+                sender.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastInterface, IPAddress.Loopback.GetAddressBytes());
+                // Each datagram is sent again until the listener has been called twice: the first call throws.
+                for (int i = 0; i < 20 && !listener.Second.WaitOne(0); i++)
+                {
+                    sender.Send(Encoding.ASCII.GetBytes("QUOTE"), 5, new IPEndPoint(group, port));
+                    listener.Second.WaitOne(250);
+                }
+            }
+            client.disconnect();
+            Assert.True(listener.Calls >= 2);
+        }
     }
 }

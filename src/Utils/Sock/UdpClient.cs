@@ -76,15 +76,21 @@ namespace Pridedor.Liger.Utils.Sock
         /// <param name="ar"></param>
         private void ReceiveCallback(IAsyncResult ar)
         {
+            Socket sock = (Socket)ar.AsyncState;
             try
             {
-                Socket sock = (Socket)ar.AsyncState;
                 int nBytes = sock.EndReceive(ar);
                 if (nBytes > 0)
                 {
                     this.listener.OnReceive(this.buffer, nBytes);
-                    sock.BeginReceive(this.buffer, 0, this.bufferSize, 0, new AsyncCallback(ReceiveCallback), sock);
                 }
+            }
+            catch (Exception) { }
+            // A listener's throw or one failed receive does not end the loop; only disconnect, which
+            // closes the socket so that this call throws, does.
+            try
+            {
+                sock.BeginReceive(this.buffer, 0, this.bufferSize, 0, new AsyncCallback(ReceiveCallback), sock);
             }
             catch (Exception) { }
         }
