@@ -174,6 +174,33 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void TheLastEntryOfADeveloperPackagePathWithoutAClosingSemicolonIsSearched()
+        {
+            string modules = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(modules);
+            File.WriteAllText(Path.Combine(modules, "Glued91.lua"), "return 91\n");
+            string key = DesignView.Util.Strings.AlmetroKeyPath;
+            string kept = ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.ReadRegistryKey("CurrentUser", key, "PackagePath");
+            // Two entries, as a developer sets them, the folder with the module last and no ";" after it.
+            ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", key, "PackagePath",
+                Path.Combine(Path.GetTempPath(), "?.lua") + ";" + Path.Combine(modules, "?.lua"));
+            try
+            {
+                using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())
+                {
+                    studio.Open("Uses.lua", "a = 1\n");
+                    typeof(MainForm).GetMethod("InitLua", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(MainForm.Instance, null);
+                    Assert.Equal(91.0, MainForm.Instance.TheLua.DoString("return require('Glued91')")[0]);
+                }
+            }
+            finally
+            {
+                ZentaTix.Admin.Windows.Module.UserDesign.SMUtility.Tools.WriteRegistryKey("CurrentUser", key, "PackagePath", kept ?? "");
+                Directory.Delete(modules, true);
+            }
+        }
+
+        [Fact]
         public void OpeningAScriptAgainLeavesItsFileAsItWas()
         {
             using (EditorPanesNavigatorTests studio = new EditorPanesNavigatorTests())

@@ -260,9 +260,9 @@ namespace StrategyStudio.MainForms
 			string theDeveloperPackagePath = Tools.ReadRegistryKey("CurrentUser", Strings.AlmetroKeyPath, "PackagePath");
 			if (!string.IsNullOrEmpty(theDeveloperPackagePath))
 			{
-				// A registry value that already contains ";" is appended unchanged. A single path
-				// gets a ";" added so it stays separate from the next entry.
-				if (theDeveloperPackagePath.Contains(";"))
+				// A registry value that already ends with ";" is appended unchanged. Any other gets a
+				// ";" added so its last entry stays separate from the next one.
+				if (theDeveloperPackagePath.EndsWith(";"))
 				{
 				    sb.Append(theDeveloperPackagePath.Replace("\\", @"\\"));
 				}
