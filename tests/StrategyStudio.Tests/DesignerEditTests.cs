@@ -583,6 +583,18 @@ namespace StrategyStudio.Tests
         }
 
         [Fact]
+        public void PanelHiddenBeforeItsClassStaysHiddenWhenTheStyleSaysNothingOfIsShow()
+        {
+            WithStyle("Plain91", "<Name>Orders</Name>", () =>
+            {
+                XmlNode node = Doc.CreateElement("Event");
+                node.InnerXml = "<IsShow>0</IsShow><Class>Plain91</Class>";
+                CustomEvent panel = new CustomEvent(node, new CustomTreeNode("Event"), new CustomTreeNode("Event"));
+                Assert.Equal(new object[] { "Orders", false, true }, new object[] { panel.Name, panel.IsShow, panel.ShowSelect });
+            });
+        }
+
+        [Fact]
         public void ClassOfATextBoxAndAGroupBoxIsKeptWhenTheBoardSavesThem()
         {
             XmlNode text = Doc.CreateElement("Condition"), group = Doc.CreateElement("Condition");

@@ -1006,10 +1006,8 @@ namespace UserDesign.SMGui.Common
                 this.keyAction = new List<KeyAction>();
             }
 
-            // Reading a style resets IsShow to true and ShowSelect to false before its tags are
-            // applied, even when the panel itself had an IsShow tag.
-            this.ShowSelect = false;
-            this.IsShow = true;
+            // IsShow and ShowSelect keep what the panel's own tags set (ReadSubXmlNode reset them
+            // first); a style changes them only with its own IsShow tag.
             
 
             string tagName, value;
