@@ -679,16 +679,34 @@ namespace LuaFrameWork
             [In][MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] String val);
 
         // 加密密码
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern int YHCG_Encode(
+        public static int YHCG_Encode(
+            String pPwd, ref String pOut, int nLen)
+        {
+            System.Text.StringBuilder sb = new StringBuilder(nLen);
+            int ret = YHCG_Encode_raw(pPwd, sb, nLen);
+            pOut = sb.ToString();
+            return ret;
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "YHCG_Encode")]
+        private static extern int YHCG_Encode_raw(
             [In][MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] String pPwd,
-             String pOut, int nLen);
+             System.Text.StringBuilder pOut, int nLen);
 
         // 解密密码
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern int YHCG_Decode(
+        public static int YHCG_Decode(
+            String pPwd, ref String pOut, int nLen)
+        {
+            System.Text.StringBuilder sb = new StringBuilder(nLen);
+            int ret = YHCG_Decode_raw(pPwd, sb, nLen);
+            pOut = sb.ToString();
+            return ret;
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "YHCG_Decode")]
+        private static extern int YHCG_Decode_raw(
             [In][MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] String pPwd,
-             String pOut, int nLen);        
+             System.Text.StringBuilder pOut, int nLen);        
         // 日志开关 0-不记 1-记录
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
         public static extern int Fix_WriteLog(int bWrite);
@@ -717,12 +735,12 @@ namespace LuaFrameWork
             IntPtr conn);
 
         /// <summary>
-        /// The long nSubs maps to a 64-bit value. The native callback must pass a matching width.
+        /// nSubs is the native 32-bit long, as the int the raw imports take for it elsewhere.
         /// </summary>
         public delegate void PFunc(
             IntPtr conn,
             IntPtr sess,                   // 回调函数消息结构
-            long nSubs,                     // 订阅编号
+            int nSubs,                     // 订阅编号
             [In]PData pData);
 
 
@@ -730,11 +748,17 @@ namespace LuaFrameWork
         /// Returns the subscription number. Pass the same number to Fix_Unsubscibe. The export
         /// names are spelled Subscibe, and the DLL must export exactly those names.
         /// </summary>
-        [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
-        public static extern long Fix_Subscibe(
+        public static long Fix_Subscibe(
             IntPtr sess,                       // 订阅时指定连接
             [In]PFunc pFunc,                    // 回调函数
-            [In]PData pData);
+            [In]PData pData)
+        {
+            return Fix_Subscibe_raw(sess, pFunc, pData);
+        }
+
+        [DllImport("FixApi.dll", CharSet = CharSet.Ansi, EntryPoint = "Fix_Subscibe")]
+        private static extern int Fix_Subscibe_raw(
+            IntPtr sess, [In]PFunc pFunc, [In]PData pData);
 
         [DllImport("FixApi.dll", CharSet = CharSet.Ansi)]
         public static extern int Fix_Unsubscibe(
