@@ -418,11 +418,11 @@ namespace LuaMaker.Util
                         string sAfter = startLineStr.Substring(indexEnd + 2, startLineStr.Length - indexEnd - 2);
                         int afterCount = getCharCount(sAfter, '"');
                         // An odd quote count before the marker means it is inside a string, so the
-                        // match is skipped and the search moves on.
+                        // match is skipped and the search moves on past it.
                         if(beforeCount % 2 == 1)
                         {
                             scintillaControl.Selection.Start = matchStart.Start;
-                            scintillaControl.Selection.End = matchStart.Start;
+                            scintillaControl.Selection.End = matchStart.Start + 1;
                             matchStart = this.findNextR(false, "--[[");
                             continue;
                         }
@@ -547,8 +547,7 @@ namespace LuaMaker.Util
                 }
                 scintillaControl.Selection.Start = matchR.Start;
                 scintillaControl.Selection.End = matchR.Start + 1;
-                // This search term has no leading '.', unlike the first search in this method.
-                matchR = findNextR(false, "OrderDetailRecord");
+                matchR = findNextR(false, ".OrderDetailRecord");
             }
         }
 
@@ -936,7 +935,7 @@ namespace LuaMaker.Util
                     if (line != null && line.Length == 1)
                     {
                         string eventName = line[0];
-                        string functionBegin = string.Empty;
+                        string functionBegin = matchLine;
 
                         //第一个参数判断
                         if ((line[0].IndexOf("=") != -1 && line[0].IndexOf("=") < line[0].IndexOf("\"")
@@ -952,8 +951,8 @@ namespace LuaMaker.Util
                             functionBegin = tempStr + "_StopTimer(\"" + eventName + "\")" + "\r\n";
                         }
 
-                        // When the argument has no '=', functionBegin stays empty and the matched
-                        // line is replaced with an empty string.
+                        // When the argument has no '=', functionBegin stays the matched line, which
+                        // is kept as it is.
                         Range tempRange = replaceNext(matchLine, functionBegin);
                         tempRange.Select();
                         replaceNext(matchLine, functionBegin);
@@ -1045,7 +1044,7 @@ namespace LuaMaker.Util
                         string Parameter1 = string.Empty;
                         string Parameter2 = string.Empty;
                         string dynamicTimer = string.Empty;
-                        string tmp = "";
+                        string tmp = "_StartTimer";
 
                         if (line.Length > 1)
                             switchParameter = line[1];
@@ -1597,6 +1596,9 @@ namespace LuaMaker.Util
                 string lookFunName = @"_OnCommonData\s*\((\s*|\s*_{0,1}dataName\s*=\s*)" + commonDataName;
                 Regex regi = new Regex(lookFunName);
                 Range r = scintillaControl.FindReplace.Find(regi);
+                // A name with no handler moves nothing, so the caller searches on normally.
+                if (r == null)
+                    return lineCount;
                 int tempEndingLine = r.EndingLine.Number;
                 r.Select();
                 Range endR = scintillaControl.FindReplace.Find(r.End, scintillaControl.NativeInterface.GetTextLength(),
@@ -1874,9 +1876,9 @@ namespace LuaMaker.Util
                     string s4 = matchLine.Substring(index3 + 1);
 
                     int lastIndex = s4.LastIndexOf(")");
-                    // Drops the character just before the last ')' along with it. For example, a
-                    // "B )" tail gives "B", and a "B)" tail loses the 'B'.
-                    string s5 = s4.Substring(0, lastIndex - 1);
+                    // Drops the last ')' and the spaces before it. For example, a "B )" tail and a
+                    // "B)" tail both give "B".
+                    string s5 = s4.Substring(0, lastIndex).TrimEnd();
                     string s6 = s4.Substring(lastIndex);
 
                     StringBuilder newMatchLine = new StringBuilder();
@@ -2109,8 +2111,8 @@ namespace LuaMaker.Util
 
         /// <summary>
         /// Cuts the first _OnDynamicData("name" … _End block, through the next line, and pastes it
-        /// at the start of the text. Each name is moved at most once. The line count is returned in
-        /// both cases.
+        /// at the start of the text. Each name is moved at most once. The line count is returned only
+        /// when the handler was below the call, else -1.
         /// </summary>
         private int moveOnDynamicData(string onDynamicDataName, int lineNumber)
         {
@@ -2122,6 +2124,8 @@ namespace LuaMaker.Util
                 string lookFunName = @"_OnDynamicData\s*\((\s*|\s*_{0,1}dataName\s*=\s*)" + "\"" + onDynamicDataName + "\"";
                 Regex regi = new Regex(lookFunName);
                 Range r = scintillaControl.FindReplace.Find(regi);
+                if (r == null)
+                    return lineCount;
                 int tempEndingLine = r.EndingLine.Number;
                 Range endR = scintillaControl.FindReplace.Find(r.End, scintillaControl.NativeInterface.GetTextLength(),
                     "_End", SearchFlags.Empty);
@@ -2134,8 +2138,10 @@ namespace LuaMaker.Util
                 scintillaControl.NativeInterface.Cut();
                 scintillaControl.NativeInterface.GotoPos(0);
                 scintillaControl.NativeInterface.Paste();
+                // A handler that was already above the call does not shift the call's line, so the
+                // caller need not skip lines.
                 if (tempEndingLine < lineNumber)
-                    return lineCount;
+                    lineCount = -1;
             }
             return lineCount;
         }
@@ -2652,7 +2658,7 @@ namespace LuaMaker.Util
         /// <summary>
         /// Moves the receiver into the argument list. Example: "o.setPrice(10)" becomes
         /// "setPrice(o,10)", and "o.toString()" becomes "toString(o)". Any exception is logged and
-        /// an empty string is returned, which blanks the match.
+        /// the match is kept as it is.
         /// </summary>
         private static string ReplaceDotFuncName(Match m)
         {
@@ -2687,7 +2693,7 @@ namespace LuaMaker.Util
             {
                 log.Error(ex);
             }
-            return string.Empty;
+            return m.Value;
         }
 
         /// <summary>
