@@ -159,6 +159,72 @@ namespace StrategyStudio.Tests
             Assert.Contains("local q = rec.Qty", editor.ScintillaControl.Text);
         }
 
+        /// <summary>The script written to a file of its own, opened and translated; the editor's text after it.</summary>
+        private string Translate(string name, string script)
+        {
+            File.WriteAllText(Path.Combine(folder, name), script);
+            LuaEditorControl editor = Open(name);
+            ((Crownwood.DotNetMagic.Docking.Content)main.luaStructureTreeControl.Tag).BringToFront();
+            new global::LuaMaker.Util.TranslateDTSLua(editor.ScintillaControl).TranslateLua();
+            return editor.ScintillaControl.Text;
+        }
+
+        /// <summary>One pass of the translation run alone on a text of its own, for a form the parse before the whole translation refuses (named arguments).</summary>
+        private static string Pass(string method, string text)
+        {
+            using (ScintillaNet.Scintilla scintilla = new ScintillaNet.Scintilla())
+            {
+                scintilla.Text = text;
+                typeof(global::LuaMaker.Util.TranslateDTSLua).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(new global::LuaMaker.Util.TranslateDTSLua(scintilla), null);
+                return scintilla.Text;
+            }
+        }
+
+        [Fact]
+        public void TimerCallsKeepTheirNameAndTheirPositionalArgument()
+        {
+            Assert.Contains("  _StopTimer(\"T1\")", Translate("Timer.lua", "function Go()\n  _StopTimer(\"T1\")\nend\n"));
+            Assert.Contains("  _StartTimer(\"T1\")", Pass("TranslateStartTimer", "function Go()\n  _StartTimer(name=\"T1\")\nend\n"));
+        }
+
+        [Fact]
+        public void DataCallsAreTranslatedWhereverTheirHandlersAreOrAreNot()
+        {
+            string text = Translate("Data.lua", "_OnDynamicData(\"D\", d)\n_End()\nfunction Go()\n  o.X._GetDynamicData(\"D\", a)\n  o.Y._GetDynamicData(\"E\", b)\n"
+                + "  o.Z._GetDynamicData(\"F\", c)\n  _GetCommonData(\"A\", 1, 2)\n  _UpdateCommonData(A, 1, B)\nend\n_OnDynamicData(\"E\", e)\n_End()\n");
+            Assert.Contains("o:Y:_GetDynamicData(\"E\", ", text);
+            Assert.Contains("o:Z:_GetDynamicData(\"F\", ", text);
+            Assert.Contains("_GetCommonData(\"A\", 1, 2)", text);
+            Assert.Contains("_UpdateCommonData(\"A\",  1, \" B\")", text);
+        }
+
+        [Fact]
+        public void RecordAndDotCallPassesLeaveOtherTextAlone()
+        {
+            string text = Translate("Rest.lua", "function OnOrder(e)\n  DTSOrderDetailRecordAccess rec = e.OrderDetailRecord\n  local n = lastOrderDetailRecordCount\n"
+                + "  local s = toString(5)\n  _End()\nend\n");
+            Assert.Contains("local rec = LuaMakerOnExecutionOrder(\"rec\", ", text);
+            Assert.Contains("local n = lastOrderDetailRecordCount", text);
+            Assert.Contains("local s = toString(5)", text);
+        }
+
+        [Fact]
+        public void ABlockCommentMarkerInAStringIsSkippedAndARealOneRemoved()
+        {
+            string text = null;
+            System.Threading.Thread run = new System.Threading.Thread(() =>
+            {
+                ScintillaNet.Scintilla scintilla = new ScintillaNet.Scintilla();
+                scintilla.Text = "local s = \"--[[ a ]]\"\nx = 1 --[[ note ]]\n";
+                new global::LuaMaker.Util.TranslateDTSLua(scintilla).RemoveComments();
+                text = scintilla.Text;
+            }) { IsBackground = true };
+            run.Start();
+            Assert.True(run.Join(20000), "RemoveComments did not finish");
+            Assert.Equal("local s = \"--[[ a ]]\"\nx = 1 \n", text);
+        }
+
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
