@@ -266,6 +266,25 @@ end
         }
 
         [Fact]
+        public void AnInEventPanelsDateGoesToTheStrategyAsYearMonthAndDayOfTwoDigits()
+        {
+            string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ>" + Condition("Side", 20, 100, 10, "日期") + "</Event></InEventList>";
+            string layout = Panel("", dialog).Replace("<GraphOrTable>6</GraphOrTable><ControlEventObject>WS1.Pan8</ControlEventObject>", "<GraphOrTable>2</GraphOrTable><EventID>InEvent.Pan8Dlg</EventID>");
+            Monitor(layout, Strategy, monitor =>
+            {
+                MonitorTests.WaitFor(() => Shown(monitor, "RowTable").Length == 3);
+                StrategyMonitor.SMGui.CustomerControls.EventPanel panel = BaseForm.GetDialogWorkSpace(monitor.Guid).SubLayPanel["Main#1"];
+                foreach (DateTime day in new[] { new DateTime(2024, 1, 11), new DateTime(2024, 11, 1) })
+                {
+                    Find<DateTimePicker>(panel, "Side").Value = day;
+                    panel.DealInEvent();
+                }
+                MonitorTests.WaitFor(() => Shown(monitor, "GotTable").Length == 2);
+                Assert.Equal(new[] { "20240111", "20241101" }, Shown(monitor, "GotTable").Select(r => r.Split('/')[0]).ToArray());
+            });
+        }
+
+        [Fact]
         public void ALinkOnTwoChosenRowsSendsEachRowTheReversedSideOfItsField()
         {
             string dialog = "<InEventList><Event><Name>Pan8Dlg</Name><InEventID>Pan8Order</InEventID><Describ>下单</Describ><InEventDlgSize><Width>300</Width><Height>150</Height></InEventDlgSize>"

@@ -1250,9 +1250,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
                                     break;
                                 case ToolString.DataType.DATE_TIME_TYPE:
                                     DateTime time1 = ((DateTimePicker)field.FieldComponent).Value;
-                                    // The date is joined without zero padding or separators. A
-                                    // month of 3 adds "3", not "03".
-                                    value = time1.Year.ToString() + time1.Month.ToString() + time1.Day.ToString();
+                                    // The date is joined as yyyyMMdd, month and day padded to two
+                                    // digits: March 5 adds "0305".
+                                    value = time1.Year.ToString() + time1.Month.ToString("00") + time1.Day.ToString("00");
                                     dicFieldNameValue[field.FieldName] = value;
                                     break;
                             }
