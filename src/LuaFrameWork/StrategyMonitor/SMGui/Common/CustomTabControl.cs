@@ -166,9 +166,10 @@ namespace StrategyMonitor.SMGui.Common
         {
             get
             {
-                // Parsing is case-sensitive and throws when TabHeadStyle is null, empty or not a
-                // HeadStyle name.
-                return (HeadStyle)Enum.Parse(typeof(HeadStyle), tabHeadStyle);
+                // With no TabHeadStyle, or an empty one, the head is at the bottom, as the
+                // workspace places it. Parsing is case-sensitive and throws for any other text
+                // that is not a HeadStyle name.
+                return string.IsNullOrEmpty(tabHeadStyle) ? HeadStyle.Bottom : (HeadStyle)Enum.Parse(typeof(HeadStyle), tabHeadStyle);
             }
             set
             {
