@@ -485,9 +485,9 @@ namespace StrategyMonitor.SMGui.CustomerControls
         }
 
         /// <summary>
-        /// This mirrors the receiver handling in RightMenu_Click, but with no selection fallback.
-        /// SelectedRows[0] throws when no row is selected, and focus goes back to the grid after a
-        /// panel is shown.
+        /// This mirrors the receiver handling in RightMenu_Click: with no selected row, an empty
+        /// detached row stands in for the selection. Focus goes back to the grid after a panel is
+        /// shown.
         /// </summary>
         protected override void OnDoReceiverObject(string receiverObject, StrategyMonitor.SMGui.Common.CommonAction commonAction)
         {
@@ -517,7 +517,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 if (LuaFrameWork.SMGui.BaseForm.GetSystemDataHandler(m_guid) != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).StandardTraderEntryPnlBSDict != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).StandardTraderEntryPnlBSDict.Count > 0)
                 {
-                    DataGridViewRow dr = SelectedRows[0];
+                    DataGridViewRow dr = SelectedRows.Count > 0 ? SelectedRows[0] : new DataGridViewRow();
                     string receiverObjectID = commonAction.ActionReceiver.ReceiverEntryID;
                     if (receiverObjectID == null || receiverObjectID.Trim().Length < 1)
                         receiverObjectID = receiverObject;
@@ -538,7 +538,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 if (LuaFrameWork.SMGui.BaseForm.GetSystemDataHandler(m_guid) != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).StandardTraderEntryPnlDict != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).StandardTraderEntryPnlDict.Count > 0)
                 {
-                    DataGridViewRow dr = SelectedRows[0];
+                    DataGridViewRow dr = SelectedRows.Count > 0 ? SelectedRows[0] : new DataGridViewRow();
                     string receiverObjectID = commonAction.ActionReceiver.ReceiverEntryID;
                     if (receiverObjectID == null || receiverObjectID.Trim().Length < 1)
                         receiverObjectID = receiverObject;
@@ -559,7 +559,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 if (LuaFrameWork.SMGui.BaseForm.GetSystemDataHandler(m_guid) != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).WelrozoTraderEntryPnlDict != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).WelrozoTraderEntryPnlDict.Count > 0)
                 {
-                    DataGridViewRow dr = SelectedRows[0];
+                    DataGridViewRow dr = SelectedRows.Count > 0 ? SelectedRows[0] : new DataGridViewRow();
                     string receiverObjectID = commonAction.ActionReceiver.ReceiverEntryID;
                     if (receiverObjectID == null || receiverObjectID.Trim().Length < 1)
                         receiverObjectID = receiverObject;
@@ -580,7 +580,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 if (LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid) != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).ObvitiaTraderEntryPanel != null)
                 {
-                    DataGridViewRow dr = SelectedRows[0];
+                    DataGridViewRow dr = SelectedRows.Count > 0 ? SelectedRows[0] : new DataGridViewRow();
                     LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).ObvitiaTraderEntryPanel.setDatasValue(dr, commonAction.ActionReceiver);
                     LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).ObvitiaTraderEntryPanel.ShowPanel();
                     this.Focus();
@@ -590,7 +590,7 @@ namespace StrategyMonitor.SMGui.CustomerControls
             {
                 if (LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid) != null && LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).CmbTraderEntryPanel != null)
                 {
-                    DataGridViewRow dr = SelectedRows[0];
+                    DataGridViewRow dr = SelectedRows.Count > 0 ? SelectedRows[0] : new DataGridViewRow();
                     LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).CmbTraderEntryPanel.setDatasValue(dr, commonAction.ActionReceiver);
                     LuaFrameWork.SMGui.BaseForm.GetDialogWorkSpace(m_guid).CmbTraderEntryPanel.ShowPanel();
                     this.Focus();
