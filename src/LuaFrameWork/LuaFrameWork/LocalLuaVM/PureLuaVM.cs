@@ -804,7 +804,8 @@ namespace LuaFrameWork.LocalLuaVM
                 LuaTable luaTable = fields as LuaTable;
                 List<Dictionary<string, string>> dicList = GetFieldValueFromLuaTable(luaTable);
                 // One in-event is sent per entity. A failure on one entity is logged and the loop
-                // continues, so "0000" is returned even when some sends failed.
+                // continues; an empty string is returned when any send failed.
+                bool sendFailed = false;
                 foreach (Dictionary<string, string> dic  in dicList)
                 {
                     ControlSSInstance.ControlSSBean cmb = new ControlSSInstance.ControlSSBean();
@@ -848,9 +849,10 @@ namespace LuaFrameWork.LocalLuaVM
                     catch (Exception ex)
                     {
                         LuaFrameWork.SMGui.Common.SMExceptionLog.RecordExceptionLog(this.GetType().Name, "SendInEvent", ex);
+                        sendFailed = true;
                     }
                 }
-                return "0000";
+                return sendFailed ? string.Empty : "0000";
             }
             catch (Exception ex)
             {
