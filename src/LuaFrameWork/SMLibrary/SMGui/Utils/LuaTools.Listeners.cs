@@ -576,7 +576,7 @@ namespace SMLibrary.SMGui.Utils
                     // 对特殊事件ID进行硬编码,特殊处理(目前只需要这两个字段)
                     fieldList4Strategy = new List<string> { "EventID", "Data" };
                 }
-                else if (fieldList.ToString() == "")
+                else if (fieldList == null || fieldList.ToString() == "")
                 {
                     fieldList4Strategy = DTSTools.GetEventFieldFromDB(strategyID, versionID, eventID);
                 }
