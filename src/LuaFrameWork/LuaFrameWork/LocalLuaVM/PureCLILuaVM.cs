@@ -797,8 +797,8 @@ using Newtonsoft.Json;
             versionID = BaseForm.GetSystemDataHandler(guid).GetVersionID(versionID);
 
             // The table check comes after StartPSVIfStoppedOrNoStatus, so a bad fields argument
-            // still reports "1050". Otherwise "0000" is returned even when individual sends fail;
-            // those failures only go to the exception log.
+            // still reports "1050". A failed send goes to the exception log, and an empty string is
+            // returned once the other entities are sent.
             if (!(fields is LuaTable))
             {
                 LuaFrameWork.SMGui.CustomerControls.BaseControl.BaseMessageBox.Show("最后一个参数必须是LuaTable！");
@@ -809,6 +809,7 @@ using Newtonsoft.Json;
             DTSTools.StartPSVIfStoppedOrNoStatus(portfolioID, strategyID, versionID, guid);
             LuaTable lt = fields as LuaTable;
             List<Dictionary<String, String>> dicList = GetFieldValueFromLuaTable(lt);
+            bool sendFailed = false;
             foreach (Dictionary<String, String> dicInfo in dicList)
             {
                 ControlSSBean ss = new ControlSSBean();
@@ -860,9 +861,10 @@ using Newtonsoft.Json;
                 catch (Exception e)
                 {
                     SMExceptionLog.RecordExceptionLog(this.GetType().Name, "SendInEvent", e);
+                    sendFailed = true;
                 }
             }
-            return "0000";
+            return sendFailed ? string.Empty : "0000";
 
         }
 
